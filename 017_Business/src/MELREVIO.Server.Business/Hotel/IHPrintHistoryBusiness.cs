@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using MELREVIO.Server.Models.Hotel;
+using System.Collections;
+namespace MELREVIO.Server.Business.Hotel
+{
+    public interface IHPrintHistoryBusiness
+    {
+        List<THPrintHistory> SearchHPrintHistory(THPrintHistory hPrintHistory);
+        IList<Hashtable> QueryHPrintHistory(THPrintHistory hPrintHistory);
+        bool DeleteHPrintHistory(THPrintHistory hPrintHistory);
+        bool UpdateHPrintHistory(THPrintHistory hPrintHistory);
+        bool SaveHPrintHistory(THPrintHistory hPrintHistory);
+    }
+}

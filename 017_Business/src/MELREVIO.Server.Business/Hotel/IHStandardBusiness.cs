@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using MELREVIO.Server.Models.Hotel;
+namespace MELREVIO.Server.Business.Hotel
+{
+    public interface IHStandardBusiness
+    {
+        List<THStandard> SearchHStandard(THStandard hStandard);
+        List<THStandard> QueryHStandard(THStandard hStandard);
+        bool DeleteHStandard(THStandard hStandard);
+        bool UpdateHStandard(THStandard hStandard);
+        bool SaveHStandard(THStandard hStandard);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MELREVIO.Server.Business.Hotel
+{
+    public interface IRegisterCodeBusiness
+    {
+        string GetRegisterCode(string code);
+    }
+}

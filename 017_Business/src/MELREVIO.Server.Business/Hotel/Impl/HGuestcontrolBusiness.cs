@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using log4net;
+using MELREVIO.Server.Models.Utils;
+using MELREVIO.Server.Models.Hotel;
+
+namespace MELREVIO.Server.Business.Hotel.Impl
+{
+	public class HGuestcontrolBusiness : BusinessDataAccessFacade,IHGuestcontrolBusiness
+	{
+        public List<THGuestcontrol> SearchGuestcontrol(THGuestcontrol thguest)
+        {
+            return BusinessFacade.HGuestcontrolBusiness.SearchGuestcontrol(thguest);
+        }
+
+        public bool UpdateGuestcontrol(THGuestcontrol thguestcontrol)
+        {
+
+            return BusinessFacade.HGuestcontrolBusiness.UpdateGuestcontrol(thguestcontrol);
+        }
+
+        public bool InsertGuestcontrol(THGuestcontrol thguestcontrol)
+        {
+            return BusinessFacade.HGuestcontrolBusiness.InsertGuestcontrol(thguestcontrol);
+        }
+
+        public bool DeleteGuestcontrol(THGuestcontrol thguestcontrol)
+        {
+            return BusinessFacade.HGuestcontrolBusiness.DeleteGuestcontrol(thguestcontrol);
+        }
+	}
+}

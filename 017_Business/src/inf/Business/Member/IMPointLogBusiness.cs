@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using MELREVIO.Server.Models.Member;
+using System.Collections;
+namespace MELREVIO.Server.Business.Member
+{
+    public interface IMPointLogBusiness
+    {
+        List<TMPointLog> SearchMPointLog(TMPointLog mPointLog);
+        IList<Hashtable> QueryMPointLog(TMPointLog mPointLog);
+        bool DeleteMPointLog(TMPointLog mPointLog);
+        bool UpdateMPointLog(TMPointLog mPointLog);
+        bool SaveMPointLog(TMPointLog mPointLog);
+    }
+}

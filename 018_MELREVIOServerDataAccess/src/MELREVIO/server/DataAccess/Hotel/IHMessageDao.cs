@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using MELREVIO.Server.Models.Hotel;
+namespace MELREVIO.Server.DataAccess.Hotel
+{
+    public interface IHMessageDao
+
+    {
+        List<THMessage> SearchHMessage(THMessage hMessage);
+        bool DeleteHMessage(THMessage hMessage);
+        bool UpdateHMessage(THMessage hMessage);
+        bool SaveHMessage(THMessage hMessage);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using MELREVIO.Server.Models.Hotel;
+using System.Collections;
+namespace MELREVIO.Server.DataAccess.Hotel
+{
+    public interface IHPermissionDao
+
+    {
+        List<THPermission> SearchHPermission(THPermission hPermission);
+        IList<Hashtable> QueryHPermission(THPermission hPermission);
+        bool DeleteHPermission(THPermission hPermission);
+        bool UpdateHPermission(THPermission hPermission);
+        bool SaveHPermission(THPermission hPermission);
+    }
+}

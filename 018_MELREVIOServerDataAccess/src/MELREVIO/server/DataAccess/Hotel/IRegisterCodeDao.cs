@@ -1,0 +1,8 @@
+namespace MELREVIO.Server.DataAccess.Hotel
+{
+    public interface IRegisterCodeDao
+
+    {
+        string GetRegisterCode(string code);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MELREVIO.Server.Service.Common
+{
+    public static class StaticLock
+    {
+        public static object Locker = new object();
+    }
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Collections.Generic;
+using MELREVIO.Server.Service.IBLL.Hotel;
+using System.ServiceModel;
+using MELREVIO.Server.DataAccess.Hotel.IDAO;
+using MELREVIO.Server.DataAccess.Hotel.DAO;
+using MELREVIO.Server.DataAccess.Core.DAO;
+using MELREVIO.Server.DataAccess.Core.IDAO;
+using MELREVIO.Server.Models.Hotel;
+using System.Collections;
+using MELREVIO.Server.Common;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Service.IBLL.Depot;
+using MELREVIO.Server.Service.Inf;
+using MELREVIO.Server.DataAccess.User.DAO;
+using MELREVIO.Server.Service.Common;
+using MELREVIO.Server.DataAccess.User.IDAO;
+using MELREVIO.Server.Models.Depot;
+using MELREVIO.Server.Models.Common;
+using MELREVIO.Server.Common.LicenceReg;
+using MELREVIO.Server.DataAccess.Hotel.strategy;
+using MELREVIO.Server.DataAccess.Chain.DAO;
+using MELREVIO.Server.Service.IBLL.User;
+using MELREVIO.Server.Models.Chain;
+using MELREVIO.Server.DataAccess.Chain.IDAO;
+
+namespace MELREVIO.Server.Service.Hotel.Impl
+{
+    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+    public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService
+        , IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService
+        , IHBillNoMaintenanceService, IHBillRelatedService, IHPrintHistoryService, IHMessageService, IHInvoiceRecordsService,IHEventMainService, IHEventPointExchRoomLogService, IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService
+    {
+        /// <summary>
+        /// 查询所有账单最大最小编号
+        /// </summary>
+        /// <param name="hBillNoMaintenance"></param>
+        /// <returns></returns>
+        public List<THBillNoMaintenance> SearchHBillNoMaintenance(THBillNoMaintenance hBillNoMaintenance)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillNoMaintenance.HotelCode = hotelCode;
+                List<THBillNoMaintenance> result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SearchHBillNoMaintenance(hBillNoMaintenance);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public IList<Hashtable> QueryHBillNoMaintenance(THBillNoMaintenance hBillNoMaintenance)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillNoMaintenance.HotelCode = hotelCode;
+                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.QueryHBillNoMaintenance(hBillNoMaintenance);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 保存账单编号对应相关单据
+        /// </summary>
+        /// <param name="hBillNoMaintenance"></param>
+        /// <returns></returns>
+        public bool SaveHBillNoMaintenance(THBillNoMaintenance hBillNoMaintenance)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillNoMaintenance.HotelCode = hotelCode;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SaveHBillNoMaintenance(hBillNoMaintenance);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 更新账单编号相关单据
+        /// </summary>
+        /// <param name="hBillNoMaintenance"></param>
+        /// <returns></returns>
+        public bool UpdateHBillNoMaintenance(THBillNoMaintenance hBillNoMaintenance)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillNoMaintenance.HotelCode = hotelCode;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.UpdateHBillNoMaintenance(hBillNoMaintenance);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 删除账单编号相关单据
+        /// </summary>
+        /// <param name="hBillNoMaintenance"></param>
+        /// <returns></returns>
+        public string DeleteHBillNoMaintenance(THBillNoMaintenance hBillNoMaintenance)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillNoMaintenance.HotelCode = hotelCode;
+                bool flag = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.DeleteHBillNoMaintenance(hBillNoMaintenance);
+                if (flag)
+                {
+                    return Constants.SUCCESS;
+                }
+                else
+                {
+                    return Constants.ERROR0;
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 查询过账单号关联的信息
+        /// </summary>
+        /// <param name="hBillRelated"></param>
+        /// <returns></returns>
+        public List<THBillRelated> SearchHBillRelated(THBillRelated hBillRelated)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillRelated.HotelCode = hotelCode;
+                List<THBillRelated> result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SearchHBillRelated(hBillRelated);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public IList<Hashtable> QueryHBillRelated(THBillRelated hBillRelated)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillRelated.HotelCode = hotelCode;
+                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.QueryHBillRelated(hBillRelated);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public bool SaveHBillRelated(THBillRelated hBillRelated)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillRelated.HotelCode = hotelCode;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SaveHBillRelated(hBillRelated);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public bool UpdateHBillRelated(THBillRelated hBillRelated)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillRelated.HotelCode = hotelCode;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.UpdateHBillRelated(hBillRelated);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public string DeleteHBillRelated(THBillRelated hBillRelated)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hBillRelated.HotelCode = hotelCode;
+                bool flag = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.DeleteHBillRelated(hBillRelated);
+                if (flag)
+                {
+                    return Constants.SUCCESS;
+                }
+                else
+                {
+                    return Constants.ERROR0;
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 查询打印记录
+        /// </summary>
+        /// <param name="hPrintHistory"></param>
+        /// <returns></returns>
+        public List<THPrintHistory> SearchHPrintHistory(THPrintHistory hPrintHistory)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                List<THPrintHistory> result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SearchHPrintHistory(hPrintHistory);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public IList<Hashtable> QueryHPrintHistory(THPrintHistory hPrintHistory)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.QueryHPrintHistory(hPrintHistory);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public bool SaveHPrintHistory(THPrintHistory hPrintHistory)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                hPrintHistory.PrintTime = DateTime.Now;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SaveHPrintHistory(hPrintHistory);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public bool UpdateHPrintHistory(THPrintHistory hPrintHistory)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                bool result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.UpdateHPrintHistory(hPrintHistory);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public string DeleteHPrintHistory(THPrintHistory hPrintHistory)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                bool flag = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.DeleteHPrintHistory(hPrintHistory);
+                if (flag)
+                {
+                    return Constants.SUCCESS;
+                }
+                else
+                {
+                    return Constants.ERROR0;
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+
+        /// <summary>
+        /// 保存过账单号关联的信息(及打印记录)
+        /// </summary>
+        /// <param name="hPrintHistory"></param>
+        /// <param name="hBillRelatedList"></param>
+        public bool SaveBillPrintInfo(THPrintHistory hPrintHistory, List<THBillRelated> hBillRelatedList)
+        {
+            try
+            {
+                string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
+                hPrintHistory.HotelCode = hotelCode;
+                foreach (THBillRelated hBillRelated in hBillRelatedList)
+                {
+                    hBillRelated.HotelCode = hotelCode;
+                    SaveHBillRelated(hBillRelated);
+                }
+                SaveHPrintHistory(hPrintHistory);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+    }
+}

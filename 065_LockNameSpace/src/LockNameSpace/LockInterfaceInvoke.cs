@@ -1,0 +1,248 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Collections;
+
+namespace LockNameSpace
+{
+    public class LockInterfaceInvoke
+    {
+        private string _lockInterfaceCode;
+        private string _lockUnlock;
+        private Int32? _lockCardNum;
+        private string _lockBuild;
+        private string _lockFloor;
+        private string _lockNum;
+        private string _lockCom;
+        private string _lockInfo;
+        private string _lockParam1;
+        private string _lockParam2;
+        private string _lockParam3;
+        private string _lockParam4;
+        private string _lockParam5;
+        private DateTime _lockBeginTime;
+        private DateTime _lockEndTime;
+        [DllImport("LCRFRW32.dll")]
+        public static extern Int32 mif_selecom(Int32 com, Int32 baud);
+        [DllImport("LCRFRW32.dll")]
+        public static extern Int32 tem_readmsdata1(StringBuilder BH, StringBuilder buff);
+        [DllImport("LCRFRW32.dll")]
+        public static extern Int32 tem_writemsdata1(string BH, string fksj, Int32 xh, Int32 sjdw, Int32 sjlength, Int32 gs);
+        [DllImport("LCRFRW32.dll")]
+        public static extern Int32 mif_closecom();
+
+        public void Assignment(Hashtable paramInfo)
+        {
+            foreach (DictionaryEntry i in paramInfo)
+            {
+                if (i.Key.Equals("LockInterfaceCode"))
+                {
+                    this._lockInterfaceCode = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockUnlock"))
+                {
+                    this._lockUnlock = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockCardNum"))
+                {
+                    this._lockCardNum = Convert.ToInt32(i.Value ?? 0);
+                }
+                else if (i.Key.Equals("LockBuild"))
+                {
+                    this._lockBuild = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockFloor"))
+                {
+                    this._lockFloor = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockNum"))
+                {
+                    this._lockNum = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockCom"))
+                {
+                    this._lockCom = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockInfo"))
+                {
+                    this._lockInfo = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockParam1"))
+                {
+                    this._lockParam1 = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockParam2"))
+                {
+                    this._lockParam2 = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockParam3"))
+                {
+                    this._lockParam3 = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockParam4"))
+                {
+                    this._lockParam4 = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockParam5"))
+                {
+                    this._lockParam5 = i.Value.ToString();
+                }
+                else if (i.Key.Equals("LockBeginTime"))
+                {
+                    this._lockBeginTime = Convert.ToDateTime(i.Value);
+                }
+                else if (i.Key.Equals("LockEndTime"))
+                {
+                    this._lockEndTime = Convert.ToDateTime(i.Value);
+                }
+            }
+        }
+
+        public string InitDevice(Hashtable paramInfo, out string cardData)
+        {
+            string result = "Success";
+            cardData = null;
+            return result;
+        }
+
+        private string openport(int port)
+        {
+            string result = null;
+            Int32 baud = 9600;
+            Int32 createDev = mif_selecom(port, baud);
+            if (createDev == 0)
+            {
+                result = "Success";
+            }
+            else
+            {
+                result = "打开端口失败,错误代码" + createDev.ToString();
+            }
+            return result;
+        }
+
+        public string ReadLockCard(Hashtable paramInfo, out string cardData)
+        {
+            Assignment(paramInfo);
+            string result = null;
+            cardData = "";
+            StringBuilder ka_HAO = new StringBuilder(9);
+            StringBuilder date_buf = new StringBuilder();
+            string commResult = openport(Convert.ToInt32(this._lockParam1));
+            if (commResult.Equals("Success"))
+            {
+
+                Int32 addsuccess = tem_readmsdata1(ka_HAO, date_buf);
+                if (addsuccess == 0)
+                {
+                    result = "Success";
+                    cardData = ka_HAO.ToString(0, 8);
+                    mif_closecom();
+                }
+                else
+                {
+                    result = "错误代码" + addsuccess.ToString();
+                    mif_closecom();
+                }
+                return result;
+            }
+            else
+                return commResult;
+        }
+
+        public string MakeLockCard(Hashtable paramInfo, out string cardData)
+        {
+            Assignment(paramInfo);
+            string result = null;
+            cardData = "";
+
+            string BH = this._lockNum;     //组别号码
+            string LockEndTime;     //结束时间
+            Int32 xh = 50;      //卡序号
+            Int32 sjdw;         //0小时 1天 2月 3年
+            Int32 sjlength;     //有效使用时间
+            Int32 gs = Convert.ToInt32(this._lockParam3);
+            LockEndTime = this._lockBeginTime.ToString("yyMMddHH").ToString();
+            string commresult = openport(Convert.ToInt32(this._lockParam1));
+            if (commresult.Equals("Success"))
+            {
+                //选择有效单位
+                if ((this._lockEndTime - this._lockBeginTime).TotalHours <= 63)
+                {
+                    sjdw = 0;
+                    sjlength = (Int32)(this._lockEndTime - this._lockBeginTime).TotalHours;
+                }
+                else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 63)
+                {
+                    sjdw = 1;
+                    sjlength = (Int32)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays;
+                }
+                else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 450)
+                {
+                    sjdw = 2;
+                    sjlength = (Int32)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 30;
+                }
+                else
+                {
+                    sjdw = 3;
+                    sjlength = (Int32)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365;
+                }
+                //控制器返回结果
+                Int32 gong_neng = tem_writemsdata1(BH, LockEndTime, xh, sjdw, sjlength, gs);
+                if (gong_neng == 0)
+                {
+                    result = "Success";
+                    mif_closecom();
+                }
+                else
+                {
+                    result = "错误代码：" + gong_neng.ToString();
+                    mif_closecom();
+                }
+                return result;
+            }
+            else
+                return commresult;
+        }
+
+        public string ClearLockCard(Hashtable paramInfo, out string cardData)
+        {
+            Assignment(paramInfo);
+            string result = null;
+            cardData = null;
+
+            string BH = this._lockNum;	//组别号码
+            string fksj = "00000000";
+            int xh = 0;
+            int sjdw = 0;
+            int sjlength = 1;
+            int gs = 0;
+            string commResult = openport(Convert.ToInt32(this._lockParam1));
+            if (commResult.Equals("Success"))
+            {
+                Int32 gong_neng = tem_writemsdata1(BH, fksj, xh, sjdw, sjlength, gs);
+                if (gong_neng == 0)
+                {
+                    result = "Success";
+                    mif_closecom();
+                }
+                else
+                {
+                    result = "错误代码" + gong_neng.ToString();
+                    mif_closecom();
+                }
+                return result;
+            }
+            else
+                return commResult;
+        }
+
+        public string DisposeDevice(Hashtable paramInfo, out string cardData)
+        {
+            Assignment(paramInfo);
+            cardData = null;
+            string result = "Success";
+            return result;
+        }
+    }
+}

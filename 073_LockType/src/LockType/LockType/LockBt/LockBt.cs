@@ -1,0 +1,6 @@
+namespace LockType.LockBt
+{
+    class LockBt
+    {
+    }
+}

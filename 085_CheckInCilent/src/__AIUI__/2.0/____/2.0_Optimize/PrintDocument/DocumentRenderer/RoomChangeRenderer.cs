@@ -1,0 +1,10 @@
+namespace PrintDocument.DocumentRenderer
+{
+    public class RoomChangeRenderer : IDocumentRenderer
+    {
+        public void Render(System.Windows.Documents.FlowDocument doc, object data)
+        { 
+            
+        }
+    }
+}
