@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace MELREVIO.Server.NewModel.ApiPolice
+{
+    [DataContract]
+    public class TGuestInfoLog
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace MELREVIO.Server.NewModel.Hotel
+{
+    [DataContract]
+    public class UnitConsumeSummary
+    {
+    }
+}
