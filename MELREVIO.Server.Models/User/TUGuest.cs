@@ -67,8 +67,8 @@ namespace MELREVIO.Server.Models.User
         public string Hobby { get { return _hobby; } set { _hobby = value; } }
 
         [DataMember]
-        private int? _id;
-        public int? Id { get { return _id; } set { _id = value; } }
+        private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
 
         [DataMember]
         private string _mobile;

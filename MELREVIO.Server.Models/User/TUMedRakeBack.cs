@@ -19,8 +19,8 @@ namespace MELREVIO.Server.Models.User
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
 
         [DataMember]
-        private int? _id;
-        public int? Id { get { return _id; } set { _id = value; } }
+        private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
 
         [DataMember]
         private DateTime? _last_mod_time;

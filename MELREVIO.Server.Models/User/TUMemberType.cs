@@ -6,6 +6,10 @@ namespace MELREVIO.Server.Models.User
     public class TUMemberType
     {
         [DataMember]
+        private string _name;
+        public string Name { get { return _name; } set { _name = value; } }
+
+        [DataMember]
         private string _accrule_code;
         public string AccruleCode { get { return _accrule_code; } set { _accrule_code = value; } }
 

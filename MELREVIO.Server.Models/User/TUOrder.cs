@@ -87,8 +87,8 @@ namespace MELREVIO.Server.Models.User
         public string Hotelcode { get { return _hotelcode; } set { _hotelcode = value; } }
 
         [DataMember]
-        private int? _id;
-        public int? Id { get { return _id; } set { _id = value; } }
+        private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
 
         [DataMember]
         private string _in_class_no;
