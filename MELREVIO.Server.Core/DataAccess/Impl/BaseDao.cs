@@ -79,9 +79,9 @@ namespace MELREVIO.Server.Core.DataAccess.Impl
         /// <summary>
         /// 分页查询：按 orderBy 排序，取第 firstRow 至 lastRow 行（从 1 起），total 返回总行数
         /// </summary>
-        protected IList<T> QueryForListWithPage<T>(string statementName, object parameterObject, string orderBy, int firstRow, int lastRow, ref int total)
+        protected List<T> QueryForListWithPage<T>(string statementName, object parameterObject, string orderBy, int firstRow, int lastRow, ref int total)
         {
-            return Mapper.QueryForPage<T>(statementName, parameterObject, orderBy, firstRow, lastRow, out total);
+            return new List<T>(Mapper.QueryForPage<T>(statementName, parameterObject, orderBy, firstRow, lastRow, out total));
         }
 
         /// <summary>

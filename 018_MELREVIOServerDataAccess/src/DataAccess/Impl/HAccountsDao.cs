@@ -8,7 +8,6 @@ using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Member;
-using MELREVIO.Server.NewModel.Business;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.Core.Common.Utils;
 

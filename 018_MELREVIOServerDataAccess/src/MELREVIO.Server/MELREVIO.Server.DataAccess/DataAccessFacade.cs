@@ -8,14 +8,12 @@ using MELREVIO.Server.DataAccess.Market;
 using MELREVIO.Server.DataAccess.Hotel;
 using MELREVIO.Server.DataAccess.Market.Impl;
 using MELREVIO.Server.Dao.Hotel;
-using MELREVIO.Server.Dao.Hotel.Impl;
 using MELREVIO.Server.DataAccess.Member;
 using MELREVIO.Server.DataAccess.Member.Impl;
 using MELREVIO.Server.DataAccess.Hotel.Impl;
 using MELREVIO.Server.DataAccess.Sms;
 using MELREVIO.Server.DataAccess.Sms.Impl;
 using MELREVIO.Server.DataAccess.Common;
-using MELREVIO.Server.DataAccess.Common.Impl;
 using MELREVIO.Server.DataAccess.ApiPolice;
 using MELREVIO.Server.DataAccess.ApiPolice.Impl;
 namespace MELREVIO.Server.DataAccess

@@ -6,7 +6,6 @@ using MELREVIO.Server.Core.DataAccess.Impl;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Sys;
 namespace MELREVIO.Server.DataAccess.Room.Impl
 {
 	public class RRoomDao : BaseDao, IRRoomDao

@@ -1,4 +1,3 @@
-using Spring.Data.Common;
 using MELREVIO.Server.Core.DataAccess.Impl;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models;

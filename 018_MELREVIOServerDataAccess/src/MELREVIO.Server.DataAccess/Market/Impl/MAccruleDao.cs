@@ -1,4 +1,3 @@
-using Spring.Data.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;

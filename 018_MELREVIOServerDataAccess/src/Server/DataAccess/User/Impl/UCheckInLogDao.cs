@@ -3,7 +3,6 @@ using MELREVIO.Server.Core.DataAccess.Impl;
 using MELREVIO.Server.Models.User;
 using System.Collections;
 using MELREVIO.Server.Core.Common.Utils;
-using MELREVIO.Server.Core.Common.Constants;
 using MELREVIO.Server.Models.Utils;
 
 namespace MELREVIO.Server.DataAccess.User.Impl

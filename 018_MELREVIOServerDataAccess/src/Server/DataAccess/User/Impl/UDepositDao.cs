@@ -3,7 +3,6 @@ using MELREVIO.Server.Core.DataAccess.Impl;
 using MELREVIO.Server.Models.User;
 using System.Collections;
 using MELREVIO.Server.Core.Common.Utils;
-using MELREVIO.Server.Core.Common.Constants;
 
 namespace MELREVIO.Server.DataAccess.User.Impl
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MELREVIO.Server.Core.DataAccess.Impl;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Core.Common.Utils;
-using MELREVIO.Server.Core.Common.Constants;
 using MELREVIO.Server.Models.Utils;
 
 namespace MELREVIO.Server.DataAccess.User.Impl

@@ -3,7 +3,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Core.DataAccess.Impl;
 using System.Collections;
 using MELREVIO.Server.Core.Common.Utils;
-using MELREVIO.Server.Core.Common.Constant;
 using MELREVIO.Server.Models.Utils;
 
 namespace MELREVIO.Server.DataAccess.User.Impl
