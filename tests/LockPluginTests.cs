@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,22 +10,24 @@ namespace Hotel.Tests
     public class LockPluginTests
     {
         // The lock plug-ins as the build lays them out for the client: LockReader\<code>\<code>.dll
-        internal static string LockReaderDir
+        internal static string RepoRoot
         {
             get
             {
                 var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
                 while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Hotel.slnx")))
                     dir = dir.Parent;
-                return Path.Combine(dir.FullName, "out", "LockReader");
+                return dir.FullName;
             }
         }
+
+        static string LockReaderDir => Path.Combine(RepoRoot, "out", "LockReader");
 
         [Fact]
         public void EveryLockPluginLoadsAsTheClientLoadsIt()
         {
             var codes = Directory.GetDirectories(LockReaderDir).Select(Path.GetFileName).ToList();
-            Assert.True(codes.Count >= 58, "plug-ins built: " + codes.Count);
+            Assert.True(codes.Count >= 62, "plug-ins built: " + codes.Count);
             foreach (var code in codes)
             {
                 var assembly = Assembly.LoadFrom(Path.Combine(LockReaderDir, code, code + ".dll"));
@@ -32,6 +35,132 @@ namespace Hotel.Tests
                 Assert.True(type != null, code);
                 Assert.NotNull(Activator.CreateInstance(type));
             }
+        }
+        // A card for room and period made on the device stand-in (stubs/LockDevice), then read back;
+        // made while the device sits on another port than the plug-in's, the card fails as the device would.
+        [Theory]
+        [InlineData("BT56", "301", "301", true)]
+        [InlineData("BmsDoorLock", "301", "1#3#301#", true)]
+        [InlineData("CS_LockInterface", "301", "301", true)]
+        [InlineData("CloudLockInvoke", "301", "301", true)]
+        [InlineData("DormeVio", "301;LockParam1=2", "00000301", true)]
+        [InlineData("EquipOperate", "000000301", "000000301", false)]
+        [InlineData("Hotel1", "301", "30100000", true)]
+        [InlineData("HotelLock20100423", "301", "301", false)]
+        [InlineData("HotelLockDocking", "301", "000301", false)]
+        [InlineData("Insight", "301", "0000030104", true)]
+        [InlineData("LanveVexFR", "301", "301", true)]
+        [InlineData("LocTempLCRFRW_SDK", "301", "0000030104", true)]
+        [InlineData("Lock0918SolbeRenV12", "00010301", "00010301", false)]
+        [InlineData("Lock1", "301", "301", false)]
+        [InlineData("Lock2009FEIG", "301", "301", true)]
+        [InlineData("LockCSharpDispenser", "301", "301", true)]
+        [InlineData("LockCyraTorV8", "301", "301", false)]
+        [InlineData("LockDalveTorV9", "010301", "010301", true)]
+        [InlineData("LockDllV100", "301", "301", true)]
+        [InlineData("LockDllV8", "301", "301", true)]
+        [InlineData("LockFunction", "301", "301", false)]
+        [InlineData("LockHXE1", "301", "301", false)]
+        [InlineData("LockInfoMFV2.0", "301", "301", true)]
+        [InlineData("LockInterfaceInvoke307", "301", "301", true)]
+        [InlineData("LockInterfaceInvokeCore", "301", "301", false)]
+        [InlineData("LockIssueTcrd", "301", "301", true)]
+        [InlineData("LockLCRFRW32", "00000301", "00000301", true)]
+        [InlineData("LockLCRFRWSDK", "301", "0000030104", true)]
+        [InlineData("LockLORRILIARFV3C", "301", "0000030104", true)]
+        [InlineData("LockLarkDravaBex", "010301", "010301", true)]
+        [InlineData("LockMF1Key2007", "301", "301", true)]
+        [InlineData("LockMF308V3", "301", "301", true)]
+        [InlineData("LockMFDLL", "301", "301", true)]
+        [InlineData("LockSDKV12", "301", "301", false)]
+        [InlineData("LockT307V10", "301", "301", true)]
+        [InlineData("LockT307rc71", "301", "301", true)]
+        [InlineData("LockT5557", "1", "301", true)]
+        [InlineData("LockV77", "010301", "010301", true)]
+        [InlineData("LockValmeTix", "0301", "0301", false)]
+        [InlineData("Lock_K1", "301", "301", true)]
+        [InlineData("Lock_cyrf32", "301", "301", false)]
+        [InlineData("Lockbl10", "301", "301", true)]
+        [InlineData("Lockbtlock57912", "301", "301", true)]
+        [InlineData("Lockbtlock57L", "301", "301", true)]
+        [InlineData("Lockfr3", "301", "301", true)]
+        [InlineData("LockscRFwt8", "010301", "010301", true)]
+        [InlineData("Locksqmicc", "010301", "010301", true)]
+        [InlineData("MyNewInterface", "301", "301", true)]
+        [InlineData("OnityV7PMS", "301", "301", true)]
+        [InlineData("RFv2", "301;LockParam1=2", "00000301", true)]
+        [InlineData("T0307V3", "301", "301", true)]
+        [InlineData("TorrolioSDK", "301", "301", false)]
+        [InlineData("V9_QuasaVan", "010301", "010301", false)]
+        [InlineData("lannevex_5n1D_hotelcom", "301;LockParam4=301", "301", true)]
+        [InlineData("pririlix", "201;LockParam2=0A0B0C", "201", false)]
+        public void PluginMakesAndReadsACard(string code, string lockNum, string expected, bool checksPort)
+        {
+            var plugin = Load(code);
+            object[] args;
+            if (checksPort)
+            {
+                Environment.SetEnvironmentVariable("LOCKDEVICE_PORT", "2");
+                try
+                {
+                    args = Card(lockNum);
+                    Call(plugin, "InitDevice", args);
+                    Assert.NotEqual("Success", Call(plugin, "MakeLockCard", args));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("LOCKDEVICE_PORT", null);
+                }
+            }
+            args = Card(lockNum);
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Assert.Equal("Success", Call(plugin, "MakeLockCard", args));
+            args[1] = "";
+            Assert.Equal("Success", Call(plugin, "ReadLockCard", args));
+            Assert.Contains(expected, (string)args[1]);
+        }
+
+        [Theory]
+        [InlineData("082_ReadCardInfo", "MemKRF35")]
+        [InlineData("083_MemMtURDR330", "MemMtURDR330")]
+        public void MemberCardReaderReadsTheCardItWrote(string part, string reader)
+        {
+            var type = Assembly.LoadFrom(Path.Combine(RepoRoot, part, "bin", "Debug", reader + ".dll")).GetType(reader + ".MemberInterfaceInvoke");
+            var device = Activator.CreateInstance(type);
+            type.GetMethod("MakeNewCard").Invoke(device, new object[] { "M0000123456", "COM1" });
+            var args = new object[] { null, "COM1" };
+            type.GetMethod("ReadCardNo").Invoke(device, args);
+            Assert.Contains("M0000123456", (string)args[0]);
+        }
+
+        static object[] Card(string lockNum)
+        {
+            var now = DateTime.Now;
+            var begin = new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0);
+            var card = new Hashtable
+            {
+                ["LockUnlock"] = "0", ["LockCardNum"] = 1, ["LockBuild"] = "1", ["LockFloor"] = "3", ["LockInfo"] = "1",
+                ["LockCom"] = "COM1", ["LockBeginTime"] = begin, ["LockEndTime"] = begin.AddDays(2).AddHours(-2)
+            };
+            for (int i = 1; i <= 5; i++)
+                card["LockParam" + i] = "1";
+            var parts = lockNum.Split(';');
+            card["LockNum"] = parts[0];
+            foreach (var extra in parts.Skip(1))
+                card[extra.Split('=')[0]] = extra.Split('=')[1];
+            return new object[] { card, "" };
+        }
+
+        static object Load(string code)
+        {
+            var type = Assembly.LoadFrom(Path.Combine(LockReaderDir, code, code + ".dll")).GetType("LockNameSpace.LockInterfaceInvoke");
+            var plugin = Activator.CreateInstance(type);
+            return plugin;
+        }
+
+        static string Call(object plugin, string method, object[] args)
+        {
+            return plugin.GetType().GetMethod(method).Invoke(plugin, args).ToString();
         }
     }
 }
