@@ -6,48 +6,27 @@ namespace MELREVIO.Server.Models.User
     [DataContract]
     public class TUProtocolPrice
     {
-        [DataMember]
-        private float? _add_top_money;
+        [DataMember] private float? _add_top_money;
         public float? AddTopMoney { get { return _add_top_money; } set { _add_top_money = value; } }
-
-        [DataMember]
-        private float? _add_unit_time_price;
+        [DataMember] private float? _add_unit_time_price;
         public float? AddUnitTimePrice { get { return _add_unit_time_price; } set { _add_unit_time_price = value; } }
-
-        [DataMember]
-        private string _archives_no;
+        [DataMember] private string _archives_no;
         public string ArchivesNo { get { return _archives_no; } set { _archives_no = value; } }
-
-        [DataMember]
-        private string _hotel_code;
+        [DataMember] private string _hotel_code;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-
-        [DataMember]
-        private long? _id;
+        [DataMember] private long? _id;
         public long? Id { get { return _id; } set { _id = value; } }
-
-        [DataMember]
-        private DateTime? _last_mod_time;
+        [DataMember] private DateTime? _last_mod_time;
         public DateTime? LastModTime { get { return _last_mod_time; } set { _last_mod_time = value; } }
-
-        [DataMember]
-        private float? _price;
+        [DataMember] private float? _price;
         public float? Price { get { return _price; } set { _price = value; } }
-
-        [DataMember]
-        private string _room_type_code;
+        [DataMember] private string _room_type_code;
         public string RoomTypeCode { get { return _room_type_code; } set { _room_type_code = value; } }
-
-        [DataMember]
-        private float? _start_price;
+        [DataMember] private float? _start_price;
         public float? StartPrice { get { return _start_price; } set { _start_price = value; } }
-
-        [DataMember]
-        private float? _first_deposit;
+        [DataMember] private float? _first_deposit;
         public float? FirstDeposit { get { return _first_deposit; } set { _first_deposit = value; } }
-
-        [DataMember]
-        private string _remark;
+        [DataMember] private string _remark;
         public string Remark { get { return _remark; } set { _remark = value; } }
     }
 }

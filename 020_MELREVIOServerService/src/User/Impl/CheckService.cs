@@ -14,7 +14,6 @@ using MELREVIO.Server.Models.Response;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.Room.Conditions;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.User.Condition;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.AutoCharging;
 using MELREVIO.Server.Service.Common;

@@ -22,7 +22,6 @@ using MELREVIO.Server.Business.Third;
 using MELREVIO.Server.Models.Third;
 using MELREVIO.Server.Common.Util;
 using MELREVIO.Server.Common.DB;
-using MELREVIO.Server.Models.User.Pc;
 using MELREVIO.Server.Business.User;
 using MELREVIO.Server.Service.Common.Entity;
 using MELREVIO.Server.Models.Hotel;

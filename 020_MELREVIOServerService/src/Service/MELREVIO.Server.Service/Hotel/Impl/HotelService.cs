@@ -125,7 +125,6 @@ using MELREVIO.Server.Models.Hotel.HUnitAccount;
 using MELREVIO.Server.Models.Hotel.HXmlUpdown;
 using MELREVIO.Server.Models.PublicRes.SysHz;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.User.UOrder;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewCommon;
 using MELREVIO.Server.NewExpose.Hotel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.User;
 using System.Collections;
-using MELREVIO.Server.Models.User.Views;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.NewModel.WeiWang.Response;

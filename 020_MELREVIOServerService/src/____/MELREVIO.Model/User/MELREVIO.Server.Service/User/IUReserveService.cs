@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.User;
 using System.Collections;
-using MELREVIO.Server.Models.User.Views;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.WeiWang.Response;
 
