@@ -21,5 +21,7 @@ namespace MELREVIO.Server.Models.Hotel
         public int? StationNum { get { return _station_num; } set { _station_num = value; } }
         [DataMember] private DateTime? _use_due_time;
         public DateTime? UseDueTime { get { return _use_due_time; } set { _use_due_time = value; } }
+        [DataMember] private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
     }
 }

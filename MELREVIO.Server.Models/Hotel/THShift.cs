@@ -193,5 +193,9 @@ namespace MELREVIO.Server.Models.Hotel
         public float? YShiftBank { get { return _y_shift_bank; } set { _y_shift_bank = value; } }
         [DataMember] private float? _y_shift_cash;
         public float? YShiftCash { get { return _y_shift_cash; } set { _y_shift_cash = value; } }
+        [DataMember] private DateTime? _WhereBeginTime;
+        public DateTime? WhereBeginTime { get { return _WhereBeginTime; } set { _WhereBeginTime = value; } }
+        [DataMember] private DateTime? _WhereEndTime;
+        public DateTime? WhereEndTime { get { return _WhereEndTime; } set { _WhereEndTime = value; } }
     }
 }

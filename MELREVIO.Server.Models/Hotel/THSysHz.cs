@@ -13,5 +13,7 @@ namespace MELREVIO.Server.Models.Hotel
         public string Hotelcodetype { get { return _hotelcodetype; } set { _hotelcodetype = value; } }
         [DataMember] private string _tablename;
         public string Tablename { get { return _tablename; } set { _tablename = value; } }
+        [DataMember] private string _hotelcodeClomn;
+        public string HotelcodeClomn { get { return _hotelcodeClomn; } set { _hotelcodeClomn = value; } }
     }
 }

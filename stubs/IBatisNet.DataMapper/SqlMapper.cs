@@ -18,6 +18,8 @@ namespace IBatisNet.DataMapper
         private readonly DataSource _dataSource;
         private readonly Dictionary<string, MappedStatement> _statements = new Dictionary<string, MappedStatement>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, Dictionary<string, string>> _resultMaps = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        // resultMap 里的 <result property column="{Key=col,…}" select="Map.Id"/>：每行再查一次，装入该属性
+        private readonly Dictionary<string, List<string[]>> _nestedSelects = new Dictionary<string, List<string[]>>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// 载入目录下所有 *.xml 映射文件
@@ -51,15 +53,21 @@ namespace IBatisNet.DataMapper
                 {
                     case "resultMap":
                         var columns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                        var nested = new List<string[]>();
                         foreach (XmlNode r in el.ChildNodes)
                         {
                             var re = r as XmlElement;
-                            if (re != null && re.LocalName == "result")
+                            if (re != null && re.LocalName == "result" && re.HasAttribute("select"))
+                            {
+                                nested.Add(new[] { re.GetAttribute("property"), re.GetAttribute("column").Trim('{', '}'), re.GetAttribute("select") });
+                            }
+                            else if (re != null && re.LocalName == "result")
                             {
                                 columns[re.GetAttribute("column")] = re.GetAttribute("property");
                             }
                         }
                         _resultMaps[ns + "." + id] = columns;
+                        _nestedSelects[ns + "." + id] = nested;
                         break;
                     case "sql":
                         fragments[id] = el;
@@ -114,7 +122,13 @@ namespace IBatisNet.DataMapper
             {
                 _resultMaps.TryGetValue(st.Namespace + "." + st.ResultMap, out resultMap);
             }
+            List<string[]> nested = null;
+            if (st.ResultMap != null && !_nestedSelects.TryGetValue(st.ResultMap, out nested))
+            {
+                _nestedSelects.TryGetValue(st.Namespace + "." + st.ResultMap, out nested);
+            }
             var list = new List<T>();
+            var keys = new List<Hashtable>();
             using (var conn = Open())
             using (var cmd = Command(conn, st, parameterObject, wrap))
             using (var reader = cmd.ExecuteReader())
@@ -123,6 +137,28 @@ namespace IBatisNet.DataMapper
                 while (reader.Read())
                 {
                     list.Add((T)mapper.Map(reader));
+                    var row = new Hashtable(StringComparer.OrdinalIgnoreCase);
+                    for (int i = 0; nested != null && i < reader.FieldCount; i++)
+                    {
+                        row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+                    }
+                    keys.Add(row);
+                }
+            }
+            for (int i = 0; nested != null && i < list.Count; i++)
+            {
+                foreach (var n in nested)
+                {
+                    var param = new Hashtable();
+                    foreach (string pair in n[1].Split(','))
+                    {
+                        string[] kv = pair.Split('=');
+                        param[kv[0].Trim()] = keys[i][kv[1].Trim()];
+                    }
+                    var property = typeof(T).GetProperty(n[0]);
+                    Type item = property.PropertyType.IsGenericType ? property.PropertyType.GetGenericArguments()[0] : property.PropertyType;
+                    var children = GetType().GetMethod("QueryForList", new[] { typeof(string), typeof(object) }).MakeGenericMethod(item).Invoke(this, new object[] { n[2], param });
+                    property.SetValue(list[i], property.PropertyType.IsInstanceOfType(children) ? children : Activator.CreateInstance(property.PropertyType, children), null);
                 }
             }
             return list;

@@ -37,5 +37,7 @@ namespace MELREVIO.Server.NewModel.Hotel
         public List<THEventRoomPrice> THEventRoomPrice { get { return _th_event_room_price; } set { _th_event_room_price = value; } }
         [DataMember] private List<THEventTarget> _th_event_target;
         public List<THEventTarget> THEventTarget { get { return _th_event_target; } set { _th_event_target = value; } }
+        [DataMember] private short? _valid_days;
+        public short? ValidDays { get { return _valid_days; } set { _valid_days = value; } }
     }
 }
