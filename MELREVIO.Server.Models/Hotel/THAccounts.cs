@@ -21,8 +21,8 @@ namespace MELREVIO.Server.Models.Hotel
         public string BusinessType { get { return _business_type; } set { _business_type = value; } }
         [DataMember] private string _business_type_like;
         public string BusinessTypeLike { get { return _business_type_like; } set { _business_type_like = value; } }
-        [DataMember] private DateTime? _by_time;
-        public DateTime? ByTime { get { return _by_time; } set { _by_time = value; } }
+        [DataMember] private string _by_time;
+        public string ByTime { get { return _by_time; } set { _by_time = value; } }
         [DataMember] private string _categorie;
         public string Categorie { get { return _categorie; } set { _categorie = value; } }
         [DataMember] private string _class_no;
