@@ -30,5 +30,7 @@ namespace MELREVIO.Server.Models.Depot
         public DateTime? WhereBegintime { get { return _where_begintime; } set { _where_begintime = value; } }
         [DataMember] private DateTime? _where_endtime;
         public DateTime? WhereEndtime { get { return _where_endtime; } set { _where_endtime = value; } }
+        [DataMember] private DateTime? _voucher_time;
+        public DateTime? VoucherTime { get { return _voucher_time; } set { _voucher_time = value; } }
     }
 }
