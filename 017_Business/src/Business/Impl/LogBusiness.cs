@@ -1,7 +1,7 @@
 using System.Data.Common;
 using log4net;
-using Spring.Data.Common;
 using MELREVIO.Server.Business;
+using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Common;

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
 namespace MELREVIO.Server.Business.Hotel.Impl
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
 namespace MELREVIO.Server.Business.Hotel.Impl
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MELREVIO.Server.Common.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
 using System.Collections;
 

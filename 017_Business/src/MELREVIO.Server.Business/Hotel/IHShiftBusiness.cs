@@ -6,7 +6,7 @@ namespace MELREVIO.Server.Business.Hotel
 {
     public interface IHShiftBusiness
     {
-        List<THShift> SearchHShift(THShift hShift, PageUtil pageUtil);
+        List<THShift> SearchHShift(THShift hShift, PageUtil pageUtil = null);
         List<THShift> SelectHShiftByTime(THShift hShift);
         IList<Hashtable> QueryHShift(THShift hShift);
         bool DeleteHShift(THShift hShift);

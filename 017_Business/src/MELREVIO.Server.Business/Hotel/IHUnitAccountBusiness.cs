@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Common.Collections.Generic;
 using System.Collections;
 using MELREVIO.Server.NewModel.Hotel;
 namespace MELREVIO.Server.Business.Hotel

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Member;
 using System.Collections;
-using MELREVIO.Server.Common.Collections.Generic;
 namespace MELREVIO.Server.Business.Member
 {
     public interface ITMPointExchangeRuleBusiness

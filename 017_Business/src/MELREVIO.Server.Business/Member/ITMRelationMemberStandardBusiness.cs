@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Member;
-using MELREVIO.Server.Common.Collections.Generic;
 using System.Collections;
 namespace MELREVIO.Server.Business.Member
 {

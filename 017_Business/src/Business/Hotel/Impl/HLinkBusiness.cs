@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Collections;
 using log4net;
-using Spring.Data.Common;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
 namespace MELREVIO.Server.Business.Hotel.Impl
 {

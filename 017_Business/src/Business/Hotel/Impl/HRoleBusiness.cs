@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Collections;
 using log4net;
-using Spring.Data.Common;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;

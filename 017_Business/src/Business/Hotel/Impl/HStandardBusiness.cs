@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using log4net;
-using Spring.Data.Common;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;

@@ -9,7 +9,7 @@ using MELREVIO.Server.Common;
 using MELREVIO.Server.Common.Utils;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using log4net;

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using log4net;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Common.Helper;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
 namespace MELREVIO.Server.Business.Hotel.Impl
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using MELREVIO.Server.Business.Interface;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Server.Business.Interface;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 

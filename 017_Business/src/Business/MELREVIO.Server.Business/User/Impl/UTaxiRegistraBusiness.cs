@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MELREVIO.Server.Business.Interface;
 using MELREVIO.Server.Models.User;
 
 namespace MELREVIO.Server.Business.User.Impl

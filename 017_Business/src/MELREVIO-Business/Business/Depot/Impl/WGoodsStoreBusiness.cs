@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MELREVIO.Server.Business.Interface;
 using MELREVIO.Server.Models.Depot;
 
 namespace MELREVIO.Server.Business.Depot.Impl

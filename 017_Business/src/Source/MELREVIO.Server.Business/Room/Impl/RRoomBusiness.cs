@@ -5,7 +5,7 @@ using MELREVIO.Server.DataAccess.Room;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
 namespace MELREVIO.Server.Business.Room.Impl
 {

@@ -7,7 +7,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Business.User.Impl;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Exceptions;
 
 namespace MELREVIO.Server.Business.User.Impl
 {

@@ -5,7 +5,6 @@ using log4net;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Business.User.Impl;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Exceptions;
 using MELREVIO.Server.Models.Utils;
 
 namespace MELREVIO.Server.Business.User.Impl

@@ -6,7 +6,6 @@ using log4net;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Business.User.Impl;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Exceptions;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;
 namespace MELREVIO.Server.Business.User.Impl

@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Models.Inn;
-using MELREVIO.Server.Models.Group;
-using MELREVIO.Server.NewModel.Sale;
 
 
 namespace MELREVIO.Server.Business.User.Impl

@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Models.Inn;
-using MELREVIO.Server.Models.Group;
 
 
 namespace MELREVIO.Server.Business.User.Impl

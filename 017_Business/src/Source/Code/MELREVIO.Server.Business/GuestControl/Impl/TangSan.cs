@@ -1,4 +1,3 @@
-using MELREVIO.Server.Models.Guest;
 using System;
 
 namespace MELREVIO.Server.Business.GuestControl.Impl
