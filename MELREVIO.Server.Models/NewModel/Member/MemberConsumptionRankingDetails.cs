@@ -24,5 +24,13 @@ namespace MELREVIO.Server.NewModel.Member
         public DateTime? ConsumeTime { get { return _consume_time; } set { _consume_time = value; } }
         [DataMember] private float? _money;
         public float? Money { get { return _money; } set { _money = value; } }
+        [DataMember] private string _archives_no;
+        public string ArchivesNo { get { return _archives_no; } set { _archives_no = value; } }
+        [DataMember] private string _card_no;
+        public string CardNo { get { return _card_no; } set { _card_no = value; } }
+        [DataMember] private string _business_detail;
+        public string BusinessDetail { get { return _business_detail; } set { _business_detail = value; } }
+        [DataMember] private string _creater;
+        public string Creater { get { return _creater; } set { _creater = value; } }
     }
 }
