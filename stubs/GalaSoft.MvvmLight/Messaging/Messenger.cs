@@ -32,6 +32,12 @@ namespace GalaSoft.MvvmLight.Messaging
         /// <summary>The recipient gets every message of exactly this type sent without a token.</summary>
         public void Register<TMessage>(object recipient, Action<TMessage> action)
         {
+            Register(recipient, null, action);
+        }
+
+        /// <summary>The recipient gets the messages of this type sent with an equal token.</summary>
+        public void Register<TMessage>(object recipient, object token, Action<TMessage> action)
+        {
             if (recipient == null || action == null)
             {
                 throw new ArgumentNullException(recipient == null ? "recipient" : "action");
@@ -45,7 +51,7 @@ namespace GalaSoft.MvvmLight.Messaging
                     registrations.Add(recipient, list);
                     recipients.Add(new WeakReference(recipient));
                 }
-                list.Add(new Registration { MessageType = typeof(TMessage), Action = action });
+                list.Add(new Registration { MessageType = typeof(TMessage), Token = token, Action = action });
             }
         }
 

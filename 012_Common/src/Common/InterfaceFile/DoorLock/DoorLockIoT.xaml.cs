@@ -28,7 +28,7 @@ namespace Common.InterfaceFile.DoorLock
             InitializeComponent();
             this.Owner = (Application.Current.MainWindow);
             DoorLockInfo = doorLock;
-             var roooms = ServiceConnect.RoomConnect.SearchRRoom(new Model.RoomService.TRRoom { _room_code = doorLock.TrRoom._room_code });
+             var roooms = Model.ServiceConnect.RoomConnect.SearchRRoom(new Model.RoomService.TRRoom { _room_code = doorLock.TrRoom._room_code });
             if (roooms!=null&&roooms.Any())
             {
                 DoorLockInfo.TrRoom = roooms.FirstOrDefault();
@@ -126,7 +126,7 @@ namespace Common.InterfaceFile.DoorLock
                         if (str.Equals("Success"))
                         {
                             DoorLockInfo.TrRoom._card_num = (DoorLockInfo.TrRoom._card_num ?? 0) + 1;
-                            ServiceConnect.RoomConnect.UpdateRoomLock(new Model.RoomService.TRRoom
+                            Model.ServiceConnect.RoomConnect.UpdateRoomLock(new Model.RoomService.TRRoom
                             {
                                 _id = DoorLockInfo.TrRoom._id,
                                 _card_num = DoorLockInfo.TrRoom._card_num
@@ -179,7 +179,7 @@ namespace Common.InterfaceFile.DoorLock
                         if (str.Equals("Success"))
                         {
                             DoorLockInfo.TrRoom._card_num = (DoorLockInfo.TrRoom._card_num ?? 0) + 1;
-                            ServiceConnect.RoomConnect.UpdateRoomLock(new Model.RoomService.TRRoom
+                            Model.ServiceConnect.RoomConnect.UpdateRoomLock(new Model.RoomService.TRRoom
                             {
                                 _id = DoorLockInfo.TrRoom._id,
                                 _card_num = DoorLockInfo.TrRoom._card_num

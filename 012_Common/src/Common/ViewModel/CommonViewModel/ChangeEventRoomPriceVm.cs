@@ -5,7 +5,6 @@ using System.Linq;
 using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
-using GalaSoft.MvvmLight.Command;
 using Model;
 using Model.HotelService;
 using Model.RoomService;

@@ -4,7 +4,6 @@ using System.Windows.Documents;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
 using System.Windows;
-using PrintDocument.DocumentRenderer.Format;
 namespace PrintDocument.DocumentRenderer
 {
     /// <summary>

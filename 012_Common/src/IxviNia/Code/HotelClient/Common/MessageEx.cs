@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GalaSoft.MvvmLight.Messaging;
 using MsgPush.Contract;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 
 namespace Common
 {

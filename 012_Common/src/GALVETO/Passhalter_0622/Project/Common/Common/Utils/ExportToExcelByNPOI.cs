@@ -214,7 +214,7 @@ namespace Common.Utils
             for (int columnIndex = 0; columnIndex <= maxColumn; columnIndex++)
             {
                 _sheet.AutoSizeColumn(columnIndex);
-                int columnWidth = _sheet.GetColumnWidth(columnIndex) / 256;//获取当前列宽度
+                int columnWidth = (int)(_sheet.GetColumnWidth(columnIndex) / 256);//获取当前列宽度
 
                 //接下来要判断每行，哪一行当前列最宽，就将这个列宽度设为自适应宽度
                 #region 重置自适应列宽
@@ -251,14 +251,14 @@ namespace Common.Utils
         {
             ICellStyle style = _book.CreateCellStyle();
             //水平对齐
-            style.Alignment = HorizontalAlignment.CENTER;
+            style.Alignment = HorizontalAlignment.Center;
 
             IFont font = _book.CreateFont();
             font.FontHeightInPoints = 12;//字号
             font.Boldweight = 50; //(短整型)字体加粗样式
             font.IsBold = true;
 
-            style.FillBackgroundColor = HSSFColor.BLUE.index;
+            style.FillBackgroundColor = HSSFColor.Blue.Index;
 
             // 把字体 应用到当前的样式
             style.SetFont(font);

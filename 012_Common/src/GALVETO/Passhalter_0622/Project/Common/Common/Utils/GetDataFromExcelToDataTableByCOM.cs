@@ -198,17 +198,17 @@ namespace Common.Utils
                 return null;
             switch (cell.CellType)
             {
-                case NPOI.SS.UserModel.CellType.BLANK: //BLANK:
+                case NPOI.SS.UserModel.CellType.Blank: //BLANK:
                     return null;
                 case NPOI.SS.UserModel.CellType.Boolean: //BOOLEAN:
                     return cell.BooleanCellValue;
-                case NPOI.SS.UserModel.CellType.NUMERIC: //NUMERIC:
+                case NPOI.SS.UserModel.CellType.Numeric: //NUMERIC:
                     return cell.NumericCellValue;
-                case NPOI.SS.UserModel.CellType.STRING: //STRING:
+                case NPOI.SS.UserModel.CellType.String: //STRING:
                     return cell.StringCellValue;
-                case NPOI.SS.UserModel.CellType.ERROR: //ERROR:
+                case NPOI.SS.UserModel.CellType.Error: //ERROR:
                     return cell.ErrorCellValue;
-                case NPOI.SS.UserModel.CellType.FORMULA: //FORMULA:
+                case NPOI.SS.UserModel.CellType.Formula: //FORMULA:
                 default:
                     return "=" + cell.CellFormula;
             }
@@ -220,17 +220,17 @@ namespace Common.Utils
                 return null;
             switch (cell.CellType)
             {
-                case NPOI.SS.UserModel.CellType.BLANK: //BLANK:
+                case NPOI.SS.UserModel.CellType.Blank: //BLANK:
                     return null;
                 case NPOI.SS.UserModel.CellType.Boolean: //BOOLEAN:
                     return cell.BooleanCellValue;
-                case NPOI.SS.UserModel.CellType.NUMERIC: //NUMERIC:
+                case NPOI.SS.UserModel.CellType.Numeric: //NUMERIC:
                     return cell.NumericCellValue;
-                case NPOI.SS.UserModel.CellType.STRING: //STRING:
+                case NPOI.SS.UserModel.CellType.String: //STRING:
                     return cell.StringCellValue;
-                case NPOI.SS.UserModel.CellType.ERROR: //ERROR:
+                case NPOI.SS.UserModel.CellType.Error: //ERROR:
                     return cell.ErrorCellValue;
-                case NPOI.SS.UserModel.CellType.FORMULA: //FORMULA:
+                case NPOI.SS.UserModel.CellType.Formula: //FORMULA:
                 default:
                     return "=" + cell.CellFormula;
             }
