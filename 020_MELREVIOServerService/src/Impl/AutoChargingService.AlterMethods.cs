@@ -1,4 +1,3 @@
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;

@@ -6,12 +6,12 @@ using System.ServiceModel;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Reports;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.BusinessReport;
 using MELREVIO.Server.Service.Common;
 using log4net;
 using MELREVIO.Server.Core.Common;
+using Constants = MELREVIO.Server.Common.Constants;
 
 
 namespace MELREVIO.Server.Service.Hotel.Impl
@@ -34,14 +34,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = hAccount.HotelCode;
                 if (string.IsNullOrEmpty(hAccount.HotelCode))
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hAccount.HotelCode = hotelCode;
                 shift.Hotelcode = hotelCode;
                 shift.No = hAccount.ClassNo;
                 shift.Endtime = System.DateTime.Now;
                 shift.Whether = 1;
-                shift.Creator = User.GetUser().Name;
+                shift.Creator = Common.User.GetUser().Name;
                 List<THShift> list = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SearchHShift(new THShift() { Hotelcode = hotelCode, No = hAccount.ClassNo }, null);
                 shift.YOnshiftBank = list.FirstOrDefault().YOnshiftBank;
                 shift.YOnshiftCash = list.FirstOrDefault().YOnshiftCash;

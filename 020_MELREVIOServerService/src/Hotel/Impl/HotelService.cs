@@ -12,6 +12,7 @@ using log4net;
 using MELREVIO.Server.Service.BusinessReport;
 using MELREVIO.Server.Service.Jobs;
 using MELREVIO.Server.Service.Jobs.Impl;
+using Constants = MELREVIO.Server.Common.Constants;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService,
@@ -193,7 +194,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                String linkCode = User.GetUser().LinkCode;
+                String linkCode = Common.User.GetUser().LinkCode;
                 hLink.LinkCode = linkCode;
                 return BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.QueryHLink(hLink);
             }
@@ -212,7 +213,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string linkCode = User.GetUser().LinkCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 hLink.LinkCode = linkCode;
                 return BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SaveHLink(hLink);
             }
@@ -231,7 +232,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string linkCode = User.GetUser().LinkCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 hLink.LinkCode = linkCode;
                 return BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.UpdateHlink(hLink, MELREVIO.Server.Service.Common.User.GetUser().HotelCode, MELREVIO.Server.Service.Common.User.GetUser().QlyHotelCode);
             }
@@ -278,7 +279,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string linkCode = User.GetUser().LinkCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 hLink.LinkCode = linkCode;
                 bool b = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.DeleteHLink(hLink);
                 if (b)
@@ -304,7 +305,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string linkCode = obj.LinkCode ?? User.GetUser().LinkCode;
+                string linkCode = obj.LinkCode ?? Common.User.GetUser().LinkCode;
                 obj.LinkCode = linkCode;
 
                 bool bo = false;
@@ -514,7 +515,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (hSys.HotelCode == null)
                 {
-                    hSys.HotelCode = User.GetUser().HotelCode;
+                    hSys.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 if (hSys.Code == "M_YHGL" || hSys.Code == "M_JSGL")
                 {
@@ -567,7 +568,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                String hotelCode = User.GetUser().HotelCode;
+                String hotelCode = Common.User.GetUser().HotelCode;
                 THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "FW-ZX", HotelCode = hotelCode }).First();
                 if (value.FirstValue == "1")
                 {
@@ -591,7 +592,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                String hotelCode = User.GetUser().HotelCode;
+                String hotelCode = Common.User.GetUser().HotelCode;
                 THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "FW-CF", HotelCode = hotelCode }).First();
                 if (value.FirstValue == "1" && value.CanMod == 1)
                 {
@@ -616,7 +617,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                String hotelCode = User.GetUser().HotelCode;
+                String hotelCode = Common.User.GetUser().HotelCode;
                 THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "FW-TX", HotelCode = hotelCode }).First();
                 if (value.FirstValue == "1" && value.CanMod == 1)
                 {
@@ -637,7 +638,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                String hotelCode = User.GetUser().HotelCode;
+                String hotelCode = Common.User.GetUser().HotelCode;
                 THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "CK-LKC" }).First();
                 if (value.FirstValue == "1")
                 {
@@ -665,7 +666,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hSys.HotelCode = hotelCode;
                 bool bo = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.UpdateHSysConstant(hSys);
                 return bo;
@@ -944,9 +945,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (hAccounts.HotelCode == null)
                 {
-                    if (User.GetUser() != null)
+                    if (Common.User.GetUser() != null)
                     {
-                        String hotelcode = User.GetUser().HotelCode;
+                        String hotelcode = Common.User.GetUser().HotelCode;
                         hAccounts.HotelCode = hotelcode;
                     }
                 }
@@ -970,7 +971,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (hAccounts.HotelCode == null)
                 {
-                    String hotelcode = User.GetUser().HotelCode;
+                    String hotelcode = Common.User.GetUser().HotelCode;
                     hAccounts.HotelCode = hotelcode;
                 }
                 List<THAccounts> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(hAccounts);

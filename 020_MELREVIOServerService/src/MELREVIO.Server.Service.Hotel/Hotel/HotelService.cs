@@ -9,15 +9,9 @@ using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.NewModel.YY;
-using MELREVIO.Server.NewService.YY;
 using MELREVIO.Server.Service.AutoCharging;
 using MELREVIO.Server.Service.Room;
-using MELREVIO.Server.DataAccess.YY;
-using Aop.Api;
-using Aop.Api.Domain;
-using Aop.Api.Request;
-using Aop.Api.Response;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -5,13 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 
-using MELREVIO.Server.Business.Third.Impl.DesayService;
-using MELREVIO.Server.Business.Third.Impl.DesayServiceCrs;
-using MELREVIO.Server.Business.Third.Impl.LjjmyService;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Models.Narada;
 
 #endregion
 

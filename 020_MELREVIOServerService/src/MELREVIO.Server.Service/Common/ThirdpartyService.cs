@@ -1,24 +1,12 @@
-using MELREVIO.Server.Business.BasePro;
-using MELREVIO.Server.Business.Common.Impl;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Business.User.Base;
 using MELREVIO.Server.Business.User.Impl;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.Base;
-using MELREVIO.Server.Models.DataAccess;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Models.Report;
-using MELREVIO.Server.Models.Role;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.NewModel.Content;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.Pay;
-using MELREVIO.Server.NewModel.SqlDataBase;
-using MELREVIO.Server.NewModel.WeiWang.Request;
-using MELREVIO.Server.NewModel.WeiWang.Response;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
 using System;
@@ -28,9 +16,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using MELREVIO.Server.NewModel.Other;
-using MELREVIO.Server.NewModel.WeiWang.Base;
-using MELREVIO.Server.NewModel.WeiWang;
 
 namespace MELREVIO.Server.Service.Common
 {

@@ -4,7 +4,6 @@ using System.ServiceModel.Web;
 using System.IO;
 
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Business.OrderSign;
 
 namespace MELREVIO.Server.Service.FilesDownload
 {

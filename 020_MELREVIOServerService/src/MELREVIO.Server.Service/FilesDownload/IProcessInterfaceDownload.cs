@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Business.OrderSign;
 
 namespace MELREVIO.Server.Service.FilesDownload
 {

@@ -2,7 +2,6 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Business.OrderSign;
 using MELREVIO.Server.Models.Hotel;
 
 namespace MELREVIO.Server.Service.FilesDownload

@@ -6,7 +6,7 @@ namespace MELREVIO.Server.Service.MsgPush
     using MELREVIO.Server.Service.Hotel;
     using log4net;
     using global::MsgPush.Contract;
-    using global::MsgPush.Contract.Enums;
+    using static global::MsgPush.Contract.Enums;
     using global::MsgPush.Contract.Model;
     using System;
     using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Business.BusinessManager;
 using MELREVIO.Server.Business;
 namespace MELREVIO.Server.Service
 {
@@ -9,5 +8,13 @@ namespace MELREVIO.Server.Service
         {
         }
         public BusinessDataAccessFacade BusinessDataAccessFacade { get; set; }
+
+        /// <summary>
+        /// 业务层门面（BusinessDataAccessFacade.BusinessFacade 的简写）
+        /// </summary>
+        public BusinessFacade BusinessFacade
+        {
+            get { return BusinessDataAccessFacade.BusinessFacade; }
+        }
     }
 }

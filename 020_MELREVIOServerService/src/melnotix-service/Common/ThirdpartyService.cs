@@ -5,7 +5,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using MsgPush.Contract;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using System.Collections;
@@ -17,8 +17,7 @@ using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.MsgPush;
 namespace MELREVIO.Server.Service.Common
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class ThirdpartyService : BaseService, IThirdpartyService
+    public partial class ThirdpartyService : BaseService, IThirdpartyService
     {
         /// <summary>
         /// 第三方请求门锁入住

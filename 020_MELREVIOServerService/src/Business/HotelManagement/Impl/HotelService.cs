@@ -7,15 +7,14 @@ using System.ServiceModel;
 using System.IO;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common.Session;
-using MELREVIO.Server.Core.Log;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Core.Common;
 using log4net.Repository.Hierarchy;
 using MELREVIO.Server.Service.RegisterCode;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
@@ -36,7 +35,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = "";
                 if (string.IsNullOrEmpty(obj.Creater))
                 {
-                    obj.Creater = User.GetUser().Name;
+                    obj.Creater = Common.User.GetUser().Name;
                 }
                 obj.HotelCode = hotelCode;
                 bool result = false;
@@ -114,7 +113,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 THUser userTHUser = BusinessDataAccessFacade.BusinessFacade.HUserBusiness.SearchHUser(new THUser { UserId = hRolePerm.UserId }).FirstOrDefault();
                 if (userTHUser != null && (userTHUser.IsLink != 1 || userTHUser.IsLink == null))
                 {
-                    hRolePerm.HotelCode = User.GetUser().HotelCode;
+                    hRolePerm.HotelCode = Common.User.GetUser().HotelCode;
                 }
 
                 List<THRolePerm> list = BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.SearchHRolePerm(hRolePerm);
@@ -135,7 +134,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hRolePerm.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.QueryHRolePerm(hRolePerm);
             }
@@ -153,7 +152,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hRolePerm.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.SaveHRolePerm(hRolePerm);
             }
@@ -171,7 +170,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hRolePerm.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.UpdateHRolePerm(hRolePerm);
             }
@@ -189,7 +188,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hRolePerm.HotelCode = hotelCode;
                 bool result = BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.DeleteHRolePerm(hRolePerm);
                 if (result)
@@ -213,7 +212,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 obj.HotelCode = hotelCode;
                 bool result = false;
                 THRolePerm eobj = null;
@@ -300,7 +299,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hUserRole.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.QueryHUserRole(hUserRole);
             }
@@ -318,7 +317,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hUserRole.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.SaveHUserRole(hUserRole);
             }
@@ -336,7 +335,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hUserRole.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.UpdateHUserRole(hUserRole);
             }
@@ -354,7 +353,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hUserRole.HotelCode = hotelCode;
                 bool result = BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.DeleteHUserRole(hUserRole);
                 if (result)
@@ -473,7 +472,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hPermission.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HPermissionBusiness.SaveHPermission(hPermission);
             }
@@ -491,7 +490,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hPermission.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HPermissionBusiness.UpdateHPermission(hPermission);
             }
@@ -509,7 +508,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hPermission.HotelCode = hotelCode;
                 //通过权限编码进行关联
                 THRolePerm model = new THRolePerm();
@@ -542,7 +541,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 obj.HotelCode = hotelCode;
                 bool result = false;
                 THPermission eobj = null;
@@ -755,10 +754,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string linkCode = User.GetUser().LinkCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 if (string.IsNullOrEmpty(hHotel.HotelCode))
                 {
-                    string hotelCode = User.GetUser().HotelCode;
+                    string hotelCode = Common.User.GetUser().HotelCode;
                     hHotel.HotelCode = hotelCode;
                 }
                 List<THHotel> list = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(hHotel);
@@ -843,7 +842,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// <returns>登录时用户信息</returns>
         public THUser SetServerCommandUser(THUser thUser)
         {
-            if (thUser != null && User.SetUser(thUser))
+            if (thUser != null && Common.User.SetUser(thUser))
             {
                 return thUser;
             }
@@ -858,8 +857,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
-                string linkCode = User.GetUser().LinkCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 hHotel.HotelCode = hotelCode;
                 hHotel.LinkCode = linkCode;
                 return BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.QueryHHotel(hHotel);
@@ -878,8 +877,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = hHotel.HotelCode ?? User.GetUser().HotelCode;
-                String linkCode = hHotel.LinkCode ?? User.GetUser().LinkCode;
+                string hotelCode = hHotel.HotelCode ?? Common.User.GetUser().HotelCode;
+                String linkCode = hHotel.LinkCode ?? Common.User.GetUser().LinkCode;
                 hHotel.HotelCode = hotelCode;
                 hHotel.LinkCode = linkCode;
                 return BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SaveHHotel(hHotel);

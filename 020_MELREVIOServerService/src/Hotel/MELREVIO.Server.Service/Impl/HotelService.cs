@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common.Utils;
@@ -35,7 +34,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             string strReturnCode = "";
             try
             {
-                THUser user = User.GetUser();
+                THUser user = Common.User.GetUser();
                 string hotelCode = hUnitAccounts.HotelCode;
                 if (string.IsNullOrWhiteSpace(hUnitAccounts.HotelCode))
                 {
@@ -145,7 +144,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             string strReturnCode = "";
             try
             {
-                THUser user = User.GetUser();
+                THUser user = Common.User.GetUser();
                 string hotelCode = user.HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 hAccounts.IsSettle = Convert.ToInt16(1);

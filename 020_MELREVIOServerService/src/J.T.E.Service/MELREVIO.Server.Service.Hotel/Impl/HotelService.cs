@@ -2,15 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.IDao;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Models;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Business;
-using MELREVIO.Server.Utils;
-using MELREVIO.Server.Business.Interface;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -1,7 +1,6 @@
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Business.User;
 using MELREVIO.Server.Common.Utils;
-using MELREVIO.Server.Core.Common.Jsons;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.ApiPolice;
 using MELREVIO.Server.Service.User;

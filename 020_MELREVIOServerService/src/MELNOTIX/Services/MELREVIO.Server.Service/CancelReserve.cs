@@ -10,8 +10,6 @@ using MELREVIO.Server.Models.User;
 using System.Threading;
 using MELREVIO.Server.NewModel.ZhongHui;
 using MELREVIO.Server.Service.MsgPush;
-using MELREVIO.Server.Core.Common.Jsons;
-using MELREVIO.Server.Service.Settlement;
 
 namespace MELREVIO.Server.Service
 {

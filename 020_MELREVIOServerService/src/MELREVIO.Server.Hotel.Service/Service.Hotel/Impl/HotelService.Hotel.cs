@@ -7,15 +7,11 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Exceptions;
-using MELREVIO.Server.Core.Common.Exceptions;
-using MELREVIO.Server.Core.Common.Log;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Depot;
 using MELREVIO.Server.Models.Hotel;
 using System.Web.Script.Serialization;
-using Com.Alipay;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service.Common;
 
@@ -54,7 +50,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = hAccounts.HotelCode;
                 if (string.IsNullOrEmpty(hotelCode))
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hAccounts.HotelCode = hotelCode;
                 hAccounts.BusinessDetail += ",原因：" + hAccounts.Info;

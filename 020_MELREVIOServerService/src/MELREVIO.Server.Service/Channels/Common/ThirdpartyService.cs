@@ -10,16 +10,14 @@ using MELREVIO.Server.Business.Hotel.Impl;
 using MELREVIO.Server.Business.User;
 using MELREVIO.Server.Business.User.Impl;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.DataAccess.Facade;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Message;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Message;
 using MELREVIO.Server.Service.AutoCharging;
 using MELREVIO.Server.Service.MsgPush;
 using MELREVIO.Server.Service.User;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 using Passengercontrol = MELREVIO.Server.Common.Passengercontrol;
 
 namespace MELREVIO.Server.Service.Common

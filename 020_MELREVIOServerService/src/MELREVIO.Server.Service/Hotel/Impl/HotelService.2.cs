@@ -11,8 +11,6 @@ using MELREVIO.Server.Service.Depot;
 using MELREVIO.Server.Service.User;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.DataAccess.Common.Hotel;
-using MELREVIO.Server.Core.DataQuery;
 using MELREVIO.Server.Models.Depot;
 using MELREVIO.Server.Models.User;
 using MsgPush.Contract;
@@ -20,8 +18,8 @@ using System.ServiceModel;
 using MELREVIO.Server.DataAccess.Hotel.Impl;
 using JsonObject = System.Collections.Generic.Dictionary<string, object>;
 using JsonArray = System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>;
-using Aop.Api;
 using System.Security.Cryptography;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -1,50 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Server.Service.Hotel.Inter;
 using MELREVIO.Server.Common;
-using Aop.Api;
-using Aop.Api.Request;
-using Aop.Api.Response;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.Common.WeChatPay;
-using MELREVIO.Server.Common.Helper;
 using WxPayAPI;
-using Com.Alipay;
-using Com.Alipay.Business;
 using Com.Alipay.Model;
-using Com.Alipay.Domain;
-using MELREVIO.Server.DataAccess.Common.datarule;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Models.Hotel.CodeTable;
-using MELREVIO.Server.Models.Njsoft;
-using MELREVIO.Server.Models.Hotel.ParentChild;
 using System.Data;
 using System.Data.SqlClient;
 using System.Transactions;
-using MELREVIO.Server.Models.Hotel.Accounts;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Core.Common.Exceptions;
-using MELREVIO.Server.Models.Hotel.Users;
-using MELREVIO.Server.Service.Hotel.HotelJavaInterface;
-using MELREVIO.Server.Models.Mb;
-using MELREVIO.Server.Models.Hotel.Menus;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Business;
 using Quartz;
-using MELREVIO.Server.Business.Hotel.Business;
 using Newtonsoft.Json;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Models.Hotel.ChannelCompare;
 using MELREVIO.Server.DataAccess.Common;
 using MsgPush.Contract;
-using MELREVIO.Server.Models.Hotel.HCheckinAnalysisByGuest;
-using MELREVIO.Server.Models.Hotel.InvoiceRecords;
-using MELREVIO.Server.Models.Hotel.ManageTable;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
@@ -102,7 +78,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     throw new Exception("退款金额必须大于等于0");
                 }
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 var thhotel = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).FirstOrDefault();
                 var alipayF2F = new Alif2fAPI(thhotel.QlyHotelCode);
@@ -254,7 +230,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     throw new Exception("退款金额必须大于等于0");
                 }
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 var thhotel = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).FirstOrDefault();
                 var wechat = new WechatAPI(thhotel.QlyHotelCode);
@@ -402,7 +378,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             string result = "";
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 var thhotel = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).FirstOrDefault();
                 //交班编号
@@ -465,7 +441,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             string result = "";
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 var thhotel = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).FirstOrDefault();
                 var hname = thhotel.Name;

@@ -3,12 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.System;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service.Common;
 
@@ -38,7 +36,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 long?      richId         = hAccounts.RichId;
                 if ((string.IsNullOrWhiteSpace(hAccounts.HotelCode)))
                 {
-                    string hotelCode = User.GetUser().HotelCode;
+                    string hotelCode = Common.User.GetUser().HotelCode;
                     hAccounts.HotelCode = hotelCode;
                 }
                 hAccounts.BusinessDetail = hAccounts.BusinessDetail + ",原因：" + hAccounts.Info;
@@ -185,7 +183,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 if (string.IsNullOrEmpty(hAccounts.HotelCode))
                 {
-                    hAccounts.HotelCode = User.GetUser().HotelCode;
+                    hAccounts.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 bool flag = BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);
                 if (flag)
@@ -214,7 +212,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 if (string.IsNullOrEmpty(hAccounts.HotelCode))
                 {
-                    hAccounts.HotelCode = User.GetUser().HotelCode;
+                    hAccounts.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 bool flag = BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);
                 if (flag)
@@ -244,7 +242,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (string.IsNullOrWhiteSpace(hBusiness.HotelCode))
                 {
-                    var hotelCode = User.GetUser().HotelCode; ;
+                    var hotelCode = Common.User.GetUser().HotelCode; ;
                     hBusiness.HotelCode = hotelCode;
                 }
                 var hBusinesses = BusinessFacade.HBusinessBusiness.SearchHBusiness(hBusiness);
@@ -272,7 +270,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 if (string.IsNullOrEmpty(hBusiness.HotelCode))
                 {
-                    hBusiness.HotelCode = User.GetUser().HotelCode;
+                    hBusiness.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 return BusinessFacade.HBusinessBusiness.QueryHBusiness(hBusiness);
 
@@ -291,7 +289,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             if (string.IsNullOrEmpty(hBusiness.HotelCode))
             {
-                hBusiness.HotelCode = User.GetUser().HotelCode;
+                hBusiness.HotelCode = Common.User.GetUser().HotelCode;
             }
             IList<THBusiness> hBusinessList = BusinessFacade.HBusinessBusiness.QuerySumBusinessForYear(hBusiness);
            
@@ -384,7 +382,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 obj.HotelCode = hotelCode;
                 bool result = false;
                 List<THBusiness> list = null;
@@ -437,7 +435,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (string.IsNullOrEmpty(hBusiness.HotelCode))
                 {
-                    hBusiness.HotelCode = User.GetUser().HotelCode;
+                    hBusiness.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 IList<Hashtable> list = BusinessFacade.HBusinessBusiness.QuerySumBusinessReport(hBusiness);
                 if (list != null)

@@ -7,14 +7,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using System.ServiceModel;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.Models.Base;
-using MELREVIO.Server.Models.Setting;
-using MELREVIO.Server.DataAccess.Hotel.Business;
-using MELREVIO.Server.DataAccess.User.Business;
-using MELREVIO.Server.DataAccess.Setting.Business;
-using MELREVIO.Server.Models.InfScheduling;
-using MELREVIO.Server.DataAccess.InfScheduling.Business;
-using Webservice;
 using MELREVIO.Server.Common;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
@@ -25,7 +17,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             Hashtable res = new Hashtable();
 
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             hAccounts.HotelCode = hotelCode;
 
             IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccounts(hAccounts, null);
@@ -84,7 +76,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 Page<Hashtable> page = new Page<Hashtable>();
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccountsByBusinessType(hAccounts, pageUtil);
                 if (null != pageUtil)
@@ -105,7 +97,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 Page<Hashtable> page = new Page<Hashtable>();
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccountsByOrder(hAccounts, pageUtil);
                 if (null != pageUtil)
@@ -252,7 +244,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if (string.IsNullOrEmpty(hAccounts.HotelCode))
                 {
-                    String hotelCode = User.GetUser().HotelCode;
+                    String hotelCode = Common.User.GetUser().HotelCode;
                     hAccounts.HotelCode = hotelCode;
                 }
                 bool flag = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);

@@ -1,4 +1,3 @@
-using MELREVIO.Server.Business.Plan;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,15 +6,9 @@ using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using System.Data.Common;
-using MELREVIO.Server.Model.Print;
-using MELREVIO.Server.Version.NewCommon.Utils;
 using log4net;
-using MELREVIO.Server.Service.Utils;
-using MELREVIO.Server.Business.Pub;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Version.NewCommon.Hotel;
 using MELREVIO.Server.Core.Common.Utils;
-using MELREVIO.Server.Models.Authority;
 using MELREVIO.Server.Common.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Business.Member;
@@ -23,9 +16,8 @@ using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.DataAccess.Common;
 using MELREVIO.Server.Common;
 using System.Transactions;
-using MELREVIO.Server.Release.Business;
 using MELREVIO.Server.Service.Sms;
-using MELREVIO.Server.Model.Hotelpms;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

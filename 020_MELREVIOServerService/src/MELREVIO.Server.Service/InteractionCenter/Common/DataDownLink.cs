@@ -10,7 +10,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service.User;
 
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Common.Exceptions;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Service.Hotel;
 

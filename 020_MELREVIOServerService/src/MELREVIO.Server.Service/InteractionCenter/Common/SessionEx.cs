@@ -7,7 +7,7 @@ using System.Linq;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Service.MsgPush;
 using MsgPush.Contract;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 using log4net;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Hotel;

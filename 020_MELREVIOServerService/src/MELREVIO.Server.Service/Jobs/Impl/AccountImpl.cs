@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Quartz;
 using System.Net.Sockets;
-using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.Hotel;
 using System.Transactions;
 

@@ -10,9 +10,6 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.DataAccess.Dao.Room;
-using MELREVIO.Server.DataAccess.Dao.Sms;
-using MELREVIO.Server.DataAccess.Dao.User;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.Sms;
@@ -22,11 +19,12 @@ using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.Jobs;
 using MELREVIO.Server.Service.Jobs.Impl;
 using MELREVIO.Server.WebService;
+using Constants = MELREVIO.Server.Common.Constants;
 #endregion
 
 namespace MELREVIO.Server.Service.Sms.Impl
 {
-    public class CreateSmsQueue : BaseService, ICreateQueueServcie
+    public partial class CreateSmsQueue : BaseService, ICreateQueueServcie
     {
         private Dictionary<string, string> _dic = new Dictionary<string, string>();
         private string _sendContent;
@@ -50,10 +48,10 @@ namespace MELREVIO.Server.Service.Sms.Impl
             var hotel = hotelList1.First();
 
             var hotelCode = uMember.HotelCode;
-            if (User.GetUser() != null)
+            if (Common.User.GetUser() != null)
             {
-                hotelCode = User.GetUser().HotelCode;
-                hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+                hotelCode = Common.User.GetUser().HotelCode;
+                hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             }
             uMember.Name = uGuest.Name;
             CreateContent(1);
@@ -121,10 +119,10 @@ namespace MELREVIO.Server.Service.Sms.Impl
             var hotelCode = uMember.HotelCode;
             if (string.IsNullOrEmpty(hotelCode))
             {
-                hotelCode = User.GetUser().HotelCode;
+                hotelCode = Common.User.GetUser().HotelCode;
             }
             //模板id为2
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             uMember.Name = uGuest.Name;
             CreateContent(2);
             InitMember(uMember);
@@ -262,13 +260,13 @@ namespace MELREVIO.Server.Service.Sms.Impl
         /// <param name="money">消息总金额</param>
         public void CreateMemberConQueue(TUMember uMember, int point, float money)
         {
-            var hotelCode = User.GetUser().HotelCode;
+            var hotelCode = Common.User.GetUser().HotelCode;
             var list = BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.SearchUGuest(new TUGuest { ArchivesNo = uMember.ArchivesNo });
 
             var guest = list.FirstOrDefault();
 
             uMember.Name = guest.Name;
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             CreateContent(3);
 
             if (_dic.ContainsKey("ConsumeMoney"))
@@ -347,10 +345,10 @@ namespace MELREVIO.Server.Service.Sms.Impl
             #region 查询酒店类型
             var hotelCode = uMember.HotelCode;
             var hotel = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).First();
-            if (User.GetUser() != null)
+            if (Common.User.GetUser() != null)
             {
-                hotelCode = User.GetUser().HotelCode;
-                hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+                hotelCode = Common.User.GetUser().HotelCode;
+                hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             }
 
             var list = BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.SearchUGuest(new TUGuest { ArchivesNo = uMember.ArchivesNo });
@@ -432,10 +430,10 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             //模板id为4
             THHotel hotel = null;
-            if (User.GetUser() != null)
+            if (Common.User.GetUser() != null)
             {
-                order.Hotelcode = User.GetUser().HotelCode;
-                hotel = User.GetUser().HHotels.Find(x => x.HotelCode == order.Hotelcode);
+                order.Hotelcode = Common.User.GetUser().HotelCode;
+                hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == order.Hotelcode);
             }
             else
             {
@@ -611,10 +609,10 @@ namespace MELREVIO.Server.Service.Sms.Impl
             string hotelCode = tuProtocolUnit.HotelCode;
             if (tuProtocolUnit.HotelCode == null)
             {
-                hotelCode = User.GetUser().HotelCode;
+                hotelCode = Common.User.GetUser().HotelCode;
             }
             //模板id为6
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             CreateContent(6);
             InitProtocolUnit(tuProtocolUnit);
             if (_dic.ContainsKey("HotelName"))
@@ -674,9 +672,9 @@ namespace MELREVIO.Server.Service.Sms.Impl
             var hotelCode = model.Hotelcode;
             //模板id为12
             var hotel = new THHotel();
-            if (User.GetUser() != null)
+            if (Common.User.GetUser() != null)
             {
-                hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+                hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             }
             else
             {
@@ -785,9 +783,9 @@ namespace MELREVIO.Server.Service.Sms.Impl
         /// <param name="_gz_money"></param>
         public void CreateUnitConQueue(TUProtocolUnit tuProtocolUnit, float _gz_money)
         {
-            var hotelCode = User.GetUser().HotelCode;
+            var hotelCode = Common.User.GetUser().HotelCode;
             //模板id为7
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             CreateContent(7);
             InitProtocolUnit(tuProtocolUnit);
             if (_dic.ContainsKey("HotelName"))
@@ -862,8 +860,8 @@ namespace MELREVIO.Server.Service.Sms.Impl
         /// </summary>
         public void CreateAnomalyQueue(TRAnomaly trAnomaly, int i)
         {
-            var hotelCode = User.GetUser().HotelCode;
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotelCode = Common.User.GetUser().HotelCode;
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             CreateContent(i);
             InitTrAnomaly(trAnomaly);
             TSQueue queue = new TSQueue
@@ -919,8 +917,8 @@ namespace MELREVIO.Server.Service.Sms.Impl
         /// <returns></returns>
         public TSInfo GetSmsInfo()
         {
-            var hotelCode = User.GetUser().HotelCode;
-            var hotel = User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
+            var hotelCode = Common.User.GetUser().HotelCode;
+            var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
             TSInfo info = GetSmsId(hotel);
             return info;
         }
@@ -1215,7 +1213,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
 
                 if (_dic.ContainsKey("RoomCode"))
                 {
-                    var hotelCode = User.GetUser().HotelCode;
+                    var hotelCode = Common.User.GetUser().HotelCode;
 
                     List<TRRoom> rooms = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.
                         SearchRRoom(new TRRoom { RoomCode = trAnomaly.RoomCode, HotelCode = hotelCode });

@@ -9,21 +9,15 @@ using MELREVIO.Server.Business;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models.User;
 using log4net;
-using MELREVIO.Server.Core.Common.Dtos;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Models.Response;
-using MELREVIO.Server.CoreSdk.QunarSdk;
-using MELREVIO.Server.NewDal.Services;
 using MELREVIO.Server.NewModel.ZhongHui;
 using MELREVIO.Server.Service.Hotel;
-using MELREVIO.Server.Core.Task;
-using MELREVIO.Server.NewDal.Entities;
 using System.IO;
 using System.Data;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Room;
-using MELREVIO.Server.NewModel.RegisterApi;
-using MELREVIO.Server.NewModel.TvSystemApi;
+using Constants = MELREVIO.Server.Common.Constants;
 
 
 namespace MELREVIO.Server.Service.User.Impl

@@ -6,7 +6,7 @@ using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using System.Reflection;
 using MELREVIO.Server.Service.Hotel;
 using System.ServiceModel;

@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using MELREVIO.Server.Models.Report;
 using MELREVIO.Server.Models.Hotel;
 
 namespace MELREVIO.Server.Service.BusinessReport

@@ -3,7 +3,6 @@ using System.ServiceModel.Web;
 using MELREVIO.Server.Models.Hotel;
 using System.Runtime.Serialization.Json;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Pay;
 using MELREVIO.Server.Models.Room;
 
 namespace MELREVIO.Server.Service.Common

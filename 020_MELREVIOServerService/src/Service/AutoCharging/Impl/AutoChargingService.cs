@@ -10,7 +10,6 @@ using MELREVIO.Server.Service.Jobs.Impl;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Business.Hotel;
 using System.ServiceModel;
-using BusinessDataAccessFacade;
 using log4net;
 using System.Globalization;
 

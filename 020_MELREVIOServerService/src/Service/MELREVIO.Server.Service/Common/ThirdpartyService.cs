@@ -6,37 +6,26 @@ using System.Linq;
 using System.Text;
 using System.ServiceModel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Report;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Sys;
 using MELREVIO.Server.Models.Response;
-using MELREVIO.Server.Models.Request;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Exceptions;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Service.Security;
 using MELREVIO.Server.Service.Room;
 using MELREVIO.Server.Service.User;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.MsgPush;
-using MELREVIO.Server.NewModel.HotelRequest;
-using MELREVIO.Server.NewModel.TencetModel.Request;
-using MELREVIO.Server.NewModel.TencetModel.Response;
 using MELREVIO.Server.NewCommon;
-using MELREVIO.Server.NewModel.WeiWang.Base;
-using MELREVIO.Server.NewModel.WeiWang.Request;
-using MELREVIO.Server.NewModel.WeiWang.Response;
 
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
-using MsgPush.Contract.Enums;
+using Constants = MELREVIO.Server.Common.Constants;
+using static MsgPush.Contract.Enums;
 
 namespace MELREVIO.Server.Service.Common
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class ThirdpartyService:BaseService,IThirdpartyService
+    public partial class ThirdpartyService:BaseService,IThirdpartyService
     {
         public string setReserveroom(string message)
         {

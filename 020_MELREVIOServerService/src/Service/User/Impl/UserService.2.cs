@@ -7,25 +7,13 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Business.User;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Context.Service;
-using MELREVIO.Server.Service.Common.Base;
 using MELREVIO.Server.Service.Hotel;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
 using log4net;
-using MELREVIO.Server.Models.Person;
 using MELREVIO.Server.Models.Response;
 using MELREVIO.Server.NewModel;
-using MELREVIO.Server.Models.JsonResultModel;
-using MELREVIO.Server.Service.NewService.Crs;
-using MELREVIO.Server.Models.Unions;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Service.UnionPay.Common;
-using MELREVIO.Server.Service.Person;
-using MELREVIO.Server.Service.Common.Test;
-using MELREVIO.Server.Common.Utility;
-using MELREVIO.Server.Service.Utils;
-using MELREVIO.Server.Service.Report;
 namespace MELREVIO.Server.Service.User.Impl
 {
     public partial class UserService : BaseService, IUUserService, IURoomPriceService, IUMemberTypeService, IUOrderService, IUPayMethodService, IUCheckInLogService, IUMemberService, IUGuestService, IUTeamService, IUOrderRelaService, IUnitMediService, ICheckInService, IUReserveService, IUReserveRoomService, IUMaleModelService, IUProjectRelaService, IUMalePayService, IUTogtherService, IUMedRakeBackService, IUHistoryOrderService, IUProtocolPriceService, ISetLinkService, IUBreakfastVoucherService, IUGuestsGoodsManagementService

@@ -11,16 +11,12 @@ using MELREVIO.Server.Service.User;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Server.NewModel.WeiWang.Base;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.NewModel.WeiWang.Request;
 using MELREVIO.Server.Models.Market;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Service.Member;
-using BusinessDataAccessFacade;
 namespace MELREVIO.Server.Service.Common
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public partial class ThirdpartyService:BaseService,IThirdpartyService
     {
         

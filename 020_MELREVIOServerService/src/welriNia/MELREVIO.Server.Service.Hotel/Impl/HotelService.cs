@@ -5,23 +5,20 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
-using MELREVIO.Server.Business.Business;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Common.Utils;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.Finance;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Models.Order;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.ServerLog;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.RegisterCode;
 using MELREVIO.Server.WebService;
 using log4net;
+using Constants = MELREVIO.Server.Common.Constants;
 using MelrevioService = MELREVIO.Server.WebService.MelrevioService;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
@@ -136,7 +133,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 		/// </summary>
 		public string SaveYserverClicent(THYserverClicent obj)
 		{
-			string hotelCode = User.GetUser().HotelCode;
+			string hotelCode = Common.User.GetUser().HotelCode;
 			try
 			{
 				bool resuly = BusinessDataAccessFacade.BusinessFacade.HYserverClicentBusiness.SaveHYserverClicent(obj);
@@ -759,7 +756,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 bool resuly = false;
 
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 string guid = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelcode }).First().QlyHotelCode;
                 int quid = int.Parse(BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelcode }).First().Id.ToString());
                 resuly = BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.InitGetTable(busininetype, hSysHz, guid, hotelcode, quid);
@@ -804,7 +801,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 bool resuly = false;
 
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 string guid = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelcode }).First().QlyHotelCode;
                 int quid = int.Parse(BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelcode }).First().Id.ToString());
                 resuly = BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.InitGetTable(name, busininetype, guid, hotelcode, quid);

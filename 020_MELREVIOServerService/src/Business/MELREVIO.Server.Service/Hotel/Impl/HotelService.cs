@@ -4,14 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using MELREVIO.Server.Service.Common;
-using BusinessDataAccessFacade;
-using MELREVIO.Server.Models.Base;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.System;
 using MELREVIO.Server.Models.Utils;
-using F2FPayDll;
-using BusinessDataAccessFacade.Thread;
-using MELREVIO.Server.Service.DataMigration.DataFactory;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
@@ -29,7 +23,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var hotelCode = User.GetUser().HotelCode;
+                var hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 IList<Hashtable> IList = BusinessFacade.HAccountsBusiness.QueryHAccounts(hAccounts, null);
                 var orderList = BusinessFacade.UOrderBusiness.SearchUOrder(new Models.User.TUOrder()
@@ -238,7 +232,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 Page<Hashtable> page = new Page<Hashtable>();
-                var hotelCode = User.GetUser().HotelCode;
+                var hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 IList<Hashtable> IList = BusinessFacade.HAccountsBusiness.QueryHAccounts(hAccounts, pageUtil);
                 var orderList = BusinessFacade.UOrderBusiness.SearchUOrder(new Models.User.TUOrder()

@@ -10,30 +10,14 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.Channel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Models.Lock;
-using MELREVIO.Server.Models.Order;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.NewModel.WeiWang;
-using MELREVIO.Server.NewModel.WeiWang.Base;
-using MELREVIO.Server.NewModel.WeiWang.Response;
-using MELREVIO.Server.NewModel.WeiWang.WeiWangMemberinfoUpdaterequest;
-using MELREVIO.Server.Service.Base;
-using MELREVIO.Server.Service.HotelDis;
-using MELREVIO.Server.BusinessDataAccessFacade;
 using MELREVIO.Server.Service.User;
-using MELREVIO.Server.Service.MELREVIODoorLock;
-using MELREVIO.Server.OrderProcess;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Common.Enums;
 using log4net;
 using Constants = MELREVIO.Server.Core.Common.Constants;
 using TECategory = MELREVIO.Server.Core.Common.Enums.TECategory;
-using com.alipay.insapi.item.alihotel;
-using com.ali.insapi.openplatform.util;
-using com.alipay.insapi.item.common;
 
 #endregion
 

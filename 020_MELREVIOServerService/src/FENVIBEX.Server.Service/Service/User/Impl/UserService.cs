@@ -9,11 +9,11 @@ using log4net;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Core.Common;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.User.Impl
 {

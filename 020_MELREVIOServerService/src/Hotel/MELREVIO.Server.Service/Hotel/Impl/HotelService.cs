@@ -7,8 +7,6 @@ using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Models.AlyMquMessage;
-using BusinessDataAccessFacade;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Models.Room;
 
 using MELREVIO.Server.Models.User;
@@ -12,8 +11,7 @@ using System.ServiceModel;
 
 namespace MELREVIO.Server.Service.User.Impl
 {
-	[ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-	public class UserService : BaseService, IUUserService, IURoomPriceService,
+	public partial class UserService : BaseService, IUUserService, IURoomPriceService,
 		IUMemberTypeService, IUOrderService, IUPayMethodService, IUCheckInLogService, IUMemberService, IUGuestService, IUTeamService,
 		IUOrderRelaService, IUnitMediService, ICheckInService, IUReserveService, IUReserveRoomService, IUMaleModelService, IUProjectRelaService,
 		IUMalePayService, IUTogtherService, IUMedRakeBackService, IUHistoryOrderService, IUProtocolPriceService, ISetLinkService, IUBreakfastVoucherService,

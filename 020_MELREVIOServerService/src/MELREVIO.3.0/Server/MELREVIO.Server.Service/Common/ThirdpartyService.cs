@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 using MELREVIO.Server.Service.Hotel;
 using System.ServiceModel.Web;
 using System.ServiceModel;
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Service.User;
 using System.Text.RegularExpressions;
 using System.Linq;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Depot;
 using System.Collections;
-using MELREVIO.Server.Models.UnitSales;
 
 namespace MELREVIO.Server.Service.Depot
 {

@@ -8,13 +8,8 @@ using System.Xml;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Business.Hotel.Card.Interface;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Service.Pms.Common;
-using MELREVIO.Server.Business.Hotel.Member.Impl;
-using MELREVIO.Server.NewModel.ThirdMember;
-using MELREVIO.Server.NewModel.ThirdMember.MemberParam;
 using log4net;
 using MELREVIO.Server.Models.Member;
 

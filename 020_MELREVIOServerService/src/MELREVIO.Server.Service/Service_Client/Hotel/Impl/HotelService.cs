@@ -6,24 +6,18 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.BusinessDataAccessFacade;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Report;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Service.Common;
 using System.ServiceModel;
-using MELREVIO.Server.Service.SMS;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Service.Rental.Impl;
 using MELREVIO.Server.Service.Jobs;
 using MELREVIO.Server.Service.Room;
-using MELREVIO.Server.Service.SMS.Impl;
-using MELREVIO.Server.Core.WebApp;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Util;
 using MELREVIO.Server.Service.AutoCharging;
+using Constants = MELREVIO.Server.Common.Constants;
 using CustomException = MELREVIO.Server.Core.Common.CustomException;
 
 
@@ -32,8 +26,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     /// <summary>
     /// 酒店项目系统服务类
     /// </summary>
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService
+    public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService
         , IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService, IHAccounts, IHBusinessService
         , IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime
         , ISysHzService, IHBillNoMaintenanceService, IHBillRelatedService, IHPrintHistoryService, IHMessageService, IHInvoiceRecordsService, IHEventMainService, IHEventPointExchRoomLogService, IHGuestcontrolService
@@ -51,7 +44,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelcode = Order.Hotelcode;
                 if (string.IsNullOrEmpty(hotelcode))
                 {
-                    hotelcode = User.GetUser().HotelCode;
+                    hotelcode = Common.User.GetUser().HotelCode;
                 }
                 #region 根据联房号脱订单关系
 
@@ -121,7 +114,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 historyOrderNew.Roomcharge = historyOrder.Roomcharge;
                 historyOrderNew.Other = historyOrder.Other;
                 historyOrderNew.Outorder = outShift;
-                historyOrderNew.Outoperator = User.GetUser().UserId;
+                historyOrderNew.Outoperator = Common.User.GetUser().UserId;
                 historyOrderNew.OrderSource = ord.OrderSource;
                 historyOrderNew.OrderType = ord.OrderType;
                 historyOrderNew.ThirdOrderNo = ord.ThirdOrderNo;
@@ -165,7 +158,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         #region 退房日志
                         TUCheckInLog tcheckinLog = new TUCheckInLog();
                         tcheckinLog.HotelCode = hotelcode;
-                        THUser user = User.GetUser();
+                        THUser user = Common.User.GetUser();
                         tcheckinLog.Ip = user.Ip;
                         tcheckinLog.Creater = user.Name;
                         tcheckinLog.RoomNo = Order.RoomNo;

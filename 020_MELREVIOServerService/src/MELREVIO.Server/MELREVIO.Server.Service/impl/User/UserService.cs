@@ -1,11 +1,9 @@
 #region Using Directives
 
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Models.ReturnModel;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.Service.ScoreActivity;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,15 +21,9 @@ using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.DataAccess.Room;
-using MELREVIO.Server.Business.Statement;
 using MELREVIO.Server.Core;
 using MELREVIO.Server.Business.Room;
-using MELREVIO.Server.Common.ChinaPower;
-using MELREVIO.Server.Business.ChinaPower;
-using MELREVIO.Server.Service.WebSocket.Impl;
 using System.Security.Cryptography.X509Certificates;
-using Apache.NMS;
-using Apache.NMS.ActiveMQ;
 
 
 #endregion Using Directives

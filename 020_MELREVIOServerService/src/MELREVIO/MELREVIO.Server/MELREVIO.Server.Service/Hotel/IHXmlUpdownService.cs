@@ -1,5 +1,5 @@
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using System.Collections.Generic;
 using System.ServiceModel;
 

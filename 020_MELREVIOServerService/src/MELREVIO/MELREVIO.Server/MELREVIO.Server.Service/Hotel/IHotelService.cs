@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Common;
 using System.Collections;
-using MELREVIO.Server.NewModel.ThirdMember;
 
 namespace MELREVIO.Server.Service.Hotel
 {

@@ -1,32 +1,15 @@
 using System;
 using System.Collections.Generic;
-using MELREVIO.Server.Service.IBLL.Hotel;
 using System.ServiceModel;
-using MELREVIO.Server.DataAccess.Hotel.IDAO;
-using MELREVIO.Server.DataAccess.Hotel.DAO;
-using MELREVIO.Server.DataAccess.Core.DAO;
-using MELREVIO.Server.DataAccess.Core.IDAO;
 using MELREVIO.Server.Models.Hotel;
 using System.Collections;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Service.IBLL.Depot;
-using MELREVIO.Server.Service.Inf;
-using MELREVIO.Server.DataAccess.User.DAO;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.DataAccess.User.IDAO;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.Models.Common;
-using MELREVIO.Server.Common.LicenceReg;
-using MELREVIO.Server.DataAccess.Hotel.strategy;
-using MELREVIO.Server.DataAccess.Chain.DAO;
-using MELREVIO.Server.Service.IBLL.User;
-using MELREVIO.Server.Models.Chain;
-using MELREVIO.Server.DataAccess.Chain.IDAO;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService
         , IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService
         , IHBillNoMaintenanceService, IHBillRelatedService, IHPrintHistoryService, IHMessageService, IHInvoiceRecordsService,IHEventMainService, IHEventPointExchRoomLogService, IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService

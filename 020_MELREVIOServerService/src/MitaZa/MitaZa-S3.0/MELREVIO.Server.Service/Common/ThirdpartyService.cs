@@ -4,28 +4,16 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.Xml;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Business.Order;
-using MELREVIO.Server.Models.Order;
 using System.Data;
 using System.IO;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Common.Config;
-using MELREVIO.Server.Common.Result;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Enums;
-using MELREVIO.Server.Models.Sys.CommonCode;
 using log4net;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Business.Room;
-using MELREVIO.Server.Business.Third;
-using MELREVIO.Server.Models.Third;
-using MELREVIO.Server.Common.Util;
-using MELREVIO.Server.Common.DB;
 using MELREVIO.Server.Business.User;
-using MELREVIO.Server.Service.Common.Entity;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Business.SendMessage;
 
 namespace MELREVIO.Server.Service.Common
 {

@@ -10,11 +10,11 @@ using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Service.Common;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.User.Impl
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class UserService : BaseService,
+    public partial class UserService : BaseService,
         IUUserService,
         IURoomPriceService,
         IUMemberTypeService,

@@ -6,21 +6,14 @@ using System.ServiceModel.Activation;
 using MELREVIO.Server.Service.User;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Business.HotelInstruction;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using System.ServiceModel;
 
 using System.IO;
  
-using MELREVIO.Server.Models.Myclass;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Models.Companys;
-using MELREVIO.Server.Service.Message;
 using System.Xml.Serialization;
-using MELREVIO.Server.NewModel.WeiWang.Base;
-using MELREVIO.Server.NewModel.WeiWang.Request;
-using MELREVIO.Server.NewModel.WeiWang.Response;
 
 namespace MELREVIO.Server.Service.Common
 {

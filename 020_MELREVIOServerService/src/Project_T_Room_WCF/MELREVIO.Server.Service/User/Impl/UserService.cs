@@ -6,16 +6,13 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Member;
-using MELREVIO.Server.Models.Log;
 using MELREVIO.Server.NewModel.ZhongHui;
 using MELREVIO.Server.Common.Utils;
-using MELREVIO.Server.Common.MsgPush;
 
 namespace MELREVIO.Server.Service.User.Impl
 {

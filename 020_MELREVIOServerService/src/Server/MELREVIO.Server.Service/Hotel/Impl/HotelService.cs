@@ -18,6 +18,7 @@ using MELREVIO.Server.Models.Room;
 using System.Threading;
 using MELREVIO.Server.Service.MsgPush;
 using MELREVIO.Server.Business.Hotel;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

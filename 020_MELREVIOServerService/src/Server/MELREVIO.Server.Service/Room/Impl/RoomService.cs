@@ -17,14 +17,12 @@ using System.Collections;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.Sms;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Service.AutoCharging;
-using MELREVIO.Server.NewModel.RegisterApi;
-using MELREVIO.Server.NewModel.TvSystemApi;
 namespace MELREVIO.Server.Service.Room.Impl
 {
   [ServiceBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false, IncludeExceptionDetailInFaults = true)]
-  public class RoomService : BaseService, IRRoomService, IRBuildingService, IRRoomTypeService, IULeaseMangerService, IRRoomHourService, IRRoomHourPriceService, IRSpecialRoomService, IRSpecialRoomPriceService, IRRoomStateLogService, IRAnomalyService, MELREVIO.Server.Service.Room.IRRepairPlanService
+  public partial class RoomService : BaseService, IRRoomService, IRBuildingService, IRRoomTypeService, IULeaseMangerService, IRRoomHourService, IRRoomHourPriceService, IRSpecialRoomService, IRSpecialRoomPriceService, IRRoomStateLogService, IRAnomalyService, MELREVIO.Server.Service.Room.IRRepairPlanService
   {
     private ILog log = LogManager.GetLogger(typeof (RoomService));
 

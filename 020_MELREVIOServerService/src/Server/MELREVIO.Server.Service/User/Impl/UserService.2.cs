@@ -17,9 +17,9 @@ using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Business;
 using System.Web.Script.Serialization;
 using MELREVIO.Server.NewModel.ZhongHui;
-using MELREVIO.Server.Common.Interface;
 using MELREVIO.Server.DataAccess;
 using log4net;
+using Constants = MELREVIO.Server.Common.Constants;
 
 
 

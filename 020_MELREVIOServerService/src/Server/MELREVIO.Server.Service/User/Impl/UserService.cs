@@ -7,18 +7,14 @@ using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Service.LEDScreenSpike;
 using MELREVIO.Server.Service.Sms;
-using MELREVIO.Server.Service.UOrder.QueryMsgData;
 
 namespace MELREVIO.Server.Service.User.Impl
 {
     /// <summary>
     ///     UserService 的摘要说明
     /// </summary>
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple,
-        UseSynchronizationContext = false)]
-    public class UserService : BaseService, IUUserService, IURoomPriceService, IUMemberTypeService, IUOrderService,
+    public partial class UserService : BaseService, IUUserService, IURoomPriceService, IUMemberTypeService, IUOrderService,
         IUPayMethodService, IUCheckInLogService, IUMemberService, IUGuestService,
         IUTeamService, IUOrderRelaService, IUnitMediService, ICheckInService, IUReserveService, IUReserveRoomService, IUMaleModelService, IUProjectRelaService,
         IUMalePayService, IUTogtherService, IUMedRakeBackService, IUHistoryOrderService, IUProtocolPriceService, ISetLinkService, IUBreakfastVoucherService, IUGuestsGoodsManagementService

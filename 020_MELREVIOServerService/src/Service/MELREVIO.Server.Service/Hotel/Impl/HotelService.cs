@@ -1,135 +1,10 @@
-using MELREVIO.Server.Business.BasicData.HBankAccount;
-using MELREVIO.Server.Business.BasicData.HDept;
-using MELREVIO.Server.Business.BasicData.HEmpl;
-using MELREVIO.Server.Business.BasicData.HHotel;
-using MELREVIO.Server.Business.BasicData.HHotelEvent;
-using MELREVIO.Server.Business.BasicData.HLink;
-using MELREVIO.Server.Business.BasicData.HPermission;
-using MELREVIO.Server.Business.BasicData.HRole;
-using MELREVIO.Server.Business.BasicData.HRolePerm;
-using MELREVIO.Server.Business.BasicData.HSysConstant;
-using MELREVIO.Server.Business.BasicData.HThStandard;
-using MELREVIO.Server.Business.BasicData.HUpdateLog;
-using MELREVIO.Server.Business.BasicData.HUser;
-using MELREVIO.Server.Business.BasicData.HUserHotel;
-using MELREVIO.Server.Business.BasicData.HUserRole;
-using MELREVIO.Server.Business.Hotel.HAccount;
-using MELREVIO.Server.Business.Hotel.HAccountBook;
-using MELREVIO.Server.Business.Hotel.HBill;
-using MELREVIO.Server.Business.Hotel.HBillRelated;
-using MELREVIO.Server.Business.Hotel.HBillNoMaintenance;
-using MELREVIO.Server.Business.Hotel.HBusiness;
-using MELREVIO.Server.Business.Hotel.HBusinessRemark;
-using MELREVIO.Server.Business.Hotel.HCheckinAnalysisByGuest;
-using MELREVIO.Server.Business.Hotel.HCheckinAnalysisByRoomtype;
-using MELREVIO.Server.Business.Hotel.HCheckinAnalysisbyStandand;
-using MELREVIO.Server.Business.Hotel.HEventPointExchRoomLog;
-using MELREVIO.Server.Business.Hotel.HGuestcontrol;
-using MELREVIO.Server.Business.Hotel.HInvoiceRecords;
-using MELREVIO.Server.Business.Hotel.HMessage;
-using MELREVIO.Server.Business.Hotel.HModuleConst;
-using MELREVIO.Server.Business.Hotel.HPrintHistory;
-using MELREVIO.Server.Business.Hotel.HSettlement;
-using MELREVIO.Server.Business.Hotel.HShift;
-using MELREVIO.Server.Business.Hotel.HUnitAccount;
-using MELREVIO.Server.Business.Hotel.HXmlUpdown;
-using MELREVIO.Server.Business.PublicRes.SysHz;
-using MELREVIO.Server.Business.User.UTeam;
-using MELREVIO.Server.Business.User.UOrder;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.DataAccess.BasicData.HBankAccount;
-using MELREVIO.Server.DataAccess.BasicData.HDept;
-using MELREVIO.Server.DataAccess.BasicData.HEmpl;
-using MELREVIO.Server.DataAccess.BasicData.HEventCondition;
-using MELREVIO.Server.DataAccess.BasicData.HHotel;
-using MELREVIO.Server.DataAccess.BasicData.HHotelEvent;
-using MELREVIO.Server.DataAccess.BasicData.HLink;
-using MELREVIO.Server.DataAccess.BasicData.HMemberRule;
-using MELREVIO.Server.DataAccess.BasicData.HMessageRule;
-using MELREVIO.Server.DataAccess.BasicData.HPermission;
-using MELREVIO.Server.DataAccess.BasicData.HRole;
-using MELREVIO.Server.DataAccess.BasicData.HRolePerm;
-using MELREVIO.Server.DataAccess.BasicData.HSysConstant;
-using MELREVIO.Server.DataAccess.BasicData.HSysOperationLog;
-using MELREVIO.Server.DataAccess.BasicData.HThStandard;
-using MELREVIO.Server.DataAccess.BasicData.HUpdateLog;
-using MELREVIO.Server.DataAccess.BasicData.HUser;
-using MELREVIO.Server.DataAccess.BasicData.HUserHotel;
-using MELREVIO.Server.DataAccess.BasicData.HUserRole;
-using MELREVIO.Server.DataAccess.Hotel.HAccount;
-using MELREVIO.Server.DataAccess.Hotel.HAccountBook;
-using MELREVIO.Server.DataAccess.Hotel.HBill;
-using MELREVIO.Server.DataAccess.Hotel.HBillRelated;
-using MELREVIO.Server.DataAccess.Hotel.HBillNoMaintenance;
-using MELREVIO.Server.DataAccess.Hotel.HBusiness;
-using MELREVIO.Server.DataAccess.Hotel.HBusinessRemark;
-using MELREVIO.Server.DataAccess.Hotel.HCheckinAnalysisByGuest;
-using MELREVIO.Server.DataAccess.Hotel.HCheckinAnalysisByRoomtype;
-using MELREVIO.Server.DataAccess.Hotel.HCheckinAnalysisbyStandand;
-using MELREVIO.Server.DataAccess.Hotel.HConsumableSchemeFee;
-using MELREVIO.Server.DataAccess.Hotel.HContractBatch;
-using MELREVIO.Server.DataAccess.Hotel.HContractBatchCode;
-using MELREVIO.Server.DataAccess.Hotel.HEventDetail;
-using MELREVIO.Server.DataAccess.Hotel.HEventMain;
-using MELREVIO.Server.DataAccess.Hotel.HEventPointExchRoomLog;
-using MELREVIO.Server.DataAccess.Hotel.HGuestcontrol;
-using MELREVIO.Server.DataAccess.Hotel.HInvoiceRecords;
-using MELREVIO.Server.DataAccess.Hotel.HMessage;
-using MELREVIO.Server.DataAccess.Hotel.HModuleConst;
-using MELREVIO.Server.DataAccess.Hotel.HPrintHistory;
-using MELREVIO.Server.DataAccess.Hotel.HRmtypRoomAmount;
-using MELREVIO.Server.DataAccess.Hotel.HSettlement;
-using MELREVIO.Server.DataAccess.Hotel.HShift;
-using MELREVIO.Server.DataAccess.Hotel.HUnitAccount;
-using MELREVIO.Server.DataAccess.Hotel.HXmlUpdown;
-using MELREVIO.Server.DataAccess.PublicRes.SysHz;
-using MELREVIO.Server.DataAccess.User.UOrder;
-using MELREVIO.Server.Models.BasicData.HBankAccount;
-using MELREVIO.Server.Models.BasicData.HDept;
-using MELREVIO.Server.Models.BasicData.HEmpl;
-using MELREVIO.Server.Models.BasicData.HEventCondition;
-using MELREVIO.Server.Models.BasicData.HHotel;
-using MELREVIO.Server.Models.BasicData.HHotelEvent;
-using MELREVIO.Server.Models.BasicData.HLink;
-using MELREVIO.Server.Models.BasicData.HMemberRule;
-using MELREVIO.Server.Models.BasicData.HMessageRule;
-using MELREVIO.Server.Models.BasicData.HPermission;
-using MELREVIO.Server.Models.BasicData.HRole;
-using MELREVIO.Server.Models.BasicData.HRolePerm;
-using MELREVIO.Server.Models.BasicData.HSysConstant;
-using MELREVIO.Server.Models.BasicData.HThStandard;
-using MELREVIO.Server.Models.BasicData.HUpdateLog;
-using MELREVIO.Server.Models.BasicData.HUser;
-using MELREVIO.Server.Models.BasicData.HUserHotel;
-using MELREVIO.Server.Models.BasicData.HUserRole;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.HAccount;
-using MELREVIO.Server.Models.Hotel.HBill;
-using MELREVIO.Server.Models.Hotel.HBillRelated;
-using MELREVIO.Server.Models.Hotel.HBillNoMaintenance;
-using MELREVIO.Server.Models.Hotel.HBusiness;
-using MELREVIO.Server.Models.Hotel.HBusinessRemark;
-using MELREVIO.Server.Models.Hotel.HEventDetail;
-using MELREVIO.Server.Models.Hotel.HEventMain;
-using MELREVIO.Server.Models.Hotel.HEventPointExchRoomLog;
-using MELREVIO.Server.Models.Hotel.HGuestcontrol;
-using MELREVIO.Server.Models.Hotel.HInvoiceRecords;
-using MELREVIO.Server.Models.Hotel.HMessage;
-using MELREVIO.Server.Models.Hotel.HModuleConst;
-using MELREVIO.Server.Models.Hotel.HPrintHistory;
-using MELREVIO.Server.Models.Hotel.HRmtypRoomAmount;
-using MELREVIO.Server.Models.Hotel.HSettlement;
-using MELREVIO.Server.Models.Hotel.HShift;
-using MELREVIO.Server.Models.Hotel.HUnitAccount;
-using MELREVIO.Server.Models.Hotel.HXmlUpdown;
-using MELREVIO.Server.Models.PublicRes.SysHz;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewCommon;
-using MELREVIO.Server.NewExpose.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewService.Hotel;
 using MELREVIO.Server.Service.Common;
 using System;
 using System.Collections;
@@ -192,7 +67,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
 
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hShift.Hotelcode = hotelCode;
                 bool b = BusinessFacade.HShiftBusiness.SaveHShift(hShift);
                 if (b)
@@ -222,7 +97,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 Hashtable hasTable = new Hashtable();
 
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hAccount.HotelCode = hotelCode;
                 //房金
                 float Acc_Room = BusinessFacade.HAccountsBusiness.Select_Acc_Room(hAccount);
@@ -301,7 +176,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 string hotelCode = user.HotelCode;
 
                 hUnitAccount.HotelCode = hotelCode;
@@ -771,7 +646,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 if (!hasTable.ContainsKey("HotelCode"))
                 {
-                    var user = User.GetUser();
+                    var user = Common.User.GetUser();
                     var hotelCode = user.HotelCode;
                     hasTable.Add("HotelCode", hotelCode);
                 }
@@ -872,7 +747,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 hUnitAccount.HotelCode = hotelCode;
 
@@ -901,7 +776,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 hUnitAccount.HotelCode = hotelCode;
                 bool b = BusinessFacade.HUnitAccountBusiness.UpdateHUnitAccount(hUnitAccount);
@@ -922,7 +797,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 hUnitAccount.HotelCode = hotelCode;
                 long b = BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount);
@@ -943,7 +818,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                var user = User.GetUser();
+                var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 var TBauserLinkCoden = user.LinkCode;
                 long unitAccountid = 0;

@@ -60,7 +60,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
             try
             {
                 var page = new Page<TSQueue>();
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sQueue.HotelCode = hotelCode;
                 IList<TSQueue> tsQueue = BusinessDataAccessFacade.BusinessFacade.SQueueBusiness.SearchSQueue(sQueue, pageUtil);
                 if (pageUtil != null)
@@ -84,7 +84,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode });
             }
             catch (Exception e)
@@ -102,7 +102,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 bool tag = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.UpdateHHotel(new THHotel { HotelCode = hotelCode, SmsSign = hHotel.SmsSign, Id = hHotel.Id });
                 return tag;
             }
@@ -121,7 +121,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sQueue.HotelCode = hotelCode;
                 var sign = new TSQueue();
                 sign.Id = sQueue.Id;
@@ -156,7 +156,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sQueue.HotelCode = hotelCode;
                 var sign = new TSQueue();
                 sign.Id = sQueue.Id;
@@ -202,7 +202,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sRegisterInfo.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.SRegisterInfoBusiness.SearchSRegisterInfo(sRegisterInfo);
             }
@@ -221,7 +221,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sRegisterInfo.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.SRegisterInfoBusiness.DeleteSRegisterInfo(sRegisterInfo);
             }
@@ -240,7 +240,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sRegisterInfo.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.SRegisterInfoBusiness.SaveSRegisterInfo(sRegisterInfo);
             }
@@ -260,7 +260,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sTemplet.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.StempletBusiness.SearchSTemplet(sTemplet);
             }
@@ -284,7 +284,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sTemplet.HotelCode = hotelCode;
                 var sign = new TSTemplet();
                 sign.Id = sTemplet.Id;
@@ -324,7 +324,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sTempletcontent.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.STempletContentBusiness.SearchSTempletContent(sTempletcontent);
             }
@@ -343,7 +343,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sTempletcontent.HotelCode = hotelCode;
                 var sign = new TSTempletcontent();
                 sign.Id = sTempletcontent.Id;
@@ -378,7 +378,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 sTempletcontent.HotelCode = hotelCode;
                 if (sTempletcontent.Id == null)
                 {

@@ -1,21 +1,14 @@
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.Models.Bill;
-using MELREVIO.Server.Models.Cleaning;
-using MELREVIO.Server.Models.Customer;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
-using MELREVIO.Server.Models.Permission;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.User;
-using MELREVIO.Server.Service.Vendor.Printer;
-using MELREVIO.Server.Service.Vendor.Printer.CN201;
-using MELREVIO.Server.Service.Vendor.Printer.XXX;
 using log4net;
 using System;
 using System.Collections;
@@ -25,6 +18,7 @@ using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web.Script.Serialization;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -4,26 +4,17 @@ using System.Linq;
 using System.ServiceModel;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Common.Utils;
-using MELREVIO.Server.DataAccess.Dao.Hsql;
-using MELREVIO.Server.Models.Dept;//导入命名空间
-using MELREVIO.Server.Models.Employee;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Permission;
-using MELREVIO.Server.Models.Role;
-using MELREVIO.Server.Models.RolePerm;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.UserRole;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.NewModel.Common;
 
-using MELREVIO.Server.Models.BankAccount;
 using System.Data;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.ApiPolice;
-using MELREVIO.Server.NewModel.Hardware;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService, IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService, IHBillNoMaintenanceService, IHBillRelatedService, IHPrintHistoryService, IHMessageService, IHInvoiceRecordsService, IHEventMainService, IHEventPointExchRoomLogService, IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService

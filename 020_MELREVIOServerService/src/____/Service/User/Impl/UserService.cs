@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MELREVIO.Server.Models.Checkinmodel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
@@ -10,16 +9,11 @@ using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.Room;
-using MELREVIO.Server.Business.BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using System.Web;
 using System.Runtime.Serialization.Json;
 using System.Data;
-using MELREVIO.Server.Models.App;
 using System.ServiceModel;
-using MELREVIO.Server.NewModel.WeiWang.Request;
-using MELREVIO.Server.NewModel.WeiWang;
-using MELREVIO.Server.NewModel.WeiWang.Response;
 using MELREVIO.Server.NewCommon;
 using MELREVIO.Server.NewModel;
 

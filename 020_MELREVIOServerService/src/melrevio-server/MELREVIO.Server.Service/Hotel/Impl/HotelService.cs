@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Melrevio.Service.Hotel.Impl;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Models.Hotel;
@@ -23,7 +22,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     {
         try
         {
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             hModuleConst.HotelCode = hotelCode;
             List<THModuleConst> hModuleConstList = BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.SearchHModuleConst(hModuleConst);
             return hModuleConstList;
@@ -43,7 +42,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     {
         try
         {
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             hModuleConst.HotelCode = hotelCode;
             IList<Hashtable> hModuleConstHsql = BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.QueryHModuleConst(hModuleConst);
             return hModuleConstHsql;
@@ -64,7 +63,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         try
         {
             Page<THShift> page = new Page<THShift>();
-            hShift.Hotelcode = User.GetUser().HotelCode;
+            hShift.Hotelcode = Common.User.GetUser().HotelCode;
             List<THShift> hShiftList = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SearchHShift(hShift, pageUtil);
             if (pageUtil != null)
             {
@@ -89,7 +88,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     {
         try
         {
-            hShift.Hotelcode = User.GetUser().HotelCode;
+            hShift.Hotelcode = Common.User.GetUser().HotelCode;
             List<THShift> hShiftList = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SelectHShiftByTime(hShift);
             return hShiftList;
         }
@@ -107,7 +106,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     {
         try
         {
-            hShift.Hotelcode = User.GetUser().HotelCode;
+            hShift.Hotelcode = Common.User.GetUser().HotelCode;
             IList<Hashtable> hShiftHsql = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.QueryHShift(hShift);
             return hShiftHsql;
         }

@@ -1,7 +1,7 @@
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewCommon;
@@ -16,7 +16,6 @@ using System.Linq;
 using System.ServiceModel;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Business.User;
-using MELREVIO.Server.NewModel.ThirdMember;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
 {

@@ -1,4 +1,3 @@
-using MELREVIO.Server.BusinessIntf.User;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common.Utils;
 using System;

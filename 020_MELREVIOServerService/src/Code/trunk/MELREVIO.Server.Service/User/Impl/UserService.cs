@@ -4,16 +4,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Server.Business.BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
-using MELREVIO.Server.Service.Reserve;
 using MELREVIO.Server.Service.Sms;
 using Constants = MELREVIO.Server.Common.Constants;
 
@@ -62,7 +60,7 @@ namespace MELREVIO.Server.Service.User.Impl
             Hashtable hash = new Hashtable();
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uOrderRela.Hotelcode = hotelcode;
                 IList<Hashtable> hashtables = BusinessFacade.UOrderRelaBusiness.QueryUOrderRela(uOrderRela, null);
                 IHAccounts ihAccounts = SpringContextHolder<IHAccounts>.GetObject("HotelService");
@@ -153,7 +151,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uOrderRela.Hotelcode = hotelcode;
                 //check order for rela,if exist order,give up operation
                 // 验证该账号下是否存在账页，如果存在账页，则取消操作
@@ -189,7 +187,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uOrderRela.Hotelcode = hotelcode;
                 TUOrder tuOrder = new TUOrder { OrderNo = uOrderRela.OrderNo, Hotelcode = hotelcode };
                 bool flag = BusinessFacade.UOrderRelaBusiness.UpdateTUOrderRelaToGroupMark(uOrderRela);
@@ -224,7 +222,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uOrderRela.Hotelcode = hotelcode;
                 List<TUOrderRela> listRela = BusinessFacade.UOrderRelaBusiness.SearchUOrderRela(uOrderRela);
                 if (listRela.Count > 0)
@@ -259,7 +257,7 @@ namespace MELREVIO.Server.Service.User.Impl
             try
             {
                 Page<TUCheckInLog> page = new Page<TUCheckInLog>();
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uCheckInLog.HotelCode = hotelcode;
                 List<TUCheckInLog> resultlst = BusinessFacade.UCheckInLogBusiness.SearchUCheckInLog(uCheckInLog, pageUtil);
                 if (pageUtil != null)
@@ -288,7 +286,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uCheckInLog.HotelCode = hotelcode;
                 bool flag = BusinessFacade.UCheckInLogBusiness.DeleteUCheckInLog(uCheckInLog);
                 if (flag)
@@ -316,7 +314,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uCheckInLog.HotelCode = hotelcode;
                 bool flag = false;
                 if (uCheckInLog.Id != null)
@@ -363,7 +361,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uCheckInLog.HotelCode = hotelcode;
                 IList<Hashtable> hashtables = BusinessFacade.UCheckInLogBusiness.QueryUCheckInLog(uCheckInLog);
                 return hashtables;
@@ -427,7 +425,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uMember.HotelCode = hotelcode;
                 IList<Hashtable> lists = BusinessFacade.UMemberBusiness.QueryUMember(uMember);
                 return lists;
@@ -449,7 +447,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uMember.HotelCode = hotelcode;
                 long num = BusinessFacade.UMemberBusiness.SaveUMember(uMember);
                 //新增保存会员进队列
@@ -485,7 +483,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 List<TUMember> lst;
                 try
                 {
@@ -536,7 +534,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 uMember.HotelCode = hotelcode;
                 //删除会员进队列
                 string qlyCode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelcode }).First().QlyHotelCode;
@@ -574,7 +572,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 obj.HotelCode = hotelcode;
 
                 return "";

@@ -1,22 +1,14 @@
 using System;
 using System.Collections.Generic;
-using MELREVIO.Common.FastReport;
 using System.Linq;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Pay;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.Models.UnitSales;
-using MELREVIO.Common.ServerFilter;
 using MELREVIO.Server.Business.User;
 using MELREVIO.Server.Business.Room;
-using MELREVIO.Server.Business.System;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Business.Pay;
-using MELREVIO.Server.Business.Reserves;
-using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Business;
 using System.ServiceModel;
 

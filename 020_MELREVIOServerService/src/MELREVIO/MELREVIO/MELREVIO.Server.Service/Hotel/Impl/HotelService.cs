@@ -9,7 +9,6 @@ using MELREVIO.Server.Common.Utils;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
-using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using log4net;
@@ -54,8 +53,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = hHotel.HotelCode == null ? User.GetUser().HotelCode : hHotel.HotelCode;
-                string linkCode = hHotel.LinkCode == null ? User.GetUser().LinkCode : hHotel.LinkCode;
+                string hotelCode = hHotel.HotelCode == null ? Common.User.GetUser().HotelCode : hHotel.HotelCode;
+                string linkCode = hHotel.LinkCode == null ? Common.User.GetUser().LinkCode : hHotel.LinkCode;
                 hHotel.HotelCode = hotelCode;
                 hHotel.LinkCode = linkCode;
                 bool isSuccess = false;
@@ -115,8 +114,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
-                string linkCode = User.GetUser().LinkCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
+                string linkCode = Common.User.GetUser().LinkCode;
                 hHotel.HotelCode = hotelCode;
                 hHotel.LinkCode = linkCode;
                 bool isSuccess = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.DeleteHHotel(hHotel);
@@ -204,9 +203,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = obj.HotelCode ?? User.GetUser().HotelCode;
+                string hotelCode = obj.HotelCode ?? Common.User.GetUser().HotelCode;
                 THLink link = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(new THLink { LinkCode = obj.LinkCode }).First();
-                string linkCode = obj.LinkCode ?? User.GetUser().LinkCode;
+                string linkCode = obj.LinkCode ?? Common.User.GetUser().LinkCode;
                 if (string.IsNullOrWhiteSpace(linkCode))
                 {
                     linkCode = hotelCode;

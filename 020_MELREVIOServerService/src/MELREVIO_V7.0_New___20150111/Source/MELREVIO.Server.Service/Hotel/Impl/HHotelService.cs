@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Server.BusinessDataAccessFacade.Interface.Hotel;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.Service.Hotel.Interface;
 
 //自定义命名空间
 namespace MELREVIO.Server.Service.Hotel.Impl
@@ -36,7 +34,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = "";
                 if (!hDept.IsGroupDept.HasValue || hDept.IsGroupDept == 0)
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hDept.HotelCode = hotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.HDeptBusiness.QueryHDept(hDept);
@@ -56,7 +54,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hDept.HotelCode = hotelCode;
 
                 return BusinessDataAccessFacade.BusinessFacade.HDeptBusiness.SaveHDept(hDept);
@@ -75,7 +73,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hDept.HotelCode = hotelCode;
 
                 return BusinessDataAccessFacade.BusinessFacade.HDeptBusiness.UpdateHDept(hDept);
@@ -97,7 +95,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = "";
                 if (!hDept.IsGroupDept.HasValue || hDept.IsGroupDept == 0)
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hDept.HotelCode = hotelCode;
 
@@ -154,7 +152,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 if (obj.IsGroupDept == 0)
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 obj.HotelCode = hotelCode;
 
@@ -213,7 +211,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hEmpl.HotelCode = hotelCode;
 
@@ -236,7 +234,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hEmpl.HotelCode = hotelCode;
 
@@ -256,7 +254,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hEmpl.HotelCode = hotelCode;
 
@@ -276,7 +274,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hEmpl.HotelCode = hotelCode;
 
@@ -296,7 +294,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hEmpl.HotelCode = hotelCode;
 
@@ -335,7 +333,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 obj.HotelCode = hotelCode;
                
@@ -420,7 +418,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 hUser.HotelCode = null;
                 if (hUser.IsLink == 0)  //获取本店信息
                 {
-                    string hotelCode = User.GetUser().HotelCode;
+                    string hotelCode = Common.User.GetUser().HotelCode;
                     hUser.HotelCode = hotelCode;
                 }
                 if (hUser.IsLink == 1) //获取所有信息
@@ -443,7 +441,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUser.HotelCode = hotelCode;
 
@@ -463,7 +461,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUser.HotelCode = hotelCode;
 
@@ -499,7 +497,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUser.HotelCode = hotelCode;
 
@@ -555,7 +553,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         if (string.IsNullOrWhiteSpace(hotelCode))
                         {
-                            hotelCode = User.GetUser().HotelCode;
+                            hotelCode = Common.User.GetUser().HotelCode;
                         }
                     }
                 }
@@ -665,7 +663,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUserHotel.HotelCode = hotelCode;
 
@@ -685,7 +683,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUserHotel.HotelCode = hotelCode;
 
@@ -705,7 +703,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUserHotel.HotelCode = hotelCode;
 
@@ -725,7 +723,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hUserHotel.HotelCode = hotelCode;
 
@@ -757,7 +755,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 bool b = false;
                 List<THUserHotel> resultlist = null;
 
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 obj.HotelCode = hotelCode;
 
@@ -837,7 +835,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hRole.HotelCode = hotelCode;
 
@@ -857,7 +855,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hRole.HotelCode = hotelCode;
 
@@ -877,7 +875,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hRole.HotelCode = hotelCode;
 

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using MELREVIO.Server.Models.User;
 using System.Collections;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.NewModel.WeiWang.Response;
 
 namespace MELREVIO.Server.Service.User
 {

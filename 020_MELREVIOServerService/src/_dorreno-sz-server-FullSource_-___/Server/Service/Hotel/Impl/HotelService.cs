@@ -9,7 +9,6 @@ using MELREVIO.Server.Common;
 using log4net;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Business.AbstractQuerier.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.DataAccess.Hotel;
@@ -68,7 +67,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string HotelCode = hAccount.HotelCode;
                 if (string.IsNullOrEmpty(hAccount.HotelCode))
                 {
-                    HotelCode = User.GetUser().HotelCode;
+                    HotelCode = Common.User.GetUser().HotelCode;
                 }
                 hAccount.HotelCode = HotelCode;
                 model.Hotelcode = HotelCode;
@@ -399,7 +398,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 hShift.Hotelcode = hotelcode;
                 bool result = BusinessFacade.HShiftBusiness.UpdateHShift(hShift);
                 #region 交班平台数据传送
@@ -435,7 +434,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 hShift.Hotelcode = hotelcode;
                 string qlyhotelcode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelcode }).First().QlyHotelCode;
                 THXmlUpdown shiftup = new THXmlUpdown();

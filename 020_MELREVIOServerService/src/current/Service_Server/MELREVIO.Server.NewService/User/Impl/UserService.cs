@@ -1,11 +1,8 @@
 #region using goes here
 
 using MELREVIO.Server.Business.Impl;
-using MELREVIO.Server.DataAccess.Impl;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Codetype;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Service.BusinessDataAccessFacade;
 using MELREVIO.Server.Service.Common;
 using System;
 using System.Collections;
@@ -13,14 +10,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Text;
-using MELREVIO.Server.Business.Interface;
-using MELREVIO.Server.DataAccess.Interface;
-using MELREVIO.Server.Models.Tool;
 using MELREVIO.Server.Common;
 using System.ServiceModel.Activation;
-using MELREVIO.Server.Service.Common.ApiProxy;
-using MELREVIO.Server.Models.Common;
-using MELREVIO.Server.Models.Export;
 using System.Web.Script.Serialization;
 using log4net;
 using log4net.Config;

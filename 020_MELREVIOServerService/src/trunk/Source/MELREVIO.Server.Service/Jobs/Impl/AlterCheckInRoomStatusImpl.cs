@@ -13,6 +13,7 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Service.Common;
+using Constants = MELREVIO.Server.Common.Constants;
 
 
 namespace MELREVIO.Server.Service.Jobs.Impl

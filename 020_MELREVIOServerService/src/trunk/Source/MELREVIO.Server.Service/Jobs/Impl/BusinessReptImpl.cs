@@ -10,7 +10,6 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service.BusinessReport;
-using MELREVIO.Server.Business.Report.Impl;
 
 namespace MELREVIO.Server.Service.Jobs.Impl
 {

@@ -13,7 +13,7 @@ using MELREVIO.Server.Service.Jms.Models;
 using MELREVIO.Server.Service.MsgPush;
 using MELREVIO.Server.WebService;
 using log4net;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -24,6 +24,7 @@ using System.Text;
 using System.Web.Script.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
+using Constants = MELREVIO.Server.Common.Constants;
 
 namespace MELREVIO.Server.Service.Jms
 {

@@ -3,19 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using MELREVIO.Server.Models.Base;
-using MELREVIO.Server.Models.PrintTemplate;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Report;
-using MELREVIO.Server.Models.Bill;
-using MELREVIO.Server.Service.Bill;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.StaticData;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.BusinessFacade;
-using MELREVIO.Server.Service.Base.Impl;
-using MELREVIO.Server.Service.Base;
 using MELREVIO.Server.Service.Hotel;
 
 namespace MELREVIO.Server.Service.Hotel.Impl
@@ -44,13 +35,13 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = hAccount.HotelCode;
                 if (string.IsNullOrEmpty(hAccount.HotelCode))
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hAccount.HotelCode = hotelCode;
                 result.Hotelcode = hotelCode;
                 result.No = hAccount.ClassNo;
 
-                result.Creator = User.GetUser().Name;
+                result.Creator = Common.User.GetUser().Name;
 
                 //本账结余
                 List<THShift> datas = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SearchHShift(new THShift() { Hotelcode = hotelCode, No = hAccount.ClassNo }, null);

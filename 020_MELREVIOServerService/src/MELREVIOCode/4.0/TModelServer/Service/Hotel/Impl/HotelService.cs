@@ -2,20 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Service.Exceptions;
-using BusinessDataAccessFacade;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Service.Common;
 using System.ServiceModel;
-using MELREVIO.Server.Models.DataBase;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.Models.Cashier;
-using MELREVIO.Server.Models.Spa;
 using MELREVIO.Server.Business;
 using System.Collections;
-using QueryDataAccessFacade;
-using MELREVIO.Server.DataAccess.SqlDataBaseObjects;
 using System.Data.SqlClient;
 using System;
 namespace MELREVIO.Server.Service.Hotel.Impl
@@ -34,7 +27,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             string result = string.Empty;
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 string accountbookCode = string.Empty;
                 DateTime time = DateTime.Now;
                 List<string> resultList = new List<string>();
@@ -58,7 +51,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 accountBook.CheckMoney = accountBook.GuaMoeny;
                 accountBook.HotelCode = pendingAccountsList.First().HotelCode;
                 accountBook.State = "1";
-                accountBook.Creater = User.GetUser().UserId.ToString();
+                accountBook.Creater = Common.User.GetUser().UserId.ToString();
                 accountBook.SettleMen = accountBook.Creater;
                 accountBook.CreateTime = DateTime.Now;
                 accountBook.SettleTime = accountBook.CreateTime;
@@ -275,7 +268,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelCode;
                 List<THBankAccount> result = BusinessFacade.BankAccountBusiness.SearchHBankAccount(hBankAccount);
                 return result;
@@ -295,7 +288,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelCode;
                 var returnValue = BusinessDataAccessFacade.BusinessFacade.WUnitAccountBusiness.SaveWUnitAccount(wUnitAccount);
                 return BusinessFacade.BankAccountBusiness.SaveHBankAccount(hBankAccount);
@@ -316,7 +309,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelCode;
                 return BusinessFacade.BankAccountBusiness.UpdateHBankAccount(hBankAccount);
             }
@@ -335,7 +328,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelCode;
                 TWUnitAccount wUnitAccount = new TWUnitAccount();
                 wUnitAccount.Code = hBankAccount.Bankcode;
@@ -359,11 +352,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelcode = User.GetUser().HotelCode;
+                string hotelcode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelcode;
-                hBankAccount.Creater = User.GetUser().UserId;
+                hBankAccount.Creater = Common.User.GetUser().UserId;
 
-                wUnitAccount.Creater = User.GetUser().UserId;
+                wUnitAccount.Creater = Common.User.GetUser().UserId;
                 wUnitAccount.HotelCode = hotelcode;
 
                 bool flag = false;
@@ -415,7 +408,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hInvoiceRecords.HotelCode = hotelCode;
                 return BusinessFacade.HInvoiceRecordsBusiness.SaveHInvoiceRecords(hInvoiceRecords);
             }
@@ -436,7 +429,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 Page<THInvoiceRecords> page = new Page<THInvoiceRecords>();
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 thInvoiceRecords.HotelCode = hotelCode;
 
@@ -464,7 +457,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 hInvoiceRecords.HotelCode = hotelCode;
                 return BusinessFacade.HInvoiceRecordsBusiness.DeleteHInvoiceRecords(hInvoiceRecords); ;
             }
@@ -481,7 +474,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             Hashtable ht = new Hashtable();
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 thInvoiceRecords.HotelCode = hotelCode;
                 var rsult = BusinessFacade.HInvoiceRecordsBusiness.SearchHInvoiceRecords(thInvoiceRecords, null);
                 decimal sumAmount = rsult.Sum(cc => Convert.ToDecimal(cc.InvoiceAmount ?? 0));
@@ -506,7 +499,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
 
                 hBankAccount.HotelCode = hotelCode;
 
@@ -532,7 +525,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 if ((hDept.IsGroupDept == null || hDept.IsGroupDept == 0))
                 {
-                    string hotelCode = User.GetUser().HotelCode;
+                    string hotelCode = Common.User.GetUser().HotelCode;
                     hDept.HotelCode = hotelCode;
                 }
                 var list = BusinessFacade.HDeptBusiness.SearchHDept(hDept);

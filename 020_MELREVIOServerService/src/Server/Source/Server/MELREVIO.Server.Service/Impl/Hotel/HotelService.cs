@@ -1,12 +1,8 @@
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.DataAccess;
-using MELREVIO.Server.DataAccess.BusinessInterface;
-using MELREVIO.Server.DataAccess.DaoInterface;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Service.Hotel;
-using MELREVIO.Server.Service.MessageEngine;
-using MELREVIO.Server.Service.Weixin;
 using MsgPush.Contract;
 using MsgPush.Contract.Model;
 using System;
@@ -16,8 +12,7 @@ using System.ServiceModel;
 
 namespace MELREVIO.Server.Service.Hotel.Impl {
 
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class HotelService : BaseService,IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService, IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService, IHBillNoMaintenanceService, IHBillRelatedService,IHPrintHistoryService,IHMessageService, IHInvoiceRecordsService,IHEventMainService,IHEventPointExchRoomLogService,IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService
+    public partial class HotelService : BaseService,IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService, IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService, IHBillNoMaintenanceService, IHBillRelatedService,IHPrintHistoryService,IHMessageService, IHInvoiceRecordsService,IHEventMainService,IHEventPointExchRoomLogService,IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService
     {
         /// <summary>
         /// 冲调
@@ -45,7 +40,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl {
                 string hotelCode = hAccounts.HotelCode;
                 if (string.IsNullOrEmpty(hotelCode))
                 {
-                    hotelCode = User.GetUser().HotelCode;
+                    hotelCode = Common.User.GetUser().HotelCode;
                 }
                 hAccounts.HotelCode = hotelCode;
                 hAccounts.BusinessDetail = hAccounts.BusinessDetail + ",原因：" + hAccounts.Info;

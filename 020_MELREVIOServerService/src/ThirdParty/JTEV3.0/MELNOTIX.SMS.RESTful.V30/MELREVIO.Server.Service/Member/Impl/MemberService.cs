@@ -4,7 +4,6 @@ using System.Linq;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.Utils;
 using System.Collections;
-using MELREVIO.Server.Service.Member.Contract;
 using MELREVIO.Server.Business.Member;
 using System.ServiceModel.Web;
 using System.ServiceModel;
@@ -16,10 +15,8 @@ using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.Market;
 using MELREVIO.Server.DataAccess.Hotel;
 using MELREVIO.Server.Service.Common;
-using MELREVIO.Server.Service.Reservation.Impl;
 using MELREVIO.Server.NewModel.Member;
 using MELREVIO.Server.Business.Hotel;
-using MELREVIO.Server.Business.Invoice;
 using MELREVIO.Server.Core;
 using Entity = MELREVIO.Server.DataAccess.Entity;
 using MELREVIO.Server.NewModel.Common;
@@ -27,7 +24,7 @@ using MELREVIO.Server.NewModel.Hotel;
 namespace MELREVIO.Server.Service.Member.Impl
 {
     [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
-    public class MemberService :BaseService, IMPromationLogService, ITMChangeCardLogService,
+    public partial class MemberService :BaseService, IMPromationLogService, ITMChangeCardLogService,
                              IMPointLogService, IMPointExchangeLogService,
                              IMemberConsumeService, ITMStoreValueModeService, ITMAmountPresentRuleService, 
                              ITMActivitiesService, 
@@ -62,7 +59,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mPromotionLog.HotelCode = hotelCode;
                 try
                 {
@@ -107,7 +104,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTmChangeCardLog.HotelCode = hotelCode;
                 try
                 {
@@ -132,7 +129,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMRelationMemberStandard.HotelCode = hotelCode;
                 try
                 {
@@ -155,7 +152,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
              try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMRelationMemberStandard.HotelCode = hotelCode;
               
                 bool flag = BusinessDataAccessFacade.BusinessFacade.TMRelationMemberStandardBusiness.SaveTMRelationMemberStandard(mTMRelationMemberStandard);
@@ -195,7 +192,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mPointLog.HotelCode = hotelCode;
                 bool flag = BusinessDataAccessFacade.BusinessFacade.MPointLogBusiness.SaveMPointLog(mPointLog);
                 return flag;
@@ -234,7 +231,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mPointExchangeLog.HotelCode = hotelCode;
                 try
                 {
@@ -259,7 +256,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public string SaveMPointExchLogAndMinusPoint(TMPointExchangeLog mPointExchangeLog, TUMember tuMember)
         {
             //获取当前登录的酒店Code
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             mPointExchangeLog.HotelCode = hotelCode;
 
             tuMember.HotelCode = hotelCode;
@@ -466,7 +463,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             if (string.IsNullOrWhiteSpace(tuMember.HotelCode))
             {
-                var hotelCode = User.GetUser().HotelCode;
+                var hotelCode = Common.User.GetUser().HotelCode;
                 tuMember.HotelCode = hotelCode;
             }
 
@@ -881,7 +878,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMAmountPresentRule.HotelCode = hotelCode;
                 List<TMAmountPresentRule> tmStoreValueModes = BusinessDataAccessFacade.BusinessFacade.TMAmountPresentRuleBusiness.SearchTMAmountPresentRule(mTMAmountPresentRule);
                 return tmStoreValueModes;
@@ -901,7 +898,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMActivities.HotelCode = hotelCode;
                 List<TMActivities> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.SearchTMActivities(mTMActivities);
                 return tmActivitiess;
@@ -932,9 +929,9 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                if (User.GetUser() != null)
+                if (Common.User.GetUser() != null)
                 {
-                    mTMActivities.HotelCode = User.GetUser().HotelCode;
+                    mTMActivities.HotelCode = Common.User.GetUser().HotelCode;
                 }
 
                 IList<Hashtable> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryEffectiveTMActivities(new TMActivities { HotelCode = mTMActivities.HotelCode, CardTypeId = mTMActivities.CardTypeId, ActivityType = mTMActivities.ActivityType });
@@ -950,9 +947,9 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                if (User.GetUser() != null)
+                if (Common.User.GetUser() != null)
                 {
-                    mTMActivities.HotelCode = User.GetUser().HotelCode;
+                    mTMActivities.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 IList<Hashtable> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTmPointExchangeRule(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode, ActivityType = mTMActivities.ActivityType });
                 return tmActivitiess;
@@ -966,7 +963,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public string SavePointExchangeRuleActivivies(TMPointExchangeRule mTMPointExchangeRule, TMActivities mTMActivities)
         {
             //获取当前登录的酒店Code
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
 
             if (mTMActivities.Id != null)
             {
@@ -1033,7 +1030,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             try
             {
 
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMActivities.HotelCode = hotelCode;
 
                 bool flag = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.DeleteTMActivities(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode });
@@ -1052,7 +1049,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             try
             {
                 //获取当前登录的酒店Code
-                string hotelCode = User.GetUser().HotelCode;
+                string hotelCode = Common.User.GetUser().HotelCode;
                 mTMActivities.HotelCode = hotelCode;
 
                 long flag = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.SaveTMActivities(mTMActivities);
@@ -1107,7 +1104,7 @@ namespace MELREVIO.Server.Service.Member.Impl
 
         public string DeletePointExchangeRuleActivivies(TMPointExchangeRule mTMPointExchangeRule)
         {
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
 
             //删除积分兑换规则信息
             bool flag = BusinessDataAccessFacade.BusinessFacade.TMPointExchangeRuleBusiness.DeleteTMPointExchangeRule(new TMPointExchangeRule() { Id = mTMPointExchangeRule.Id});
@@ -1149,7 +1146,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public IList<Hashtable> QueryTMPointAccrule(TMActivities mTMActivities)
         {
 
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
 
             try
             {
@@ -1165,7 +1162,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public string DeletePointActivivies(TMAccrule mTMAccrule)
         {
 
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             //删除积分累计规则信息
             bool flag = BusinessDataAccessFacade.BusinessFacade.MAccruleBusiness.DeleteMAccrule(new TMAccrule() { Id = mTMAccrule.Id });
             if (!flag)
@@ -1186,7 +1183,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public string SavePointActivivies(TMAccrule mTMAccrule, TMActivities mTMActivities)
         {
             //获取当前登录的酒店Code
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
             mTMActivities.HotelCode = hotelCode;
 
             if (mTMActivities.Id != null)
@@ -1292,7 +1289,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         public string SaveRechargeActivivies(TMActivities mTMActivities, List<TMAmountPresentRule> ruleList, List<TMStoreValueMode> modeList, List<TMAmountPresentRule> deleteRuleList, List<TMStoreValueMode> deleteModeList)
         {
             //获取当前登录的酒店Code
-            string hotelCode = User.GetUser().HotelCode;
+            string hotelCode = Common.User.GetUser().HotelCode;
 
             if (mTMActivities.Id != null)
             {
@@ -1666,7 +1663,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                     {
                         //查询为空的活动
 
-                        string hotelCode = User.GetUser().HotelCode;
+                        string hotelCode = Common.User.GetUser().HotelCode;
 
                         List<TMActivities> listNull =
                             BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryActDateNull(

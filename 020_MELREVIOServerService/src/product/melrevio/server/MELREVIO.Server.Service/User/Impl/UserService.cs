@@ -8,20 +8,14 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.MsgPush;
 using MELREVIO.Server.Service.RegisterCode;
-using MELREVIO.Server.Tool.DataFilter;
 using System.Collections;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Market;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Service.Porter;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Service.Common.Intercept;
 
-using MsgPush.Contract.Dtos;
-using MsgPush.Contract.Enums;
-using MsgPush.Contract.Service;
-using MELREVIO.Server.Service.Common.AuthorityRole;
+using static MsgPush.Contract.Enums;
 using MELREVIO.Server.Models.Room;
 using Constants = MELREVIO.Server.Common.Constants;
 
@@ -30,10 +24,6 @@ namespace MELREVIO.Server.Service.User.Impl
     /// <summary>
     ///     用户服务
     /// </summary>
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true,
-        ConcurrencyMode = ConcurrencyMode.Multiple,
-        UseSynchronizationContext = false
-        )]
     public partial class UserService : BaseService, IUUserService, IURoomPriceService, IUMemberTypeService, IUOrderService,
                                             IUPayMethodService, IUCheckInLogService,
                                             IUMemberService, IUGuestService, IUTeamService, IUOrderRelaService, IUnitMediService,

@@ -1,32 +1,13 @@
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
-    using Business.Check;
-    using Contract.Authentication;
-    using Contract.Common;
-    using Contract.Hotel;
-    using Contract.Shec;
-    using Core.Common.Constants;
     using Core.Common.Utils;
-    using DataAccess.BusinessFacade;
     using Impl;
-    using MELREVIO.Shec.Service.MsgPush;
     using log4net;
-    using MsgPush.Contract;
-    using MsgPush.Contract.Request;
     using Models.Hotel;
-    using Models.RequestParam;
-    using Models.Rule;
     using Models.User;
     using Models.Utils;
-    using Remoting.RemRequest;
-    using Remoting.RemResponse;
-    using ReportServer.Service.IData;
-    using Rule.Impl;
     using Server.Common;
     using Server.NewCommon;
-    using Server.NewModel.Controller;
-    using Server.NewModel.TableIndex;
-    using Server.NewService.Impl;
     using Service.Common;
     using System;
     using System.Collections;
@@ -36,7 +17,6 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     using System.Net.Sockets;
     using System.ServiceModel;
     using System.ServiceModel.Activation;
-    using Topsdk;
     using User;
 
     public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService, IUserService, IUserHotelService, IPermissionService, IRoleService, IRolePermService, IUserRoleService, IHotelService, IHLinkService, IUpdateLogService, ISysConstantService, IThStandardService, IHAccounts, IHBusinessService, IHBusinessRemarkService, IHSettlementService, IHShiftService, IHModuleConstService, IHCheckinAnalysisByGuestService, IHUnitAccountService, IHXmlUpdownService, IGetServerTime, ISysHzService, IHBillNoMaintenanceService, IHBillRelatedService, IHPrintHistoryService, IHMessageService, IHInvoiceRecordsService, IHEventMainService, IHEventPointExchRoomLogService, IHGuestcontrolService, IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccountBookService

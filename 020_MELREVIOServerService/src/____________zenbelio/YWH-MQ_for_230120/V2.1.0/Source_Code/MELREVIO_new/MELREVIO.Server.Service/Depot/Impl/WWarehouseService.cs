@@ -746,7 +746,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 //插入往来账 保存当前入库制单人
 
 
-                THUser thuser = User.GetUser();
+                THUser thuser = Common.User.GetUser();
                 string hotelCode = thuser.HotelCode;
                 string name = thuser.Name;
                 DateTime dt = DateTime.Now;
@@ -793,7 +793,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
         private bool GoodsIn(TWGoodsIn wGoodsIn, List<TWGoodsInDetail> wGoodsInDetail)
         {
             bool result = false;
-            THUser thuser = User.GetUser();
+            THUser thuser = Common.User.GetUser();
             string hotelCode = thuser.HotelCode;
             string name = thuser.Name;
             DateTime dt = DateTime.Now;
@@ -1127,12 +1127,12 @@ namespace MELREVIO.Server.Service.Depot.Impl
         /// <returns></returns>
         public bool SaveWGoodsOut(TWGoodsOut wGoodsOut, List<TWGoodsOutDetail> wGoodsOutDetail, TWUnitAccount wUnitAccount)
         {
-            string creater = User.GetUser().Name;
+            string creater = Common.User.GetUser().Name;
             List<string> listerr = new List<string>();
             //根据登陆ID默认制单人
 
 
-            string hotelcode = User.GetUser().HotelCode;
+            string hotelcode = Common.User.GetUser().HotelCode;
             wGoodsOut.HotelCode = hotelcode;
             wGoodsOut.Creater = creater;
 
@@ -1202,7 +1202,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
             saleid = 0;
             float outmoney = 0;
             double? outnum = 0;
-            string hotelcode = User.GetUser().HotelCode;
+            string hotelcode = Common.User.GetUser().HotelCode;
             TWGoodsStore twg = new TWGoodsStore();
             twg.HotelCode = hotelcode;
             twg.WarehouseCode = warehouse_code;
@@ -1524,7 +1524,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
             bool result = false;
             try
             {
-                THUser thuser = User.GetUser();
+                THUser thuser = Common.User.GetUser();
                 string hotelCode = thuser.HotelCode;
                 string name = thuser.Name;
                 DateTime dt = DateTime.Now;
@@ -2158,7 +2158,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
 
             try
             {
-                THUser thuser = User.GetUser();
+                THUser thuser = Common.User.GetUser();
                 string hotelcode = thuser.HotelCode;
                 string creater = thuser.Name;
                 DateTime dateTime = DateTime.Now;
@@ -2605,7 +2605,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
 
             try
             {
-                THUser thuser = User.GetUser();
+                THUser thuser = Common.User.GetUser();
                 string hotelcode = thuser.HotelCode;
                 string creater = thuser.Name;
 
@@ -3133,7 +3133,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 wUnitAccount.HotelCode = hotelCode;
-                wUnitAccount.Creater = User.GetUser().Name;
+                wUnitAccount.Creater = Common.User.GetUser().Name;
                 wUnitAccount.CreateTime = DateTime.Now;
                 return BusinessDataAccessFacade.BusinessFacade.WUnitAccountBusiness.SaveWUnitAccount(wUnitAccount);
 
@@ -3209,7 +3209,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
         {
             try
             {
-                wSupplier.HotelCode = User.GetUser().HotelCode;
+                wSupplier.HotelCode = Common.User.GetUser().HotelCode;
                 return BusinessDataAccessFacade.BusinessFacade.WSupplierScheduleBusiness.SearchWSupplierSchedule(wSupplier);
             }
             catch (Exception ex)
@@ -3251,7 +3251,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
         /// <returns></returns>
         public bool UpdateWSupplierSchedule(TWSupplierSchedule wSupplierSchedule)
         {
-            wSupplierSchedule.HotelCode = User.GetUser().HotelCode;
+            wSupplierSchedule.HotelCode = Common.User.GetUser().HotelCode;
             return BusinessDataAccessFacade.BusinessFacade.WSupplierScheduleBusiness.UpdateWSupplierSchedule(wSupplierSchedule);
 
         }
@@ -3263,7 +3263,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
         /// <returns></returns>
         public bool DeleteWSupplierSchedule(TWSupplierSchedule wSupplierSchedule)
         {
-            wSupplierSchedule.HotelCode = User.GetUser().HotelCode;
+            wSupplierSchedule.HotelCode = Common.User.GetUser().HotelCode;
             return BusinessDataAccessFacade.BusinessFacade.WSupplierScheduleBusiness.DeleteWSupplierSchedule(wSupplierSchedule);
         }
 
