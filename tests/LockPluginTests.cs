@@ -153,6 +153,8 @@ namespace Hotel.Tests
 
         static object Load(string code)
         {
+            // the vendor's data folder that MyNewInterface copies on its first start (shipped with the vendor DLL)
+            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"LockReader\Quatenix.3");
             var type = Assembly.LoadFrom(Path.Combine(LockReaderDir, code, code + ".dll")).GetType("LockNameSpace.LockInterfaceInvoke");
             var plugin = Activator.CreateInstance(type);
             return plugin;
