@@ -27,11 +27,31 @@ namespace Model.HotelService
     [DataContract(Name = "CashFlowDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class CashFlowDetails
     {
+        [DataMember] public string _business_name { get; set; }
+        [DataMember] public string _business_type { get; set; }
+        [DataMember] public string _class_no { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
+        [DataMember] public string _creater { get; set; }
+        [DataMember] public string _creater_name { get; set; }
+        [DataMember] public System.Nullable<long> _id { get; set; }
+        [DataMember] public System.Nullable<float> _money { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public string _order_no { get; set; }
+        [DataMember] public string _pay_name { get; set; }
+        [DataMember] public string _payment_method { get; set; }
+        [DataMember] public string _remark { get; set; }
+        [DataMember] public string _room_no { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _settle_time { get; set; }
     }
 
     [DataContract(Name = "CommChildReport", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class CommChildReport
     {
+        [DataMember] public System.Nullable<float> _money { get; set; }
+        [DataMember] public string _month { get; set; }
+        [DataMember] public System.Nullable<long> _num { get; set; }
+        [DataMember] public string _unit_code { get; set; }
+        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "HotelGuestAccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
@@ -53,11 +73,28 @@ namespace Model.HotelService
     [DataContract(Name = "MemberConsumptionRankingDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
     public partial class MemberConsumptionRankingDetails
     {
+        [DataMember] public string _archives_no { get; set; }
+        [DataMember] public string _business_detail { get; set; }
+        [DataMember] public string _business_name { get; set; }
+        [DataMember] public string _business_type { get; set; }
+        [DataMember] public string _card_no { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
+        [DataMember] public string _creater { get; set; }
+        [DataMember] public System.Nullable<float> _money { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public string _order_no { get; set; }
+        [DataMember] public string _room_no { get; set; }
+        [DataMember] public string _unit_code { get; set; }
+        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "MemberSettlementMonthReport", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class MemberSettlementMonthReport
     {
+        [DataMember] public System.Nullable<float> _money { get; set; }
+        [DataMember] public string _month { get; set; }
+        [DataMember] public System.Nullable<long> _num { get; set; }
+        [DataMember] public System.Nullable<long> _order_num { get; set; }
     }
 
     [DataContract(Name = "OrderAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
@@ -180,6 +217,13 @@ namespace Model.HotelService
     [DataContract(Name = "SalesStaffPerformance", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class SalesStaffPerformance
     {
+        [DataMember] public System.Nullable<float> _nights { get; set; }
+        [DataMember] public System.Nullable<long> _order_num { get; set; }
+        [DataMember] public System.Nullable<float> _other_fee { get; set; }
+        [DataMember] public System.Nullable<float> _room_fee { get; set; }
+        [DataMember] public string _salesman { get; set; }
+        [DataMember] public string _salesman_name { get; set; }
+        [DataMember] public System.Nullable<float> _total_fee { get; set; }
     }
 
     [DataContract(Name = "THAccountBook", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
@@ -210,7 +254,7 @@ namespace Model.HotelService
         [DataMember] public string _business_detaillike { get; set; }
         [DataMember] public string _business_type { get; set; }
         [DataMember] public string _business_type_like { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _by_time { get; set; }
+        [DataMember] public string _by_time { get; set; }
         [DataMember] public string _categorie { get; set; }
         [DataMember] public string _class_no { get; set; }
         [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
@@ -1256,11 +1300,29 @@ namespace Model.HotelService
     [DataContract(Name = "UnitBillSummary", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class UnitBillSummary
     {
+        [DataMember] public System.Nullable<float> _advance_money { get; set; }
+        [DataMember] public System.Nullable<float> _balance { get; set; }
+        [DataMember] public System.Nullable<float> _gua_money { get; set; }
+        [DataMember] public System.Nullable<long> _num { get; set; }
+        [DataMember] public System.Nullable<float> _settle_money { get; set; }
+        [DataMember] public string _unit_code { get; set; }
+        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "UnitConsumeSummary", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
     public partial class UnitConsumeSummary
     {
+        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _check_out_time { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public System.Nullable<float> _nights { get; set; }
+        [DataMember] public string _order_no { get; set; }
+        [DataMember] public System.Nullable<float> _other_fee { get; set; }
+        [DataMember] public System.Nullable<float> _room_fee { get; set; }
+        [DataMember] public string _room_no { get; set; }
+        [DataMember] public System.Nullable<float> _total_fee { get; set; }
+        [DataMember] public string _unit_code { get; set; }
+        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "UnitInPara", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]

@@ -7,11 +7,34 @@ namespace Model.MemberService
     [DataContract(Name = "MemberConsumptionRanking", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
     public partial class MemberConsumptionRanking
     {
+        [DataMember] public string _acc_no { get; set; }
+        [DataMember] public string _archives_no { get; set; }
+        [DataMember] public string _card_no { get; set; }
+        [DataMember] public System.Nullable<double> _ff { get; set; }
+        [DataMember] public string _member_type { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public string _tel { get; set; }
+        [DataMember] public System.Nullable<double> _total { get; set; }
+        [DataMember] public string _type_name { get; set; }
+        [DataMember] public System.Nullable<double> _xf { get; set; }
     }
 
     [DataContract(Name = "MemberConsumptionRankingDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
     public partial class MemberConsumptionRankingDetails
     {
+        [DataMember] public string _archives_no { get; set; }
+        [DataMember] public string _business_detail { get; set; }
+        [DataMember] public string _business_name { get; set; }
+        [DataMember] public string _business_type { get; set; }
+        [DataMember] public string _card_no { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
+        [DataMember] public string _creater { get; set; }
+        [DataMember] public System.Nullable<float> _money { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public string _order_no { get; set; }
+        [DataMember] public string _room_no { get; set; }
+        [DataMember] public string _unit_code { get; set; }
+        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "PageOfTMemberCardConsumehbeVnIyl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]

@@ -896,5 +896,16 @@ namespace Model.UserService
     [DataContract(Name = "UnitPerformanceTotal", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
     public partial class UnitPerformanceTotal
     {
+        [DataMember] public string _archives_no { get; set; }
+        [DataMember] public string _contract_no { get; set; }
+        [DataMember] public string _hotel_code { get; set; }
+        [DataMember] public string _name { get; set; }
+        [DataMember] public System.Nullable<double> _nights { get; set; }
+        [DataMember] public System.Nullable<long> _order_count { get; set; }
+        [DataMember] public System.Nullable<double> _other { get; set; }
+        [DataMember] public System.Nullable<double> _roomcharge { get; set; }
+        [DataMember] public string _salesman { get; set; }
+        [DataMember] public System.Nullable<double> _total { get; set; }
+        [DataMember] public string _user_id { get; set; }
     }
 }

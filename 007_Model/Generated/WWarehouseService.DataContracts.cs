@@ -152,6 +152,7 @@ namespace Model.WWarehouseService
         [DataMember] public string _operator { get; set; }
         [DataMember] public string _remark { get; set; }
         [DataMember] public string _voucher_code { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _voucher_time { get; set; }
         [DataMember] public System.Nullable<int> _voucher_type { get; set; }
         [DataMember] public string _warehouse_code { get; set; }
         [DataMember] public string _warehouse_title { get; set; }

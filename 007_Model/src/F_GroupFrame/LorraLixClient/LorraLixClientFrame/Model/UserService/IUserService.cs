@@ -222,7 +222,7 @@ namespace Model.UserService {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="UserService.IUOrderService")]
-    public interface IUOrderService {
+    public partial interface IUOrderService {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUOrderService/SearchAllOrderRela", ReplyAction="http://tempuri.org/IUOrderService/SearchAllOrderRelaResponse")]
         System.Collections.Generic.Dictionary<object, object>[] SearchAllOrderRela(TUOrder uOrder);
         

@@ -1,0 +1,130 @@
+// Client models the modules name in Model.HotelModels: only the members their callers use (found by compiling the callers);
+// filled from the services' Hashtable rows by Model.ServiceConnect.Rows (column order_no -> _order_no).
+
+namespace Model.HotelModels
+{
+    public class Accounts : Model.ModelsBase
+    {
+        public string _acc_attr { get { return Get<string>(); } set { Set(value); } }
+        public string _archives_no { get { return Get<string>(); } set { Set(value); } }
+        public string _business_detail { get { return Get<string>(); } set { Set(value); } }
+        public string _business_type { get { return Get<string>(); } set { Set(value); } }
+        public string _class_no { get { return Get<string>(); } set { Set(value); } }
+        public System.DateTime? _consume_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
+        public System.DateTime? _create_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
+        public string _creater { get { return Get<string>(); } set { Set(value); } }
+        public string _custom_acc_no { get { return Get<string>(); } set { Set(value); } }
+        public string _flag { get { return Get<string>(); } set { Set(value); } }
+        public Model.HotelService.THAccounts _hAccounts_paid { get { return Get<Model.HotelService.THAccounts>(); } set { Set(value); } }
+        public string _hotel_code { get { return Get<string>(); } set { Set(value); } }
+        public Model.HotelService.THUnitAccount _hUnitAccount { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
+        public long? _id { get { return Get<long?>(); } set { Set(value); } }
+        public string _info { get { return Get<string>(); } set { Set(value); } }
+        public float? _money { get { return Get<float?>(); } set { Set(value); } }
+        public string _name { get { return Get<string>(); } set { Set(value); } }
+        public string _no { get { return Get<string>(); } set { Set(value); } }
+        public int? _num { get { return Get<int?>(); } set { Set(value); } }
+        public string _page { get { return Get<string>(); } set { Set(value); } }
+        public string _payment_method { get { return Get<string>(); } set { Set(value); } }
+        public int? _red { get { return Get<int?>(); } set { Set(value); } }
+        public string _rela_code { get { return Get<string>(); } set { Set(value); } }
+        public string _remark { get { return Get<string>(); } set { Set(value); } }
+        public string _room_code { get { return Get<string>(); } set { Set(value); } }
+        public float? _room_night_no { get { return Get<float?>(); } set { Set(value); } }
+        public string _room_no { get { return Get<string>(); } set { Set(value); } }
+        public string _serial_no { get { return Get<string>(); } set { Set(value); } }
+        public string _source { get { return Get<string>(); } set { Set(value); } }
+        public string _voucher_no { get { return Get<string>(); } set { Set(value); } }
+        public string _warehousecode { get { return Get<string>(); } set { Set(value); } }
+        public string AccattrName { get { return Get<string>(); } set { Set(value); } }
+        public int AliPay { get { return Get<int>(); } set { Set(value); } }
+        public string BusinessName { get { return Get<string>(); } set { Set(value); } }
+        public float? Credit { get { return Get<float?>(); } set { Set(value); } }
+        public float? Debit { get { return Get<float?>(); } set { Set(value); } }
+        public float? Ff { get { return Get<float?>(); } set { Set(value); } }
+        public string GoodCode { get { return Get<string>(); } set { Set(value); } }
+        public string GoodTitle { get { return Get<string>(); } set { Set(value); } }
+        public string IsAuto { get { return Get<string>(); } set { Set(value); } }
+        public bool IsCheck { get { return Get<bool>(); } set { Set(value); } }
+        public string IsMalePay { get { return Get<string>(); } set { Set(value); } }
+        public int OtherReceivables { get { return Get<int>(); } set { Set(value); } }
+        public string PayName { get { return Get<string>(); } set { Set(value); } }
+        public decimal? Price { get { return Get<decimal?>(); } set { Set(value); } }
+        public int WechatPay { get { return Get<int>(); } set { Set(value); } }
+        public int? Xj { get { return Get<int?>(); } set { Set(value); } }
+        public int? Yhk { get { return Get<int?>(); } set { Set(value); } }
+        public int? Zsk { get { return Get<int?>(); } set { Set(value); } }
+        public int? Zxf { get { return Get<int?>(); } set { Set(value); } }
+    }
+
+    public class AClearingModel : Model.ModelsBase
+    {
+        public bool _IsChecked { get { return Get<bool>(); } set { Set(value); } }
+        public string _room_no { get { return Get<string>(); } set { Set(value); } }
+        public Model.HotelService.THUnitAccount _UnitAccount { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
+    }
+
+    public class UnitAccountModel : Model.ModelsBase
+    {
+        public string _archives_no { get { return Get<string>(); } set { Set(value); } }
+        public int _custom_type { get { return Get<int>(); } set { Set(value); } }
+        public string _medi_code { get { return Get<string>(); } set { Set(value); } }
+        public string _medi_name { get { return Get<string>(); } set { Set(value); } }
+        public string _order_no { get { return Get<string>(); } set { Set(value); } }
+        public string _unit_name { get { return Get<string>(); } set { Set(value); } }
+        public decimal? _yskye { get { return Get<decimal?>(); } set { Set(value); } }
+    }
+
+    public class HBusinessReports : Model.ModelsBase
+    {
+        public float AveragePrice { get { return Get<float>(); } set { Set(value); } }
+        public float AverageRevenue { get { return Get<float>(); } set { Set(value); } }
+        public int FrontGathering { get { return Get<int>(); } set { Set(value); } }
+        public float GuestAccountCurr { get { return Get<float>(); } set { Set(value); } }
+        public float? GuestRoomBar { get { return Get<float?>(); } set { Set(value); } }
+        public float? MemberPrepaidConsumption { get { return Get<float?>(); } set { Set(value); } }
+        public float? MembershipValue { get { return Get<float?>(); } set { Set(value); } }
+        public float OccupancyOfAvailable { get { return Get<float>(); } set { Set(value); } }
+        public float OccupancyOfSum { get { return Get<float>(); } set { Set(value); } }
+        public int Revenues { get { return Get<int>(); } set { Set(value); } }
+        public float? RoomRevenue { get { return Get<float?>(); } set { Set(value); } }
+        public double? RoomSalesNum { get { return Get<double?>(); } set { Set(value); } }
+        public Model.HotelService.THBusiness TuBusiness { get { return Get<Model.HotelService.THBusiness>(); } set { Set(value); } }
+        public float? TurnReceivable { get { return Get<float?>(); } set { Set(value); } }
+        public float? UnitMediAdvances { get { return Get<float?>(); } set { Set(value); } }
+    }
+
+    public class HSumBusinessReports : Model.ModelsBase
+    {
+        public float AveragePrice { get { return Get<float>(); } set { Set(value); } }
+        public float AverageRevenue { get { return Get<float>(); } set { Set(value); } }
+        public int FrontGathering { get { return Get<int>(); } set { Set(value); } }
+        public int GuestAccount { get { return Get<int>(); } set { Set(value); } }
+        public float OccupancyOfAvailable { get { return Get<float>(); } set { Set(value); } }
+        public float OccupancyOfSum { get { return Get<float>(); } set { Set(value); } }
+        public int Revenues { get { return Get<int>(); } set { Set(value); } }
+        public double? RoomRevenue { get { return Get<double?>(); } set { Set(value); } }
+        public double? RoomSalesNum { get { return Get<double?>(); } set { Set(value); } }
+    }
+
+    public class RefundAccounts : Model.ModelsBase
+    {
+        public float? CanRefund { get { return Get<float?>(); } set { Set(value); } }
+        public Model.HotelService.THAccounts ThAccount { get { return Get<Model.HotelService.THAccounts>(); } set { Set(value); } }
+        public Model.HotelService.THAccounts ThUnitAccount { get { return Get<Model.HotelService.THAccounts>(); } set { Set(value); } }
+    }
+
+    public class UnitAccountQueryModel : Model.ModelsBase
+    {
+    }
+
+    /// <summary>
+    /// 账务列表及订单的账务汇总（SearchHAccountsAndBalance）
+    /// </summary>
+    public class BalanceMode<T>
+    {
+        public System.Collections.ObjectModel.ObservableCollection<T> List { get; set; }
+
+        public Model.HotelService.OrderAccount OrderAccount { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+namespace Model.HotelService
+{
+    /// <summary>
+    /// 订单账务汇总：界面按分项名称读取服务返回的各分项金额
+    /// </summary>
+    public partial class OrderAccount
+    {
+        public float Cy { get { return _cy; } set { _cy = value; } }
+        public float? Djq { get { return _djq; } set { _djq = value; } }
+        public float ExistDeposit { get { return _exist_deposit; } set { _exist_deposit = value; } }
+        public float Ff { get { return _ff; } set { _ff = value; } }
+        public float Grc { get { return _grc; } set { _grc = value; } }
+        public float Groupc { get { return _groupc; } set { _groupc = value; } }
+        public float Groupr { get { return _groupr; } set { _groupr = value; } }
+        public float Grr { get { return _grr; } set { _grr = value; } }
+        public float Hydb { get { return _hydb; } set { _hydb = value; } }
+        public float Hyk { get { return _hyk; } set { _hyk = value; } }
+        public float? Md { get { return _md; } set { _md = value; } }
+        public float? Medi { get { return _medi; } set { _medi = value; } }
+        public float Qtsk { get { return _qtsk; } set { _qtsk = value; } }
+        public float Sp { get { return _sp; } set { _sp = value; } }
+        public float Third { get { return _third; } set { _third = value; } }
+        public float? Unit { get { return _unit; } set { _unit = value; } }
+        public decimal? WxPay { get { return _wx_pay; } set { _wx_pay = value; } }
+        public float Xj { get { return _xj; } set { _xj = value; } }
+        public float Yhk { get { return _yhk; } set { _yhk = value; } }
+        public float Ysq { get { return _ysq; } set { _ysq = value; } }
+        public float? Zdy { get { return _zdy; } set { _zdy = value; } }
+        public decimal? ZfbPay { get { return _zfb_pay; } set { _zfb_pay = value; } }
+        public float? Zp { get { return _zp; } set { _zp = value; } }
+    }
+}
