@@ -3,8 +3,6 @@ using Telerik.Windows.Controls;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Common.Grid;
-using Model.Member;
 using Common;
 using Common.Export;
 using MemberManagement.ChildWindow;

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Common;
-using Common.Export;
-using Model.Member;
 using Telerik.Windows.Controls;
 
 namespace MemberManagement.View

@@ -1,11 +1,9 @@
 using Common;
 using Common.Command;
-using Common.Message;
 using Common.ViewModelBase;
 using MarketingManagement.ChildWindow;
 using MarketingManagement.MarketingModel;
 using Microsoft.Practices.Prism.Commands;
-using Model.DataOperService;
 using Model.HotelService;
 using Model.ServiceConnect;
 using System;

@@ -6,7 +6,6 @@ namespace MemberManagement.View
     using Common;
     using Common.Control;
     using Common.Event;
-    using Common.LogHelp;
     using Common.ShowWindow;
     using MemberManagement.ChildWindow;
     using MemberManagement.ViewModel;

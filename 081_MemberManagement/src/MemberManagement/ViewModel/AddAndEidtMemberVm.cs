@@ -16,7 +16,6 @@ using PrintDocument.PrintModel;
 using Common.InterfaceFile.ID;
 using System.Timers;
 using Common.InterfaceFile.Mcard;
-using Common.ComBoxItem;
 
 namespace MemberManagement.ViewModel
 {

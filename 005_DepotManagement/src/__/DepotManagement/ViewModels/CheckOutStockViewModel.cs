@@ -14,10 +14,7 @@ using Model.HotelService;
 using Model.WWarehouseService;
 using DepotManagement.ChildWindow;
 using GalaSoft.MvvmLight.Messaging;
-using Common.Enumerations;
-using Model.WMainConsoleService;
 using System.Windows;
-using Model.WWareHouseReport;
 
 namespace DepotManagement.ViewModels
 {

@@ -12,7 +12,6 @@ using Common;
 using Reports.Common;
 using Model.HotelModels;
 using Model.UserService;
-using Common.MessageBoxCommom;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace MarketingManagement.ViewModel

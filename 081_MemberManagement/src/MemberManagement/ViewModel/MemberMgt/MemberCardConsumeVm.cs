@@ -22,9 +22,6 @@ using Common.Utils;
 using Common.ShowWindow;
 using PrintDocument;
 using PrintDocument.PrintModel;
-using Model.OtherPara;
-using MemberManagement.Util;
-using MemberMgt.GetImage;
 
 namespace MemberManagement.ViewModel
 {

@@ -1,6 +1,5 @@
 using Common;
 using Common.Command;
-using Common.Enum;
 using Common.Utils;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;

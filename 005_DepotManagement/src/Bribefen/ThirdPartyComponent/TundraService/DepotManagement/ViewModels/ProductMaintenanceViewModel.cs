@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Input;
-using Common.CommonMethod;
 using Common.Event;
 using Common.ShowWindow;
 using Common.Utils;
@@ -375,7 +374,7 @@ namespace DepotManagement.ViewModels
         /// <param name="wgoods"></param>
         public void DeleteTreeViewItemHandle(WGoodsCategory wgoods)
         {
-            if (ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) != true)
+            if (Common.ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) != true)
             {
                 return;
             }
@@ -625,7 +624,7 @@ namespace DepotManagement.ViewModels
 
         public void ExcuteDelCommand(WGoods obj)
         {
-            if (ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) != true)
+            if (Common.ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) != true)
             {
                 return;
             }

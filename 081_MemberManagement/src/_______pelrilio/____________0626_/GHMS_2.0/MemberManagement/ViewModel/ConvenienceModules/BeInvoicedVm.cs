@@ -14,11 +14,7 @@ using Telerik.Windows.Controls;
 using Common.ShowWindow;
 using System.Windows.Controls;
 using Common;
-using Model.PrintTitleService;
-using Common.PrintTitle;
 using Model.UserService;
-using Model.Entities;
-using Model.DBServer;
 
 namespace MemberManagement.ViewModel
 {

@@ -10,19 +10,16 @@ using System.Windows.Threading;
 using Common;
 using Common.Command;
 using Common.Event;
-using Common.Mediators;
 using Common.Utils;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;
 using MemberManagement.ChildWindow;
-using Model.Entities;
 using Model.HotelService;
 using Model.MemberService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
 using Telerik.Windows.Controls;
-using Model.DBServer;
 
 
 namespace MemberManagement.ViewModel

@@ -1,0 +1,37 @@
+using System.Windows;
+using DepotManagement.ViewModels;
+using GalaSoft.MvvmLight.Messaging;
+
+namespace DepotManagement.ChildWindow
+{
+    /// <summary>
+    /// 报溢单
+    /// </summary>
+    public partial class OverDetail : Window
+    {
+        public OverDetail()
+        {
+            InitializeComponent();
+            DataContext = new OverDeatilViewModel();
+            Messenger.Default.Register<string>(this, msg =>
+            {
+                if (msg == "CloseOverDetail")
+                {
+                    Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// 双击候选货品：交给视图模型的确定命令填入当前行
+        /// </summary>
+        private void ListGoods_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var vm = (OverDeatilViewModel)DataContext;
+            if (ListGoods.SelectedItem != null && vm.OkCommand.CanExecute(ListGoods.SelectedItem))
+            {
+                vm.OkCommand.Execute(ListGoods.SelectedItem);
+            }
+        }
+    }
+}
