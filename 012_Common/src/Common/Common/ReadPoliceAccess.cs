@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Model;
-using Model.Common;
 using System.Data;
 using Common.Command;
 using log4net;

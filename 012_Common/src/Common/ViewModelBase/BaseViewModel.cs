@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using Common.Event;
 
 namespace Common.ViewModelBase
 {
@@ -69,6 +70,28 @@ namespace Common.ViewModelBase
                 _errorTip = value;
                 RaisePropertyChanged("ErrorTip");
             }
+        }
+
+        /// <summary>
+        /// 通知视图刷新 / 打开子窗口 / 关闭子窗口（视图或父视图模型订阅）
+        /// </summary>
+        public EventHandler<ShowEventArgs> NotfityViewEvent;
+        public EventHandler<ShowEventArgs> NotfityOpenWindowEvent;
+        public EventHandler<ShowEventArgs> NotfityCloseWindowEvent;
+
+        public void OnNotfityViewEvent(ShowEventArgs e)
+        {
+            NotfityViewEvent?.Invoke(this, e);
+        }
+
+        public void OnNotfityOpenWindowEvent(ShowEventArgs e)
+        {
+            NotfityOpenWindowEvent?.Invoke(this, e);
+        }
+
+        public void OnNotfityCloseWindowEvent(ShowEventArgs e)
+        {
+            NotfityCloseWindowEvent?.Invoke(this, e);
         }
 
         /// <summary>

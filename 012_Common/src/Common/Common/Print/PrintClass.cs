@@ -8,7 +8,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 using Model;
-using Model.Common;
 using Model.HotelService;
 using Model.ServiceConnect;
 using Model.UserService;
