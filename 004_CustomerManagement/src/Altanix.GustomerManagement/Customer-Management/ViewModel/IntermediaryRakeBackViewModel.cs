@@ -18,6 +18,7 @@ using Model.UserModels;
 using Model.ServiceConnect;
 using System.Dynamic;
 
+using ServiceConnect = Model.ServiceConnect;
 namespace CustomerManagement.ViewModel
 {
     /// <summary>

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using Model.RoomService;
 
+using ServiceConnect = Model.ServiceConnect;
 namespace CustomerManagement.ViewModel
 {
     /// <summary>

@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 
+using ServiceConnect = Model.ServiceConnect;
 namespace RoomManager.Bussiness 
 {
     public class TeamBusModel:ModelsBase

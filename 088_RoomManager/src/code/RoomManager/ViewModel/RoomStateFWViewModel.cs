@@ -35,6 +35,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using TRRoom = Model.RoomService.TRRoom;
 
+using ServiceConnect = Model.ServiceConnect;
 namespace RoomManager.ViewModel
 {
     public class RoomStateFWViewModel : BaseViewModel, INotifyPropertyChanged

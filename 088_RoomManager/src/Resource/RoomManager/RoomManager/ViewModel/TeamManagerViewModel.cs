@@ -22,6 +22,7 @@ using System.Linq;
 using System.Windows;
 using Model.RoomService;
 
+using ServiceConnect = Model.ServiceConnect;
 namespace RoomManager.ViewModel
 {
     public class TeamManagerViewModel:BaseViewModel

@@ -37,6 +37,7 @@ using Common.CommonView;
 using Common.CommonViewModel;
 using Common.Extensions;
 
+using ServiceConnect = Model.ServiceConnect;
 namespace DestineManagement.ViewModel
 {
     public class DestineOrderManagementVM : BaseViewModel, INotifyPropertyChanged

@@ -1,0 +1,31 @@
+using Model;
+
+namespace CustomerManagement.Bussiness
+{
+    /// <summary>
+    /// 返利/收款方式：代码、名称、明细
+    /// </summary>
+    public class RebateModel : ModelsBase
+    {
+        private string rebateCode;
+        public string _RebateCode
+        {
+            get { return rebateCode; }
+            set { rebateCode = value; RaisePropertyChanged("_RebateCode"); }
+        }
+
+        private string rebateTitle;
+        public string _RebateTitle
+        {
+            get { return rebateTitle; }
+            set { rebateTitle = value; RaisePropertyChanged("_RebateTitle"); }
+        }
+
+        private string rebateDetial;
+        public string _RebateDetial
+        {
+            get { return rebateDetial; }
+            set { rebateDetial = value; RaisePropertyChanged("_RebateDetial"); }
+        }
+    }
+}
