@@ -19,7 +19,7 @@ namespace MELREVIO.Server.Common
         public const string DYWCZ = "单位会员卡充值";
         public const string DYWCZZS = "单位会员卡充值赠送";
         public const string DbConfigName = Core.Common.Constants.DbConfigName;
-        public const int DefaultId = 0;
+        public const string DefaultId = "0";
         public const string ERROR0 = "失败";
         public const string ERROR14 = "站点数已达上限！";
         public const string ERROR15 = "该房间已有客人在住";
@@ -52,7 +52,7 @@ namespace MELREVIO.Server.Common
         public const string GUESTCERTIDNOTNULL = "请输入客人证件号";
         public const string GUESTNAMENOTNULL = "请输入客人姓名";
         public const string HASSETMINI = Core.Common.Constants.HASSETMINI;
-        public const string HOUR_STANDARD = "2";
+        public const short HOUR_STANDARD = 2;
         public const string HUNITACCOUNTTYPEPREFIX = "YW-DWYSK";
         public const string HUNITACCOUNTTYPEPRESENTPREFIX = "YW-DWYSKZS";
         public const string HYA = Core.Common.Constants.HYA;
@@ -70,7 +70,7 @@ namespace MELREVIO.Server.Common
         public const string LOWSTORE = Core.Common.Constants.LOWSTORE;
         public const int LimitUser = Core.Common.Constants.LimitUser;
         public const string MEDI = Core.Common.Constants.MEDI;
-        public const string NORMAL_STANDARD = "1";
+        public const short NORMAL_STANDARD = 1;
         public const string OC = Core.Common.Constants.OC;
         public const string OD = Core.Common.Constants.OD;
         public const string OLDPWD = "原密码不能为空";
@@ -95,7 +95,7 @@ namespace MELREVIO.Server.Common
         public const string SAVEGUESTERROR = "保存客人信息失败";
         public const string SAVEMEMBERERROR = "保存会员信息失败";
         public const string SMSERROR = "短信发送失败";
-        public const string SPECIAL_STANDARD = "3";
+        public const short SPECIAL_STANDARD = 3;
         public const string SUCCESS = Core.Common.Constants.SUCCESS;
         public const long SessionInvalidTime = Core.Common.Constants.SessionInvalidTime;
         public const string UDDH = Core.Common.Constants.UDDH;

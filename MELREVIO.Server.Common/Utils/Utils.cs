@@ -78,6 +78,22 @@ namespace MELREVIO.Server.Common.Utils
         }
 
         /// <summary>
+        /// 房间登记接口：地址
+        /// </summary>
+        public static string RegistAddress()
+        {
+            return Setting(RegisterRoomConfig, "address");
+        }
+
+        /// <summary>
+        /// 电视系统接口：地址
+        /// </summary>
+        public static string TvAddress()
+        {
+            return Setting(TvSystemConfig, "address");
+        }
+
+        /// <summary>
         /// 电视系统接口：是否开启（"1"）
         /// </summary>
         public static string TvIsRoot()

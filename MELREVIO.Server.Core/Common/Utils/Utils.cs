@@ -20,7 +20,7 @@ namespace MELREVIO.Server.Core.Common.Utils
         /// <summary>
         /// 新主键（或影响行数）转成功与否
         /// </summary>
-        public static bool longtobool(long id)
+        public static bool longtobool(this long id)
         {
             return id > 0;
         }

@@ -17,6 +17,10 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 
+using MELREVIO.Server.NewModel.WeiWang.Request;
+using MELREVIO.Server.NewModel.WeiWang.Response;
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang;
 namespace MELREVIO.Server.Service.Common
 {
 	public partial class ThirdpartyService : BaseService, IThirdpartyService

@@ -2,7 +2,7 @@ using MELREVIO.Server.DataAccess;
 using MELREVIO.Server.Business;
 namespace MELREVIO.Server.Service
 {
-    public class BaseService
+    public partial class BaseService
     {
         public BaseService()
         {

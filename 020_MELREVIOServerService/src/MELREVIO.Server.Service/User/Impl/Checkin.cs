@@ -20,6 +20,8 @@ using MELREVIO.Server.Service.Room;
 using Constants = MELREVIO.Server.Common.Constants;
 
 
+using MELREVIO.Server.NewModel.RegisterApi;
+using MELREVIO.Server.NewModel.TvSystemApi;
 namespace MELREVIO.Server.Service.User.Impl
 {
     public class Checkin : BaseService

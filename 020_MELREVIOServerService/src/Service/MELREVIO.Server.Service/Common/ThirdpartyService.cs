@@ -23,6 +23,9 @@ using System.IO;
 using Constants = MELREVIO.Server.Common.Constants;
 using static MsgPush.Contract.Enums;
 
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang.Request;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.Common
 {
     public partial class ThirdpartyService:BaseService,IThirdpartyService

@@ -21,6 +21,8 @@ using Newtonsoft.Json.Linq;
 using Constants = MELREVIO.Server.Common.Constants;
 
 
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.Common
 {
     [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]

@@ -15,6 +15,8 @@ using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Market;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Service.Member;
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang.Request;
 namespace MELREVIO.Server.Service.Common
 {
     public partial class ThirdpartyService:BaseService,IThirdpartyService

@@ -19,7 +19,7 @@ namespace MELREVIO.Server.Business.User.Impl
         /// <param name="uMemberType"></param>
         /// <param name="noid">为空查会员类型，有值查跳级会员类型</param>
         /// <returns>List</returns>
-        public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType, string noid)
+        public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType, string noid = null)
         {
             return DataAccessFacade.UMemberTypeDao.SearchUMemberType(uMemberType, noid);
         }

@@ -9,7 +9,7 @@ namespace MELREVIO.Server.Business.User
     /// </summary>
     public interface IUMemberTypeBusiness
     {
-        List<TUMemberType> SearchUMemberType(TUMemberType uMemberType,string noid);
+        List<TUMemberType> SearchUMemberType(TUMemberType uMemberType, string noid = null);
 
         IList<Hashtable> QueryUMemberType(TUMemberType uMemberType);
 

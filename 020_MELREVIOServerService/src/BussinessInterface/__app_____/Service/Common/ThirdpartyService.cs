@@ -19,6 +19,9 @@ using log4net;
 using Constants = MELREVIO.Server.Core.Common.Constants;
 using TECategory = MELREVIO.Server.Core.Common.Enums.TECategory;
 
+using MELREVIO.Server.NewModel.WeiWang;
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 #endregion
 
 namespace MELREVIO.Server.Service.Common

@@ -14,6 +14,7 @@ using log4net;
 using MELREVIO.Server.Models.Member;
 
 
+using MELREVIO.Server.NewModel.ThirdMember;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     /// <summary>

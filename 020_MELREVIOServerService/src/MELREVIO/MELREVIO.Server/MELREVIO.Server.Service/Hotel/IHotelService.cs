@@ -8,6 +8,7 @@ using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Common;
 using System.Collections;
 
+using MELREVIO.Server.NewModel.ThirdMember;
 namespace MELREVIO.Server.Service.Hotel
 {
     [ServiceContract]

@@ -15,6 +15,9 @@ using System.IO;
 using MELREVIO.Server.Models.Utils;
 using System.Xml.Serialization;
 
+using MELREVIO.Server.NewModel.WeiWang.Base;
+using MELREVIO.Server.NewModel.WeiWang.Request;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.Common
 {
     public partial class ThirdpartyService : BaseService, IThirdpartyService

@@ -19,6 +19,8 @@ using MELREVIO.Server.Service.Hotel;
 using MELREVIO.Server.Service.Sms;
 using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using MELREVIO.Server.Service.AutoCharging;
+using MELREVIO.Server.NewModel.RegisterApi;
+using MELREVIO.Server.NewModel.TvSystemApi;
 namespace MELREVIO.Server.Service.Room.Impl
 {
   [ServiceBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false, IncludeExceptionDetailInFaults = true)]

@@ -17,6 +17,9 @@ using System.ServiceModel;
 using MELREVIO.Server.NewCommon;
 using MELREVIO.Server.NewModel;
 
+using MELREVIO.Server.NewModel.WeiWang.Request;
+using MELREVIO.Server.NewModel.WeiWang;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.User.Impl
 {
     public partial class UserService : BaseService, IUUserService, IURoomPriceService, IUMemberTypeService, IUOrderService, IUPayMethodService, IUCheckInLogService, IUMemberService, IUGuestService, IUTeamService, IUOrderRelaService, IUnitMediService, ICheckInService, IUReserveService, IUReserveRoomService, IUMaleModelService, IUProjectRelaService, IUMalePayService, IUTogtherService, IUMedRakeBackService, IUHistoryOrderService, IUProtocolPriceService, ISetLinkService, IUBreakfastVoucherService, IUGuestsGoodsManagementService

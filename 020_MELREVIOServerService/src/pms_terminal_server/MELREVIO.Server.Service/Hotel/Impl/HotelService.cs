@@ -17,6 +17,7 @@ using System.ServiceModel;
 using MELREVIO.Server.Common;
 using MELREVIO.Server.Business.User;
 
+using MELREVIO.Server.NewModel.ThirdMember;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     public partial class HotelService : BaseService,

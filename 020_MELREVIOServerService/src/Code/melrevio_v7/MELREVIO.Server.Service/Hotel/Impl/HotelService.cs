@@ -50,6 +50,8 @@ using MELREVIO.Server.NewModel.ZhongHui;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
 using roomInfo = MELREVIO.Server.NewModel.Hotel.roomInfo;
 
+using MELREVIO.Server.NewModel.RegisterApi;
+using MELREVIO.Server.NewModel.TvSystemApi;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     public partial class HotelService : BaseService, IBankAccountService, IDeptService, IEmplService,

@@ -5,6 +5,7 @@ using MELREVIO.Server.Models.User;
 using System.Collections;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.User
 {
     [ServiceContract]

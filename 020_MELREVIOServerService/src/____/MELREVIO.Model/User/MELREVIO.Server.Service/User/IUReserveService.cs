@@ -4,6 +4,7 @@ using MELREVIO.Server.Models.User;
 using System.Collections;
 using MELREVIO.Server.Models.Utils;
 
+using MELREVIO.Server.NewModel.WeiWang.Response;
 namespace MELREVIO.Server.Service.User
 {
     [ServiceContract]
