@@ -6,17 +6,10 @@ using Model;
 using CheckIn.ViewModel;
 using Common.ShowWindow;
 using Model.UserModels;
-using CheckIn.ProxySer;
-using Model.BasicService;
-using Common.Excel;
-using Common.Tools;
-using Common.Security;
 using Telerik.Windows.Controls;
 using Common.Event;
 using Common.Control;
-using Common.View;
 using Model.ServiceConnect;
-using Common.Addins;
 using Model.UserService;
 
 namespace CheckIn.View

@@ -6,21 +6,15 @@ using Common.Event;
 using Common.ViewModelBase;
 using System.Windows.Controls;
 using Model;
-using Common.Security;
 using Telerik.Windows.Controls;
 using Common.ShowWindow;
 using Model.UserModels;
 using Model.UserService;
 using Model.HotelService;
 using Model.RoomService;
-using Common.Tools;
-using Model.HostConnect;
-using Common.FingerVein;
-using PrintDocument.Document;
 using PrintDocument;
 using System.Windows;
 using Common.Control;
-using Common.Addins;
 
 namespace CheckIn.ViewModel
 {

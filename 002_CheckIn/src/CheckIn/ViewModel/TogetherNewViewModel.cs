@@ -5,26 +5,15 @@ using Common;
 using Common.ViewModelBase;
 using System.Collections.ObjectModel;
 using Model.UserService;
-using Model.Context;
 using System.Windows.Controls;
 using Common.Event;
 using Common.ShowWindow;
 using Model.UserModels;
 using Model.ServiceConnect;
 using Model;
-using Model.WService;
 using Common.InterfaceFile.ID;
-using Model.UnitOfWork;
 using Model.HotelService;
-using Model.Models;
-using Common.InterfaceFile.ScanningCodeGun;
-using Model.HostConnect;
-using Common.InterfaceFile.MFCard;
 using System.Windows.Threading;
-using Common.Addins;
-using Model.RightService;
-using Model.UtilService;
-using Model.BasicService;
 
 namespace CheckIn.ViewModel
 {

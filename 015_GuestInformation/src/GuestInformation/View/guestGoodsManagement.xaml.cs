@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Common;
 using Common.Event;
 using Common.Control;
-using GuestInformation.ChildWindow;
 using GuestInformation.ViewModel;
 using Microsoft.Practices.ServiceLocation;
 using Model.HotelService;

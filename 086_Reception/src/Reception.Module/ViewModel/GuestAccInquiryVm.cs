@@ -1,5 +1,4 @@
 using Common.Command;
-using GalaSoft.MvvmLight.Threading;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,21 +11,15 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Regions;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Navigation;
 using Model.UserModels;
 using Common;
 using Common.ViewModelBase;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Commands;
 using Common.Utils;
-using Model.UserApiService;
 using Model.UserService;
-using Model.Enum;
 using Model.HotelService;
 using Common.Event;
-using Model.HotelLocalService;
-using Telerik.Windows.Data;
-using Model.ReportService;
 
 namespace Reception.ViewModel
 {

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using Common;
 using Common.CommonView;
 using Common.Event;
-using Common.Event.AliEvent;
-using Common.PayInterface;
 using GalaSoft.MvvmLight.Messaging;
 using Model.HotelModels;
 using Model.UserModels;

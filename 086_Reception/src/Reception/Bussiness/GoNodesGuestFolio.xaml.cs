@@ -1,6 +1,5 @@
 using Common;
 using Common.CommonView;
-using Common.Service;
 using Model;
 using Model.HotelService;
 using Model.UserModels;

@@ -1,7 +1,6 @@
 using Common;
 using Common.CommonView;
 using Common.Event;
-using Common.Service;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Model;

@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Enums;
-using Common.LogModel;
-using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Regions;
-using Model.Credentials;
-using Model.CustomerModels;
 using Model.HotelModels;
-using Model.QueryModels;
 using Model.HotelService;
 using Model.ServiceConnect;
-using Model.SystemOperation;
 using Model.UserModels;
 using System.Windows;
 using Model.UserService;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Common.Event;
-using GalaSoft.MvvmLight.Command;
 using Model.UserModels;
 using Microsoft.Practices.Prism.Commands;
 using Common.ViewModelBase;
@@ -123,8 +122,6 @@ namespace Reception.ViewModel
 
             return retAccountsList.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR").ToList();
         }
-        private AccountsOrder selectedItemDg;
-        private TeamInfo _TeamInfo;
         public TeamInfo TeamInformation
         {
             get { return _TeamInfo; }
@@ -136,7 +133,6 @@ namespace Reception.ViewModel
             }
         }
 
-        private bool _IsVisibleofIsMalePay;
         public bool IsVisibleofIsMalePay
         {
             get { return _IsVisibleofIsMalePay; }
@@ -147,7 +143,6 @@ namespace Reception.ViewModel
             }
         }
 
-        private string _BusyContent;
         public string BusyContent
         {
             get { return _BusyContent; }
@@ -159,7 +154,6 @@ namespace Reception.ViewModel
             }
         }
 
-        private bool _IsBusy;
         public bool IsBusy
         {
             get { return _IsBusy; }
@@ -191,7 +185,6 @@ namespace Reception.ViewModel
         {
             LoadingAccounts(selectedItemDg);
         }
-        private ObservableCollection<AccountsOrder> _accountsOrdersList;
         public ObservableCollection<AccountsOrder> AccountsOrdersList
         {
             get { return _accountsOrdersList ?? (_accountsOrdersList = new ObservableCollection<AccountsOrder>()); }
@@ -204,7 +197,6 @@ namespace Reception.ViewModel
         /// <summary>
         /// 当前订单的账务信息
         /// </summary>
-        private AccountsOrder _accountsOrders;
         public AccountsOrder AccountsOrders
         {
             get { return _accountsOrders ?? (_accountsOrders = new AccountsOrder()); }
@@ -215,7 +207,6 @@ namespace Reception.ViewModel
             }
         }
 
-        private bool _IsAllChecked;
         public bool IsAllChecked
         {
             get { return _IsAllChecked; }
@@ -227,7 +218,6 @@ namespace Reception.ViewModel
         }
 
 
-        private ObservableCollection<Model.AutoChargingService.TUOrder> _tuOrdersList;
         public ObservableCollection<Model.AutoChargingService.TUOrder> TuOrdersList
         {
             get { return _tuOrdersList ?? (_tuOrdersList = new ObservableCollection<Model.AutoChargingService.TUOrder>()); }
@@ -237,7 +227,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("TuOrdersList");
             }
         }
-        private ObservableCollection<Accounts> _thAccounts;
         /// <summary>
         /// 所有帐务信息
         /// </summary>
@@ -253,7 +242,6 @@ namespace Reception.ViewModel
         /// <summary>
         /// 所选择一条账务信息
         /// </summary>
-        private Accounts _selectAccounts;
         /// <summary>
         /// 所选择一条账务信息
         /// </summary>
@@ -269,7 +257,6 @@ namespace Reception.ViewModel
         /// <summary>
         /// 所选择数据集合
         /// </summary>
-        private ObservableCollection<Accounts> _SelectedAccountsItems;
         /// <summary>
         /// 所选择数据集合
         /// </summary>
@@ -282,7 +269,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("SelectedAccountsItems");
             }
         }
-        private ObservableCollection<Accounts> _thAccountsYe;
         /// <summary>
         /// 账务余额信息
         /// </summary>
@@ -295,7 +281,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("ThAccountsYe");
             }
         }
-        private RoomMaxStateModel _maxstatemodel;
         /// <summary>
         /// 五大状态信息
         /// </summary>
@@ -308,7 +293,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("MaxStateModel");
             }
         }
-        private THAccounts _addHAccounts;
         /// <summary>
         /// 所添加进的账务信息
         /// </summary>
@@ -321,7 +305,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("AddHAccounts");
             }
         }
-        private BitmapImage guestImage;
         public BitmapImage GuestImage
         {
             get { return guestImage; }
@@ -331,7 +314,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("GuestImage");
             }
         }
-        private string _RoomPriceTip;
         public string RoomPriceTip
         {
             get { return _RoomPriceTip; }
@@ -341,7 +323,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("RoomPriceTip");
             }
         }
-        private string _RoomPriceInfo;
         public string RoomPriceInfo
         {
             get { return _RoomPriceInfo; }
@@ -351,7 +332,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("RoomPriceInfo");
             }
         }
-        private Visibility _YsqVisibility;
         public Visibility YsqVisibility
         {
             get { return _YsqVisibility; }
@@ -361,7 +341,6 @@ namespace Reception.ViewModel
                 this.RaisePropertyChanged("YsqVisibility");
             }
         }
-        private Visibility _GfeVisibility;
         /// <summary>
         /// 已发信息visibility
         /// </summary>
@@ -531,6 +510,5 @@ namespace Reception.ViewModel
 
         }
 
-        private float? removeMoney;
     }
 }

@@ -1,7 +1,4 @@
-using Common.Context;
 using Common.Event;
-using Common.MessageDefine;
-using Common.Msg;
 using Model;
 using Model.ServiceConnect;
 using Model.UserModels;

@@ -1,11 +1,8 @@
 using Common;
-using Common.IService;
 using Common.ViewModelBase;
-using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using Model;
-using Model.Beans;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.ServiceConnect;

@@ -7,7 +7,6 @@ using Model.HotelModels;
 using Model.HotelService;
 using Model.UserModels;
 using Model.ServiceConnect;
-using Model.Model;
 using Common;
 using Common.Event;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Model.ServiceConnect;
 using System.Collections.ObjectModel;
-using Model.Model;
 using Model.UserModels;
 using Model.HotelModels;
 using Model.HotelService;

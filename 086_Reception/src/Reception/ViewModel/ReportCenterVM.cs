@@ -760,9 +760,9 @@ namespace Reception.ViewModel
        #endregion
 
         #region 命令
-       public DelegateCommand SelectHotelCommand
+       public Microsoft.Practices.Prism.Commands.DelegateCommand SelectHotelCommand
         {
-            get { return new DelegateCommand(ExecSelectHotel, CanExecSelectHotel); }
+            get { return new Microsoft.Practices.Prism.Commands.DelegateCommand(ExecSelectHotel, CanExecSelectHotel); }
         }
 
        private void ExecSelectHotel()
@@ -786,9 +786,9 @@ namespace Reception.ViewModel
            return true;
        }
 
-       public DelegateCommand QueryCommand
+       public Microsoft.Practices.Prism.Commands.DelegateCommand QueryCommand
         {
-            get { return new DelegateCommand(ExecQuery, CanExecQuery); }
+            get { return new Microsoft.Practices.Prism.Commands.DelegateCommand(ExecQuery, CanExecQuery); }
         }
 
         

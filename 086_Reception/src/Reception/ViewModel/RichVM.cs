@@ -9,7 +9,6 @@ using Common;
 using Common.Event;
 using Common.ViewModelBase;
 using Model.UserModels;
-using GalaSoft.MvvmLight.Command;
 
 namespace Reception.ViewModel
 {

@@ -5,8 +5,6 @@ using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Unity;
 using Model;
-using Model.Beans;
-using Model.ControlsModels;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.ServiceConnect;

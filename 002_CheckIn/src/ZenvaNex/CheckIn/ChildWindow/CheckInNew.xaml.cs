@@ -8,7 +8,6 @@ using CheckIn.ViewModel;
 using Model.UserModels;
 using Model.UserService;
 using GalaSoft.MvvmLight.Messaging;
-using Common.ViewModel;
 namespace CheckIn.ChildWindow
 {
     public partial class CheckInNew : RadWindow

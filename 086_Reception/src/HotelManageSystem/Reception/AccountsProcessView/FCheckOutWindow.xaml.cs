@@ -2,7 +2,6 @@ using Common.Event;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.UserModels;
-using Reception.View;
 using Reception.ViewModel;
 using System;
 using System.Windows;

@@ -1,16 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
-using Common.Helper;
 using Model.HotelService;
 using Model.UserModels;
 using Model.UserService;
-using Microsoft.Practices.Prism.Modularity;
 using Reception.ViewModel;
-using Common.Msg;
 using Reception.Properties;
 
 namespace Reception.Bussiness

@@ -10,13 +10,8 @@ using System.Windows;
 
 namespace Reception.ViewModel
 {
-    public class AccountsProcessVm : BaseViewModel
+    public partial class AccountsProcessVm : BaseViewModel
     {
-        /// <summary>
-        /// 组账单信息
-        /// </summary>
-        public AccountsOrder AccountsOrders { get; set; }
-
         /// <summary>
         /// 获取选中账项的余额
         /// </summary>

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using GalaSoft.MvvmLight.Messaging;
 using PrintDocument;
 using PrintDocument.PrintModel;
-using Reception.CheckInProcessViews;
 using Reception.ViewModel;
 using Telerik.Windows.Controls;
 using Common;

@@ -7,7 +7,6 @@ using Common;
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Commands;
 using Model;
-using Model.KeySocket;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;

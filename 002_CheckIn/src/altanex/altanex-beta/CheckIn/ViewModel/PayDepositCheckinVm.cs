@@ -1,7 +1,6 @@
 using CheckIn.ChildWindow;
 using Common;
 using Common.Control;
-using Common.CustomControl;
 using Common.Event;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;

@@ -1,9 +1,7 @@
 using System.Collections.ObjectModel;
 using Common.ViewModelBase;
 using Model;
-using Model.CommonModels;
 using Model.ServiceConnect;
-using Model.CommonService;
 using Model.UserModels;
 using Model.UserService;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
 using System.Windows.Input;
 using Common.Command;

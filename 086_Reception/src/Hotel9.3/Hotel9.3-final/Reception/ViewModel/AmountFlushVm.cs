@@ -1,13 +1,9 @@
 using System.Windows;
-using Common.MessageFactory;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
 using Microsoft.Win32;
-using Model.ExceptionClass;
 using Common.Command;
 using Common.ViewModelBase;
-using Telerik.Windows.Data;
 using Microsoft.Practices.Prism.Regions;
 using PrintDocument;
 using Model.UserModels;

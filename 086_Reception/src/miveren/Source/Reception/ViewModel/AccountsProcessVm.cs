@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.ViewModelBase;
-using GalaSoft.MvvmLight.Command;
-using Common.Data;
 using Model.HotelService;
 using Common.Control;
-using Common.Modal;
 using System.Windows;
 using Common.Event;
 using System.Windows.Controls;
 using Model.UserModels;
 using log4net;
-using Common.Controls;
-using Common.Event.Verify;
 using Telerik.Windows.Controls;
 using Common.Print;
 using Model.UserService;
@@ -23,8 +18,6 @@ using PrintDocument.PrintModel;
 using Model.RoomService;
 using Model.HotelModels;
 using Model.ServiceConnect;
-using Model.SysService;
-using Model.Modal;
 
 
 namespace Reception.ViewModel

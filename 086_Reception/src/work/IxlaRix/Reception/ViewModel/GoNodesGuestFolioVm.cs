@@ -1,4 +1,3 @@
-using CheckIn.Common.Definition;
 using Common;
 using Common.Command;
 using Common.Event;
@@ -12,9 +11,6 @@ using Model.HotelModels;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Reception.BusinessManagement;
-using Reception.Common;
-using Reception.Common.Definition;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,8 +10,6 @@ using Model.HotelModels;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Reception.BusinessManagement;
-using Reception.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using Common.Event;
-using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using Model.HotelModels;

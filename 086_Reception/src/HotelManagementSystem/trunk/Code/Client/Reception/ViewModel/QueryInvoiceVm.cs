@@ -10,7 +10,6 @@ using Model.HotelService;
 using Common;
 using Model.UserModels;
 using Microsoft.Practices.Prism.Commands;
-using Common.Views;
 using log4net;
 using Common.Command;
 using System.Windows.Input;

@@ -9,7 +9,6 @@ using Common;
 using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
-using CustomerManagement.Bussiness;
 using GalaSoft.MvvmLight.Messaging;
 using Model.HotelModels;
 using Model.HotelService;

@@ -1,0 +1,4 @@
+namespace Reception.Bussiness
+{
+    public enum EnumGuestState { LitteleSingle, ScanSingle, ReservedScan }
+}
