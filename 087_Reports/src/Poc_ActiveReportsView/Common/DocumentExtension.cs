@@ -52,7 +52,7 @@ namespace GrapeCity.ActiveReports.Document
         /// <param name="reportPathName"></param>
         /// <param name="OnLocateDataSource">事件</param>
         /// <param name="pargram"></param>
-        public static PageDocument DisplayReport(this Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram)
+        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram)
         {
             try
             {
@@ -89,7 +89,7 @@ namespace GrapeCity.ActiveReports.Document
         /// <param name="pargram2"></param>
         /// <param name="pargram3"></param>
         /// <param name="pargram4"></param>
-        public static PageDocument DisplayReport(this Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram, string pargram1, string pargram2, string pargram3, string pargram4)
+        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram, string pargram1, string pargram2, string pargram3, string pargram4)
         {
             try
             {

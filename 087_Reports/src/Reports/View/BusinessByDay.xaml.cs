@@ -9,10 +9,8 @@ using Reports.Common;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Viewer.Win;
-using CustomerManagement.Bussiness;
 using Model.ServiceConnect;
 using Model.HotelService;
-using GrapeCity.ActiveReports.Extensibility.Layout;
 using Common;
 using Common.Event;
 

@@ -10,18 +10,15 @@ using Reports.Common;
 using Reports.ReportModels;
 using Model.HotelModels;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.SectionReportModel;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
 using System.IO;
 using Model.ServiceConnect;
 using Telerik.Windows.Controls;
 using Model.HotelService;
-using GrapeCity.ActiveReports.Data;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.Viewer.Wpf;
 using GrapeCity.ActiveReports.Export.Excel.Page;
 using System.Windows.Controls.Primitives;
-using CustomerManagement.Bussiness;
 using Common;
 
 namespace Reports.View

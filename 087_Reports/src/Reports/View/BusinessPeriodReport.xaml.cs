@@ -8,11 +8,9 @@ using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Document;
 using Model.HotelModels;
 using GrapeCity.ActiveReports.Expressions;
-using GrapeCity.ActiveReports.Data;
 using System.Windows;
 using GrapeCity.ActiveReports.Viewer.Win;
 using Common.Event;
-using GrapeCity.ActiveReports.LicenseProvider;
 using Model.HotelService;
 using Model.ServiceConnect;
 using System.Windows.Controls;
@@ -34,7 +32,7 @@ namespace Reports.View
         private string CurrentFileLocation = AppDomain.CurrentDomain.BaseDirectory + @"Reports\AR\";
 
         List<Accounts> result = new List<Accounts>();
-        List<CustomerManagement.Bussiness.AClearingModel> unitResult = new List<CustomerManagement.Bussiness.AClearingModel>();
+        List<AClearingModel> unitResult = new List<AClearingModel>();
 
         string hotelName = string.Empty;
         public BusinessPeriodReport()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using Model;
 using Model.HotelService;
 using Microsoft.Win32;
@@ -27,17 +26,17 @@ namespace Reports.View
         public CashFlowDetailsReport()
         {
             InitializeComponent();
-            PAR.HotelCode = Common.CommonEnums.ReportHotelCode;
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })[0]._name; ;
+            PAR.HotelCode = global::Common.CommonEnums.ReportHotelCode;
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })[0]._name; ;
             BeginDate.DateTimeText = PAR.StartTime.ToString();
             EndDate.DateTimeText = PAR.EndTime.ToString();
-            PAR.HotelCode = Common.CommonEnums.ReportHotelCode;
+            PAR.HotelCode = global::Common.CommonEnums.ReportHotelCode;
             crp.DisplayReport(ReportViewer, "CashFlowDetailsRpt.rdlx", hotelName);
 
             // salesman初始化
 
-            ObservableCollection<THUser> salesmanlist = WareHouseConnect.SearchHUser(new THUser() { _hotel_code = Common.User.GetHotel()._hotel_code });
+            ObservableCollection<THUser> salesmanlist = WareHouseConnect.SearchHUser(new THUser() { _hotel_code = global::Common.User.GetHotel()._hotel_code });
             foreach (THUser Item in salesmanlist)
             { 
                 ComboBoxItem comboxitem = new ComboBoxItem() { Text = Item._name, Value = Item._user_id };

@@ -13,7 +13,6 @@ using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Viewer.Win;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
 using GrapeCity.ActiveReports.Rendering.IO;
-using GrapeCity.ActiveReports.DataVisualization;
 
 namespace Reports.View
 {
@@ -37,7 +36,7 @@ namespace Reports.View
 
             InitializeComponent();
             PAR.HotelCode = CommonEnums.ReportHotelCode;
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
             hotelName= HotelConnect.SearchHHotel(new THHotel() { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
             BeginDate.DateTimeText = PAR.StartTime.ToString();
             EndDate.DateTimeText = PAR.EndTime.ToString();
@@ -118,7 +117,7 @@ namespace Reports.View
         private void ReportViewer_HyperLink(object sender, GrapeCity.ActiveReports.Viewer.Win.HyperLinkEventArgs e)
         {
             CommReport crp = new CommReport();
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
             String str = e.HyperLink.ToString();
             Dictionary<Object, Object> dic = Reports.Common.CommStaticMethod.HyperLinkToDictionary(str);
             ID = dic["Id"].ToString();  //当前钩出的数据

@@ -15,9 +15,7 @@ using System.Collections.ObjectModel;
 using Model.UserModels;
 using Model.UserService;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Data;
 using Model.ServiceConnect;
-using Model.WareHouseService;
 using Reports.ReportModels;
 using System.Data.Common;
 

@@ -15,7 +15,6 @@ using System.Collections.ObjectModel;
 using Model.UserModels;
 using Model.UserService;
 using Model.ServiceConnect;
-using Model.WareHouseService;
 using Reports.ReportModels;
 
 namespace Reports.View

@@ -37,7 +37,7 @@ namespace Reports.View
             document = new PageDocument(report);
             document.LocateDataSource += new LocateDataSourceEventHandler(this.OnLocateDataSource);
 
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })[0]._name; ;
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })[0]._name; ;
             BeginDate.DateTimeText = par.StartTime.ToString();
             EndDate.DateTimeText = par.EndTime.ToString();
              Load_Reprot();

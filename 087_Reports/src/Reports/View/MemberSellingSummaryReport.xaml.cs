@@ -10,7 +10,6 @@ using Model.MemberService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Model.WareHouseService;
 using Common;
 using Reports.ReportModels;
 using GrapeCity.ActiveReports.Document;

@@ -32,7 +32,7 @@ namespace Reports.View
         {
             InitializeComponent();
             BeginDate.DateTimeText = PAR.StartTime.Value.ToString("yyyy-MM");
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
             hotelName= HotelConnect.SearchHHotel(new THHotel() { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
             PAR.HotelCode = CommonEnums.ReportHotelCode;
             crp.DisplayReport(ReportViewer, "MemberSettlementMonthReport.rdlx", hotelName);

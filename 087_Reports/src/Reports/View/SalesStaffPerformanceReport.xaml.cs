@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using Model;
 using Model.HotelService;
 using Model.ServiceConnect;
@@ -30,16 +29,16 @@ namespace Reports.View
         public SalesStaffPerformanceReport()
         {
             InitializeComponent();
-            PAR.HotelCode = Common.CommonEnums.ReportHotelCode;
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            PAR.HotelCode = global::Common.CommonEnums.ReportHotelCode;
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
 
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })[0]._name; ;
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })[0]._name; ;
             BeginDate.DateTimeText = PAR.StartTime.ToString();
             EndDate.DateTimeText = PAR.EndTime.ToString();
             crp.DisplayReport(ReportViewer, "SalesStaffPerformanceRpt.rdlx", hotelName);
 
             // salesman多选框初始化
-           ObservableCollection<THUser> salesmanlist = WareHouseConnect.SearchHUser(new THUser() { _salesman = 1, _hotel_code = Common.User.GetHotel()._hotel_code });
+           ObservableCollection<THUser> salesmanlist = WareHouseConnect.SearchHUser(new THUser() { _salesman = 1, _hotel_code = global::Common.User.GetHotel()._hotel_code });
 
 
             foreach (THUser Item in salesmanlist)

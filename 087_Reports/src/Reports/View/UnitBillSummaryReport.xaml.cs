@@ -23,12 +23,12 @@ namespace Reports.View
         public UnitBillSummaryReport()
         {
             InitializeComponent();
-            PAR.HotelCode = Common.CommonEnums.ReportHotelCode;
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })[0]._name; ;
+            PAR.HotelCode = global::Common.CommonEnums.ReportHotelCode;
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })[0]._name; ;
             BeginDate.DateTimeText = PAR.StartTime.ToString();
             EndDate.DateTimeText = PAR.EndTime.ToString();
-            PAR.HotelCode = Common.CommonEnums.ReportHotelCode;
+            PAR.HotelCode = global::Common.CommonEnums.ReportHotelCode;
             crp.DisplayReport(ReportViewer, "UnitBillSummaryReport.rdlx", hotelName);
         }
 

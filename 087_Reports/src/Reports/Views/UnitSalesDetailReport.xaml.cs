@@ -11,17 +11,14 @@ using GrapeCity.ActiveReports.Expressions;
 using GrapeCity.ActiveReports.Export.Excel.Page;
 using GrapeCity.ActiveReports.Viewer.Wpf;
 using Telerik.Windows.Controls;
-using Model.SpareModel;
 using Model;
 using System.Collections.ObjectModel;
 using Model.HotelService;
 using Model.ServiceConnect;
 using Reports.ReportModels;
-using Reports.CommonClass;
 using Model.UserService;
 using System.Windows.Forms;
 using Model.UserModels;
-using Model.Models;
 using Common;
 namespace Reports.View
 {

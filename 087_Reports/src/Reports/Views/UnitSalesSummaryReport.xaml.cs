@@ -8,11 +8,8 @@ using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.Expressions;
 using Model.UserModels;
-using Reports.CommonClass;
 using Model.ServiceConnect;
-using Model.Models;
 using Common;
-using Common.Language;
 using Telerik.Windows.Controls;
 using System.Collections.ObjectModel;
 using GrapeCity.ActiveReports.Viewer.Wpf;
@@ -22,7 +19,6 @@ using Model.HotelService;
 using Model;
 using System.Windows.Forms;
 using Reports.ReportModels;
-using Model.SpareModel;
 namespace Reports.View
 {
     /// <summary>

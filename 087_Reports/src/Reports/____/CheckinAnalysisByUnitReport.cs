@@ -13,7 +13,6 @@ using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.Rendering.IO;
 using GrapeCity.ActiveReports.Export.Excel.Page;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
-using Common.Model;
 using Model.HotelService;
 using Common;
 

@@ -11,7 +11,6 @@ using Reports.ReportModels;
 using Model.ServiceConnect;
 using System.Windows;
 using Model.RoomModels;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using Telerik.Windows.Controls;
 
 

@@ -49,13 +49,13 @@ namespace Reports.View
         public void Load()
         {
             //加载酒店名称
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })
                 .First()._name;
 
             AnomalyTypeList = HotelConnect.SearchHSysConstant(new THSysConstant()
             {
                 _type = "YD",
-                _hotel_code = Common.CommonEnums.ReportHotelCode
+                _hotel_code = global::Common.CommonEnums.ReportHotelCode
             }
                 );
 
@@ -170,7 +170,7 @@ namespace Reports.View
                 _anomalytypecode = anomalyTypeCode,
                 _condition_begin_time = _condition_begin_time,
                 _condition_end_time = _condition_end_time,
-                _hotel_code = Common.CommonEnums.ReportHotelCode
+                _hotel_code = global::Common.CommonEnums.ReportHotelCode
             });
 
             var myReportViewModel = res.ToList();

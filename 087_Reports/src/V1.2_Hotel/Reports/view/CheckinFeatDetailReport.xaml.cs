@@ -13,7 +13,6 @@ using Model.UserService;
 using Model.UserModels;
 using Reports.ReportModels;
 using System.Collections.ObjectModel;
-using Model.SettleServiceReference;
 
 namespace Reports.View
 {

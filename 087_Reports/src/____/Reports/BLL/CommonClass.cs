@@ -10,7 +10,6 @@ using System.Collections.ObjectModel;
 using Model.HotelService;
 using GrapeCity.ActiveReports;
 using Model.HotelModels;
-using Excel = GrapeCity.ActiveReports.Export.Excel.Section; //excel引用
 using Model.ServiceConnect;
 
 namespace Reports.Common
@@ -71,8 +70,8 @@ namespace Reports.Common
             string thisQueryTime = queryDate.ToString("yyyy-MM-dd");
             DateTime ThisDate = Convert.ToDateTime(queryDate.ToString("yyyy-MM-dd") + " 00:00:00");  //当天
             DateTime LastYearDate = ThisDate.AddYears(-1);                                              //同期去年
-            ObservableCollection<HBusinessReports> hSumBusinessRepts = ServiceConnect.HotelConnect.SearchHBusiness(new THBusiness() { _business_date = ThisDate, _hotel_code = CommonEnums.ReportHotelCode });
-            ObservableCollection<HBusinessReports> hSumBusinessReptsLastYear = ServiceConnect.HotelConnect.SearchHBusiness(new THBusiness() { _business_date = LastYearDate, _hotel_code = CommonEnums.ReportHotelCode });
+            ObservableCollection<HBusinessReports> hSumBusinessRepts = Model.ServiceConnect.HotelConnect.SearchHBusiness(new THBusiness() { _business_date = ThisDate, _hotel_code = CommonEnums.ReportHotelCode });
+            ObservableCollection<HBusinessReports> hSumBusinessReptsLastYear = Model.ServiceConnect.HotelConnect.SearchHBusiness(new THBusiness() { _business_date = LastYearDate, _hotel_code = CommonEnums.ReportHotelCode });
             if (hSumBusinessRepts.Count > 0)
             {
                 hSumBusinessRept = hSumBusinessRepts[0];
@@ -93,13 +92,13 @@ namespace Reports.Common
             DateTime monthEndDate = monthStartDate.AddMonths(1).AddDays(-1);                                                        //月结束日期
             DateTime LastYearMonthStartDate = monthStartDate.AddYears(-1);                                                          //去年月起始日期
             DateTime LastYearMonthEndDate = monthEndDate.AddYears(-1);                                                              //去年月结束日期
-            HSumBusinessReports hSumBusinessMonth = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+            HSumBusinessReports hSumBusinessMonth = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
             {
                 _business_start_datetime = monthStartDate, 
                 _business_end_datetime = monthEndDate, 
                 _hotel_code = CommonEnums.ReportHotelCode
             });
-            HSumBusinessReports hSumBusinessLastYearMonth = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+            HSumBusinessReports hSumBusinessLastYearMonth = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
             {
                 _business_start_datetime = LastYearMonthStartDate,
                 _business_end_datetime = LastYearMonthEndDate, 
@@ -127,7 +126,7 @@ namespace Reports.Common
                 {
                     monthStartDate = Convert.ToDateTime(year + "-0" + i + "-01 00:00:00");
                     monthEndDate = monthStartDate.AddMonths(1).AddDays(-1);
-                    hSumBusinessRept = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+                    hSumBusinessRept = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                     {
                         _business_start_datetime = monthStartDate, 
                         _business_end_datetime = monthEndDate, 
@@ -138,7 +137,7 @@ namespace Reports.Common
                 {
                     monthStartDate = Convert.ToDateTime(year + "-" + i + "-01 00:00:00");
                     monthEndDate = monthStartDate.AddMonths(1).AddDays(-1);
-                    hSumBusinessRept = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+                    hSumBusinessRept = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                     {
                         _business_start_datetime = monthStartDate, 
                         _business_end_datetime = monthEndDate, 
@@ -154,7 +153,7 @@ namespace Reports.Common
                         this.HBusinessReports1Month.ThSumBusiness._stage_old_balance = null;
                         DateTime LastYearBeginDate = monthStartDate.AddYears(-1);                                                     //去年起始日期
                         DateTime LastYearEndDate = monthStartDate.AddMonths(12).AddYears(-1);                                         //去年结束日期
-                        hSumBusinessRept = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+                        hSumBusinessRept = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                         {
                             _business_start_datetime = LastYearBeginDate,
                             _business_end_datetime = LastYearEndDate,
@@ -243,7 +242,7 @@ namespace Reports.Common
             DateTime EndDates = endDate;
             DateTime LastYearBeginDate = beginDate.AddYears(-1);                                                     //去年起始日期
             DateTime LastYearEndDate = endDate.AddYears(-1);
-            HSumBusinessReports hSumBusinessRept = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+            HSumBusinessReports hSumBusinessRept = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                 {
                     _business_start_datetime = BeginDates,
                     _business_end_datetime = EndDates,
@@ -253,7 +252,7 @@ namespace Reports.Common
                 ComputeByperiodItems(this.HBusinessReportPeriod);
                 this.HBusinessReportPeriod.GuestAccount = null;
                 this.HBusinessReportPeriod.ThSumBusiness._stage_old_balance = null;
-                HSumBusinessReports hSumBusinessRpt = ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
+                HSumBusinessReports hSumBusinessRpt = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                 {
                     _business_start_datetime = LastYearBeginDate,
                     _business_end_datetime = LastYearEndDate,

@@ -1,7 +1,6 @@
 using Common;
 using GrapeCity.ActiveReports;
 using Model.HotelService;
-using Model.ReportService;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;

@@ -44,7 +44,7 @@ namespace Reports.View
             document.LocateDataSource += OnLocateDataSource;
 
             //加载酒店名称
-            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = Common.CommonEnums.ReportHotelCode })
+            hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })
                 .First()._name;
             Load_Report();
 
@@ -73,7 +73,7 @@ namespace Reports.View
                    queryDate = Date.SelectedValue.Value;
             }));
 
-            var res = HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = queryDate,HotelCode = Common.CommonEnums.ReportHotelCode });
+            var res = HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = queryDate,HotelCode = global::Common.CommonEnums.ReportHotelCode });
 
            return res;
        }

@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Extensibility.Data;
 using GrapeCity.ActiveReports.Document;
 using Telerik.Windows.Controls;
 using System.IO;

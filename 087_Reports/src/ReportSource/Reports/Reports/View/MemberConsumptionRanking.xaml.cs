@@ -34,7 +34,7 @@ namespace Reports.View
         {
             InitializeComponent();
             PAR.HotelCode = CommonEnums.ReportHotelCode;
-            crp.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            crp.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
             hotelName = HotelConnect.SearchHHotel(new Model.HotelService.THHotel { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
             StartDate.DateTimeText = PAR.StartTime.ToString();
             EndDate.DateTimeText = PAR.EndTime.ToString();
@@ -144,7 +144,7 @@ namespace Reports.View
         private void ReportViewer_HyperLink(object sender, GrapeCity.ActiveReports.Viewer.Win.HyperLinkEventArgs e)
         {
             CommReport cr = new CommReport();
-            cr.OnLoadData += new LoadDataDelegate(crp_OnLoadData);
+            cr.OnLoadData += new CommReport.LoadDataDelegate(crp_OnLoadData);
             string href = e.HyperLink.ToString();
             Dictionary<object, object> dic = CommStaticMethod.HyperLinkToDictionary(href);//参数传递为类型->值的变动形式
             MEMBERARCHIVESNO = dic["MemberArchivesNo"].ToString();
