@@ -14,6 +14,7 @@ namespace Microsoft.Practices.Unity
         object Resolve(Type type, string name);
         IEnumerable<object> ResolveAll(Type type);
         IUnityContainer RegisterType<TFrom, TTo>(string name = null) where TTo : TFrom;
+        IUnityContainer RegisterType<TFrom, TTo>(string name, LifetimeManager lifetimeManager) where TTo : TFrom;
         IUnityContainer RegisterInstance<T>(T instance);
         IUnityContainer RegisterInstance<T>(string name, T instance);
     }
@@ -22,6 +23,21 @@ namespace Microsoft.Practices.Unity
     public abstract class ResolverOverride
     {
         internal abstract global::Unity.Resolution.ResolverOverride Inner { get; }
+    }
+
+    /// <summary>How long a registered type's object lives; the client shell keeps named view-models one per container.</summary>
+    public abstract class LifetimeManager
+    {
+        internal abstract global::Unity.Lifetime.ITypeLifetimeManager Inner { get; }
+    }
+
+    /// <summary>One object per container: every Resolve of the registration returns the first one made.</summary>
+    public class ContainerControlledLifetimeManager : LifetimeManager
+    {
+        internal override global::Unity.Lifetime.ITypeLifetimeManager Inner
+        {
+            get { return new global::Unity.Lifetime.ContainerControlledLifetimeManager(); }
+        }
     }
 
     /// <summary>A Unity 5 container behind the Unity 2 interface; it resolves itself as IUnityContainer.</summary>
@@ -62,6 +78,12 @@ namespace Microsoft.Practices.Unity
         public IUnityContainer RegisterType<TFrom, TTo>(string name = null) where TTo : TFrom
         {
             global::Unity.UnityContainerExtensions.RegisterType<TFrom, TTo>(inner, name);
+            return this;
+        }
+
+        public IUnityContainer RegisterType<TFrom, TTo>(string name, LifetimeManager lifetimeManager) where TTo : TFrom
+        {
+            global::Unity.UnityContainerExtensions.RegisterType<TFrom, TTo>(inner, name, lifetimeManager.Inner);
             return this;
         }
 

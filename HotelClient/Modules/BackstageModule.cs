@@ -1,0 +1,25 @@
+using Backstage.View;
+using Backstage.ViewModel;
+using Common;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+
+namespace HotelClient.Modules
+{
+    /// <summary>
+    /// 后台配置（001 Backstage）：酒店信息维护；数据初始化的视图模型按名登记
+    /// </summary>
+    public class BackstageModule : ClientModule
+    {
+        public BackstageModule(IUnityContainer container, IRegionManager regionManager)
+            : base(container, regionManager)
+        {
+        }
+
+        public override void Initialize()
+        {
+            RegisterShared<DataInitViewModel>("DataInitViewModel");
+            AddModuleTab<HotelInfoMaintenance>(Constants.HTPZ);
+        }
+    }
+}

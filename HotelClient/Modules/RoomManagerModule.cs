@@ -1,0 +1,29 @@
+using Common;
+using Common.ViewModelBase;
+using RoomManager.View;
+using RoomManager.ViewModel;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+
+namespace HotelClient.Modules
+{
+    /// <summary>
+    /// 房务管理（088 RoomManager）：房态图；房型、房间、租赁子窗口区域里的视图模型按名登记
+    /// </summary>
+    public class RoomManagerModule : ClientModule
+    {
+        public RoomManagerModule(IUnityContainer container, IRegionManager regionManager)
+            : base(container, regionManager)
+        {
+        }
+
+        public override void Initialize()
+        {
+            RegisterShared<AddRoomTypeViewModel>("AddRoomTypeViewModel");
+            Container.RegisterType<BaseViewModel, AddRoomTypeViewModel>("AddRoomTypeView");
+            RegisterShared<AddRoomViewModel>("AddRoomViewModel");
+            RegisterShared<AddLeaseViewModel>("AddLeaseViewModel");
+            AddModuleTab<RoomStateView>(Constants.FWGL);
+        }
+    }
+}
