@@ -75,36 +75,52 @@ namespace Model.HotelModels
         public decimal? _yskye { get { return Get<decimal?>(); } set { Set(value); } }
     }
 
+    /// <summary>
+    /// 营业日报：TuBusiness 为当日营业数据（SearchHBusiness），其余各项由报表按 TuBusiness 计算填入
+    /// </summary>
     public class HBusinessReports : Model.ModelsBase
     {
+        public Model.HotelService.THBusiness TuBusiness { get { return Get<Model.HotelService.THBusiness>() ?? (TuBusiness = new Model.HotelService.THBusiness()); } set { Set(value); } }
         public float AveragePrice { get { return Get<float>(); } set { Set(value); } }
         public float AverageRevenue { get { return Get<float>(); } set { Set(value); } }
-        public int FrontGathering { get { return Get<int>(); } set { Set(value); } }
-        public float GuestAccountCurr { get { return Get<float>(); } set { Set(value); } }
+        public float? FrontGathering { get { return Get<float?>(); } set { Set(value); } }
+        public double? GuestAccount { get { return Get<double?>(); } set { Set(value); } }
+        public double? GuestAccountCurr { get { return Get<double?>(); } set { Set(value); } }
         public float? GuestRoomBar { get { return Get<float?>(); } set { Set(value); } }
         public float? MemberPrepaidConsumption { get { return Get<float?>(); } set { Set(value); } }
         public float? MembershipValue { get { return Get<float?>(); } set { Set(value); } }
         public float OccupancyOfAvailable { get { return Get<float>(); } set { Set(value); } }
         public float OccupancyOfSum { get { return Get<float>(); } set { Set(value); } }
-        public int Revenues { get { return Get<int>(); } set { Set(value); } }
-        public float? RoomRevenue { get { return Get<float?>(); } set { Set(value); } }
+        public float? ReceivableRecovery { get { return Get<float?>(); } set { Set(value); } }
+        public double? Revenues { get { return Get<double?>(); } set { Set(value); } }
+        public double? RoomRevenue { get { return Get<double?>(); } set { Set(value); } }
         public double? RoomSalesNum { get { return Get<double?>(); } set { Set(value); } }
-        public Model.HotelService.THBusiness TuBusiness { get { return Get<Model.HotelService.THBusiness>(); } set { Set(value); } }
         public float? TurnReceivable { get { return Get<float?>(); } set { Set(value); } }
         public float? UnitMediAdvances { get { return Get<float?>(); } set { Set(value); } }
     }
 
+    /// <summary>
+    /// 营业月/年/时段报表：ThSumBusiness 为服务汇总的营业数据（QuerySumBusinessReport），其余各项由报表按 ThSumBusiness 计算填入
+    /// </summary>
     public class HSumBusinessReports : Model.ModelsBase
     {
+        public Model.HotelService.THSumBusiness ThSumBusiness { get { return Get<Model.HotelService.THSumBusiness>() ?? (ThSumBusiness = new Model.HotelService.THSumBusiness()); } set { Set(value); } }
         public float AveragePrice { get { return Get<float>(); } set { Set(value); } }
         public float AverageRevenue { get { return Get<float>(); } set { Set(value); } }
-        public int FrontGathering { get { return Get<int>(); } set { Set(value); } }
-        public int GuestAccount { get { return Get<int>(); } set { Set(value); } }
+        public float? FrontGathering { get { return Get<float?>(); } set { Set(value); } }
+        public double? GuestAccount { get { return Get<double?>(); } set { Set(value); } }
+        public double? GuestAccountCurr { get { return Get<double?>(); } set { Set(value); } }
+        public float? GuestRoomBar { get { return Get<float?>(); } set { Set(value); } }
+        public float? MemberPrepaidConsumption { get { return Get<float?>(); } set { Set(value); } }
+        public float? MembershipValue { get { return Get<float?>(); } set { Set(value); } }
         public float OccupancyOfAvailable { get { return Get<float>(); } set { Set(value); } }
         public float OccupancyOfSum { get { return Get<float>(); } set { Set(value); } }
-        public int Revenues { get { return Get<int>(); } set { Set(value); } }
+        public float? ReceivableRecovery { get { return Get<float?>(); } set { Set(value); } }
+        public double? Revenues { get { return Get<double?>(); } set { Set(value); } }
         public double? RoomRevenue { get { return Get<double?>(); } set { Set(value); } }
         public double? RoomSalesNum { get { return Get<double?>(); } set { Set(value); } }
+        public float? TurnReceivable { get { return Get<float?>(); } set { Set(value); } }
+        public float? UnitMediAdvances { get { return Get<float?>(); } set { Set(value); } }
     }
 
     public class RefundAccounts : Model.ModelsBase

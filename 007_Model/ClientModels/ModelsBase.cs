@@ -28,6 +28,20 @@ namespace Model
             return _values.TryGetValue(propertyName, out value) ? (T)value : default(T);
         }
 
+        /// <summary>
+        /// 复制一份：各值照搬，服务契约（_ReserveRoom、_Reserve…）复制成新对象，改副本不影响原对象
+        /// </summary>
+        protected T Clone<T>() where T : ModelsBase, new()
+        {
+            var copy = new T();
+            foreach (var pair in _values)
+            {
+                var value = pair.Value;
+                copy._values[pair.Key] = value != null && value.GetType().IsDefined(typeof(System.Runtime.Serialization.DataContractAttribute), false) ? ServiceConnect.Rows.Copy(value.GetType(), value) : value;
+            }
+            return copy;
+        }
+
         protected void Set<T>(T value, [CallerMemberName] string propertyName = null)
         {
             _values[propertyName] = value;

@@ -28,5 +28,29 @@ namespace Model.HotelService
         public float? Zdy { get { return _zdy; } set { _zdy = value; } }
         public decimal? ZfbPay { get { return _zfb_pay; } set { _zfb_pay = value; } }
         public float? Zp { get { return _zp; } set { _zp = value; } }
+
+        /// <summary>总消费：房费 + 商品（含餐饮）</summary>
+        public float Zxf { get { return Ff + Sp; } }
+
+        /// <summary>总收款：现金、银行卡、会员卡、其他收款（挂单位/中介/个人入/团队入、免单、支票、代金券、自定义）及支付宝、微信</summary>
+        public float Zsk { get { return Xj + Yhk + Hyk + Qtsk + (float)WxZfbPay; } }
+
+        /// <summary>转出的应收：挂个人出、挂团队出、挂第三方</summary>
+        public float OtherReceivables { get { return Grc + Groupc + Third; } }
+
+        /// <summary>挂房额：挂到团队主账的房费（挂团队出）</summary>
+        public float GFE { get { return Groupc; } }
+
+        /// <summary>支付宝 + 微信</summary>
+        public decimal WxZfbPay { get { return ZfbPay.GetValueOrDefault() + WxPay.GetValueOrDefault(); } }
+
+        /// <summary>余额 = 总收款 - 总消费 - 转出应收（正数应退，负数应收）</summary>
+        public float Ye { get { return (float)System.Math.Round(Zsk - Zxf - OtherReceivables, 2); } }
+
+        /// <summary>应收/应退（按余额正负）</summary>
+        public string YsYt { get { return Ye < 0 ? "应收" : "应退"; } }
+
+        /// <summary>显示的余额（绝对值）</summary>
+        public float DisYe { get { return System.Math.Abs(Ye); } }
     }
 }

@@ -58,27 +58,27 @@ namespace Model.UserModels
         public float CreditLimit_Mine { get { return Get<float>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> CurrentList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
         public string CustomAccNo { get { return Get<string>(); } set { Set(value); } }
-        public float Cy { get { return Get<float>(); } set { Set(value); } }
+        public float? Cy { get { return Get<float?>(); } set { Set(value); } }
         public int DayNight { get { return Get<int>(); } set { Set(value); } }
         public string Depositmemo { get { return Get<string>(); } set { Set(value); } }
         public float? DepositMoney { get { return Get<float?>(); } set { Set(value); } }
         public float? Djq { get { return Get<float?>(); } set { Set(value); } }
         public string event_name { get { return Get<string>(); } set { Set(value); } }
-        public float ExistDeposit { get { return Get<float>(); } set { Set(value); } }
+        public float? ExistDeposit { get { return Get<float?>(); } set { Set(value); } }
         public int? ExOtherFee { get { return Get<int?>(); } set { Set(value); } }
         public int? ExRoomPrice { get { return Get<int?>(); } set { Set(value); } }
         public int FaceMoney { get { return Get<int>(); } set { Set(value); } }
-        public string Ff { get { return Get<string>(); } set { Set(value); } }
+        public float? Ff { get { return Get<float?>(); } set { Set(value); } }
         public float? GiftPrice { get { return Get<float?>(); } set { Set(value); } }
-        public float Grc { get { return Get<float>(); } set { Set(value); } }
-        public float Groupc { get { return Get<float>(); } set { Set(value); } }
+        public float? Grc { get { return Get<float?>(); } set { Set(value); } }
+        public float? Groupc { get { return Get<float?>(); } set { Set(value); } }
         public string GroupMark { get { return Get<string>(); } set { Set(value); } }
         public string GroupName { get { return Get<string>(); } set { Set(value); } }
-        public float Groupr { get { return Get<float>(); } set { Set(value); } }
-        public float Grr { get { return Get<float>(); } set { Set(value); } }
+        public float? Groupr { get { return Get<float?>(); } set { Set(value); } }
+        public float? Grr { get { return Get<float?>(); } set { Set(value); } }
         public float? Guarantee { get { return Get<float?>(); } set { Set(value); } }
-        public float Hydb { get { return Get<float>(); } set { Set(value); } }
-        public int Hyk { get { return Get<int>(); } set { Set(value); } }
+        public float? Hydb { get { return Get<float?>(); } set { Set(value); } }
+        public float? Hyk { get { return Get<float?>(); } set { Set(value); } }
         public bool IsOut { get { return Get<bool>(); } set { Set(value); } }
         public bool IsVerifyPassword { get { return Get<bool>(); } set { Set(value); } }
         public string MainMark { get { return Get<string>(); } set { Set(value); } }
@@ -92,7 +92,7 @@ namespace Model.UserModels
         public float? OrderAllRoomPrice { get { return Get<float?>(); } set { Set(value); } }
         public string Password { get { return Get<string>(); } set { Set(value); } }
         public double? PayDeposit { get { return Get<double?>(); } set { Set(value); } }
-        public int Qtsk { get { return Get<int>(); } set { Set(value); } }
+        public float? Qtsk { get { return Get<float?>(); } set { Set(value); } }
         public string RelaCode { get { return Get<string>(); } set { Set(value); } }
         public float? RemainPoint { get { return Get<float?>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
@@ -100,20 +100,32 @@ namespace Model.UserModels
         public float? Sp { get { return Get<float?>(); } set { Set(value); } }
         public string StandardName { get { return Get<string>(); } set { Set(value); } }
         public float Thirdxf { get { return Get<float>(); } set { Set(value); } }
-        public int? Totalys { get { return Get<int?>(); } set { Set(value); } }
+        public float? Totalys { get { return Get<float?>(); } set { Set(value); } }
         public string Uname { get { return Get<string>(); } set { Set(value); } }
         public float? Unit { get { return Get<float?>(); } set { Set(value); } }
         public string UnitName { get { return Get<string>(); } set { Set(value); } }
-        public decimal WxPAY { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal? WxPAY { get { return Get<decimal?>(); } set { Set(value); } }
         public float? Xj { get { return Get<float?>(); } set { Set(value); } }
-        public int? Ye { get { return Get<int?>(); } set { Set(value); } }
+        public float? Ye { get { return Get<float?>(); } set { Set(value); } }
         public float? Yhk { get { return Get<float?>(); } set { Set(value); } }
-        public float Ysq { get { return Get<float>(); } set { Set(value); } }
+        public float? Ysq { get { return Get<float?>(); } set { Set(value); } }
         public float? Zdy { get { return Get<float?>(); } set { Set(value); } }
-        public decimal ZfbPay { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal? ZfbPay { get { return Get<decimal?>(); } set { Set(value); } }
         public float? Zp { get { return Get<float?>(); } set { Set(value); } }
         public float? Zsk { get { return Get<float?>(); } set { Set(value); } }
-        public int? Zxf { get { return Get<int?>(); } set { Set(value); } }
+        public float? Zxf { get { return Get<float?>(); } set { Set(value); } }
+        public string _activity_code { get { return Get<string>(); } set { Set(value); } }
+        public string OrderNo { get { return _order_no; } set { _order_no = value; } }
+        public float? RoomPrice { get { return Get<float?>(); } set { Set(value); } }
+        public string YsYt { get { return Get<string>(); } set { Set(value); } }
+        public float? DisYe { get { return Get<float?>(); } set { Set(value); } }
+        public float? GFE { get { return Get<float?>(); } set { Set(value); } }
+        public decimal? WxZfbPay { get { return Get<decimal?>(); } set { Set(value); } }
+        public float? SumYj { get { return Get<float?>(); } set { Set(value); } }
+        public float? SumYsq { get { return Get<float?>(); } set { Set(value); } }
+        public float? SumSk { get { return Get<float?>(); } set { Set(value); } }
+        public float? SumXf { get { return Get<float?>(); } set { Set(value); } }
+        public float? SumYe { get { return Get<float?>(); } set { Set(value); } }
     }
 
     public class OrderRelaModel : Model.ModelsBase
@@ -149,12 +161,19 @@ namespace Model.UserModels
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType> _rRoomTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType>>(); } set { Set(value); } }
         public string _SelectHousePlan { get { return Get<string>(); } set { Set(value); } }
         public Model.RoomService.TRRoom _SelectrRoomType { get { return Get<Model.RoomService.TRRoom>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> EventRoomPriceTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType> EventRoomPriceTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>>() ?? (EventRoomPriceTypeList = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<string> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<string>>(); } set { Set(value); } }
         public bool IsAmount { get { return Get<bool>(); } set { Set(value); } }
         public bool IsChangedPrice { get { return Get<bool>(); } set { Set(value); } }
         public bool IsRemove { get { return Get<bool>(); } set { Set(value); } }
         public bool IsRoomNoRemove { get { return Get<bool>(); } set { Set(value); } }
+        public Model.UserModels.CheckInStandard _SelectStandard { get { return Get<Model.UserModels.CheckInStandard>(); } set { Set(value); } }
+        public Model.UserModels.EventRoomPriceType SelectActivitytype { get { return Get<Model.UserModels.EventRoomPriceType>(); } set { Set(value); } }
+
+        public ResserveRoomModel Copy()
+        {
+            return Clone<ResserveRoomModel>();
+        }
     }
 
     public class MemberClient : Model.ModelsBase
@@ -181,7 +200,7 @@ namespace Model.UserModels
         public string SaleMan { get { return Get<string>(); } set { Set(value); } }
         public Model.HotelService.UnitResultPara SexModel { get { return Get<Model.HotelService.UnitResultPara>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount> ThUnitAccountObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>>(); } set { Set(value); } }
-        public Model.UserService.THUser ThUser { get { return Get<Model.UserService.THUser>(); } set { Set(value); } }
+        public Model.HotelService.THUser ThUser { get { return Get<Model.HotelService.THUser>(); } set { Set(value); } }
         public Model.UserService.TUGuest TuGuest { get { return Get<Model.UserService.TUGuest>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> TuHistoryOrderObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
         public Model.UserService.TUMember TuMember { get { return Get<Model.UserService.TUMember>(); } set { Set(value); } }
@@ -274,6 +293,13 @@ namespace Model.UserModels
         public bool PreferentialStandard { get { return Get<bool>(); } set { Set(value); } }
         public float Reservation { get { return Get<float>(); } set { Set(value); } }
         public bool Rzbtn { get { return Get<bool>(); } set { Set(value); } }
+        public Model.UserModels.CheckInStandard _SelectStandard { get { return Get<Model.UserModels.CheckInStandard>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard> CheckInStandardObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard>>() ?? (CheckInStandardObc = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard>()); } set { Set(value); } }
+
+        public DestineManagementBusModel Copy()
+        {
+            return Clone<DestineManagementBusModel>();
+        }
     }
 
     public class GuestsGoodsManagementModel : Model.ModelsBase

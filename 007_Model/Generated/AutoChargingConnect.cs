@@ -6,24 +6,24 @@ namespace Model.ServiceConnect
 {
     public static partial class AutoChargingConnect
     {
-        public static Model.AutoChargingService.TUMedRakeBack GetMediRoomPrice(Model.AutoChargingService.TUOrder order)
+        public static Model.UserService.TUMedRakeBack GetMediRoomPrice(Model.AutoChargingService.TUOrder order)
         {
-            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.AutoChargingService.TUMedRakeBack>("AutoChargingService", c => c.GetMediRoomPrice(order));
+            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.UserService.TUMedRakeBack>("AutoChargingService", c => c.GetMediRoomPrice(order));
         }
 
-        public static Model.AutoChargingService.TURoomPrice GetSKRoomPrice(Model.AutoChargingService.TUOrder order)
+        public static Model.UserService.TURoomPrice GetSKRoomPrice(Model.AutoChargingService.TUOrder order)
         {
-            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.AutoChargingService.TURoomPrice>("AutoChargingService", c => c.GetSKRoomPrice(order));
+            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.UserService.TURoomPrice>("AutoChargingService", c => c.GetSKRoomPrice(order));
         }
 
-        public static Model.AutoChargingService.TUProtocolPrice GetUnitRoomPrice(Model.AutoChargingService.TUOrder order)
+        public static Model.UserService.TUProtocolPrice GetUnitRoomPrice(Model.AutoChargingService.TUOrder order)
         {
-            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.AutoChargingService.TUProtocolPrice>("AutoChargingService", c => c.GetUnitRoomPrice(order));
+            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.UserService.TUProtocolPrice>("AutoChargingService", c => c.GetUnitRoomPrice(order));
         }
 
-        public static Model.AutoChargingService.TURoomPrice GetVipRoomPrice(Model.AutoChargingService.TUOrder order)
+        public static Model.UserService.TURoomPrice GetVipRoomPrice(Model.AutoChargingService.TUOrder order)
         {
-            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.AutoChargingService.TURoomPrice>("AutoChargingService", c => c.GetVipRoomPrice(order));
+            return ServiceChannel.Call<Model.AutoChargingService.IAutoChargingService, Model.UserService.TURoomPrice>("AutoChargingService", c => c.GetVipRoomPrice(order));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHUnitAccountService, string>("HotelService", c => c.AccountsClear(pendingAccountsList == null ? null : System.Linq.Enumerable.ToArray(pendingAccountsList), settlementAccountsList == null ? null : System.Linq.Enumerable.ToArray(settlementAccountsList)));
         }
 
-        public static string AliF2FCollection(Model.HotelService.THAccounts hAccounts, Model.HotelService.TUMember uMember, string authCode, System.Nullable<double> amount)
+        public static string AliF2FCollection(Model.HotelService.THAccounts hAccounts, Model.UserService.TUMember uMember, string authCode, System.Nullable<double> amount)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.AliF2FCollection(hAccounts, uMember, authCode, amount));
         }
@@ -26,7 +26,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.ISysConstantService, bool>("HotelService", c => c.BatchUpdateHSysConstant(hSys == null ? null : System.Linq.Enumerable.ToArray(hSys)));
         }
 
-        public static string CreditCheckInSettle(Model.HotelService.TUOrder tuOrder, long totalRoomFee, long otherFee)
+        public static string CreditCheckInSettle(Model.UserService.TUOrder tuOrder, long totalRoomFee, long otherFee)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.CreditCheckInSettle(tuOrder, totalRoomFee, otherFee));
         }
@@ -141,7 +141,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHEventMainService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryTHEventExchInfo(hashtable));
         }
 
-        public static string QunarCheckOut(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order)
+        public static string QunarCheckOut(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.QunarCheckOut(uOrderRela, Order));
         }
@@ -156,7 +156,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveDjAccounts(hAccounts));
         }
 
-        public static string SaveGoInvoic(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order, Model.HotelService.TRRoom Room, Model.HotelService.TUHistoryOrder historyOrder)
+        public static string SaveGoInvoic(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order, Model.RoomService.TRRoom Room, Model.UserService.TUHistoryOrder historyOrder)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveGoInvoic(uOrderRela, Order, Room, historyOrder));
         }
@@ -186,7 +186,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHUnitAccountService, long>("HotelService", c => c.SaveHUnitAccount(hUnitAccount));
         }
 
-        public static string SaveInvoicing(System.Collections.Generic.IEnumerable<Model.HotelService.THAccounts> hAccounts, Model.HotelService.TUOrderRela uOrderRela)
+        public static string SaveInvoicing(System.Collections.Generic.IEnumerable<Model.HotelService.THAccounts> hAccounts, Model.UserService.TUOrderRela uOrderRela)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveInvoicing(hAccounts == null ? null : System.Linq.Enumerable.ToArray(hAccounts), uOrderRela));
         }
@@ -211,12 +211,12 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveNoShowAliCreditOrder(orderNo));
         }
 
-        public static bool SaveOrderProperty(Model.HotelService.TUOrder order, string standardType)
+        public static bool SaveOrderProperty(Model.UserService.TUOrder order, string standardType)
         {
             return ServiceChannel.Call<Model.HotelService.IHotelService, bool>("HotelService", c => c.SaveOrderProperty(order, standardType));
         }
 
-        public static string SaveOut(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order, Model.HotelService.TRRoom Room, Model.HotelService.TUHistoryOrder historyOrder)
+        public static string SaveOut(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order, Model.RoomService.TRRoom Room, Model.UserService.TUHistoryOrder historyOrder)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveOut(uOrderRela, Order, Room, historyOrder));
         }
@@ -231,7 +231,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHEventPointExchRoomLogService, bool>("HotelService", c => c.SaveTHEventPointExchRoomLog(THEventPointExchRoomLog));
         }
 
-        public static string SaveTemporary(System.Collections.Generic.IEnumerable<Model.HotelService.THAccounts> hAccounts, string flag, Model.HotelService.TUOrderRela uOrderRela)
+        public static string SaveTemporary(System.Collections.Generic.IEnumerable<Model.HotelService.THAccounts> hAccounts, string flag, Model.UserService.TUOrderRela uOrderRela)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveTemporary(hAccounts == null ? null : System.Linq.Enumerable.ToArray(hAccounts), flag, uOrderRela));
         }
@@ -456,7 +456,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccountBookService, bool>("HotelService", c => c.UpdateHAccountBook(hMessage));
         }
 
-        public static bool UpdateHBankAccount(Model.HotelService.THBankAccount hBankAccount, Model.HotelService.TWUnitAccount wUnitAccount)
+        public static bool UpdateHBankAccount(Model.HotelService.THBankAccount hBankAccount, Model.WWarehouseService.TWUnitAccount wUnitAccount)
         {
             return ServiceChannel.Call<Model.HotelService.IBankAccountService, bool>("HotelService", c => c.UpdateHBankAccount(hBankAccount, wUnitAccount));
         }
@@ -491,7 +491,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHUnitAccountService, string>("HotelService", c => c.UpdateorAddHUnitAccount(hUnitAccount));
         }
 
-        public static string WeChatMicroPayCollection(Model.HotelService.THAccounts hAccounts, Model.HotelService.TUMember uMember, string authCode, System.Nullable<double> amount)
+        public static string WeChatMicroPayCollection(Model.HotelService.THAccounts hAccounts, Model.UserService.TUMember uMember, string authCode, System.Nullable<double> amount)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.WeChatMicroPayCollection(hAccounts, uMember, authCode, amount));
         }
@@ -501,7 +501,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.WeChatPayRefund(hAccounts, amount, remark));
         }
 
-        public static string ZhongHuiOrderFlashCheckOut(System.Collections.Generic.IEnumerable<Model.HotelService.TUOrder> tuorders, float xftotalcout)
+        public static string ZhongHuiOrderFlashCheckOut(System.Collections.Generic.IEnumerable<Model.UserService.TUOrder> tuorders, float xftotalcout)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.ZhongHuiOrderFlashCheckOut(tuorders == null ? null : System.Linq.Enumerable.ToArray(tuorders), xftotalcout));
         }

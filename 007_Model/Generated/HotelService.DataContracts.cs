@@ -8,7 +8,9 @@ namespace Model.HotelService
     public partial class ApiPoliceType
     {
         [DataMember] public bool _is_open { get; set; }
+        public bool IsOpen { get { return _is_open; } set { _is_open = value; } }
         [DataMember] public string _type_name { get; set; }
+        public string TypeName { get { return _type_name; } set { _type_name = value; } }
     }
 
     [DataContract(Name = "BackUpdata", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
@@ -230,18 +232,30 @@ namespace Model.HotelService
     public partial class THAccountBook
     {
         [DataMember] public string _account_book_code { get; set; }
+        public string AccountBookCode { get { return _account_book_code; } set { _account_book_code = value; } }
         [DataMember] public string _account_book_name { get; set; }
+        public string AccountBookName { get { return _account_book_name; } set { _account_book_name = value; } }
         [DataMember] public string _archives_no { get; set; }
+        public string ArchivesNo { get { return _archives_no; } set { _archives_no = value; } }
         [DataMember] public System.Nullable<float> _check_money { get; set; }
+        public System.Nullable<float> CheckMoney { get { return _check_money; } set { _check_money = value; } }
         [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
+        public System.Nullable<System.DateTime> CreateTime { get { return _create_time; } set { _create_time = value; } }
         [DataMember] public string _creater { get; set; }
+        public string Creater { get { return _creater; } set { _creater = value; } }
         [DataMember] public System.Nullable<int> _custome_type { get; set; }
+        public System.Nullable<int> CustomeType { get { return _custome_type; } set { _custome_type = value; } }
         [DataMember] public System.Nullable<float> _gua_moeny { get; set; }
+        public System.Nullable<float> GuaMoeny { get { return _gua_moeny; } set { _gua_moeny = value; } }
         [DataMember] public string _hotel_code { get; set; }
+        public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] public System.Nullable<long> _id { get; set; }
         [DataMember] public string _settle_men { get; set; }
+        public string SettleMen { get { return _settle_men; } set { _settle_men = value; } }
         [DataMember] public System.Nullable<System.DateTime> _settle_time { get; set; }
+        public System.Nullable<System.DateTime> SettleTime { get { return _settle_time; } set { _settle_time = value; } }
         [DataMember] public string _state { get; set; }
+        public string State { get { return _state; } set { _state = value; } }
     }
 
     [DataContract(Name = "THAccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
@@ -393,6 +407,7 @@ namespace Model.HotelService
     public partial class THCheckinAnalysisByGuest
     {
         [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
         [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get; set; }
         [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get; set; }
         [DataMember] public System.Nullable<float> _day_average_price { get; set; }
@@ -402,6 +417,7 @@ namespace Model.HotelService
         [DataMember] public System.Nullable<float> _day_room_num { get; set; }
         [DataMember] public string _guest_source { get; set; }
         [DataMember] public string _hotel_code { get; set; }
+        public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] public System.Nullable<float> _month_average_price { get; set; }
         [DataMember] public System.Nullable<float> _month_nights { get; set; }
         [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
@@ -414,6 +430,7 @@ namespace Model.HotelService
     {
         [DataMember] public System.Nullable<System.DateTime> _business_begintime { get; set; }
         [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
         [DataMember] public System.Nullable<System.DateTime> _business_endtime { get; set; }
         [DataMember] public System.Nullable<float> _day_ave_price { get; set; }
         [DataMember] public System.Nullable<float> _day_in_num { get; set; }
@@ -421,6 +438,7 @@ namespace Model.HotelService
         [DataMember] public System.Nullable<float> _day_revenues { get; set; }
         [DataMember] public System.Nullable<float> _day_room_num { get; set; }
         [DataMember] public string _hotel_code { get; set; }
+        public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] public System.Nullable<float> _month_ave_price { get; set; }
         [DataMember] public System.Nullable<float> _month_in_num { get; set; }
         [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
@@ -433,6 +451,7 @@ namespace Model.HotelService
     public partial class THCheckinAnalysisByStandand
     {
         [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
         [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get; set; }
         [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get; set; }
         [DataMember] public string _checkin_standand { get; set; }
@@ -442,6 +461,7 @@ namespace Model.HotelService
         [DataMember] public System.Nullable<float> _day_revenues { get; set; }
         [DataMember] public System.Nullable<float> _day_room_num { get; set; }
         [DataMember] public string _hotel_code { get; set; }
+        public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] public System.Nullable<float> _month_average_price { get; set; }
         [DataMember] public System.Nullable<float> _month_nights { get; set; }
         [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
@@ -645,6 +665,7 @@ namespace Model.HotelService
     public partial class THOperation
     {
         [DataMember] public string[] _content { get; set; }
+        public string[] Content { get { return _content; } set { _content = value; } }
     }
 
     [DataContract(Name = "THPermission", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
@@ -1031,270 +1052,6 @@ namespace Model.HotelService
         [DataMember] public string _table_c { get; set; }
         [DataMember] public string _table_s { get; set; }
         [DataMember] public string _yt { get; set; }
-    }
-
-    [DataContract(Name = "TRRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoom
-    {
-        [DataMember] public string _building { get; set; }
-        [DataMember] public System.Nullable<int> _card_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _door_lock_build { get; set; }
-        [DataMember] public string _door_lock_floor { get; set; }
-        [DataMember] public string _door_lock_num { get; set; }
-        [DataMember] public string _floor { get; set; }
-        [DataMember] public System.Nullable<int> _guest_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_room_code { get; set; }
-        [DataMember] public string _interface_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_time { get; set; }
-        [DataMember] public string _lock_info { get; set; }
-        [DataMember] public string _lock_parameterf { get; set; }
-        [DataMember] public string _lock_parametero { get; set; }
-        [DataMember] public string _lock_parameters { get; set; }
-        [DataMember] public string _lock_parametert { get; set; }
-        [DataMember] public string _lock_parameterv { get; set; }
-        [DataMember] public System.Nullable<short> _lock_room { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _outside_line { get; set; }
-        [DataMember] public System.Nullable<short> _publish { get; set; }
-        [DataMember] public System.Nullable<short> _quiet { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<short> _reverse_open { get; set; }
-        [DataMember] public System.Nullable<short> _road { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _room_service_state_code { get; set; }
-        [DataMember] public string _room_state_code { get; set; }
-        [DataMember] public string _room_state_inCode { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<short> _smokeless { get; set; }
-        [DataMember] public string _tel_ext { get; set; }
-        [DataMember] public string _toward { get; set; }
-        [DataMember] public System.Nullable<short> _window { get; set; }
-    }
-
-    [DataContract(Name = "TUHistoryOrder", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUHistoryOrder
-    {
-        [DataMember] public System.Nullable<short> _account_into { get; set; }
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public string _address { get; set; }
-        [DataMember] public System.Nullable<int> _breakfast { get; set; }
-        [DataMember] public System.Nullable<short> _call_free { get; set; }
-        [DataMember] public string _call_level { get; set; }
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public string _checkinno { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _checkintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _credit_limit { get; set; }
-        [DataMember] public System.Nullable<int> _days { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _duecheckouttime { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _idnumber { get; set; }
-        [DataMember] public string _info_secret { get; set; }
-        [DataMember] public string _inoperator { get; set; }
-        [DataMember] public string _inorder { get; set; }
-        [DataMember] public string _invoic_class_no { get; set; }
-        [DataMember] public string _invoic_operator { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get; set; }
-        [DataMember] public string _invoice_no { get; set; }
-        [DataMember] public System.Nullable<int> _is_hand_price { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _member_acc_no { get; set; }
-        [DataMember] public string _member_code { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<int> _need_breakfast { get; set; }
-        [DataMember] public string _order_source { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public System.Nullable<double> _other { get; set; }
-        [DataMember] public string _other_info { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _outoperator { get; set; }
-        [DataMember] public string _outorder { get; set; }
-        [DataMember] public string _park_no { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _room_credit_limit { get; set; }
-        [DataMember] public string _room_manage_remark { get; set; }
-        [DataMember] public string _room_manage_state { get; set; }
-        [DataMember] public System.Nullable<double> _roomcharge { get; set; }
-        [DataMember] public string _roomno { get; set; }
-        [DataMember] public string _roomtypecode { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public string _type { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
-    }
-
-    [DataContract(Name = "TUMember", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMember
-    {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _card_nos { get; set; }
-        [DataMember] public string _card_serial_no { get; set; }
-        [DataMember] public string _classNo { get; set; }
-        [DataMember] public System.Nullable<float> _consume_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _freeze_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _grant_date { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _intr_arch_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invalid_date { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<short> _member_state { get; set; }
-        [DataMember] public string _member_type { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _open_id { get; set; }
-        [DataMember] public System.Nullable<float> _overage { get; set; }
-        [DataMember] public System.Nullable<float> _overdraw_amount { get; set; }
-        [DataMember] public string _password { get; set; }
-        [DataMember] public System.Nullable<float> _present { get; set; }
-        [DataMember] public string _project_name { get; set; }
-        [DataMember] public System.Nullable<int> _remain_point { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<float> _thirdmoney { get; set; }
-        [DataMember] public string _thirdorder { get; set; }
-        [DataMember] public System.Nullable<int> _thirdscore { get; set; }
-        [DataMember] public System.Nullable<float> _total_consume { get; set; }
-        [DataMember] public System.Nullable<int> _total_exchange { get; set; }
-        [DataMember] public System.Nullable<float> _total_money { get; set; }
-        [DataMember] public System.Nullable<float> _total_recharge { get; set; }
-        [DataMember] public System.Nullable<int> _total_score { get; set; }
-        [DataMember] public string _weixin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
-    }
-
-    [DataContract(Name = "TUOrder", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUOrder
-    {
-        [DataMember] public System.Nullable<short> _account_to { get; set; }
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public string _address { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _breakfast { get; set; }
-        [DataMember] public System.Nullable<short> _call_level { get; set; }
-        [DataMember] public string _cancel_auto { get; set; }
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _cred_no { get; set; }
-        [DataMember] public string _cred_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _credit_limit { get; set; }
-        [DataMember] public System.Nullable<int> _days { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _due_check_out_time { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public System.Nullable<short> _free_talk { get; set; }
-        [DataMember] public System.Nullable<float> _gift_flash_limit { get; set; }
-        [DataMember] public string _group_mark { get; set; }
-        [DataMember] public string _guarantee_no { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_class_no { get; set; }
-        [DataMember] public string _in_creater { get; set; }
-        [DataMember] public System.Nullable<int> _in_hotel { get; set; }
-        [DataMember] public string _in_state1 { get; set; }
-        [DataMember] public string _in_state2 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public string _invoice_no { get; set; }
-        [DataMember] public System.Nullable<int> _is_handprice { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _member_acc_no { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<int> _need_breakfast { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _order_source { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public string _others { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _park_no { get; set; }
-        [DataMember] public string _pay_type { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _room_credit_limit { get; set; }
-        [DataMember] public string _room_manage_remark { get; set; }
-        [DataMember] public string _room_manage_state { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public System.Nullable<short> _secrecy { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public System.Nullable<short> _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
-    }
-
-    [DataContract(Name = "TUOrderRela", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUOrderRela
-    {
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _ff { get; set; }
-        [DataMember] public string _go_why { get; set; }
-        [DataMember] public string _group_mark { get; set; }
-        [DataMember] public string _guestsource { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_state { get; set; }
-        [DataMember] public string _invoic_creater { get; set; }
-        [DataMember] public string _invoic_shift { get; set; }
-        [DataMember] public string _invoic_state { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get; set; }
-        [DataMember] public string _main_mark { get; set; }
-        [DataMember] public string _markettype { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<float> _nights { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _related_order_no { get; set; }
-        [DataMember] public string _roomn { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime2 { get; set; }
-        [DataMember] public string _where_condition { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_outtime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_outtime2 { get; set; }
-    }
-
-    [DataContract(Name = "TWUnitAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWUnitAccount
-    {
-        [DataMember] public string _bank_code { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
     }
 
     [DataContract(Name = "UnitBillSummary", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]

@@ -4,6 +4,18 @@ using System.Runtime.Serialization;
 
 namespace Model.MemberService
 {
+    /// <summary>the one MemberConsumptionRankingDetails contract class (Model.HotelService.MemberConsumptionRankingDetails) under this service's name</summary>
+    [DataContract(Name = "MemberConsumptionRankingDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
+    public partial class MemberConsumptionRankingDetails : Model.HotelService.MemberConsumptionRankingDetails
+    {
+    }
+
+    /// <summary>the one ReportInPutPar contract class (Model.HotelService.ReportInPutPar) under this service's name</summary>
+    [DataContract(Name = "ReportInPutPar", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Common")]
+    public partial class ReportInPutPar : Model.HotelService.ReportInPutPar
+    {
+    }
+
     [DataContract(Name = "MemberConsumptionRanking", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
     public partial class MemberConsumptionRanking
     {
@@ -17,24 +29,6 @@ namespace Model.MemberService
         [DataMember] public System.Nullable<double> _total { get; set; }
         [DataMember] public string _type_name { get; set; }
         [DataMember] public System.Nullable<double> _xf { get; set; }
-    }
-
-    [DataContract(Name = "MemberConsumptionRankingDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
-    public partial class MemberConsumptionRankingDetails
-    {
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _business_detail { get; set; }
-        [DataMember] public string _business_name { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
     }
 
     [DataContract(Name = "PageOfTMemberCardConsumehbeVnIyl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
@@ -56,43 +50,6 @@ namespace Model.MemberService
     {
         [DataMember] public TMemberCousume[] List { get; set; }
         [DataMember] public PageUtil PageUtil { get; set; }
-    }
-
-    [DataContract(Name = "PageUtil", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageUtil
-    {
-        [DataMember] public int _pageIndex { get; set; }
-        [DataMember] public int _pagesize { get; set; }
-        [DataMember] public int _totalCount { get; set; }
-    }
-
-    [DataContract(Name = "ReportInPutPar", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Common")]
-    public partial class ReportInPutPar
-    {
-        [DataMember] public string BusinessType { get; set; }
-        [DataMember] public string ChildReportType { get; set; }
-        [DataMember] public string Creater { get; set; }
-        [DataMember] public string[] CreaterList { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> EndTime { get; set; }
-        [DataMember] public string HotelCode { get; set; }
-        [DataMember] public string MediName { get; set; }
-        [DataMember] public string MemberArchivesNo { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> StartTime { get; set; }
-        [DataMember] public System.Nullable<int> TopNum { get; set; }
-        [DataMember] public string UnitCode { get; set; }
-        [DataMember] public string UnitName { get; set; }
-    }
-
-    [DataContract(Name = "TMAccrule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Market")]
-    public partial class TMAccrule
-    {
-        [DataMember] public string _accrulename { get; set; }
-        [DataMember] public string _accruletype { get; set; }
-        [DataMember] public System.Nullable<long> _activities_id { get; set; }
-        [DataMember] public System.Nullable<double> _daymoney { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _point { get; set; }
     }
 
     [DataContract(Name = "TMActivities", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
@@ -258,50 +215,5 @@ namespace Model.MemberService
         [DataMember] public System.Nullable<long> _id { get; set; }
         [DataMember] public System.Nullable<int> _present_mode { get; set; }
         [DataMember] public System.Nullable<int> _ratio { get; set; }
-    }
-
-    [DataContract(Name = "TUMember", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMember
-    {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _card_nos { get; set; }
-        [DataMember] public string _card_serial_no { get; set; }
-        [DataMember] public string _classNo { get; set; }
-        [DataMember] public System.Nullable<float> _consume_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _freeze_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _grant_date { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _intr_arch_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invalid_date { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<short> _member_state { get; set; }
-        [DataMember] public string _member_type { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _open_id { get; set; }
-        [DataMember] public System.Nullable<float> _overage { get; set; }
-        [DataMember] public System.Nullable<float> _overdraw_amount { get; set; }
-        [DataMember] public string _password { get; set; }
-        [DataMember] public System.Nullable<float> _present { get; set; }
-        [DataMember] public string _project_name { get; set; }
-        [DataMember] public System.Nullable<int> _remain_point { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<float> _thirdmoney { get; set; }
-        [DataMember] public string _thirdorder { get; set; }
-        [DataMember] public System.Nullable<int> _thirdscore { get; set; }
-        [DataMember] public System.Nullable<float> _total_consume { get; set; }
-        [DataMember] public System.Nullable<int> _total_exchange { get; set; }
-        [DataMember] public System.Nullable<float> _total_money { get; set; }
-        [DataMember] public System.Nullable<float> _total_recharge { get; set; }
-        [DataMember] public System.Nullable<int> _total_score { get; set; }
-        [DataMember] public string _weixin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
     }
 }

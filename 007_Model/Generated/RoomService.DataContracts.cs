@@ -4,11 +4,17 @@ using System.Runtime.Serialization;
 
 namespace Model.RoomService
 {
-    [DataContract(Name = "PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj
+    [DataContract(Name = "ChangeRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.TvSystemApi")]
+    public partial class ChangeRoom
     {
-        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        [DataMember] public string changeRoomTime { get; set; }
+        [DataMember] public string days { get; set; }
+        [DataMember] public string freeRoom { get; set; }
+        [DataMember] public string teamName { get; set; }
+        [DataMember] public string userName { get; set; }
+        [DataMember] public string userSex { get; set; }
+        [DataMember] public string usriId { get; set; }
+        [DataMember] public string usroId { get; set; }
     }
 
     [DataContract(Name = "PageOfTRRepairPlanNMQydf3X", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
@@ -23,14 +29,6 @@ namespace Model.RoomService
     {
         [DataMember] public TRRoomStateLog[] List { get; set; }
         [DataMember] public PageUtil PageUtil { get; set; }
-    }
-
-    [DataContract(Name = "PageUtil", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageUtil
-    {
-        [DataMember] public int _pageIndex { get; set; }
-        [DataMember] public int _pagesize { get; set; }
-        [DataMember] public int _totalCount { get; set; }
     }
 
     [DataContract(Name = "TRAnomaly", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]

@@ -11,42 +11,6 @@ namespace Model.SmsService
         [DataMember] public PageUtil PageUtil { get; set; }
     }
 
-    [DataContract(Name = "PageUtil", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageUtil
-    {
-        [DataMember] public int _pageIndex { get; set; }
-        [DataMember] public int _pagesize { get; set; }
-        [DataMember] public int _totalCount { get; set; }
-    }
-
-    [DataContract(Name = "THHotel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THHotel
-    {
-        [DataMember] public string _address { get; set; }
-        [DataMember] public byte[] _barcode_logo { get; set; }
-        [DataMember] public System.Nullable<int> _client_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public byte[] _hotel_logo { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _linkman { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _qlyhotelcode { get; set; }
-        [DataMember] public string _regcode { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _reserve_tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _service_date { get; set; }
-        [DataMember] public string _sms_sign { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _use_date { get; set; }
-        [DataMember] public string _version { get; set; }
-        [DataMember] public string _version_type { get; set; }
-        [DataMember] public string _web_addr { get; set; }
-        [DataMember] public string _zhhotelcode { get; set; }
-    }
-
     [DataContract(Name = "TSField", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
     public partial class TSField
     {

@@ -46,7 +46,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.UserService.IUTogtherService, bool>("UserService", c => c.DeleteUTogether(uTogether));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> GetLinkForwardRoomStateData(System.DateTime beginDate, Model.UserService.TRRoomType roomType, string hotelcode)
+        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> GetLinkForwardRoomStateData(System.DateTime beginDate, Model.RoomService.TRRoomType roomType, string hotelcode)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveRoomService, Model.UserService.FWardRoomState[]>("UserService", c => c.GetLinkForwardRoomStateData(beginDate, roomType, hotelcode)));
         }
@@ -86,7 +86,7 @@ namespace Model.ServiceConnect
             ServiceChannel.Call<Model.UserService.IUUserService>("UserService", c => c.MoveSessionId(sessionId));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryHUserLogin(Model.UserService.THUser hUser)
+        public static System.Collections.Generic.Dictionary<object, object>[] QueryHUserLogin(Model.HotelService.THUser hUser)
         {
             return ServiceChannel.Call<Model.UserService.IUUserService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryHUserLogin(hUser));
         }
@@ -96,9 +96,9 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.UserService.IUnitMediService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryUMediFeat(uMedi));
         }
 
-        public static Model.UserService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryUReserveAndRoom(Model.UserService.TUReserve uReserve, Model.UserService.PageUtil pageUtil, string roomState)
+        public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryUReserveAndRoom(Model.UserService.TUReserve uReserve, Model.HotelService.PageUtil pageUtil, string roomState)
         {
-            return ServiceChannel.Call<Model.UserService.IUReserveService, Model.UserService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("UserService", c => c.QueryUReserveAndRoom(uReserve, pageUtil, roomState));
+            return ServiceChannel.Call<Model.UserService.IUReserveService, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("UserService", c => c.QueryUReserveAndRoom(uReserve, pageUtil, roomState));
         }
 
         public static System.Collections.Generic.Dictionary<object, object>[] QueryURoomPrice(Model.UserService.TURoomPrice uRoomPrice)
@@ -141,12 +141,12 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUBreakfastVoucherService, Model.UserService.TUBreakfastVoucher[]>("UserService", c => c.SearchBreakfastVoucher(BreakfastVoucherModel)));
         }
 
-        public static Model.UserService.PageOfTUBreakfastVouchern3ZdZiqW SearchBreakfastVoucherPage(Model.UserService.TUBreakfastVoucher BreakfastVoucherModel, Model.UserService.PageUtil page)
+        public static Model.UserService.PageOfTUBreakfastVouchern3ZdZiqW SearchBreakfastVoucherPage(Model.UserService.TUBreakfastVoucher BreakfastVoucherModel, Model.HotelService.PageUtil page)
         {
             return ServiceChannel.Call<Model.UserService.IUBreakfastVoucherService, Model.UserService.PageOfTUBreakfastVouchern3ZdZiqW>("UserService", c => c.SearchBreakfastVoucherPage(BreakfastVoucherModel, page));
         }
 
-        public static Model.UserService.PageOfTUCheckInLogn3ZdZiqW SearchUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog, Model.UserService.PageUtil pageUtil)
+        public static Model.UserService.PageOfTUCheckInLogn3ZdZiqW SearchUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog, Model.HotelService.PageUtil pageUtil)
         {
             return ServiceChannel.Call<Model.UserService.IUCheckInLogService, Model.UserService.PageOfTUCheckInLogn3ZdZiqW>("UserService", c => c.SearchUCheckInLog(uCheckInLog, pageUtil));
         }
@@ -156,7 +156,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUGuestService, Model.UserService.TUGuest[]>("UserService", c => c.SearchUGuest(uGuest)));
         }
 
-        public static Model.UserService.PageOfTUGuestn3ZdZiqW SearchUGuestPage(Model.UserService.TUGuest uGuest, Model.UserService.PageUtil pageUtil)
+        public static Model.UserService.PageOfTUGuestn3ZdZiqW SearchUGuestPage(Model.UserService.TUGuest uGuest, Model.HotelService.PageUtil pageUtil)
         {
             return ServiceChannel.Call<Model.UserService.IUGuestService, Model.UserService.PageOfTUGuestn3ZdZiqW>("UserService", c => c.SearchUGuestPage(uGuest, pageUtil));
         }
@@ -186,7 +186,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUnitMediService, Model.UserService.TUMedi[]>("UserService", c => c.SearchUMediNew(uMedi)));
         }
 
-        public static Model.UserService.PageOfTUMedin3ZdZiqW SearchUMediPage(Model.UserService.TUMedi uMedi, Model.UserService.PageUtil pageUtil)
+        public static Model.UserService.PageOfTUMedin3ZdZiqW SearchUMediPage(Model.UserService.TUMedi uMedi, Model.HotelService.PageUtil pageUtil)
         {
             return ServiceChannel.Call<Model.UserService.IUnitMediService, Model.UserService.PageOfTUMedin3ZdZiqW>("UserService", c => c.SearchUMediPage(uMedi, pageUtil));
         }
@@ -236,7 +236,7 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveService, Model.UserService.TUReserve[]>("UserService", c => c.SearchUReserve(uReserve)));
         }
 
-        public static Model.UserService.PageOfTUReserven3ZdZiqW SearchUReservePage(Model.UserService.TUReserve uReserve, Model.UserService.PageUtil pageUtil)
+        public static Model.UserService.PageOfTUReserven3ZdZiqW SearchUReservePage(Model.UserService.TUReserve uReserve, Model.HotelService.PageUtil pageUtil)
         {
             return ServiceChannel.Call<Model.UserService.IUReserveService, Model.UserService.PageOfTUReserven3ZdZiqW>("UserService", c => c.SearchUReservePage(uReserve, pageUtil));
         }
@@ -261,12 +261,12 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveRoomService, Model.UserService.DestineRoomState[]>("UserService", c => c.SelectDestineRoomState(starttime, endtime, orderno, hotelcode)));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> SelectFwardRoomStateByRoomCode(System.DateTime _checkintime, Model.UserService.TRRoom _room)
+        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> SelectFwardRoomStateByRoomCode(System.DateTime _checkintime, Model.RoomService.TRRoom _room)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveRoomService, Model.UserService.FWardRoomState[]>("UserService", c => c.SelectFwardRoomStateByRoomCode(_checkintime, _room)));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> SelectFwardRoomStates(System.DateTime _checkintime, Model.UserService.TRRoomType _rtype)
+        public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.FWardRoomState> SelectFwardRoomStates(System.DateTime _checkintime, Model.RoomService.TRRoomType _rtype)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveRoomService, Model.UserService.FWardRoomState[]>("UserService", c => c.SelectFwardRoomStates(_checkintime, _rtype)));
         }

@@ -44,13 +44,6 @@ namespace Model.UserService
     {
     }
 
-    [DataContract(Name = "PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj
-    {
-        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
-    }
-
     [DataContract(Name = "PageOfTUBreakfastVoucherssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
     public partial class PageOfTUBreakfastVouchern3ZdZiqW
     {
@@ -114,14 +107,6 @@ namespace Model.UserService
         [DataMember] public PageUtil PageUtil { get; set; }
     }
 
-    [DataContract(Name = "PageUtil", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageUtil
-    {
-        [DataMember] public int _pageIndex { get; set; }
-        [DataMember] public int _pagesize { get; set; }
-        [DataMember] public int _totalCount { get; set; }
-    }
-
     [DataContract(Name = "SelectReserveRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
     public partial class SelectReserveRoom
     {
@@ -129,179 +114,6 @@ namespace Model.UserService
         [DataMember] public string CustomerType { get; set; }
         [DataMember] public string CustormerName { get; set; }
         [DataMember] public System.Collections.Generic.Dictionary<object, object>[] StandRoomlist { get; set; }
-    }
-
-    [DataContract(Name = "THHotel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THHotel
-    {
-        [DataMember] public string _address { get; set; }
-        [DataMember] public byte[] _barcode_logo { get; set; }
-        [DataMember] public System.Nullable<int> _client_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public byte[] _hotel_logo { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _linkman { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _qlyhotelcode { get; set; }
-        [DataMember] public string _regcode { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _reserve_tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _service_date { get; set; }
-        [DataMember] public string _sms_sign { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _use_date { get; set; }
-        [DataMember] public string _version { get; set; }
-        [DataMember] public string _version_type { get; set; }
-        [DataMember] public string _web_addr { get; set; }
-        [DataMember] public string _zhhotelcode { get; set; }
-    }
-
-    [DataContract(Name = "THLink", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THLink
-    {
-        [DataMember] public System.Nullable<int> _hotel_num { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _islink { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _link_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _server_due_time { get; set; }
-        [DataMember] public System.Nullable<int> _station_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _use_due_time { get; set; }
-    }
-
-    [DataContract(Name = "THRolePerm", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THRolePerm
-    {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_link_role { get; set; }
-        [DataMember] public string _perm_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _role_code { get; set; }
-        [DataMember] public string _user_id { get; set; }
-    }
-
-    [DataContract(Name = "THSysConstant", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSysConstant
-    {
-        [DataMember] public System.Nullable<int> _can_mod { get; set; }
-        [DataMember] public string _code { get; set; }
-        [DataMember] public System.Nullable<float> _consume { get; set; }
-        [DataMember] public string _first_value { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _jys { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _parent_tab { get; set; }
-        [DataMember] public System.Nullable<float> _roomfee { get; set; }
-        [DataMember] public string _second_value { get; set; }
-        [DataMember] public string _type { get; set; }
-    }
-
-    [DataContract(Name = "THUser", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUser
-    {
-        [DataMember] public System.Nullable<short> _allow_manual_price { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _birthday { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _dept_code { get; set; }
-        [DataMember] public System.Nullable<float> _discount_lower_limit { get; set; }
-        [DataMember] public string _empl_no { get; set; }
-        [DataMember] public string _fingerprint { get; set; }
-        [DataMember] public System.Nullable<int> _forbidden { get; set; }
-        [DataMember] public THHotel[] _h_hotels { get; set; }
-        [DataMember] public THLink[] _h_links { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _ip { get; set; }
-        [DataMember] public System.Nullable<int> _is_link { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _login_time { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _password { get; set; }
-        [DataMember] public string _position_id { get; set; }
-        [DataMember] public string _qly_hotel_code { get; set; }
-        [DataMember] public string _qq { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _result { get; set; }
-        [DataMember] public THRolePerm[] _role_perms { get; set; }
-        [DataMember] public System.Nullable<int> _salesman { get; set; }
-        [DataMember] public System.Nullable<long> _session_invalid_time { get; set; }
-        [DataMember] public System.Nullable<short> _sex { get; set; }
-        [DataMember] public string _user_id { get; set; }
-        [DataMember] public string _weixin { get; set; }
-    }
-
-    [DataContract(Name = "TRRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoom
-    {
-        [DataMember] public string _building { get; set; }
-        [DataMember] public System.Nullable<int> _card_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _door_lock_build { get; set; }
-        [DataMember] public string _door_lock_floor { get; set; }
-        [DataMember] public string _door_lock_num { get; set; }
-        [DataMember] public string _floor { get; set; }
-        [DataMember] public System.Nullable<int> _guest_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_room_code { get; set; }
-        [DataMember] public string _interface_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_time { get; set; }
-        [DataMember] public string _lock_info { get; set; }
-        [DataMember] public string _lock_parameterf { get; set; }
-        [DataMember] public string _lock_parametero { get; set; }
-        [DataMember] public string _lock_parameters { get; set; }
-        [DataMember] public string _lock_parametert { get; set; }
-        [DataMember] public string _lock_parameterv { get; set; }
-        [DataMember] public System.Nullable<short> _lock_room { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _outside_line { get; set; }
-        [DataMember] public System.Nullable<short> _publish { get; set; }
-        [DataMember] public System.Nullable<short> _quiet { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<short> _reverse_open { get; set; }
-        [DataMember] public System.Nullable<short> _road { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _room_service_state_code { get; set; }
-        [DataMember] public string _room_state_code { get; set; }
-        [DataMember] public string _room_state_inCode { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<short> _smokeless { get; set; }
-        [DataMember] public string _tel_ext { get; set; }
-        [DataMember] public string _toward { get; set; }
-        [DataMember] public System.Nullable<short> _window { get; set; }
-    }
-
-    [DataContract(Name = "TRRoomType", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoomType
-    {
-        [DataMember] public System.Nullable<float> _agreement_price { get; set; }
-        [DataMember] public System.Nullable<int> _check_in_num { get; set; }
-        [DataMember] public System.Nullable<float> _first_deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<float> _hours_price { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _individual_price { get; set; }
-        [DataMember] public string _information { get; set; }
-        [DataMember] public System.Nullable<float> _market_price { get; set; }
-        [DataMember] public System.Nullable<float> _mediation_price { get; set; }
-        [DataMember] public System.Nullable<float> _members_price { get; set; }
-        [DataMember] public System.Nullable<float> _next_deposit { get; set; }
-        [DataMember] public System.Nullable<int> _over_reserve_num { get; set; }
-        [DataMember] public System.Nullable<int> _publish { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _reservation { get; set; }
-        [DataMember] public int _room_num { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public string _room_type_title { get; set; }
     }
 
     [DataContract(Name = "TUBreakfastVoucher", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -160,12 +161,19 @@ namespace Model.ServiceConnect
         public static HSumBusinessReports QuerySumBusinessReport(THBusiness hBusiness)
         {
             var rows = Hotel<IHBusinessService, Dictionary<object, object>[]>(c => c.QuerySumBusinessReport(hBusiness));
-            return Rows.To<HSumBusinessReports>(rows == null ? null : rows.FirstOrDefault());
+            var row = rows == null ? null : rows.FirstOrDefault();
+            if (row != null)
+            {
+                // 汇总语句的列别名 → 营业汇总字段
+                var names = new Dictionary<string, string> { { "third", "third_consume" }, { "receivable_recovery_alipay", "receivable_recovery_ali" }, { "receivable_recovery_wxin", "receivable_recovery_we_chat" } };
+                row = row.ToDictionary(p => (object)(names.ContainsKey(Convert.ToString(p.Key)) ? names[Convert.ToString(p.Key)] : p.Key), p => p.Value);
+            }
+            return Rows.To<HSumBusinessReports>(row);
         }
 
         public static ObservableCollection<HBusinessReports> SearchHBusiness(THBusiness hBusiness)
         {
-            return Rows.CopyAll<HBusinessReports>(Hotel<IHBusinessService, THBusiness[]>(c => c.SearchHBusiness(hBusiness)));
+            return new ObservableCollection<HBusinessReports>((Hotel<IHBusinessService, THBusiness[]>(c => c.SearchHBusiness(hBusiness)) ?? new THBusiness[0]).Select(b => new HBusinessReports { TuBusiness = b }));
         }
 
         public static ObservableCollection<THHotel> SearchHHotelPage(THHotel hHotel, ref PageUtil pageUtil)

@@ -27,9 +27,22 @@ namespace Model.ServiceConnect
             return User<IUReserveRoomService, FWardRoomState[]>(c => c.GetForwardRoomStateData(beginDate, roomType)) ?? new FWardRoomState[0];
         }
 
-        public static string ZhongHuiOrderAuditing(IEnumerable<Model.HotelService.TUOrder> orders, TUReserve reserve, IEnumerable<TUReserveRoom> reserveRooms, string residType, Orderstatus orderStatus = default(Orderstatus))
+        /// <summary>
+        /// 登录：服务核对账号密码并以 sessionId 建立会话；成功后以后的调用都带上该会话号
+        /// </summary>
+        public static THUser VerifySuccess(string sessionId, string loginName, string password)
         {
-            var userOrders = (orders ?? Enumerable.Empty<Model.HotelService.TUOrder>()).Select(Rows.Copy<TUOrder>).ToArray();
+            var user = User<IUUserService, THUser>(c => c.VerifySuccess(sessionId, loginName, password));
+            if (user != null)
+            {
+                ServiceChannel.SessionId = sessionId;
+            }
+            return user;
+        }
+
+        public static string ZhongHuiOrderAuditing(IEnumerable<TUOrder> orders, TUReserve reserve, IEnumerable<TUReserveRoom> reserveRooms, string residType, Orderstatus orderStatus = default(Orderstatus))
+        {
+            var userOrders = orders == null ? null : orders.ToArray();
             var rooms = reserveRooms == null ? null : reserveRooms.ToArray();
             return User<ICheckInService, string>(c => c.ZhongHuiOrderAuditing(userOrders, reserve, rooms, residType, orderStatus));
         }

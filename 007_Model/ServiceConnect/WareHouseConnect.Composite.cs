@@ -52,7 +52,7 @@ namespace Model
             return ServiceChannel.ToCollection(Hotel<IBankAccountService, THBankAccount[]>(c => c.SearchHBankAccount(bankAccount)));
         }
 
-        public static string UpdateAndSaveHBankAccount(THBankAccount bankAccount, Model.HotelService.TWUnitAccount unitAccount)
+        public static string UpdateAndSaveHBankAccount(THBankAccount bankAccount, TWUnitAccount unitAccount)
         {
             return Hotel<IBankAccountService, string>(c => c.UpdateorAddHBankAccount(bankAccount, unitAccount));
         }
@@ -136,14 +136,9 @@ namespace Model
             }));
         }
 
-        public static bool SaveUnitAccount(Model.WWarehouseService.TWUnitAccount unitAccount)
+        public static bool SaveUnitAccount(TWUnitAccount unitAccount)
         {
             return Ware<IWUnitAccountService, bool>(c => c.SaveWUnitAccount(unitAccount));
-        }
-
-        public static bool SaveUnitAccount(Model.HotelService.TWUnitAccount unitAccount)
-        {
-            return SaveUnitAccount(Rows.Copy<Model.WWarehouseService.TWUnitAccount>(unitAccount));
         }
 
         public static ObservableCollection<HRolePerm> GetHRolePerm(THRolePerm rolePerm)

@@ -36,5 +36,8 @@ namespace MELREVIO.Server.Models.Room
         public int? RoomId { get { return _room_id; } set { _room_id = value; } }
         [DataMember] private DateTime? _where_time;
         public DateTime? WhereTime { get { return _where_time; } set { _where_time = value; } }
+        /// <summary>所修房间的房型（查询时取自客房）</summary>
+        [DataMember] private string _copy_room_type_code;
+        public string CopyRoomTypeCode { get { return _copy_room_type_code; } set { _copy_room_type_code = value; } }
     }
 }

@@ -64,6 +64,8 @@ namespace MELREVIO.Server.Models.Room
         public string RoomCode { get { return _room_code; } set { _room_code = value; } }
         [DataMember] private string _room_no;
         public string RoomNo { get { return _room_no; } set { _room_no = value; } }
+        /// <summary>房号（同 RoomNo），远期房态表头用</summary>
+        public string RoomNum { get { return _room_no; } }
         [DataMember] private string _room_service_state_code;
         public string RoomServiceStateCode { get { return _room_service_state_code; } set { _room_service_state_code = value; } }
         [DataMember] private string _room_state_code;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace MELREVIO.Server.Core.Common.Session
@@ -8,6 +9,7 @@ namespace MELREVIO.Server.Core.Common.Session
     public class SessionContext
     {
         private readonly Dictionary<string, object> _sessions = new Dictionary<string, object>();
+        private readonly Dictionary<string, DateTime> _registered = new Dictionary<string, DateTime>();
 
         internal SessionContext()
         {
@@ -40,6 +42,18 @@ namespace MELREVIO.Server.Core.Common.Session
             }
         }
 
+        /// <summary>
+        /// 会话登记（或重新登记）的时间，无此会话则 null
+        /// </summary>
+        public DateTime? RegisteredAt(string sessionId)
+        {
+            lock (_sessions)
+            {
+                DateTime at;
+                return sessionId != null && _registered.TryGetValue(sessionId, out at) ? at : (DateTime?)null;
+            }
+        }
+
         internal void Set(string sessionId, object value)
         {
             lock (_sessions)
@@ -47,10 +61,12 @@ namespace MELREVIO.Server.Core.Common.Session
                 if (value == null)
                 {
                     _sessions.Remove(sessionId);
+                    _registered.Remove(sessionId);
                 }
                 else
                 {
                     _sessions[sessionId] = value;
+                    _registered[sessionId] = DateTime.Now;
                 }
             }
         }

@@ -14,6 +14,7 @@ namespace MELREVIO.Server.NewModel.ZhongHui
         CheckOut,
         NoShow,
         noshow,
-        Cancel
+        Cancel,
+        已退房
     }
 }

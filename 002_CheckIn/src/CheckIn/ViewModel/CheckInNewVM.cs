@@ -1014,8 +1014,8 @@ namespace CheckIn.ViewModel
                 }
                 else
                 {
-                    string error;
-                    TUGuest tugest = IdInterface.ReadCard(out error);
+                    string error = null;
+                    TUGuest tugest = IdInterface.ReadCard(ref error);
                     if (tugest._cert_no != null)
                     {
                         if (this.CheckInList.Count() == 0)

@@ -60,10 +60,10 @@ namespace Model.HotelService
         Model.HotelService.BalanceOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj SearchHAccountsAndBalance(Model.HotelService.THAccounts hAccounts);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/AliF2FCollection", ReplyAction = "http://tempuri.org/IHAccounts/AliF2FCollectionResponse")]
-        string AliF2FCollection(Model.HotelService.THAccounts hAccounts, Model.HotelService.TUMember uMember, string authCode, System.Nullable<double> amount);
+        string AliF2FCollection(Model.HotelService.THAccounts hAccounts, Model.UserService.TUMember uMember, string authCode, System.Nullable<double> amount);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/WeChatMicroPayCollection", ReplyAction = "http://tempuri.org/IHAccounts/WeChatMicroPayCollectionResponse")]
-        string WeChatMicroPayCollection(Model.HotelService.THAccounts hAccounts, Model.HotelService.TUMember uMember, string authCode, System.Nullable<double> amount);
+        string WeChatMicroPayCollection(Model.HotelService.THAccounts hAccounts, Model.UserService.TUMember uMember, string authCode, System.Nullable<double> amount);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/UnitAliF2FCollection", ReplyAction = "http://tempuri.org/IHAccounts/UnitAliF2FCollectionResponse")]
         string UnitAliF2FCollection(Model.HotelService.THUnitAccount hAccounts, string authCode, System.Nullable<double> amount);
@@ -78,16 +78,16 @@ namespace Model.HotelService
         string AliPayRefund(Model.HotelService.THAccounts hAccounts, System.Nullable<double> amount, string remark);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveCollectionHAccounts", ReplyAction = "http://tempuri.org/IHAccounts/SaveCollectionHAccountsResponse")]
-        string SaveCollectionHAccounts(Model.HotelService.THAccounts hAccounts, Model.HotelService.TUMember uMember);
+        string SaveCollectionHAccounts(Model.HotelService.THAccounts hAccounts, Model.UserService.TUMember uMember);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveConllection_third", ReplyAction = "http://tempuri.org/IHAccounts/SaveConllection_thirdResponse")]
-        string SaveConllection_third(Model.HotelService.TUMember member, float money, int score, string third_order);
+        string SaveConllection_third(Model.UserService.TUMember member, float money, int score, string third_order);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveConllection_thirds", ReplyAction = "http://tempuri.org/IHAccounts/SaveConllection_thirdsResponse")]
-        string SaveConllection_thirds(Model.HotelService.TUMember[] members);
+        string SaveConllection_thirds(Model.UserService.TUMember[] members);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/UpdateChangeMember_third", ReplyAction = "http://tempuri.org/IHAccounts/UpdateChangeMember_thirdResponse")]
-        string UpdateChangeMember_third(Model.HotelService.TUMember member, string newcardno, string remark, string newpassword);
+        string UpdateChangeMember_third(Model.UserService.TUMember member, string newcardno, string remark, string newpassword);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveRefundHAccounts", ReplyAction = "http://tempuri.org/IHAccounts/SaveRefundHAccountsResponse")]
         string SaveRefundHAccounts(Model.HotelService.THAccounts hAccounts);
@@ -120,31 +120,31 @@ namespace Model.HotelService
         float SelectGuaranteeMoney(Model.HotelService.THAccounts hAccounts);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveGoInvoic", ReplyAction = "http://tempuri.org/IHAccounts/SaveGoInvoicResponse")]
-        string SaveGoInvoic(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order, Model.HotelService.TRRoom Room, Model.HotelService.TUHistoryOrder historyOrder);
+        string SaveGoInvoic(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order, Model.RoomService.TRRoom Room, Model.UserService.TUHistoryOrder historyOrder);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveOut", ReplyAction = "http://tempuri.org/IHAccounts/SaveOutResponse")]
-        string SaveOut(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order, Model.HotelService.TRRoom Room, Model.HotelService.TUHistoryOrder historyOrder);
+        string SaveOut(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order, Model.RoomService.TRRoom Room, Model.UserService.TUHistoryOrder historyOrder);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveFCheckOut", ReplyAction = "http://tempuri.org/IHAccounts/SaveFCheckOutResponse")]
-        string SaveFCheckOut(Model.HotelService.THAccounts[] hAccounts, string rela_code, Model.HotelService.TUHistoryOrder historyOrder, string relatedOrderNo);
+        string SaveFCheckOut(Model.HotelService.THAccounts[] hAccounts, string rela_code, Model.UserService.TUHistoryOrder historyOrder, string relatedOrderNo);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveTemporary", ReplyAction = "http://tempuri.org/IHAccounts/SaveTemporaryResponse")]
-        string SaveTemporary(Model.HotelService.THAccounts[] hAccounts, string flag, Model.HotelService.TUOrderRela uOrderRela);
+        string SaveTemporary(Model.HotelService.THAccounts[] hAccounts, string flag, Model.UserService.TUOrderRela uOrderRela);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveInvoicing", ReplyAction = "http://tempuri.org/IHAccounts/SaveInvoicingResponse")]
-        string SaveInvoicing(Model.HotelService.THAccounts[] hAccounts, Model.HotelService.TUOrderRela uOrderRela);
+        string SaveInvoicing(Model.HotelService.THAccounts[] hAccounts, Model.UserService.TUOrderRela uOrderRela);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveInvoicingAddAccount", ReplyAction = "http://tempuri.org/IHAccounts/SaveInvoicingAddAccountResponse")]
         string SaveInvoicingAddAccount(Model.HotelService.THAccounts[] hAccounts);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/RoolBackCheckOut", ReplyAction = "http://tempuri.org/IHAccounts/RoolBackCheckOutResponse")]
-        bool RoolBackCheckOut(string orderRela, Model.HotelService.TUOrder order, string groupMark);
+        bool RoolBackCheckOut(string orderRela, Model.UserService.TUOrder order, string groupMark);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SaveUndoCharge", ReplyAction = "http://tempuri.org/IHAccounts/SaveUndoChargeResponse")]
         string SaveUndoCharge(string orderNo);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/CreditCheckInSettle", ReplyAction = "http://tempuri.org/IHAccounts/CreditCheckInSettleResponse")]
-        string CreditCheckInSettle(Model.HotelService.TUOrder tuOrder, long totalRoomFee, long otherFee);
+        string CreditCheckInSettle(Model.UserService.TUOrder tuOrder, long totalRoomFee, long otherFee);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/CreditCheckInSettleCancel", ReplyAction = "http://tempuri.org/IHAccounts/CreditCheckInSettleCancelResponse")]
         string CreditCheckInSettleCancel(long tid, string richReason);
@@ -156,10 +156,10 @@ namespace Model.HotelService
         string SaveNoShowAliCreditOrder(string orderNo);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/QunarCheckOut", ReplyAction = "http://tempuri.org/IHAccounts/QunarCheckOutResponse")]
-        string QunarCheckOut(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder Order);
+        string QunarCheckOut(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder Order);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/ZhongHuiOrderFlashCheckOut", ReplyAction = "http://tempuri.org/IHAccounts/ZhongHuiOrderFlashCheckOutResponse")]
-        string ZhongHuiOrderFlashCheckOut(Model.HotelService.TUOrder[] tuorders, float xftotalcout);
+        string ZhongHuiOrderFlashCheckOut(Model.UserService.TUOrder[] tuorders, float xftotalcout);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/IHAccounts/SearchAllHAccountsList", ReplyAction = "http://tempuri.org/IHAccounts/SearchAllHAccountsListResponse")]
         Model.HotelService.BalanceOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj SearchAllHAccountsList(Model.HotelService.THAccounts hAccounts);

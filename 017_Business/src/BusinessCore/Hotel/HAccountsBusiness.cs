@@ -36,7 +36,7 @@ namespace MELREVIO.Server.Business.Hotel.Impl
             return DataAccessFacade.HAccountsDao.QueryHAccountsByOrder(hAccounts, pageUtil);
         }
 
-        public IList<Hashtable> QueryTHAccounts_ThirdPart(THAccounts hAccounts, PageUtil pageUtil, out List<THSettlement> uSettlement)
+        public IList<Hashtable> QueryTHAccounts_ThirdPart(THAccounts hAccounts, PageUtil pageUtil, ref List<THSettlement> uSettlement)
         {
             try
             {

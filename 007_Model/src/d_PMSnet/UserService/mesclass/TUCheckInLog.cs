@@ -10,7 +10,7 @@ namespace Model.UserService
     {
 
         [OperationContract]
-        PageOfTUCheckInLogn3ZdZiqW SearchUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog, Model.UserService.PageUtil pageUtil);
+        PageOfTUCheckInLogn3ZdZiqW SearchUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog, Model.HotelService.PageUtil pageUtil);
 
         [OperationContract]
         string DeleteUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog);

@@ -11,7 +11,7 @@ namespace Model.UserService
         bool SaveUGuestsGoodsManagement(TUGuestsGoodsManagement UGuestsGoodsManagement);
 
         [OperationContract]
-        PageOfTUGuestsGoodsManagementn3ZdZiqW SearchUGuestsGoodsManagement(Model.UserService.TUGuestsGoodsManagement tUGuestsGoodsManagement, Model.UserService.PageUtil pageUtil);
+        PageOfTUGuestsGoodsManagementn3ZdZiqW SearchUGuestsGoodsManagement(Model.UserService.TUGuestsGoodsManagement tUGuestsGoodsManagement, Model.HotelService.PageUtil pageUtil);
         [OperationContract]
         bool DeleteUGuestsGoodsManagement(TUGuestsGoodsManagement UGuestsGoodsManagement);
         [OperationContract]

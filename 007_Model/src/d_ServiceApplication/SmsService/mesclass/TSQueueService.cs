@@ -28,9 +28,9 @@ namespace Model.SmsService
         void SendSmsAngin(Model.SmsService.TSQueue tsQueue);
 
         [OperationContract]
-        Model.SmsService.THHotel[] SeachHotelSign(Model.SmsService.THHotel hHotel);
+        Model.HotelService.THHotel[] SeachHotelSign(Model.HotelService.THHotel hHotel);
 
         [OperationContract]
-        bool UpdateHotelSign(Model.SmsService.THHotel hHotel);
+        bool UpdateHotelSign(Model.HotelService.THHotel hHotel);
     }
 }

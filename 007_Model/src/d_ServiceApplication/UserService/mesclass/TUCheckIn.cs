@@ -26,7 +26,7 @@ namespace Model.UserService
     public interface ICheckInService
     {
         [OperationContract]
-        string SaveCheckIn(Model.UserService.TUGuest tuGuest, Model.UserService.TUOrder tuOrder, Model.UserService.TRRoom[] roomList, string checkInType, Model.UserService.TUReserve tuReserve, Model.UserService.TUTeam tuTeam, Model.UserService.THSysConstant[] thSysList, Model.UserService.TUReserveRoom[] reserveRoomList, Model.UserService.TUTogether[] togetherList, Model.UserService.TUCheckIn[] guest, Model.UserService.THUser user, string businesstyp);
+        string SaveCheckIn(Model.UserService.TUGuest tuGuest, Model.UserService.TUOrder tuOrder, Model.RoomService.TRRoom[] roomList, string checkInType, Model.UserService.TUReserve tuReserve, Model.UserService.TUTeam tuTeam, Model.HotelService.THSysConstant[] thSysList, Model.UserService.TUReserveRoom[] reserveRoomList, Model.UserService.TUTogether[] togetherList, Model.UserService.TUCheckIn[] guest, Model.HotelService.THUser user, string businesstyp);
 
         [OperationContract]
         Model.UserService.CheckInResponse SaveCheckInNew(CheckIntype checkInType, Model.UserService.TUReserve tuReserve, Model.UserService.TUTeam tuTeam, Model.UserService.TUReserveRoom[] reserveRoomList,Model.UserService.TUCheckIn[] checkin);

@@ -39,7 +39,7 @@ namespace MELREVIO.Server.Business.Hotel
 
         IList<Hashtable> QueryShiftAccountsByOrderSummary_Group_Room(THAccounts hAccounts);
 
-        IList<Hashtable> QueryTHAccounts_ThirdPart(THAccounts hAccounts, PageUtil pageUtil, out List<THSettlement> uSettlement);
+        IList<Hashtable> QueryTHAccounts_ThirdPart(THAccounts hAccounts, PageUtil pageUtil, ref List<THSettlement> uSettlement);
 
         bool DeleteHAccounts(THAccounts hAccounts);
         bool UpdateHAccounts(THAccounts hAccounts);

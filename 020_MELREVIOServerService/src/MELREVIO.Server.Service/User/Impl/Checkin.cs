@@ -82,7 +82,7 @@ namespace MELREVIO.Server.Service.User.Impl
         /// </summary>
         /// <param name="tugest">入住客人</param>
         /// <param name="hotelcode">宾馆代码</param>
-        public void GetSameControl(TUGuest tugest, string hotelcode)
+        public string GetSameControl(TUGuest tugest, string hotelcode)
         {
             try
             {
@@ -99,7 +99,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 throw new Exception(ex.Message);
             }
-            
+            return string.Empty;
         }
         /// <summary>
         /// 操作订单关系  订单号  退房结退  上移操作

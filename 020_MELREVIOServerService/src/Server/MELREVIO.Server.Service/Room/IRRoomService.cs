@@ -25,6 +25,8 @@ namespace MELREVIO.Server.Service.Room
         [OperationContract]
         string UpdateRRoom_code(TRRoom rRoom);
         string UpdateRRoom_Job(TRRoom rRoom);
+        /// <summary>物联门锁控制（服务端内部调用，不对外发布）</summary>
+        string ControlLockSync(string mobile, string roomNo, string qlyHotelCode, string hotelCode, string type, string action, string remark);
         [OperationContract]
         string UpdateRoomLock(TRRoom rRoom);
         [OperationContract]

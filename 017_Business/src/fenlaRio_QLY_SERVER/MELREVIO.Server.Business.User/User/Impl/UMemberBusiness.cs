@@ -131,6 +131,30 @@ namespace MELREVIO.Server.Business.User.Impl
         }
 
         ///<summary>
+        /// 会员余额增加 money（可为负）：充值总额与可用余额同加，并上传千里眼
+        /// </summary>
+        /// <param name="accNo">会员账号</param>
+        /// <param name="money">金额</param>
+        /// <param name="source">来源（如 "neibu" 本店结算）</param>
+        /// <returns>bool</returns>
+        public bool UpdateMemberBalance(string accNo, float money, string source, string u_qlycode, string hotelcode)
+        {
+            TUMember member = DataAccessFacade.UMemberDao.SearchUMember(new TUMember { AccNo = accNo }).Find(m => m.AccNo == accNo);
+            if (member == null)
+            {
+                return false;
+            }
+            TUMember update = new TUMember
+            {
+                Id = member.Id,
+                HotelCode = member.HotelCode,
+                TotalMoney = (member.TotalMoney ?? 0) + money,
+                ConsumeMoney = (member.ConsumeMoney ?? 0) + money
+            };
+            return UpdateUMember(update, u_qlycode, hotelcode);
+        }
+
+        ///<summary>
         /// 保存
         /// </summary>
         /// <param name="uMember"></param>

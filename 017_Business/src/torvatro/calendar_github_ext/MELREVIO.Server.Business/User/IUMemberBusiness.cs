@@ -20,6 +20,11 @@ namespace MELREVIO.Server.Business.User
 
         bool UpdateUMember(TUMember uMember, string u_qlycode, string hotelcode);
 
+        /// <summary>
+        /// 会员余额增加 money（可为负），按会员账号 accNo；source 为来源（如 "neibu" 本店结算）
+        /// </summary>
+        bool UpdateMemberBalance(string accNo, float money, string source, string u_qlycode, string hotelcode);
+
         long SaveUMember(TUMember uMember);
 
         long SaveUMember(TUMember uMember, string u_qylcode

@@ -17,7 +17,6 @@ using MELREVIO.Server.Service.User;
 using MELREVIO.Server.Core.Common;
 using log4net;
 using Constants = MELREVIO.Server.Core.Common.Constants;
-using TECategory = MELREVIO.Server.Core.Common.Enums.TECategory;
 
 using MELREVIO.Server.NewModel.WeiWang;
 using MELREVIO.Server.NewModel.WeiWang.Base;

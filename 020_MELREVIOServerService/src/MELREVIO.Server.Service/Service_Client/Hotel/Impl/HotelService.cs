@@ -18,7 +18,6 @@ using MELREVIO.Server.Service.Room;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.Service.AutoCharging;
 using Constants = MELREVIO.Server.Common.Constants;
-using CustomException = MELREVIO.Server.Core.Common.CustomException;
 
 
 namespace MELREVIO.Server.Service.Hotel.Impl

@@ -11,6 +11,7 @@ using System.Collections;
 using MELREVIO.Server.NewModel.ThirdMember;
 namespace MELREVIO.Server.Service.Hotel
 {
+    using Member = MELREVIO.Server.NewModel.ThirdMember.Member;
     [ServiceContract]
     public interface IHotelService
     {

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.ServiceModel;
-using BusinessFacade = BusinessDataAccessFacade.BusinessFacade;
 using Utils = MELREVIO.Server.Core.Common.Utils.Utils;
 
 

@@ -482,7 +482,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             THUser user = MELREVIO.Server.Service.Common.User.GetUser();
             thEventMain.HotelCode = user.HotelCode;
-            return BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage(thEventMain, THEventMainMap.SelectTHEventMainByEventPoint, out pageUtil);
+            return BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage(thEventMain, THEventMainMap.SelectTHEventMainByEventPoint, ref pageUtil);
         }
 
 
@@ -497,7 +497,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             THUser user = MELREVIO.Server.Service.Common.User.GetUser();
             thEventMain.HotelCode = user.HotelCode;
-            return BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage(thEventMain, THEventMainMap.SelectTHEventMainByEventRoom, out pageUtil);
+            return BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage(thEventMain, THEventMainMap.SelectTHEventMainByEventRoom, ref pageUtil);
         }
         #endregion
         #endregion

@@ -74,7 +74,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             THUser tuser = Common.User.GetUser();
             var thHotel = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = tuser.HotelCode }).First();
             string qlyHotelCode = thHotel.QlyHotelCode;
-            string evnetCode = THEventMainAndTargetSave(thEventMain, tuser, qlyHotelCode, out isUpdate);
+            string evnetCode = THEventMainAndTargetSave(thEventMain, tuser, qlyHotelCode, ref isUpdate);
             if (isUpdate)
             {
                 var throoomPriceList = BusinessDataAccessFacade.BusinessFacade.HEventRoomPriceBusiness.SearchTHEventRoomPrice(new THEventRoomPrice { EventCode = evnetCode });

@@ -20,6 +20,7 @@ using MELREVIO.Server.Business.User;
 using MELREVIO.Server.NewModel.ThirdMember;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
+    using Member = MELREVIO.Server.NewModel.ThirdMember.Member;
     public partial class HotelService : BaseService,
         IBankAccountService,
         IDeptService,
@@ -64,7 +65,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// <param name="orderList"></param>
         /// <param name="tuReserve"></param>
         /// <returns></returns>
-        public string QunarOrderCheckOut(List<TUHistoryOrder> orderList, TUReserve tuReserve)
+        public string QunarOrderCheckOut(IList<TUHistoryOrder> orderList, TUReserve tuReserve)
         {
             string hotelcode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
             THHotel hhotel = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelcode }).First();

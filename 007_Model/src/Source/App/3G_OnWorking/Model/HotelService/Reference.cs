@@ -163,7 +163,7 @@ namespace Model.HotelService {
         byte[] SearchBlobFile(string tableName, long objectId, string attribute);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHotelService/SaveOrderProperty", ReplyAction="http://tempuri.org/IHotelService/SaveOrderPropertyResponse")]
-        bool SaveOrderProperty(Model.HotelService.TUOrder order, string standardType);
+        bool SaveOrderProperty(Model.UserService.TUOrder order, string standardType);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHotelService/SelectInvoicedDetailAccounts", ReplyAction="http://tempuri.org/IHotelService/SelectInvoicedDetailAccountsResponse")]
         System.Collections.Generic.Dictionary<object, object>[] SelectInvoicedDetailAccounts(Model.HotelService.THAccounts hAccounts);

@@ -75,7 +75,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
             //将要生成营业日报的日期
             int landDays = (theCurrTime.Date - hotelDate.Date).Days;
             //获取营业时间设置
-            List<THSysConstant> yesjList = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = Common.Constants.YSSJ });
+            List<THSysConstant> yesjList = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = MELREVIO.Server.Common.Constants.YSSJ });
             List<THSysConstant> hotelTimeList = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = "T_HTIME" });
             string yesj = yesjList[0].FirstValue;
             string hoteltime = hotelTimeList[0].FirstValue;
@@ -138,7 +138,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                 if (hoteltime != "25:00")
                 {
                     DateTime time = this.GetBusinessBeginDateTime(hotelCode);
-                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = Common.Constants.YSSJ });
+                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = MELREVIO.Server.Common.Constants.YSSJ });
                     string yesj2 = yesjList2[0].FirstValue;
                     //计算出今日要计算的营业日日期.
                     DateTime jrysDataTime2 = Convert.ToDateTime(time.ToString("yyyy-MM-dd") + " " + yesj2 + ":00").AddDays(1);
@@ -171,7 +171,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
 
                     beginDatetime = this.GetBusinessBeginDateTime(hotelCode);
 
-                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = Common.Constants.YSSJ });
+                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = MELREVIO.Server.Common.Constants.YSSJ });
                     yesj = yesjList2[0].FirstValue;
                     if (yesj == "25:00")
                     {
@@ -182,7 +182,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                 if (hoteltime != "25:00")
                 {
                     DateTime time = this.GetBusinessBeginDateTime(hotelCode);
-                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = Common.Constants.YSSJ });
+                    List<THSysConstant> yesjList2 = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new THSysConstant() { HotelCode = hotelCode, Code = MELREVIO.Server.Common.Constants.YSSJ });
                     string yesj2 = yesjList2[0].FirstValue;
                     //计算出今日要计算的营业日日期.
                     DateTime jrysDataTime2 = Convert.ToDateTime(time.ToString("yyyy-MM-dd") + " " + yesj2 + ":00").AddDays(1);

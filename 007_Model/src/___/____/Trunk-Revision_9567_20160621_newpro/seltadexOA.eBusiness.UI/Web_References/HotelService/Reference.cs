@@ -222,7 +222,7 @@ namespace Model.MemberService {
         bool SaveMPointExchangeLog(Model.MemberService.TMPointExchangeLog mPointExchangeLog);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMPointExchangeLogService/SaveMPointExchLogAndMinusPoint", ReplyAction="http://tempuri.org/IMPointExchangeLogService/SaveMPointExchLogAndMinusPointResponse")]
-        string SaveMPointExchLogAndMinusPoint(Model.MemberService.TMPointExchangeLog mPointExchangeLog, Model.MemberService.TUMember tuMember);
+        string SaveMPointExchLogAndMinusPoint(Model.MemberService.TMPointExchangeLog mPointExchangeLog, Model.UserService.TUMember tuMember);
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -270,13 +270,13 @@ namespace Model.MemberService {
     public interface IMemberConsumeService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMemberConsumeService/SearchMemberCousume", ReplyAction="http://tempuri.org/IMemberConsumeService/SearchMemberCousumeResponse")]
-        Model.MemberService.PageOfTMemberCousume8KSj5eXO SearchMemberCousume(Model.MemberService.TUMember tuMember, Model.MemberService.PageUtil pageUtil);
+        Model.MemberService.PageOfTMemberCousume8KSj5eXO SearchMemberCousume(Model.UserService.TUMember tuMember, Model.HotelService.PageUtil pageUtil);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMemberConsumeService/QueryTuMembeCardConsume", ReplyAction="http://tempuri.org/IMemberConsumeService/QueryTuMembeCardConsumeResponse")]
-        Model.MemberService.PageOfTMemberCardConsume8KSj5eXO QueryTuMembeCardConsume(Model.MemberService.TUMember tuMember, Model.MemberService.PageUtil pageUtil);
+        Model.MemberService.PageOfTMemberCardConsume8KSj5eXO QueryTuMembeCardConsume(Model.UserService.TUMember tuMember, Model.HotelService.PageUtil pageUtil);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMemberConsumeService/QueryTuMemberSales", ReplyAction="http://tempuri.org/IMemberConsumeService/QueryTuMemberSalesResponse")]
-        Model.MemberService.PageOfTMemberCardSales8KSj5eXO QueryTuMemberSales(Model.MemberService.TUMember tuMember, Model.MemberService.PageUtil pageUtil);
+        Model.MemberService.PageOfTMemberCardSales8KSj5eXO QueryTuMemberSales(Model.UserService.TUMember tuMember, Model.HotelService.PageUtil pageUtil);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMemberConsumeService/QueryMemberConsumptionRanking", ReplyAction="http://tempuri.org/IMemberConsumeService/QueryMemberConsumptionRankingResponse")]
         Model.MemberService.MemberConsumptionRanking[] QueryMemberConsumptionRanking(Model.MemberService.ReportInPutPar rip);
@@ -314,10 +314,10 @@ namespace Model.MemberService {
         string SavePointExchangeRuleActivivies(Model.MemberService.TMPointExchangeRule mTMPointExchangeRule, Model.MemberService.TMActivities mTMActivities);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ITMActivitiesService/DeletePointActivivies", ReplyAction="http://tempuri.org/ITMActivitiesService/DeletePointActiviviesResponse")]
-        string DeletePointActivivies(Model.MemberService.TMAccrule mTMAccrule);
+        string DeletePointActivivies(Model.MarketService.TMAccrule mTMAccrule);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ITMActivitiesService/SavePointActivivies", ReplyAction="http://tempuri.org/ITMActivitiesService/SavePointActiviviesResponse")]
-        string SavePointActivivies(Model.MemberService.TMAccrule mTMAccrule, Model.MemberService.TMActivities mTMActivities);
+        string SavePointActivivies(Model.MarketService.TMAccrule mTMAccrule, Model.MemberService.TMActivities mTMActivities);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ITMActivitiesService/SaveRechargeActivivies", ReplyAction="http://tempuri.org/ITMActivitiesService/SaveRechargeActiviviesResponse")]
         string SaveRechargeActivivies(Model.MemberService.TMActivities mTMActivities, Model.MemberService.TMAmountPresentRule[] ruleList, Model.MemberService.TMStoreValueMode[] modeList, Model.MemberService.TMAmountPresentRule[] deleteRuleList, Model.MemberService.TMStoreValueMode[] deleteModeList);

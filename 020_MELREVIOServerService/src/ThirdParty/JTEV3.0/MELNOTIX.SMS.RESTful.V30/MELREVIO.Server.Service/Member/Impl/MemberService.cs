@@ -18,7 +18,6 @@ using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.NewModel.Member;
 using MELREVIO.Server.Business.Hotel;
 using MELREVIO.Server.Core;
-using Entity = MELREVIO.Server.DataAccess.Entity;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Hotel;
 namespace MELREVIO.Server.Service.Member.Impl
