@@ -21,6 +21,7 @@ using Model.MemberService;
 using System.Runtime.Remoting;
 using TUMember = Model.UserService.TUMember;
 using PageUtil = Model.UserService.PageUtil;
+using ServiceConnect = Model.ServiceConnect;
 
 
 namespace MemberManagement.ViewModel

@@ -17,6 +17,7 @@ using Microsoft.Practices.ServiceLocation;
 using Model.UserService;
 using PrintDocument.PrintModel;
 using PrintDocument;
+using ServiceConnect = Model.ServiceConnect;
 
 namespace Reception.ViewModel
 {

@@ -5,6 +5,7 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Model.UserModels;
 using Model.UserService;
+using ServiceConnect = Model.ServiceConnect;
 
 namespace Reception.ViewModel
 {

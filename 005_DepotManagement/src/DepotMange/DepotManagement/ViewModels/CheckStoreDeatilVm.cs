@@ -14,6 +14,7 @@ using DepotManagement.ChildWindow;
 using PrintDocument;
 using PrintDocument.PrintModel;
 using Model.WWarehouseService;
+using ServiceConnect = Model.ServiceConnect;
 
 namespace DepotManagement.ViewModels
 {
