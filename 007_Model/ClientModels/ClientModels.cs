@@ -19,7 +19,7 @@ namespace Model
         public System.Collections.ObjectModel.ObservableCollection<Model.BuildingCategory> TrBuildingCategorys { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.BuildingCategory>>(); } set { Set(value); } }
     }
 
-    public class RoomMinStateModel : ModelsBase
+    public partial class RoomMinStateModel : ModelsBase
     {
         public string _Balance { get { return Get<string>(); } set { Set(value); } }
         public string _building { get { return Get<string>(); } set { Set(value); } }
@@ -65,7 +65,7 @@ namespace Model
         public bool SetRoomManagerEnable { get { return Get<bool>(); } set { Set(value); } }
     }
 
-    public class RoomMaxStateModel : ModelsBase
+    public partial class RoomMaxStateModel : ModelsBase
     {
         public System.DateTime? _check_in_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public double _days { get { return Get<double>(); } set { Set(value); } }
@@ -110,7 +110,7 @@ namespace Model
         public string RoomPriceTip { get { return Get<string>(); } set { Set(value); } }
     }
 
-    public class RoomMediumStateModel : ModelsBase
+    public partial class RoomMediumStateModel : ModelsBase
     {
         public string _mobile { get { return Get<string>(); } set { Set(value); } }
         public string _name { get { return Get<string>(); } set { Set(value); } }
@@ -178,17 +178,29 @@ namespace Model
     {
     }
 
-    public class HRole : ModelsBase
+    /// <summary>
+    /// 角色（契约 THRole）及界面状态；后台维护（001）把它当作 THRole 传给服务
+    /// </summary>
+    public class HRole : Model.HotelService.THRole, System.ComponentModel.INotifyPropertyChanged
     {
-        public long? _id { get { return Get<long?>(); } set { Set(value); } }
-        public int _is_link_role { get { return Get<int>(); } set { Set(value); } }
-        public string _role_code { get { return Get<string>(); } set { Set(value); } }
-        public string _role_name { get { return Get<string>(); } set { Set(value); } }
-        public bool IsAddFlag { get { return Get<bool>(); } set { Set(value); } }
-        public bool IsCheck { get { return Get<bool>(); } set { Set(value); } }
-        public bool IsEditFlag { get { return Get<bool>(); } set { Set(value); } }
-        public bool IsSelected { get { return Get<bool>(); } set { Set(value); } }
-        public bool IsVisibility { get { return Get<bool>(); } set { Set(value); } }
+        private bool _isAddFlag, _isCheck, _isEditFlag, _isSelected, _isVisibility;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsAddFlag { get { return _isAddFlag; } set { _isAddFlag = value; Raise("IsAddFlag"); } }
+        public bool IsCheck { get { return _isCheck; } set { _isCheck = value; Raise("IsCheck"); } }
+        public bool IsEditFlag { get { return _isEditFlag; } set { _isEditFlag = value; Raise("IsEditFlag"); } }
+        public bool IsSelected { get { return _isSelected; } set { _isSelected = value; Raise("IsSelected"); } }
+        public bool IsVisibility { get { return _isVisibility; } set { _isVisibility = value; Raise("IsVisibility"); } }
+
+        private void Raise(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+            }
+        }
     }
 
     public class HRolePerm : ModelsBase

@@ -9,7 +9,7 @@ namespace Model.UserModels
     /// <summary>
     /// 分页查询结果：当前页的数据（服务返回的 Hashtable 行转为 T）与分页信息
     /// </summary>
-    public class DataPage<T>
+    public partial class DataPage<T>
     {
         private ObservableCollection<T> _list = new ObservableCollection<T>();
 

@@ -57,14 +57,14 @@ namespace Model.HotelModels
         public int? Zxf { get { return Get<int?>(); } set { Set(value); } }
     }
 
-    public class AClearingModel : Model.ModelsBase
+    public partial class AClearingModel : Model.ModelsBase
     {
         public bool _IsChecked { get { return Get<bool>(); } set { Set(value); } }
         public string _room_no { get { return Get<string>(); } set { Set(value); } }
         public Model.HotelService.THUnitAccount _UnitAccount { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
     }
 
-    public class UnitAccountModel : Model.ModelsBase
+    public partial class UnitAccountModel : Model.ModelsBase
     {
         public string _archives_no { get { return Get<string>(); } set { Set(value); } }
         public int _custom_type { get { return Get<int>(); } set { Set(value); } }

@@ -3,7 +3,7 @@
 
 namespace Model.UserModels
 {
-    public class AccountsOrder : Model.ModelsBase
+    public partial class AccountsOrder : Model.ModelsBase
     {
         public short? _account_to { get { return Get<short?>(); } set { Set(value); } }
         public string _address { get { return Get<string>(); } set { Set(value); } }
@@ -50,7 +50,7 @@ namespace Model.UserModels
         public short? _secrecy { get { return Get<short?>(); } set { Set(value); } }
         public string _spell { get { return Get<string>(); } set { Set(value); } }
         public string _standard { get { return Get<string>(); } set { Set(value); } }
-        public int? _standard_type { get { return Get<int?>(); } set { Set(value); } }
+        public short? _standard_type { get { return Get<short?>(); } set { Set(value); } }
         public string _third_order_no { get { return Get<string>(); } set { Set(value); } }
         public string _unit_acc_no { get { return Get<string>(); } set { Set(value); } }
         public string CardNo { get { return Get<string>(); } set { Set(value); } }
@@ -65,9 +65,9 @@ namespace Model.UserModels
         public float? Djq { get { return Get<float?>(); } set { Set(value); } }
         public string event_name { get { return Get<string>(); } set { Set(value); } }
         public float? ExistDeposit { get { return Get<float?>(); } set { Set(value); } }
-        public int? ExOtherFee { get { return Get<int?>(); } set { Set(value); } }
-        public int? ExRoomPrice { get { return Get<int?>(); } set { Set(value); } }
-        public int FaceMoney { get { return Get<int>(); } set { Set(value); } }
+        public float? ExOtherFee { get { return Get<float?>(); } set { Set(value); } }
+        public float? ExRoomPrice { get { return Get<float?>(); } set { Set(value); } }
+        public float? FaceMoney { get { return Get<float?>(); } set { Set(value); } }
         public float? Ff { get { return Get<float?>(); } set { Set(value); } }
         public float? GiftPrice { get { return Get<float?>(); } set { Set(value); } }
         public float? Grc { get { return Get<float?>(); } set { Set(value); } }
@@ -91,12 +91,12 @@ namespace Model.UserModels
         public string NoforTeam { get { return Get<string>(); } set { Set(value); } }
         public float? OrderAllRoomPrice { get { return Get<float?>(); } set { Set(value); } }
         public string Password { get { return Get<string>(); } set { Set(value); } }
-        public double? PayDeposit { get { return Get<double?>(); } set { Set(value); } }
+        public float? PayDeposit { get { return Get<float?>(); } set { Set(value); } }
         public float? Qtsk { get { return Get<float?>(); } set { Set(value); } }
         public string RelaCode { get { return Get<string>(); } set { Set(value); } }
         public float? RemainPoint { get { return Get<float?>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
-        public int? SelectedAccountsBlance { get { return Get<int?>(); } set { Set(value); } }
+        public float? SelectedAccountsBlance { get { return Get<float?>(); } set { Set(value); } }
         public float? Sp { get { return Get<float?>(); } set { Set(value); } }
         public string StandardName { get { return Get<string>(); } set { Set(value); } }
         public float Thirdxf { get { return Get<float>(); } set { Set(value); } }
@@ -128,7 +128,7 @@ namespace Model.UserModels
         public float? SumYe { get { return Get<float?>(); } set { Set(value); } }
     }
 
-    public class OrderRelaModel : Model.ModelsBase
+    public partial class OrderRelaModel : Model.ModelsBase
     {
         public string _group_mark { get { return Get<string>(); } set { Set(value); } }
         public string _hotelcode { get { return Get<string>(); } set { Set(value); } }
@@ -187,7 +187,7 @@ namespace Model.UserModels
         public string _salesman { get { return Get<string>(); } set { Set(value); } }
     }
 
-    public class MemberAndGuest : Model.ModelsBase
+    public partial class MemberAndGuest : Model.ModelsBase
     {
         public bool CardEnable { get { return Get<bool>(); } set { Set(value); } }
         public bool ChangPwdEnable { get { return Get<bool>(); } set { Set(value); } }
@@ -218,7 +218,7 @@ namespace Model.UserModels
         public Model.RoomService.TRRoom _ReserveRoom { get { return Get<Model.RoomService.TRRoom>(); } set { Set(value); } }
     }
 
-    public class TUTeamModel : Model.ModelsBase
+    public partial class TUTeamModel : Model.ModelsBase
     {
         public string _male_code { get { return Get<string>(); } set { Set(value); } }
         public string _market_type { get { return Get<string>(); } set { Set(value); } }
@@ -243,28 +243,28 @@ namespace Model.UserModels
         public Model.UserModels.AccountsOrder UOrder { get { return Get<Model.UserModels.AccountsOrder>(); } set { Set(value); } }
     }
 
-    public class CheckinFeatModel : Model.ModelsBase
+    public partial class CheckinFeatModel : Model.ModelsBase
     {
         public string _cashier { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime _checkin_time { get { return Get<System.DateTime>(); } set { Set(value); } }
-        public int _consume { get { return Get<int>(); } set { Set(value); } }
+        public float? _consume { get { return Get<float?>(); } set { Set(value); } }
         public System.DateTime _due_outtime { get { return Get<System.DateTime>(); } set { Set(value); } }
         public string _group_mark { get { return Get<string>(); } set { Set(value); } }
         public string _guest_name { get { return Get<string>(); } set { Set(value); } }
         public string _in_state { get { return Get<string>(); } set { Set(value); } }
         public string _invoic_state { get { return Get<string>(); } set { Set(value); } }
-        public int _jys { get { return Get<int>(); } set { Set(value); } }
+        public float? _jys { get { return Get<float?>(); } set { Set(value); } }
         public string _main_mark { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime _out_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public string _room_no { get { return Get<string>(); } set { Set(value); } }
         public string _room_type { get { return Get<string>(); } set { Set(value); } }
-        public int _roomfee { get { return Get<int>(); } set { Set(value); } }
+        public float? _roomfee { get { return Get<float?>(); } set { Set(value); } }
         public System.DateTime _team_in_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public string _team_name { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime _team_out_time { get { return Get<System.DateTime>(); } set { Set(value); } }
     }
 
-    public class UnitFateModel : Model.ModelsBase
+    public partial class UnitFateModel : Model.ModelsBase
     {
         public string ArchivesNo { get { return Get<string>(); } set { Set(value); } }
         public string ContractNo { get { return Get<string>(); } set { Set(value); } }
@@ -302,7 +302,7 @@ namespace Model.UserModels
         }
     }
 
-    public class GuestsGoodsManagementModel : Model.ModelsBase
+    public partial class GuestsGoodsManagementModel : Model.ModelsBase
     {
         public int _is_receive { get { return Get<int>(); } set { Set(value); } }
         public System.DateTime _receive_time { get { return Get<System.DateTime>(); } set { Set(value); } }

@@ -126,16 +126,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHShiftService, System.Collections.Generic.Dictionary<object, object>>("HotelService", c => c.QueryHShiftSummary(hAccount));
         }
 
-        public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryHUnitAccountPage(System.Collections.Generic.Dictionary<object, object> hasTable, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHUnitAccountService, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHUnitAccountPage(hasTable, pageUtil));
-        }
-
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THBusiness> QuerySumBusinessForYear(Model.HotelService.THBusiness hBusiness)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHBusinessService, Model.HotelService.THBusiness[]>("HotelService", c => c.QuerySumBusinessForYear(hBusiness)));
-        }
-
         public static System.Collections.Generic.Dictionary<object, object>[] QueryTHEventExchInfo(System.Collections.Generic.Dictionary<object, object> hashtable)
         {
             return ServiceChannel.Call<Model.HotelService.IHEventMainService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryTHEventExchInfo(hashtable));
@@ -341,16 +331,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccounts, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.SelectAllConsumption(hAccounts));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] SelectAllMonth()
-        {
-            return ServiceChannel.Call<Model.HotelService.IHBusinessService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.SelectAllMonth());
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] SelectAllYear()
-        {
-            return ServiceChannel.Call<Model.HotelService.IHBusinessService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.SelectAllYear());
-        }
-
         public static Model.HotelService.CashFlowDetails[] SelectCashFlowDetails(Model.HotelService.ReportInPutPar rip)
         {
             return ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.CashFlowDetails[]>("HotelService", c => c.SelectCashFlowDetails(rip));
@@ -364,11 +344,6 @@ namespace Model.ServiceConnect
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.CashFlowDetails> SelectFrontSettlementDetails(Model.HotelService.ReportInPutPar rip)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.CashFlowDetails[]>("HotelService", c => c.SelectFrontSettlementDetails(rip)));
-        }
-
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THShift> SelectHShiftByTime(Model.HotelService.THShift hShift)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHShiftService, Model.HotelService.THShift[]>("HotelService", c => c.SelectHShiftByTime(hShift)));
         }
 
         public static System.Collections.Generic.Dictionary<object, object>[] SelectInvoicedDetailAccounts(Model.HotelService.THAccounts hAccounts)

@@ -11,11 +11,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.MemberService.ITMActivitiesService, float>("MemberService", c => c.ComputePresnetMoney(rechargeMoney, cardId));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryEffectiveTMActivities(Model.MemberService.TMActivities mTMActivities)
-        {
-            return ServiceChannel.Call<Model.MemberService.ITMActivitiesService, System.Collections.Generic.Dictionary<object, object>[]>("MemberService", c => c.QueryEffectiveTMActivities(mTMActivities));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.MemberService.MemberConsumptionRanking> QueryMemberConsumptionRanking(Model.MemberService.ReportInPutPar rip)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.MemberService.IMemberConsumeService, Model.MemberService.MemberConsumptionRanking[]>("MemberService", c => c.QueryMemberConsumptionRanking(rip)));

@@ -150,7 +150,7 @@ namespace Model.MemberService
     {
         [DataMember] public string _cardNumber { get; set; }
         [DataMember] public System.Nullable<System.DateTime> _exchangeTime { get; set; }
-        [DataMember] public string _exchangeType { get; set; }
+        [DataMember] public System.Nullable<int> _exchangeType { get; set; }
         [DataMember] public string _giftVoucher { get; set; }
         [DataMember] public string _hotel_code { get; set; }
         [DataMember] public System.Nullable<long> _memberId { get; set; }
@@ -163,7 +163,7 @@ namespace Model.MemberService
     public partial class TMPointExchangeRule
     {
         [DataMember] public System.Nullable<long> _activities_id { get; set; }
-        [DataMember] public string _exchange_type { get; set; }
+        [DataMember] public System.Nullable<int> _exchange_type { get; set; }
         [DataMember] public string _giftvoucher { get; set; }
         [DataMember] public string _hotel_code { get; set; }
         [DataMember] public System.Nullable<long> _id { get; set; }

@@ -91,11 +91,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.UserService.IUUserService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryHUserLogin(hUser));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryUMediFeat(Model.UserService.TUMedi uMedi)
-        {
-            return ServiceChannel.Call<Model.UserService.IUnitMediService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryUMediFeat(uMedi));
-        }
-
         public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryUReserveAndRoom(Model.UserService.TUReserve uReserve, Model.HotelService.PageUtil pageUtil, string roomState)
         {
             return ServiceChannel.Call<Model.UserService.IUReserveService, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("UserService", c => c.QueryUReserveAndRoom(uReserve, pageUtil, roomState));

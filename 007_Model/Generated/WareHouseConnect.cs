@@ -41,34 +41,14 @@ namespace Model
             return ServiceChannel.Call<Model.SerialNoService.ISerialNoService, string>("SerialNoService", c => c.GetSerialNo(code));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryHDept(Model.HotelService.THDept hDept)
-        {
-            return ServiceChannel.Call<Model.HotelService.IDeptService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryHDept(hDept));
-        }
-
         public static System.Collections.Generic.Dictionary<object, object>[] QueryHUser(Model.HotelService.THUser hUser)
         {
             return ServiceChannel.Call<Model.HotelService.IUserService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryHUser(hUser));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryWGoodsIn(Model.WWarehouseService.TWGoodsIn wGoodsIn)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWGoodsInService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWGoodsIn(wGoodsIn));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryWGoodsOut(Model.WWarehouseService.TWGoodsOut wGoodsOut)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWGoodsOutService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWGoodsOut(wGoodsOut));
-        }
-
         public static System.Collections.Generic.Dictionary<object, object>[] QueryWGoodsStore(Model.WWarehouseService.TWGoodsStore wGoodsStore)
         {
             return ServiceChannel.Call<Model.WWarehouseService.IWGoodsStoreService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWGoodsStore(wGoodsStore));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryWLossOverflow(Model.WWarehouseService.TWLossOverflow wLossOverflow)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWLossOverflowService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWLossOverflow(wLossOverflow));
         }
 
         public static bool SaveWGoodsOut(Model.WWarehouseService.TWGoodsOut wGoodsOut, System.Collections.Generic.IEnumerable<Model.WWarehouseService.TWGoodsOutDetail> wGoodsOutDetail, Model.WWarehouseService.TWUnitAccount wUnitAccount)
@@ -96,11 +76,6 @@ namespace Model
             return ServiceChannel.Call<Model.WWarehouseService.IWStoreAllotService, string>("WWarehouseService", c => c.SaveWStoreAllot(wStoreAllot, wAllotDetail == null ? null : System.Linq.Enumerable.ToArray(wAllotDetail)));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THDept> SearchHDept(Model.HotelService.THDept hDept)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IDeptService, Model.HotelService.THDept[]>("HotelService", c => c.SearchHDept(hDept)));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THEmpl> SearchHEmpl(Model.HotelService.THEmpl hEmpl)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IEmplService, Model.HotelService.THEmpl[]>("HotelService", c => c.SearchHEmpl(hEmpl)));
@@ -109,21 +84,6 @@ namespace Model
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THHotel> SearchHHotel(Model.HotelService.THHotel hHotel)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHotelService, Model.HotelService.THHotel[]>("HotelService", c => c.SearchHHotel(hHotel)));
-        }
-
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THPermission> SearchHPermission(Model.HotelService.THPermission hPermission)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IPermissionService, Model.HotelService.THPermission[]>("HotelService", c => c.SearchHPermission(hPermission)));
-        }
-
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THRole> SearchHRole(Model.HotelService.THRole hRole)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IRoleService, Model.HotelService.THRole[]>("HotelService", c => c.SearchHRole(hRole)));
-        }
-
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THRolePerm> SearchHRolePerm(Model.HotelService.THRolePerm hRolePerm)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IRolePermService, Model.HotelService.THRolePerm[]>("HotelService", c => c.SearchHRolePerm(hRolePerm)));
         }
 
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUser> SearchHUser(Model.HotelService.THUser hUser)
@@ -136,24 +96,9 @@ namespace Model
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IUserRoleService, Model.HotelService.THUserRole[]>("HotelService", c => c.SearchHUserRole(hUserRole)));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] SearchWGoodsIn(Model.WWarehouseService.TWGoodsIn wGoodsIn)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWGoodsInService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.SearchWGoodsIn(wGoodsIn));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] SearchWGoodsOut(Model.WWarehouseService.TWGoodsOut wGoodsOut)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWGoodsOutService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.SearchWGoodsOut(wGoodsOut));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.WWarehouseService.TWGoodsUnit> SearchWGoodsUnit(Model.WWarehouseService.TWGoodsUnit wGoodsUnit)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.WWarehouseService.IWGoodsUnitService, Model.WWarehouseService.TWGoodsUnit[]>("WWarehouseService", c => c.SearchWGoodsUnit(wGoodsUnit)));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] SelectTWUnitAccountDetail(Model.WWarehouseService.TWUnitAccount wUnitAccount)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWUnitAccountService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.SelectTWUnitAccountDetail(wUnitAccount));
         }
 
         public static bool UpdateHUser(Model.HotelService.THUser hUser)

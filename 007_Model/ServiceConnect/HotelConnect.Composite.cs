@@ -74,9 +74,9 @@ namespace Model.ServiceConnect
         /// <summary>
         /// 大会员卡信息（余额、积分）
         /// </summary>
-        public static Member GetMemCard(string cardNo)
+        public static Model.HotelService.Member GetMemCard(string cardNo)
         {
-            return Hotel<IHotelService, Member>(c => c.GetMemCardByBigMember(cardNo));
+            return Hotel<IHotelService, Model.HotelService.Member>(c => c.GetMemCardByBigMember(cardNo));
         }
 
         public static MemberByBlance ChangeMemberMoney(string orderNo, string cardNo, double money)

@@ -13,12 +13,16 @@ namespace MELREVIO.Server.Models.Hotel
         public string Code { get { return _code; } set { _code = value; } }
         [DataMember] private float? _consume;
         public float? Consume { get { return _consume; } set { _consume = value; } }
+        [DataMember] private string _control_type;
+        public string ControlType { get { return _control_type; } set { _control_type = value; } }
         [DataMember] private string _first_value;
         public string FirstValue { get { return _first_value; } set { _first_value = value; } }
         [DataMember] private string _hotel_code;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] private long? _id;
         public long? Id { get { return _id; } set { _id = value; } }
+        [DataMember] private int? _isLink;
+        public int? IsLink { get { return _isLink; } set { _isLink = value; } }
         [DataMember] private float? _jys;
         public float? Jys { get { return _jys; } set { _jys = value; } }
         [DataMember] private string _name;

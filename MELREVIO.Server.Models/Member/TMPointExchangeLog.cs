@@ -14,8 +14,8 @@ namespace MELREVIO.Server.Models.Member
         public string CardNumber { get { return _cardNumber; } set { _cardNumber = value; } }
         [DataMember] private DateTime? _exchangeTime;
         public DateTime? ExchangeTime { get { return _exchangeTime; } set { _exchangeTime = value; } }
-        [DataMember] private string _exchangeType;
-        public string ExchangeType { get { return _exchangeType; } set { _exchangeType = value; } }
+        [DataMember] private int? _exchangeType;
+        public int? ExchangeType { get { return _exchangeType; } set { _exchangeType = value; } }
         [DataMember] private string _giftVoucher;
         public string GiftVoucher { get { return _giftVoucher; } set { _giftVoucher = value; } }
         [DataMember] private float? _money;

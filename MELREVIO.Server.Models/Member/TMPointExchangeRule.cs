@@ -7,8 +7,8 @@ namespace MELREVIO.Server.Models.Member
     {
         [DataMember] private long? _activities_id;
         public long? ActivitiesId { get { return _activities_id; } set { _activities_id = value; } }
-        [DataMember] private string _exchange_type;
-        public string ExchangeType { get { return _exchange_type; } set { _exchange_type = value; } }
+        [DataMember] private int? _exchange_type;
+        public int? ExchangeType { get { return _exchange_type; } set { _exchange_type = value; } }
         [DataMember] private string _giftvoucher;
         public string GiftVoucher { get { return _giftvoucher; } set { _giftvoucher = value; } }
         [DataMember] private string _hotel_code;

@@ -34,5 +34,11 @@ namespace MELREVIO.Server.Models.User
         public DateTime? StorageTime { get { return _storage_time; } set { _storage_time = value; } }
         [DataMember] private string _store_operator;
         public string StoreOperator { get { return _store_operator; } set { _store_operator = value; } }
+        [DataMember] private DateTime? _where_begintime;
+        /// <summary>查询条件：寄存时间起（含）</summary>
+        public DateTime? WhereBegintime { get { return _where_begintime; } set { _where_begintime = value; } }
+        [DataMember] private DateTime? _where_endtime;
+        /// <summary>查询条件：寄存时间止（含）</summary>
+        public DateTime? WhereEndtime { get { return _where_endtime; } set { _where_endtime = value; } }
     }
 }

@@ -21,8 +21,8 @@ namespace MELREVIO.Server.NewModel.Hotel
         public string EventType { get { return _event_type; } set { _event_type = value; } }
         [DataMember] private string _hotel_code;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-        [DataMember] private int? _id;
-        public int? Id { get { return _id; } set { _id = value; } }
+        [DataMember] private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
         [DataMember] private int? _is_enable;
         public int? IsEnable { get { return _is_enable; } set { _is_enable = value; } }
         [DataMember] private string _last_mod_person;

@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using Model.UserService;
 using Common.Utils;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace CheckIn.ViewModel
 {

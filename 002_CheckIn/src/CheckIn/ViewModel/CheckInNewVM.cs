@@ -1819,14 +1819,14 @@ namespace CheckIn.ViewModel
                     foreach (RoomClient roomClient in roomClients)
                     {
                         CTUCheckIn ckTemp = new CTUCheckIn();
-                        ((TUCheckIn)ckTemp)._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.UserService.TRRoom>.Convert(roomClient.Room);
+                        ((TUCheckIn)ckTemp)._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.RoomService.TRRoom>.Convert(roomClient.Room);
                         int breakfast = 0;
                         ((TUCheckIn)ckTemp)._tuOrderField._breakfast = breakfast.ToString();
                     }
                     foreach (RoomClient roomClient in rom)
                     {
                         CTUCheckIn checkin = new CTUCheckIn();
-                        ((TUCheckIn)checkin)._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.UserService.TRRoom>.Convert(roomClient.Room);
+                        ((TUCheckIn)checkin)._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.RoomService.TRRoom>.Convert(roomClient.Room);
                         checkin.RoomTypeName = roomClient.RoomType;
                         int isSameRoomNo =
                             this.CheckInList.Where(

@@ -7,6 +7,7 @@ using Common.ViewModelBase;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace GuestInformation.ViewModel
 {

@@ -14,6 +14,7 @@ using Model.UserModels;
 using Model.UserService;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace Reception.ViewModel
 {

@@ -61,7 +61,7 @@ namespace Reception.AccountsProcessView
             creater = creater.Distinct().ToList();
             foreach (String creater_item in creater)
             {
-                String strUser = ((THUser)UserConnect.QueryHUserLogin(new Model.UserService.THUser { _user_id = creater_item }).FirstOrDefault())._name;
+                String strUser = ((THUser)UserConnect.QueryHUserLogin(new Model.HotelService.THUser { _user_id = creater_item }).FirstOrDefault())._name;
                 realName.Add(strUser);
             }
 

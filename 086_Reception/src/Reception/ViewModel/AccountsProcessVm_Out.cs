@@ -261,7 +261,7 @@ namespace Reception.ViewModel
                 long deposit = AccountsOrders.Sp <= AccountsOrders.Guarantee && AccountsOrders.Sp != null ? (long)((AccountsOrders.Guarantee) * 100) : (long)(AccountsOrders.Sp * 100);
                 if (OrderList.Count>0)
                 {
-                    var hrderx=new Model.HotelService.TUOrder
+                    var hrderx=new Model.UserService.TUOrder
                         { _order_no = OrderList.First()._order_no,
                               _room_no = OrderList.First()._room_no,
                               _order_source = OrderList.First()._order_source,
@@ -305,7 +305,7 @@ namespace Reception.ViewModel
                         _payment_method = "ZFFS-AliCreditIn"
                     };
                     //收欧 
-                    var resultMsg = HotelConnect.CollectionHAccounts(accounts, new Model.HotelService.TUMember { _acc_no = AccountsOrders._member_acc_no });
+                    var resultMsg = HotelConnect.CollectionHAccounts(accounts, new Model.UserService.TUMember { _acc_no = AccountsOrders._member_acc_no });
                     if (resultMsg.Equals(Common.Constants.SUCCESS))
                     {
                         //刷新

@@ -889,7 +889,7 @@ namespace Reception.ViewModel
             if (orderItem.Count > 0)
             {
                 #region
-                Model.HotelService.TUOrder order = new Model.HotelService.TUOrder()
+                Model.UserService.TUOrder order = new Model.UserService.TUOrder()
                 {
                     _id = orderItem.First()._id,
                     _order_no = orderItem.First()._order_no,

@@ -61,11 +61,11 @@ namespace Reception.ViewModel
         /// <summary>
         /// 是否新添加会员
         /// </summary>
-        Model.HotelService.TUMember _addUMember;
+        Model.UserService.TUMember _addUMember;
 
-        public Model.HotelService.TUMember AddUMember
+        public Model.UserService.TUMember AddUMember
         {
-            get { return _addUMember ?? (_addUMember = new Model.HotelService.TUMember()); }
+            get { return _addUMember ?? (_addUMember = new Model.UserService.TUMember()); }
             set { _addUMember = value; this.RaisePropertyChanged("AddUMember"); }
         }
 
@@ -540,7 +540,7 @@ namespace Reception.ViewModel
             else if (flag.Equals("#"))
             {
                 THAccounts accounts = new THAccounts { _id = AddHAccounts._id, _money = AddHAccounts._money, _no = AccountsOrders._order_no ?? AccountsOrders.RelaCode, _room_no = AccountsOrders._room_no, _business_type = _business_type, _business_detail = _business_detail, _payment_method = _payment_method, _class_no = shifNo, _remark = AddHAccounts._remark, _room_code = AccountsOrders._room_code, _custom_acc_no = AccountsOrders._member_acc_no, _creater = Common.User.GetUser()._user_id, _archives_no = AccountsOrders._archives_no, _num = 1 };
-                string result = HotelConnect.CollectionHAccounts(accounts, new Model.HotelService.TUMember { _acc_no = AccountsOrders._member_acc_no });
+                string result = HotelConnect.CollectionHAccounts(accounts, new Model.UserService.TUMember { _acc_no = AccountsOrders._member_acc_no });
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result });
                 if (result.Equals(Constants.SUCCESS))
                 {
@@ -566,7 +566,7 @@ namespace Reception.ViewModel
             else
             {
                 THAccounts _accounts = new THAccounts { _no = AccountsOrders._order_no ?? AccountsOrders.RelaCode, _room_code = AccountsOrders._room_code, _room_no = AccountsOrders._room_no, _business_type = _business_type, _business_detail = _business_detail, _money = AddHAccounts._money, _custom_acc_no = AccountsOrders._member_acc_no, _num = 1, _class_no = shifNo, _archives_no = AccountsOrders._archives_no, _creater = Common.User.GetUser()._user_id, _remark = AddHAccounts._remark, _payment_method = _payment_method };
-                string result = HotelConnect.CollectionHAccounts(_accounts, new Model.HotelService.TUMember { _acc_no = AccountsOrders._member_acc_no });
+                string result = HotelConnect.CollectionHAccounts(_accounts, new Model.UserService.TUMember { _acc_no = AccountsOrders._member_acc_no });
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result });
                 if (result.Equals(Constants.SUCCESS))
                 {

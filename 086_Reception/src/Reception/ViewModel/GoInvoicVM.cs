@@ -10,6 +10,7 @@ using Model.HotelService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
+using TRRoom = Model.RoomService.TRRoom;
 
 namespace Reception.ViewModel
 {
@@ -59,7 +60,7 @@ namespace Reception.ViewModel
             torderrela._rela_code = AccountsOrders.RelaCode;
             torderrela._go_why = this._SelectRemark;
             torderrela._group_mark = AccountsOrders.GroupMark;
-            var torder = new Model.HotelService.TUOrder();
+            var torder = new Model.UserService.TUOrder();
             torder._order_no = AccountsOrders._order_no;
             torder._room_no = AccountsOrders._room_no;
             torder._room_code = AccountsOrders._room_code;

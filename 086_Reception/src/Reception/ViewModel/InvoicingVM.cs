@@ -303,7 +303,7 @@ namespace Reception.ViewModel
                     haarray[j] = ha;
                     j++;
                 }
-                Model.HotelService.TUOrderRela urela = new Model.HotelService.TUOrderRela();
+                Model.UserService.TUOrderRela urela = new Model.UserService.TUOrderRela();
                 urela._rela_code = SelectOrders._rela_code;
                 urela._order_no = SelectOrders._order_no;
                 string info = HotelConnect.SaveInvoicing(haarray, urela);
@@ -329,7 +329,7 @@ namespace Reception.ViewModel
                     }
                     else
                     {
-                        Model.HotelService.TUOrderRela urela = new Model.HotelService.TUOrderRela();
+                        Model.UserService.TUOrderRela urela = new Model.UserService.TUOrderRela();
                         urela._rela_code = SelectOrders._rela_code;
                         urela._order_no = SelectOrders._order_no;
                         string info = HotelConnect.SaveInvoicing(null, urela);
@@ -347,7 +347,7 @@ namespace Reception.ViewModel
                 }
                 else
                 {
-                    Model.HotelService.TUOrderRela urela = new Model.HotelService.TUOrderRela();
+                    Model.UserService.TUOrderRela urela = new Model.UserService.TUOrderRela();
                     urela._rela_code = SelectOrders._rela_code;
                     urela._order_no = SelectOrders._order_no;
                     string info = HotelConnect.SaveInvoicing(null, urela);

@@ -31,6 +31,7 @@ namespace Reception.ViewModel
 
     using CheckInPrintModel = PrintDocument.PrintModel.CheckInPrintModel;
     using TUOrder = Model.UserService.TUOrder;
+using OrderAccountsModel = Model.UserModels.AccountsOrder;
 
     /// <summary>
     /// The order inquiry vm.
@@ -775,7 +776,7 @@ namespace Reception.ViewModel
 
             TUOrder orderOP = obj.UOrder;
 
-            Model.HotelService.TUOrder _op = new Model.HotelService.TUOrder
+            Model.UserService.TUOrder _op = new Model.UserService.TUOrder
                               {
                                   _id = orderOP._id,
                                   _order_no = orderOP._order_no,

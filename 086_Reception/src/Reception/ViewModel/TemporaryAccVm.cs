@@ -9,6 +9,7 @@ using Model.UserModels;
 using Model.UserService;
 using System;
 using System.Collections.ObjectModel;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace Reception.ViewModel
 {

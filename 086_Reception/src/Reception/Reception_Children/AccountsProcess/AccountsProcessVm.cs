@@ -174,7 +174,7 @@ namespace Reception.ViewModel
             PrintDocument.CommonPrint.Print("TEAMMXZD", relatedNoList, false, tmp);
         }
 
-        private void QunarCheckOut(Model.HotelService.TUOrderRela uOrderRela, Model.HotelService.TUOrder order)
+        private void QunarCheckOut(Model.UserService.TUOrderRela uOrderRela, Model.UserService.TUOrder order)
         {
             if(order._order_source != "4")
             {
@@ -185,7 +185,7 @@ namespace Reception.ViewModel
 
         private void CheckOutTeam()
         {
-            var checkout = new Model.HotelService.TUOrderRela();
+            var checkout = new Model.UserService.TUOrderRela();
             checkout._rela_code = AccountsOrders.RelaCode;
             checkout._group_mark = AccountsOrders.GroupMark;
             string m = Model.ServiceConnect.HotelConnect.SaveOut(checkout, null, null, null);
@@ -428,10 +428,10 @@ namespace Reception.ViewModel
 
                 if (OrderList.Count > 0)
                 {
-                    List<Model.HotelService.TUOrder> list = new List<Model.HotelService.TUOrder>();
+                    List<Model.UserService.TUOrder> list = new List<Model.UserService.TUOrder>();
                     foreach (Model.UserService.TUOrder o in OrderList)
                     {
-                        Model.HotelService.TUOrder orderinfo = new Model.HotelService.TUOrder()
+                        Model.UserService.TUOrder orderinfo = new Model.UserService.TUOrder()
                         {
                             _order_no = o._order_no,
                             _room_no = o._room_no,
@@ -497,7 +497,7 @@ namespace Reception.ViewModel
                         _payment_method = "ZFFS-CripIn",
                     };
                     
-                    var result = HotelConnect.CollectionHAccounts(accinfo, new Model.HotelService.TUMember()
+                    var result = HotelConnect.CollectionHAccounts(accinfo, new Model.UserService.TUMember()
                     {
                         _acc_no = AccountsOrders._member_acc_no,
                     });

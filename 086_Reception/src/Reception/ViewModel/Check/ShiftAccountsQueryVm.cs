@@ -18,6 +18,7 @@ using Common;
 using System.Windows.Input;
 using System.Windows;
 using PageUtil = Model.HotelService.PageUtil;
+using TUMember = Model.UserService.TUMember;
 
 namespace Reception.ViewModel
 {

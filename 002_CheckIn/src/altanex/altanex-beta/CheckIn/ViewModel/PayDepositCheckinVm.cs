@@ -450,7 +450,7 @@ namespace CheckIn.ViewModel
                     try
                     {
                         resultStr = HotelConnect.AliF2FCollection(accounts,
-                            new Model.HotelService.TUMember { _acc_no = AccountsOrders._member_acc_no }, AliAuthText, retDouble);
+                            new Model.UserService.TUMember { _acc_no = AccountsOrders._member_acc_no }, AliAuthText, retDouble);
 
                         if (resultStr.StartsWith("收款成功") && resultStr.EndsWith("元"))
                         {
@@ -480,7 +480,7 @@ namespace CheckIn.ViewModel
                     try
                     {
                         resultStr = HotelConnect.WeChatMicroPayCollection(accounts,
-                        new Model.HotelService.TUMember { _acc_no = AccountsOrders._member_acc_no }, WXinAuthText, retDouble);
+                        new Model.UserService.TUMember { _acc_no = AccountsOrders._member_acc_no }, WXinAuthText, retDouble);
 
                         if (resultStr.StartsWith("收款成功") && resultStr.EndsWith("元"))
                         {

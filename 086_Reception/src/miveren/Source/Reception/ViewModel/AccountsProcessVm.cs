@@ -31,7 +31,7 @@ namespace Reception.ViewModel
         ///  <param name="isHasOKRoom">是否强制退房</param>
         void CheckOut(AccountsOrder _accOrder = null, bool isHasOKRoom = false)
         {
-            var uOrderRela = new Model.HotelService.TUOrderRela();
+            var uOrderRela = new Model.UserService.TUOrderRela();
             var accOrder = new AccountsOrder();
             if (_accOrder == null)
             {
@@ -49,7 +49,7 @@ namespace Reception.ViewModel
             };
 
             var roomInfo = RoomConnect.SearchRRoom(search_hroom).FirstOrDefault();
-            var hroom = new Model.HotelService.TRRoom();
+            var hroom = new Model.RoomService.TRRoom();
             hroom._room_state_code = roomInfo._room_state_code;
 
             if (_accOrder==null)
@@ -78,7 +78,7 @@ namespace Reception.ViewModel
             }
             uOrderRela._rela_code = accOrder.RelaCode;
             uOrderRela._group_mark = accOrder.GroupMark;
-            var uorder = new Model.HotelService.TUOrder();
+            var uorder = new Model.UserService.TUOrder();
             uorder._order_no = accOrder._order_no;
             uorder._room_no = accOrder._room_no;
             uorder._room_code = accOrder._room_code;
@@ -97,7 +97,7 @@ namespace Reception.ViewModel
             uorder._order_type = accOrder._order_type;
             uorder._cancel_auto = accOrder._cancel_auto;
 
-            var hhisordorW = new Model.HotelService.TUHistoryOrder();
+            var hhisordorW = new Model.UserService.TUHistoryOrder();
             var accouts = HotelConnect.SelectHAccountsYuee(new THAccounts() { _no = accOrder._order_no, _room_no = uorder._room_no });
 
             hhisordorW._roomcharge = accouts.Count == 0 ? 0f : accouts.FirstOrDefault().Ff;

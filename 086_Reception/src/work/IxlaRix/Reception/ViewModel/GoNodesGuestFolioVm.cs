@@ -17,6 +17,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace Reception.ViewModel
 {

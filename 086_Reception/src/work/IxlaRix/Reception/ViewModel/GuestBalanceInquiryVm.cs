@@ -17,6 +17,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Common.Utils;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace Reception.ViewModel
 {

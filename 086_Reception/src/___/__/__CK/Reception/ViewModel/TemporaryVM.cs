@@ -201,7 +201,7 @@ namespace Reception.ViewModel
                     i++;
                 }
                 // 提交账目
-                string retMessage = HotelConnect.SaveTemporary(tAccountsArray, flag, new Model.HotelService.TUOrderRela());
+                string retMessage = HotelConnect.SaveTemporary(tAccountsArray, flag, new Model.UserService.TUOrderRela());
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = retMessage.Split('-')[0] });
                 if (retMessage.StartsWith(Constants.SUCCESS))
                 {

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Model.DataSource.WWarehouse;
+using Model.HotelService;
+using Model.ServiceConnect;
+using Model.WWarehouseService;
+
+namespace Model
+{
+    /// <summary>
+    /// 仓库服务（WWarehouseService）：仓库管理模块（005）的入库、出库、报损报溢单及明细；
+    /// 酒店服务（HotelService）：后台维护模块（001）的部门、角色、权限
+    /// </summary>
+    public static partial class WareHouseConnect
+    {
+        private static TResult Depot<TChannel, TResult>(Func<TChannel, TResult> call)
+        {
+            return ServiceChannel.Call<TChannel, TResult>("WWarehouseService", call);
+        }
+
+        private static string Text(Dictionary<object, object> row, string column)
+        {
+            object value;
+            return row != null && row.TryGetValue(column, out value) && value != null && !(value is DBNull) ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : null;
+        }
+
+        private static T? Number<T>(Dictionary<object, object> row, string column) where T : struct
+        {
+            var text = Text(row, column);
+            return string.IsNullOrWhiteSpace(text) ? (T?)null : (T)Convert.ChangeType(text, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// 入库单列表（入库单、供应商名称、仓库名称）
+        /// </summary>
+        public static ObservableCollection<PutInSerialNo> QueryWGoodsIn(TWGoodsIn goodsIn)
+        {
+            var rows = Depot<IWGoodsInService, Dictionary<object, object>[]>(c => c.QueryWGoodsIn(goodsIn)) ?? new Dictionary<object, object>[0];
+            return new ObservableCollection<PutInSerialNo>(rows.Select(r =>
+            {
+                var item = Rows.To<PutInSerialNo>(r);
+                item.InDateTime = Number<DateTime>(r, "in_time");
+                item.SupplierName = Text(r, "supplier_title");
+                item.WarehouseName = Text(r, "warehouse_title");
+                return item;
+            }));
+        }
+
+        /// <summary>
+        /// 入库单的商品明细（goods_title、goods_num、in_price）
+        /// </summary>
+        public static ObservableCollection<PutInSerialNo> SearchWGoodsIn(TWGoodsIn goodsIn)
+        {
+            return Rows.ToCollection<PutInSerialNo>(Depot<IWGoodsInService, Dictionary<object, object>[]>(c => c.SearchWGoodsIn(goodsIn)));
+        }
+
+        /// <summary>
+        /// 出库单列表（单号、出库时间、金额、仓库名称…）
+        /// </summary>
+        public static ObservableCollection<CheckOutClient> SearchWGoodsOut(TWGoodsOut goodsOut)
+        {
+            var rows = Depot<IWGoodsOutService, Dictionary<object, object>[]>(c => c.SearchWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0];
+            return new ObservableCollection<CheckOutClient>(rows.Select(r =>
+            {
+                var item = Rows.To<CheckOutClient>(r);
+                item.OutCode = Text(r, "out_code");
+                item.OutDateTime = Text(r, "out_time");
+                item.OutMoney = Number<double>(r, "out_price") ?? 0;
+                item.Operator = Text(r, "operator");
+                item.Remark = Text(r, "remark");
+                item.StoreName = Text(r, "warehouse_title");
+                return item;
+            }));
+        }
+
+        /// <summary>
+        /// 出库单的商品明细：数量、单价、商品名称，开单人取自出库单
+        /// </summary>
+        public static ObservableCollection<CheckStoreDetailClient> QueryWGoodsOut(TWGoodsOut goodsOut)
+        {
+            var header = (Depot<IWGoodsOutService, Dictionary<object, object>[]>(c => c.QueryWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0]).FirstOrDefault();
+            var details = Depot<IWGoodsOutDetailService, TWGoodsOutDetail[]>(c => c.SearchWGoodsOutDetail(new TWGoodsOutDetail { _out_code = goodsOut._out_code })) ?? new TWGoodsOutDetail[0];
+            var names = SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First()._goods_title);
+            return new ObservableCollection<CheckStoreDetailClient>(details.Select(d =>
+            {
+                string name;
+                return new CheckStoreDetailClient
+                {
+                    _id = d._id,
+                    _out_code = d._out_code,
+                    _goods_code = d._goods_code,
+                    _num = d._out_num,
+                    _in_price = d._out_price,
+                    _isChanged = d._isChanged,
+                    TotalMoney = (float?)(d._out_num * d._out_price),
+                    GoodsName = d._goods_code != null && names.TryGetValue(d._goods_code, out name) ? name : null,
+                    Creater = Text(header, "creater")
+                };
+            }));
+        }
+
+        /// <summary>
+        /// 报损报溢单列表（单号 voucher_code）
+        /// </summary>
+        public static ObservableCollection<LossOverSerialNo> QueryWLossOverflow(TWLossOverflow lossOverflow)
+        {
+            var rows = Depot<IWLossOverflowService, Dictionary<object, object>[]>(c => c.QueryWLossOverflow(lossOverflow)) ?? new Dictionary<object, object>[0];
+            return new ObservableCollection<LossOverSerialNo>(rows.Select(r => new LossOverSerialNo { LossOverCode = Text(r, "voucher_code") }));
+        }
+
+        /// <summary>
+        /// 供应商往来账明细
+        /// </summary>
+        public static ObservableCollection<TWUnitAccount> SelectTWUnitAccountDetail(TWUnitAccount unitAccount)
+        {
+            return Rows.ToCollection<TWUnitAccount>(Depot<IWUnitAccountService, Dictionary<object, object>[]>(c => c.SelectTWUnitAccountDetail(unitAccount)));
+        }
+
+        public static THDept[] QueryHDept(THDept dept)
+        {
+            var rows = Hotel<IDeptService, Dictionary<object, object>[]>(c => c.QueryHDept(dept)) ?? new Dictionary<object, object>[0];
+            return rows.Select(Rows.To<THDept>).ToArray();
+        }
+
+        public static ObservableCollection<HDepts> SearchHDept(THDept dept)
+        {
+            return Rows.CopyAll<HDepts>(Hotel<IDeptService, THDept[]>(c => c.SearchHDept(dept)));
+        }
+
+        public static ObservableCollection<HRole> SearchHRole(THRole role)
+        {
+            return Rows.CopyAll<HRole>(Hotel<IRoleService, THRole[]>(c => c.SearchHRole(role)));
+        }
+
+        public static ObservableCollection<HRolePerm> SearchHRolePerm(THRolePerm rolePerm)
+        {
+            return Rows.CopyAll<HRolePerm>(Hotel<IRolePermService, THRolePerm[]>(c => c.SearchHRolePerm(rolePerm)));
+        }
+
+        public static ObservableCollection<HPermission> SearchHPermission(THPermission permission)
+        {
+            return Rows.CopyAll<HPermission>(Hotel<IPermissionService, THPermission[]>(c => c.SearchHPermission(permission)));
+        }
+
+        /// <summary>
+        /// 保存入库单、明细及供应商往来账
+        /// </summary>
+        public static bool SaveWGoodsIn(TWGoodsIn goodsIn, IEnumerable<TWGoodsInDetail> details, TWUnitAccount unitAccount)
+        {
+            var rows = details == null ? null : details.ToArray();
+            return Depot<IWGoodsInService, bool>(c => c.SaveWGoodsIn(goodsIn, rows, unitAccount));
+        }
+
+        /// <summary>
+        /// 报损报溢单的明细（按单号 _voucher_code）
+        /// </summary>
+        public static ObservableCollection<LossOverDetailClient> QueryWGoodsOut(TWLossOverflow lossOverflow)
+        {
+            var detail = new TWLossOverflowDetail { _voucher_code = lossOverflow._voucher_code };
+            var rows = Depot<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail));
+            return Rows.CopyAll<LossOverDetailClient>(rows);
+        }
+    }
+}
