@@ -109,7 +109,7 @@ namespace Model
 
     public class WareHouseInti : ModelsBase
     {
-        public double? GoodInt { get { return Get<double?>(); } set { Set(value); } }
+        public float? GoodInt { get { return Get<float?>(); } set { Set(value); } }
         public string GoodName { get { return Get<string>(); } set { Set(value); } }
         public float? UnitPrice { get { return Get<float?>(); } set { Set(value); } }
         public string WareCode { get { return Get<string>(); } set { Set(value); } }
@@ -148,6 +148,27 @@ namespace Model
         public System.Collections.ObjectModel.ObservableCollection<Model.HPermission> ThPermissions { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HPermission>>(); } set { Set(value); } }
         public string _parent_code { get { return Get<string>(); } set { Set(value); } }
         public string _perm_code { get { return Get<string>(); } set { Set(value); } }
+    }
+
+    /// <summary>
+    /// 商品销售行（TWSaleMap.SelectTWSaleAccount 的列；报表 087 的商品销售明细/汇总、仓库 005 的利润统计）
+    /// </summary>
+    public partial class WSale
+    {
+        public long? _id { get { return Get<long?>(); } set { Set(value); } }
+        public System.DateTime? _sale_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
+        public string _goods_code { get { return Get<string>(); } set { Set(value); } }
+        public string _goods_title { get { return Get<string>(); } set { Set(value); } }
+        public string _cate_title { get { return Get<string>(); } set { Set(value); } }
+        public string _unit_title { get { return Get<string>(); } set { Set(value); } }
+        public double? _num { get { return Get<double?>(); } set { Set(value); } }
+        public double? _price { get { return Get<double?>(); } set { Set(value); } }
+        public float? _cost { get { return Get<float?>(); } set { Set(value); } }
+        public double? _money { get { return Get<double?>(); } set { Set(value); } }
+        public string _seller { get { return Get<string>(); } set { Set(value); } }
+        public string _warehouse_code { get { return Get<string>(); } set { Set(value); } }
+        public string _warehouse_title { get { return Get<string>(); } set { Set(value); } }
+        public string _remark { get { return Get<string>(); } set { Set(value); } }
     }
 
     /// <summary>
@@ -220,7 +241,7 @@ namespace Model.UserModels
         /// 性别选项（Id 与 TUGuest._sex 相同：1 男、2 女）
         /// </summary>
         public System.Collections.Generic.List<Model.HotelService.UnitResultPara> SexList { get { return Sexes; } }
-        public Model.MemberService.TMemberCardConsume[] CardConsumeDetailObc { get { return Get<Model.MemberService.TMemberCardConsume[]>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMemberCardConsume> CardConsumeDetailObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMemberCardConsume>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THEventPointExchRoomLog> PointExchRoomDetailObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THEventPointExchRoomLog>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMChangeCardLog> TmChangeCardLogObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMChangeCardLog>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMPointExchangeLog> TmPointExchangeLogObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.MemberService.TMPointExchangeLog>>(); } set { Set(value); } }
@@ -265,6 +286,95 @@ namespace Model.UserModels
     /// </summary>
     public class MediFeatModel : Model.ModelsBase
     {
+        public string ArchMode { get { return Get<string>(); } set { Set(value); } }
+        public string ContractNo { get { return Get<string>(); } set { Set(value); } }
+        public float FanYong { get { return Get<float>(); } set { Set(value); } }
+        public string MediCode { get { return Get<string>(); } set { Set(value); } }
+        public string MediName { get { return Get<string>(); } set { Set(value); } }
+        public float Night { get { return Get<float>(); } set { Set(value); } }
+        public float Other { get { return Get<float>(); } set { Set(value); } }
+        public float RoomCharge { get { return Get<float>(); } set { Set(value); } }
+        public string SalesMan { get { return Get<string>(); } set { Set(value); } }
         public string UserId { get { return Get<string>(); } set { Set(value); } }
+    }
+}
+
+namespace Model.HotelService
+{
+    /// <summary>
+    /// 挂账客户类型（THUnitAccount._custom_type）：0 单位、1 中介、2 会员（充值流水）
+    /// </summary>
+    public enum CustomType : short
+    {
+        单位 = 0,
+        中介 = 1,
+        VIP = 2
+    }
+
+    /// <summary>
+    /// 部门树编辑状态（仅客户端，不传给服务）
+    /// </summary>
+    public partial class THDept
+    {
+        public bool _isChanged { get; set; }
+        public bool _isDeleted { get; set; }
+    }
+
+    /// <summary>
+    /// 按客源入住分析的行号（报表按 Id 排序）
+    /// </summary>
+    public partial class THCheckinAnalysisByGuest
+    {
+        [System.Runtime.Serialization.DataMember] public long? _id { get; set; }
+        public long? Id { get { return _id; } set { _id = value; } }
+    }
+
+    /// <summary>
+    /// 会员挂账明细显示的酒店名称（仅客户端）
+    /// </summary>
+    public partial class THUnitAccount
+    {
+        public string _hotel_name { get; set; }
+    }
+}
+
+namespace Model.MemberService
+{
+    /// <summary>
+    /// 积分记录类型（TMPointLog._pointType）：会员建档时的初始积分；服务入账积分记 3
+    /// </summary>
+    public enum PointType
+    {
+        SysInit = 0
+    }
+}
+
+namespace Model.UserService
+{
+    /// <summary>
+    /// 会员编辑窗口订阅的属性变更事件
+    /// </summary>
+    public partial class TUGuest : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    }
+
+    public partial class TUMember : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    }
+}
+
+namespace Model.WWarehouseService
+{
+    /// <summary>
+    /// 商品界面对象转为契约（同名字段逐个复制），供 (TWGoods)selectedGoods
+    /// </summary>
+    public partial class TWGoods
+    {
+        public static explicit operator TWGoods(Model.WGoods goods)
+        {
+            return goods == null ? null : Model.ServiceConnect.Rows.Copy<TWGoods>(goods);
+        }
     }
 }

@@ -174,7 +174,7 @@ namespace Model
         public System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory> TwGoodsCategories { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory>>(); } set { Set(value); } }
     }
 
-    public class WSale : ModelsBase
+    public partial class WSale : ModelsBase
     {
     }
 
@@ -207,7 +207,7 @@ namespace Model
     {
         public string _creater { get { return Get<string>(); } set { Set(value); } }
         public long? _id { get { return Get<long?>(); } set { Set(value); } }
-        public int? _is_link_role { get { return Get<int?>(); } set { Set(value); } }
+        public short? _is_link_role { get { return Get<short?>(); } set { Set(value); } }
         public string _perm_code { get { return Get<string>(); } set { Set(value); } }
         public string _role_code { get { return Get<string>(); } set { Set(value); } }
         public bool? IsSelected { get { return Get<bool?>(); } set { Set(value); } }

@@ -19,6 +19,13 @@ namespace Model
         /// 编辑操作员时校验/保存是否通过
         /// </summary>
         public bool IsSuccess { get; set; }
+
+        /// <summary>
+        /// 操作员列表：所属酒店名、角色名（逗号连接）、当前操作员可否编辑
+        /// </summary>
+        public string HotelName { get; set; }
+        public string RoleName { get; set; }
+        public bool Iscan { get; set; }
     }
 }
 
@@ -78,6 +85,8 @@ namespace Model.UserModels
         public string Mobile { get { return Get<string>(); } set { Set(value); } }
         public string Level { get { return Get<string>(); } set { Set(value); } }
         public string Remark { get { return Get<string>(); } set { Set(value); } }
+        public string MemberType { get { return Get<string>(); } set { Set(value); } }
+        public string ArchivesNo { get { return Get<string>(); } set { Set(value); } }
     }
 
     /// <summary>

@@ -196,3 +196,12 @@ namespace Model.LinkModels
         public System.Windows.Media.Imaging.BitmapImage img { get; set; }
     }
 }
+
+namespace Model.UserService
+{
+    public partial class TUReserveRoom
+    {
+        /// <summary>活动名称：客户端由预订行（event_name 列）填入，不随契约传送</summary>
+        public string _event_name { get; set; }
+    }
+}

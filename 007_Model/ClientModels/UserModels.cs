@@ -202,7 +202,7 @@ namespace Model.UserModels
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount> ThUnitAccountObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>>(); } set { Set(value); } }
         public Model.HotelService.THUser ThUser { get { return Get<Model.HotelService.THUser>(); } set { Set(value); } }
         public Model.UserService.TUGuest TuGuest { get { return Get<Model.UserService.TUGuest>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> TuHistoryOrderObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder> TuHistoryOrderObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder>>(); } set { Set(value); } }
         public Model.UserService.TUMember TuMember { get { return Get<Model.UserService.TUMember>(); } set { Set(value); } }
         public Model.UserService.TUMemberType TuMemberType { get { return Get<Model.UserService.TUMemberType>(); } set { Set(value); } }
     }

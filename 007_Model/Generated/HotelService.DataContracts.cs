@@ -321,7 +321,7 @@ namespace Model.HotelService
         [DataMember] public System.Nullable<long> _id { get; set; }
         [DataMember] public System.Nullable<short> _is_cash_account { get; set; }
         [DataMember] public string _remark { get; set; }
-        [DataMember] public string _state { get; set; }
+        [DataMember] public System.Nullable<short> _state { get; set; }
     }
 
     [DataContract(Name = "THBillNoMaintenance", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]

@@ -21,11 +21,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.MemberService.IMemberConsumeService, Model.MemberService.MemberConsumptionRankingDetails[]>("MemberService", c => c.QueryMemberConsumptionRankingDetails(rip)));
         }
 
-        public static Model.MemberService.PageOfTMemberCardConsume8KSj5eXO QueryTuMembeCardConsume(Model.UserService.TUMember tuMember, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.MemberService.IMemberConsumeService, Model.MemberService.PageOfTMemberCardConsume8KSj5eXO>("MemberService", c => c.QueryTuMembeCardConsume(tuMember, pageUtil));
-        }
-
         public static string SaveMPointExchLogAndMinusPoint(Model.MemberService.TMPointExchangeLog mPointExchangeLog, Model.UserService.TUMember tuMember)
         {
             return ServiceChannel.Call<Model.MemberService.IMPointExchangeLogService, string>("MemberService", c => c.SaveMPointExchLogAndMinusPoint(mPointExchangeLog, tuMember));

@@ -116,11 +116,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.UserService.IUBreakfastVoucherService, bool>("UserService", c => c.SaveBreakfastVoucher(BreakfastVoucherModel));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<long> SaveRecharge(Model.UserService.TUMember member, float rechargeMoney, float giftMoney, bool isMoneyOrCard)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUMemberService, long[]>("UserService", c => c.SaveRecharge(member, rechargeMoney, giftMoney, isMoneyOrCard)));
-        }
-
         public static bool SaveUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog)
         {
             return ServiceChannel.Call<Model.UserService.IUCheckInLogService, bool>("UserService", c => c.SaveUCheckInLog(uCheckInLog));

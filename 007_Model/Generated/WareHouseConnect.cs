@@ -41,11 +41,6 @@ namespace Model
             return ServiceChannel.Call<Model.SerialNoService.ISerialNoService, string>("SerialNoService", c => c.GetSerialNo(code));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryHUser(Model.HotelService.THUser hUser)
-        {
-            return ServiceChannel.Call<Model.HotelService.IUserService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryHUser(hUser));
-        }
-
         public static System.Collections.Generic.Dictionary<object, object>[] QueryWGoodsStore(Model.WWarehouseService.TWGoodsStore wGoodsStore)
         {
             return ServiceChannel.Call<Model.WWarehouseService.IWGoodsStoreService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWGoodsStore(wGoodsStore));

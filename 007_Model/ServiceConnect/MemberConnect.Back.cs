@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Model.Member;
 using Model.MemberService;
+using Model.UserModels;
 
 namespace Model.ServiceConnect
 {
@@ -57,6 +58,14 @@ namespace Model.ServiceConnect
         public static ObservableCollection<MemberPointExchangeModel> QueryEffectiveTMActivities(TMActivities activities)
         {
             return Rows.ToCollection<MemberPointExchangeModel>(Member<ITMActivitiesService, Dictionary<object, object>[]>(c => c.QueryEffectiveTMActivities(activities)));
+        }
+
+        /// <summary>
+        /// 会员卡消费明细分页（pageUtil 为 null 时取全部）
+        /// </summary>
+        public static DataPage<TMemberCardConsume> QueryTuMembeCardConsume(Model.UserService.TUMember member, Model.HotelService.PageUtil pageUtil)
+        {
+            return DataPage<TMemberCardConsume>.From(Member<IMemberConsumeService, PageOfTMemberCardConsume8KSj5eXO>(c => c.QueryTuMembeCardConsume(member, pageUtil)));
         }
     }
 }

@@ -6,13 +6,44 @@ using Model.UserService;
 namespace Model.ServiceConnect
 {
     /// <summary>
-    /// 客户服务（UserService）：报表（087）的中介销售业绩
+    /// 客户服务（UserService）：报表（087）的中介销售业绩，会员管理（081）的充值
     /// </summary>
     public static partial class UserConnect
     {
+        /// <summary>
+        /// 中介业绩：每个中介的间夜、房费、其他消费、返佣（列 night、roomcharge、other、fanyong、salesman…）
+        /// </summary>
         public static ObservableCollection<MediFeatModel> QueryUMediFeat(TUMedi medi)
         {
-            return Rows.ToCollection<MediFeatModel>(ServiceChannel.Call<IUnitMediService, Dictionary<object, object>[]>("UserService", c => c.QueryUMediFeat(medi)));
+            var rows = ServiceChannel.Call<IUnitMediService, Dictionary<object, object>[]>("UserService", c => c.QueryUMediFeat(medi)) ?? new Dictionary<object, object>[0];
+            return new ObservableCollection<MediFeatModel>(System.Linq.Enumerable.Select(rows, r =>
+            {
+                var item = Rows.To<MediFeatModel>(r);
+                item.SalesMan = Column(r, "salesman");
+                item.RoomCharge = Amount(r, "roomcharge");
+                item.FanYong = Amount(r, "fanyong");
+                return item;
+            }));
+        }
+
+        private static string Column(Dictionary<object, object> row, string column)
+        {
+            object value;
+            return row.TryGetValue(column, out value) && value != null && !(value is System.DBNull) ? System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : null;
+        }
+
+        private static float Amount(Dictionary<object, object> row, string column)
+        {
+            float amount;
+            return float.TryParse(Column(row, column), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out amount) ? amount : 0;
+        }
+
+        /// <summary>
+        /// 会员充值，返回服务给出的两项结果（充值、赠送的流水编号，失败为 -1）
+        /// </summary>
+        public static List<long> SaveRecharge(TUMember member, float rechargeMoney, float giftMoney, bool isMoneyOrCard)
+        {
+            return new List<long>(ServiceChannel.Call<IUMemberService, long[]>("UserService", c => c.SaveRecharge(member, rechargeMoney, giftMoney, isMoneyOrCard)) ?? new long[0]);
         }
     }
 }

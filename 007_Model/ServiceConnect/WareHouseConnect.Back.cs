@@ -162,5 +162,13 @@ namespace Model
             var rows = Depot<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail));
             return Rows.CopyAll<LossOverDetailClient>(rows);
         }
+
+        /// <summary>
+        /// 操作员列表（行转为 HUser：后台维护 001、入住 002 的操作员下拉）
+        /// </summary>
+        public static ObservableCollection<HUser> QueryHUser(THUser user)
+        {
+            return Rows.ToCollection<HUser>(Hotel<IUserService, Dictionary<object, object>[]>(c => c.QueryHUser(user)));
+        }
     }
 }

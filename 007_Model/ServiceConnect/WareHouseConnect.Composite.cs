@@ -9,7 +9,7 @@ namespace Model
 {
     /// <summary>
     /// 仓库服务（WWarehouseService）及权限、银行账户（HotelService）的组合调用。
-    /// flag "1"：只取启用的（仓库、供应商、商品 _stop = 0，银行账户 _state = "1"），"0"：全部
+    /// flag "1"：只取启用的（仓库、供应商、商品 _stop = 0，银行账户 _state = 1），"0"：全部
     /// </summary>
     public static partial class WareHouseConnect
     {
@@ -47,7 +47,7 @@ namespace Model
         {
             if (flag == InUse && bankAccount._state == null)
             {
-                bankAccount._state = InUse;
+                bankAccount._state = 1;
             }
             return ServiceChannel.ToCollection(Hotel<IBankAccountService, THBankAccount[]>(c => c.SearchHBankAccount(bankAccount)));
         }
@@ -86,9 +86,9 @@ namespace Model
         /// <summary>
         /// 商品类别（契约类型，供按名称查找、导入时使用）
         /// </summary>
-        public static ObservableCollection<TWGoodsCategory> SearchWGoodsCategory1(TWGoodsCategory category)
+        public static TWGoodsCategory[] SearchWGoodsCategory1(TWGoodsCategory category)
         {
-            return ServiceChannel.ToCollection(Ware<IWGoodsCategoryService, TWGoodsCategory[]>(c => c.SearchWGoodsCategory(category)));
+            return Ware<IWGoodsCategoryService, TWGoodsCategory[]>(c => c.SearchWGoodsCategory(category)) ?? new TWGoodsCategory[0];
         }
 
         public static ObservableCollection<WSale> SearchWSale(TWSale sale)

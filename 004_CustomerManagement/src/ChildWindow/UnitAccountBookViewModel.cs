@@ -12,7 +12,6 @@ using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
 using Common.CommonView;
-using Telerik.Windows.Controls.Navigation;
 using Model.HotelService;
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Commands;

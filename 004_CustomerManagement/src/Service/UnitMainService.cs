@@ -1,8 +1,6 @@
 using CustomerManagement.ViewModel;
 using Model.HotelService;
-using Model.PropertyNotification;
 using Model.ServiceConnect;
-using Service;
 using System;
 using System.Windows;
 

@@ -1,6 +1,5 @@
 using Model.HotelService;
 using Model.ServiceConnect;
-using Service;
 using System;
 
 namespace CustomerManagement.Service

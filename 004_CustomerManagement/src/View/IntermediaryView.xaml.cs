@@ -10,7 +10,6 @@ using CustomerManagement.ChildWindow;
 using CustomerManagement.ViewModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.ServiceLocation;
-using Model.Print;
 using Model.UserModels;
 using Microsoft.Practices.Unity;
 using Model.UserService;

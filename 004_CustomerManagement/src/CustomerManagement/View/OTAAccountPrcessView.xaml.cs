@@ -7,11 +7,7 @@ using Model.HotelService;
 using CustomerManagement.ChildWindow;
 using Common;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.TabControl;
-using Telerik.Windows.Controls.DataVisualization;
-using Telerik.Windows.Controls.DataVisualization.Charting;
 using Common.Control;
 
 namespace CustomerManagement.View

@@ -10,11 +10,7 @@ using CustomerManagement.ViewModel;
 using Model.HotelService;
 using CustomerManagement.ChildWindow;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.TabControl;
-using Telerik.Windows.Controls.DataVisualization;
-using Telerik.Windows.Controls.DataVisualization.Charting;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -96,7 +92,7 @@ namespace CustomerManagement.View
 
 
             //金额hyperlink
-            GridViewColumn gvdc = (sender as RadGridView).CurrentColumn;
+            Telerik.Windows.Controls.GridViewColumn gvdc = (sender as RadGridView).CurrentColumn;
             object sss = gvdc.Header;
             UnitInPara _para = new UnitInPara();
             if ("挂账金额".Equals(sss))

@@ -9,11 +9,7 @@ using CustomerManagement.ChildWindow;
 using Common;
 using Common.Control;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.TabControl;
-using Telerik.Windows.Controls.DataVisualization;
-using Telerik.Windows.Controls.DataVisualization.Charting;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 

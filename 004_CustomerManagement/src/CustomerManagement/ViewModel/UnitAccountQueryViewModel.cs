@@ -7,6 +7,7 @@ using Microsoft.Practices.Unity;
 using Model.HotelModels;
 using Model.ServiceConnect;
 using Model.UserModels;
+using Model.HotelService;
 
 namespace CustomerManagement.ViewModel
 {

@@ -1,15 +1,16 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Common;
 using Common.ViewModelBase;
-using CustomerManagement.Service;
 using Microsoft.Practices.Prism.Commands;
 using Model.HotelService;
+using Model.ServiceConnect;
 
 namespace CustomerManagement.ViewModel
 {
     /// <summary>
-    /// 协议单位应收账款查询（查询、导出由 UnitReceivablesQueryService 执行）
+    /// 协议单位应收账款查询：本店在日期范围内的单位账（HotelConnect.LS_SearchHUnitAccount），按页显示
     /// </summary>
     public class UnitReceivablesQueryViewModel : BaseViewModel
     {
@@ -58,21 +59,38 @@ namespace CustomerManagement.ViewModel
             get { return new DelegateCommand(() => { pageIndex = Constants.PageIndex; Query(); }); }
         }
 
-        public DelegateCommand ExportCommand
-        {
-            get { return new DelegateCommand(() => UnitReceivablesQueryService.ExportCheckinList(this, true)); }
-        }
-
         public DelegateCommand<object> PageChangedCommand
         {
             get { return new DelegateCommand<object>(o => { pageIndex = Convert.ToInt32(o); Query(); }); }
+        }
+
+        /// <summary>查询结果总条数（分页控件用）</summary>
+        private int _itemCount;
+        public int ItemCount
+        {
+            get { return _itemCount; }
+            set { _itemCount = value; RaisePropertyChanged("ItemCount"); }
         }
 
         public void Query()
         {
             BeginDate_old = BeginDate;
             EndDate_old = EndDate;
-            UnitReceivablesQueryService.QueryUnitReceivablesAccount(this);
+            var all = HotelConnect.LS_SearchHUnitAccount(Condition(BeginDate, EndDate));
+            ItemCount = all.Count;
+            pList = new ObservableCollection<THUnitAccount>(Page(all, pageIndex, pageSize));
+        }
+
+        /// <summary>查询条件：本店、账务日期范围</summary>
+        public static THUnitAccount Condition(DateTime? begin, DateTime? end)
+        {
+            return new THUnitAccount { _hotel_code = User.GetHotel()._hotel_code, _begin_date = begin, _end_date = end };
+        }
+
+        /// <summary>第 pageIndex 页（从 1 起）的行；pageSize 小于 1 时全部</summary>
+        public static System.Collections.Generic.IEnumerable<THUnitAccount> Page(System.Collections.Generic.IEnumerable<THUnitAccount> rows, int pageIndex, int pageSize)
+        {
+            return pageSize < 1 ? rows : rows.Skip(Math.Max(pageIndex - 1, 0) * pageSize).Take(pageSize);
         }
     }
 }

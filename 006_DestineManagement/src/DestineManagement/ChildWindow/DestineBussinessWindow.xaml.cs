@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using CheckIn.ChildWindow;
-using CheckIn.Tool.Convert;
 using CheckIn.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using Model.RoomService;

@@ -22,19 +22,14 @@ using Common.ViewModelBase;
 using Common.Utils;
 using Model.ServiceConnect;
 using PrintDocument;
-using PrintDocument.View.Bill;
 using PrintDocument.PrintModel;
 using System.Windows.Controls;
 using Common.Event;
-using Telerik.Windows.Data;
 using Model.RoomService;
 using Model.RoomModels;
 using modelReserveWindow = DestineManagement.ChildWindow;
 using System.Windows.Media.Animation;
-using Common.Session;
-using PrintDocument.View.Default;
-using PrintDocument.ViewModel;
-using Common.CommBusiness;
+using static Common.Session;
 using System.Windows.Media.Media3D;
 
 namespace DestineManagement.ViewModel

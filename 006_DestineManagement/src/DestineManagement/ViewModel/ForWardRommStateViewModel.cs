@@ -11,6 +11,7 @@ using Common;
 using System.Windows.Input;
 using Common.Command;
 using Microsoft.Practices.ObjectBuilder2;
+using TRRoomType = Model.RoomService.TRRoomType;
 
 namespace DestineManagement.ViewModel
 {
@@ -539,10 +540,10 @@ namespace DestineManagement.ViewModel
                 {
                     _roomtypes = new System.Collections.ObjectModel.ObservableCollection<TRRoomType>();
                     Model.RoomService.TRRoomType[] arrayroomtype = RoomConnect.SearchRRoomType(new Model.RoomService.TRRoomType());
-                    Model.UserService.TRRoomType newrommtype;
+                    Model.RoomService.TRRoomType newrommtype;
                     foreach (Model.RoomService.TRRoomType item in arrayroomtype)
                     {
-                        newrommtype = Model.ResolveHashTable.ConvertModel(item, new Model.UserService.TRRoomType()) as Model.UserService.TRRoomType;
+                        newrommtype = Model.ResolveHashTable.ConvertModel(item, new Model.RoomService.TRRoomType()) as Model.RoomService.TRRoomType;
                         _roomtypes.Add(newrommtype);
                     }
                 }

@@ -240,7 +240,7 @@ namespace DestineManagement.ViewModel
                     date = System.DateTime.Now;
                 }
                 TRRoomType roomType = this.SelectedRoomTypeItem;
-                var models = UserConnect.GetForwardRoomStateData(date, EquivelantStructureConversion<TRRoomType, Model.UserService.TRRoomType>.Convert(roomType));
+                var models = UserConnect.GetForwardRoomStateData(date, EquivelantStructureConversion<TRRoomType, Model.RoomService.TRRoomType>.Convert(roomType));
                 ObservableCollection<ForWardRoomsModel> rooms = new ObservableCollection<ForWardRoomsModel>();
                 foreach (var fwModel in models)
                 {

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using Common.CommonView;
 using Common.CommonViewModel;
-using Common.ServicesProxy;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
@@ -13,6 +12,7 @@ using Common.ViewModelBase;
 using Common;
 using Model.HotelService;
 using Microsoft.Practices.Unity;
+using TRRoomType = Model.RoomService.TRRoomType;
 
 namespace DestineManagement.ViewModel
 {

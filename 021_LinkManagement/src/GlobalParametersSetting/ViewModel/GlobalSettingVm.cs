@@ -14,7 +14,6 @@ using Microsoft.Practices.Prism.Commands;
 using System.ComponentModel;
 using Model.HotelService;
 using Model.ServiceConnect;
-using Common.Services;
 
 namespace LinkManagement.ViewModel
 {

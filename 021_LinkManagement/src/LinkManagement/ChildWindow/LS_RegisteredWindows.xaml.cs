@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using LinkManagement.ViewModel;
-using Common.Enums;
 
 namespace LinkManagement.ChildWindow
 {

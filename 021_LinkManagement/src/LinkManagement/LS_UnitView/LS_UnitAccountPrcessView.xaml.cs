@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.Regions;
 using Model.HotelModels;
 using CustomerManagement.ChildWindow;
 using Common;
-using Common.Enums;
 using Common.Control;
 
 namespace LinkManagement.LS_UnitView

@@ -4,18 +4,14 @@ using System.Linq;
 using System.Windows.Input;
 using Common;
 using Common.Command;
-using Common.Config;
-using Common.ControlHelper;
 using Common.Event;
 using Model;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.ServiceConnect;
-using Model.Manager;
 using Common.ViewModelBase;
 using System.ComponentModel;
 using System.Windows;
-using Common.Configuration;
 namespace LinkManagement.ViewModel
 {
     public class LS_AddHotelInfo_ViewModel : BaseViewModel, INotifyPropertyChanged

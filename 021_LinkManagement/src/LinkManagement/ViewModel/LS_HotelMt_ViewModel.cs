@@ -2,9 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Common;
-using Common.Config;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
@@ -19,7 +17,6 @@ using Model.ServiceConnect;
 using Common.ViewModelBase;
 
 using LinkManagement.ChildWindow;
-using Model.Manager;
 
 namespace LinkManagement.ViewModel
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Common.ViewModelBase;
-using Common.Annotations;
 
 namespace RoomManager.Bussiness
 {

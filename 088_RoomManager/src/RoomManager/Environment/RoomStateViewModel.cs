@@ -6,10 +6,8 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Unity;
 using Model;
-using Model.Common;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.RoomService;
@@ -785,7 +783,7 @@ namespace RoomManager.ViewModel
         {
             _minstatemodel.MediumStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
-            ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.UserService.TRRoom() { _room_code = _minstatemodel._room_code });
+            ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             if (WardRoomStates != null)
             {
                 WardRoomStates.RemoveAt(0);
@@ -806,7 +804,7 @@ namespace RoomManager.ViewModel
         {
             _minstatemodel.MaxStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
-            ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.UserService.TRRoom() { _room_code = _minstatemodel._room_code });
+            ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             if (WardRoomStates != null)
             {
                 WardRoomStates.RemoveAt(0);

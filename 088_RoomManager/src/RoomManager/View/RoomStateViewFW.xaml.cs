@@ -13,7 +13,6 @@ using Common;
 using Common.Event;
 using Common.Utils;
 using DestineManagement.ChildWindow;
-using GalaSoft.MvvmLight.Command;
 using GuestInformation.View;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -33,7 +32,7 @@ using Telerik.Windows;
 using Telerik.Windows.Controls;
 using CheckIn.ChildWindow;
 using MsgPush.Contract;
-using MsgPush.Contract.Enums;
+using static MsgPush.Contract.Enums;
 using MsgPush.Contract.Model;
 
 

@@ -6,10 +6,8 @@ using Microsoft.Practices.Prism.Regions;
 using Model.RoomService;
 using Model.UserService;
 using Model;
-using Model.ServiceConnet;
 
 using RoomManager.ChildWindow;
-using Model.ShowReportService;
 using Telerik.Windows.Controls;
 
 namespace RoomManager.View

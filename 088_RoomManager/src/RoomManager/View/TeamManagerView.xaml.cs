@@ -7,8 +7,6 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 using Model.RoomModels;
 using RoomManager.Bussiness;
-using Model.Dao.RoomDao;
-using Common.Xml;
 using Common.Control;
 using Model.UserModels;
 using RoomManager.ViewModel;

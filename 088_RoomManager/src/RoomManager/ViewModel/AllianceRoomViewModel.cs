@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Common.ViewModelBase;
 
 namespace RoomManager.ViewModel
 {

@@ -1,4 +1,3 @@
-using Telerik.Windows.Data;
 
 namespace RoomManager.ViewModel
 {

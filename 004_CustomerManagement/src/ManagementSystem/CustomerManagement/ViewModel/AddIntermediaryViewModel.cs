@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using Model.RoomService;
 
 using ServiceConnect = Model.ServiceConnect;
+using Common.ViewModelBase;
 namespace CustomerManagement.ViewModel
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using Model.ServiceConnect;
 using System.Collections.ObjectModel;
 using Model.HotelService;
-using Common.Base;
 using Microsoft.Practices.Prism.Commands;
 using Model.UserModels;
 using Common.Utils;

@@ -1,4 +1,3 @@
-using DestineManagement.Utils;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
@@ -13,9 +12,7 @@ using Common.Command;
 using Common.ViewModelBase;
 using Model;
 using Common.Event;
-using Common.Az.Sql.SqlHelper;
 using Model.UserModels;
-using CheckIn.Update;
 using System.Windows.Controls;
 using Reception.ViewModel;
 using Model.ServiceConnect;

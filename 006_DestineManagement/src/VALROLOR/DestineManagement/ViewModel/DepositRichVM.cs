@@ -1,7 +1,6 @@
 using Common;
 using Common.Command;
 using Common.Event;
-using Common.Print.Print;
 using Common.ViewModelBase;
 using DestineManagement.ChildWindow;
 using GalaSoft.MvvmLight.Messaging;

@@ -7,7 +7,6 @@ using Common.Command;
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using Common.Resource;
 using System.Collections.ObjectModel;
 using RoomManager.View;
 using Common.Event;

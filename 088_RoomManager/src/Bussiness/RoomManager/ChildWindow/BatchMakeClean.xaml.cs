@@ -3,8 +3,6 @@ using System;
 using System.Collections.ObjectModel;
 using Model.RoomModels;
 using GalaSoft.MvvmLight.Messaging;
-using RoomManager.ViewModel.Command;
-using GalaSoft.MvvmLight.Command;
 
 namespace RoomManager.ChildWindow
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using Microsoft.Practices.Unity;
-using RoomManager.Interface;
 using System.Windows.Input;
 using Common.Command;
 using Common.ViewModelBase;

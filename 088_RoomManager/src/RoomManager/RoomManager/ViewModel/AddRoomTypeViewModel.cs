@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Microsoft.Practices.Unity;
-using RoomManager.Interface;
 using System.Windows.Input;
 using Common.Command;
 using Common.ViewModelBase;

@@ -7,7 +7,6 @@ using RoomManager.Bussiness;
 using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
-using Model.LogService;
 using Common;
 using Common.ViewModelBase;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using Model;
-using Model.LogService;
 using Model.RoomService;
 using Model.ServiceConnect;
 using System;

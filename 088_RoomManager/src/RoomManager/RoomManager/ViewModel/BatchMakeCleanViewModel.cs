@@ -29,7 +29,7 @@ namespace RoomManager.ViewModel
         {
             var currentUser = ((Model.HotelService.THUser)Common.User.GetUser());
             CleanPersonList = UserConnect.QueryHUserLogin(
-                 new Model.UserService.THUser { _forbidden = 0, _hotel_code = currentUser._hotel_code });
+                 new Model.HotelService.THUser { _forbidden = 0, _hotel_code = currentUser._hotel_code });
             SelectedCleanPerson = CleanPersonList.FirstOrDefault(x => ((Model.HotelService.THUser)x)._user_id == ((Model.HotelService.THUser)Common.User.GetUser())._user_id);
             RoomList = _roomManageInfoList;
         }

@@ -1,6 +1,5 @@
 using Microsoft.Practices.Prism.Commands;
 using Model;
-using Model.LogService;
 using Model.RoomModels;
 using Model.RoomService;
 using Model.ServiceConnect;

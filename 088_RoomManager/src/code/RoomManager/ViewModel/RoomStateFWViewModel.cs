@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Commands;
@@ -8,8 +7,6 @@ using Model;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.RoomService;
-using Model.SysInfo;
-using Model.SysLog;
 using Model.UserModels;
 using Model.UserService;
 using RoomManager.Bussiness;
@@ -25,9 +22,7 @@ using RoomManager.ChildWindow;
 using Telerik.Windows.Controls;
 using Common;
 using Common.Control;
-using UserGuest;
 using Common.ViewModelBase;
-using Common.ModelManager;
 using System.Windows.Media.Imaging;
 using log4net;
 using Common.Event;
@@ -741,7 +736,7 @@ namespace RoomManager.ViewModel
         {
             _minstatemodel.MediumStateModel._WardRoomStates.Clear();
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
-            ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.UserService.TRRoom() { _room_code = _minstatemodel._room_code });
+            ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
             if (FwardRoomStates != null)
             {
@@ -766,7 +761,7 @@ namespace RoomManager.ViewModel
         {
             _minstatemodel.MaxStateModel._WardRoomStates.Clear();
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
-            ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.UserService.TRRoom() { _room_code = _minstatemodel._room_code });
+            ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
             if (FwardRoomStates != null)
             {

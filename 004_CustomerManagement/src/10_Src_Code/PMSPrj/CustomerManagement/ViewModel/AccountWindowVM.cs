@@ -1,8 +1,6 @@
 using Common.ViewModelBase;
 using Model.HotelService;
-using Model.NotificationChanged;
 using Model.UserService;
-using Model.WareHouseModel;
 using Microsoft.Practices.Prism.Commands;
 using System.Collections.Generic;
 using System.ComponentModel;

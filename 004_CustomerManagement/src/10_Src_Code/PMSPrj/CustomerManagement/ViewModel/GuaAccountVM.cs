@@ -4,16 +4,13 @@ using Common.ViewModelBase;
 using CustomerManagement.ChildWindow;
 using Model.HotelModels;
 using Model.HotelService;
-using Model.NotificationChanged;
 using Model.ServiceConnect;
 using Model.UserService;
-using Model.WareHouseModel;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
-using Telerik.Windows.Data;
 
 namespace CustomerManagement.ViewModel
 {

@@ -1,18 +1,15 @@
 using Common;
 using Common.Command;
 using Common.CommonView;
-using Common.Constants;
+using static Common.Constants;
 using Common.Event;
 using Common.ViewModelBase;
 using CustomerManagement.ChildWindow;
 using Model.HotelModels;
 using Model.HotelService;
-using Model.NotificationChanged;
-using Model.RoomModel;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Model.WareHouseModel;
 using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Collections.Generic;
@@ -23,6 +20,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
+using WareHouseConnect = Model.WareHouseConnect;
 namespace CustomerManagement.ViewModel
 {
     /// <summary>

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 using Common;
 using Common.Command;
-using Common.Constants;
+using static Common.Constants;
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Commands;
 using System;
@@ -13,8 +13,8 @@ using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Reception.RoomControl;
 using Common.Utils;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace DestineManagement.ViewModel
 {

@@ -13,7 +13,6 @@ using Common;
 using Common.Control;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Data;
 using System.Threading;
 using System.Windows.Threading;
 using Model.UserModels;

@@ -6,10 +6,11 @@ using System.Collections.ObjectModel;
 using Model.RoomService;
 using Microsoft.Practices.Prism.Commands;
 using Model.ServiceConnect;
-using Model.LocalService;
 using Common;
 using Common.Utils;
 using Model.RoomModels;
+using Model.UserModels;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace RoomManager.ViewModel
 {

@@ -1,7 +1,6 @@
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
-using Model.LocalModels;
 using Model.RoomModels;
 using Model.RoomService;
 using Model.ServiceConnect;
@@ -11,6 +10,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Common;
+using Model.UserModels;
+using PageUtil = Model.HotelService.PageUtil;
 
 namespace RoomManager.ViewModel
 {

@@ -10,7 +10,6 @@ using Telerik.Windows.Controls;
 using Common;
 
 using System.Collections.Concurrent;
-using GalaSoft.MvvmLight.Threading;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using Model.ServiceConnect;
@@ -311,7 +310,7 @@ namespace RoomManager.ViewModel
            
 
             model.EventRoomPriceTypeList.Clear();
-            Model.HotelService.TUOrder userOrder = new Model.HotelService.TUOrder();
+            Model.UserService.TUOrder userOrder = new Model.UserService.TUOrder();
            
                 Model.HotelService.THEventMain thEventMain = new Model.HotelService.THEventMain
                 {

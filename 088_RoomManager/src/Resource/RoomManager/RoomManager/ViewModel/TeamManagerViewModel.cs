@@ -14,7 +14,6 @@ using PrintDocument;
 using PrintDocument.PrintModel;
 using RoomManager.Bussiness;
 using RoomManager.View;
-using RoomManager.View.TeamManager;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,6 +22,7 @@ using System.Windows;
 using Model.RoomService;
 
 using ServiceConnect = Model.ServiceConnect;
+using Common.ViewModelBase;
 namespace RoomManager.ViewModel
 {
     public class TeamManagerViewModel:BaseViewModel

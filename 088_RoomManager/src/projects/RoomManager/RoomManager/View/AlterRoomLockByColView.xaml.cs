@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RoomManager.ViewModel;
 using System.Windows.Media.Animation;
-using Telerik.Windows.Controls.GridView.Grouping;
 
 namespace RoomManager.View
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using Common.Event;
 using Common.Utils;
-using Brarerio.Bussiness.RoomManager;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using RoomManager.ChildWindow;
@@ -12,8 +11,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.GridView.Grouping;
-using Telerik.Windows.Data;
 using Model;
 
 namespace RoomManager.View

@@ -8,6 +8,7 @@ using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;
+using Model.HotelService;
 
 namespace RoomManager.ViewModel
 {

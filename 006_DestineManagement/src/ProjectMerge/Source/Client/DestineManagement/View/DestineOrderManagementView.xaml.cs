@@ -1,6 +1,5 @@
 using Common.Control;
 using Common.Event;
-using DestineManagement.Help;
 using DestineManagement.ViewModel;
 using Model.UserModels;
 using Telerik.Windows.Controls;

@@ -27,5 +27,11 @@ namespace CustomerManagement.Bussiness
             get { return rebateDetial; }
             set { rebateDetial = value; RaisePropertyChanged("_RebateDetial"); }
         }
+
+        /// <summary>刷卡/支票等的凭证号（结算时记入单位账的卡号）</summary>
+        public string RebateThirdCardID { get { return Get<string>(); } set { Set(value); } }
+
+        /// <summary>收款备注（结算时记入单位账的备注）</summary>
+        public string Remark { get { return Get<string>(); } set { Set(value); } }
     }
 }

@@ -11,18 +11,13 @@ using Model.UserService;
 using Model.UserModels;
 using Model.HotelService;
 using Model.RoomService;
-using Model.PermissionService;
 
 using Common;
 using Common.ViewModelBase;
-using Common.Restrict;
 using Common.Command;
-using Common.Resource;
-using Common.ServiceConnect;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using Microsoft.Practices.Prism.Events;
 using Common.Event;
 
 using DestineManagement.ChildWindow;
@@ -35,7 +30,6 @@ using Common.Utils;
 using Reception.Bussiness;
 using Common.CommonView;
 using Common.CommonViewModel;
-using Common.Extensions;
 
 using ServiceConnect = Model.ServiceConnect;
 namespace DestineManagement.ViewModel

@@ -6,16 +6,13 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Common;
 using Common.Command;
-using Common.Configuration;
 using Common.Event;
-using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Win32;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.LinkModels;
-using Model.Manager;
 using Model.ServiceConnect;
 
 

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using Common;
-using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight;
