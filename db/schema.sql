@@ -105,7 +105,7 @@ CREATE TABLE IF NOT EXISTS `t_h_bank_account` (
   `id` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `is_cash_account` smallint NULL,
   `remark` text NULL,
-  `state` text NULL
+  `state` smallint NULL
 );
 CREATE TABLE IF NOT EXISTS `t_h_bill_no_maintenance` (
   `hotel_code` text NULL
@@ -190,6 +190,7 @@ CREATE TABLE IF NOT EXISTS `t_h_checkin_analysis_by_guest` (
   `day_room_num` float NULL,
   `guest_source` text NULL,
   `hotel_code` text NULL,
+  `id` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `month_average_price` float NULL,
   `month_nights` float NULL,
   `month_rent_rate` float NULL,

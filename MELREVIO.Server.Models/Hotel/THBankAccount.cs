@@ -25,7 +25,7 @@ namespace MELREVIO.Server.Models.Hotel
         public short? IsCashAccount { get { return _is_cash_account; } set { _is_cash_account = value; } }
         [DataMember] private string _remark;
         public string Remark { get { return _remark; } set { _remark = value; } }
-        [DataMember] private string _state;
-        public string State { get { return _state; } set { _state = value; } }
+        [DataMember] private short? _state;
+        public short? State { get { return _state; } set { _state = value; } }
     }
 }

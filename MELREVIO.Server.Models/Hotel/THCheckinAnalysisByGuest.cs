@@ -25,6 +25,8 @@ namespace MELREVIO.Server.Models.Hotel
         public float? DayRoomNum { get { return _day_room_num; } set { _day_room_num = value; } }
         [DataMember] private string _guest_source;
         public string GuestSource { get { return _guest_source; } set { _guest_source = value; } }
+        [DataMember] private long? _id;
+        public long? Id { get { return _id; } set { _id = value; } }
         [DataMember] private string _hotel_code;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
         [DataMember] private float? _month_average_price;

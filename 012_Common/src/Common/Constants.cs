@@ -174,7 +174,45 @@ namespace Common
             /// <summary>
             /// 更改订单备注
             /// </summary>
-            更改订单备注
+            更改订单备注,
+            // 业务日志显示名（订单查询）
+            散客预定,
+            出租预台,
+            房间预留,
+            增加预定明细,
+            改变数量,
+            改变标准,
+            改变期间,
+            修改承诺房价,
+            编辑预定换折,
+            挂账开房,
+            修改贵宾,
+            // 业务日志显示名（预订单查询）
+            RZ0,
+            XGYD1,
+            YDYJGG2,
+            GGJY3,
+            YDYJXCBG4,
+            IBE5,
+            YDYJTSBG6,
+            RZBG7,
+            QXRZ8,
+            CZQRSY9,
+            CZQRSYZJ10,
+            // 业务日志编码（Y<日志类别>-<值>）
+            PostPones = 续住,
+            RoomChange = 换房,
+            ModifyTheroomRate = 更改房价,
+            ChangeBooking = 更改订单所属,
+            ChangeStaying = 更改客人信息,
+            ModifyingTheStandard = 更改入住标准,
+            LinkRoom = 联房,
+            Team = 团队,
+            QuitTeaming = 退出联房,
+            QuitTheTeam = 退出团队,
+            NoExpensesLog = 零消费退房,
+            CancelAutoChrge = 取消自动计费,
+            OrderRemark = 更改订单备注
         }
         /// <summary>
         /// 账务操作类枚举
@@ -187,7 +225,16 @@ namespace Common
             /// <summary>
             /// 收款、结算
             /// </summary>
-            收款结算 
+            收款结算,
+            // 业务日志显示名（订单查询）
+            转换,
+            修改转入房,
+            // 业务日志显示名（预订单查询）
+            SP0,
+            QX1,
+            // 业务日志编码（Y<日志类别>-<值>）
+            YJLog = 押金,
+            Sklog = 收款结算 
         };
         /// <summary>
         /// 预定操作类枚举
@@ -222,7 +269,32 @@ namespace Common
             /// <summary>
             /// No Show
             /// </summary>
-            NoShow
+            NoShow,
+            // 业务日志显示名（订单查询）
+            新增预定,
+            取消预定,
+            预定修改,
+            改房,
+            转团队,
+            转散客,
+            预定续住,
+            未知,
+            // 业务日志显示名（预订单查询）
+            ZJYD1,
+            GXXX2,
+            HFSRRZ3,
+            XGYD4,
+            QXYD5,
+            SHJL6,
+            BSZSRZ7,
+            // 业务日志编码（Y<日志类别>-<值>）
+            Book = 预订,
+            CancelBook = 取消预订,
+            EditBusiness = 修改预订,
+            SchedBook = 预订排房,
+            EditAccounting = 预订账务,
+            ConfirmBook = 确认预定,
+            RefusedBook = 拒绝预定
         };
         /// <summary>
         /// 退房操作类枚举
@@ -247,7 +319,19 @@ namespace Common
             /// <summary>
             /// 携程退房
             /// </summary>
-            携程退房
+            携程退房,
+            // 业务日志显示名（订单查询）
+            退房,
+            快速退房,
+            // 业务日志显示名（预订单查询）
+            TF0,
+            QXTF1,
+            // 业务日志编码（Y<日志类别>-<值>）
+            ChenkOut = 结账退房,
+            Leave = 走结,
+            QunarCheckOut = OTA去哪儿退房,
+            IlongCheckOut = 艺龙退房,
+            CtripCheckOut = 携程退房
         };
         /// <summary>
         /// 入住类型枚举
@@ -280,7 +364,23 @@ namespace Common
             /// <summary>
             /// 携程闪住
             /// </summary>
-            携程闪住
+            携程闪住,
+            // 业务日志显示名（订单查询）
+            散客开房,
+            团队开房,
+            挂账开房,
+            // 业务日志显示名（预订单查询）
+            YDRZ0,
+            ZJDYD1,
+            QXRZ2,
+            // 业务日志编码（Y<日志类别>-<值>）
+            CheckIn = 0,
+            GroupCheckin = 1,
+            DirectCheckIn = 2,
+            QunarChenkIn = 4,
+            IlongChenkIn = 5,
+            CtripCheckIn = 6,
+            CtripMinuteRoom = 7
         };
         /// <summary>
         /// 房间状态类枚举
@@ -368,7 +468,17 @@ namespace Common
             /// <summary>
             /// 预定提前发卡
             /// </summary>
-            预定提前发卡
+            预定提前发卡,
+            // 业务日志显示名（订单查询）
+            预定明细保存,
+            点击保存,
+            打开并点击保存,
+            改变预定明细保存,
+            // 业务日志编码（Y<日志类别>-<值>）
+            XzLog = 续住制卡,
+            CrLog = 门锁清卡,
+            XfkLog = 新发卡,
+            BfkLog = 3
         };
         /// <summary>
         /// 会员日志操作类型枚举
@@ -385,7 +495,15 @@ namespace Common
             /// <summary>
             /// 会员充值
             /// </summary>
-            会员充值
+            会员充值,
+            // 业务日志显示名（订单查询）
+            新建会员,
+            积分兑换,
+            积分清理,
+            // 业务日志编码（Y<日志类别>-<值>）
+            MemberMake = 制会员卡,
+            MemberBookcard = 补会员卡,
+            MemberReCharge = 会员充值
         };
         /// <summary>
         /// 其他类型操作类型枚举
@@ -410,7 +528,23 @@ namespace Common
             /// <summary>
             /// 账套撤销结账
             /// </summary>
-            账套撤销结账
+            账套撤销结账,
+            // 业务日志显示名（订单查询）
+            普通收款,
+            结账补单,
+            押金往来,
+            库存调整,
+            // 业务日志显示名（预订单查询）
+            WFZXYD1,
+            IBEWFZXRZ2,
+            BSZRZ3,
+            MYSLR4,
+            // 业务日志编码（Y<日志类别>-<值>）
+            ClassHandOver = 交班,
+            Member = 会员,
+            Unit = 单位,
+            Agent = 中介,
+            CheckOut = 账套撤销结账
         };
         /// <summary>
         /// 夜审操作类型枚举
@@ -427,12 +561,20 @@ namespace Common
             /// <summary>
             /// 撤销退房 
             /// </summary>
-            撤销退房
+            撤销退房,
+            // 业务日志显示名（订单查询）
+            续住,
+            离店,
+            撤销离店,
+            // 业务日志编码（Y<日志类别>-<值>）
+            LeaveBalack = 走结结算,
+            ReCheckOut = 反结账,
+            OtherLeave = 2
         };
         /// <summary>
         /// 日志管理中心日志类别
         /// </summary>
-        public enum LogType { Y, F };
+        public enum LogType { Y, F, Yd = 1, Rz, Dd, Zw, Tf, Qt, Hy, Ld, Sj };
 
 
         //WebSerivce配置文件名

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using Model.Dictionary;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 

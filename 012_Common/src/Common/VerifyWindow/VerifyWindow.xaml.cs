@@ -32,7 +32,7 @@ namespace Common.VerifyWindow
         {
             try
             {
-                Model.UserService.THUser user = UserConnect.VerifySuccess(Session.GetSession.SessionId(), TxtUserName.Text.Trim(), TxtPassword.Password);
+                Model.HotelService.THUser user = UserConnect.VerifySuccess(Session.GetSession.SessionId(), TxtUserName.Text.Trim(), TxtPassword.Password);
                 if (user == null || string.IsNullOrEmpty(user._user_id))
                 {
                     TxtTip.Text = "用户名或密码错误";

@@ -116,7 +116,7 @@ namespace Common
                 _weixin = hUser._weixin
             };
         }
-        public static HUser ConverthUser(UserService.THUser hUser)
+        public static HUser ConverthUser(HotelService.THUser hUser)
         {
             List<HotelService.THRolePerm> thRolePerms = new List<HotelService.THRolePerm>();
             foreach (var rolePerm in hUser._rolePerms)
@@ -266,7 +266,7 @@ namespace Common
             return verify.Huser;
         }
 
-        public static HUser ConverthUser(HotelService.THUser hUser)
+        public static HUser ConverthUserWithoutLink(HotelService.THUser hUser)
         {
             List<HotelService.THRolePerm> thRolePerms = new List<HotelService.THRolePerm>();
             foreach (var rolePerm in hUser._rolePerms)

@@ -1,4 +1,3 @@
-using Model.Dictionary;
 using System;
 using System.Windows.Controls;
 using System.Windows.Data;

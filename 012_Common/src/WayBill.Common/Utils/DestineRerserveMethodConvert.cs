@@ -1,5 +1,4 @@
 using Model;
-using Model.Dictionary;
 using System;
 using System.Windows.Data;
 

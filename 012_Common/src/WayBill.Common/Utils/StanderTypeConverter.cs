@@ -1,4 +1,3 @@
-using Model.Dictionary;
 using System;
 using System.Windows.Data;
 using System.Windows.Media;

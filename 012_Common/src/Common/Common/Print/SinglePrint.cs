@@ -19,7 +19,7 @@ namespace Common.Print
         public static string Path;
         private static PrintDocument prdoc;
 
-        public static void PrintCheckInA4(TUGuest tuGuest, TRRoom[] trRooms)
+        public static void PrintCheckInA4(TUGuest tuGuest, Model.RoomService.TRRoom[] trRooms)
         {
             Dic = new Dictionary<string, string>();
             Type type = tuGuest.GetType();
@@ -41,7 +41,7 @@ namespace Common.Print
             }
 
 
-            foreach (TRRoom room in trRooms)
+            foreach (Model.RoomService.TRRoom room in trRooms)
             {
                 if (Dic.ContainsKey("roomno"))
                 {

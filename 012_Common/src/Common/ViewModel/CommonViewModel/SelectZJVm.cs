@@ -40,7 +40,7 @@ namespace Common.CommonViewModel
             {
                 mitem._hotel_code = _guestState.HotelCode;
             }
-            Page = UserConnect.SearchUMediPage(mitem, new Model.UserService.PageUtil() { _pageIndex = pageindex, _pagesize = pagesize });
+            Page = UserConnect.SearchUMediPage(mitem, new Model.HotelService.PageUtil() { _pageIndex = pageindex, _pagesize = pagesize });
             foreach (TUMedi item in Page.List)
             {
                 CheckInCustomer ss = new CheckInCustomer();
