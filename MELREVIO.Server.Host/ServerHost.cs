@@ -4,9 +4,13 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.DataAccess;
+using MELREVIO.Server.Service;
+using MELREVIO.Server.Service.Jobs;
+using MELREVIO.Server.Service.Jobs.Impl;
 
 namespace MELREVIO.Server.Host
 {
@@ -50,6 +54,10 @@ namespace MELREVIO.Server.Host
                 {
                     Wire();
                 }
+                // Mono 的 WCF 每个监听占住线程池线程等待请求，线程池缓慢扩充：先提高下限，免得启动后请求与定时任务久等
+                int workers, ports;
+                ThreadPool.GetMinThreads(out workers, out ports);
+                ThreadPool.SetMinThreads(Math.Max(workers, 200), ports);
                 try
                 {
                     foreach (Type type in _classes.Where(IsService))
@@ -58,6 +66,7 @@ namespace MELREVIO.Server.Host
                         host.Open();
                         Hosts.Add(host);
                     }
+                    StartJobs();
                 }
                 catch
                 {
@@ -74,8 +83,24 @@ namespace MELREVIO.Server.Host
         {
             lock (Sync)
             {
+                if (Hosts.Count > 0)
+                {
+                    QuartzBusiness.sfFactory.GetScheduler().Shutdown();
+                }
                 CloseHosts();
             }
+        }
+
+        /// <summary>
+        /// 定时任务：每日任务（维修计划、预订自动分房、未到预订、手工价活动）零点，会员生日短信九点，
+        /// 在住房转脏房启动后即跑一次并自行排到下一个设定时刻（ZKZZ）
+        /// </summary>
+        private static void StartJobs()
+        {
+            QuartzBusiness quartz = QuartzBusiness.GetInstance();
+            quartz.AddCronTrigger("EveryDayJob", "0 0 0 * * ?", typeof(EveryDayJobImpl));
+            quartz.AddCronTrigger("EveryDayJobSms", "0 0 9 * * ?", typeof(EveryDayJobSmsImpl));
+            quartz.AddSimpleTriggerJob("ChangeRoomStatus", 1000d, typeof(AlterCheckInRoomStatusImpl));
         }
 
         private static void CloseHosts()
@@ -100,7 +125,7 @@ namespace MELREVIO.Server.Host
         {
             Assembly[] assemblies =
             {
-                typeof(DataAccessFacade).Assembly, typeof(BusinessFacade).Assembly
+                typeof(DataAccessFacade).Assembly, typeof(BusinessFacade).Assembly, typeof(BaseService).Assembly
             };
             _classes = assemblies.SelectMany(LoadableTypes)
                 .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && !t.IsNested && t.GetConstructor(Type.EmptyTypes) != null)
@@ -238,6 +263,8 @@ namespace MELREVIO.Server.Host
                 host.Description.Behaviors.Add(metadata);
             }
             metadata.HttpGetEnabled = true;
+            // 各契约终结点共用服务的监听地址（Mono 每个监听地址占住一个线程池线程），按 To 地址与 Action 分派
+            BasicHttpBinding binding = CreateBinding();
             foreach (Type contract in Contracts(type))
             {
                 if (contract.GetCustomAttribute<ServiceContractAttribute>().CallbackContract != null)
@@ -246,7 +273,7 @@ namespace MELREVIO.Server.Host
                 }
                 else
                 {
-                    host.AddServiceEndpoint(contract, CreateBinding(), contract.Name);
+                    host.AddServiceEndpoint(contract, binding, contract.Name, http);
                 }
             }
             return host;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Common;
 using Xunit;
 
 namespace Hotel.Tests
@@ -29,12 +30,8 @@ namespace Hotel.Tests
             var codes = Directory.GetDirectories(LockReaderDir).Select(Path.GetFileName).ToList();
             Assert.True(codes.Count >= 62, "plug-ins built: " + codes.Count);
             foreach (var code in codes)
-            {
-                var assembly = Assembly.LoadFrom(Path.Combine(LockReaderDir, code, code + ".dll"));
-                var type = assembly.GetType("LockNameSpace.LockInterfaceInvoke");
-                Assert.True(type != null, code);
-                Assert.NotNull(Activator.CreateInstance(type));
-            }
+                Load(code);
+            Assert.Equal(Constants.LockerFileNotExists, new ProxyObject().LoadAssembly(Path.Combine(LockReaderDir, "NoSuchLock", "NoSuchLock.dll")));
         }
         // A card for room and period made on the device stand-in (stubs/LockDevice), then read back;
         // made while the device sits on another port than the plug-in's, the card fails as the device would.
@@ -151,18 +148,19 @@ namespace Hotel.Tests
             return new object[] { card, "" };
         }
 
-        static object Load(string code)
+        // as the client's DoorLock window does: Common.ProxyObject loads LockReader\<code>\<code>.dll and invokes by name
+        static ProxyObject Load(string code)
         {
             // the vendor's data folder that MyNewInterface copies on its first start (shipped with the vendor DLL)
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"LockReader\Quatenix.3");
-            var type = Assembly.LoadFrom(Path.Combine(LockReaderDir, code, code + ".dll")).GetType("LockNameSpace.LockInterfaceInvoke");
-            var plugin = Activator.CreateInstance(type);
-            return plugin;
+            var proxy = new ProxyObject();
+            Assert.Equal("Success", proxy.LoadAssembly(Path.Combine(LockReaderDir, code, code + ".dll")));
+            return proxy;
         }
 
-        static string Call(object plugin, string method, object[] args)
+        static string Call(ProxyObject plugin, string method, object[] args)
         {
-            return plugin.GetType().GetMethod(method).Invoke(plugin, args).ToString();
+            return plugin.Invoke(method, args);
         }
     }
 }

@@ -325,7 +325,6 @@ namespace Model.HotelService
     /// </summary>
     public partial class THCheckinAnalysisByGuest
     {
-        [System.Runtime.Serialization.DataMember] public long? _id { get; set; }
         public long? Id { get { return _id; } set { _id = value; } }
     }
 
@@ -346,22 +345,6 @@ namespace Model.MemberService
     public enum PointType
     {
         SysInit = 0
-    }
-}
-
-namespace Model.UserService
-{
-    /// <summary>
-    /// 会员编辑窗口订阅的属性变更事件
-    /// </summary>
-    public partial class TUGuest : System.ComponentModel.INotifyPropertyChanged
-    {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-    }
-
-    public partial class TUMember : System.ComponentModel.INotifyPropertyChanged
-    {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     }
 }
 

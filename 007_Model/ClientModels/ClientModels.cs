@@ -103,7 +103,7 @@ namespace Model
         public System.Windows.Visibility IsLfBtnVisility { get { return Get<System.Windows.Visibility>(); } set { Set(value); } }
         public bool IsNeatBtn { get { return Get<bool>(); } set { Set(value); } }
         public System.Windows.Visibility IsTeamBtnVisibility { get { return Get<System.Windows.Visibility>(); } set { Set(value); } }
-        public Model.UserService.TUCheckInLog[] OrderLogList { get { return Get<Model.UserService.TUCheckInLog[]>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog> OrderLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog>>() ?? (OrderLogList = new System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> RoomInfoList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog> RoomLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog>>(); } set { Set(value); } }
         public string RoomPriceInfo { get { return Get<string>(); } set { Set(value); } }
@@ -181,26 +181,15 @@ namespace Model
     /// <summary>
     /// 角色（契约 THRole）及界面状态；后台维护（001）把它当作 THRole 传给服务
     /// </summary>
-    public class HRole : Model.HotelService.THRole, System.ComponentModel.INotifyPropertyChanged
+    public class HRole : Model.HotelService.THRole
     {
         private bool _isAddFlag, _isCheck, _isEditFlag, _isSelected, _isVisibility;
 
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        public bool IsAddFlag { get { return _isAddFlag; } set { _isAddFlag = value; Raise("IsAddFlag"); } }
-        public bool IsCheck { get { return _isCheck; } set { _isCheck = value; Raise("IsCheck"); } }
-        public bool IsEditFlag { get { return _isEditFlag; } set { _isEditFlag = value; Raise("IsEditFlag"); } }
-        public bool IsSelected { get { return _isSelected; } set { _isSelected = value; Raise("IsSelected"); } }
-        public bool IsVisibility { get { return _isVisibility; } set { _isVisibility = value; Raise("IsVisibility"); } }
-
-        private void Raise(string name)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new System.ComponentModel.PropertyChangedEventArgs(name));
-            }
-        }
+        public bool IsAddFlag { get { return _isAddFlag; } set { SetProperty(ref _isAddFlag, value); } }
+        public bool IsCheck { get { return _isCheck; } set { SetProperty(ref _isCheck, value); } }
+        public bool IsEditFlag { get { return _isEditFlag; } set { SetProperty(ref _isEditFlag, value); } }
+        public bool IsSelected { get { return _isSelected; } set { SetProperty(ref _isSelected, value); } }
+        public bool IsVisibility { get { return _isVisibility; } set { SetProperty(ref _isVisibility, value); } }
     }
 
     public class HRolePerm : ModelsBase

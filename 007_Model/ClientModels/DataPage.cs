@@ -19,10 +19,16 @@ namespace Model.UserModels
             set { _list = value ?? new ObservableCollection<T>(); }
         }
 
+        private Model.HotelService.PageUtil _pageUtil = new Model.HotelService.PageUtil();
+
         /// <summary>
-        /// 服务返回的分页信息（各服务命名空间的 PageUtil）
+        /// 服务返回的分页信息（页码、每页行数、总行数；各服务共用 Model.HotelService.PageUtil 契约）
         /// </summary>
-        public object PageUtil { get; set; }
+        public Model.HotelService.PageUtil PageUtil
+        {
+            get { return _pageUtil; }
+            set { _pageUtil = value ?? new Model.HotelService.PageUtil(); }
+        }
 
         /// <summary>
         /// 由服务返回的 Page 契约（List、PageUtil）生成
@@ -36,7 +42,8 @@ namespace Model.UserModels
             }
             var type = page.GetType();
             var list = type.GetProperty("List").GetValue(page, null) as IEnumerable;
-            result.PageUtil = type.GetProperty("PageUtil").GetValue(page, null);
+            var pageUtil = type.GetProperty("PageUtil").GetValue(page, null);
+            result.PageUtil = pageUtil as Model.HotelService.PageUtil ?? (pageUtil == null ? null : Rows.Copy<Model.HotelService.PageUtil>(pageUtil));
             if (list != null)
             {
                 result.List = new ObservableCollection<T>(list.Cast<object>().Select(Item));

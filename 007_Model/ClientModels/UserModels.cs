@@ -176,15 +176,11 @@ namespace Model.UserModels
         }
     }
 
-    public class MemberClient : Model.ModelsBase
+    /// <summary>
+    /// 会员查询（QueryUMember）的行：会员契约本身（报表、预订把它当 TUMember 用）
+    /// </summary>
+    public class MemberClient : Model.UserService.TUMember
     {
-        public string _card_no { get { return Get<string>(); } set { Set(value); } }
-        public float? _consume_money { get { return Get<float?>(); } set { Set(value); } }
-        public int _member_state { get { return Get<int>(); } set { Set(value); } }
-        public string _member_type { get { return Get<string>(); } set { Set(value); } }
-        public string _name { get { return Get<string>(); } set { Set(value); } }
-        public string _password { get { return Get<string>(); } set { Set(value); } }
-        public string _salesman { get { return Get<string>(); } set { Set(value); } }
     }
 
     public partial class MemberAndGuest : Model.ModelsBase

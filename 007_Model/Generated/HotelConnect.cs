@@ -101,31 +101,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHAccounts, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryAnalysisByUnitRpt(hAccounts));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THAccounts> QueryConRoomTHAccounts(Model.HotelService.THAccounts hAccounts)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.THAccounts[]>("HotelService", c => c.QueryConRoomTHAccounts(hAccounts)));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryHAccounts(Model.HotelService.THAccounts hAccounts)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHAccounts, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryHAccounts(hAccounts));
-        }
-
-        public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryHAccountsByBusinessTypePage(Model.HotelService.THAccounts hAccounts, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(hAccounts, pageUtil));
-        }
-
-        public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryHAccountsByOrderPage(Model.HotelService.THAccounts hAccounts, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByOrderPage(hAccounts, pageUtil));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object> QueryHShiftSummary(Model.HotelService.THAccounts hAccount)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHShiftService, System.Collections.Generic.Dictionary<object, object>>("HotelService", c => c.QueryHShiftSummary(hAccount));
-        }
-
         public static System.Collections.Generic.Dictionary<object, object>[] QueryTHEventExchInfo(System.Collections.Generic.Dictionary<object, object> hashtable)
         {
             return ServiceChannel.Call<Model.HotelService.IHEventMainService, System.Collections.Generic.Dictionary<object, object>[]>("HotelService", c => c.QueryTHEventExchInfo(hashtable));
@@ -246,11 +221,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.Call<Model.HotelService.IHotelService, byte[]>("HotelService", c => c.SearchBlobFile(tableName, objectId, attribute));
         }
 
-        public static Model.HotelService.PageOfTHAccountBookni5YHVCx SearchHAccountBook(Model.HotelService.THAccountBook hAccounts, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHAccountBookService, Model.HotelService.PageOfTHAccountBookni5YHVCx>("HotelService", c => c.SearchHAccountBook(hAccounts, pageUtil));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THAccounts> SearchHAccounts(Model.HotelService.THAccounts hAccounts)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.HotelService.IHAccounts, Model.HotelService.THAccounts[]>("HotelService", c => c.SearchHAccounts(hAccounts)));
@@ -309,11 +279,6 @@ namespace Model.ServiceConnect
         public static byte[] SearchLinkLogo(string tabName, System.Nullable<long> ObjectId)
         {
             return ServiceChannel.Call<Model.HotelService.IHotelService, byte[]>("HotelService", c => c.SearchLinkLogo(tabName, ObjectId));
-        }
-
-        public static Model.HotelService.PageOfTHUnitAccountni5YHVCx SearchMediAccountByMediNamePage(Model.HotelService.THUnitAccount hUnitAccount, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.HotelService.IHUnitAccountService, Model.HotelService.PageOfTHUnitAccountni5YHVCx>("HotelService", c => c.SearchMediAccountByMediNamePage(hUnitAccount, pageUtil));
         }
 
         public static System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THEventMain> SearchTHEventMain(Model.HotelService.THEventMain THEventMain)

@@ -5,1105 +5,1301 @@ using System.Runtime.Serialization;
 namespace Model.HotelService
 {
     [DataContract(Name = "ApiPoliceType", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.ApiPolice")]
-    public partial class ApiPoliceType
+    public partial class ApiPoliceType : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public bool _is_open { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public bool _is_open { get { return _is_openField; } set { SetProperty(ref _is_openField, value); } } private bool _is_openField;
         public bool IsOpen { get { return _is_open; } set { _is_open = value; } }
-        [DataMember] public string _type_name { get; set; }
+        [DataMember] public string _type_name { get { return _type_nameField; } set { SetProperty(ref _type_nameField, value); } } private string _type_nameField;
         public string TypeName { get { return _type_name; } set { _type_name = value; } }
     }
 
     [DataContract(Name = "BackUpdata", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class BackUpdata
+    public partial class BackUpdata : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _bkpath { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _bkpath { get { return _bkpathField; } set { SetProperty(ref _bkpathField, value); } } private string _bkpathField;
     }
 
     [DataContract(Name = "BalanceOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class BalanceOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj
+    public partial class BalanceOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get; set; }
-        [DataMember] public OrderAccount TuOrderAcc { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private System.Collections.Generic.Dictionary<object, object>[] ListField;
+        [DataMember] public OrderAccount TuOrderAcc { get { return TuOrderAccField; } set { SetProperty(ref TuOrderAccField, value); } } private OrderAccount TuOrderAccField;
     }
 
     [DataContract(Name = "CashFlowDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class CashFlowDetails
+    public partial class CashFlowDetails : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _business_name { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _class_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _creater_name { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _pay_name { get; set; }
-        [DataMember] public string _payment_method { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _settle_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _business_name { get { return _business_nameField; } set { SetProperty(ref _business_nameField, value); } } private string _business_nameField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public string _class_no { get { return _class_noField; } set { SetProperty(ref _class_noField, value); } } private string _class_noField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _creater_name { get { return _creater_nameField; } set { SetProperty(ref _creater_nameField, value); } } private string _creater_nameField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _pay_name { get { return _pay_nameField; } set { SetProperty(ref _pay_nameField, value); } } private string _pay_nameField;
+        [DataMember] public string _payment_method { get { return _payment_methodField; } set { SetProperty(ref _payment_methodField, value); } } private string _payment_methodField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public System.Nullable<System.DateTime> _settle_time { get { return _settle_timeField; } set { SetProperty(ref _settle_timeField, value); } } private System.Nullable<System.DateTime> _settle_timeField;
     }
 
     [DataContract(Name = "CommChildReport", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class CommChildReport
+    public partial class CommChildReport : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _month { get; set; }
-        [DataMember] public System.Nullable<long> _num { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _month { get { return _monthField; } set { SetProperty(ref _monthField, value); } } private string _monthField;
+        [DataMember] public System.Nullable<long> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<long> _numField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }
 
     [DataContract(Name = "HotelGuestAccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class HotelGuestAccounts
+    public partial class HotelGuestAccounts : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public float SumAliCreditIn { get; set; }
-        [DataMember] public float SumAliPay { get; set; }
-        [DataMember] public float SumDjj { get; set; }
-        [DataMember] public float SumFF { get; set; }
-        [DataMember] public float SumHYK { get; set; }
-        [DataMember] public float SumQT { get; set; }
-        [DataMember] public float SumWXinPay { get; set; }
-        [DataMember] public float SumXF { get; set; }
-        [DataMember] public float SumXJ { get; set; }
-        [DataMember] public float SumYHK { get; set; }
-        [DataMember] public float SumYSQ { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public float SumAliCreditIn { get { return SumAliCreditInField; } set { SetProperty(ref SumAliCreditInField, value); } } private float SumAliCreditInField;
+        [DataMember] public float SumAliPay { get { return SumAliPayField; } set { SetProperty(ref SumAliPayField, value); } } private float SumAliPayField;
+        [DataMember] public float SumDjj { get { return SumDjjField; } set { SetProperty(ref SumDjjField, value); } } private float SumDjjField;
+        [DataMember] public float SumFF { get { return SumFFField; } set { SetProperty(ref SumFFField, value); } } private float SumFFField;
+        [DataMember] public float SumHYK { get { return SumHYKField; } set { SetProperty(ref SumHYKField, value); } } private float SumHYKField;
+        [DataMember] public float SumQT { get { return SumQTField; } set { SetProperty(ref SumQTField, value); } } private float SumQTField;
+        [DataMember] public float SumWXinPay { get { return SumWXinPayField; } set { SetProperty(ref SumWXinPayField, value); } } private float SumWXinPayField;
+        [DataMember] public float SumXF { get { return SumXFField; } set { SetProperty(ref SumXFField, value); } } private float SumXFField;
+        [DataMember] public float SumXJ { get { return SumXJField; } set { SetProperty(ref SumXJField, value); } } private float SumXJField;
+        [DataMember] public float SumYHK { get { return SumYHKField; } set { SetProperty(ref SumYHKField, value); } } private float SumYHKField;
+        [DataMember] public float SumYSQ { get { return SumYSQField; } set { SetProperty(ref SumYSQField, value); } } private float SumYSQField;
     }
 
     [DataContract(Name = "MemberConsumptionRankingDetails", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
-    public partial class MemberConsumptionRankingDetails
+    public partial class MemberConsumptionRankingDetails : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _business_detail { get; set; }
-        [DataMember] public string _business_name { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _business_detail { get { return _business_detailField; } set { SetProperty(ref _business_detailField, value); } } private string _business_detailField;
+        [DataMember] public string _business_name { get { return _business_nameField; } set { SetProperty(ref _business_nameField, value); } } private string _business_nameField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }
 
     [DataContract(Name = "MemberSettlementMonthReport", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class MemberSettlementMonthReport
+    public partial class MemberSettlementMonthReport : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _month { get; set; }
-        [DataMember] public System.Nullable<long> _num { get; set; }
-        [DataMember] public System.Nullable<long> _order_num { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _month { get { return _monthField; } set { SetProperty(ref _monthField, value); } } private string _monthField;
+        [DataMember] public System.Nullable<long> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<long> _numField;
+        [DataMember] public System.Nullable<long> _order_num { get { return _order_numField; } set { SetProperty(ref _order_numField, value); } } private System.Nullable<long> _order_numField;
     }
 
     [DataContract(Name = "OrderAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class OrderAccount
+    public partial class OrderAccount : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public float _cy { get; set; }
-        [DataMember] public System.Nullable<float> _djq { get; set; }
-        [DataMember] public float _exist_deposit { get; set; }
-        [DataMember] public float _ff { get; set; }
-        [DataMember] public float _grc { get; set; }
-        [DataMember] public float _groupc { get; set; }
-        [DataMember] public float _groupr { get; set; }
-        [DataMember] public float _grr { get; set; }
-        [DataMember] public float _hydb { get; set; }
-        [DataMember] public float _hyk { get; set; }
-        [DataMember] public System.Nullable<float> _md { get; set; }
-        [DataMember] public System.Nullable<float> _medi { get; set; }
-        [DataMember] public float _qtsk { get; set; }
-        [DataMember] public float _sp { get; set; }
-        [DataMember] public float _third { get; set; }
-        [DataMember] public System.Nullable<float> _unit { get; set; }
-        [DataMember] public System.Nullable<decimal> _wx_pay { get; set; }
-        [DataMember] public float _xj { get; set; }
-        [DataMember] public float _yhk { get; set; }
-        [DataMember] public float _ysq { get; set; }
-        [DataMember] public System.Nullable<float> _zdy { get; set; }
-        [DataMember] public System.Nullable<decimal> _zfb_pay { get; set; }
-        [DataMember] public System.Nullable<float> _zp { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public float _cy { get { return _cyField; } set { SetProperty(ref _cyField, value); } } private float _cyField;
+        [DataMember] public System.Nullable<float> _djq { get { return _djqField; } set { SetProperty(ref _djqField, value); } } private System.Nullable<float> _djqField;
+        [DataMember] public float _exist_deposit { get { return _exist_depositField; } set { SetProperty(ref _exist_depositField, value); } } private float _exist_depositField;
+        [DataMember] public float _ff { get { return _ffField; } set { SetProperty(ref _ffField, value); } } private float _ffField;
+        [DataMember] public float _grc { get { return _grcField; } set { SetProperty(ref _grcField, value); } } private float _grcField;
+        [DataMember] public float _groupc { get { return _groupcField; } set { SetProperty(ref _groupcField, value); } } private float _groupcField;
+        [DataMember] public float _groupr { get { return _grouprField; } set { SetProperty(ref _grouprField, value); } } private float _grouprField;
+        [DataMember] public float _grr { get { return _grrField; } set { SetProperty(ref _grrField, value); } } private float _grrField;
+        [DataMember] public float _hydb { get { return _hydbField; } set { SetProperty(ref _hydbField, value); } } private float _hydbField;
+        [DataMember] public float _hyk { get { return _hykField; } set { SetProperty(ref _hykField, value); } } private float _hykField;
+        [DataMember] public System.Nullable<float> _md { get { return _mdField; } set { SetProperty(ref _mdField, value); } } private System.Nullable<float> _mdField;
+        [DataMember] public System.Nullable<float> _medi { get { return _mediField; } set { SetProperty(ref _mediField, value); } } private System.Nullable<float> _mediField;
+        [DataMember] public float _qtsk { get { return _qtskField; } set { SetProperty(ref _qtskField, value); } } private float _qtskField;
+        [DataMember] public float _sp { get { return _spField; } set { SetProperty(ref _spField, value); } } private float _spField;
+        [DataMember] public float _third { get { return _thirdField; } set { SetProperty(ref _thirdField, value); } } private float _thirdField;
+        [DataMember] public System.Nullable<float> _unit { get { return _unitField; } set { SetProperty(ref _unitField, value); } } private System.Nullable<float> _unitField;
+        [DataMember] public System.Nullable<decimal> _wx_pay { get { return _wx_payField; } set { SetProperty(ref _wx_payField, value); } } private System.Nullable<decimal> _wx_payField;
+        [DataMember] public float _xj { get { return _xjField; } set { SetProperty(ref _xjField, value); } } private float _xjField;
+        [DataMember] public float _yhk { get { return _yhkField; } set { SetProperty(ref _yhkField, value); } } private float _yhkField;
+        [DataMember] public float _ysq { get { return _ysqField; } set { SetProperty(ref _ysqField, value); } } private float _ysqField;
+        [DataMember] public System.Nullable<float> _zdy { get { return _zdyField; } set { SetProperty(ref _zdyField, value); } } private System.Nullable<float> _zdyField;
+        [DataMember] public System.Nullable<decimal> _zfb_pay { get { return _zfb_payField; } set { SetProperty(ref _zfb_payField, value); } } private System.Nullable<decimal> _zfb_payField;
+        [DataMember] public System.Nullable<float> _zp { get { return _zpField; } set { SetProperty(ref _zpField, value); } } private System.Nullable<float> _zpField;
     }
 
     [DataContract(Name = "PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj
+    public partial class PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private System.Collections.Generic.Dictionary<object, object>[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTHAccountBookb6gvgl9t", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTHAccountBookni5YHVCx
+    public partial class PageOfTHAccountBookni5YHVCx : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public THAccountBook[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public THAccountBook[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private THAccountBook[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTHEventPointExchRoomLogx47bUEWP", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTHEventPointExchRoomLogj_SlibyVg
+    public partial class PageOfTHEventPointExchRoomLogj_SlibyVg : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public THEventPointExchRoomLog[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public THEventPointExchRoomLog[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private THEventPointExchRoomLog[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTHInvoiceRecordsb6gvgl9t", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTHInvoiceRecordsni5YHVCx
+    public partial class PageOfTHInvoiceRecordsni5YHVCx : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public THInvoiceRecords[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public THInvoiceRecords[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private THInvoiceRecords[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTHShiftb6gvgl9t", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTHShiftni5YHVCx
+    public partial class PageOfTHShiftni5YHVCx : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public THShift[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public THShift[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private THShift[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTHUnitAccountb6gvgl9t", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTHUnitAccountni5YHVCx
+    public partial class PageOfTHUnitAccountni5YHVCx : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public THUnitAccount[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public THUnitAccount[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private THUnitAccount[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageUtil", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageUtil
+    public partial class PageUtil : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public int _pageIndex { get; set; }
-        [DataMember] public int _pagesize { get; set; }
-        [DataMember] public int _totalCount { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public int _pageIndex { get { return _pageIndexField; } set { SetProperty(ref _pageIndexField, value); } } private int _pageIndexField;
+        [DataMember] public int _pagesize { get { return _pagesizeField; } set { SetProperty(ref _pagesizeField, value); } } private int _pagesizeField;
+        [DataMember] public int _totalCount { get { return _totalCountField; } set { SetProperty(ref _totalCountField, value); } } private int _totalCountField;
     }
 
     [DataContract(Name = "RedHaccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class RedHaccounts
+    public partial class RedHaccounts : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string business_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> consume_time { get; set; }
-        [DataMember] public System.Nullable<float> money { get; set; }
-        [DataMember] public string name { get; set; }
-        [DataMember] public string optator { get; set; }
-        [DataMember] public string roomno { get; set; }
-        [DataMember] public string type { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string business_name { get { return business_nameField; } set { SetProperty(ref business_nameField, value); } } private string business_nameField;
+        [DataMember] public System.Nullable<System.DateTime> consume_time { get { return consume_timeField; } set { SetProperty(ref consume_timeField, value); } } private System.Nullable<System.DateTime> consume_timeField;
+        [DataMember] public System.Nullable<float> money { get { return moneyField; } set { SetProperty(ref moneyField, value); } } private System.Nullable<float> moneyField;
+        [DataMember] public string name { get { return nameField; } set { SetProperty(ref nameField, value); } } private string nameField;
+        [DataMember] public string optator { get { return optatorField; } set { SetProperty(ref optatorField, value); } } private string optatorField;
+        [DataMember] public string roomno { get { return roomnoField; } set { SetProperty(ref roomnoField, value); } } private string roomnoField;
+        [DataMember] public string type { get { return typeField; } set { SetProperty(ref typeField, value); } } private string typeField;
     }
 
     [DataContract(Name = "ReportInPutPar", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Common")]
-    public partial class ReportInPutPar
+    public partial class ReportInPutPar : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string BusinessType { get; set; }
-        [DataMember] public string ChildReportType { get; set; }
-        [DataMember] public string Creater { get; set; }
-        [DataMember] public string[] CreaterList { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> EndTime { get; set; }
-        [DataMember] public string HotelCode { get; set; }
-        [DataMember] public string MediName { get; set; }
-        [DataMember] public string MemberArchivesNo { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> StartTime { get; set; }
-        [DataMember] public System.Nullable<int> TopNum { get; set; }
-        [DataMember] public string UnitCode { get; set; }
-        [DataMember] public string UnitName { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string BusinessType { get { return BusinessTypeField; } set { SetProperty(ref BusinessTypeField, value); } } private string BusinessTypeField;
+        [DataMember] public string ChildReportType { get { return ChildReportTypeField; } set { SetProperty(ref ChildReportTypeField, value); } } private string ChildReportTypeField;
+        [DataMember] public string Creater { get { return CreaterField; } set { SetProperty(ref CreaterField, value); } } private string CreaterField;
+        [DataMember] public string[] CreaterList { get { return CreaterListField; } set { SetProperty(ref CreaterListField, value); } } private string[] CreaterListField;
+        [DataMember] public System.Nullable<System.DateTime> EndTime { get { return EndTimeField; } set { SetProperty(ref EndTimeField, value); } } private System.Nullable<System.DateTime> EndTimeField;
+        [DataMember] public string HotelCode { get { return HotelCodeField; } set { SetProperty(ref HotelCodeField, value); } } private string HotelCodeField;
+        [DataMember] public string MediName { get { return MediNameField; } set { SetProperty(ref MediNameField, value); } } private string MediNameField;
+        [DataMember] public string MemberArchivesNo { get { return MemberArchivesNoField; } set { SetProperty(ref MemberArchivesNoField, value); } } private string MemberArchivesNoField;
+        [DataMember] public System.Nullable<System.DateTime> StartTime { get { return StartTimeField; } set { SetProperty(ref StartTimeField, value); } } private System.Nullable<System.DateTime> StartTimeField;
+        [DataMember] public System.Nullable<int> TopNum { get { return TopNumField; } set { SetProperty(ref TopNumField, value); } } private System.Nullable<int> TopNumField;
+        [DataMember] public string UnitCode { get { return UnitCodeField; } set { SetProperty(ref UnitCodeField, value); } } private string UnitCodeField;
+        [DataMember] public string UnitName { get { return UnitNameField; } set { SetProperty(ref UnitNameField, value); } } private string UnitNameField;
     }
 
     [DataContract(Name = "RoomPriceModelNew", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class RoomPriceModelNew
+    public partial class RoomPriceModelNew : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public int BreakFastNum { get; set; }
-        [DataMember] public string CheckInStandCode { get; set; }
-        [DataMember] public decimal RoomPrice { get; set; }
-        [DataMember] public string RoomTypeCode { get; set; }
-        [DataMember] public int Type { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public int BreakFastNum { get { return BreakFastNumField; } set { SetProperty(ref BreakFastNumField, value); } } private int BreakFastNumField;
+        [DataMember] public string CheckInStandCode { get { return CheckInStandCodeField; } set { SetProperty(ref CheckInStandCodeField, value); } } private string CheckInStandCodeField;
+        [DataMember] public decimal RoomPrice { get { return RoomPriceField; } set { SetProperty(ref RoomPriceField, value); } } private decimal RoomPriceField;
+        [DataMember] public string RoomTypeCode { get { return RoomTypeCodeField; } set { SetProperty(ref RoomTypeCodeField, value); } } private string RoomTypeCodeField;
+        [DataMember] public int Type { get { return TypeField; } set { SetProperty(ref TypeField, value); } } private int TypeField;
     }
 
     [DataContract(Name = "SalesStaffPerformance", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class SalesStaffPerformance
+    public partial class SalesStaffPerformance : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _nights { get; set; }
-        [DataMember] public System.Nullable<long> _order_num { get; set; }
-        [DataMember] public System.Nullable<float> _other_fee { get; set; }
-        [DataMember] public System.Nullable<float> _room_fee { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _salesman_name { get; set; }
-        [DataMember] public System.Nullable<float> _total_fee { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _nights { get { return _nightsField; } set { SetProperty(ref _nightsField, value); } } private System.Nullable<float> _nightsField;
+        [DataMember] public System.Nullable<long> _order_num { get { return _order_numField; } set { SetProperty(ref _order_numField, value); } } private System.Nullable<long> _order_numField;
+        [DataMember] public System.Nullable<float> _other_fee { get { return _other_feeField; } set { SetProperty(ref _other_feeField, value); } } private System.Nullable<float> _other_feeField;
+        [DataMember] public System.Nullable<float> _room_fee { get { return _room_feeField; } set { SetProperty(ref _room_feeField, value); } } private System.Nullable<float> _room_feeField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public string _salesman_name { get { return _salesman_nameField; } set { SetProperty(ref _salesman_nameField, value); } } private string _salesman_nameField;
+        [DataMember] public System.Nullable<float> _total_fee { get { return _total_feeField; } set { SetProperty(ref _total_feeField, value); } } private System.Nullable<float> _total_feeField;
     }
 
     [DataContract(Name = "THAccountBook", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THAccountBook
+    public partial class THAccountBook : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _account_book_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _account_book_code { get { return _account_book_codeField; } set { SetProperty(ref _account_book_codeField, value); } } private string _account_book_codeField;
         public string AccountBookCode { get { return _account_book_code; } set { _account_book_code = value; } }
-        [DataMember] public string _account_book_name { get; set; }
+        [DataMember] public string _account_book_name { get { return _account_book_nameField; } set { SetProperty(ref _account_book_nameField, value); } } private string _account_book_nameField;
         public string AccountBookName { get { return _account_book_name; } set { _account_book_name = value; } }
-        [DataMember] public string _archives_no { get; set; }
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
         public string ArchivesNo { get { return _archives_no; } set { _archives_no = value; } }
-        [DataMember] public System.Nullable<float> _check_money { get; set; }
+        [DataMember] public System.Nullable<float> _check_money { get { return _check_moneyField; } set { SetProperty(ref _check_moneyField, value); } } private System.Nullable<float> _check_moneyField;
         public System.Nullable<float> CheckMoney { get { return _check_money; } set { _check_money = value; } }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
         public System.Nullable<System.DateTime> CreateTime { get { return _create_time; } set { _create_time = value; } }
-        [DataMember] public string _creater { get; set; }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
         public string Creater { get { return _creater; } set { _creater = value; } }
-        [DataMember] public System.Nullable<int> _custome_type { get; set; }
+        [DataMember] public System.Nullable<int> _custome_type { get { return _custome_typeField; } set { SetProperty(ref _custome_typeField, value); } } private System.Nullable<int> _custome_typeField;
         public System.Nullable<int> CustomeType { get { return _custome_type; } set { _custome_type = value; } }
-        [DataMember] public System.Nullable<float> _gua_moeny { get; set; }
+        [DataMember] public System.Nullable<float> _gua_moeny { get { return _gua_moenyField; } set { SetProperty(ref _gua_moenyField, value); } } private System.Nullable<float> _gua_moenyField;
         public System.Nullable<float> GuaMoeny { get { return _gua_moeny; } set { _gua_moeny = value; } }
-        [DataMember] public string _hotel_code { get; set; }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _settle_men { get; set; }
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _settle_men { get { return _settle_menField; } set { SetProperty(ref _settle_menField, value); } } private string _settle_menField;
         public string SettleMen { get { return _settle_men; } set { _settle_men = value; } }
-        [DataMember] public System.Nullable<System.DateTime> _settle_time { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _settle_time { get { return _settle_timeField; } set { SetProperty(ref _settle_timeField, value); } } private System.Nullable<System.DateTime> _settle_timeField;
         public System.Nullable<System.DateTime> SettleTime { get { return _settle_time; } set { _settle_time = value; } }
-        [DataMember] public string _state { get; set; }
+        [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
         public string State { get { return _state; } set { _state = value; } }
     }
 
     [DataContract(Name = "THAccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THAccounts
+    public partial class THAccounts : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_attr { get; set; }
-        [DataMember] public System.Nullable<float> _accounts_receivable { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _business_detail { get; set; }
-        [DataMember] public string _business_detaillike { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _business_type_like { get; set; }
-        [DataMember] public string _by_time { get; set; }
-        [DataMember] public string _categorie { get; set; }
-        [DataMember] public string _class_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time2 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _custom_acc_no { get; set; }
-        [DataMember] public string _flag { get; set; }
-        [DataMember] public THAccounts _h_accounts_paid { get; set; }
-        [DataMember] public THUnitAccount _h_unit_account { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _income_amount { get; set; }
-        [DataMember] public string _info { get; set; }
-        [DataMember] public string _is_auto { get; set; }
-        [DataMember] public string _model { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _no { get; set; }
-        [DataMember] public string _no_for_team { get; set; }
-        [DataMember] public System.Nullable<int> _num { get; set; }
-        [DataMember] public string _page { get; set; }
-        [DataMember] public string _payment_method { get; set; }
-        [DataMember] public string _received { get; set; }
-        [DataMember] public System.Nullable<int> _red { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _related_order_no { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<long> _rich_id { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _room_night_no { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _serial_no { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _voucher_no { get; set; }
-        [DataMember] public string _warehousecode { get; set; }
-        [DataMember] public string _where_goods_title_spell { get; set; }
-        [DataMember] public string _where_in_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_attr { get { return _acc_attrField; } set { SetProperty(ref _acc_attrField, value); } } private string _acc_attrField;
+        [DataMember] public System.Nullable<float> _accounts_receivable { get { return _accounts_receivableField; } set { SetProperty(ref _accounts_receivableField, value); } } private System.Nullable<float> _accounts_receivableField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _business_detail { get { return _business_detailField; } set { SetProperty(ref _business_detailField, value); } } private string _business_detailField;
+        [DataMember] public string _business_detaillike { get { return _business_detaillikeField; } set { SetProperty(ref _business_detaillikeField, value); } } private string _business_detaillikeField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public string _business_type_like { get { return _business_type_likeField; } set { SetProperty(ref _business_type_likeField, value); } } private string _business_type_likeField;
+        [DataMember] public string _by_time { get { return _by_timeField; } set { SetProperty(ref _by_timeField, value); } } private string _by_timeField;
+        [DataMember] public string _categorie { get { return _categorieField; } set { SetProperty(ref _categorieField, value); } } private string _categorieField;
+        [DataMember] public string _class_no { get { return _class_noField; } set { SetProperty(ref _class_noField, value); } } private string _class_noField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time2 { get { return _consume_time2Field; } set { SetProperty(ref _consume_time2Field, value); } } private System.Nullable<System.DateTime> _consume_time2Field;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _custom_acc_no { get { return _custom_acc_noField; } set { SetProperty(ref _custom_acc_noField, value); } } private string _custom_acc_noField;
+        [DataMember] public string _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private string _flagField;
+        [DataMember] public THAccounts _h_accounts_paid { get { return _h_accounts_paidField; } set { SetProperty(ref _h_accounts_paidField, value); } } private THAccounts _h_accounts_paidField;
+        [DataMember] public THUnitAccount _h_unit_account { get { return _h_unit_accountField; } set { SetProperty(ref _h_unit_accountField, value); } } private THUnitAccount _h_unit_accountField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _income_amount { get { return _income_amountField; } set { SetProperty(ref _income_amountField, value); } } private System.Nullable<float> _income_amountField;
+        [DataMember] public string _info { get { return _infoField; } set { SetProperty(ref _infoField, value); } } private string _infoField;
+        [DataMember] public string _is_auto { get { return _is_autoField; } set { SetProperty(ref _is_autoField, value); } } private string _is_autoField;
+        [DataMember] public string _model { get { return _modelField; } set { SetProperty(ref _modelField, value); } } private string _modelField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _no { get { return _noField; } set { SetProperty(ref _noField, value); } } private string _noField;
+        [DataMember] public string _no_for_team { get { return _no_for_teamField; } set { SetProperty(ref _no_for_teamField, value); } } private string _no_for_teamField;
+        [DataMember] public System.Nullable<int> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<int> _numField;
+        [DataMember] public string _page { get { return _pageField; } set { SetProperty(ref _pageField, value); } } private string _pageField;
+        [DataMember] public string _payment_method { get { return _payment_methodField; } set { SetProperty(ref _payment_methodField, value); } } private string _payment_methodField;
+        [DataMember] public string _received { get { return _receivedField; } set { SetProperty(ref _receivedField, value); } } private string _receivedField;
+        [DataMember] public System.Nullable<int> _red { get { return _redField; } set { SetProperty(ref _redField, value); } } private System.Nullable<int> _redField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _related_order_no { get { return _related_order_noField; } set { SetProperty(ref _related_order_noField, value); } } private string _related_order_noField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<long> _rich_id { get { return _rich_idField; } set { SetProperty(ref _rich_idField, value); } } private System.Nullable<long> _rich_idField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<float> _room_night_no { get { return _room_night_noField; } set { SetProperty(ref _room_night_noField, value); } } private System.Nullable<float> _room_night_noField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public string _serial_no { get { return _serial_noField; } set { SetProperty(ref _serial_noField, value); } } private string _serial_noField;
+        [DataMember] public string _source { get { return _sourceField; } set { SetProperty(ref _sourceField, value); } } private string _sourceField;
+        [DataMember] public string _voucher_no { get { return _voucher_noField; } set { SetProperty(ref _voucher_noField, value); } } private string _voucher_noField;
+        [DataMember] public string _warehousecode { get { return _warehousecodeField; } set { SetProperty(ref _warehousecodeField, value); } } private string _warehousecodeField;
+        [DataMember] public string _where_goods_title_spell { get { return _where_goods_title_spellField; } set { SetProperty(ref _where_goods_title_spellField, value); } } private string _where_goods_title_spellField;
+        [DataMember] public string _where_in_no { get { return _where_in_noField; } set { SetProperty(ref _where_in_noField, value); } } private string _where_in_noField;
     }
 
     [DataContract(Name = "THBankAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THBankAccount
+    public partial class THBankAccount : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _account_name { get; set; }
-        [DataMember] public string _account_no { get; set; }
-        [DataMember] public string _bank { get; set; }
-        [DataMember] public string _bank_code { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_cash_account { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<short> _state { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _account_name { get { return _account_nameField; } set { SetProperty(ref _account_nameField, value); } } private string _account_nameField;
+        [DataMember] public string _account_no { get { return _account_noField; } set { SetProperty(ref _account_noField, value); } } private string _account_noField;
+        [DataMember] public string _bank { get { return _bankField; } set { SetProperty(ref _bankField, value); } } private string _bankField;
+        [DataMember] public string _bank_code { get { return _bank_codeField; } set { SetProperty(ref _bank_codeField, value); } } private string _bank_codeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_cash_account { get { return _is_cash_accountField; } set { SetProperty(ref _is_cash_accountField, value); } } private System.Nullable<short> _is_cash_accountField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<short> _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private System.Nullable<short> _stateField;
     }
 
     [DataContract(Name = "THBillNoMaintenance", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THBillNoMaintenance
+    public partial class THBillNoMaintenance : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
     }
 
     [DataContract(Name = "THBillRelated", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THBillRelated
+    public partial class THBillRelated : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _billno { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public string _relatedcode { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _billno { get { return _billnoField; } set { SetProperty(ref _billnoField, value); } } private string _billnoField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public string _relatedcode { get { return _relatedcodeField; } set { SetProperty(ref _relatedcodeField, value); } } private string _relatedcodeField;
     }
 
     [DataContract(Name = "THBusiness", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THBusiness
+    public partial class THBusiness : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _ali_pay { get; set; }
-        [DataMember] public System.Nullable<float> _all_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _available_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _bathroom_fee { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get; set; }
-        [DataMember] public System.Nullable<float> _catering_fee { get; set; }
-        [DataMember] public System.Nullable<float> _commission { get; set; }
-        [DataMember] public System.Nullable<float> _damages_fee { get; set; }
-        [DataMember] public System.Nullable<float> _discount_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _extra_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _full_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _half_room_fee { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<float> _hour_room_fee { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _meeting_fee { get; set; }
-        [DataMember] public System.Nullable<float> _member_card { get; set; }
-        [DataMember] public System.Nullable<float> _member_cash { get; set; }
-        [DataMember] public System.Nullable<float> _member_count { get; set; }
-        [DataMember] public System.Nullable<float> _member_present { get; set; }
-        [DataMember] public System.Nullable<float> _minbar_fee { get; set; }
-        [DataMember] public System.Nullable<float> _others_fee { get; set; }
-        [DataMember] public System.Nullable<float> _private_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_advance { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_ali { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_card { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_cash { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_we_chat { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_zdy { get; set; }
-        [DataMember] public System.Nullable<float> _repair_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _rich_fee { get; set; }
-        [DataMember] public System.Nullable<float> _stage_card { get; set; }
-        [DataMember] public System.Nullable<float> _stage_cash { get; set; }
-        [DataMember] public System.Nullable<float> _stage_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _stage_free { get; set; }
-        [DataMember] public System.Nullable<float> _stage_ledge { get; set; }
-        [DataMember] public System.Nullable<float> _stage_member_card { get; set; }
-        [DataMember] public System.Nullable<float> _stage_old_balance { get; set; }
-        [DataMember] public System.Nullable<float> _stage_others { get; set; }
-        [DataMember] public System.Nullable<float> _stage_voucher { get; set; }
-        [DataMember] public System.Nullable<float> _team_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _tel_fee { get; set; }
-        [DataMember] public System.Nullable<float> _third_consume { get; set; }
-        [DataMember] public System.Nullable<float> _turn_receivables_medi { get; set; }
-        [DataMember] public System.Nullable<float> _turn_receivables_unit { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_card { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_cash { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _we_chat_pay { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _ali_pay { get { return _ali_payField; } set { SetProperty(ref _ali_payField, value); } } private System.Nullable<float> _ali_payField;
+        [DataMember] public System.Nullable<float> _all_room_total { get { return _all_room_totalField; } set { SetProperty(ref _all_room_totalField, value); } } private System.Nullable<float> _all_room_totalField;
+        [DataMember] public System.Nullable<float> _available_room_total { get { return _available_room_totalField; } set { SetProperty(ref _available_room_totalField, value); } } private System.Nullable<float> _available_room_totalField;
+        [DataMember] public System.Nullable<float> _bathroom_fee { get { return _bathroom_feeField; } set { SetProperty(ref _bathroom_feeField, value); } } private System.Nullable<float> _bathroom_feeField;
+        [DataMember] public System.Nullable<System.DateTime> _business_date { get { return _business_dateField; } set { SetProperty(ref _business_dateField, value); } } private System.Nullable<System.DateTime> _business_dateField;
+        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get { return _business_end_datetimeField; } set { SetProperty(ref _business_end_datetimeField, value); } } private System.Nullable<System.DateTime> _business_end_datetimeField;
+        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get { return _business_start_datetimeField; } set { SetProperty(ref _business_start_datetimeField, value); } } private System.Nullable<System.DateTime> _business_start_datetimeField;
+        [DataMember] public System.Nullable<float> _catering_fee { get { return _catering_feeField; } set { SetProperty(ref _catering_feeField, value); } } private System.Nullable<float> _catering_feeField;
+        [DataMember] public System.Nullable<float> _commission { get { return _commissionField; } set { SetProperty(ref _commissionField, value); } } private System.Nullable<float> _commissionField;
+        [DataMember] public System.Nullable<float> _damages_fee { get { return _damages_feeField; } set { SetProperty(ref _damages_feeField, value); } } private System.Nullable<float> _damages_feeField;
+        [DataMember] public System.Nullable<float> _discount_room_fee { get { return _discount_room_feeField; } set { SetProperty(ref _discount_room_feeField, value); } } private System.Nullable<float> _discount_room_feeField;
+        [DataMember] public System.Nullable<float> _extra_room_fee { get { return _extra_room_feeField; } set { SetProperty(ref _extra_room_feeField, value); } } private System.Nullable<float> _extra_room_feeField;
+        [DataMember] public System.Nullable<float> _full_room_fee { get { return _full_room_feeField; } set { SetProperty(ref _full_room_feeField, value); } } private System.Nullable<float> _full_room_feeField;
+        [DataMember] public System.Nullable<float> _half_room_fee { get { return _half_room_feeField; } set { SetProperty(ref _half_room_feeField, value); } } private System.Nullable<float> _half_room_feeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<float> _hour_room_fee { get { return _hour_room_feeField; } set { SetProperty(ref _hour_room_feeField, value); } } private System.Nullable<float> _hour_room_feeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _meeting_fee { get { return _meeting_feeField; } set { SetProperty(ref _meeting_feeField, value); } } private System.Nullable<float> _meeting_feeField;
+        [DataMember] public System.Nullable<float> _member_card { get { return _member_cardField; } set { SetProperty(ref _member_cardField, value); } } private System.Nullable<float> _member_cardField;
+        [DataMember] public System.Nullable<float> _member_cash { get { return _member_cashField; } set { SetProperty(ref _member_cashField, value); } } private System.Nullable<float> _member_cashField;
+        [DataMember] public System.Nullable<float> _member_count { get { return _member_countField; } set { SetProperty(ref _member_countField, value); } } private System.Nullable<float> _member_countField;
+        [DataMember] public System.Nullable<float> _member_present { get { return _member_presentField; } set { SetProperty(ref _member_presentField, value); } } private System.Nullable<float> _member_presentField;
+        [DataMember] public System.Nullable<float> _minbar_fee { get { return _minbar_feeField; } set { SetProperty(ref _minbar_feeField, value); } } private System.Nullable<float> _minbar_feeField;
+        [DataMember] public System.Nullable<float> _others_fee { get { return _others_feeField; } set { SetProperty(ref _others_feeField, value); } } private System.Nullable<float> _others_feeField;
+        [DataMember] public System.Nullable<float> _private_room_total { get { return _private_room_totalField; } set { SetProperty(ref _private_room_totalField, value); } } private System.Nullable<float> _private_room_totalField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_advance { get { return _receivable_recovery_advanceField; } set { SetProperty(ref _receivable_recovery_advanceField, value); } } private System.Nullable<float> _receivable_recovery_advanceField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_ali { get { return _receivable_recovery_aliField; } set { SetProperty(ref _receivable_recovery_aliField, value); } } private System.Nullable<float> _receivable_recovery_aliField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_card { get { return _receivable_recovery_cardField; } set { SetProperty(ref _receivable_recovery_cardField, value); } } private System.Nullable<float> _receivable_recovery_cardField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_cash { get { return _receivable_recovery_cashField; } set { SetProperty(ref _receivable_recovery_cashField, value); } } private System.Nullable<float> _receivable_recovery_cashField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_cheque { get { return _receivable_recovery_chequeField; } set { SetProperty(ref _receivable_recovery_chequeField, value); } } private System.Nullable<float> _receivable_recovery_chequeField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_we_chat { get { return _receivable_recovery_we_chatField; } set { SetProperty(ref _receivable_recovery_we_chatField, value); } } private System.Nullable<float> _receivable_recovery_we_chatField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_zdy { get { return _receivable_recovery_zdyField; } set { SetProperty(ref _receivable_recovery_zdyField, value); } } private System.Nullable<float> _receivable_recovery_zdyField;
+        [DataMember] public System.Nullable<float> _repair_room_total { get { return _repair_room_totalField; } set { SetProperty(ref _repair_room_totalField, value); } } private System.Nullable<float> _repair_room_totalField;
+        [DataMember] public System.Nullable<float> _rich_fee { get { return _rich_feeField; } set { SetProperty(ref _rich_feeField, value); } } private System.Nullable<float> _rich_feeField;
+        [DataMember] public System.Nullable<float> _stage_card { get { return _stage_cardField; } set { SetProperty(ref _stage_cardField, value); } } private System.Nullable<float> _stage_cardField;
+        [DataMember] public System.Nullable<float> _stage_cash { get { return _stage_cashField; } set { SetProperty(ref _stage_cashField, value); } } private System.Nullable<float> _stage_cashField;
+        [DataMember] public System.Nullable<float> _stage_cheque { get { return _stage_chequeField; } set { SetProperty(ref _stage_chequeField, value); } } private System.Nullable<float> _stage_chequeField;
+        [DataMember] public System.Nullable<float> _stage_free { get { return _stage_freeField; } set { SetProperty(ref _stage_freeField, value); } } private System.Nullable<float> _stage_freeField;
+        [DataMember] public System.Nullable<float> _stage_ledge { get { return _stage_ledgeField; } set { SetProperty(ref _stage_ledgeField, value); } } private System.Nullable<float> _stage_ledgeField;
+        [DataMember] public System.Nullable<float> _stage_member_card { get { return _stage_member_cardField; } set { SetProperty(ref _stage_member_cardField, value); } } private System.Nullable<float> _stage_member_cardField;
+        [DataMember] public System.Nullable<float> _stage_old_balance { get { return _stage_old_balanceField; } set { SetProperty(ref _stage_old_balanceField, value); } } private System.Nullable<float> _stage_old_balanceField;
+        [DataMember] public System.Nullable<float> _stage_others { get { return _stage_othersField; } set { SetProperty(ref _stage_othersField, value); } } private System.Nullable<float> _stage_othersField;
+        [DataMember] public System.Nullable<float> _stage_voucher { get { return _stage_voucherField; } set { SetProperty(ref _stage_voucherField, value); } } private System.Nullable<float> _stage_voucherField;
+        [DataMember] public System.Nullable<float> _team_room_total { get { return _team_room_totalField; } set { SetProperty(ref _team_room_totalField, value); } } private System.Nullable<float> _team_room_totalField;
+        [DataMember] public System.Nullable<float> _tel_fee { get { return _tel_feeField; } set { SetProperty(ref _tel_feeField, value); } } private System.Nullable<float> _tel_feeField;
+        [DataMember] public System.Nullable<float> _third_consume { get { return _third_consumeField; } set { SetProperty(ref _third_consumeField, value); } } private System.Nullable<float> _third_consumeField;
+        [DataMember] public System.Nullable<float> _turn_receivables_medi { get { return _turn_receivables_mediField; } set { SetProperty(ref _turn_receivables_mediField, value); } } private System.Nullable<float> _turn_receivables_mediField;
+        [DataMember] public System.Nullable<float> _turn_receivables_unit { get { return _turn_receivables_unitField; } set { SetProperty(ref _turn_receivables_unitField, value); } } private System.Nullable<float> _turn_receivables_unitField;
+        [DataMember] public System.Nullable<float> _unit_medi_card { get { return _unit_medi_cardField; } set { SetProperty(ref _unit_medi_cardField, value); } } private System.Nullable<float> _unit_medi_cardField;
+        [DataMember] public System.Nullable<float> _unit_medi_cash { get { return _unit_medi_cashField; } set { SetProperty(ref _unit_medi_cashField, value); } } private System.Nullable<float> _unit_medi_cashField;
+        [DataMember] public System.Nullable<float> _unit_medi_cheque { get { return _unit_medi_chequeField; } set { SetProperty(ref _unit_medi_chequeField, value); } } private System.Nullable<float> _unit_medi_chequeField;
+        [DataMember] public System.Nullable<float> _we_chat_pay { get { return _we_chat_payField; } set { SetProperty(ref _we_chat_payField, value); } } private System.Nullable<float> _we_chat_payField;
     }
 
     [DataContract(Name = "THBusinessRemark", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THBusinessRemark
+    public partial class THBusinessRemark : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _busi_type { get; set; }
-        [DataMember] public string _content { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _busi_type { get { return _busi_typeField; } set { SetProperty(ref _busi_typeField, value); } } private string _busi_typeField;
+        [DataMember] public string _content { get { return _contentField; } set { SetProperty(ref _contentField, value); } } private string _contentField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
     }
 
     [DataContract(Name = "THCheckinAnalysisByGuest", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THCheckinAnalysisByGuest
+    public partial class THCheckinAnalysisByGuest : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _business_date { get { return _business_dateField; } set { SetProperty(ref _business_dateField, value); } } private System.Nullable<System.DateTime> _business_dateField;
         public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
-        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get; set; }
-        [DataMember] public System.Nullable<float> _day_average_price { get; set; }
-        [DataMember] public System.Nullable<float> _day_nights { get; set; }
-        [DataMember] public System.Nullable<float> _day_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _day_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _day_room_num { get; set; }
-        [DataMember] public string _guest_source { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get { return _business_end_datetimeField; } set { SetProperty(ref _business_end_datetimeField, value); } } private System.Nullable<System.DateTime> _business_end_datetimeField;
+        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get { return _business_start_datetimeField; } set { SetProperty(ref _business_start_datetimeField, value); } } private System.Nullable<System.DateTime> _business_start_datetimeField;
+        [DataMember] public System.Nullable<float> _day_average_price { get { return _day_average_priceField; } set { SetProperty(ref _day_average_priceField, value); } } private System.Nullable<float> _day_average_priceField;
+        [DataMember] public System.Nullable<float> _day_nights { get { return _day_nightsField; } set { SetProperty(ref _day_nightsField, value); } } private System.Nullable<float> _day_nightsField;
+        [DataMember] public System.Nullable<float> _day_rent_rate { get { return _day_rent_rateField; } set { SetProperty(ref _day_rent_rateField, value); } } private System.Nullable<float> _day_rent_rateField;
+        [DataMember] public System.Nullable<float> _day_revenues { get { return _day_revenuesField; } set { SetProperty(ref _day_revenuesField, value); } } private System.Nullable<float> _day_revenuesField;
+        [DataMember] public System.Nullable<float> _day_room_num { get { return _day_room_numField; } set { SetProperty(ref _day_room_numField, value); } } private System.Nullable<float> _day_room_numField;
+        [DataMember] public string _guest_source { get { return _guest_sourceField; } set { SetProperty(ref _guest_sourceField, value); } } private string _guest_sourceField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-        [DataMember] public System.Nullable<float> _month_average_price { get; set; }
-        [DataMember] public System.Nullable<float> _month_nights { get; set; }
-        [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _month_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _month_room_num { get; set; }
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _month_average_price { get { return _month_average_priceField; } set { SetProperty(ref _month_average_priceField, value); } } private System.Nullable<float> _month_average_priceField;
+        [DataMember] public System.Nullable<float> _month_nights { get { return _month_nightsField; } set { SetProperty(ref _month_nightsField, value); } } private System.Nullable<float> _month_nightsField;
+        [DataMember] public System.Nullable<float> _month_rent_rate { get { return _month_rent_rateField; } set { SetProperty(ref _month_rent_rateField, value); } } private System.Nullable<float> _month_rent_rateField;
+        [DataMember] public System.Nullable<float> _month_revenues { get { return _month_revenuesField; } set { SetProperty(ref _month_revenuesField, value); } } private System.Nullable<float> _month_revenuesField;
+        [DataMember] public System.Nullable<float> _month_room_num { get { return _month_room_numField; } set { SetProperty(ref _month_room_numField, value); } } private System.Nullable<float> _month_room_numField;
     }
 
     [DataContract(Name = "THCheckinAnalysisByRoomtype", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THCheckinAnalysisByRoomtype
+    public partial class THCheckinAnalysisByRoomtype : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _business_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _business_begintime { get { return _business_begintimeField; } set { SetProperty(ref _business_begintimeField, value); } } private System.Nullable<System.DateTime> _business_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _business_date { get { return _business_dateField; } set { SetProperty(ref _business_dateField, value); } } private System.Nullable<System.DateTime> _business_dateField;
         public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
-        [DataMember] public System.Nullable<System.DateTime> _business_endtime { get; set; }
-        [DataMember] public System.Nullable<float> _day_ave_price { get; set; }
-        [DataMember] public System.Nullable<float> _day_in_num { get; set; }
-        [DataMember] public System.Nullable<float> _day_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _day_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _day_room_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _business_endtime { get { return _business_endtimeField; } set { SetProperty(ref _business_endtimeField, value); } } private System.Nullable<System.DateTime> _business_endtimeField;
+        [DataMember] public System.Nullable<float> _day_ave_price { get { return _day_ave_priceField; } set { SetProperty(ref _day_ave_priceField, value); } } private System.Nullable<float> _day_ave_priceField;
+        [DataMember] public System.Nullable<float> _day_in_num { get { return _day_in_numField; } set { SetProperty(ref _day_in_numField, value); } } private System.Nullable<float> _day_in_numField;
+        [DataMember] public System.Nullable<float> _day_rent_rate { get { return _day_rent_rateField; } set { SetProperty(ref _day_rent_rateField, value); } } private System.Nullable<float> _day_rent_rateField;
+        [DataMember] public System.Nullable<float> _day_revenues { get { return _day_revenuesField; } set { SetProperty(ref _day_revenuesField, value); } } private System.Nullable<float> _day_revenuesField;
+        [DataMember] public System.Nullable<float> _day_room_num { get { return _day_room_numField; } set { SetProperty(ref _day_room_numField, value); } } private System.Nullable<float> _day_room_numField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-        [DataMember] public System.Nullable<float> _month_ave_price { get; set; }
-        [DataMember] public System.Nullable<float> _month_in_num { get; set; }
-        [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _month_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _month_room_num { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
+        [DataMember] public System.Nullable<float> _month_ave_price { get { return _month_ave_priceField; } set { SetProperty(ref _month_ave_priceField, value); } } private System.Nullable<float> _month_ave_priceField;
+        [DataMember] public System.Nullable<float> _month_in_num { get { return _month_in_numField; } set { SetProperty(ref _month_in_numField, value); } } private System.Nullable<float> _month_in_numField;
+        [DataMember] public System.Nullable<float> _month_rent_rate { get { return _month_rent_rateField; } set { SetProperty(ref _month_rent_rateField, value); } } private System.Nullable<float> _month_rent_rateField;
+        [DataMember] public System.Nullable<float> _month_revenues { get { return _month_revenuesField; } set { SetProperty(ref _month_revenuesField, value); } } private System.Nullable<float> _month_revenuesField;
+        [DataMember] public System.Nullable<float> _month_room_num { get { return _month_room_numField; } set { SetProperty(ref _month_room_numField, value); } } private System.Nullable<float> _month_room_numField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
     }
 
     [DataContract(Name = "THCheckinAnalysisByStandand", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THCheckinAnalysisByStandand
+    public partial class THCheckinAnalysisByStandand : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _business_date { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _business_date { get { return _business_dateField; } set { SetProperty(ref _business_dateField, value); } } private System.Nullable<System.DateTime> _business_dateField;
         public System.Nullable<System.DateTime> BusinessDate { get { return _business_date; } set { _business_date = value; } }
-        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get; set; }
-        [DataMember] public string _checkin_standand { get; set; }
-        [DataMember] public System.Nullable<float> _day_average_price { get; set; }
-        [DataMember] public System.Nullable<float> _day_nights { get; set; }
-        [DataMember] public System.Nullable<float> _day_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _day_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _day_room_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
+        [DataMember] public System.Nullable<System.DateTime> _business_end_datetime { get { return _business_end_datetimeField; } set { SetProperty(ref _business_end_datetimeField, value); } } private System.Nullable<System.DateTime> _business_end_datetimeField;
+        [DataMember] public System.Nullable<System.DateTime> _business_start_datetime { get { return _business_start_datetimeField; } set { SetProperty(ref _business_start_datetimeField, value); } } private System.Nullable<System.DateTime> _business_start_datetimeField;
+        [DataMember] public string _checkin_standand { get { return _checkin_standandField; } set { SetProperty(ref _checkin_standandField, value); } } private string _checkin_standandField;
+        [DataMember] public System.Nullable<float> _day_average_price { get { return _day_average_priceField; } set { SetProperty(ref _day_average_priceField, value); } } private System.Nullable<float> _day_average_priceField;
+        [DataMember] public System.Nullable<float> _day_nights { get { return _day_nightsField; } set { SetProperty(ref _day_nightsField, value); } } private System.Nullable<float> _day_nightsField;
+        [DataMember] public System.Nullable<float> _day_rent_rate { get { return _day_rent_rateField; } set { SetProperty(ref _day_rent_rateField, value); } } private System.Nullable<float> _day_rent_rateField;
+        [DataMember] public System.Nullable<float> _day_revenues { get { return _day_revenuesField; } set { SetProperty(ref _day_revenuesField, value); } } private System.Nullable<float> _day_revenuesField;
+        [DataMember] public System.Nullable<float> _day_room_num { get { return _day_room_numField; } set { SetProperty(ref _day_room_numField, value); } } private System.Nullable<float> _day_room_numField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         public string HotelCode { get { return _hotel_code; } set { _hotel_code = value; } }
-        [DataMember] public System.Nullable<float> _month_average_price { get; set; }
-        [DataMember] public System.Nullable<float> _month_nights { get; set; }
-        [DataMember] public System.Nullable<float> _month_rent_rate { get; set; }
-        [DataMember] public System.Nullable<float> _month_revenues { get; set; }
-        [DataMember] public System.Nullable<float> _month_room_num { get; set; }
+        [DataMember] public System.Nullable<float> _month_average_price { get { return _month_average_priceField; } set { SetProperty(ref _month_average_priceField, value); } } private System.Nullable<float> _month_average_priceField;
+        [DataMember] public System.Nullable<float> _month_nights { get { return _month_nightsField; } set { SetProperty(ref _month_nightsField, value); } } private System.Nullable<float> _month_nightsField;
+        [DataMember] public System.Nullable<float> _month_rent_rate { get { return _month_rent_rateField; } set { SetProperty(ref _month_rent_rateField, value); } } private System.Nullable<float> _month_rent_rateField;
+        [DataMember] public System.Nullable<float> _month_revenues { get { return _month_revenuesField; } set { SetProperty(ref _month_revenuesField, value); } } private System.Nullable<float> _month_revenuesField;
+        [DataMember] public System.Nullable<float> _month_room_num { get { return _month_room_numField; } set { SetProperty(ref _month_room_numField, value); } } private System.Nullable<float> _month_room_numField;
     }
 
     [DataContract(Name = "THDept", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THDept
+    public partial class THDept : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _dept_code { get; set; }
-        [DataMember] public string _dept_name { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_group_dept { get; set; }
-        [DataMember] public string _parent_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _dept_code { get { return _dept_codeField; } set { SetProperty(ref _dept_codeField, value); } } private string _dept_codeField;
+        [DataMember] public string _dept_name { get { return _dept_nameField; } set { SetProperty(ref _dept_nameField, value); } } private string _dept_nameField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _is_group_dept { get { return _is_group_deptField; } set { SetProperty(ref _is_group_deptField, value); } } private System.Nullable<int> _is_group_deptField;
+        [DataMember] public string _parent_id { get { return _parent_idField; } set { SetProperty(ref _parent_idField, value); } } private string _parent_idField;
     }
 
     [DataContract(Name = "THEmpl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THEmpl
+    public partial class THEmpl : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _empl_code { get; set; }
-        [DataMember] public string _empl_name { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _empl_code { get { return _empl_codeField; } set { SetProperty(ref _empl_codeField, value); } } private string _empl_codeField;
+        [DataMember] public string _empl_name { get { return _empl_nameField; } set { SetProperty(ref _empl_nameField, value); } } private string _empl_nameField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
     }
 
     [DataContract(Name = "THEventMain", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventMain
+    public partial class THEventMain : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_date { get; set; }
-        [DataMember] public string _event_code { get; set; }
-        [DataMember] public string _event_name { get; set; }
-        [DataMember] public string _event_type { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_enable { get; set; }
-        [DataMember] public string _last_mod_person { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _start_date { get; set; }
-        [DataMember] public THEventPointExchRoom[] _th_event_point_exch_room { get; set; }
-        [DataMember] public THEventRoomPrice[] _th_event_room_price { get; set; }
-        [DataMember] public THEventTarget[] _th_event_target { get; set; }
-        [DataMember] public System.Nullable<short> _valid_days { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<System.DateTime> _end_date { get { return _end_dateField; } set { SetProperty(ref _end_dateField, value); } } private System.Nullable<System.DateTime> _end_dateField;
+        [DataMember] public string _event_code { get { return _event_codeField; } set { SetProperty(ref _event_codeField, value); } } private string _event_codeField;
+        [DataMember] public string _event_name { get { return _event_nameField; } set { SetProperty(ref _event_nameField, value); } } private string _event_nameField;
+        [DataMember] public string _event_type { get { return _event_typeField; } set { SetProperty(ref _event_typeField, value); } } private string _event_typeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _is_enable { get { return _is_enableField; } set { SetProperty(ref _is_enableField, value); } } private System.Nullable<int> _is_enableField;
+        [DataMember] public string _last_mod_person { get { return _last_mod_personField; } set { SetProperty(ref _last_mod_personField, value); } } private string _last_mod_personField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _start_date { get { return _start_dateField; } set { SetProperty(ref _start_dateField, value); } } private System.Nullable<System.DateTime> _start_dateField;
+        [DataMember] public THEventPointExchRoom[] _th_event_point_exch_room { get { return _th_event_point_exch_roomField; } set { SetProperty(ref _th_event_point_exch_roomField, value); } } private THEventPointExchRoom[] _th_event_point_exch_roomField;
+        [DataMember] public THEventRoomPrice[] _th_event_room_price { get { return _th_event_room_priceField; } set { SetProperty(ref _th_event_room_priceField, value); } } private THEventRoomPrice[] _th_event_room_priceField;
+        [DataMember] public THEventTarget[] _th_event_target { get { return _th_event_targetField; } set { SetProperty(ref _th_event_targetField, value); } } private THEventTarget[] _th_event_targetField;
+        [DataMember] public System.Nullable<short> _valid_days { get { return _valid_daysField; } set { SetProperty(ref _valid_daysField, value); } } private System.Nullable<short> _valid_daysField;
     }
 
     [DataContract(Name = "THEventMainByRoomType", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventMainByRoomType
+    public partial class THEventMainByRoomType : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<short> _standard_type { get; set; }
-        [DataMember] public System.Nullable<int> _target_type { get; set; }
-        [DataMember] public THEventMain _th_event_main { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _market_type { get { return _market_typeField; } set { SetProperty(ref _market_typeField, value); } } private string _market_typeField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public System.Nullable<short> _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private System.Nullable<short> _standard_typeField;
+        [DataMember] public System.Nullable<int> _target_type { get { return _target_typeField; } set { SetProperty(ref _target_typeField, value); } } private System.Nullable<int> _target_typeField;
+        [DataMember] public THEventMain _th_event_main { get { return _th_event_mainField; } set { SetProperty(ref _th_event_mainField, value); } } private THEventMain _th_event_mainField;
     }
 
     [DataContract(Name = "THEventPointExchRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventPointExchRoom
+    public partial class THEventPointExchRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _check_in_type { get; set; }
-        [DataMember] public string _event_code { get; set; }
-        [DataMember] public string _event_rule_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _need_points { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _check_in_type { get { return _check_in_typeField; } set { SetProperty(ref _check_in_typeField, value); } } private System.Nullable<short> _check_in_typeField;
+        [DataMember] public string _event_code { get { return _event_codeField; } set { SetProperty(ref _event_codeField, value); } } private string _event_codeField;
+        [DataMember] public string _event_rule_code { get { return _event_rule_codeField; } set { SetProperty(ref _event_rule_codeField, value); } } private string _event_rule_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _need_points { get { return _need_pointsField; } set { SetProperty(ref _need_pointsField, value); } } private System.Nullable<int> _need_pointsField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
     }
 
     [DataContract(Name = "THEventPointExchRoomLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventPointExchRoomLog
+    public partial class THEventPointExchRoomLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public System.Nullable<short> _check_in_type { get; set; }
-        [DataMember] public System.Nullable<short> _day_num { get; set; }
-        [DataMember] public string _event_code { get; set; }
-        [DataMember] public string _event_name { get; set; }
-        [DataMember] public System.Nullable<short> _exch_room_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _exch_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public string _hotel_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public string _room_type_title { get; set; }
-        [DataMember] public System.Nullable<int> _use_points { get; set; }
-        [DataMember] public string _vip_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_no { get { return _acc_noField; } set { SetProperty(ref _acc_noField, value); } } private string _acc_noField;
+        [DataMember] public System.Nullable<short> _check_in_type { get { return _check_in_typeField; } set { SetProperty(ref _check_in_typeField, value); } } private System.Nullable<short> _check_in_typeField;
+        [DataMember] public System.Nullable<short> _day_num { get { return _day_numField; } set { SetProperty(ref _day_numField, value); } } private System.Nullable<short> _day_numField;
+        [DataMember] public string _event_code { get { return _event_codeField; } set { SetProperty(ref _event_codeField, value); } } private string _event_codeField;
+        [DataMember] public string _event_name { get { return _event_nameField; } set { SetProperty(ref _event_nameField, value); } } private string _event_nameField;
+        [DataMember] public System.Nullable<short> _exch_room_num { get { return _exch_room_numField; } set { SetProperty(ref _exch_room_numField, value); } } private System.Nullable<short> _exch_room_numField;
+        [DataMember] public System.Nullable<System.DateTime> _exch_time { get { return _exch_timeField; } set { SetProperty(ref _exch_timeField, value); } } private System.Nullable<System.DateTime> _exch_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public string _hotel_name { get { return _hotel_nameField; } set { SetProperty(ref _hotel_nameField, value); } } private string _hotel_nameField;
+        [DataMember] public System.Nullable<System.DateTime> _in_time { get { return _in_timeField; } set { SetProperty(ref _in_timeField, value); } } private System.Nullable<System.DateTime> _in_timeField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public string _room_type_title { get { return _room_type_titleField; } set { SetProperty(ref _room_type_titleField, value); } } private string _room_type_titleField;
+        [DataMember] public System.Nullable<int> _use_points { get { return _use_pointsField; } set { SetProperty(ref _use_pointsField, value); } } private System.Nullable<int> _use_pointsField;
+        [DataMember] public string _vip_name { get { return _vip_nameField; } set { SetProperty(ref _vip_nameField, value); } } private string _vip_nameField;
     }
 
     [DataContract(Name = "THEventRoomPrice", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventRoomPrice
+    public partial class THEventRoomPrice : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _check_in_type { get; set; }
-        [DataMember] public string _event_code { get; set; }
-        [DataMember] public System.Nullable<int> _event_pattern { get; set; }
-        [DataMember] public string _event_rule_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _value { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _check_in_type { get { return _check_in_typeField; } set { SetProperty(ref _check_in_typeField, value); } } private System.Nullable<short> _check_in_typeField;
+        [DataMember] public string _event_code { get { return _event_codeField; } set { SetProperty(ref _event_codeField, value); } } private string _event_codeField;
+        [DataMember] public System.Nullable<int> _event_pattern { get { return _event_patternField; } set { SetProperty(ref _event_patternField, value); } } private System.Nullable<int> _event_patternField;
+        [DataMember] public string _event_rule_code { get { return _event_rule_codeField; } set { SetProperty(ref _event_rule_codeField, value); } } private string _event_rule_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public System.Nullable<float> _value { get { return _valueField; } set { SetProperty(ref _valueField, value); } } private System.Nullable<float> _valueField;
     }
 
     [DataContract(Name = "THEventTarget", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class THEventTarget
+    public partial class THEventTarget : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _event_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _target_code { get; set; }
-        [DataMember] public System.Nullable<int> _target_type { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _event_code { get { return _event_codeField; } set { SetProperty(ref _event_codeField, value); } } private string _event_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _target_code { get { return _target_codeField; } set { SetProperty(ref _target_codeField, value); } } private string _target_codeField;
+        [DataMember] public System.Nullable<int> _target_type { get { return _target_typeField; } set { SetProperty(ref _target_typeField, value); } } private System.Nullable<int> _target_typeField;
     }
 
     [DataContract(Name = "THHotel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THHotel
+    public partial class THHotel : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _address { get; set; }
-        [DataMember] public byte[] _barcode_logo { get; set; }
-        [DataMember] public System.Nullable<int> _client_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public byte[] _hotel_logo { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _linkman { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _qlyhotelcode { get; set; }
-        [DataMember] public string _regcode { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _reserve_tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _service_date { get; set; }
-        [DataMember] public string _sms_sign { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _use_date { get; set; }
-        [DataMember] public string _version { get; set; }
-        [DataMember] public string _version_type { get; set; }
-        [DataMember] public string _web_addr { get; set; }
-        [DataMember] public string _zhhotelcode { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public byte[] _barcode_logo { get { return _barcode_logoField; } set { SetProperty(ref _barcode_logoField, value); } } private byte[] _barcode_logoField;
+        [DataMember] public System.Nullable<int> _client_num { get { return _client_numField; } set { SetProperty(ref _client_numField, value); } } private System.Nullable<int> _client_numField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _fax { get { return _faxField; } set { SetProperty(ref _faxField, value); } } private string _faxField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public byte[] _hotel_logo { get { return _hotel_logoField; } set { SetProperty(ref _hotel_logoField, value); } } private byte[] _hotel_logoField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _link_code { get { return _link_codeField; } set { SetProperty(ref _link_codeField, value); } } private string _link_codeField;
+        [DataMember] public string _linkman { get { return _linkmanField; } set { SetProperty(ref _linkmanField, value); } } private string _linkmanField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _qlyhotelcode { get { return _qlyhotelcodeField; } set { SetProperty(ref _qlyhotelcodeField, value); } } private string _qlyhotelcodeField;
+        [DataMember] public string _regcode { get { return _regcodeField; } set { SetProperty(ref _regcodeField, value); } } private string _regcodeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _reserve_tel { get { return _reserve_telField; } set { SetProperty(ref _reserve_telField, value); } } private string _reserve_telField;
+        [DataMember] public System.Nullable<System.DateTime> _service_date { get { return _service_dateField; } set { SetProperty(ref _service_dateField, value); } } private System.Nullable<System.DateTime> _service_dateField;
+        [DataMember] public string _sms_sign { get { return _sms_signField; } set { SetProperty(ref _sms_signField, value); } } private string _sms_signField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public System.Nullable<System.DateTime> _use_date { get { return _use_dateField; } set { SetProperty(ref _use_dateField, value); } } private System.Nullable<System.DateTime> _use_dateField;
+        [DataMember] public string _version { get { return _versionField; } set { SetProperty(ref _versionField, value); } } private string _versionField;
+        [DataMember] public string _version_type { get { return _version_typeField; } set { SetProperty(ref _version_typeField, value); } } private string _version_typeField;
+        [DataMember] public string _web_addr { get { return _web_addrField; } set { SetProperty(ref _web_addrField, value); } } private string _web_addrField;
+        [DataMember] public string _zhhotelcode { get { return _zhhotelcodeField; } set { SetProperty(ref _zhhotelcodeField, value); } } private string _zhhotelcodeField;
     }
 
     [DataContract(Name = "THInvoiceRecords", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THInvoiceRecords
+    public partial class THInvoiceRecords : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _consume_amount { get; set; }
-        [DataMember] public string _guest_name { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<float> _invoice_amount { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invoice_datetime { get; set; }
-        [DataMember] public string _invoice_no { get; set; }
-        [DataMember] public string _invoice_operator { get; set; }
-        [DataMember] public string _invoice_remark { get; set; }
-        [DataMember] public System.Nullable<float> _invoice_tax { get; set; }
-        [DataMember] public string _invoice_type { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _room_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _consume_amount { get { return _consume_amountField; } set { SetProperty(ref _consume_amountField, value); } } private System.Nullable<float> _consume_amountField;
+        [DataMember] public string _guest_name { get { return _guest_nameField; } set { SetProperty(ref _guest_nameField, value); } } private string _guest_nameField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<float> _invoice_amount { get { return _invoice_amountField; } set { SetProperty(ref _invoice_amountField, value); } } private System.Nullable<float> _invoice_amountField;
+        [DataMember] public System.Nullable<System.DateTime> _invoice_datetime { get { return _invoice_datetimeField; } set { SetProperty(ref _invoice_datetimeField, value); } } private System.Nullable<System.DateTime> _invoice_datetimeField;
+        [DataMember] public string _invoice_no { get { return _invoice_noField; } set { SetProperty(ref _invoice_noField, value); } } private string _invoice_noField;
+        [DataMember] public string _invoice_operator { get { return _invoice_operatorField; } set { SetProperty(ref _invoice_operatorField, value); } } private string _invoice_operatorField;
+        [DataMember] public string _invoice_remark { get { return _invoice_remarkField; } set { SetProperty(ref _invoice_remarkField, value); } } private string _invoice_remarkField;
+        [DataMember] public System.Nullable<float> _invoice_tax { get { return _invoice_taxField; } set { SetProperty(ref _invoice_taxField, value); } } private System.Nullable<float> _invoice_taxField;
+        [DataMember] public string _invoice_type { get { return _invoice_typeField; } set { SetProperty(ref _invoice_typeField, value); } } private string _invoice_typeField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
     }
 
     [DataContract(Name = "THLink", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THLink
+    public partial class THLink : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<int> _hotel_num { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _islink { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _link_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _server_due_time { get; set; }
-        [DataMember] public System.Nullable<int> _station_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _use_due_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<int> _hotel_num { get { return _hotel_numField; } set { SetProperty(ref _hotel_numField, value); } } private System.Nullable<int> _hotel_numField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _islink { get { return _islinkField; } set { SetProperty(ref _islinkField, value); } } private System.Nullable<int> _islinkField;
+        [DataMember] public string _link_code { get { return _link_codeField; } set { SetProperty(ref _link_codeField, value); } } private string _link_codeField;
+        [DataMember] public string _link_name { get { return _link_nameField; } set { SetProperty(ref _link_nameField, value); } } private string _link_nameField;
+        [DataMember] public System.Nullable<System.DateTime> _server_due_time { get { return _server_due_timeField; } set { SetProperty(ref _server_due_timeField, value); } } private System.Nullable<System.DateTime> _server_due_timeField;
+        [DataMember] public System.Nullable<int> _station_num { get { return _station_numField; } set { SetProperty(ref _station_numField, value); } } private System.Nullable<int> _station_numField;
+        [DataMember] public System.Nullable<System.DateTime> _use_due_time { get { return _use_due_timeField; } set { SetProperty(ref _use_due_timeField, value); } } private System.Nullable<System.DateTime> _use_due_timeField;
     }
 
     [DataContract(Name = "THMessage", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THMessage
+    public partial class THMessage : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _action_string { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _handle_time { get; set; }
-        [DataMember] public string _handler { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _modules_flag { get; set; }
-        [DataMember] public string _msg_body { get; set; }
-        [DataMember] public string _msg_id { get; set; }
-        [DataMember] public System.Nullable<int> _msg_state { get; set; }
-        [DataMember] public System.Nullable<int> _msg_type { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _receive_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _send_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _action_string { get { return _action_stringField; } set { SetProperty(ref _action_stringField, value); } } private string _action_stringField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<System.DateTime> _handle_time { get { return _handle_timeField; } set { SetProperty(ref _handle_timeField, value); } } private System.Nullable<System.DateTime> _handle_timeField;
+        [DataMember] public string _handler { get { return _handlerField; } set { SetProperty(ref _handlerField, value); } } private string _handlerField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _modules_flag { get { return _modules_flagField; } set { SetProperty(ref _modules_flagField, value); } } private System.Nullable<int> _modules_flagField;
+        [DataMember] public string _msg_body { get { return _msg_bodyField; } set { SetProperty(ref _msg_bodyField, value); } } private string _msg_bodyField;
+        [DataMember] public string _msg_id { get { return _msg_idField; } set { SetProperty(ref _msg_idField, value); } } private string _msg_idField;
+        [DataMember] public System.Nullable<int> _msg_state { get { return _msg_stateField; } set { SetProperty(ref _msg_stateField, value); } } private System.Nullable<int> _msg_stateField;
+        [DataMember] public System.Nullable<int> _msg_type { get { return _msg_typeField; } set { SetProperty(ref _msg_typeField, value); } } private System.Nullable<int> _msg_typeField;
+        [DataMember] public System.Nullable<System.DateTime> _receive_time { get { return _receive_timeField; } set { SetProperty(ref _receive_timeField, value); } } private System.Nullable<System.DateTime> _receive_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _send_time { get { return _send_timeField; } set { SetProperty(ref _send_timeField, value); } } private System.Nullable<System.DateTime> _send_timeField;
     }
 
     [DataContract(Name = "THModuleConst", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THModuleConst
+    public partial class THModuleConst : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
     }
 
     [DataContract(Name = "THOperation", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THOperation
+    public partial class THOperation : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string[] _content { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string[] _content { get { return _contentField; } set { SetProperty(ref _contentField, value); } } private string[] _contentField;
         public string[] Content { get { return _content; } set { _content = value; } }
     }
 
     [DataContract(Name = "THPermission", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THPermission
+    public partial class THPermission : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _perm_code { get; set; }
-        [DataMember] public string _perm_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _perm_code { get { return _perm_codeField; } set { SetProperty(ref _perm_codeField, value); } } private string _perm_codeField;
+        [DataMember] public string _perm_name { get { return _perm_nameField; } set { SetProperty(ref _perm_nameField, value); } } private string _perm_nameField;
     }
 
     [DataContract(Name = "THPrintHistory", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THPrintHistory
+    public partial class THPrintHistory : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _billno { get; set; }
-        [DataMember] public string _billtype { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _print_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _billno { get { return _billnoField; } set { SetProperty(ref _billnoField, value); } } private string _billnoField;
+        [DataMember] public string _billtype { get { return _billtypeField; } set { SetProperty(ref _billtypeField, value); } } private string _billtypeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _print_time { get { return _print_timeField; } set { SetProperty(ref _print_timeField, value); } } private System.Nullable<System.DateTime> _print_timeField;
     }
 
     [DataContract(Name = "THRole", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THRole
+    public partial class THRole : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_link_role { get; set; }
-        [DataMember] public string _role_code { get; set; }
-        [DataMember] public string _role_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_link_role { get { return _is_link_roleField; } set { SetProperty(ref _is_link_roleField, value); } } private System.Nullable<short> _is_link_roleField;
+        [DataMember] public string _role_code { get { return _role_codeField; } set { SetProperty(ref _role_codeField, value); } } private string _role_codeField;
+        [DataMember] public string _role_name { get { return _role_nameField; } set { SetProperty(ref _role_nameField, value); } } private string _role_nameField;
     }
 
     [DataContract(Name = "THRolePerm", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THRolePerm
+    public partial class THRolePerm : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_link_role { get; set; }
-        [DataMember] public string _perm_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _role_code { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_link_role { get { return _is_link_roleField; } set { SetProperty(ref _is_link_roleField, value); } } private System.Nullable<short> _is_link_roleField;
+        [DataMember] public string _perm_code { get { return _perm_codeField; } set { SetProperty(ref _perm_codeField, value); } } private string _perm_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _role_code { get { return _role_codeField; } set { SetProperty(ref _role_codeField, value); } } private string _role_codeField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 
     [DataContract(Name = "THSettlement", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSettlement
+    public partial class THSettlement : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _ischarge { get; set; }
-        [DataMember] public System.Nullable<short> _isjf { get; set; }
-        [DataMember] public System.Nullable<short> _isrefund { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _parent { get; set; }
-        [DataMember] public string _parent_code { get; set; }
-        [DataMember] public string _system_default { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _code { get { return _codeField; } set { SetProperty(ref _codeField, value); } } private string _codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _ischarge { get { return _ischargeField; } set { SetProperty(ref _ischargeField, value); } } private System.Nullable<short> _ischargeField;
+        [DataMember] public System.Nullable<short> _isjf { get { return _isjfField; } set { SetProperty(ref _isjfField, value); } } private System.Nullable<short> _isjfField;
+        [DataMember] public System.Nullable<short> _isrefund { get { return _isrefundField; } set { SetProperty(ref _isrefundField, value); } } private System.Nullable<short> _isrefundField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _parent { get { return _parentField; } set { SetProperty(ref _parentField, value); } } private string _parentField;
+        [DataMember] public string _parent_code { get { return _parent_codeField; } set { SetProperty(ref _parent_codeField, value); } } private string _parent_codeField;
+        [DataMember] public string _system_default { get { return _system_defaultField; } set { SetProperty(ref _system_defaultField, value); } } private string _system_defaultField;
     }
 
     [DataContract(Name = "THShift", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THShift
+    public partial class THShift : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _WhereBeginTime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _WhereEndTime { get; set; }
-        [DataMember] public System.Nullable<float> _acc_ali_pay { get; set; }
-        [DataMember] public System.Nullable<float> _acc_bank_coll { get; set; }
-        [DataMember] public System.Nullable<float> _acc_bank_out { get; set; }
-        [DataMember] public System.Nullable<float> _acc_bank_sum { get; set; }
-        [DataMember] public System.Nullable<float> _acc_bed { get; set; }
-        [DataMember] public System.Nullable<float> _acc_cash_coll { get; set; }
-        [DataMember] public System.Nullable<float> _acc_cash_out { get; set; }
-        [DataMember] public System.Nullable<float> _acc_cash_sum { get; set; }
-        [DataMember] public System.Nullable<float> _acc_check { get; set; }
-        [DataMember] public System.Nullable<float> _acc_compensation { get; set; }
-        [DataMember] public System.Nullable<float> _acc_consump_other { get; set; }
-        [DataMember] public System.Nullable<float> _acc_cy { get; set; }
-        [DataMember] public System.Nullable<float> _acc_discount { get; set; }
-        [DataMember] public System.Nullable<float> _acc_free { get; set; }
-        [DataMember] public System.Nullable<float> _acc_full { get; set; }
-        [DataMember] public System.Nullable<float> _acc_group { get; set; }
-        [DataMember] public System.Nullable<float> _acc_gua_sum { get; set; }
-        [DataMember] public System.Nullable<float> _acc_half { get; set; }
-        [DataMember] public System.Nullable<float> _acc_hour { get; set; }
-        [DataMember] public System.Nullable<float> _acc_kl { get; set; }
-        [DataMember] public System.Nullable<float> _acc_medi { get; set; }
-        [DataMember] public System.Nullable<float> _acc_meet { get; set; }
-        [DataMember] public System.Nullable<float> _acc_member { get; set; }
-        [DataMember] public System.Nullable<float> _acc_member_pay { get; set; }
-        [DataMember] public System.Nullable<float> _acc_other { get; set; }
-        [DataMember] public System.Nullable<float> _acc_paid { get; set; }
-        [DataMember] public System.Nullable<float> _acc_phone { get; set; }
-        [DataMember] public System.Nullable<float> _acc_room_sum { get; set; }
-        [DataMember] public System.Nullable<float> _acc_securities { get; set; }
-        [DataMember] public System.Nullable<float> _acc_shop { get; set; }
-        [DataMember] public System.Nullable<float> _acc_shop_sum { get; set; }
-        [DataMember] public System.Nullable<float> _acc_third_party { get; set; }
-        [DataMember] public System.Nullable<float> _acc_unit { get; set; }
-        [DataMember] public System.Nullable<float> _acc_wxin_pay { get; set; }
-        [DataMember] public System.Nullable<float> _cash_ali_pay { get; set; }
-        [DataMember] public System.Nullable<float> _cash_bank_coll { get; set; }
-        [DataMember] public System.Nullable<float> _cash_bank_out { get; set; }
-        [DataMember] public System.Nullable<float> _cash_bank_sum { get; set; }
-        [DataMember] public System.Nullable<float> _cash_bed { get; set; }
-        [DataMember] public System.Nullable<float> _cash_cash_coll { get; set; }
-        [DataMember] public System.Nullable<float> _cash_cash_out { get; set; }
-        [DataMember] public System.Nullable<float> _cash_cash_sum { get; set; }
-        [DataMember] public System.Nullable<float> _cash_check { get; set; }
-        [DataMember] public System.Nullable<float> _cash_compensation { get; set; }
-        [DataMember] public System.Nullable<float> _cash_consump_other { get; set; }
-        [DataMember] public System.Nullable<float> _cash_cy { get; set; }
-        [DataMember] public System.Nullable<float> _cash_discount { get; set; }
-        [DataMember] public System.Nullable<float> _cash_free { get; set; }
-        [DataMember] public System.Nullable<float> _cash_full { get; set; }
-        [DataMember] public System.Nullable<float> _cash_group { get; set; }
-        [DataMember] public System.Nullable<float> _cash_gua_sum { get; set; }
-        [DataMember] public System.Nullable<float> _cash_half { get; set; }
-        [DataMember] public System.Nullable<float> _cash_hour { get; set; }
-        [DataMember] public System.Nullable<float> _cash_kl { get; set; }
-        [DataMember] public System.Nullable<float> _cash_medi { get; set; }
-        [DataMember] public System.Nullable<float> _cash_meet { get; set; }
-        [DataMember] public System.Nullable<float> _cash_member { get; set; }
-        [DataMember] public System.Nullable<float> _cash_member_pay { get; set; }
-        [DataMember] public System.Nullable<float> _cash_other { get; set; }
-        [DataMember] public System.Nullable<float> _cash_paid { get; set; }
-        [DataMember] public System.Nullable<float> _cash_phone { get; set; }
-        [DataMember] public System.Nullable<float> _cash_room_sum { get; set; }
-        [DataMember] public System.Nullable<float> _cash_securities { get; set; }
-        [DataMember] public System.Nullable<float> _cash_shop { get; set; }
-        [DataMember] public System.Nullable<float> _cash_shop_sum { get; set; }
-        [DataMember] public System.Nullable<float> _cash_third_party { get; set; }
-        [DataMember] public System.Nullable<float> _cash_unit { get; set; }
-        [DataMember] public System.Nullable<float> _cash_wxin_pay { get; set; }
-        [DataMember] public string _creator { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _endtime { get; set; }
-        [DataMember] public System.Nullable<float> _handin_bank { get; set; }
-        [DataMember] public System.Nullable<float> _handin_cash { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _memberpay_bank { get; set; }
-        [DataMember] public System.Nullable<float> _memberpay_cash { get; set; }
-        [DataMember] public System.Nullable<float> _memberpay_present { get; set; }
-        [DataMember] public string _no { get; set; }
-        [DataMember] public System.Nullable<float> _pre_authorization { get; set; }
-        [DataMember] public System.Nullable<float> _s_nextshift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _s_nextshift_cash { get; set; }
-        [DataMember] public System.Nullable<float> _s_onshift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _s_onshift_cash { get; set; }
-        [DataMember] public System.Nullable<float> _s_shift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _s_shift_cash { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _starttime { get; set; }
-        [DataMember] public System.Nullable<int> _whether { get; set; }
-        [DataMember] public System.Nullable<float> _y_nextshift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _y_nextshift_cash { get; set; }
-        [DataMember] public System.Nullable<float> _y_onshift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _y_onshift_cash { get; set; }
-        [DataMember] public System.Nullable<float> _y_shift_bank { get; set; }
-        [DataMember] public System.Nullable<float> _y_shift_cash { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _WhereBeginTime { get { return _WhereBeginTimeField; } set { SetProperty(ref _WhereBeginTimeField, value); } } private System.Nullable<System.DateTime> _WhereBeginTimeField;
+        [DataMember] public System.Nullable<System.DateTime> _WhereEndTime { get { return _WhereEndTimeField; } set { SetProperty(ref _WhereEndTimeField, value); } } private System.Nullable<System.DateTime> _WhereEndTimeField;
+        [DataMember] public System.Nullable<float> _acc_ali_pay { get { return _acc_ali_payField; } set { SetProperty(ref _acc_ali_payField, value); } } private System.Nullable<float> _acc_ali_payField;
+        [DataMember] public System.Nullable<float> _acc_bank_coll { get { return _acc_bank_collField; } set { SetProperty(ref _acc_bank_collField, value); } } private System.Nullable<float> _acc_bank_collField;
+        [DataMember] public System.Nullable<float> _acc_bank_out { get { return _acc_bank_outField; } set { SetProperty(ref _acc_bank_outField, value); } } private System.Nullable<float> _acc_bank_outField;
+        [DataMember] public System.Nullable<float> _acc_bank_sum { get { return _acc_bank_sumField; } set { SetProperty(ref _acc_bank_sumField, value); } } private System.Nullable<float> _acc_bank_sumField;
+        [DataMember] public System.Nullable<float> _acc_bed { get { return _acc_bedField; } set { SetProperty(ref _acc_bedField, value); } } private System.Nullable<float> _acc_bedField;
+        [DataMember] public System.Nullable<float> _acc_cash_coll { get { return _acc_cash_collField; } set { SetProperty(ref _acc_cash_collField, value); } } private System.Nullable<float> _acc_cash_collField;
+        [DataMember] public System.Nullable<float> _acc_cash_out { get { return _acc_cash_outField; } set { SetProperty(ref _acc_cash_outField, value); } } private System.Nullable<float> _acc_cash_outField;
+        [DataMember] public System.Nullable<float> _acc_cash_sum { get { return _acc_cash_sumField; } set { SetProperty(ref _acc_cash_sumField, value); } } private System.Nullable<float> _acc_cash_sumField;
+        [DataMember] public System.Nullable<float> _acc_check { get { return _acc_checkField; } set { SetProperty(ref _acc_checkField, value); } } private System.Nullable<float> _acc_checkField;
+        [DataMember] public System.Nullable<float> _acc_compensation { get { return _acc_compensationField; } set { SetProperty(ref _acc_compensationField, value); } } private System.Nullable<float> _acc_compensationField;
+        [DataMember] public System.Nullable<float> _acc_consump_other { get { return _acc_consump_otherField; } set { SetProperty(ref _acc_consump_otherField, value); } } private System.Nullable<float> _acc_consump_otherField;
+        [DataMember] public System.Nullable<float> _acc_cy { get { return _acc_cyField; } set { SetProperty(ref _acc_cyField, value); } } private System.Nullable<float> _acc_cyField;
+        [DataMember] public System.Nullable<float> _acc_discount { get { return _acc_discountField; } set { SetProperty(ref _acc_discountField, value); } } private System.Nullable<float> _acc_discountField;
+        [DataMember] public System.Nullable<float> _acc_free { get { return _acc_freeField; } set { SetProperty(ref _acc_freeField, value); } } private System.Nullable<float> _acc_freeField;
+        [DataMember] public System.Nullable<float> _acc_full { get { return _acc_fullField; } set { SetProperty(ref _acc_fullField, value); } } private System.Nullable<float> _acc_fullField;
+        [DataMember] public System.Nullable<float> _acc_group { get { return _acc_groupField; } set { SetProperty(ref _acc_groupField, value); } } private System.Nullable<float> _acc_groupField;
+        [DataMember] public System.Nullable<float> _acc_gua_sum { get { return _acc_gua_sumField; } set { SetProperty(ref _acc_gua_sumField, value); } } private System.Nullable<float> _acc_gua_sumField;
+        [DataMember] public System.Nullable<float> _acc_half { get { return _acc_halfField; } set { SetProperty(ref _acc_halfField, value); } } private System.Nullable<float> _acc_halfField;
+        [DataMember] public System.Nullable<float> _acc_hour { get { return _acc_hourField; } set { SetProperty(ref _acc_hourField, value); } } private System.Nullable<float> _acc_hourField;
+        [DataMember] public System.Nullable<float> _acc_kl { get { return _acc_klField; } set { SetProperty(ref _acc_klField, value); } } private System.Nullable<float> _acc_klField;
+        [DataMember] public System.Nullable<float> _acc_medi { get { return _acc_mediField; } set { SetProperty(ref _acc_mediField, value); } } private System.Nullable<float> _acc_mediField;
+        [DataMember] public System.Nullable<float> _acc_meet { get { return _acc_meetField; } set { SetProperty(ref _acc_meetField, value); } } private System.Nullable<float> _acc_meetField;
+        [DataMember] public System.Nullable<float> _acc_member { get { return _acc_memberField; } set { SetProperty(ref _acc_memberField, value); } } private System.Nullable<float> _acc_memberField;
+        [DataMember] public System.Nullable<float> _acc_member_pay { get { return _acc_member_payField; } set { SetProperty(ref _acc_member_payField, value); } } private System.Nullable<float> _acc_member_payField;
+        [DataMember] public System.Nullable<float> _acc_other { get { return _acc_otherField; } set { SetProperty(ref _acc_otherField, value); } } private System.Nullable<float> _acc_otherField;
+        [DataMember] public System.Nullable<float> _acc_paid { get { return _acc_paidField; } set { SetProperty(ref _acc_paidField, value); } } private System.Nullable<float> _acc_paidField;
+        [DataMember] public System.Nullable<float> _acc_phone { get { return _acc_phoneField; } set { SetProperty(ref _acc_phoneField, value); } } private System.Nullable<float> _acc_phoneField;
+        [DataMember] public System.Nullable<float> _acc_room_sum { get { return _acc_room_sumField; } set { SetProperty(ref _acc_room_sumField, value); } } private System.Nullable<float> _acc_room_sumField;
+        [DataMember] public System.Nullable<float> _acc_securities { get { return _acc_securitiesField; } set { SetProperty(ref _acc_securitiesField, value); } } private System.Nullable<float> _acc_securitiesField;
+        [DataMember] public System.Nullable<float> _acc_shop { get { return _acc_shopField; } set { SetProperty(ref _acc_shopField, value); } } private System.Nullable<float> _acc_shopField;
+        [DataMember] public System.Nullable<float> _acc_shop_sum { get { return _acc_shop_sumField; } set { SetProperty(ref _acc_shop_sumField, value); } } private System.Nullable<float> _acc_shop_sumField;
+        [DataMember] public System.Nullable<float> _acc_third_party { get { return _acc_third_partyField; } set { SetProperty(ref _acc_third_partyField, value); } } private System.Nullable<float> _acc_third_partyField;
+        [DataMember] public System.Nullable<float> _acc_unit { get { return _acc_unitField; } set { SetProperty(ref _acc_unitField, value); } } private System.Nullable<float> _acc_unitField;
+        [DataMember] public System.Nullable<float> _acc_wxin_pay { get { return _acc_wxin_payField; } set { SetProperty(ref _acc_wxin_payField, value); } } private System.Nullable<float> _acc_wxin_payField;
+        [DataMember] public System.Nullable<float> _cash_ali_pay { get { return _cash_ali_payField; } set { SetProperty(ref _cash_ali_payField, value); } } private System.Nullable<float> _cash_ali_payField;
+        [DataMember] public System.Nullable<float> _cash_bank_coll { get { return _cash_bank_collField; } set { SetProperty(ref _cash_bank_collField, value); } } private System.Nullable<float> _cash_bank_collField;
+        [DataMember] public System.Nullable<float> _cash_bank_out { get { return _cash_bank_outField; } set { SetProperty(ref _cash_bank_outField, value); } } private System.Nullable<float> _cash_bank_outField;
+        [DataMember] public System.Nullable<float> _cash_bank_sum { get { return _cash_bank_sumField; } set { SetProperty(ref _cash_bank_sumField, value); } } private System.Nullable<float> _cash_bank_sumField;
+        [DataMember] public System.Nullable<float> _cash_bed { get { return _cash_bedField; } set { SetProperty(ref _cash_bedField, value); } } private System.Nullable<float> _cash_bedField;
+        [DataMember] public System.Nullable<float> _cash_cash_coll { get { return _cash_cash_collField; } set { SetProperty(ref _cash_cash_collField, value); } } private System.Nullable<float> _cash_cash_collField;
+        [DataMember] public System.Nullable<float> _cash_cash_out { get { return _cash_cash_outField; } set { SetProperty(ref _cash_cash_outField, value); } } private System.Nullable<float> _cash_cash_outField;
+        [DataMember] public System.Nullable<float> _cash_cash_sum { get { return _cash_cash_sumField; } set { SetProperty(ref _cash_cash_sumField, value); } } private System.Nullable<float> _cash_cash_sumField;
+        [DataMember] public System.Nullable<float> _cash_check { get { return _cash_checkField; } set { SetProperty(ref _cash_checkField, value); } } private System.Nullable<float> _cash_checkField;
+        [DataMember] public System.Nullable<float> _cash_compensation { get { return _cash_compensationField; } set { SetProperty(ref _cash_compensationField, value); } } private System.Nullable<float> _cash_compensationField;
+        [DataMember] public System.Nullable<float> _cash_consump_other { get { return _cash_consump_otherField; } set { SetProperty(ref _cash_consump_otherField, value); } } private System.Nullable<float> _cash_consump_otherField;
+        [DataMember] public System.Nullable<float> _cash_cy { get { return _cash_cyField; } set { SetProperty(ref _cash_cyField, value); } } private System.Nullable<float> _cash_cyField;
+        [DataMember] public System.Nullable<float> _cash_discount { get { return _cash_discountField; } set { SetProperty(ref _cash_discountField, value); } } private System.Nullable<float> _cash_discountField;
+        [DataMember] public System.Nullable<float> _cash_free { get { return _cash_freeField; } set { SetProperty(ref _cash_freeField, value); } } private System.Nullable<float> _cash_freeField;
+        [DataMember] public System.Nullable<float> _cash_full { get { return _cash_fullField; } set { SetProperty(ref _cash_fullField, value); } } private System.Nullable<float> _cash_fullField;
+        [DataMember] public System.Nullable<float> _cash_group { get { return _cash_groupField; } set { SetProperty(ref _cash_groupField, value); } } private System.Nullable<float> _cash_groupField;
+        [DataMember] public System.Nullable<float> _cash_gua_sum { get { return _cash_gua_sumField; } set { SetProperty(ref _cash_gua_sumField, value); } } private System.Nullable<float> _cash_gua_sumField;
+        [DataMember] public System.Nullable<float> _cash_half { get { return _cash_halfField; } set { SetProperty(ref _cash_halfField, value); } } private System.Nullable<float> _cash_halfField;
+        [DataMember] public System.Nullable<float> _cash_hour { get { return _cash_hourField; } set { SetProperty(ref _cash_hourField, value); } } private System.Nullable<float> _cash_hourField;
+        [DataMember] public System.Nullable<float> _cash_kl { get { return _cash_klField; } set { SetProperty(ref _cash_klField, value); } } private System.Nullable<float> _cash_klField;
+        [DataMember] public System.Nullable<float> _cash_medi { get { return _cash_mediField; } set { SetProperty(ref _cash_mediField, value); } } private System.Nullable<float> _cash_mediField;
+        [DataMember] public System.Nullable<float> _cash_meet { get { return _cash_meetField; } set { SetProperty(ref _cash_meetField, value); } } private System.Nullable<float> _cash_meetField;
+        [DataMember] public System.Nullable<float> _cash_member { get { return _cash_memberField; } set { SetProperty(ref _cash_memberField, value); } } private System.Nullable<float> _cash_memberField;
+        [DataMember] public System.Nullable<float> _cash_member_pay { get { return _cash_member_payField; } set { SetProperty(ref _cash_member_payField, value); } } private System.Nullable<float> _cash_member_payField;
+        [DataMember] public System.Nullable<float> _cash_other { get { return _cash_otherField; } set { SetProperty(ref _cash_otherField, value); } } private System.Nullable<float> _cash_otherField;
+        [DataMember] public System.Nullable<float> _cash_paid { get { return _cash_paidField; } set { SetProperty(ref _cash_paidField, value); } } private System.Nullable<float> _cash_paidField;
+        [DataMember] public System.Nullable<float> _cash_phone { get { return _cash_phoneField; } set { SetProperty(ref _cash_phoneField, value); } } private System.Nullable<float> _cash_phoneField;
+        [DataMember] public System.Nullable<float> _cash_room_sum { get { return _cash_room_sumField; } set { SetProperty(ref _cash_room_sumField, value); } } private System.Nullable<float> _cash_room_sumField;
+        [DataMember] public System.Nullable<float> _cash_securities { get { return _cash_securitiesField; } set { SetProperty(ref _cash_securitiesField, value); } } private System.Nullable<float> _cash_securitiesField;
+        [DataMember] public System.Nullable<float> _cash_shop { get { return _cash_shopField; } set { SetProperty(ref _cash_shopField, value); } } private System.Nullable<float> _cash_shopField;
+        [DataMember] public System.Nullable<float> _cash_shop_sum { get { return _cash_shop_sumField; } set { SetProperty(ref _cash_shop_sumField, value); } } private System.Nullable<float> _cash_shop_sumField;
+        [DataMember] public System.Nullable<float> _cash_third_party { get { return _cash_third_partyField; } set { SetProperty(ref _cash_third_partyField, value); } } private System.Nullable<float> _cash_third_partyField;
+        [DataMember] public System.Nullable<float> _cash_unit { get { return _cash_unitField; } set { SetProperty(ref _cash_unitField, value); } } private System.Nullable<float> _cash_unitField;
+        [DataMember] public System.Nullable<float> _cash_wxin_pay { get { return _cash_wxin_payField; } set { SetProperty(ref _cash_wxin_payField, value); } } private System.Nullable<float> _cash_wxin_payField;
+        [DataMember] public string _creator { get { return _creatorField; } set { SetProperty(ref _creatorField, value); } } private string _creatorField;
+        [DataMember] public System.Nullable<System.DateTime> _endtime { get { return _endtimeField; } set { SetProperty(ref _endtimeField, value); } } private System.Nullable<System.DateTime> _endtimeField;
+        [DataMember] public System.Nullable<float> _handin_bank { get { return _handin_bankField; } set { SetProperty(ref _handin_bankField, value); } } private System.Nullable<float> _handin_bankField;
+        [DataMember] public System.Nullable<float> _handin_cash { get { return _handin_cashField; } set { SetProperty(ref _handin_cashField, value); } } private System.Nullable<float> _handin_cashField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _memberpay_bank { get { return _memberpay_bankField; } set { SetProperty(ref _memberpay_bankField, value); } } private System.Nullable<float> _memberpay_bankField;
+        [DataMember] public System.Nullable<float> _memberpay_cash { get { return _memberpay_cashField; } set { SetProperty(ref _memberpay_cashField, value); } } private System.Nullable<float> _memberpay_cashField;
+        [DataMember] public System.Nullable<float> _memberpay_present { get { return _memberpay_presentField; } set { SetProperty(ref _memberpay_presentField, value); } } private System.Nullable<float> _memberpay_presentField;
+        [DataMember] public string _no { get { return _noField; } set { SetProperty(ref _noField, value); } } private string _noField;
+        [DataMember] public System.Nullable<float> _pre_authorization { get { return _pre_authorizationField; } set { SetProperty(ref _pre_authorizationField, value); } } private System.Nullable<float> _pre_authorizationField;
+        [DataMember] public System.Nullable<float> _s_nextshift_bank { get { return _s_nextshift_bankField; } set { SetProperty(ref _s_nextshift_bankField, value); } } private System.Nullable<float> _s_nextshift_bankField;
+        [DataMember] public System.Nullable<float> _s_nextshift_cash { get { return _s_nextshift_cashField; } set { SetProperty(ref _s_nextshift_cashField, value); } } private System.Nullable<float> _s_nextshift_cashField;
+        [DataMember] public System.Nullable<float> _s_onshift_bank { get { return _s_onshift_bankField; } set { SetProperty(ref _s_onshift_bankField, value); } } private System.Nullable<float> _s_onshift_bankField;
+        [DataMember] public System.Nullable<float> _s_onshift_cash { get { return _s_onshift_cashField; } set { SetProperty(ref _s_onshift_cashField, value); } } private System.Nullable<float> _s_onshift_cashField;
+        [DataMember] public System.Nullable<float> _s_shift_bank { get { return _s_shift_bankField; } set { SetProperty(ref _s_shift_bankField, value); } } private System.Nullable<float> _s_shift_bankField;
+        [DataMember] public System.Nullable<float> _s_shift_cash { get { return _s_shift_cashField; } set { SetProperty(ref _s_shift_cashField, value); } } private System.Nullable<float> _s_shift_cashField;
+        [DataMember] public System.Nullable<System.DateTime> _starttime { get { return _starttimeField; } set { SetProperty(ref _starttimeField, value); } } private System.Nullable<System.DateTime> _starttimeField;
+        [DataMember] public System.Nullable<int> _whether { get { return _whetherField; } set { SetProperty(ref _whetherField, value); } } private System.Nullable<int> _whetherField;
+        [DataMember] public System.Nullable<float> _y_nextshift_bank { get { return _y_nextshift_bankField; } set { SetProperty(ref _y_nextshift_bankField, value); } } private System.Nullable<float> _y_nextshift_bankField;
+        [DataMember] public System.Nullable<float> _y_nextshift_cash { get { return _y_nextshift_cashField; } set { SetProperty(ref _y_nextshift_cashField, value); } } private System.Nullable<float> _y_nextshift_cashField;
+        [DataMember] public System.Nullable<float> _y_onshift_bank { get { return _y_onshift_bankField; } set { SetProperty(ref _y_onshift_bankField, value); } } private System.Nullable<float> _y_onshift_bankField;
+        [DataMember] public System.Nullable<float> _y_onshift_cash { get { return _y_onshift_cashField; } set { SetProperty(ref _y_onshift_cashField, value); } } private System.Nullable<float> _y_onshift_cashField;
+        [DataMember] public System.Nullable<float> _y_shift_bank { get { return _y_shift_bankField; } set { SetProperty(ref _y_shift_bankField, value); } } private System.Nullable<float> _y_shift_bankField;
+        [DataMember] public System.Nullable<float> _y_shift_cash { get { return _y_shift_cashField; } set { SetProperty(ref _y_shift_cashField, value); } } private System.Nullable<float> _y_shift_cashField;
     }
 
     [DataContract(Name = "THStandard", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THStandard
+    public partial class THStandard : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _charge_way { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<int> _day_full_time { get; set; }
-        [DataMember] public System.Nullable<int> _day_half_time { get; set; }
-        [DataMember] public System.Nullable<int> _full_length { get; set; }
-        [DataMember] public string _full_model { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _full_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_top_flag { get; set; }
-        [DataMember] public string _out_room_model { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _standard_code { get; set; }
-        [DataMember] public string _standard_name { get; set; }
-        [DataMember] public System.Nullable<int> _start_time { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _charge_way { get { return _charge_wayField; } set { SetProperty(ref _charge_wayField, value); } } private string _charge_wayField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<int> _day_full_time { get { return _day_full_timeField; } set { SetProperty(ref _day_full_timeField, value); } } private System.Nullable<int> _day_full_timeField;
+        [DataMember] public System.Nullable<int> _day_half_time { get { return _day_half_timeField; } set { SetProperty(ref _day_half_timeField, value); } } private System.Nullable<int> _day_half_timeField;
+        [DataMember] public System.Nullable<int> _full_length { get { return _full_lengthField; } set { SetProperty(ref _full_lengthField, value); } } private System.Nullable<int> _full_lengthField;
+        [DataMember] public string _full_model { get { return _full_modelField; } set { SetProperty(ref _full_modelField, value); } } private string _full_modelField;
+        [DataMember] public System.Nullable<System.DateTime> _full_time { get { return _full_timeField; } set { SetProperty(ref _full_timeField, value); } } private System.Nullable<System.DateTime> _full_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _is_top_flag { get { return _is_top_flagField; } set { SetProperty(ref _is_top_flagField, value); } } private System.Nullable<int> _is_top_flagField;
+        [DataMember] public string _out_room_model { get { return _out_room_modelField; } set { SetProperty(ref _out_room_modelField, value); } } private string _out_room_modelField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _standard_code { get { return _standard_codeField; } set { SetProperty(ref _standard_codeField, value); } } private string _standard_codeField;
+        [DataMember] public string _standard_name { get { return _standard_nameField; } set { SetProperty(ref _standard_nameField, value); } } private string _standard_nameField;
+        [DataMember] public System.Nullable<int> _start_time { get { return _start_timeField; } set { SetProperty(ref _start_timeField, value); } } private System.Nullable<int> _start_timeField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 
     [DataContract(Name = "THSumBusiness", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSumBusiness
+    public partial class THSumBusiness : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _ali_pay { get; set; }
-        [DataMember] public System.Nullable<float> _all_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _available_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _bathroom_fee { get; set; }
-        [DataMember] public System.Nullable<float> _catering_fee { get; set; }
-        [DataMember] public System.Nullable<float> _commission { get; set; }
-        [DataMember] public System.Nullable<float> _damages_fee { get; set; }
-        [DataMember] public System.Nullable<float> _discount_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _extra_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _full_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _half_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _hour_room_fee { get; set; }
-        [DataMember] public System.Nullable<float> _meeting_fee { get; set; }
-        [DataMember] public System.Nullable<float> _member_card { get; set; }
-        [DataMember] public System.Nullable<float> _member_cash { get; set; }
-        [DataMember] public System.Nullable<float> _member_count { get; set; }
-        [DataMember] public System.Nullable<float> _member_present { get; set; }
-        [DataMember] public System.Nullable<float> _minbar_fee { get; set; }
-        [DataMember] public System.Nullable<float> _others_fee { get; set; }
-        [DataMember] public System.Nullable<float> _private_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_advance { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_ali { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_card { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_cash { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_we_chat { get; set; }
-        [DataMember] public System.Nullable<float> _receivable_recovery_zdy { get; set; }
-        [DataMember] public System.Nullable<float> _repair_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _rich_fee { get; set; }
-        [DataMember] public System.Nullable<float> _stage_card { get; set; }
-        [DataMember] public System.Nullable<float> _stage_cash { get; set; }
-        [DataMember] public System.Nullable<float> _stage_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _stage_free { get; set; }
-        [DataMember] public System.Nullable<float> _stage_ledge { get; set; }
-        [DataMember] public System.Nullable<float> _stage_member_card { get; set; }
-        [DataMember] public System.Nullable<float> _stage_old_balance { get; set; }
-        [DataMember] public System.Nullable<float> _stage_others { get; set; }
-        [DataMember] public System.Nullable<float> _stage_voucher { get; set; }
-        [DataMember] public System.Nullable<float> _team_room_total { get; set; }
-        [DataMember] public System.Nullable<float> _tel_fee { get; set; }
-        [DataMember] public System.Nullable<float> _third_consume { get; set; }
-        [DataMember] public System.Nullable<float> _turn_receivables_medi { get; set; }
-        [DataMember] public System.Nullable<float> _turn_receivables_unit { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_card { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_cash { get; set; }
-        [DataMember] public System.Nullable<float> _unit_medi_cheque { get; set; }
-        [DataMember] public System.Nullable<float> _we_chat_pay { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _ali_pay { get { return _ali_payField; } set { SetProperty(ref _ali_payField, value); } } private System.Nullable<float> _ali_payField;
+        [DataMember] public System.Nullable<float> _all_room_total { get { return _all_room_totalField; } set { SetProperty(ref _all_room_totalField, value); } } private System.Nullable<float> _all_room_totalField;
+        [DataMember] public System.Nullable<float> _available_room_total { get { return _available_room_totalField; } set { SetProperty(ref _available_room_totalField, value); } } private System.Nullable<float> _available_room_totalField;
+        [DataMember] public System.Nullable<float> _bathroom_fee { get { return _bathroom_feeField; } set { SetProperty(ref _bathroom_feeField, value); } } private System.Nullable<float> _bathroom_feeField;
+        [DataMember] public System.Nullable<float> _catering_fee { get { return _catering_feeField; } set { SetProperty(ref _catering_feeField, value); } } private System.Nullable<float> _catering_feeField;
+        [DataMember] public System.Nullable<float> _commission { get { return _commissionField; } set { SetProperty(ref _commissionField, value); } } private System.Nullable<float> _commissionField;
+        [DataMember] public System.Nullable<float> _damages_fee { get { return _damages_feeField; } set { SetProperty(ref _damages_feeField, value); } } private System.Nullable<float> _damages_feeField;
+        [DataMember] public System.Nullable<float> _discount_room_fee { get { return _discount_room_feeField; } set { SetProperty(ref _discount_room_feeField, value); } } private System.Nullable<float> _discount_room_feeField;
+        [DataMember] public System.Nullable<float> _extra_room_fee { get { return _extra_room_feeField; } set { SetProperty(ref _extra_room_feeField, value); } } private System.Nullable<float> _extra_room_feeField;
+        [DataMember] public System.Nullable<float> _full_room_fee { get { return _full_room_feeField; } set { SetProperty(ref _full_room_feeField, value); } } private System.Nullable<float> _full_room_feeField;
+        [DataMember] public System.Nullable<float> _half_room_fee { get { return _half_room_feeField; } set { SetProperty(ref _half_room_feeField, value); } } private System.Nullable<float> _half_room_feeField;
+        [DataMember] public System.Nullable<float> _hour_room_fee { get { return _hour_room_feeField; } set { SetProperty(ref _hour_room_feeField, value); } } private System.Nullable<float> _hour_room_feeField;
+        [DataMember] public System.Nullable<float> _meeting_fee { get { return _meeting_feeField; } set { SetProperty(ref _meeting_feeField, value); } } private System.Nullable<float> _meeting_feeField;
+        [DataMember] public System.Nullable<float> _member_card { get { return _member_cardField; } set { SetProperty(ref _member_cardField, value); } } private System.Nullable<float> _member_cardField;
+        [DataMember] public System.Nullable<float> _member_cash { get { return _member_cashField; } set { SetProperty(ref _member_cashField, value); } } private System.Nullable<float> _member_cashField;
+        [DataMember] public System.Nullable<float> _member_count { get { return _member_countField; } set { SetProperty(ref _member_countField, value); } } private System.Nullable<float> _member_countField;
+        [DataMember] public System.Nullable<float> _member_present { get { return _member_presentField; } set { SetProperty(ref _member_presentField, value); } } private System.Nullable<float> _member_presentField;
+        [DataMember] public System.Nullable<float> _minbar_fee { get { return _minbar_feeField; } set { SetProperty(ref _minbar_feeField, value); } } private System.Nullable<float> _minbar_feeField;
+        [DataMember] public System.Nullable<float> _others_fee { get { return _others_feeField; } set { SetProperty(ref _others_feeField, value); } } private System.Nullable<float> _others_feeField;
+        [DataMember] public System.Nullable<float> _private_room_total { get { return _private_room_totalField; } set { SetProperty(ref _private_room_totalField, value); } } private System.Nullable<float> _private_room_totalField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_advance { get { return _receivable_recovery_advanceField; } set { SetProperty(ref _receivable_recovery_advanceField, value); } } private System.Nullable<float> _receivable_recovery_advanceField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_ali { get { return _receivable_recovery_aliField; } set { SetProperty(ref _receivable_recovery_aliField, value); } } private System.Nullable<float> _receivable_recovery_aliField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_card { get { return _receivable_recovery_cardField; } set { SetProperty(ref _receivable_recovery_cardField, value); } } private System.Nullable<float> _receivable_recovery_cardField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_cash { get { return _receivable_recovery_cashField; } set { SetProperty(ref _receivable_recovery_cashField, value); } } private System.Nullable<float> _receivable_recovery_cashField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_cheque { get { return _receivable_recovery_chequeField; } set { SetProperty(ref _receivable_recovery_chequeField, value); } } private System.Nullable<float> _receivable_recovery_chequeField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_we_chat { get { return _receivable_recovery_we_chatField; } set { SetProperty(ref _receivable_recovery_we_chatField, value); } } private System.Nullable<float> _receivable_recovery_we_chatField;
+        [DataMember] public System.Nullable<float> _receivable_recovery_zdy { get { return _receivable_recovery_zdyField; } set { SetProperty(ref _receivable_recovery_zdyField, value); } } private System.Nullable<float> _receivable_recovery_zdyField;
+        [DataMember] public System.Nullable<float> _repair_room_total { get { return _repair_room_totalField; } set { SetProperty(ref _repair_room_totalField, value); } } private System.Nullable<float> _repair_room_totalField;
+        [DataMember] public System.Nullable<float> _rich_fee { get { return _rich_feeField; } set { SetProperty(ref _rich_feeField, value); } } private System.Nullable<float> _rich_feeField;
+        [DataMember] public System.Nullable<float> _stage_card { get { return _stage_cardField; } set { SetProperty(ref _stage_cardField, value); } } private System.Nullable<float> _stage_cardField;
+        [DataMember] public System.Nullable<float> _stage_cash { get { return _stage_cashField; } set { SetProperty(ref _stage_cashField, value); } } private System.Nullable<float> _stage_cashField;
+        [DataMember] public System.Nullable<float> _stage_cheque { get { return _stage_chequeField; } set { SetProperty(ref _stage_chequeField, value); } } private System.Nullable<float> _stage_chequeField;
+        [DataMember] public System.Nullable<float> _stage_free { get { return _stage_freeField; } set { SetProperty(ref _stage_freeField, value); } } private System.Nullable<float> _stage_freeField;
+        [DataMember] public System.Nullable<float> _stage_ledge { get { return _stage_ledgeField; } set { SetProperty(ref _stage_ledgeField, value); } } private System.Nullable<float> _stage_ledgeField;
+        [DataMember] public System.Nullable<float> _stage_member_card { get { return _stage_member_cardField; } set { SetProperty(ref _stage_member_cardField, value); } } private System.Nullable<float> _stage_member_cardField;
+        [DataMember] public System.Nullable<float> _stage_old_balance { get { return _stage_old_balanceField; } set { SetProperty(ref _stage_old_balanceField, value); } } private System.Nullable<float> _stage_old_balanceField;
+        [DataMember] public System.Nullable<float> _stage_others { get { return _stage_othersField; } set { SetProperty(ref _stage_othersField, value); } } private System.Nullable<float> _stage_othersField;
+        [DataMember] public System.Nullable<float> _stage_voucher { get { return _stage_voucherField; } set { SetProperty(ref _stage_voucherField, value); } } private System.Nullable<float> _stage_voucherField;
+        [DataMember] public System.Nullable<float> _team_room_total { get { return _team_room_totalField; } set { SetProperty(ref _team_room_totalField, value); } } private System.Nullable<float> _team_room_totalField;
+        [DataMember] public System.Nullable<float> _tel_fee { get { return _tel_feeField; } set { SetProperty(ref _tel_feeField, value); } } private System.Nullable<float> _tel_feeField;
+        [DataMember] public System.Nullable<float> _third_consume { get { return _third_consumeField; } set { SetProperty(ref _third_consumeField, value); } } private System.Nullable<float> _third_consumeField;
+        [DataMember] public System.Nullable<float> _turn_receivables_medi { get { return _turn_receivables_mediField; } set { SetProperty(ref _turn_receivables_mediField, value); } } private System.Nullable<float> _turn_receivables_mediField;
+        [DataMember] public System.Nullable<float> _turn_receivables_unit { get { return _turn_receivables_unitField; } set { SetProperty(ref _turn_receivables_unitField, value); } } private System.Nullable<float> _turn_receivables_unitField;
+        [DataMember] public System.Nullable<float> _unit_medi_card { get { return _unit_medi_cardField; } set { SetProperty(ref _unit_medi_cardField, value); } } private System.Nullable<float> _unit_medi_cardField;
+        [DataMember] public System.Nullable<float> _unit_medi_cash { get { return _unit_medi_cashField; } set { SetProperty(ref _unit_medi_cashField, value); } } private System.Nullable<float> _unit_medi_cashField;
+        [DataMember] public System.Nullable<float> _unit_medi_cheque { get { return _unit_medi_chequeField; } set { SetProperty(ref _unit_medi_chequeField, value); } } private System.Nullable<float> _unit_medi_chequeField;
+        [DataMember] public System.Nullable<float> _we_chat_pay { get { return _we_chat_payField; } set { SetProperty(ref _we_chat_payField, value); } } private System.Nullable<float> _we_chat_payField;
     }
 
     [DataContract(Name = "THSysConstant", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSysConstant
+    public partial class THSysConstant : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<int> _can_mod { get; set; }
-        [DataMember] public string _code { get; set; }
-        [DataMember] public System.Nullable<float> _consume { get; set; }
-        [DataMember] public string _first_value { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _jys { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _parent_tab { get; set; }
-        [DataMember] public System.Nullable<float> _roomfee { get; set; }
-        [DataMember] public string _second_value { get; set; }
-        [DataMember] public string _type { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<int> _can_mod { get { return _can_modField; } set { SetProperty(ref _can_modField, value); } } private System.Nullable<int> _can_modField;
+        [DataMember] public string _code { get { return _codeField; } set { SetProperty(ref _codeField, value); } } private string _codeField;
+        [DataMember] public System.Nullable<float> _consume { get { return _consumeField; } set { SetProperty(ref _consumeField, value); } } private System.Nullable<float> _consumeField;
+        [DataMember] public string _first_value { get { return _first_valueField; } set { SetProperty(ref _first_valueField, value); } } private string _first_valueField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _jys { get { return _jysField; } set { SetProperty(ref _jysField, value); } } private System.Nullable<float> _jysField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _parent_tab { get { return _parent_tabField; } set { SetProperty(ref _parent_tabField, value); } } private string _parent_tabField;
+        [DataMember] public System.Nullable<float> _roomfee { get { return _roomfeeField; } set { SetProperty(ref _roomfeeField, value); } } private System.Nullable<float> _roomfeeField;
+        [DataMember] public string _second_value { get { return _second_valueField; } set { SetProperty(ref _second_valueField, value); } } private string _second_valueField;
+        [DataMember] public string _type { get { return _typeField; } set { SetProperty(ref _typeField, value); } } private string _typeField;
     }
 
     [DataContract(Name = "THSysHz", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSysHz
+    public partial class THSysHz : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public string _hotelcodeClomn { get; set; }
-        [DataMember] public string _hotelcodetype { get; set; }
-        [DataMember] public string _tablename { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public string _hotelcodeClomn { get { return _hotelcodeClomnField; } set { SetProperty(ref _hotelcodeClomnField, value); } } private string _hotelcodeClomnField;
+        [DataMember] public string _hotelcodetype { get { return _hotelcodetypeField; } set { SetProperty(ref _hotelcodetypeField, value); } } private string _hotelcodetypeField;
+        [DataMember] public string _tablename { get { return _tablenameField; } set { SetProperty(ref _tablenameField, value); } } private string _tablenameField;
     }
 
     [DataContract(Name = "THUnitAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUnitAccount
+    public partial class THUnitAccount : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_attr { get; set; }
-        [DataMember] public string _account_book_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _begin_date { get; set; }
-        [DataMember] public string _business_detail { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _class_no { get; set; }
-        [DataMember] public System.Nullable<int> _create_type { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<float> _credit_price { get; set; }
-        [DataMember] public string _custom_acc { get; set; }
-        [DataMember] public System.Nullable<short> _custom_type { get; set; }
-        [DataMember] public System.Nullable<float> _debit_price { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_date { get; set; }
-        [DataMember] public string _flag { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _info { get; set; }
-        [DataMember] public System.Nullable<int> _is_settle { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _payment_type { get; set; }
-        [DataMember] public string _receivables_type { get; set; }
-        [DataMember] public System.Nullable<short> _red { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<long> _rich_id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _settle_time { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _third { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _time_begin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _time_end { get; set; }
-        [DataMember] public string _voucher_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_attr { get { return _acc_attrField; } set { SetProperty(ref _acc_attrField, value); } } private string _acc_attrField;
+        [DataMember] public string _account_book_code { get { return _account_book_codeField; } set { SetProperty(ref _account_book_codeField, value); } } private string _account_book_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _begin_date { get { return _begin_dateField; } set { SetProperty(ref _begin_dateField, value); } } private System.Nullable<System.DateTime> _begin_dateField;
+        [DataMember] public string _business_detail { get { return _business_detailField; } set { SetProperty(ref _business_detailField, value); } } private string _business_detailField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public string _class_no { get { return _class_noField; } set { SetProperty(ref _class_noField, value); } } private string _class_noField;
+        [DataMember] public System.Nullable<int> _create_type { get { return _create_typeField; } set { SetProperty(ref _create_typeField, value); } } private System.Nullable<int> _create_typeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<float> _credit_price { get { return _credit_priceField; } set { SetProperty(ref _credit_priceField, value); } } private System.Nullable<float> _credit_priceField;
+        [DataMember] public string _custom_acc { get { return _custom_accField; } set { SetProperty(ref _custom_accField, value); } } private string _custom_accField;
+        [DataMember] public System.Nullable<short> _custom_type { get { return _custom_typeField; } set { SetProperty(ref _custom_typeField, value); } } private System.Nullable<short> _custom_typeField;
+        [DataMember] public System.Nullable<float> _debit_price { get { return _debit_priceField; } set { SetProperty(ref _debit_priceField, value); } } private System.Nullable<float> _debit_priceField;
+        [DataMember] public System.Nullable<System.DateTime> _end_date { get { return _end_dateField; } set { SetProperty(ref _end_dateField, value); } } private System.Nullable<System.DateTime> _end_dateField;
+        [DataMember] public string _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private string _flagField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _info { get { return _infoField; } set { SetProperty(ref _infoField, value); } } private string _infoField;
+        [DataMember] public System.Nullable<int> _is_settle { get { return _is_settleField; } set { SetProperty(ref _is_settleField, value); } } private System.Nullable<int> _is_settleField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _payment_type { get { return _payment_typeField; } set { SetProperty(ref _payment_typeField, value); } } private string _payment_typeField;
+        [DataMember] public string _receivables_type { get { return _receivables_typeField; } set { SetProperty(ref _receivables_typeField, value); } } private string _receivables_typeField;
+        [DataMember] public System.Nullable<short> _red { get { return _redField; } set { SetProperty(ref _redField, value); } } private System.Nullable<short> _redField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<long> _rich_id { get { return _rich_idField; } set { SetProperty(ref _rich_idField, value); } } private System.Nullable<long> _rich_idField;
+        [DataMember] public System.Nullable<System.DateTime> _settle_time { get { return _settle_timeField; } set { SetProperty(ref _settle_timeField, value); } } private System.Nullable<System.DateTime> _settle_timeField;
+        [DataMember] public string _source { get { return _sourceField; } set { SetProperty(ref _sourceField, value); } } private string _sourceField;
+        [DataMember] public string _third { get { return _thirdField; } set { SetProperty(ref _thirdField, value); } } private string _thirdField;
+        [DataMember] public System.Nullable<System.DateTime> _time { get { return _timeField; } set { SetProperty(ref _timeField, value); } } private System.Nullable<System.DateTime> _timeField;
+        [DataMember] public System.Nullable<System.DateTime> _time_begin { get { return _time_beginField; } set { SetProperty(ref _time_beginField, value); } } private System.Nullable<System.DateTime> _time_beginField;
+        [DataMember] public System.Nullable<System.DateTime> _time_end { get { return _time_endField; } set { SetProperty(ref _time_endField, value); } } private System.Nullable<System.DateTime> _time_endField;
+        [DataMember] public string _voucher_no { get { return _voucher_noField; } set { SetProperty(ref _voucher_noField, value); } } private string _voucher_noField;
     }
 
     [DataContract(Name = "THUpdateLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUpdateLog
+    public partial class THUpdateLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _s_version_no { get; set; }
-        [DataMember] public string _ver_sion_des_crip { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _s_version_no { get { return _s_version_noField; } set { SetProperty(ref _s_version_noField, value); } } private string _s_version_noField;
+        [DataMember] public string _ver_sion_des_crip { get { return _ver_sion_des_cripField; } set { SetProperty(ref _ver_sion_des_cripField, value); } } private string _ver_sion_des_cripField;
     }
 
     [DataContract(Name = "THUser", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUser
+    public partial class THUser : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _allow_manual_price { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _birthday { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _dept_code { get; set; }
-        [DataMember] public System.Nullable<float> _discount_lower_limit { get; set; }
-        [DataMember] public string _empl_no { get; set; }
-        [DataMember] public string _fingerprint { get; set; }
-        [DataMember] public System.Nullable<int> _forbidden { get; set; }
-        [DataMember] public THHotel[] _h_hotels { get; set; }
-        [DataMember] public THLink[] _h_links { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _ip { get; set; }
-        [DataMember] public System.Nullable<int> _is_link { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _login_time { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _password { get; set; }
-        [DataMember] public string _position_id { get; set; }
-        [DataMember] public string _qly_hotel_code { get; set; }
-        [DataMember] public string _qq { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _result { get; set; }
-        [DataMember] public THRolePerm[] _role_perms { get; set; }
-        [DataMember] public System.Nullable<int> _salesman { get; set; }
-        [DataMember] public System.Nullable<long> _session_invalid_time { get; set; }
-        [DataMember] public System.Nullable<short> _sex { get; set; }
-        [DataMember] public string _user_id { get; set; }
-        [DataMember] public string _weixin { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _allow_manual_price { get { return _allow_manual_priceField; } set { SetProperty(ref _allow_manual_priceField, value); } } private System.Nullable<short> _allow_manual_priceField;
+        [DataMember] public System.Nullable<System.DateTime> _birthday { get { return _birthdayField; } set { SetProperty(ref _birthdayField, value); } } private System.Nullable<System.DateTime> _birthdayField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _dept_code { get { return _dept_codeField; } set { SetProperty(ref _dept_codeField, value); } } private string _dept_codeField;
+        [DataMember] public System.Nullable<float> _discount_lower_limit { get { return _discount_lower_limitField; } set { SetProperty(ref _discount_lower_limitField, value); } } private System.Nullable<float> _discount_lower_limitField;
+        [DataMember] public string _empl_no { get { return _empl_noField; } set { SetProperty(ref _empl_noField, value); } } private string _empl_noField;
+        [DataMember] public string _fingerprint { get { return _fingerprintField; } set { SetProperty(ref _fingerprintField, value); } } private string _fingerprintField;
+        [DataMember] public System.Nullable<int> _forbidden { get { return _forbiddenField; } set { SetProperty(ref _forbiddenField, value); } } private System.Nullable<int> _forbiddenField;
+        [DataMember] public THHotel[] _h_hotels { get { return _h_hotelsField; } set { SetProperty(ref _h_hotelsField, value); } } private THHotel[] _h_hotelsField;
+        [DataMember] public THLink[] _h_links { get { return _h_linksField; } set { SetProperty(ref _h_linksField, value); } } private THLink[] _h_linksField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _ip { get { return _ipField; } set { SetProperty(ref _ipField, value); } } private string _ipField;
+        [DataMember] public System.Nullable<int> _is_link { get { return _is_linkField; } set { SetProperty(ref _is_linkField, value); } } private System.Nullable<int> _is_linkField;
+        [DataMember] public string _link_code { get { return _link_codeField; } set { SetProperty(ref _link_codeField, value); } } private string _link_codeField;
+        [DataMember] public string _login_time { get { return _login_timeField; } set { SetProperty(ref _login_timeField, value); } } private string _login_timeField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _password { get { return _passwordField; } set { SetProperty(ref _passwordField, value); } } private string _passwordField;
+        [DataMember] public string _position_id { get { return _position_idField; } set { SetProperty(ref _position_idField, value); } } private string _position_idField;
+        [DataMember] public string _qly_hotel_code { get { return _qly_hotel_codeField; } set { SetProperty(ref _qly_hotel_codeField, value); } } private string _qly_hotel_codeField;
+        [DataMember] public string _qq { get { return _qqField; } set { SetProperty(ref _qqField, value); } } private string _qqField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _result { get { return _resultField; } set { SetProperty(ref _resultField, value); } } private string _resultField;
+        [DataMember] public THRolePerm[] _role_perms { get { return _role_permsField; } set { SetProperty(ref _role_permsField, value); } } private THRolePerm[] _role_permsField;
+        [DataMember] public System.Nullable<int> _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private System.Nullable<int> _salesmanField;
+        [DataMember] public System.Nullable<long> _session_invalid_time { get { return _session_invalid_timeField; } set { SetProperty(ref _session_invalid_timeField, value); } } private System.Nullable<long> _session_invalid_timeField;
+        [DataMember] public System.Nullable<short> _sex { get { return _sexField; } set { SetProperty(ref _sexField, value); } } private System.Nullable<short> _sexField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
+        [DataMember] public string _weixin { get { return _weixinField; } set { SetProperty(ref _weixinField, value); } } private string _weixinField;
     }
 
     [DataContract(Name = "THUserHotel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUserHotel
+    public partial class THUserHotel : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _isdefault { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _isdefault { get { return _isdefaultField; } set { SetProperty(ref _isdefaultField, value); } } private System.Nullable<int> _isdefaultField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 
     [DataContract(Name = "THUserRole", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THUserRole
+    public partial class THUserRole : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_link_role { get; set; }
-        [DataMember] public string _role_code { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_link_role { get { return _is_link_roleField; } set { SetProperty(ref _is_link_roleField, value); } } private System.Nullable<short> _is_link_roleField;
+        [DataMember] public string _role_code { get { return _role_codeField; } set { SetProperty(ref _role_codeField, value); } } private string _role_codeField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 
     [DataContract(Name = "THXmlUpdown", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THXmlUpdown
+    public partial class THXmlUpdown : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<int> _flag { get; set; }
-        [DataMember] public string _flags { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<int> _num { get; set; }
-        [DataMember] public string _qly_hotelcode { get; set; }
-        [DataMember] public string _s_xml { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _starttime { get; set; }
-        [DataMember] public THEventTarget[] _thevnets { get; set; }
-        [DataMember] public string _yt { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<int> _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private System.Nullable<int> _flagField;
+        [DataMember] public string _flags { get { return _flagsField; } set { SetProperty(ref _flagsField, value); } } private string _flagsField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<int> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<int> _numField;
+        [DataMember] public string _qly_hotelcode { get { return _qly_hotelcodeField; } set { SetProperty(ref _qly_hotelcodeField, value); } } private string _qly_hotelcodeField;
+        [DataMember] public string _s_xml { get { return _s_xmlField; } set { SetProperty(ref _s_xmlField, value); } } private string _s_xmlField;
+        [DataMember] public System.Nullable<System.DateTime> _starttime { get { return _starttimeField; } set { SetProperty(ref _starttimeField, value); } } private System.Nullable<System.DateTime> _starttimeField;
+        [DataMember] public THEventTarget[] _thevnets { get { return _thevnetsField; } set { SetProperty(ref _thevnetsField, value); } } private THEventTarget[] _thevnetsField;
+        [DataMember] public string _yt { get { return _ytField; } set { SetProperty(ref _ytField, value); } } private string _ytField;
     }
 
     [DataContract(Name = "THYserverClicent", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THYserverClicent
+    public partial class THYserverClicent : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _column_c { get; set; }
-        [DataMember] public string _column_s { get; set; }
-        [DataMember] public string _datatype { get; set; }
-        [DataMember] public System.Nullable<int> _flag { get; set; }
-        [DataMember] public string _pk_c { get; set; }
-        [DataMember] public string _pk_s { get; set; }
-        [DataMember] public string _table_c { get; set; }
-        [DataMember] public string _table_s { get; set; }
-        [DataMember] public string _yt { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _column_c { get { return _column_cField; } set { SetProperty(ref _column_cField, value); } } private string _column_cField;
+        [DataMember] public string _column_s { get { return _column_sField; } set { SetProperty(ref _column_sField, value); } } private string _column_sField;
+        [DataMember] public string _datatype { get { return _datatypeField; } set { SetProperty(ref _datatypeField, value); } } private string _datatypeField;
+        [DataMember] public System.Nullable<int> _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private System.Nullable<int> _flagField;
+        [DataMember] public string _pk_c { get { return _pk_cField; } set { SetProperty(ref _pk_cField, value); } } private string _pk_cField;
+        [DataMember] public string _pk_s { get { return _pk_sField; } set { SetProperty(ref _pk_sField, value); } } private string _pk_sField;
+        [DataMember] public string _table_c { get { return _table_cField; } set { SetProperty(ref _table_cField, value); } } private string _table_cField;
+        [DataMember] public string _table_s { get { return _table_sField; } set { SetProperty(ref _table_sField, value); } } private string _table_sField;
+        [DataMember] public string _yt { get { return _ytField; } set { SetProperty(ref _ytField, value); } } private string _ytField;
     }
 
     [DataContract(Name = "UnitBillSummary", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class UnitBillSummary
+    public partial class UnitBillSummary : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _advance_money { get; set; }
-        [DataMember] public System.Nullable<float> _balance { get; set; }
-        [DataMember] public System.Nullable<float> _gua_money { get; set; }
-        [DataMember] public System.Nullable<long> _num { get; set; }
-        [DataMember] public System.Nullable<float> _settle_money { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _advance_money { get { return _advance_moneyField; } set { SetProperty(ref _advance_moneyField, value); } } private System.Nullable<float> _advance_moneyField;
+        [DataMember] public System.Nullable<float> _balance { get { return _balanceField; } set { SetProperty(ref _balanceField, value); } } private System.Nullable<float> _balanceField;
+        [DataMember] public System.Nullable<float> _gua_money { get { return _gua_moneyField; } set { SetProperty(ref _gua_moneyField, value); } } private System.Nullable<float> _gua_moneyField;
+        [DataMember] public System.Nullable<long> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<long> _numField;
+        [DataMember] public System.Nullable<float> _settle_money { get { return _settle_moneyField; } set { SetProperty(ref _settle_moneyField, value); } } private System.Nullable<float> _settle_moneyField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }
 
     [DataContract(Name = "UnitConsumeSummary", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class UnitConsumeSummary
+    public partial class UnitConsumeSummary : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _check_out_time { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<float> _nights { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public System.Nullable<float> _other_fee { get; set; }
-        [DataMember] public System.Nullable<float> _room_fee { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public System.Nullable<float> _total_fee { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get { return _check_in_timeField; } set { SetProperty(ref _check_in_timeField, value); } } private System.Nullable<System.DateTime> _check_in_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _check_out_time { get { return _check_out_timeField; } set { SetProperty(ref _check_out_timeField, value); } } private System.Nullable<System.DateTime> _check_out_timeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<float> _nights { get { return _nightsField; } set { SetProperty(ref _nightsField, value); } } private System.Nullable<float> _nightsField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public System.Nullable<float> _other_fee { get { return _other_feeField; } set { SetProperty(ref _other_feeField, value); } } private System.Nullable<float> _other_feeField;
+        [DataMember] public System.Nullable<float> _room_fee { get { return _room_feeField; } set { SetProperty(ref _room_feeField, value); } } private System.Nullable<float> _room_feeField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public System.Nullable<float> _total_fee { get { return _total_feeField; } set { SetProperty(ref _total_feeField, value); } } private System.Nullable<float> _total_feeField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }
 
     [DataContract(Name = "UnitInPara", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class UnitInPara
+    public partial class UnitInPara : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string AccountBookCode { get; set; }
-        [DataMember] public string BusinessType { get; set; }
-        [DataMember] public string CustomAcc { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> EndTime { get; set; }
-        [DataMember] public string HotelCode { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> StartTime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string AccountBookCode { get { return AccountBookCodeField; } set { SetProperty(ref AccountBookCodeField, value); } } private string AccountBookCodeField;
+        [DataMember] public string BusinessType { get { return BusinessTypeField; } set { SetProperty(ref BusinessTypeField, value); } } private string BusinessTypeField;
+        [DataMember] public string CustomAcc { get { return CustomAccField; } set { SetProperty(ref CustomAccField, value); } } private string CustomAccField;
+        [DataMember] public System.Nullable<System.DateTime> EndTime { get { return EndTimeField; } set { SetProperty(ref EndTimeField, value); } } private System.Nullable<System.DateTime> EndTimeField;
+        [DataMember] public string HotelCode { get { return HotelCodeField; } set { SetProperty(ref HotelCodeField, value); } } private string HotelCodeField;
+        [DataMember] public System.Nullable<System.DateTime> StartTime { get { return StartTimeField; } set { SetProperty(ref StartTimeField, value); } } private System.Nullable<System.DateTime> StartTimeField;
     }
 
     [DataContract(Name = "UnitResultPara", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Hotel")]
-    public partial class UnitResultPara
+    public partial class UnitResultPara : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string BusinessDetail { get; set; }
-        [DataMember] public System.Nullable<long> Id { get; set; }
-        [DataMember] public bool IsChecked { get; set; }
-        [DataMember] public System.Nullable<float> Money { get; set; }
-        [DataMember] public string Name { get; set; }
-        [DataMember] public string RelatedOrderNo { get; set; }
-        [DataMember] public string RoomNo { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> Time { get; set; }
-        [DataMember] public string UnitName { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string BusinessDetail { get { return BusinessDetailField; } set { SetProperty(ref BusinessDetailField, value); } } private string BusinessDetailField;
+        [DataMember] public System.Nullable<long> Id { get { return IdField; } set { SetProperty(ref IdField, value); } } private System.Nullable<long> IdField;
+        [DataMember] public bool IsChecked { get { return IsCheckedField; } set { SetProperty(ref IsCheckedField, value); } } private bool IsCheckedField;
+        [DataMember] public System.Nullable<float> Money { get { return MoneyField; } set { SetProperty(ref MoneyField, value); } } private System.Nullable<float> MoneyField;
+        [DataMember] public string Name { get { return NameField; } set { SetProperty(ref NameField, value); } } private string NameField;
+        [DataMember] public string RelatedOrderNo { get { return RelatedOrderNoField; } set { SetProperty(ref RelatedOrderNoField, value); } } private string RelatedOrderNoField;
+        [DataMember] public string RoomNo { get { return RoomNoField; } set { SetProperty(ref RoomNoField, value); } } private string RoomNoField;
+        [DataMember] public System.Nullable<System.DateTime> Time { get { return TimeField; } set { SetProperty(ref TimeField, value); } } private System.Nullable<System.DateTime> TimeField;
+        [DataMember] public string UnitName { get { return UnitNameField; } set { SetProperty(ref UnitNameField, value); } } private string UnitNameField;
     }
 }

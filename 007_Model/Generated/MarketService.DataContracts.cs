@@ -5,24 +5,30 @@ using System.Runtime.Serialization;
 namespace Model.MarketService
 {
     [DataContract(Name = "TMAccrule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Market")]
-    public partial class TMAccrule
+    public partial class TMAccrule : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _accrulename { get; set; }
-        [DataMember] public string _accruletype { get; set; }
-        [DataMember] public System.Nullable<long> _activities_id { get; set; }
-        [DataMember] public System.Nullable<double> _daymoney { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _point { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _accrulename { get { return _accrulenameField; } set { SetProperty(ref _accrulenameField, value); } } private string _accrulenameField;
+        [DataMember] public string _accruletype { get { return _accruletypeField; } set { SetProperty(ref _accruletypeField, value); } } private string _accruletypeField;
+        [DataMember] public System.Nullable<long> _activities_id { get { return _activities_idField; } set { SetProperty(ref _activities_idField, value); } } private System.Nullable<long> _activities_idField;
+        [DataMember] public System.Nullable<double> _daymoney { get { return _daymoneyField; } set { SetProperty(ref _daymoneyField, value); } } private System.Nullable<double> _daymoneyField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _point { get { return _pointField; } set { SetProperty(ref _pointField, value); } } private System.Nullable<float> _pointField;
     }
 
     [DataContract(Name = "TMPromotionrule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Market")]
-    public partial class TMPromotionrule
+    public partial class TMPromotionrule : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _newtypecode { get; set; }
-        [DataMember] public string _oldtypecode { get; set; }
-        [DataMember] public string _operater { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _newtypecode { get { return _newtypecodeField; } set { SetProperty(ref _newtypecodeField, value); } } private string _newtypecodeField;
+        [DataMember] public string _oldtypecode { get { return _oldtypecodeField; } set { SetProperty(ref _oldtypecodeField, value); } } private string _oldtypecodeField;
+        [DataMember] public string _operater { get { return _operaterField; } set { SetProperty(ref _operaterField, value); } } private string _operaterField;
     }
 }

@@ -17,203 +17,251 @@ namespace Model.MemberService
     }
 
     [DataContract(Name = "MemberConsumptionRanking", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.Member")]
-    public partial class MemberConsumptionRanking
+    public partial class MemberConsumptionRanking : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public System.Nullable<double> _ff { get; set; }
-        [DataMember] public string _member_type { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<double> _total { get; set; }
-        [DataMember] public string _type_name { get; set; }
-        [DataMember] public System.Nullable<double> _xf { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_no { get { return _acc_noField; } set { SetProperty(ref _acc_noField, value); } } private string _acc_noField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public System.Nullable<double> _ff { get { return _ffField; } set { SetProperty(ref _ffField, value); } } private System.Nullable<double> _ffField;
+        [DataMember] public string _member_type { get { return _member_typeField; } set { SetProperty(ref _member_typeField, value); } } private string _member_typeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public System.Nullable<double> _total { get { return _totalField; } set { SetProperty(ref _totalField, value); } } private System.Nullable<double> _totalField;
+        [DataMember] public string _type_name { get { return _type_nameField; } set { SetProperty(ref _type_nameField, value); } } private string _type_nameField;
+        [DataMember] public System.Nullable<double> _xf { get { return _xfField; } set { SetProperty(ref _xfField, value); } } private System.Nullable<double> _xfField;
     }
 
     [DataContract(Name = "PageOfTMemberCardConsumehbeVnIyl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTMemberCardConsume8KSj5eXO
+    public partial class PageOfTMemberCardConsume8KSj5eXO : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TMemberCardConsume[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TMemberCardConsume[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TMemberCardConsume[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTMemberCardSaleshbeVnIyl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTMemberCardSales8KSj5eXO
+    public partial class PageOfTMemberCardSales8KSj5eXO : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TMemberCardSales[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TMemberCardSales[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TMemberCardSales[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTMemberCousumehbeVnIyl", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTMemberCousume8KSj5eXO
+    public partial class PageOfTMemberCousume8KSj5eXO : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TMemberCousume[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TMemberCousume[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TMemberCousume[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "TMActivities", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMActivities
+    public partial class TMActivities : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _activities_name { get; set; }
-        [DataMember] public System.Nullable<int> _activity_type { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _begin_time { get; set; }
-        [DataMember] public System.Nullable<long> _card_typeid { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_time { get; set; }
-        [DataMember] public System.Nullable<int> _flag { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _query_date { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _activities_name { get { return _activities_nameField; } set { SetProperty(ref _activities_nameField, value); } } private string _activities_nameField;
+        [DataMember] public System.Nullable<int> _activity_type { get { return _activity_typeField; } set { SetProperty(ref _activity_typeField, value); } } private System.Nullable<int> _activity_typeField;
+        [DataMember] public System.Nullable<System.DateTime> _begin_time { get { return _begin_timeField; } set { SetProperty(ref _begin_timeField, value); } } private System.Nullable<System.DateTime> _begin_timeField;
+        [DataMember] public System.Nullable<long> _card_typeid { get { return _card_typeidField; } set { SetProperty(ref _card_typeidField, value); } } private System.Nullable<long> _card_typeidField;
+        [DataMember] public System.Nullable<System.DateTime> _end_time { get { return _end_timeField; } set { SetProperty(ref _end_timeField, value); } } private System.Nullable<System.DateTime> _end_timeField;
+        [DataMember] public System.Nullable<int> _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private System.Nullable<int> _flagField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public System.Nullable<System.DateTime> _query_date { get { return _query_dateField; } set { SetProperty(ref _query_dateField, value); } } private System.Nullable<System.DateTime> _query_dateField;
     }
 
     [DataContract(Name = "TMAmountPresentRule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMAmountPresentRule
+    public partial class TMAmountPresentRule : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _present_amount { get; set; }
-        [DataMember] public System.Nullable<int> _present_begin { get; set; }
-        [DataMember] public System.Nullable<long> _store_value_mode_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _present_amount { get { return _present_amountField; } set { SetProperty(ref _present_amountField, value); } } private System.Nullable<int> _present_amountField;
+        [DataMember] public System.Nullable<int> _present_begin { get { return _present_beginField; } set { SetProperty(ref _present_beginField, value); } } private System.Nullable<int> _present_beginField;
+        [DataMember] public System.Nullable<long> _store_value_mode_id { get { return _store_value_mode_idField; } set { SetProperty(ref _store_value_mode_idField, value); } } private System.Nullable<long> _store_value_mode_idField;
     }
 
     [DataContract(Name = "TMChangeCardLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMChangeCardLog
+    public partial class TMChangeCardLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _changeTime { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _memberId { get; set; }
-        [DataMember] public string _newCardNo { get; set; }
-        [DataMember] public string _oldCardNo { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _remark { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _changeTime { get { return _changeTimeField; } set { SetProperty(ref _changeTimeField, value); } } private System.Nullable<System.DateTime> _changeTimeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _memberId { get { return _memberIdField; } set { SetProperty(ref _memberIdField, value); } } private System.Nullable<long> _memberIdField;
+        [DataMember] public string _newCardNo { get { return _newCardNoField; } set { SetProperty(ref _newCardNoField, value); } } private string _newCardNoField;
+        [DataMember] public string _oldCardNo { get { return _oldCardNoField; } set { SetProperty(ref _oldCardNoField, value); } } private string _oldCardNoField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
     }
 
     [DataContract(Name = "TMemberCardConsume", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMemberCardConsume
+    public partial class TMemberCardConsume : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _consume_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public System.Nullable<bool> _flag { get; set; }
-        [DataMember] public string _hotel_name { get; set; }
-        [DataMember] public System.Nullable<bool> _is_be_invoice { get; set; }
-        [DataMember] public string _member_name { get; set; }
-        [DataMember] public string _member_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _project_name { get; set; }
-        [DataMember] public System.Nullable<short> _red { get; set; }
-        [DataMember] public string _room_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public string _consume_name { get { return _consume_nameField; } set { SetProperty(ref _consume_nameField, value); } } private string _consume_nameField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public System.Nullable<bool> _flag { get { return _flagField; } set { SetProperty(ref _flagField, value); } } private System.Nullable<bool> _flagField;
+        [DataMember] public string _hotel_name { get { return _hotel_nameField; } set { SetProperty(ref _hotel_nameField, value); } } private string _hotel_nameField;
+        [DataMember] public System.Nullable<bool> _is_be_invoice { get { return _is_be_invoiceField; } set { SetProperty(ref _is_be_invoiceField, value); } } private System.Nullable<bool> _is_be_invoiceField;
+        [DataMember] public string _member_name { get { return _member_nameField; } set { SetProperty(ref _member_nameField, value); } } private string _member_nameField;
+        [DataMember] public string _member_type_code { get { return _member_type_codeField; } set { SetProperty(ref _member_type_codeField, value); } } private string _member_type_codeField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _project_name { get { return _project_nameField; } set { SetProperty(ref _project_nameField, value); } } private string _project_nameField;
+        [DataMember] public System.Nullable<short> _red { get { return _redField; } set { SetProperty(ref _redField, value); } } private System.Nullable<short> _redField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
     }
 
     [DataContract(Name = "TMemberCardSales", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMemberCardSales
+    public partial class TMemberCardSales : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _card_type { get; set; }
-        [DataMember] public string _checkin_standard { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public string _member_name { get; set; }
-        [DataMember] public System.Nullable<float> _nights { get; set; }
-        [DataMember] public System.Nullable<float> _other_fee { get; set; }
-        [DataMember] public System.Nullable<float> _room_fee { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _sell_date { get; set; }
-        [DataMember] public string _sell_place { get; set; }
-        [DataMember] public string _tel { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_no { get { return _acc_noField; } set { SetProperty(ref _acc_noField, value); } } private string _acc_noField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public string _card_type { get { return _card_typeField; } set { SetProperty(ref _card_typeField, value); } } private string _card_typeField;
+        [DataMember] public string _checkin_standard { get { return _checkin_standardField; } set { SetProperty(ref _checkin_standardField, value); } } private string _checkin_standardField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public string _member_name { get { return _member_nameField; } set { SetProperty(ref _member_nameField, value); } } private string _member_nameField;
+        [DataMember] public System.Nullable<float> _nights { get { return _nightsField; } set { SetProperty(ref _nightsField, value); } } private System.Nullable<float> _nightsField;
+        [DataMember] public System.Nullable<float> _other_fee { get { return _other_feeField; } set { SetProperty(ref _other_feeField, value); } } private System.Nullable<float> _other_feeField;
+        [DataMember] public System.Nullable<float> _room_fee { get { return _room_feeField; } set { SetProperty(ref _room_feeField, value); } } private System.Nullable<float> _room_feeField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public System.Nullable<System.DateTime> _sell_date { get { return _sell_dateField; } set { SetProperty(ref _sell_dateField, value); } } private System.Nullable<System.DateTime> _sell_dateField;
+        [DataMember] public string _sell_place { get { return _sell_placeField; } set { SetProperty(ref _sell_placeField, value); } } private string _sell_placeField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
     }
 
     [DataContract(Name = "TMemberCousume", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMemberCousume
+    public partial class TMemberCousume : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<double> _bnkcard_account { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public System.Nullable<double> _cards_account { get; set; }
-        [DataMember] public System.Nullable<double> _cash_account { get; set; }
-        [DataMember] public string _consume_name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _consume_time { get; set; }
-        [DataMember] public System.Nullable<double> _good_consume { get; set; }
-        [DataMember] public string _hotel_name { get; set; }
-        [DataMember] public string _member_type_code { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public System.Nullable<double> _other_account { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<double> _room_consume { get; set; }
-        [DataMember] public string _room_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<double> _bnkcard_account { get { return _bnkcard_accountField; } set { SetProperty(ref _bnkcard_accountField, value); } } private System.Nullable<double> _bnkcard_accountField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public System.Nullable<double> _cards_account { get { return _cards_accountField; } set { SetProperty(ref _cards_accountField, value); } } private System.Nullable<double> _cards_accountField;
+        [DataMember] public System.Nullable<double> _cash_account { get { return _cash_accountField; } set { SetProperty(ref _cash_accountField, value); } } private System.Nullable<double> _cash_accountField;
+        [DataMember] public string _consume_name { get { return _consume_nameField; } set { SetProperty(ref _consume_nameField, value); } } private string _consume_nameField;
+        [DataMember] public System.Nullable<System.DateTime> _consume_time { get { return _consume_timeField; } set { SetProperty(ref _consume_timeField, value); } } private System.Nullable<System.DateTime> _consume_timeField;
+        [DataMember] public System.Nullable<double> _good_consume { get { return _good_consumeField; } set { SetProperty(ref _good_consumeField, value); } } private System.Nullable<double> _good_consumeField;
+        [DataMember] public string _hotel_name { get { return _hotel_nameField; } set { SetProperty(ref _hotel_nameField, value); } } private string _hotel_nameField;
+        [DataMember] public string _member_type_code { get { return _member_type_codeField; } set { SetProperty(ref _member_type_codeField, value); } } private string _member_type_codeField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public System.Nullable<double> _other_account { get { return _other_accountField; } set { SetProperty(ref _other_accountField, value); } } private System.Nullable<double> _other_accountField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<double> _room_consume { get { return _room_consumeField; } set { SetProperty(ref _room_consumeField, value); } } private System.Nullable<double> _room_consumeField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
     }
 
     [DataContract(Name = "TMPointExchangeLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMPointExchangeLog
+    public partial class TMPointExchangeLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _cardNumber { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _exchangeTime { get; set; }
-        [DataMember] public System.Nullable<int> _exchangeType { get; set; }
-        [DataMember] public string _giftVoucher { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _memberId { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public System.Nullable<int> _usePoint { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _cardNumber { get { return _cardNumberField; } set { SetProperty(ref _cardNumberField, value); } } private string _cardNumberField;
+        [DataMember] public System.Nullable<System.DateTime> _exchangeTime { get { return _exchangeTimeField; } set { SetProperty(ref _exchangeTimeField, value); } } private System.Nullable<System.DateTime> _exchangeTimeField;
+        [DataMember] public System.Nullable<int> _exchangeType { get { return _exchangeTypeField; } set { SetProperty(ref _exchangeTypeField, value); } } private System.Nullable<int> _exchangeTypeField;
+        [DataMember] public string _giftVoucher { get { return _giftVoucherField; } set { SetProperty(ref _giftVoucherField, value); } } private string _giftVoucherField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _memberId { get { return _memberIdField; } set { SetProperty(ref _memberIdField, value); } } private System.Nullable<long> _memberIdField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public System.Nullable<int> _usePoint { get { return _usePointField; } set { SetProperty(ref _usePointField, value); } } private System.Nullable<int> _usePointField;
     }
 
     [DataContract(Name = "TMPointExchangeRule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMPointExchangeRule
+    public partial class TMPointExchangeRule : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<long> _activities_id { get; set; }
-        [DataMember] public System.Nullable<int> _exchange_type { get; set; }
-        [DataMember] public string _giftvoucher { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _need_point { get; set; }
-        [DataMember] public System.Nullable<float> _voucher_money { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<long> _activities_id { get { return _activities_idField; } set { SetProperty(ref _activities_idField, value); } } private System.Nullable<long> _activities_idField;
+        [DataMember] public System.Nullable<int> _exchange_type { get { return _exchange_typeField; } set { SetProperty(ref _exchange_typeField, value); } } private System.Nullable<int> _exchange_typeField;
+        [DataMember] public string _giftvoucher { get { return _giftvoucherField; } set { SetProperty(ref _giftvoucherField, value); } } private string _giftvoucherField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _need_point { get { return _need_pointField; } set { SetProperty(ref _need_pointField, value); } } private System.Nullable<int> _need_pointField;
+        [DataMember] public System.Nullable<float> _voucher_money { get { return _voucher_moneyField; } set { SetProperty(ref _voucher_moneyField, value); } } private System.Nullable<float> _voucher_moneyField;
     }
 
     [DataContract(Name = "TMPointLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMPointLog
+    public partial class TMPointLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _cardNumber { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _checkInTime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _checkOutTime { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _memberId { get; set; }
-        [DataMember] public System.Nullable<float> _money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _operateTime { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _orderNo { get; set; }
-        [DataMember] public System.Nullable<int> _point { get; set; }
-        [DataMember] public System.Nullable<int> _pointType { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _pricePlanCode { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _roomNo { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _cardNumber { get { return _cardNumberField; } set { SetProperty(ref _cardNumberField, value); } } private string _cardNumberField;
+        [DataMember] public System.Nullable<System.DateTime> _checkInTime { get { return _checkInTimeField; } set { SetProperty(ref _checkInTimeField, value); } } private System.Nullable<System.DateTime> _checkInTimeField;
+        [DataMember] public System.Nullable<System.DateTime> _checkOutTime { get { return _checkOutTimeField; } set { SetProperty(ref _checkOutTimeField, value); } } private System.Nullable<System.DateTime> _checkOutTimeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _memberId { get { return _memberIdField; } set { SetProperty(ref _memberIdField, value); } } private System.Nullable<long> _memberIdField;
+        [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
+        [DataMember] public System.Nullable<System.DateTime> _operateTime { get { return _operateTimeField; } set { SetProperty(ref _operateTimeField, value); } } private System.Nullable<System.DateTime> _operateTimeField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _orderNo { get { return _orderNoField; } set { SetProperty(ref _orderNoField, value); } } private string _orderNoField;
+        [DataMember] public System.Nullable<int> _point { get { return _pointField; } set { SetProperty(ref _pointField, value); } } private System.Nullable<int> _pointField;
+        [DataMember] public System.Nullable<int> _pointType { get { return _pointTypeField; } set { SetProperty(ref _pointTypeField, value); } } private System.Nullable<int> _pointTypeField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _pricePlanCode { get { return _pricePlanCodeField; } set { SetProperty(ref _pricePlanCodeField, value); } } private string _pricePlanCodeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _roomNo { get { return _roomNoField; } set { SetProperty(ref _roomNoField, value); } } private string _roomNoField;
     }
 
     [DataContract(Name = "TMPromotionLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMPromotionLog
+    public partial class TMPromotionLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _memberId { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _memberId { get { return _memberIdField; } set { SetProperty(ref _memberIdField, value); } } private System.Nullable<long> _memberIdField;
     }
 
     [DataContract(Name = "TMRelationMemberStandard", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMRelationMemberStandard
+    public partial class TMRelationMemberStandard : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _customer_code { get; set; }
-        [DataMember] public string _customer_type { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _standard_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _customer_code { get { return _customer_codeField; } set { SetProperty(ref _customer_codeField, value); } } private string _customer_codeField;
+        [DataMember] public string _customer_type { get { return _customer_typeField; } set { SetProperty(ref _customer_typeField, value); } } private string _customer_typeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _standard_code { get { return _standard_codeField; } set { SetProperty(ref _standard_codeField, value); } } private string _standard_codeField;
     }
 
     [DataContract(Name = "TMStoreValueMode", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Member")]
-    public partial class TMStoreValueMode
+    public partial class TMStoreValueMode : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<long> _activities_id { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _present_mode { get; set; }
-        [DataMember] public System.Nullable<int> _ratio { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<long> _activities_id { get { return _activities_idField; } set { SetProperty(ref _activities_idField, value); } } private System.Nullable<long> _activities_idField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _present_mode { get { return _present_modeField; } set { SetProperty(ref _present_modeField, value); } } private System.Nullable<int> _present_modeField;
+        [DataMember] public System.Nullable<int> _ratio { get { return _ratioField; } set { SetProperty(ref _ratioField, value); } } private System.Nullable<int> _ratioField;
     }
 }

@@ -46,11 +46,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.RoomService.IRRoomHourService, Model.RoomService.TRHourRoom[]>("RoomService", c => c.LS_SearchRHourRoom(trHourRoom)));
         }
 
-        public static System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoom> LS_SearchRRoom(Model.RoomService.TRRoom rRoom)
-        {
-            return ServiceChannel.ToCollection(ServiceChannel.Call<Model.RoomService.IRRoomService, Model.RoomService.TRRoom[]>("RoomService", c => c.LS_SearchRRoom(rRoom)));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRSpecialRoom> LS_SearchRSpecialRoom(Model.RoomService.TRSpecialRoom rSpecialRoom)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.RoomService.IRSpecialRoomService, Model.RoomService.TRSpecialRoom[]>("RoomService", c => c.LS_SearchRSpecialRoom(rSpecialRoom)));
@@ -124,11 +119,6 @@ namespace Model.ServiceConnect
         public static Model.RoomService.TULeaseManger[] SearchULeaseManger(Model.RoomService.TULeaseManger uLeaseManger)
         {
             return ServiceChannel.Call<Model.RoomService.IULeaseMangerService, Model.RoomService.TULeaseManger[]>("RoomService", c => c.SearchULeaseManger(uLeaseManger));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] SelectAllStandardByRoomType(Model.RoomService.TRRoomType rRoomType)
-        {
-            return ServiceChannel.Call<Model.RoomService.IRRoomTypeService, System.Collections.Generic.Dictionary<object, object>[]>("RoomService", c => c.SelectAllStandardByRoomType(rRoomType));
         }
 
         public static string UpdateAllRoomLockCol(Model.RoomService.TRRoom rRoom)

@@ -5,249 +5,292 @@ using System.Runtime.Serialization;
 namespace Model.RoomService
 {
     [DataContract(Name = "ChangeRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.NewModel.TvSystemApi")]
-    public partial class ChangeRoom
+    public partial class ChangeRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string changeRoomTime { get; set; }
-        [DataMember] public string days { get; set; }
-        [DataMember] public string freeRoom { get; set; }
-        [DataMember] public string teamName { get; set; }
-        [DataMember] public string userName { get; set; }
-        [DataMember] public string userSex { get; set; }
-        [DataMember] public string usriId { get; set; }
-        [DataMember] public string usroId { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string changeRoomTime { get { return changeRoomTimeField; } set { SetProperty(ref changeRoomTimeField, value); } } private string changeRoomTimeField;
+        [DataMember] public string days { get { return daysField; } set { SetProperty(ref daysField, value); } } private string daysField;
+        [DataMember] public string freeRoom { get { return freeRoomField; } set { SetProperty(ref freeRoomField, value); } } private string freeRoomField;
+        [DataMember] public string teamName { get { return teamNameField; } set { SetProperty(ref teamNameField, value); } } private string teamNameField;
+        [DataMember] public string userName { get { return userNameField; } set { SetProperty(ref userNameField, value); } } private string userNameField;
+        [DataMember] public string userSex { get { return userSexField; } set { SetProperty(ref userSexField, value); } } private string userSexField;
+        [DataMember] public string usriId { get { return usriIdField; } set { SetProperty(ref usriIdField, value); } } private string usriIdField;
+        [DataMember] public string usroId { get { return usroIdField; } set { SetProperty(ref usroIdField, value); } } private string usroIdField;
     }
 
     [DataContract(Name = "PageOfTRRepairPlanNMQydf3X", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTRRepairPlanG1akbdYz
+    public partial class PageOfTRRepairPlanG1akbdYz : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TRRepairPlan[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TRRepairPlan[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TRRepairPlan[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTRRoomStateLogNMQydf3X", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTRRoomStateLogG1akbdYz
+    public partial class PageOfTRRoomStateLogG1akbdYz : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TRRoomStateLog[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TRRoomStateLog[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TRRoomStateLog[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "TRAnomaly", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRAnomaly
+    public partial class TRAnomaly : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _anomalytypecode { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _condition_begin_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _condition_end_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _createtime { get; set; }
-        [DataMember] public string _employee { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _newprice { get; set; }
-        [DataMember] public string _newpriceplan { get; set; }
-        [DataMember] public string _newroom { get; set; }
-        [DataMember] public string _oldprice { get; set; }
-        [DataMember] public string _oldpriceplan { get; set; }
-        [DataMember] public string _oldroom { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _roomcode { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _anomalytypecode { get { return _anomalytypecodeField; } set { SetProperty(ref _anomalytypecodeField, value); } } private string _anomalytypecodeField;
+        [DataMember] public System.Nullable<System.DateTime> _condition_begin_time { get { return _condition_begin_timeField; } set { SetProperty(ref _condition_begin_timeField, value); } } private System.Nullable<System.DateTime> _condition_begin_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _condition_end_time { get { return _condition_end_timeField; } set { SetProperty(ref _condition_end_timeField, value); } } private System.Nullable<System.DateTime> _condition_end_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _createtime { get { return _createtimeField; } set { SetProperty(ref _createtimeField, value); } } private System.Nullable<System.DateTime> _createtimeField;
+        [DataMember] public string _employee { get { return _employeeField; } set { SetProperty(ref _employeeField, value); } } private string _employeeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _newprice { get { return _newpriceField; } set { SetProperty(ref _newpriceField, value); } } private string _newpriceField;
+        [DataMember] public string _newpriceplan { get { return _newpriceplanField; } set { SetProperty(ref _newpriceplanField, value); } } private string _newpriceplanField;
+        [DataMember] public string _newroom { get { return _newroomField; } set { SetProperty(ref _newroomField, value); } } private string _newroomField;
+        [DataMember] public string _oldprice { get { return _oldpriceField; } set { SetProperty(ref _oldpriceField, value); } } private string _oldpriceField;
+        [DataMember] public string _oldpriceplan { get { return _oldpriceplanField; } set { SetProperty(ref _oldpriceplanField, value); } } private string _oldpriceplanField;
+        [DataMember] public string _oldroom { get { return _oldroomField; } set { SetProperty(ref _oldroomField, value); } } private string _oldroomField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public string _roomcode { get { return _roomcodeField; } set { SetProperty(ref _roomcodeField, value); } } private string _roomcodeField;
     }
 
     [DataContract(Name = "TRBuilding", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRBuilding
+    public partial class TRBuilding : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _parent_code { get; set; }
-        [DataMember] public string _title { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _code { get { return _codeField; } set { SetProperty(ref _codeField, value); } } private string _codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _parent_code { get { return _parent_codeField; } set { SetProperty(ref _parent_codeField, value); } } private string _parent_codeField;
+        [DataMember] public string _title { get { return _titleField; } set { SetProperty(ref _titleField, value); } } private string _titleField;
     }
 
     [DataContract(Name = "TRHourRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRHourRoom
+    public partial class TRHourRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<int> _breakfast_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_time { get; set; }
-        [DataMember] public System.Nullable<int> _full_price_time { get; set; }
-        [DataMember] public System.Nullable<int> _half_price_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _is_top_flag { get; set; }
-        [DataMember] public string _limit_logo { get; set; }
-        [DataMember] public System.Nullable<int> _more_than { get; set; }
-        [DataMember] public System.Nullable<int> _more_than_normal { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _start_time { get; set; }
-        [DataMember] public System.Nullable<int> _time_length { get; set; }
-        [DataMember] public string _z_code { get; set; }
-        [DataMember] public string _z_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<int> _breakfast_num { get { return _breakfast_numField; } set { SetProperty(ref _breakfast_numField, value); } } private System.Nullable<int> _breakfast_numField;
+        [DataMember] public System.Nullable<System.DateTime> _end_time { get { return _end_timeField; } set { SetProperty(ref _end_timeField, value); } } private System.Nullable<System.DateTime> _end_timeField;
+        [DataMember] public System.Nullable<int> _full_price_time { get { return _full_price_timeField; } set { SetProperty(ref _full_price_timeField, value); } } private System.Nullable<int> _full_price_timeField;
+        [DataMember] public System.Nullable<int> _half_price_time { get { return _half_price_timeField; } set { SetProperty(ref _half_price_timeField, value); } } private System.Nullable<int> _half_price_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _is_top_flag { get { return _is_top_flagField; } set { SetProperty(ref _is_top_flagField, value); } } private System.Nullable<int> _is_top_flagField;
+        [DataMember] public string _limit_logo { get { return _limit_logoField; } set { SetProperty(ref _limit_logoField, value); } } private string _limit_logoField;
+        [DataMember] public System.Nullable<int> _more_than { get { return _more_thanField; } set { SetProperty(ref _more_thanField, value); } } private System.Nullable<int> _more_thanField;
+        [DataMember] public System.Nullable<int> _more_than_normal { get { return _more_than_normalField; } set { SetProperty(ref _more_than_normalField, value); } } private System.Nullable<int> _more_than_normalField;
+        [DataMember] public System.Nullable<System.DateTime> _start_time { get { return _start_timeField; } set { SetProperty(ref _start_timeField, value); } } private System.Nullable<System.DateTime> _start_timeField;
+        [DataMember] public System.Nullable<int> _time_length { get { return _time_lengthField; } set { SetProperty(ref _time_lengthField, value); } } private System.Nullable<int> _time_lengthField;
+        [DataMember] public string _z_code { get { return _z_codeField; } set { SetProperty(ref _z_codeField, value); } } private string _z_codeField;
+        [DataMember] public string _z_name { get { return _z_nameField; } set { SetProperty(ref _z_nameField, value); } } private string _z_nameField;
     }
 
     [DataContract(Name = "TRHourRoomPrice", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRHourRoomPrice
+    public partial class TRHourRoomPrice : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _add_top_money { get; set; }
-        [DataMember] public System.Nullable<float> _add_unit_time_price { get; set; }
-        [DataMember] public System.Nullable<float> _deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _start_price { get; set; }
-        [DataMember] public string _z_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _add_top_money { get { return _add_top_moneyField; } set { SetProperty(ref _add_top_moneyField, value); } } private System.Nullable<float> _add_top_moneyField;
+        [DataMember] public System.Nullable<float> _add_unit_time_price { get { return _add_unit_time_priceField; } set { SetProperty(ref _add_unit_time_priceField, value); } } private System.Nullable<float> _add_unit_time_priceField;
+        [DataMember] public System.Nullable<float> _deposit { get { return _depositField; } set { SetProperty(ref _depositField, value); } } private System.Nullable<float> _depositField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<float> _start_price { get { return _start_priceField; } set { SetProperty(ref _start_priceField, value); } } private System.Nullable<float> _start_priceField;
+        [DataMember] public string _z_code { get { return _z_codeField; } set { SetProperty(ref _z_codeField, value); } } private string _z_codeField;
     }
 
     [DataContract(Name = "TRRepairPlan", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRepairPlan
+    public partial class TRRepairPlan : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _begin_op { get; set; }
-        [DataMember] public string _content { get; set; }
-        [DataMember] public string _end_op { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_set_dirty { get; set; }
-        [DataMember] public System.Nullable<int> _not_state { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<int> _room_id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _start_time { get; set; }
-        [DataMember] public System.Nullable<int> _state { get; set; }
-        [DataMember] public System.Nullable<int> _type { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _begin_op { get { return _begin_opField; } set { SetProperty(ref _begin_opField, value); } } private string _begin_opField;
+        [DataMember] public string _content { get { return _contentField; } set { SetProperty(ref _contentField, value); } } private string _contentField;
+        [DataMember] public string _copy_room_type_code { get { return _copy_room_type_codeField; } set { SetProperty(ref _copy_room_type_codeField, value); } } private string _copy_room_type_codeField;
+        [DataMember] public string _end_op { get { return _end_opField; } set { SetProperty(ref _end_opField, value); } } private string _end_opField;
+        [DataMember] public System.Nullable<System.DateTime> _end_time { get { return _end_timeField; } set { SetProperty(ref _end_timeField, value); } } private System.Nullable<System.DateTime> _end_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _is_set_dirty { get { return _is_set_dirtyField; } set { SetProperty(ref _is_set_dirtyField, value); } } private System.Nullable<int> _is_set_dirtyField;
+        [DataMember] public System.Nullable<int> _not_state { get { return _not_stateField; } set { SetProperty(ref _not_stateField, value); } } private System.Nullable<int> _not_stateField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<int> _room_id { get { return _room_idField; } set { SetProperty(ref _room_idField, value); } } private System.Nullable<int> _room_idField;
+        [DataMember] public System.Nullable<System.DateTime> _start_time { get { return _start_timeField; } set { SetProperty(ref _start_timeField, value); } } private System.Nullable<System.DateTime> _start_timeField;
+        [DataMember] public System.Nullable<int> _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private System.Nullable<int> _stateField;
+        [DataMember] public System.Nullable<int> _type { get { return _typeField; } set { SetProperty(ref _typeField, value); } } private System.Nullable<int> _typeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_time { get { return _where_timeField; } set { SetProperty(ref _where_timeField, value); } } private System.Nullable<System.DateTime> _where_timeField;
     }
 
     [DataContract(Name = "TRRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoom
+    public partial class TRRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _building { get; set; }
-        [DataMember] public System.Nullable<int> _card_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _door_lock_build { get; set; }
-        [DataMember] public string _door_lock_floor { get; set; }
-        [DataMember] public string _door_lock_num { get; set; }
-        [DataMember] public string _floor { get; set; }
-        [DataMember] public System.Nullable<int> _guest_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_room_code { get; set; }
-        [DataMember] public string _interface_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_time { get; set; }
-        [DataMember] public string _lock_info { get; set; }
-        [DataMember] public string _lock_parameterf { get; set; }
-        [DataMember] public string _lock_parametero { get; set; }
-        [DataMember] public string _lock_parameters { get; set; }
-        [DataMember] public string _lock_parametert { get; set; }
-        [DataMember] public string _lock_parameterv { get; set; }
-        [DataMember] public System.Nullable<short> _lock_room { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _outside_line { get; set; }
-        [DataMember] public System.Nullable<short> _publish { get; set; }
-        [DataMember] public System.Nullable<short> _quiet { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<short> _reverse_open { get; set; }
-        [DataMember] public System.Nullable<short> _road { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _room_service_state_code { get; set; }
-        [DataMember] public string _room_state_code { get; set; }
-        [DataMember] public string _room_state_inCode { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<short> _smokeless { get; set; }
-        [DataMember] public string _tel_ext { get; set; }
-        [DataMember] public string _toward { get; set; }
-        [DataMember] public System.Nullable<short> _window { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _building { get { return _buildingField; } set { SetProperty(ref _buildingField, value); } } private string _buildingField;
+        [DataMember] public System.Nullable<int> _card_num { get { return _card_numField; } set { SetProperty(ref _card_numField, value); } } private System.Nullable<int> _card_numField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _door_lock_build { get { return _door_lock_buildField; } set { SetProperty(ref _door_lock_buildField, value); } } private string _door_lock_buildField;
+        [DataMember] public string _door_lock_floor { get { return _door_lock_floorField; } set { SetProperty(ref _door_lock_floorField, value); } } private string _door_lock_floorField;
+        [DataMember] public string _door_lock_num { get { return _door_lock_numField; } set { SetProperty(ref _door_lock_numField, value); } } private string _door_lock_numField;
+        [DataMember] public string _floor { get { return _floorField; } set { SetProperty(ref _floorField, value); } } private string _floorField;
+        [DataMember] public System.Nullable<int> _guest_num { get { return _guest_numField; } set { SetProperty(ref _guest_numField, value); } } private System.Nullable<int> _guest_numField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_room_code { get { return _in_room_codeField; } set { SetProperty(ref _in_room_codeField, value); } } private string _in_room_codeField;
+        [DataMember] public string _interface_code { get { return _interface_codeField; } set { SetProperty(ref _interface_codeField, value); } } private string _interface_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _last_time { get { return _last_timeField; } set { SetProperty(ref _last_timeField, value); } } private System.Nullable<System.DateTime> _last_timeField;
+        [DataMember] public string _lock_info { get { return _lock_infoField; } set { SetProperty(ref _lock_infoField, value); } } private string _lock_infoField;
+        [DataMember] public string _lock_parameterf { get { return _lock_parameterfField; } set { SetProperty(ref _lock_parameterfField, value); } } private string _lock_parameterfField;
+        [DataMember] public string _lock_parametero { get { return _lock_parameteroField; } set { SetProperty(ref _lock_parameteroField, value); } } private string _lock_parameteroField;
+        [DataMember] public string _lock_parameters { get { return _lock_parametersField; } set { SetProperty(ref _lock_parametersField, value); } } private string _lock_parametersField;
+        [DataMember] public string _lock_parametert { get { return _lock_parametertField; } set { SetProperty(ref _lock_parametertField, value); } } private string _lock_parametertField;
+        [DataMember] public string _lock_parameterv { get { return _lock_parametervField; } set { SetProperty(ref _lock_parametervField, value); } } private string _lock_parametervField;
+        [DataMember] public System.Nullable<short> _lock_room { get { return _lock_roomField; } set { SetProperty(ref _lock_roomField, value); } } private System.Nullable<short> _lock_roomField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _outside_line { get { return _outside_lineField; } set { SetProperty(ref _outside_lineField, value); } } private string _outside_lineField;
+        [DataMember] public System.Nullable<short> _publish { get { return _publishField; } set { SetProperty(ref _publishField, value); } } private System.Nullable<short> _publishField;
+        [DataMember] public System.Nullable<short> _quiet { get { return _quietField; } set { SetProperty(ref _quietField, value); } } private System.Nullable<short> _quietField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<short> _reverse_open { get { return _reverse_openField; } set { SetProperty(ref _reverse_openField, value); } } private System.Nullable<short> _reverse_openField;
+        [DataMember] public System.Nullable<short> _road { get { return _roadField; } set { SetProperty(ref _roadField, value); } } private System.Nullable<short> _roadField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public string _room_service_state_code { get { return _room_service_state_codeField; } set { SetProperty(ref _room_service_state_codeField, value); } } private string _room_service_state_codeField;
+        [DataMember] public string _room_state_code { get { return _room_state_codeField; } set { SetProperty(ref _room_state_codeField, value); } } private string _room_state_codeField;
+        [DataMember] public string _room_state_inCode { get { return _room_state_inCodeField; } set { SetProperty(ref _room_state_inCodeField, value); } } private string _room_state_inCodeField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public System.Nullable<short> _smokeless { get { return _smokelessField; } set { SetProperty(ref _smokelessField, value); } } private System.Nullable<short> _smokelessField;
+        [DataMember] public string _tel_ext { get { return _tel_extField; } set { SetProperty(ref _tel_extField, value); } } private string _tel_extField;
+        [DataMember] public string _toward { get { return _towardField; } set { SetProperty(ref _towardField, value); } } private string _towardField;
+        [DataMember] public System.Nullable<short> _window { get { return _windowField; } set { SetProperty(ref _windowField, value); } } private System.Nullable<short> _windowField;
     }
 
     [DataContract(Name = "TRRoomStateLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoomStateLog
+    public partial class TRRoomStateLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _change_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _change_time_begin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _change_time_end { get; set; }
-        [DataMember] public string _clean_person { get; set; }
-        [DataMember] public string _clean_person_id { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public string _is_continue_live { get; set; }
-        [DataMember] public string _new_state { get; set; }
-        [DataMember] public string _new_state2 { get; set; }
-        [DataMember] public string _old_state { get; set; }
-        [DataMember] public string _old_state1 { get; set; }
-        [DataMember] public string _old_state2 { get; set; }
-        [DataMember] public string _room_num { get; set; }
-        [DataMember] public string _room_type { get; set; }
-        [DataMember] public System.Nullable<int> _top_count { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _change_time { get { return _change_timeField; } set { SetProperty(ref _change_timeField, value); } } private System.Nullable<System.DateTime> _change_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _change_time_begin { get { return _change_time_beginField; } set { SetProperty(ref _change_time_beginField, value); } } private System.Nullable<System.DateTime> _change_time_beginField;
+        [DataMember] public System.Nullable<System.DateTime> _change_time_end { get { return _change_time_endField; } set { SetProperty(ref _change_time_endField, value); } } private System.Nullable<System.DateTime> _change_time_endField;
+        [DataMember] public string _clean_person { get { return _clean_personField; } set { SetProperty(ref _clean_personField, value); } } private string _clean_personField;
+        [DataMember] public string _clean_person_id { get { return _clean_person_idField; } set { SetProperty(ref _clean_person_idField, value); } } private string _clean_person_idField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public string _is_continue_live { get { return _is_continue_liveField; } set { SetProperty(ref _is_continue_liveField, value); } } private string _is_continue_liveField;
+        [DataMember] public string _new_state { get { return _new_stateField; } set { SetProperty(ref _new_stateField, value); } } private string _new_stateField;
+        [DataMember] public string _new_state2 { get { return _new_state2Field; } set { SetProperty(ref _new_state2Field, value); } } private string _new_state2Field;
+        [DataMember] public string _old_state { get { return _old_stateField; } set { SetProperty(ref _old_stateField, value); } } private string _old_stateField;
+        [DataMember] public string _old_state1 { get { return _old_state1Field; } set { SetProperty(ref _old_state1Field, value); } } private string _old_state1Field;
+        [DataMember] public string _old_state2 { get { return _old_state2Field; } set { SetProperty(ref _old_state2Field, value); } } private string _old_state2Field;
+        [DataMember] public string _room_num { get { return _room_numField; } set { SetProperty(ref _room_numField, value); } } private string _room_numField;
+        [DataMember] public string _room_type { get { return _room_typeField; } set { SetProperty(ref _room_typeField, value); } } private string _room_typeField;
+        [DataMember] public System.Nullable<int> _top_count { get { return _top_countField; } set { SetProperty(ref _top_countField, value); } } private System.Nullable<int> _top_countField;
     }
 
     [DataContract(Name = "TRRoomType", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRRoomType
+    public partial class TRRoomType : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _agreement_price { get; set; }
-        [DataMember] public System.Nullable<int> _check_in_num { get; set; }
-        [DataMember] public System.Nullable<float> _first_deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<float> _hours_price { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _individual_price { get; set; }
-        [DataMember] public string _information { get; set; }
-        [DataMember] public System.Nullable<float> _market_price { get; set; }
-        [DataMember] public System.Nullable<float> _mediation_price { get; set; }
-        [DataMember] public System.Nullable<float> _members_price { get; set; }
-        [DataMember] public System.Nullable<float> _next_deposit { get; set; }
-        [DataMember] public System.Nullable<int> _over_reserve_num { get; set; }
-        [DataMember] public System.Nullable<int> _publish { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _reservation { get; set; }
-        [DataMember] public int _room_num { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public string _room_type_title { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _agreement_price { get { return _agreement_priceField; } set { SetProperty(ref _agreement_priceField, value); } } private System.Nullable<float> _agreement_priceField;
+        [DataMember] public System.Nullable<int> _check_in_num { get { return _check_in_numField; } set { SetProperty(ref _check_in_numField, value); } } private System.Nullable<int> _check_in_numField;
+        [DataMember] public System.Nullable<float> _first_deposit { get { return _first_depositField; } set { SetProperty(ref _first_depositField, value); } } private System.Nullable<float> _first_depositField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<float> _hours_price { get { return _hours_priceField; } set { SetProperty(ref _hours_priceField, value); } } private System.Nullable<float> _hours_priceField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _individual_price { get { return _individual_priceField; } set { SetProperty(ref _individual_priceField, value); } } private System.Nullable<float> _individual_priceField;
+        [DataMember] public string _information { get { return _informationField; } set { SetProperty(ref _informationField, value); } } private string _informationField;
+        [DataMember] public System.Nullable<float> _market_price { get { return _market_priceField; } set { SetProperty(ref _market_priceField, value); } } private System.Nullable<float> _market_priceField;
+        [DataMember] public System.Nullable<float> _mediation_price { get { return _mediation_priceField; } set { SetProperty(ref _mediation_priceField, value); } } private System.Nullable<float> _mediation_priceField;
+        [DataMember] public System.Nullable<float> _members_price { get { return _members_priceField; } set { SetProperty(ref _members_priceField, value); } } private System.Nullable<float> _members_priceField;
+        [DataMember] public System.Nullable<float> _next_deposit { get { return _next_depositField; } set { SetProperty(ref _next_depositField, value); } } private System.Nullable<float> _next_depositField;
+        [DataMember] public System.Nullable<int> _over_reserve_num { get { return _over_reserve_numField; } set { SetProperty(ref _over_reserve_numField, value); } } private System.Nullable<int> _over_reserve_numField;
+        [DataMember] public System.Nullable<int> _publish { get { return _publishField; } set { SetProperty(ref _publishField, value); } } private System.Nullable<int> _publishField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<int> _reservation { get { return _reservationField; } set { SetProperty(ref _reservationField, value); } } private System.Nullable<int> _reservationField;
+        [DataMember] public int _room_num { get { return _room_numField; } set { SetProperty(ref _room_numField, value); } } private int _room_numField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public string _room_type_title { get { return _room_type_titleField; } set { SetProperty(ref _room_type_titleField, value); } } private string _room_type_titleField;
     }
 
     [DataContract(Name = "TRSpecialRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRSpecialRoom
+    public partial class TRSpecialRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _charge_way { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _end_time { get; set; }
-        [DataMember] public System.Nullable<int> _full_price_time { get; set; }
-        [DataMember] public System.Nullable<int> _half_price_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _is_top_flag { get; set; }
-        [DataMember] public string _limit_logo { get; set; }
-        [DataMember] public System.Nullable<int> _ore_than_in { get; set; }
-        [DataMember] public System.Nullable<float> _ore_than_price { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _plan_code { get; set; }
-        [DataMember] public string _planname { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _start_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _charge_way { get { return _charge_wayField; } set { SetProperty(ref _charge_wayField, value); } } private string _charge_wayField;
+        [DataMember] public System.Nullable<System.DateTime> _end_time { get { return _end_timeField; } set { SetProperty(ref _end_timeField, value); } } private System.Nullable<System.DateTime> _end_timeField;
+        [DataMember] public System.Nullable<int> _full_price_time { get { return _full_price_timeField; } set { SetProperty(ref _full_price_timeField, value); } } private System.Nullable<int> _full_price_timeField;
+        [DataMember] public System.Nullable<int> _half_price_time { get { return _half_price_timeField; } set { SetProperty(ref _half_price_timeField, value); } } private System.Nullable<int> _half_price_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _is_top_flag { get { return _is_top_flagField; } set { SetProperty(ref _is_top_flagField, value); } } private System.Nullable<int> _is_top_flagField;
+        [DataMember] public string _limit_logo { get { return _limit_logoField; } set { SetProperty(ref _limit_logoField, value); } } private string _limit_logoField;
+        [DataMember] public System.Nullable<int> _ore_than_in { get { return _ore_than_inField; } set { SetProperty(ref _ore_than_inField, value); } } private System.Nullable<int> _ore_than_inField;
+        [DataMember] public System.Nullable<float> _ore_than_price { get { return _ore_than_priceField; } set { SetProperty(ref _ore_than_priceField, value); } } private System.Nullable<float> _ore_than_priceField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _plan_code { get { return _plan_codeField; } set { SetProperty(ref _plan_codeField, value); } } private string _plan_codeField;
+        [DataMember] public string _planname { get { return _plannameField; } set { SetProperty(ref _plannameField, value); } } private string _plannameField;
+        [DataMember] public System.Nullable<System.DateTime> _start_time { get { return _start_timeField; } set { SetProperty(ref _start_timeField, value); } } private System.Nullable<System.DateTime> _start_timeField;
     }
 
     [DataContract(Name = "TRSpecialRoomPrice", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Room")]
-    public partial class TRSpecialRoomPrice
+    public partial class TRSpecialRoomPrice : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _add_top_money { get; set; }
-        [DataMember] public System.Nullable<float> _add_unit_time_price { get; set; }
-        [DataMember] public System.Nullable<float> _deposit { get; set; }
-        [DataMember] public System.Nullable<float> _full_price { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public string _plan_code { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _start_price { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _add_top_money { get { return _add_top_moneyField; } set { SetProperty(ref _add_top_moneyField, value); } } private System.Nullable<float> _add_top_moneyField;
+        [DataMember] public System.Nullable<float> _add_unit_time_price { get { return _add_unit_time_priceField; } set { SetProperty(ref _add_unit_time_priceField, value); } } private System.Nullable<float> _add_unit_time_priceField;
+        [DataMember] public System.Nullable<float> _deposit { get { return _depositField; } set { SetProperty(ref _depositField, value); } } private System.Nullable<float> _depositField;
+        [DataMember] public System.Nullable<float> _full_price { get { return _full_priceField; } set { SetProperty(ref _full_priceField, value); } } private System.Nullable<float> _full_priceField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public string _plan_code { get { return _plan_codeField; } set { SetProperty(ref _plan_codeField, value); } } private string _plan_codeField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<float> _start_price { get { return _start_priceField; } set { SetProperty(ref _start_priceField, value); } } private System.Nullable<float> _start_priceField;
     }
 
     [DataContract(Name = "TULeaseManger", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TULeaseManger
+    public partial class TULeaseManger : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _inde_price { get; set; }
-        [DataMember] public string _items_code { get; set; }
-        [DataMember] public System.Nullable<float> _lease_price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _title { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _inde_price { get { return _inde_priceField; } set { SetProperty(ref _inde_priceField, value); } } private System.Nullable<float> _inde_priceField;
+        [DataMember] public string _items_code { get { return _items_codeField; } set { SetProperty(ref _items_codeField, value); } } private string _items_codeField;
+        [DataMember] public System.Nullable<float> _lease_price { get { return _lease_priceField; } set { SetProperty(ref _lease_priceField, value); } } private System.Nullable<float> _lease_priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public string _title { get { return _titleField; } set { SetProperty(ref _titleField, value); } } private string _titleField;
     }
 }

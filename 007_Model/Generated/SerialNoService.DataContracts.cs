@@ -5,11 +5,14 @@ using System.Runtime.Serialization;
 namespace Model.SerialNoService
 {
     [DataContract(Name = "THSerial", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]
-    public partial class THSerial
+    public partial class THSerial : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _serial_code { get; set; }
-        [DataMember] public System.Nullable<long> _serial_factor { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _serial_code { get { return _serial_codeField; } set { SetProperty(ref _serial_codeField, value); } } private string _serial_codeField;
+        [DataMember] public System.Nullable<long> _serial_factor { get { return _serial_factorField; } set { SetProperty(ref _serial_factorField, value); } } private System.Nullable<long> _serial_factorField;
     }
 }

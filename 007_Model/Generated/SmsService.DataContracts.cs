@@ -5,55 +5,73 @@ using System.Runtime.Serialization;
 namespace Model.SmsService
 {
     [DataContract(Name = "PageOfTSQueueaC3ImOLp", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTSQueue7jXc6ZlT
+    public partial class PageOfTSQueue7jXc6ZlT : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TSQueue[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TSQueue[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TSQueue[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "TSField", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
-    public partial class TSField
+    public partial class TSField : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _field_china_name { get; set; }
-        [DataMember] public string _field_name { get; set; }
-        [DataMember] public System.Nullable<int> _templet_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _field_china_name { get { return _field_china_nameField; } set { SetProperty(ref _field_china_nameField, value); } } private string _field_china_nameField;
+        [DataMember] public string _field_name { get { return _field_nameField; } set { SetProperty(ref _field_nameField, value); } } private string _field_nameField;
+        [DataMember] public System.Nullable<int> _templet_id { get { return _templet_idField; } set { SetProperty(ref _templet_idField, value); } } private System.Nullable<int> _templet_idField;
     }
 
     [DataContract(Name = "TSQueue", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
-    public partial class TSQueue
+    public partial class TSQueue : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _content { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _status { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<int> _template_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _content { get { return _contentField; } set { SetProperty(ref _contentField, value); } } private string _contentField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _status { get { return _statusField; } set { SetProperty(ref _statusField, value); } } private System.Nullable<int> _statusField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public System.Nullable<int> _template_id { get { return _template_idField; } set { SetProperty(ref _template_idField, value); } } private System.Nullable<int> _template_idField;
     }
 
     [DataContract(Name = "TSRegisterInfo", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
-    public partial class TSRegisterInfo
+    public partial class TSRegisterInfo : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _account { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _account { get { return _accountField; } set { SetProperty(ref _accountField, value); } } private string _accountField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
     }
 
     [DataContract(Name = "TSTemplet", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
-    public partial class TSTemplet
+    public partial class TSTemplet : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<int> _content_id { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_send { get; set; }
-        [DataMember] public System.Nullable<int> _send_time { get; set; }
-        [DataMember] public string _tel { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<int> _content_id { get { return _content_idField; } set { SetProperty(ref _content_idField, value); } } private System.Nullable<int> _content_idField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<int> _idField;
+        [DataMember] public System.Nullable<int> _is_send { get { return _is_sendField; } set { SetProperty(ref _is_sendField, value); } } private System.Nullable<int> _is_sendField;
+        [DataMember] public System.Nullable<int> _send_time { get { return _send_timeField; } set { SetProperty(ref _send_timeField, value); } } private System.Nullable<int> _send_timeField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
     }
 
     [DataContract(Name = "TSTempletcontent", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Sms")]
-    public partial class TSTempletcontent
+    public partial class TSTempletcontent : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _content { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _content { get { return _contentField; } set { SetProperty(ref _contentField, value); } } private string _contentField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<int> _idField;
     }
 }

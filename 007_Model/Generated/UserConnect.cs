@@ -86,21 +86,6 @@ namespace Model.ServiceConnect
             ServiceChannel.Call<Model.UserService.IUUserService>("UserService", c => c.MoveSessionId(sessionId));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryHUserLogin(Model.HotelService.THUser hUser)
-        {
-            return ServiceChannel.Call<Model.UserService.IUUserService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryHUserLogin(hUser));
-        }
-
-        public static Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj QueryUReserveAndRoom(Model.UserService.TUReserve uReserve, Model.HotelService.PageUtil pageUtil, string roomState)
-        {
-            return ServiceChannel.Call<Model.UserService.IUReserveService, Model.HotelService.PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("UserService", c => c.QueryUReserveAndRoom(uReserve, pageUtil, roomState));
-        }
-
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryURoomPrice(Model.UserService.TURoomPrice uRoomPrice)
-        {
-            return ServiceChannel.Call<Model.UserService.IURoomPriceService, System.Collections.Generic.Dictionary<object, object>[]>("UserService", c => c.QueryURoomPrice(uRoomPrice));
-        }
-
         public static string QuhuhuChangeRoom(string hotelId, string newRoomId, string roomId, string orderNo, string orderContent)
         {
             return ServiceChannel.Call<Model.UserService.ICheckInService, string>("UserService", c => c.QuhuhuChangeRoom(hotelId, newRoomId, roomId, orderNo, orderContent));
@@ -131,24 +116,9 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUBreakfastVoucherService, Model.UserService.TUBreakfastVoucher[]>("UserService", c => c.SearchBreakfastVoucher(BreakfastVoucherModel)));
         }
 
-        public static Model.UserService.PageOfTUBreakfastVouchern3ZdZiqW SearchBreakfastVoucherPage(Model.UserService.TUBreakfastVoucher BreakfastVoucherModel, Model.HotelService.PageUtil page)
-        {
-            return ServiceChannel.Call<Model.UserService.IUBreakfastVoucherService, Model.UserService.PageOfTUBreakfastVouchern3ZdZiqW>("UserService", c => c.SearchBreakfastVoucherPage(BreakfastVoucherModel, page));
-        }
-
-        public static Model.UserService.PageOfTUCheckInLogn3ZdZiqW SearchUCheckInLog(Model.UserService.TUCheckInLog uCheckInLog, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.UserService.IUCheckInLogService, Model.UserService.PageOfTUCheckInLogn3ZdZiqW>("UserService", c => c.SearchUCheckInLog(uCheckInLog, pageUtil));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUGuest> SearchUGuest(Model.UserService.TUGuest uGuest)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUGuestService, Model.UserService.TUGuest[]>("UserService", c => c.SearchUGuest(uGuest)));
-        }
-
-        public static Model.UserService.PageOfTUGuestn3ZdZiqW SearchUGuestPage(Model.UserService.TUGuest uGuest, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.UserService.IUGuestService, Model.UserService.PageOfTUGuestn3ZdZiqW>("UserService", c => c.SearchUGuestPage(uGuest, pageUtil));
         }
 
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder> SearchUHistoryOrder(Model.UserService.TUHistoryOrder uHistoryOrder)
@@ -164,11 +134,6 @@ namespace Model.ServiceConnect
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUMedRakeBack> SearchUMedRakeBack(Model.UserService.TUMedRakeBack uMedRakeBack)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUMedRakeBackService, Model.UserService.TUMedRakeBack[]>("UserService", c => c.SearchUMedRakeBack(uMedRakeBack)));
-        }
-
-        public static Model.UserService.TUMedi[] SearchUMedi(Model.UserService.TUMedi uMedi)
-        {
-            return ServiceChannel.Call<Model.UserService.IUnitMediService, Model.UserService.TUMedi[]>("UserService", c => c.SearchUMedi(uMedi));
         }
 
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUMedi> SearchUMediNew(Model.UserService.TUMedi uMedi)
@@ -211,11 +176,6 @@ namespace Model.ServiceConnect
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUProtocolPriceService, Model.UserService.TUProtocolPrice[]>("UserService", c => c.SearchUProtocolPrice(uProtocolPrice)));
         }
 
-        public static Model.UserService.TUProtocolUnit[] SearchUProtocolUnit(Model.UserService.TUProtocolUnit uProtocolUnit)
-        {
-            return ServiceChannel.Call<Model.UserService.IUnitMediService, Model.UserService.TUProtocolUnit[]>("UserService", c => c.SearchUProtocolUnit(uProtocolUnit));
-        }
-
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUProtocolUnit> SearchUProtocolUnitNew(Model.UserService.TUProtocolUnit uProtocolUnit)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUnitMediService, Model.UserService.TUProtocolUnit[]>("UserService", c => c.SearchUProtocolUnitNew(uProtocolUnit)));
@@ -224,11 +184,6 @@ namespace Model.ServiceConnect
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUReserve> SearchUReserve(Model.UserService.TUReserve uReserve)
         {
             return ServiceChannel.ToCollection(ServiceChannel.Call<Model.UserService.IUReserveService, Model.UserService.TUReserve[]>("UserService", c => c.SearchUReserve(uReserve)));
-        }
-
-        public static Model.UserService.PageOfTUReserven3ZdZiqW SearchUReservePage(Model.UserService.TUReserve uReserve, Model.HotelService.PageUtil pageUtil)
-        {
-            return ServiceChannel.Call<Model.UserService.IUReserveService, Model.UserService.PageOfTUReserven3ZdZiqW>("UserService", c => c.SearchUReservePage(uReserve, pageUtil));
         }
 
         public static System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUTeam> SearchUTeam(Model.UserService.TUTeam team)

@@ -5,719 +5,833 @@ using System.Runtime.Serialization;
 namespace Model.UserService
 {
     [DataContract(Name = "CheckInResponse", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Response")]
-    public partial class CheckInResponse
+    public partial class CheckInResponse : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> CheckinTime { get; set; }
-        [DataMember] public bool IsSuccess { get; set; }
-        [DataMember] public string[] OrderNoList { get; set; }
-        [DataMember] public string RelaCode { get; set; }
-        [DataMember] public string Result { get; set; }
-        [DataMember] public bool ThirdIsSuceess { get; set; }
-        [DataMember] public string ThirdRemark { get; set; }
-        [DataMember] public string ThridResult { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> CheckinTime { get { return CheckinTimeField; } set { SetProperty(ref CheckinTimeField, value); } } private System.Nullable<System.DateTime> CheckinTimeField;
+        [DataMember] public bool IsSuccess { get { return IsSuccessField; } set { SetProperty(ref IsSuccessField, value); } } private bool IsSuccessField;
+        [DataMember] public string[] OrderNoList { get { return OrderNoListField; } set { SetProperty(ref OrderNoListField, value); } } private string[] OrderNoListField;
+        [DataMember] public string RelaCode { get { return RelaCodeField; } set { SetProperty(ref RelaCodeField, value); } } private string RelaCodeField;
+        [DataMember] public string Result { get { return ResultField; } set { SetProperty(ref ResultField, value); } } private string ResultField;
+        [DataMember] public bool ThirdIsSuceess { get { return ThirdIsSuceessField; } set { SetProperty(ref ThirdIsSuceessField, value); } } private bool ThirdIsSuceessField;
+        [DataMember] public string ThirdRemark { get { return ThirdRemarkField; } set { SetProperty(ref ThirdRemarkField, value); } } private string ThirdRemarkField;
+        [DataMember] public string ThridResult { get { return ThridResultField; } set { SetProperty(ref ThridResultField, value); } } private string ThridResultField;
     }
 
     [DataContract(Name = "DestineRoomState", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class DestineRoomState
+    public partial class DestineRoomState : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public int Canpassroomnum { get; set; }
-        [DataMember] public int Canroomnum { get; set; }
-        [DataMember] public int Destinroomnum { get; set; }
-        [DataMember] public int Makeroomnum { get; set; }
-        [DataMember] public string Roomtype { get; set; }
-        [DataMember] public TRRoomType Trroomtype { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public int Canpassroomnum { get { return CanpassroomnumField; } set { SetProperty(ref CanpassroomnumField, value); } } private int CanpassroomnumField;
+        [DataMember] public int Canroomnum { get { return CanroomnumField; } set { SetProperty(ref CanroomnumField, value); } } private int CanroomnumField;
+        [DataMember] public int Destinroomnum { get { return DestinroomnumField; } set { SetProperty(ref DestinroomnumField, value); } } private int DestinroomnumField;
+        [DataMember] public int Makeroomnum { get { return MakeroomnumField; } set { SetProperty(ref MakeroomnumField, value); } } private int MakeroomnumField;
+        [DataMember] public string Roomtype { get { return RoomtypeField; } set { SetProperty(ref RoomtypeField, value); } } private string RoomtypeField;
+        [DataMember] public TRRoomType Trroomtype { get { return TrroomtypeField; } set { SetProperty(ref TrroomtypeField, value); } } private TRRoomType TrroomtypeField;
     }
 
     [DataContract(Name = "FWardRoomState", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class FWardRoomState
+    public partial class FWardRoomState : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string[] Content { get; set; }
-        [DataMember] public FWardRoomState[] Rowlist { get; set; }
-        [DataMember] public int Rows { get; set; }
-        [DataMember] public string StyleName { get; set; }
-        [DataMember] public string[] StyleNames { get; set; }
-        [DataMember] public FWardRoomState[] SubRowState { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string[] Content { get { return ContentField; } set { SetProperty(ref ContentField, value); } } private string[] ContentField;
+        [DataMember] public FWardRoomState[] Rowlist { get { return RowlistField; } set { SetProperty(ref RowlistField, value); } } private FWardRoomState[] RowlistField;
+        [DataMember] public int Rows { get { return RowsField; } set { SetProperty(ref RowsField, value); } } private int RowsField;
+        [DataMember] public string StyleName { get { return StyleNameField; } set { SetProperty(ref StyleNameField, value); } } private string StyleNameField;
+        [DataMember] public string[] StyleNames { get { return StyleNamesField; } set { SetProperty(ref StyleNamesField, value); } } private string[] StyleNamesField;
+        [DataMember] public FWardRoomState[] SubRowState { get { return SubRowStateField; } set { SetProperty(ref SubRowStateField, value); } } private FWardRoomState[] SubRowStateField;
     }
 
     [DataContract(Name = "NormalTUOrderModel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class NormalTUOrderModel
+    public partial class NormalTUOrderModel : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
     }
 
     [DataContract(Name = "PageOfTUBreakfastVoucherssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUBreakfastVouchern3ZdZiqW
+    public partial class PageOfTUBreakfastVouchern3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUBreakfastVoucher[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUBreakfastVoucher[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUBreakfastVoucher[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUCheckInLogssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUCheckInLogn3ZdZiqW
+    public partial class PageOfTUCheckInLogn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUCheckInLog[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUCheckInLog[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUCheckInLog[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUGuestssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUGuestn3ZdZiqW
+    public partial class PageOfTUGuestn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUGuest[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUGuest[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUGuest[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUGuestsGoodsManagementssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUGuestsGoodsManagementn3ZdZiqW
+    public partial class PageOfTUGuestsGoodsManagementn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUGuestsGoodsManagement[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUGuestsGoodsManagement[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUGuestsGoodsManagement[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUMedissF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUMedin3ZdZiqW
+    public partial class PageOfTUMedin3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUMedi[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUMedi[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUMedi[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUMedRakeBackssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUMedRakeBackn3ZdZiqW
+    public partial class PageOfTUMedRakeBackn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUMedRakeBack[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUMedRakeBack[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUMedRakeBack[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUProtocolUnitssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUProtocolUnitn3ZdZiqW
+    public partial class PageOfTUProtocolUnitn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUProtocolUnit[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUProtocolUnit[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUProtocolUnit[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUReservessF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUReserven3ZdZiqW
+    public partial class PageOfTUReserven3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUReserve[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUReserve[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUReserve[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "PageOfTUTeamssF4wifk", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Utils")]
-    public partial class PageOfTUTeamn3ZdZiqW
+    public partial class PageOfTUTeamn3ZdZiqW : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUTeam[] List { get; set; }
-        [DataMember] public PageUtil PageUtil { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUTeam[] List { get { return ListField; } set { SetProperty(ref ListField, value); } } private TUTeam[] ListField;
+        [DataMember] public PageUtil PageUtil { get { return PageUtilField; } set { SetProperty(ref PageUtilField, value); } } private PageUtil PageUtilField;
     }
 
     [DataContract(Name = "SelectReserveRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class SelectReserveRoom
+    public partial class SelectReserveRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string CustomerCode { get; set; }
-        [DataMember] public string CustomerType { get; set; }
-        [DataMember] public string CustormerName { get; set; }
-        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] StandRoomlist { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string CustomerCode { get { return CustomerCodeField; } set { SetProperty(ref CustomerCodeField, value); } } private string CustomerCodeField;
+        [DataMember] public string CustomerType { get { return CustomerTypeField; } set { SetProperty(ref CustomerTypeField, value); } } private string CustomerTypeField;
+        [DataMember] public string CustormerName { get { return CustormerNameField; } set { SetProperty(ref CustormerNameField, value); } } private string CustormerNameField;
+        [DataMember] public System.Collections.Generic.Dictionary<object, object>[] StandRoomlist { get { return StandRoomlistField; } set { SetProperty(ref StandRoomlistField, value); } } private System.Collections.Generic.Dictionary<object, object>[] StandRoomlistField;
     }
 
     [DataContract(Name = "TUBreakfastVoucher", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUBreakfastVoucher
+    public partial class TUBreakfastVoucher : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _breakfastNo { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _createTime { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _num { get; set; }
-        [DataMember] public string _orderNo { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _roomNo { get; set; }
-        [DataMember] public string _shif_no { get; set; }
-        [DataMember] public string _standardName { get; set; }
-        [DataMember] public string _state { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _valid_date { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _valid_date1 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _valid_date2 { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _breakfastNo { get { return _breakfastNoField; } set { SetProperty(ref _breakfastNoField, value); } } private string _breakfastNoField;
+        [DataMember] public System.Nullable<System.DateTime> _createTime { get { return _createTimeField; } set { SetProperty(ref _createTimeField, value); } } private System.Nullable<System.DateTime> _createTimeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<int> _numField;
+        [DataMember] public string _orderNo { get { return _orderNoField; } set { SetProperty(ref _orderNoField, value); } } private string _orderNoField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _roomNo { get { return _roomNoField; } set { SetProperty(ref _roomNoField, value); } } private string _roomNoField;
+        [DataMember] public string _shif_no { get { return _shif_noField; } set { SetProperty(ref _shif_noField, value); } } private string _shif_noField;
+        [DataMember] public string _standardName { get { return _standardNameField; } set { SetProperty(ref _standardNameField, value); } } private string _standardNameField;
+        [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
+        [DataMember] public System.Nullable<System.DateTime> _valid_date { get { return _valid_dateField; } set { SetProperty(ref _valid_dateField, value); } } private System.Nullable<System.DateTime> _valid_dateField;
+        [DataMember] public System.Nullable<System.DateTime> _valid_date1 { get { return _valid_date1Field; } set { SetProperty(ref _valid_date1Field, value); } } private System.Nullable<System.DateTime> _valid_date1Field;
+        [DataMember] public System.Nullable<System.DateTime> _valid_date2 { get { return _valid_date2Field; } set { SetProperty(ref _valid_date2Field, value); } } private System.Nullable<System.DateTime> _valid_date2Field;
     }
 
     [DataContract(Name = "TUCheckIn", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUCheckIn
+    public partial class TUCheckIn : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public TUGuest[] _Tutogethers { get; set; }
-        [DataMember] public TRRoom _trRoomField { get; set; }
-        [DataMember] public TUGuest _tuGestField { get; set; }
-        [DataMember] public TUOrder _tuOrderField { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public TUGuest[] _Tutogethers { get { return _TutogethersField; } set { SetProperty(ref _TutogethersField, value); } } private TUGuest[] _TutogethersField;
+        [DataMember] public TRRoom _trRoomField { get { return _trRoomFieldField; } set { SetProperty(ref _trRoomFieldField, value); } } private TRRoom _trRoomFieldField;
+        [DataMember] public TUGuest _tuGestField { get { return _tuGestFieldField; } set { SetProperty(ref _tuGestFieldField, value); } } private TUGuest _tuGestFieldField;
+        [DataMember] public TUOrder _tuOrderField { get { return _tuOrderFieldField; } set { SetProperty(ref _tuOrderFieldField, value); } } private TUOrder _tuOrderFieldField;
     }
 
     [DataContract(Name = "TUCheckInLog", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUCheckInLog
+    public partial class TUCheckInLog : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _bigbusiness_type { get; set; }
-        [DataMember] public string _business_detail { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _endtime { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _ip { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _starttime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _bigbusiness_type { get { return _bigbusiness_typeField; } set { SetProperty(ref _bigbusiness_typeField, value); } } private string _bigbusiness_typeField;
+        [DataMember] public string _business_detail { get { return _business_detailField; } set { SetProperty(ref _business_detailField, value); } } private string _business_detailField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<System.DateTime> _endtime { get { return _endtimeField; } set { SetProperty(ref _endtimeField, value); } } private System.Nullable<System.DateTime> _endtimeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _ip { get { return _ipField; } set { SetProperty(ref _ipField, value); } } private string _ipField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public System.Nullable<System.DateTime> _starttime { get { return _starttimeField; } set { SetProperty(ref _starttimeField, value); } } private System.Nullable<System.DateTime> _starttimeField;
     }
 
     [DataContract(Name = "TUGuest", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUGuest
+    public partial class TUGuest : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _address { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _birthday { get; set; }
-        [DataMember] public System.Nullable<short> _black { get; set; }
-        [DataMember] public string _black_creater { get; set; }
-        [DataMember] public string _black_reason { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _black_time { get; set; }
-        [DataMember] public string _car_no { get; set; }
-        [DataMember] public string _cert_no { get; set; }
-        [DataMember] public string _cert_type { get; set; }
-        [DataMember] public string _company { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public string _hobby { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _nationality { get; set; }
-        [DataMember] public string _need { get; set; }
-        [DataMember] public byte[] _photo { get; set; }
-        [DataMember] public string _qq { get; set; }
-        [DataMember] public string _regions { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<short> _sex { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _weixin { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public System.Nullable<System.DateTime> _birthday { get { return _birthdayField; } set { SetProperty(ref _birthdayField, value); } } private System.Nullable<System.DateTime> _birthdayField;
+        [DataMember] public System.Nullable<short> _black { get { return _blackField; } set { SetProperty(ref _blackField, value); } } private System.Nullable<short> _blackField;
+        [DataMember] public string _black_creater { get { return _black_createrField; } set { SetProperty(ref _black_createrField, value); } } private string _black_createrField;
+        [DataMember] public string _black_reason { get { return _black_reasonField; } set { SetProperty(ref _black_reasonField, value); } } private string _black_reasonField;
+        [DataMember] public System.Nullable<System.DateTime> _black_time { get { return _black_timeField; } set { SetProperty(ref _black_timeField, value); } } private System.Nullable<System.DateTime> _black_timeField;
+        [DataMember] public string _car_no { get { return _car_noField; } set { SetProperty(ref _car_noField, value); } } private string _car_noField;
+        [DataMember] public string _cert_no { get { return _cert_noField; } set { SetProperty(ref _cert_noField, value); } } private string _cert_noField;
+        [DataMember] public string _cert_type { get { return _cert_typeField; } set { SetProperty(ref _cert_typeField, value); } } private string _cert_typeField;
+        [DataMember] public string _company { get { return _companyField; } set { SetProperty(ref _companyField, value); } } private string _companyField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _email { get { return _emailField; } set { SetProperty(ref _emailField, value); } } private string _emailField;
+        [DataMember] public string _hobby { get { return _hobbyField; } set { SetProperty(ref _hobbyField, value); } } private string _hobbyField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _nationality { get { return _nationalityField; } set { SetProperty(ref _nationalityField, value); } } private string _nationalityField;
+        [DataMember] public string _need { get { return _needField; } set { SetProperty(ref _needField, value); } } private string _needField;
+        [DataMember] public byte[] _photo { get { return _photoField; } set { SetProperty(ref _photoField, value); } } private byte[] _photoField;
+        [DataMember] public string _qq { get { return _qqField; } set { SetProperty(ref _qqField, value); } } private string _qqField;
+        [DataMember] public string _regions { get { return _regionsField; } set { SetProperty(ref _regionsField, value); } } private string _regionsField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<short> _sex { get { return _sexField; } set { SetProperty(ref _sexField, value); } } private System.Nullable<short> _sexField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public string _weixin { get { return _weixinField; } set { SetProperty(ref _weixinField, value); } } private string _weixinField;
     }
 
     [DataContract(Name = "TUGuestsGoodsManagement", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUGuestsGoodsManagement
+    public partial class TUGuestsGoodsManagement : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _googs_name { get; set; }
-        [DataMember] public string _googs_type { get; set; }
-        [DataMember] public string _guest_name { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<int> _is_receive { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _receive_operator { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _receive_time { get; set; }
-        [DataMember] public string _reference_price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _storage_time { get; set; }
-        [DataMember] public string _store_operator { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _googs_name { get { return _googs_nameField; } set { SetProperty(ref _googs_nameField, value); } } private string _googs_nameField;
+        [DataMember] public string _googs_type { get { return _googs_typeField; } set { SetProperty(ref _googs_typeField, value); } } private string _googs_typeField;
+        [DataMember] public string _guest_name { get { return _guest_nameField; } set { SetProperty(ref _guest_nameField, value); } } private string _guest_nameField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<int> _is_receive { get { return _is_receiveField; } set { SetProperty(ref _is_receiveField, value); } } private System.Nullable<int> _is_receiveField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _receive_operator { get { return _receive_operatorField; } set { SetProperty(ref _receive_operatorField, value); } } private string _receive_operatorField;
+        [DataMember] public System.Nullable<System.DateTime> _receive_time { get { return _receive_timeField; } set { SetProperty(ref _receive_timeField, value); } } private System.Nullable<System.DateTime> _receive_timeField;
+        [DataMember] public string _reference_price { get { return _reference_priceField; } set { SetProperty(ref _reference_priceField, value); } } private string _reference_priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public System.Nullable<System.DateTime> _storage_time { get { return _storage_timeField; } set { SetProperty(ref _storage_timeField, value); } } private System.Nullable<System.DateTime> _storage_timeField;
+        [DataMember] public string _store_operator { get { return _store_operatorField; } set { SetProperty(ref _store_operatorField, value); } } private string _store_operatorField;
     }
 
     [DataContract(Name = "TUHistoryOrder", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUHistoryOrder
+    public partial class TUHistoryOrder : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _account_into { get; set; }
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public string _address { get; set; }
-        [DataMember] public System.Nullable<int> _breakfast { get; set; }
-        [DataMember] public System.Nullable<short> _call_free { get; set; }
-        [DataMember] public string _call_level { get; set; }
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public string _checkinno { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _checkintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _credit_limit { get; set; }
-        [DataMember] public System.Nullable<int> _days { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _duecheckouttime { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _idnumber { get; set; }
-        [DataMember] public string _info_secret { get; set; }
-        [DataMember] public string _inoperator { get; set; }
-        [DataMember] public string _inorder { get; set; }
-        [DataMember] public string _invoic_class_no { get; set; }
-        [DataMember] public string _invoic_operator { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get; set; }
-        [DataMember] public string _invoice_no { get; set; }
-        [DataMember] public System.Nullable<int> _is_hand_price { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _member_acc_no { get; set; }
-        [DataMember] public string _member_code { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<int> _need_breakfast { get; set; }
-        [DataMember] public string _order_source { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public System.Nullable<double> _other { get; set; }
-        [DataMember] public string _other_info { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _outoperator { get; set; }
-        [DataMember] public string _outorder { get; set; }
-        [DataMember] public string _park_no { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _room_credit_limit { get; set; }
-        [DataMember] public string _room_manage_remark { get; set; }
-        [DataMember] public string _room_manage_state { get; set; }
-        [DataMember] public System.Nullable<double> _roomcharge { get; set; }
-        [DataMember] public string _roomno { get; set; }
-        [DataMember] public string _roomtypecode { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public string _type { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _account_into { get { return _account_intoField; } set { SetProperty(ref _account_intoField, value); } } private System.Nullable<short> _account_intoField;
+        [DataMember] public string _activity_code { get { return _activity_codeField; } set { SetProperty(ref _activity_codeField, value); } } private string _activity_codeField;
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public System.Nullable<int> _breakfast { get { return _breakfastField; } set { SetProperty(ref _breakfastField, value); } } private System.Nullable<int> _breakfastField;
+        [DataMember] public System.Nullable<short> _call_free { get { return _call_freeField; } set { SetProperty(ref _call_freeField, value); } } private System.Nullable<short> _call_freeField;
+        [DataMember] public string _call_level { get { return _call_levelField; } set { SetProperty(ref _call_levelField, value); } } private string _call_levelField;
+        [DataMember] public string _channel { get { return _channelField; } set { SetProperty(ref _channelField, value); } } private string _channelField;
+        [DataMember] public string _checkinno { get { return _checkinnoField; } set { SetProperty(ref _checkinnoField, value); } } private string _checkinnoField;
+        [DataMember] public System.Nullable<System.DateTime> _checkintime { get { return _checkintimeField; } set { SetProperty(ref _checkintimeField, value); } } private System.Nullable<System.DateTime> _checkintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public System.Nullable<float> _credit_limit { get { return _credit_limitField; } set { SetProperty(ref _credit_limitField, value); } } private System.Nullable<float> _credit_limitField;
+        [DataMember] public System.Nullable<int> _days { get { return _daysField; } set { SetProperty(ref _daysField, value); } } private System.Nullable<int> _daysField;
+        [DataMember] public System.Nullable<System.DateTime> _duecheckouttime { get { return _duecheckouttimeField; } set { SetProperty(ref _duecheckouttimeField, value); } } private System.Nullable<System.DateTime> _duecheckouttimeField;
+        [DataMember] public string _email { get { return _emailField; } set { SetProperty(ref _emailField, value); } } private string _emailField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _idnumber { get { return _idnumberField; } set { SetProperty(ref _idnumberField, value); } } private string _idnumberField;
+        [DataMember] public string _info_secret { get { return _info_secretField; } set { SetProperty(ref _info_secretField, value); } } private string _info_secretField;
+        [DataMember] public string _inoperator { get { return _inoperatorField; } set { SetProperty(ref _inoperatorField, value); } } private string _inoperatorField;
+        [DataMember] public string _inorder { get { return _inorderField; } set { SetProperty(ref _inorderField, value); } } private string _inorderField;
+        [DataMember] public string _invoic_class_no { get { return _invoic_class_noField; } set { SetProperty(ref _invoic_class_noField, value); } } private string _invoic_class_noField;
+        [DataMember] public string _invoic_operator { get { return _invoic_operatorField; } set { SetProperty(ref _invoic_operatorField, value); } } private string _invoic_operatorField;
+        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get { return _invoic_timeField; } set { SetProperty(ref _invoic_timeField, value); } } private System.Nullable<System.DateTime> _invoic_timeField;
+        [DataMember] public string _invoice_no { get { return _invoice_noField; } set { SetProperty(ref _invoice_noField, value); } } private string _invoice_noField;
+        [DataMember] public System.Nullable<int> _is_hand_price { get { return _is_hand_priceField; } set { SetProperty(ref _is_hand_priceField, value); } } private System.Nullable<int> _is_hand_priceField;
+        [DataMember] public string _market_type { get { return _market_typeField; } set { SetProperty(ref _market_typeField, value); } } private string _market_typeField;
+        [DataMember] public string _medi_code { get { return _medi_codeField; } set { SetProperty(ref _medi_codeField, value); } } private string _medi_codeField;
+        [DataMember] public string _member_acc_no { get { return _member_acc_noField; } set { SetProperty(ref _member_acc_noField, value); } } private string _member_acc_noField;
+        [DataMember] public string _member_code { get { return _member_codeField; } set { SetProperty(ref _member_codeField, value); } } private string _member_codeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<int> _need_breakfast { get { return _need_breakfastField; } set { SetProperty(ref _need_breakfastField, value); } } private System.Nullable<int> _need_breakfastField;
+        [DataMember] public string _order_source { get { return _order_sourceField; } set { SetProperty(ref _order_sourceField, value); } } private string _order_sourceField;
+        [DataMember] public string _order_type { get { return _order_typeField; } set { SetProperty(ref _order_typeField, value); } } private string _order_typeField;
+        [DataMember] public System.Nullable<double> _other { get { return _otherField; } set { SetProperty(ref _otherField, value); } } private System.Nullable<double> _otherField;
+        [DataMember] public string _other_info { get { return _other_infoField; } set { SetProperty(ref _other_infoField, value); } } private string _other_infoField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _outoperator { get { return _outoperatorField; } set { SetProperty(ref _outoperatorField, value); } } private string _outoperatorField;
+        [DataMember] public string _outorder { get { return _outorderField; } set { SetProperty(ref _outorderField, value); } } private string _outorderField;
+        [DataMember] public string _park_no { get { return _park_noField; } set { SetProperty(ref _park_noField, value); } } private string _park_noField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<float> _room_credit_limit { get { return _room_credit_limitField; } set { SetProperty(ref _room_credit_limitField, value); } } private System.Nullable<float> _room_credit_limitField;
+        [DataMember] public string _room_manage_remark { get { return _room_manage_remarkField; } set { SetProperty(ref _room_manage_remarkField, value); } } private string _room_manage_remarkField;
+        [DataMember] public string _room_manage_state { get { return _room_manage_stateField; } set { SetProperty(ref _room_manage_stateField, value); } } private string _room_manage_stateField;
+        [DataMember] public System.Nullable<double> _roomcharge { get { return _roomchargeField; } set { SetProperty(ref _roomchargeField, value); } } private System.Nullable<double> _roomchargeField;
+        [DataMember] public string _roomno { get { return _roomnoField; } set { SetProperty(ref _roomnoField, value); } } private string _roomnoField;
+        [DataMember] public string _roomtypecode { get { return _roomtypecodeField; } set { SetProperty(ref _roomtypecodeField, value); } } private string _roomtypecodeField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _third_order_no { get { return _third_order_noField; } set { SetProperty(ref _third_order_noField, value); } } private string _third_order_noField;
+        [DataMember] public string _type { get { return _typeField; } set { SetProperty(ref _typeField, value); } } private string _typeField;
+        [DataMember] public string _unit_acc_no { get { return _unit_acc_noField; } set { SetProperty(ref _unit_acc_noField, value); } } private string _unit_acc_noField;
     }
 
     [DataContract(Name = "TUMaleModel", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMaleModel
+    public partial class TUMaleModel : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _code { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public string _name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _code { get { return _codeField; } set { SetProperty(ref _codeField, value); } } private string _codeField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
     }
 
     [DataContract(Name = "TUMalePay", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMalePay
+    public partial class TUMalePay : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
     }
 
     [DataContract(Name = "TUMedi", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMedi
+    public partial class TUMedi : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _arch_mode { get; set; }
-        [DataMember] public System.Nullable<float> _attach_amount { get; set; }
-        [DataMember] public System.Nullable<float> _balance { get; set; }
-        [DataMember] public string _bank_account { get; set; }
-        [DataMember] public System.Nullable<int> _breakfast_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _contract_begin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _contract_end { get; set; }
-        [DataMember] public string _contract_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public System.Nullable<short> _custom_type { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_disable { get; set; }
-        [DataMember] public string _link_man { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _medi_identification { get; set; }
-        [DataMember] public string _medi_name { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _ratio { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _secrecy { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public string _type_code { get; set; }
-        [DataMember] public string _unit_name { get; set; }
-        [DataMember] public string _user_id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begin_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_end_time { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _arch_mode { get { return _arch_modeField; } set { SetProperty(ref _arch_modeField, value); } } private System.Nullable<short> _arch_modeField;
+        [DataMember] public System.Nullable<float> _attach_amount { get { return _attach_amountField; } set { SetProperty(ref _attach_amountField, value); } } private System.Nullable<float> _attach_amountField;
+        [DataMember] public System.Nullable<float> _balance { get { return _balanceField; } set { SetProperty(ref _balanceField, value); } } private System.Nullable<float> _balanceField;
+        [DataMember] public string _bank_account { get { return _bank_accountField; } set { SetProperty(ref _bank_accountField, value); } } private string _bank_accountField;
+        [DataMember] public System.Nullable<int> _breakfast_num { get { return _breakfast_numField; } set { SetProperty(ref _breakfast_numField, value); } } private System.Nullable<int> _breakfast_numField;
+        [DataMember] public System.Nullable<System.DateTime> _contract_begin { get { return _contract_beginField; } set { SetProperty(ref _contract_beginField, value); } } private System.Nullable<System.DateTime> _contract_beginField;
+        [DataMember] public System.Nullable<System.DateTime> _contract_end { get { return _contract_endField; } set { SetProperty(ref _contract_endField, value); } } private System.Nullable<System.DateTime> _contract_endField;
+        [DataMember] public string _contract_no { get { return _contract_noField; } set { SetProperty(ref _contract_noField, value); } } private string _contract_noField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public System.Nullable<short> _custom_type { get { return _custom_typeField; } set { SetProperty(ref _custom_typeField, value); } } private System.Nullable<short> _custom_typeField;
+        [DataMember] public string _email { get { return _emailField; } set { SetProperty(ref _emailField, value); } } private string _emailField;
+        [DataMember] public string _fax { get { return _faxField; } set { SetProperty(ref _faxField, value); } } private string _faxField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_disable { get { return _is_disableField; } set { SetProperty(ref _is_disableField, value); } } private System.Nullable<short> _is_disableField;
+        [DataMember] public string _link_man { get { return _link_manField; } set { SetProperty(ref _link_manField, value); } } private string _link_manField;
+        [DataMember] public string _medi_code { get { return _medi_codeField; } set { SetProperty(ref _medi_codeField, value); } } private string _medi_codeField;
+        [DataMember] public string _medi_identification { get { return _medi_identificationField; } set { SetProperty(ref _medi_identificationField, value); } } private string _medi_identificationField;
+        [DataMember] public string _medi_name { get { return _medi_nameField; } set { SetProperty(ref _medi_nameField, value); } } private string _medi_nameField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _ratio { get { return _ratioField; } set { SetProperty(ref _ratioField, value); } } private string _ratioField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<int> _secrecy { get { return _secrecyField; } set { SetProperty(ref _secrecyField, value); } } private System.Nullable<int> _secrecyField;
+        [DataMember] public string _source { get { return _sourceField; } set { SetProperty(ref _sourceField, value); } } private string _sourceField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public string _type_code { get { return _type_codeField; } set { SetProperty(ref _type_codeField, value); } } private string _type_codeField;
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begin_time { get { return _where_begin_timeField; } set { SetProperty(ref _where_begin_timeField, value); } } private System.Nullable<System.DateTime> _where_begin_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_end_time { get { return _where_end_timeField; } set { SetProperty(ref _where_end_timeField, value); } } private System.Nullable<System.DateTime> _where_end_timeField;
     }
 
     [DataContract(Name = "TUMedRakeBack", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMedRakeBack
+    public partial class TUMedRakeBack : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _add_top_money { get; set; }
-        [DataMember] public System.Nullable<float> _add_unit_time_price { get; set; }
-        [DataMember] public System.Nullable<float> _first_deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<float> _room_price { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _start_price { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _add_top_money { get { return _add_top_moneyField; } set { SetProperty(ref _add_top_moneyField, value); } } private System.Nullable<float> _add_top_moneyField;
+        [DataMember] public System.Nullable<float> _add_unit_time_price { get { return _add_unit_time_priceField; } set { SetProperty(ref _add_unit_time_priceField, value); } } private System.Nullable<float> _add_unit_time_priceField;
+        [DataMember] public System.Nullable<float> _first_deposit { get { return _first_depositField; } set { SetProperty(ref _first_depositField, value); } } private System.Nullable<float> _first_depositField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public string _medi_code { get { return _medi_codeField; } set { SetProperty(ref _medi_codeField, value); } } private string _medi_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<float> _room_price { get { return _room_priceField; } set { SetProperty(ref _room_priceField, value); } } private System.Nullable<float> _room_priceField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public System.Nullable<float> _start_price { get { return _start_priceField; } set { SetProperty(ref _start_priceField, value); } } private System.Nullable<float> _start_priceField;
     }
 
     [DataContract(Name = "TUMember", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMember
+    public partial class TUMember : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _acc_no { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _card_no { get; set; }
-        [DataMember] public string _card_nos { get; set; }
-        [DataMember] public string _card_serial_no { get; set; }
-        [DataMember] public string _classNo { get; set; }
-        [DataMember] public System.Nullable<float> _consume_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _freeze_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _grant_date { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _intr_arch_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invalid_date { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<short> _member_state { get; set; }
-        [DataMember] public string _member_type { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _open_id { get; set; }
-        [DataMember] public System.Nullable<float> _overage { get; set; }
-        [DataMember] public System.Nullable<float> _overdraw_amount { get; set; }
-        [DataMember] public string _password { get; set; }
-        [DataMember] public System.Nullable<float> _present { get; set; }
-        [DataMember] public string _project_name { get; set; }
-        [DataMember] public System.Nullable<int> _remain_point { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public System.Nullable<float> _thirdmoney { get; set; }
-        [DataMember] public string _thirdorder { get; set; }
-        [DataMember] public System.Nullable<int> _thirdscore { get; set; }
-        [DataMember] public System.Nullable<float> _total_consume { get; set; }
-        [DataMember] public System.Nullable<int> _total_exchange { get; set; }
-        [DataMember] public System.Nullable<float> _total_money { get; set; }
-        [DataMember] public System.Nullable<float> _total_recharge { get; set; }
-        [DataMember] public System.Nullable<int> _total_score { get; set; }
-        [DataMember] public string _weixin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _acc_no { get { return _acc_noField; } set { SetProperty(ref _acc_noField, value); } } private string _acc_noField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _card_no { get { return _card_noField; } set { SetProperty(ref _card_noField, value); } } private string _card_noField;
+        [DataMember] public string _card_nos { get { return _card_nosField; } set { SetProperty(ref _card_nosField, value); } } private string _card_nosField;
+        [DataMember] public string _card_serial_no { get { return _card_serial_noField; } set { SetProperty(ref _card_serial_noField, value); } } private string _card_serial_noField;
+        [DataMember] public string _classNo { get { return _classNoField; } set { SetProperty(ref _classNoField, value); } } private string _classNoField;
+        [DataMember] public System.Nullable<float> _consume_money { get { return _consume_moneyField; } set { SetProperty(ref _consume_moneyField, value); } } private System.Nullable<float> _consume_moneyField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public System.Nullable<float> _freeze_money { get { return _freeze_moneyField; } set { SetProperty(ref _freeze_moneyField, value); } } private System.Nullable<float> _freeze_moneyField;
+        [DataMember] public System.Nullable<System.DateTime> _grant_date { get { return _grant_dateField; } set { SetProperty(ref _grant_dateField, value); } } private System.Nullable<System.DateTime> _grant_dateField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _intr_arch_no { get { return _intr_arch_noField; } set { SetProperty(ref _intr_arch_noField, value); } } private string _intr_arch_noField;
+        [DataMember] public System.Nullable<System.DateTime> _invalid_date { get { return _invalid_dateField; } set { SetProperty(ref _invalid_dateField, value); } } private System.Nullable<System.DateTime> _invalid_dateField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public System.Nullable<short> _member_state { get { return _member_stateField; } set { SetProperty(ref _member_stateField, value); } } private System.Nullable<short> _member_stateField;
+        [DataMember] public string _member_type { get { return _member_typeField; } set { SetProperty(ref _member_typeField, value); } } private string _member_typeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _open_id { get { return _open_idField; } set { SetProperty(ref _open_idField, value); } } private string _open_idField;
+        [DataMember] public System.Nullable<float> _overage { get { return _overageField; } set { SetProperty(ref _overageField, value); } } private System.Nullable<float> _overageField;
+        [DataMember] public System.Nullable<float> _overdraw_amount { get { return _overdraw_amountField; } set { SetProperty(ref _overdraw_amountField, value); } } private System.Nullable<float> _overdraw_amountField;
+        [DataMember] public string _password { get { return _passwordField; } set { SetProperty(ref _passwordField, value); } } private string _passwordField;
+        [DataMember] public System.Nullable<float> _present { get { return _presentField; } set { SetProperty(ref _presentField, value); } } private System.Nullable<float> _presentField;
+        [DataMember] public string _project_name { get { return _project_nameField; } set { SetProperty(ref _project_nameField, value); } } private string _project_nameField;
+        [DataMember] public System.Nullable<int> _remain_point { get { return _remain_pointField; } set { SetProperty(ref _remain_pointField, value); } } private System.Nullable<int> _remain_pointField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public string _source { get { return _sourceField; } set { SetProperty(ref _sourceField, value); } } private string _sourceField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public System.Nullable<float> _thirdmoney { get { return _thirdmoneyField; } set { SetProperty(ref _thirdmoneyField, value); } } private System.Nullable<float> _thirdmoneyField;
+        [DataMember] public string _thirdorder { get { return _thirdorderField; } set { SetProperty(ref _thirdorderField, value); } } private string _thirdorderField;
+        [DataMember] public System.Nullable<int> _thirdscore { get { return _thirdscoreField; } set { SetProperty(ref _thirdscoreField, value); } } private System.Nullable<int> _thirdscoreField;
+        [DataMember] public System.Nullable<float> _total_consume { get { return _total_consumeField; } set { SetProperty(ref _total_consumeField, value); } } private System.Nullable<float> _total_consumeField;
+        [DataMember] public System.Nullable<int> _total_exchange { get { return _total_exchangeField; } set { SetProperty(ref _total_exchangeField, value); } } private System.Nullable<int> _total_exchangeField;
+        [DataMember] public System.Nullable<float> _total_money { get { return _total_moneyField; } set { SetProperty(ref _total_moneyField, value); } } private System.Nullable<float> _total_moneyField;
+        [DataMember] public System.Nullable<float> _total_recharge { get { return _total_rechargeField; } set { SetProperty(ref _total_rechargeField, value); } } private System.Nullable<float> _total_rechargeField;
+        [DataMember] public System.Nullable<int> _total_score { get { return _total_scoreField; } set { SetProperty(ref _total_scoreField, value); } } private System.Nullable<int> _total_scoreField;
+        [DataMember] public string _weixin { get { return _weixinField; } set { SetProperty(ref _weixinField, value); } } private string _weixinField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TUMemberType", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUMemberType
+    public partial class TUMemberType : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _accrule_code { get; set; }
-        [DataMember] public System.Nullable<float> _card_cost { get; set; }
-        [DataMember] public string _checkin_standard { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _integral { get; set; }
-        [DataMember] public string _level { get; set; }
-        [DataMember] public string _link_code { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _out_time { get; set; }
-        [DataMember] public System.Nullable<short> _overdraw { get; set; }
-        [DataMember] public System.Nullable<short> _recharge { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _reserve_time { get; set; }
-        [DataMember] public string _system_default { get; set; }
-        [DataMember] public string _type_code { get; set; }
-        [DataMember] public string _type_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _accrule_code { get { return _accrule_codeField; } set { SetProperty(ref _accrule_codeField, value); } } private string _accrule_codeField;
+        [DataMember] public System.Nullable<float> _card_cost { get { return _card_costField; } set { SetProperty(ref _card_costField, value); } } private System.Nullable<float> _card_costField;
+        [DataMember] public string _checkin_standard { get { return _checkin_standardField; } set { SetProperty(ref _checkin_standardField, value); } } private string _checkin_standardField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _integral { get { return _integralField; } set { SetProperty(ref _integralField, value); } } private string _integralField;
+        [DataMember] public string _level { get { return _levelField; } set { SetProperty(ref _levelField, value); } } private string _levelField;
+        [DataMember] public string _link_code { get { return _link_codeField; } set { SetProperty(ref _link_codeField, value); } } private string _link_codeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private string _out_timeField;
+        [DataMember] public System.Nullable<short> _overdraw { get { return _overdrawField; } set { SetProperty(ref _overdrawField, value); } } private System.Nullable<short> _overdrawField;
+        [DataMember] public System.Nullable<short> _recharge { get { return _rechargeField; } set { SetProperty(ref _rechargeField, value); } } private System.Nullable<short> _rechargeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _reserve_time { get { return _reserve_timeField; } set { SetProperty(ref _reserve_timeField, value); } } private string _reserve_timeField;
+        [DataMember] public string _system_default { get { return _system_defaultField; } set { SetProperty(ref _system_defaultField, value); } } private string _system_defaultField;
+        [DataMember] public string _type_code { get { return _type_codeField; } set { SetProperty(ref _type_codeField, value); } } private string _type_codeField;
+        [DataMember] public string _type_name { get { return _type_nameField; } set { SetProperty(ref _type_nameField, value); } } private string _type_nameField;
     }
 
     [DataContract(Name = "TUOrder", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUOrder
+    public partial class TUOrder : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<short> _account_to { get; set; }
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public string _address { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _breakfast { get; set; }
-        [DataMember] public System.Nullable<short> _call_level { get; set; }
-        [DataMember] public string _cancel_auto { get; set; }
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _cred_no { get; set; }
-        [DataMember] public string _cred_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _credit_limit { get; set; }
-        [DataMember] public System.Nullable<int> _days { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _due_check_out_time { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public System.Nullable<short> _free_talk { get; set; }
-        [DataMember] public System.Nullable<float> _gift_flash_limit { get; set; }
-        [DataMember] public string _group_mark { get; set; }
-        [DataMember] public string _guarantee_no { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_class_no { get; set; }
-        [DataMember] public string _in_creater { get; set; }
-        [DataMember] public System.Nullable<int> _in_hotel { get; set; }
-        [DataMember] public string _in_state1 { get; set; }
-        [DataMember] public string _in_state2 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public string _invoice_no { get; set; }
-        [DataMember] public System.Nullable<int> _is_handprice { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _member_acc_no { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<int> _need_breakfast { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _order_source { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public string _others { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _park_no { get; set; }
-        [DataMember] public string _pay_type { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public System.Nullable<float> _room_credit_limit { get; set; }
-        [DataMember] public string _room_manage_remark { get; set; }
-        [DataMember] public string _room_manage_state { get; set; }
-        [DataMember] public string _room_no { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public System.Nullable<short> _secrecy { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public System.Nullable<short> _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<short> _account_to { get { return _account_toField; } set { SetProperty(ref _account_toField, value); } } private System.Nullable<short> _account_toField;
+        [DataMember] public string _activity_code { get { return _activity_codeField; } set { SetProperty(ref _activity_codeField, value); } } private string _activity_codeField;
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _breakfast { get { return _breakfastField; } set { SetProperty(ref _breakfastField, value); } } private string _breakfastField;
+        [DataMember] public System.Nullable<short> _call_level { get { return _call_levelField; } set { SetProperty(ref _call_levelField, value); } } private System.Nullable<short> _call_levelField;
+        [DataMember] public string _cancel_auto { get { return _cancel_autoField; } set { SetProperty(ref _cancel_autoField, value); } } private string _cancel_autoField;
+        [DataMember] public string _channel { get { return _channelField; } set { SetProperty(ref _channelField, value); } } private string _channelField;
+        [DataMember] public System.Nullable<System.DateTime> _check_in_time { get { return _check_in_timeField; } set { SetProperty(ref _check_in_timeField, value); } } private System.Nullable<System.DateTime> _check_in_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _cred_no { get { return _cred_noField; } set { SetProperty(ref _cred_noField, value); } } private string _cred_noField;
+        [DataMember] public string _cred_type_code { get { return _cred_type_codeField; } set { SetProperty(ref _cred_type_codeField, value); } } private string _cred_type_codeField;
+        [DataMember] public System.Nullable<float> _credit_limit { get { return _credit_limitField; } set { SetProperty(ref _credit_limitField, value); } } private System.Nullable<float> _credit_limitField;
+        [DataMember] public System.Nullable<int> _days { get { return _daysField; } set { SetProperty(ref _daysField, value); } } private System.Nullable<int> _daysField;
+        [DataMember] public System.Nullable<System.DateTime> _due_check_out_time { get { return _due_check_out_timeField; } set { SetProperty(ref _due_check_out_timeField, value); } } private System.Nullable<System.DateTime> _due_check_out_timeField;
+        [DataMember] public string _email { get { return _emailField; } set { SetProperty(ref _emailField, value); } } private string _emailField;
+        [DataMember] public System.Nullable<short> _free_talk { get { return _free_talkField; } set { SetProperty(ref _free_talkField, value); } } private System.Nullable<short> _free_talkField;
+        [DataMember] public System.Nullable<float> _gift_flash_limit { get { return _gift_flash_limitField; } set { SetProperty(ref _gift_flash_limitField, value); } } private System.Nullable<float> _gift_flash_limitField;
+        [DataMember] public string _group_mark { get { return _group_markField; } set { SetProperty(ref _group_markField, value); } } private string _group_markField;
+        [DataMember] public string _guarantee_no { get { return _guarantee_noField; } set { SetProperty(ref _guarantee_noField, value); } } private string _guarantee_noField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_class_no { get { return _in_class_noField; } set { SetProperty(ref _in_class_noField, value); } } private string _in_class_noField;
+        [DataMember] public string _in_creater { get { return _in_createrField; } set { SetProperty(ref _in_createrField, value); } } private string _in_createrField;
+        [DataMember] public System.Nullable<int> _in_hotel { get { return _in_hotelField; } set { SetProperty(ref _in_hotelField, value); } } private System.Nullable<int> _in_hotelField;
+        [DataMember] public string _in_state1 { get { return _in_state1Field; } set { SetProperty(ref _in_state1Field, value); } } private string _in_state1Field;
+        [DataMember] public string _in_state2 { get { return _in_state2Field; } set { SetProperty(ref _in_state2Field, value); } } private string _in_state2Field;
+        [DataMember] public System.Nullable<System.DateTime> _in_time { get { return _in_timeField; } set { SetProperty(ref _in_timeField, value); } } private System.Nullable<System.DateTime> _in_timeField;
+        [DataMember] public string _invoice_no { get { return _invoice_noField; } set { SetProperty(ref _invoice_noField, value); } } private string _invoice_noField;
+        [DataMember] public System.Nullable<int> _is_handprice { get { return _is_handpriceField; } set { SetProperty(ref _is_handpriceField, value); } } private System.Nullable<int> _is_handpriceField;
+        [DataMember] public string _market_type { get { return _market_typeField; } set { SetProperty(ref _market_typeField, value); } } private string _market_typeField;
+        [DataMember] public string _medi_code { get { return _medi_codeField; } set { SetProperty(ref _medi_codeField, value); } } private string _medi_codeField;
+        [DataMember] public string _member_acc_no { get { return _member_acc_noField; } set { SetProperty(ref _member_acc_noField, value); } } private string _member_acc_noField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<int> _need_breakfast { get { return _need_breakfastField; } set { SetProperty(ref _need_breakfastField, value); } } private System.Nullable<int> _need_breakfastField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _order_source { get { return _order_sourceField; } set { SetProperty(ref _order_sourceField, value); } } private string _order_sourceField;
+        [DataMember] public string _order_type { get { return _order_typeField; } set { SetProperty(ref _order_typeField, value); } } private string _order_typeField;
+        [DataMember] public string _others { get { return _othersField; } set { SetProperty(ref _othersField, value); } } private string _othersField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _park_no { get { return _park_noField; } set { SetProperty(ref _park_noField, value); } } private string _park_noField;
+        [DataMember] public string _pay_type { get { return _pay_typeField; } set { SetProperty(ref _pay_typeField, value); } } private string _pay_typeField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public System.Nullable<float> _room_credit_limit { get { return _room_credit_limitField; } set { SetProperty(ref _room_credit_limitField, value); } } private System.Nullable<float> _room_credit_limitField;
+        [DataMember] public string _room_manage_remark { get { return _room_manage_remarkField; } set { SetProperty(ref _room_manage_remarkField, value); } } private string _room_manage_remarkField;
+        [DataMember] public string _room_manage_state { get { return _room_manage_stateField; } set { SetProperty(ref _room_manage_stateField, value); } } private string _room_manage_stateField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public System.Nullable<short> _secrecy { get { return _secrecyField; } set { SetProperty(ref _secrecyField, value); } } private System.Nullable<short> _secrecyField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public System.Nullable<short> _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private System.Nullable<short> _standard_typeField;
+        [DataMember] public string _third_order_no { get { return _third_order_noField; } set { SetProperty(ref _third_order_noField, value); } } private string _third_order_noField;
+        [DataMember] public string _unit_acc_no { get { return _unit_acc_noField; } set { SetProperty(ref _unit_acc_noField, value); } } private string _unit_acc_noField;
     }
 
     [DataContract(Name = "TUOrderRela", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUOrderRela
+    public partial class TUOrderRela : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<float> _ff { get; set; }
-        [DataMember] public string _go_why { get; set; }
-        [DataMember] public string _group_mark { get; set; }
-        [DataMember] public string _guestsource { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_state { get; set; }
-        [DataMember] public string _invoic_creater { get; set; }
-        [DataMember] public string _invoic_shift { get; set; }
-        [DataMember] public string _invoic_state { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get; set; }
-        [DataMember] public string _main_mark { get; set; }
-        [DataMember] public string _markettype { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<float> _nights { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _related_order_no { get; set; }
-        [DataMember] public string _roomn { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime2 { get; set; }
-        [DataMember] public string _where_condition { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_outtime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_outtime2 { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public System.Nullable<float> _ff { get { return _ffField; } set { SetProperty(ref _ffField, value); } } private System.Nullable<float> _ffField;
+        [DataMember] public string _go_why { get { return _go_whyField; } set { SetProperty(ref _go_whyField, value); } } private string _go_whyField;
+        [DataMember] public string _group_mark { get { return _group_markField; } set { SetProperty(ref _group_markField, value); } } private string _group_markField;
+        [DataMember] public string _guestsource { get { return _guestsourceField; } set { SetProperty(ref _guestsourceField, value); } } private string _guestsourceField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_state { get { return _in_stateField; } set { SetProperty(ref _in_stateField, value); } } private string _in_stateField;
+        [DataMember] public string _invoic_creater { get { return _invoic_createrField; } set { SetProperty(ref _invoic_createrField, value); } } private string _invoic_createrField;
+        [DataMember] public string _invoic_shift { get { return _invoic_shiftField; } set { SetProperty(ref _invoic_shiftField, value); } } private string _invoic_shiftField;
+        [DataMember] public string _invoic_state { get { return _invoic_stateField; } set { SetProperty(ref _invoic_stateField, value); } } private string _invoic_stateField;
+        [DataMember] public System.Nullable<System.DateTime> _invoic_time { get { return _invoic_timeField; } set { SetProperty(ref _invoic_timeField, value); } } private System.Nullable<System.DateTime> _invoic_timeField;
+        [DataMember] public string _main_mark { get { return _main_markField; } set { SetProperty(ref _main_markField, value); } } private string _main_markField;
+        [DataMember] public string _markettype { get { return _markettypeField; } set { SetProperty(ref _markettypeField, value); } } private string _markettypeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<float> _nights { get { return _nightsField; } set { SetProperty(ref _nightsField, value); } } private System.Nullable<float> _nightsField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _order_type { get { return _order_typeField; } set { SetProperty(ref _order_typeField, value); } } private string _order_typeField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _related_order_no { get { return _related_order_noField; } set { SetProperty(ref _related_order_noField, value); } } private string _related_order_noField;
+        [DataMember] public string _roomn { get { return _roomnField; } set { SetProperty(ref _roomnField, value); } } private string _roomnField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _third_order_no { get { return _third_order_noField; } set { SetProperty(ref _third_order_noField, value); } } private string _third_order_noField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime { get { return _where_checkIntimeField; } set { SetProperty(ref _where_checkIntimeField, value); } } private System.Nullable<System.DateTime> _where_checkIntimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_checkIntime2 { get { return _where_checkIntime2Field; } set { SetProperty(ref _where_checkIntime2Field, value); } } private System.Nullable<System.DateTime> _where_checkIntime2Field;
+        [DataMember] public string _where_condition { get { return _where_conditionField; } set { SetProperty(ref _where_conditionField, value); } } private string _where_conditionField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_outtime { get { return _where_outtimeField; } set { SetProperty(ref _where_outtimeField, value); } } private System.Nullable<System.DateTime> _where_outtimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_outtime2 { get { return _where_outtime2Field; } set { SetProperty(ref _where_outtime2Field, value); } } private System.Nullable<System.DateTime> _where_outtime2Field;
     }
 
     [DataContract(Name = "TUPayMethod", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUPayMethod
+    public partial class TUPayMethod : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _pay_code { get; set; }
-        [DataMember] public string _pay_name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _pay_code { get { return _pay_codeField; } set { SetProperty(ref _pay_codeField, value); } } private string _pay_codeField;
+        [DataMember] public string _pay_name { get { return _pay_nameField; } set { SetProperty(ref _pay_nameField, value); } } private string _pay_nameField;
     }
 
     [DataContract(Name = "TUProjectRela", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUProjectRela
+    public partial class TUProjectRela : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public string _model_code { get; set; }
-        [DataMember] public string _project_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public string _model_code { get { return _model_codeField; } set { SetProperty(ref _model_codeField, value); } } private string _model_codeField;
+        [DataMember] public string _project_code { get { return _project_codeField; } set { SetProperty(ref _project_codeField, value); } } private string _project_codeField;
     }
 
     [DataContract(Name = "TUProtocolPrice", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUProtocolPrice
+    public partial class TUProtocolPrice : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _add_top_money { get; set; }
-        [DataMember] public System.Nullable<float> _add_unit_time_price { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public System.Nullable<float> _first_deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_type_code { get; set; }
-        [DataMember] public System.Nullable<float> _start_price { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _add_top_money { get { return _add_top_moneyField; } set { SetProperty(ref _add_top_moneyField, value); } } private System.Nullable<float> _add_top_moneyField;
+        [DataMember] public System.Nullable<float> _add_unit_time_price { get { return _add_unit_time_priceField; } set { SetProperty(ref _add_unit_time_priceField, value); } } private System.Nullable<float> _add_unit_time_priceField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public System.Nullable<float> _first_deposit { get { return _first_depositField; } set { SetProperty(ref _first_depositField, value); } } private System.Nullable<float> _first_depositField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_type_code { get { return _room_type_codeField; } set { SetProperty(ref _room_type_codeField, value); } } private string _room_type_codeField;
+        [DataMember] public System.Nullable<float> _start_price { get { return _start_priceField; } set { SetProperty(ref _start_priceField, value); } } private System.Nullable<float> _start_priceField;
     }
 
     [DataContract(Name = "TUProtocolUnit", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUProtocolUnit
+    public partial class TUProtocolUnit : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _addr { get; set; }
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public System.Nullable<float> _attach_amount { get; set; }
-        [DataMember] public System.Nullable<float> _balance { get; set; }
-        [DataMember] public string _bank_account { get; set; }
-        [DataMember] public System.Nullable<int> _breakfast_num { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _contract_begin { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _contract_end { get; set; }
-        [DataMember] public string _contract_no { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _email { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<short> _is_disable { get; set; }
-        [DataMember] public string _link_man { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _secrecy { get; set; }
-        [DataMember] public string _source { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public string _spells { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _tel { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _addr { get { return _addrField; } set { SetProperty(ref _addrField, value); } } private string _addrField;
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public System.Nullable<float> _attach_amount { get { return _attach_amountField; } set { SetProperty(ref _attach_amountField, value); } } private System.Nullable<float> _attach_amountField;
+        [DataMember] public System.Nullable<float> _balance { get { return _balanceField; } set { SetProperty(ref _balanceField, value); } } private System.Nullable<float> _balanceField;
+        [DataMember] public string _bank_account { get { return _bank_accountField; } set { SetProperty(ref _bank_accountField, value); } } private string _bank_accountField;
+        [DataMember] public System.Nullable<int> _breakfast_num { get { return _breakfast_numField; } set { SetProperty(ref _breakfast_numField, value); } } private System.Nullable<int> _breakfast_numField;
+        [DataMember] public System.Nullable<System.DateTime> _contract_begin { get { return _contract_beginField; } set { SetProperty(ref _contract_beginField, value); } } private System.Nullable<System.DateTime> _contract_beginField;
+        [DataMember] public System.Nullable<System.DateTime> _contract_end { get { return _contract_endField; } set { SetProperty(ref _contract_endField, value); } } private System.Nullable<System.DateTime> _contract_endField;
+        [DataMember] public string _contract_no { get { return _contract_noField; } set { SetProperty(ref _contract_noField, value); } } private string _contract_noField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _email { get { return _emailField; } set { SetProperty(ref _emailField, value); } } private string _emailField;
+        [DataMember] public string _fax { get { return _faxField; } set { SetProperty(ref _faxField, value); } } private string _faxField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<short> _is_disable { get { return _is_disableField; } set { SetProperty(ref _is_disableField, value); } } private System.Nullable<short> _is_disableField;
+        [DataMember] public string _link_man { get { return _link_manField; } set { SetProperty(ref _link_manField, value); } } private string _link_manField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<int> _secrecy { get { return _secrecyField; } set { SetProperty(ref _secrecyField, value); } } private System.Nullable<int> _secrecyField;
+        [DataMember] public string _source { get { return _sourceField; } set { SetProperty(ref _sourceField, value); } } private string _sourceField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public string _spells { get { return _spellsField; } set { SetProperty(ref _spellsField, value); } } private string _spellsField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 
     [DataContract(Name = "TUReserve", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUReserve
+    public partial class TUReserve : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public string _batch_no { get; set; }
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time1 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time2 { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _cred_no { get; set; }
-        [DataMember] public System.Nullable<float> _credit_limit { get; set; }
-        [DataMember] public System.Nullable<int> _daynum { get; set; }
-        [DataMember] public string _displayorder { get; set; }
-        [DataMember] public System.Nullable<float> _gift_flash_limit { get; set; }
-        [DataMember] public string _groupname { get; set; }
-        [DataMember] public System.Nullable<float> _guarantee_amount { get; set; }
-        [DataMember] public string _guarantee_tpye { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time1 { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time2 { get; set; }
-        [DataMember] public bool _isenable { get; set; }
-        [DataMember] public bool _isenablepf { get; set; }
-        [DataMember] public System.Nullable<short> _isgroup { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _keep_time { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_arrival_datetime { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _medi_code { get; set; }
-        [DataMember] public string _menber_no { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public string _order_method { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public string _order_source { get; set; }
-        [DataMember] public string _order_type { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _reserverMode { get; set; }
-        [DataMember] public System.Nullable<float> _room_credit_limit { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _state { get; set; }
-        [DataMember] public string _third_order_no { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _activity_code { get { return _activity_codeField; } set { SetProperty(ref _activity_codeField, value); } } private string _activity_codeField;
+        [DataMember] public string _batch_no { get { return _batch_noField; } set { SetProperty(ref _batch_noField, value); } } private string _batch_noField;
+        [DataMember] public string _channel { get { return _channelField; } set { SetProperty(ref _channelField, value); } } private string _channelField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time1 { get { return _create_time1Field; } set { SetProperty(ref _create_time1Field, value); } } private System.Nullable<System.DateTime> _create_time1Field;
+        [DataMember] public System.Nullable<System.DateTime> _create_time2 { get { return _create_time2Field; } set { SetProperty(ref _create_time2Field, value); } } private System.Nullable<System.DateTime> _create_time2Field;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _cred_no { get { return _cred_noField; } set { SetProperty(ref _cred_noField, value); } } private string _cred_noField;
+        [DataMember] public System.Nullable<float> _credit_limit { get { return _credit_limitField; } set { SetProperty(ref _credit_limitField, value); } } private System.Nullable<float> _credit_limitField;
+        [DataMember] public System.Nullable<int> _daynum { get { return _daynumField; } set { SetProperty(ref _daynumField, value); } } private System.Nullable<int> _daynumField;
+        [DataMember] public string _displayorder { get { return _displayorderField; } set { SetProperty(ref _displayorderField, value); } } private string _displayorderField;
+        [DataMember] public System.Nullable<float> _gift_flash_limit { get { return _gift_flash_limitField; } set { SetProperty(ref _gift_flash_limitField, value); } } private System.Nullable<float> _gift_flash_limitField;
+        [DataMember] public string _groupname { get { return _groupnameField; } set { SetProperty(ref _groupnameField, value); } } private string _groupnameField;
+        [DataMember] public System.Nullable<float> _guarantee_amount { get { return _guarantee_amountField; } set { SetProperty(ref _guarantee_amountField, value); } } private System.Nullable<float> _guarantee_amountField;
+        [DataMember] public string _guarantee_tpye { get { return _guarantee_tpyeField; } set { SetProperty(ref _guarantee_tpyeField, value); } } private string _guarantee_tpyeField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _in_time { get { return _in_timeField; } set { SetProperty(ref _in_timeField, value); } } private System.Nullable<System.DateTime> _in_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _in_time1 { get { return _in_time1Field; } set { SetProperty(ref _in_time1Field, value); } } private System.Nullable<System.DateTime> _in_time1Field;
+        [DataMember] public System.Nullable<System.DateTime> _in_time2 { get { return _in_time2Field; } set { SetProperty(ref _in_time2Field, value); } } private System.Nullable<System.DateTime> _in_time2Field;
+        [DataMember] public bool _isenable { get { return _isenableField; } set { SetProperty(ref _isenableField, value); } } private bool _isenableField;
+        [DataMember] public bool _isenablepf { get { return _isenablepfField; } set { SetProperty(ref _isenablepfField, value); } } private bool _isenablepfField;
+        [DataMember] public System.Nullable<short> _isgroup { get { return _isgroupField; } set { SetProperty(ref _isgroupField, value); } } private System.Nullable<short> _isgroupField;
+        [DataMember] public System.Nullable<System.DateTime> _keep_time { get { return _keep_timeField; } set { SetProperty(ref _keep_timeField, value); } } private System.Nullable<System.DateTime> _keep_timeField;
+        [DataMember] public System.Nullable<System.DateTime> _last_arrival_datetime { get { return _last_arrival_datetimeField; } set { SetProperty(ref _last_arrival_datetimeField, value); } } private System.Nullable<System.DateTime> _last_arrival_datetimeField;
+        [DataMember] public string _market_type { get { return _market_typeField; } set { SetProperty(ref _market_typeField, value); } } private string _market_typeField;
+        [DataMember] public string _medi_code { get { return _medi_codeField; } set { SetProperty(ref _medi_codeField, value); } } private string _medi_codeField;
+        [DataMember] public string _menber_no { get { return _menber_noField; } set { SetProperty(ref _menber_noField, value); } } private string _menber_noField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public string _order_method { get { return _order_methodField; } set { SetProperty(ref _order_methodField, value); } } private string _order_methodField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public string _order_source { get { return _order_sourceField; } set { SetProperty(ref _order_sourceField, value); } } private string _order_sourceField;
+        [DataMember] public string _order_type { get { return _order_typeField; } set { SetProperty(ref _order_typeField, value); } } private string _order_typeField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _reserverMode { get { return _reserverModeField; } set { SetProperty(ref _reserverModeField, value); } } private string _reserverModeField;
+        [DataMember] public System.Nullable<float> _room_credit_limit { get { return _room_credit_limitField; } set { SetProperty(ref _room_credit_limitField, value); } } private System.Nullable<float> _room_credit_limitField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
+        [DataMember] public string _third_order_no { get { return _third_order_noField; } set { SetProperty(ref _third_order_noField, value); } } private string _third_order_noField;
+        [DataMember] public string _unit_acc_no { get { return _unit_acc_noField; } set { SetProperty(ref _unit_acc_noField, value); } } private string _unit_acc_noField;
     }
 
     [DataContract(Name = "TUReserveRoom", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUReserveRoom
+    public partial class TUReserveRoom : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _activity_code { get; set; }
-        [DataMember] public System.Nullable<int> _amount { get; set; }
-        [DataMember] public System.Nullable<long> _break_fast { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _is_handprice { get; set; }
-        [DataMember] public string _main_order_no { get; set; }
-        [DataMember] public string _order_no { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _room_code { get; set; }
-        [DataMember] public string _roomtype_code { get; set; }
-        [DataMember] public string _state { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _activity_code { get { return _activity_codeField; } set { SetProperty(ref _activity_codeField, value); } } private string _activity_codeField;
+        [DataMember] public System.Nullable<int> _amount { get { return _amountField; } set { SetProperty(ref _amountField, value); } } private System.Nullable<int> _amountField;
+        [DataMember] public System.Nullable<long> _break_fast { get { return _break_fastField; } set { SetProperty(ref _break_fastField, value); } } private System.Nullable<long> _break_fastField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _is_handprice { get { return _is_handpriceField; } set { SetProperty(ref _is_handpriceField, value); } } private System.Nullable<int> _is_handpriceField;
+        [DataMember] public string _main_order_no { get { return _main_order_noField; } set { SetProperty(ref _main_order_noField, value); } } private string _main_order_noField;
+        [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _room_code { get { return _room_codeField; } set { SetProperty(ref _room_codeField, value); } } private string _room_codeField;
+        [DataMember] public string _roomtype_code { get { return _roomtype_codeField; } set { SetProperty(ref _roomtype_codeField, value); } } private string _roomtype_codeField;
+        [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
+        [DataMember] public string _unit_acc_no { get { return _unit_acc_noField; } set { SetProperty(ref _unit_acc_noField, value); } } private string _unit_acc_noField;
     }
 
     [DataContract(Name = "TURoomPrice", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TURoomPrice
+    public partial class TURoomPrice : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _add_top_money { get; set; }
-        [DataMember] public System.Nullable<float> _add_unit_time_price { get; set; }
-        [DataMember] public System.Nullable<int> _breakfast_num { get; set; }
-        [DataMember] public System.Nullable<float> _discount_price { get; set; }
-        [DataMember] public System.Nullable<float> _first_deposit { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _roomtype_code { get; set; }
-        [DataMember] public System.Nullable<float> _start_price { get; set; }
-        [DataMember] public string _type_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _add_top_money { get { return _add_top_moneyField; } set { SetProperty(ref _add_top_moneyField, value); } } private System.Nullable<float> _add_top_moneyField;
+        [DataMember] public System.Nullable<float> _add_unit_time_price { get { return _add_unit_time_priceField; } set { SetProperty(ref _add_unit_time_priceField, value); } } private System.Nullable<float> _add_unit_time_priceField;
+        [DataMember] public System.Nullable<int> _breakfast_num { get { return _breakfast_numField; } set { SetProperty(ref _breakfast_numField, value); } } private System.Nullable<int> _breakfast_numField;
+        [DataMember] public System.Nullable<float> _discount_price { get { return _discount_priceField; } set { SetProperty(ref _discount_priceField, value); } } private System.Nullable<float> _discount_priceField;
+        [DataMember] public System.Nullable<float> _first_deposit { get { return _first_depositField; } set { SetProperty(ref _first_depositField, value); } } private System.Nullable<float> _first_depositField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<System.DateTime> _last_mod_time { get { return _last_mod_timeField; } set { SetProperty(ref _last_mod_timeField, value); } } private System.Nullable<System.DateTime> _last_mod_timeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _roomtype_code { get { return _roomtype_codeField; } set { SetProperty(ref _roomtype_codeField, value); } } private string _roomtype_codeField;
+        [DataMember] public System.Nullable<float> _start_price { get { return _start_priceField; } set { SetProperty(ref _start_priceField, value); } } private System.Nullable<float> _start_priceField;
+        [DataMember] public string _type_code { get { return _type_codeField; } set { SetProperty(ref _type_codeField, value); } } private string _type_codeField;
     }
 
     [DataContract(Name = "TUTeam", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUTeam
+    public partial class TUTeam : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _channel { get; set; }
-        [DataMember] public string _cred_no { get; set; }
-        [DataMember] public System.Nullable<int> _daynum { get; set; }
-        [DataMember] public string _hotelcode { get; set; }
-        [DataMember] public string _in_state { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public string _invoic_state { get; set; }
-        [DataMember] public System.Nullable<int> _isgroup { get; set; }
-        [DataMember] public string _male_code { get; set; }
-        [DataMember] public string _market_type { get; set; }
-        [DataMember] public string _menber_no { get; set; }
-        [DataMember] public string _mobile { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _rela_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _standard { get; set; }
-        [DataMember] public string _standard_type { get; set; }
-        [DataMember] public string _state { get; set; }
-        [DataMember] public string _team_name { get; set; }
-        [DataMember] public string _unit_acc_no { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _channel { get { return _channelField; } set { SetProperty(ref _channelField, value); } } private string _channelField;
+        [DataMember] public string _cred_no { get { return _cred_noField; } set { SetProperty(ref _cred_noField, value); } } private string _cred_noField;
+        [DataMember] public System.Nullable<int> _daynum { get { return _daynumField; } set { SetProperty(ref _daynumField, value); } } private System.Nullable<int> _daynumField;
+        [DataMember] public string _hotelcode { get { return _hotelcodeField; } set { SetProperty(ref _hotelcodeField, value); } } private string _hotelcodeField;
+        [DataMember] public string _in_state { get { return _in_stateField; } set { SetProperty(ref _in_stateField, value); } } private string _in_stateField;
+        [DataMember] public System.Nullable<System.DateTime> _in_time { get { return _in_timeField; } set { SetProperty(ref _in_timeField, value); } } private System.Nullable<System.DateTime> _in_timeField;
+        [DataMember] public string _invoic_state { get { return _invoic_stateField; } set { SetProperty(ref _invoic_stateField, value); } } private string _invoic_stateField;
+        [DataMember] public System.Nullable<int> _isgroup { get { return _isgroupField; } set { SetProperty(ref _isgroupField, value); } } private System.Nullable<int> _isgroupField;
+        [DataMember] public string _male_code { get { return _male_codeField; } set { SetProperty(ref _male_codeField, value); } } private string _male_codeField;
+        [DataMember] public string _market_type { get { return _market_typeField; } set { SetProperty(ref _market_typeField, value); } } private string _market_typeField;
+        [DataMember] public string _menber_no { get { return _menber_noField; } set { SetProperty(ref _menber_noField, value); } } private string _menber_noField;
+        [DataMember] public string _mobile { get { return _mobileField; } set { SetProperty(ref _mobileField, value); } } private string _mobileField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _rela_code { get { return _rela_codeField; } set { SetProperty(ref _rela_codeField, value); } } private string _rela_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _standard { get { return _standardField; } set { SetProperty(ref _standardField, value); } } private string _standardField;
+        [DataMember] public string _standard_type { get { return _standard_typeField; } set { SetProperty(ref _standard_typeField, value); } } private string _standard_typeField;
+        [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
+        [DataMember] public string _team_name { get { return _team_nameField; } set { SetProperty(ref _team_nameField, value); } } private string _team_nameField;
+        [DataMember] public string _unit_acc_no { get { return _unit_acc_noField; } set { SetProperty(ref _unit_acc_noField, value); } } private string _unit_acc_noField;
     }
 
     [DataContract(Name = "TUTogether", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class TUTogether
+    public partial class TUTogether : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _address { get; set; }
-        [DataMember] public string _checkinno { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _cred_type_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _idnumber { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public byte[] _photo { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _roomCode { get; set; }
-        [DataMember] public System.Nullable<short> _sex { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public string _checkinno { get { return _checkinnoField; } set { SetProperty(ref _checkinnoField, value); } } private string _checkinnoField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _cred_type_code { get { return _cred_type_codeField; } set { SetProperty(ref _cred_type_codeField, value); } } private string _cred_type_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _idnumber { get { return _idnumberField; } set { SetProperty(ref _idnumberField, value); } } private string _idnumberField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public byte[] _photo { get { return _photoField; } set { SetProperty(ref _photoField, value); } } private byte[] _photoField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _roomCode { get { return _roomCodeField; } set { SetProperty(ref _roomCodeField, value); } } private string _roomCodeField;
+        [DataMember] public System.Nullable<short> _sex { get { return _sexField; } set { SetProperty(ref _sexField, value); } } private System.Nullable<short> _sexField;
     }
 
     [DataContract(Name = "UnitPerformanceTotal", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.User")]
-    public partial class UnitPerformanceTotal
+    public partial class UnitPerformanceTotal : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _archives_no { get; set; }
-        [DataMember] public string _contract_no { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public string _name { get; set; }
-        [DataMember] public System.Nullable<double> _nights { get; set; }
-        [DataMember] public System.Nullable<long> _order_count { get; set; }
-        [DataMember] public System.Nullable<double> _other { get; set; }
-        [DataMember] public System.Nullable<double> _roomcharge { get; set; }
-        [DataMember] public string _salesman { get; set; }
-        [DataMember] public System.Nullable<double> _total { get; set; }
-        [DataMember] public string _user_id { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _archives_no { get { return _archives_noField; } set { SetProperty(ref _archives_noField, value); } } private string _archives_noField;
+        [DataMember] public string _contract_no { get { return _contract_noField; } set { SetProperty(ref _contract_noField, value); } } private string _contract_noField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
+        [DataMember] public System.Nullable<double> _nights { get { return _nightsField; } set { SetProperty(ref _nightsField, value); } } private System.Nullable<double> _nightsField;
+        [DataMember] public System.Nullable<long> _order_count { get { return _order_countField; } set { SetProperty(ref _order_countField, value); } } private System.Nullable<long> _order_countField;
+        [DataMember] public System.Nullable<double> _other { get { return _otherField; } set { SetProperty(ref _otherField, value); } } private System.Nullable<double> _otherField;
+        [DataMember] public System.Nullable<double> _roomcharge { get { return _roomchargeField; } set { SetProperty(ref _roomchargeField, value); } } private System.Nullable<double> _roomchargeField;
+        [DataMember] public string _salesman { get { return _salesmanField; } set { SetProperty(ref _salesmanField, value); } } private string _salesmanField;
+        [DataMember] public System.Nullable<double> _total { get { return _totalField; } set { SetProperty(ref _totalField, value); } } private System.Nullable<double> _totalField;
+        [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;
     }
 }

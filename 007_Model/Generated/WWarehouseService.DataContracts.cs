@@ -5,278 +5,335 @@ using System.Runtime.Serialization;
 namespace Model.WWarehouseService
 {
     [DataContract(Name = "TWAllotDetail", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWAllotDetail
+    public partial class TWAllotDetail : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _allot_code { get; set; }
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public System.Nullable<double> _goods_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _allot_code { get { return _allot_codeField; } set { SetProperty(ref _allot_codeField, value); } } private string _allot_codeField;
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public System.Nullable<double> _goods_num { get { return _goods_numField; } set { SetProperty(ref _goods_numField, value); } } private System.Nullable<double> _goods_numField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
     }
 
     [DataContract(Name = "TWGoods", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoods
+    public partial class TWGoods : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _barcode { get; set; }
-        [DataMember] public string _cate_code { get; set; }
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public string _goods_title { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<double> _maximum { get; set; }
-        [DataMember] public System.Nullable<float> _mini_in_price { get; set; }
-        [DataMember] public System.Nullable<float> _mini_price { get; set; }
-        [DataMember] public System.Nullable<int> _mini_price_consult { get; set; }
-        [DataMember] public System.Nullable<int> _mini_sale { get; set; }
-        [DataMember] public System.Nullable<double> _minimum { get; set; }
-        [DataMember] public System.Nullable<float> _ref_price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _sale { get; set; }
-        [DataMember] public System.Nullable<int> _sale_byzero { get; set; }
-        [DataMember] public string _sale_size { get; set; }
-        [DataMember] public string _spell { get; set; }
-        [DataMember] public System.Nullable<int> _stop { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _warehouse_Code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _barcode { get { return _barcodeField; } set { SetProperty(ref _barcodeField, value); } } private string _barcodeField;
+        [DataMember] public string _cate_code { get { return _cate_codeField; } set { SetProperty(ref _cate_codeField, value); } } private string _cate_codeField;
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public string _goods_title { get { return _goods_titleField; } set { SetProperty(ref _goods_titleField, value); } } private string _goods_titleField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<double> _maximum { get { return _maximumField; } set { SetProperty(ref _maximumField, value); } } private System.Nullable<double> _maximumField;
+        [DataMember] public System.Nullable<float> _mini_in_price { get { return _mini_in_priceField; } set { SetProperty(ref _mini_in_priceField, value); } } private System.Nullable<float> _mini_in_priceField;
+        [DataMember] public System.Nullable<float> _mini_price { get { return _mini_priceField; } set { SetProperty(ref _mini_priceField, value); } } private System.Nullable<float> _mini_priceField;
+        [DataMember] public System.Nullable<int> _mini_price_consult { get { return _mini_price_consultField; } set { SetProperty(ref _mini_price_consultField, value); } } private System.Nullable<int> _mini_price_consultField;
+        [DataMember] public System.Nullable<int> _mini_sale { get { return _mini_saleField; } set { SetProperty(ref _mini_saleField, value); } } private System.Nullable<int> _mini_saleField;
+        [DataMember] public System.Nullable<double> _minimum { get { return _minimumField; } set { SetProperty(ref _minimumField, value); } } private System.Nullable<double> _minimumField;
+        [DataMember] public System.Nullable<float> _ref_price { get { return _ref_priceField; } set { SetProperty(ref _ref_priceField, value); } } private System.Nullable<float> _ref_priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<int> _sale { get { return _saleField; } set { SetProperty(ref _saleField, value); } } private System.Nullable<int> _saleField;
+        [DataMember] public System.Nullable<int> _sale_byzero { get { return _sale_byzeroField; } set { SetProperty(ref _sale_byzeroField, value); } } private System.Nullable<int> _sale_byzeroField;
+        [DataMember] public string _sale_size { get { return _sale_sizeField; } set { SetProperty(ref _sale_sizeField, value); } } private string _sale_sizeField;
+        [DataMember] public string _spell { get { return _spellField; } set { SetProperty(ref _spellField, value); } } private string _spellField;
+        [DataMember] public System.Nullable<int> _stop { get { return _stopField; } set { SetProperty(ref _stopField, value); } } private System.Nullable<int> _stopField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _warehouse_Code { get { return _warehouse_CodeField; } set { SetProperty(ref _warehouse_CodeField, value); } } private string _warehouse_CodeField;
     }
 
     [DataContract(Name = "TWGoodsCategory", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsCategory
+    public partial class TWGoodsCategory : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _cate_code { get; set; }
-        [DataMember] public string _cate_title { get; set; }
-        [DataMember] public string _first_letter { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _parent_cate_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _cate_code { get { return _cate_codeField; } set { SetProperty(ref _cate_codeField, value); } } private string _cate_codeField;
+        [DataMember] public string _cate_title { get { return _cate_titleField; } set { SetProperty(ref _cate_titleField, value); } } private string _cate_titleField;
+        [DataMember] public string _first_letter { get { return _first_letterField; } set { SetProperty(ref _first_letterField, value); } } private string _first_letterField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _parent_cate_code { get { return _parent_cate_codeField; } set { SetProperty(ref _parent_cate_codeField, value); } } private string _parent_cate_codeField;
     }
 
     [DataContract(Name = "TWGoodsIn", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsIn
+    public partial class TWGoodsIn : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_code { get; set; }
-        [DataMember] public System.Nullable<float> _in_money { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _in_time { get; set; }
-        [DataMember] public string _in_type { get; set; }
-        [DataMember] public System.Nullable<int> _rebate { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_code { get { return _in_codeField; } set { SetProperty(ref _in_codeField, value); } } private string _in_codeField;
+        [DataMember] public System.Nullable<float> _in_money { get { return _in_moneyField; } set { SetProperty(ref _in_moneyField, value); } } private System.Nullable<float> _in_moneyField;
+        [DataMember] public System.Nullable<System.DateTime> _in_time { get { return _in_timeField; } set { SetProperty(ref _in_timeField, value); } } private System.Nullable<System.DateTime> _in_timeField;
+        [DataMember] public string _in_type { get { return _in_typeField; } set { SetProperty(ref _in_typeField, value); } } private string _in_typeField;
+        [DataMember] public System.Nullable<int> _rebate { get { return _rebateField; } set { SetProperty(ref _rebateField, value); } } private System.Nullable<int> _rebateField;
+        [DataMember] public string _supplier_code { get { return _supplier_codeField; } set { SetProperty(ref _supplier_codeField, value); } } private string _supplier_codeField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TWGoodsInDetail", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsInDetail
+    public partial class TWGoodsInDetail : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public System.Nullable<double> _goods_num { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_code { get; set; }
-        [DataMember] public System.Nullable<float> _in_price { get; set; }
-        [DataMember] public System.Nullable<double> _out_num { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public System.Nullable<double> _goods_num { get { return _goods_numField; } set { SetProperty(ref _goods_numField, value); } } private System.Nullable<double> _goods_numField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_code { get { return _in_codeField; } set { SetProperty(ref _in_codeField, value); } } private string _in_codeField;
+        [DataMember] public System.Nullable<float> _in_price { get { return _in_priceField; } set { SetProperty(ref _in_priceField, value); } } private System.Nullable<float> _in_priceField;
+        [DataMember] public System.Nullable<double> _out_num { get { return _out_numField; } set { SetProperty(ref _out_numField, value); } } private System.Nullable<double> _out_numField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
     }
 
     [DataContract(Name = "TWGoodsOut", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsOut
+    public partial class TWGoodsOut : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _dept_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _out_code { get; set; }
-        [DataMember] public System.Nullable<float> _out_price { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _out_time { get; set; }
-        [DataMember] public string _out_type { get; set; }
-        [DataMember] public string _out_warehouse_code { get; set; }
-        [DataMember] public System.Nullable<int> _rebate { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _dept_code { get { return _dept_codeField; } set { SetProperty(ref _dept_codeField, value); } } private string _dept_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _out_code { get { return _out_codeField; } set { SetProperty(ref _out_codeField, value); } } private string _out_codeField;
+        [DataMember] public System.Nullable<float> _out_price { get { return _out_priceField; } set { SetProperty(ref _out_priceField, value); } } private System.Nullable<float> _out_priceField;
+        [DataMember] public System.Nullable<System.DateTime> _out_time { get { return _out_timeField; } set { SetProperty(ref _out_timeField, value); } } private System.Nullable<System.DateTime> _out_timeField;
+        [DataMember] public string _out_type { get { return _out_typeField; } set { SetProperty(ref _out_typeField, value); } } private string _out_typeField;
+        [DataMember] public string _out_warehouse_code { get { return _out_warehouse_codeField; } set { SetProperty(ref _out_warehouse_codeField, value); } } private string _out_warehouse_codeField;
+        [DataMember] public System.Nullable<int> _rebate { get { return _rebateField; } set { SetProperty(ref _rebateField, value); } } private System.Nullable<int> _rebateField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _supplier_code { get { return _supplier_codeField; } set { SetProperty(ref _supplier_codeField, value); } } private string _supplier_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TWGoodsOutDetail", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsOutDetail
+    public partial class TWGoodsOutDetail : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public string _out_code { get; set; }
-        [DataMember] public System.Nullable<double> _out_num { get; set; }
-        [DataMember] public System.Nullable<float> _out_price { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public string _out_code { get { return _out_codeField; } set { SetProperty(ref _out_codeField, value); } } private string _out_codeField;
+        [DataMember] public System.Nullable<double> _out_num { get { return _out_numField; } set { SetProperty(ref _out_numField, value); } } private System.Nullable<double> _out_numField;
+        [DataMember] public System.Nullable<float> _out_price { get { return _out_priceField; } set { SetProperty(ref _out_priceField, value); } } private System.Nullable<float> _out_priceField;
     }
 
     [DataContract(Name = "TWGoodsStore", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsStore
+    public partial class TWGoodsStore : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _categorie { get; set; }
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _mini_sale { get; set; }
-        [DataMember] public System.Nullable<int> _sale_by_zero { get; set; }
-        [DataMember] public System.Nullable<double> _store_num { get; set; }
-        [DataMember] public System.Nullable<decimal> _total_amount { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
-        [DataMember] public string _where_goods_title_spell { get; set; }
-        [DataMember] public System.Nullable<int> is_minibar_warehouse { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _categorie { get { return _categorieField; } set { SetProperty(ref _categorieField, value); } } private string _categorieField;
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _mini_sale { get { return _mini_saleField; } set { SetProperty(ref _mini_saleField, value); } } private System.Nullable<int> _mini_saleField;
+        [DataMember] public System.Nullable<int> _sale_by_zero { get { return _sale_by_zeroField; } set { SetProperty(ref _sale_by_zeroField, value); } } private System.Nullable<int> _sale_by_zeroField;
+        [DataMember] public System.Nullable<double> _store_num { get { return _store_numField; } set { SetProperty(ref _store_numField, value); } } private System.Nullable<double> _store_numField;
+        [DataMember] public System.Nullable<decimal> _total_amount { get { return _total_amountField; } set { SetProperty(ref _total_amountField, value); } } private System.Nullable<decimal> _total_amountField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
+        [DataMember] public string _where_goods_title_spell { get { return _where_goods_title_spellField; } set { SetProperty(ref _where_goods_title_spellField, value); } } private string _where_goods_title_spellField;
+        [DataMember] public System.Nullable<int> is_minibar_warehouse { get { return is_minibar_warehouseField; } set { SetProperty(ref is_minibar_warehouseField, value); } } private System.Nullable<int> is_minibar_warehouseField;
     }
 
     [DataContract(Name = "TWGoodsUnit", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWGoodsUnit
+    public partial class TWGoodsUnit : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _unit_code { get; set; }
-        [DataMember] public string _unit_title { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
+        [DataMember] public string _unit_title { get { return _unit_titleField; } set { SetProperty(ref _unit_titleField, value); } } private string _unit_titleField;
     }
 
     [DataContract(Name = "TWLossOverflow", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWLossOverflow
+    public partial class TWLossOverflow : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public string _voucher_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _voucher_time { get; set; }
-        [DataMember] public System.Nullable<int> _voucher_type { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
-        [DataMember] public string _warehouse_title { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public string _voucher_code { get { return _voucher_codeField; } set { SetProperty(ref _voucher_codeField, value); } } private string _voucher_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _voucher_time { get { return _voucher_timeField; } set { SetProperty(ref _voucher_timeField, value); } } private System.Nullable<System.DateTime> _voucher_timeField;
+        [DataMember] public System.Nullable<int> _voucher_type { get { return _voucher_typeField; } set { SetProperty(ref _voucher_typeField, value); } } private System.Nullable<int> _voucher_typeField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
+        [DataMember] public string _warehouse_title { get { return _warehouse_titleField; } set { SetProperty(ref _warehouse_titleField, value); } } private string _warehouse_titleField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TWLossOverflowDetail", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWLossOverflowDetail
+    public partial class TWLossOverflowDetail : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public System.Nullable<double> _num { get; set; }
-        [DataMember] public string _voucher_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public System.Nullable<double> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<double> _numField;
+        [DataMember] public string _voucher_code { get { return _voucher_codeField; } set { SetProperty(ref _voucher_codeField, value); } } private string _voucher_codeField;
     }
 
     [DataContract(Name = "TWSale", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWSale
+    public partial class TWSale : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<float> _cost { get; set; }
-        [DataMember] public string _goods_code { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<double> _num { get; set; }
-        [DataMember] public System.Nullable<double> _price { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _sale_time { get; set; }
-        [DataMember] public string _seller { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<float> _cost { get { return _costField; } set { SetProperty(ref _costField, value); } } private System.Nullable<float> _costField;
+        [DataMember] public string _goods_code { get { return _goods_codeField; } set { SetProperty(ref _goods_codeField, value); } } private string _goods_codeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<double> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<double> _numField;
+        [DataMember] public System.Nullable<double> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<double> _priceField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<System.DateTime> _sale_time { get { return _sale_timeField; } set { SetProperty(ref _sale_timeField, value); } } private System.Nullable<System.DateTime> _sale_timeField;
+        [DataMember] public string _seller { get { return _sellerField; } set { SetProperty(ref _sellerField, value); } } private string _sellerField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TwSaleAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TwSaleAccount
+    public partial class TwSaleAccount : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string Catetitle { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> EndTime { get; set; }
-        [DataMember] public string Goodstitle { get; set; }
-        [DataMember] public string HotelCode { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> StartTime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string Catetitle { get { return CatetitleField; } set { SetProperty(ref CatetitleField, value); } } private string CatetitleField;
+        [DataMember] public System.Nullable<System.DateTime> EndTime { get { return EndTimeField; } set { SetProperty(ref EndTimeField, value); } } private System.Nullable<System.DateTime> EndTimeField;
+        [DataMember] public string Goodstitle { get { return GoodstitleField; } set { SetProperty(ref GoodstitleField, value); } } private string GoodstitleField;
+        [DataMember] public string HotelCode { get { return HotelCodeField; } set { SetProperty(ref HotelCodeField, value); } } private string HotelCodeField;
+        [DataMember] public System.Nullable<System.DateTime> StartTime { get { return StartTimeField; } set { SetProperty(ref StartTimeField, value); } } private System.Nullable<System.DateTime> StartTimeField;
     }
 
     [DataContract(Name = "TWSaleTotal", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWSaleTotal
+    public partial class TWSaleTotal : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string Catetitle { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> EndTime { get; set; }
-        [DataMember] public string Goodstitle { get; set; }
-        [DataMember] public string HotelCode { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> StartTime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string Catetitle { get { return CatetitleField; } set { SetProperty(ref CatetitleField, value); } } private string CatetitleField;
+        [DataMember] public System.Nullable<System.DateTime> EndTime { get { return EndTimeField; } set { SetProperty(ref EndTimeField, value); } } private System.Nullable<System.DateTime> EndTimeField;
+        [DataMember] public string Goodstitle { get { return GoodstitleField; } set { SetProperty(ref GoodstitleField, value); } } private string GoodstitleField;
+        [DataMember] public string HotelCode { get { return HotelCodeField; } set { SetProperty(ref HotelCodeField, value); } } private string HotelCodeField;
+        [DataMember] public System.Nullable<System.DateTime> StartTime { get { return StartTimeField; } set { SetProperty(ref StartTimeField, value); } } private System.Nullable<System.DateTime> StartTimeField;
     }
 
     [DataContract(Name = "TWStoreAllot", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWStoreAllot
+    public partial class TWStoreAllot : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _allot_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _allot_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _in_ware_code { get; set; }
-        [DataMember] public bool _isChanged { get; set; }
-        [DataMember] public bool _isDeleted { get; set; }
-        [DataMember] public string _operator { get; set; }
-        [DataMember] public string _out_ware_code { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _allot_code { get { return _allot_codeField; } set { SetProperty(ref _allot_codeField, value); } } private string _allot_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _allot_time { get { return _allot_timeField; } set { SetProperty(ref _allot_timeField, value); } } private System.Nullable<System.DateTime> _allot_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _in_ware_code { get { return _in_ware_codeField; } set { SetProperty(ref _in_ware_codeField, value); } } private string _in_ware_codeField;
+        [DataMember] public bool _isChanged { get { return _isChangedField; } set { SetProperty(ref _isChangedField, value); } } private bool _isChangedField;
+        [DataMember] public bool _isDeleted { get { return _isDeletedField; } set { SetProperty(ref _isDeletedField, value); } } private bool _isDeletedField;
+        [DataMember] public string _operator { get { return _operatorField; } set { SetProperty(ref _operatorField, value); } } private string _operatorField;
+        [DataMember] public string _out_ware_code { get { return _out_ware_codeField; } set { SetProperty(ref _out_ware_codeField, value); } } private string _out_ware_codeField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TWSupplier", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWSupplier
+    public partial class TWSupplier : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _account_name { get; set; }
-        [DataMember] public string _account_no { get; set; }
-        [DataMember] public string _address { get; set; }
-        [DataMember] public string _bank { get; set; }
-        [DataMember] public string _fax { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public string _linkman { get; set; }
-        [DataMember] public string _remark { get; set; }
-        [DataMember] public System.Nullable<int> _stop { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
-        [DataMember] public string _supplier_title { get; set; }
-        [DataMember] public string _tel { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _account_name { get { return _account_nameField; } set { SetProperty(ref _account_nameField, value); } } private string _account_nameField;
+        [DataMember] public string _account_no { get { return _account_noField; } set { SetProperty(ref _account_noField, value); } } private string _account_noField;
+        [DataMember] public string _address { get { return _addressField; } set { SetProperty(ref _addressField, value); } } private string _addressField;
+        [DataMember] public string _bank { get { return _bankField; } set { SetProperty(ref _bankField, value); } } private string _bankField;
+        [DataMember] public string _fax { get { return _faxField; } set { SetProperty(ref _faxField, value); } } private string _faxField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public string _linkman { get { return _linkmanField; } set { SetProperty(ref _linkmanField, value); } } private string _linkmanField;
+        [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
+        [DataMember] public System.Nullable<int> _stop { get { return _stopField; } set { SetProperty(ref _stopField, value); } } private System.Nullable<int> _stopField;
+        [DataMember] public string _supplier_code { get { return _supplier_codeField; } set { SetProperty(ref _supplier_codeField, value); } } private string _supplier_codeField;
+        [DataMember] public string _supplier_title { get { return _supplier_titleField; } set { SetProperty(ref _supplier_titleField, value); } } private string _supplier_titleField;
+        [DataMember] public string _tel { get { return _telField; } set { SetProperty(ref _telField, value); } } private string _telField;
     }
 
     [DataContract(Name = "TWSupplierSchedule", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWSupplierSchedule
+    public partial class TWSupplierSchedule : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<float> _initial_balance { get; set; }
-        [DataMember] public string _initial_id { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<float> _initial_balance { get { return _initial_balanceField; } set { SetProperty(ref _initial_balanceField, value); } } private System.Nullable<float> _initial_balanceField;
+        [DataMember] public string _initial_id { get { return _initial_idField; } set { SetProperty(ref _initial_idField, value); } } private string _initial_idField;
+        [DataMember] public string _supplier_code { get { return _supplier_codeField; } set { SetProperty(ref _supplier_codeField, value); } } private string _supplier_codeField;
     }
 
     [DataContract(Name = "TWUnitAccount", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWUnitAccount
+    public partial class TWUnitAccount : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _bank_code { get; set; }
-        [DataMember] public string _business_type { get; set; }
-        [DataMember] public string _code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _create_time { get; set; }
-        [DataMember] public string _creater { get; set; }
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<float> _price { get; set; }
-        [DataMember] public string _supplier_code { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get; set; }
-        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _bank_code { get { return _bank_codeField; } set { SetProperty(ref _bank_codeField, value); } } private string _bank_codeField;
+        [DataMember] public string _business_type { get { return _business_typeField; } set { SetProperty(ref _business_typeField, value); } } private string _business_typeField;
+        [DataMember] public string _code { get { return _codeField; } set { SetProperty(ref _codeField, value); } } private string _codeField;
+        [DataMember] public System.Nullable<System.DateTime> _create_time { get { return _create_timeField; } set { SetProperty(ref _create_timeField, value); } } private System.Nullable<System.DateTime> _create_timeField;
+        [DataMember] public string _creater { get { return _createrField; } set { SetProperty(ref _createrField, value); } } private string _createrField;
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<float> _price { get { return _priceField; } set { SetProperty(ref _priceField, value); } } private System.Nullable<float> _priceField;
+        [DataMember] public string _supplier_code { get { return _supplier_codeField; } set { SetProperty(ref _supplier_codeField, value); } } private string _supplier_codeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_begintime { get { return _where_begintimeField; } set { SetProperty(ref _where_begintimeField, value); } } private System.Nullable<System.DateTime> _where_begintimeField;
+        [DataMember] public System.Nullable<System.DateTime> _where_endtime { get { return _where_endtimeField; } set { SetProperty(ref _where_endtimeField, value); } } private System.Nullable<System.DateTime> _where_endtimeField;
     }
 
     [DataContract(Name = "TWWarehouse", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Depot")]
-    public partial class TWWarehouse
+    public partial class TWWarehouse : System.ComponentModel.INotifyPropertyChanged
     {
-        [DataMember] public string _hotel_code { get; set; }
-        [DataMember] public System.Nullable<long> _id { get; set; }
-        [DataMember] public System.Nullable<int> _stop { get; set; }
-        [DataMember] public System.Nullable<int> _temp { get; set; }
-        [DataMember] public string _warehouse_code { get; set; }
-        [DataMember] public string _warehouse_title { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
+        protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
+        [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
+        [DataMember] public System.Nullable<int> _stop { get { return _stopField; } set { SetProperty(ref _stopField, value); } } private System.Nullable<int> _stopField;
+        [DataMember] public System.Nullable<int> _temp { get { return _tempField; } set { SetProperty(ref _tempField, value); } } private System.Nullable<int> _tempField;
+        [DataMember] public string _warehouse_code { get { return _warehouse_codeField; } set { SetProperty(ref _warehouse_codeField, value); } } private string _warehouse_codeField;
+        [DataMember] public string _warehouse_title { get { return _warehouse_titleField; } set { SetProperty(ref _warehouse_titleField, value); } } private string _warehouse_titleField;
     }
 }

@@ -41,11 +41,6 @@ namespace Model
             return ServiceChannel.Call<Model.SerialNoService.ISerialNoService, string>("SerialNoService", c => c.GetSerialNo(code));
         }
 
-        public static System.Collections.Generic.Dictionary<object, object>[] QueryWGoodsStore(Model.WWarehouseService.TWGoodsStore wGoodsStore)
-        {
-            return ServiceChannel.Call<Model.WWarehouseService.IWGoodsStoreService, System.Collections.Generic.Dictionary<object, object>[]>("WWarehouseService", c => c.QueryWGoodsStore(wGoodsStore));
-        }
-
         public static bool SaveWGoodsOut(Model.WWarehouseService.TWGoodsOut wGoodsOut, System.Collections.Generic.IEnumerable<Model.WWarehouseService.TWGoodsOutDetail> wGoodsOutDetail, Model.WWarehouseService.TWUnitAccount wUnitAccount)
         {
             return ServiceChannel.Call<Model.WWarehouseService.IWGoodsOutService, bool>("WWarehouseService", c => c.SaveWGoodsOut(wGoodsOut, wGoodsOutDetail == null ? null : System.Linq.Enumerable.ToArray(wGoodsOutDetail), wUnitAccount));

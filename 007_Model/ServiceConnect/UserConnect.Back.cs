@@ -6,7 +6,7 @@ using Model.UserService;
 namespace Model.ServiceConnect
 {
     /// <summary>
-    /// 客户服务（UserService）：报表（087）的中介销售业绩，会员管理（081）的充值
+    /// 客户服务（UserService）：报表（087）的中介销售业绩，会员管理（081）的充值，中介、协议单位列表（各模块绑定为集合）
     /// </summary>
     public static partial class UserConnect
     {
@@ -44,6 +44,16 @@ namespace Model.ServiceConnect
         public static List<long> SaveRecharge(TUMember member, float rechargeMoney, float giftMoney, bool isMoneyOrCard)
         {
             return new List<long>(ServiceChannel.Call<IUMemberService, long[]>("UserService", c => c.SaveRecharge(member, rechargeMoney, giftMoney, isMoneyOrCard)) ?? new long[0]);
+        }
+
+        public static ObservableCollection<TUMedi> SearchUMedi(TUMedi medi)
+        {
+            return ServiceChannel.ToCollection(ServiceChannel.Call<IUnitMediService, TUMedi[]>("UserService", c => c.SearchUMedi(medi)));
+        }
+
+        public static ObservableCollection<TUProtocolUnit> SearchUProtocolUnit(TUProtocolUnit unit)
+        {
+            return ServiceChannel.ToCollection(ServiceChannel.Call<IUnitMediService, TUProtocolUnit[]>("UserService", c => c.SearchUProtocolUnit(unit)));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace DepotManagement.ChildWindow
     /// <summary>
     /// 新增/编辑银行账户
     /// </summary>
-    public partial class AddBankAccount : Window
+    public partial class AddBankAccount : Telerik.Windows.Controls.RadWindow
     {
         public AddBankAccount(THBankAccount thb)
         {

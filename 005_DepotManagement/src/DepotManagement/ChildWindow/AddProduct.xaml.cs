@@ -8,7 +8,7 @@ namespace DepotManagement.ChildWindow
     /// <summary>
     /// 新增/编辑货品
     /// </summary>
-    public partial class AddProduct : Window
+    public partial class AddProduct : Telerik.Windows.Controls.RadWindow
     {
         public AddProduct(WGoods wg)
         {

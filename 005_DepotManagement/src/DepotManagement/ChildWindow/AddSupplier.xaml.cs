@@ -8,7 +8,7 @@ namespace DepotManagement.ChildWindow
     /// <summary>
     /// 新增/编辑供应商
     /// </summary>
-    public partial class AddSupplier : Window
+    public partial class AddSupplier : Telerik.Windows.Controls.RadWindow
     {
         public AddSupplier(TWSupplier tws)
         {

@@ -9,6 +9,7 @@ using Model;
 using Model.ServiceConnect;
 using Model.HotelService;
 using Common.Event;
+using TWUnitAccount = Model.WWarehouseService.TWUnitAccount;
 
 namespace DepotManagement.ViewModels
 {

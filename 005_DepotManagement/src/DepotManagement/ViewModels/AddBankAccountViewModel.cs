@@ -8,6 +8,7 @@ using Common.Event;
 using Model.ServiceConnect;
 using GalaSoft.MvvmLight.Messaging;
 using DepotManagement.ChildWindow;
+using TWUnitAccount = Model.WWarehouseService.TWUnitAccount;
 
 namespace DepotManagement.ViewModels
 {

@@ -20,7 +20,7 @@ using Common.InterfaceFile.Mcard;
 using Model.MemberService;
 using System.Runtime.Remoting;
 using TUMember = Model.UserService.TUMember;
-using PageUtil = Model.UserService.PageUtil;
+using PageUtil = Model.HotelService.PageUtil;
 using ServiceConnect = Model.ServiceConnect;
 
 
@@ -544,7 +544,7 @@ namespace MemberManagement.ViewModel
         {
             try
             {
-                var cardParam = new Model.MemberService.TUMember
+                var cardParam = new Model.UserService.TUMember
                               {
                                   _card_no = memberAndGuest.TuMember._card_no,
                                   _member_type = memberAndGuest.TuMember._member_type,

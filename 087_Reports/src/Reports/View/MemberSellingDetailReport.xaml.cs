@@ -122,7 +122,7 @@ namespace Reports.View
                 bg = Convert.ToDateTime(BeginDate.SelectedDate);
                 ed = Convert.ToDateTime(EndDate.SelectedDate);
             }));
-            var mm = new Model.MemberService.TUMember
+            var mm = new Model.UserService.TUMember
             {
                 _where_begintime = bg,
                 _where_endtime = ed,

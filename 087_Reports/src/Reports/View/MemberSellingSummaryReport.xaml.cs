@@ -114,7 +114,7 @@ namespace Reports.View
                 bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 ed = Convert.ToDateTime(EndDate.SelectedDate);
             }));
-            Model.MemberService.TUMember member = new Model.MemberService.TUMember
+            Model.UserService.TUMember member = new Model.UserService.TUMember
             {
                 _where_begintime = bd,
                 _where_endtime = ed,

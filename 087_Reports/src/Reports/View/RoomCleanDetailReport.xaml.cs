@@ -65,7 +65,7 @@ namespace Reports.View
         }
         private object load_data()
         {
-            DataPage<TRRoomStateLog> list = RoomConnect.SearchRRoomStateLogPage(new TRRoomStateLog
+            Model.UserModels.DataPage<TRRoomStateLog> list = RoomConnect.SearchRRoomStateLogPage(new TRRoomStateLog
             {
                 _change_time_begin = _bd,
                 _change_time_end = _ed,

@@ -15,6 +15,7 @@ using GrapeCity.ActiveReports.Export.Excel.Page;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
 using Model.HotelService;
 using Common;
+using TUOrderRela = Model.UserService.TUOrderRela;
 
 namespace Reports.View
 {

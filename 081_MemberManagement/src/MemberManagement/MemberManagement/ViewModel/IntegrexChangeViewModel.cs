@@ -13,6 +13,7 @@ using Telerik.Windows.Controls;
 using PrintDocument;
 using PrintDocument.PrintModel;
 using Common.ViewModelBase;
+using TUMember = Model.UserService.TUMember;
 
 namespace MemberManagement.ViewModel
 {

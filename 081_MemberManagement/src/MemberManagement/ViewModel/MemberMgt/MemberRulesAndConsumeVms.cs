@@ -7,6 +7,8 @@ using Model;
 using Model.Member;
 using Model.MemberService;
 using Model.ServiceConnect;
+using PageUtil = Model.HotelService.PageUtil;
+using TUMember = Model.UserService.TUMember;
 
 namespace MemberManagement.ViewModel
 {

@@ -17,6 +17,7 @@ using System.Data;
 using Model.HotelService;
 using Telerik.Windows.Controls;
 using Reports.ReportModels;
+using TUOrderRela = Model.UserService.TUOrderRela;
 
 namespace Reports.View
 {
