@@ -240,13 +240,17 @@ namespace MELREVIO.Server.Host
             return type.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false));
         }
 
+        private static bool IsDuplex(Type contract)
+        {
+            return contract.GetCustomAttribute<ServiceContractAttribute>().CallbackContract != null;
+        }
+
         private static ServiceHost CreateHost(Type type, string baseAddress)
         {
             // 双工契约（消息推送）走 net.tcp，端口为 HTTP 端口 + 1
             var http = new Uri(baseAddress + type.Name);
             var tcp = new Uri(string.Format("net.tcp://{0}:{1}/{2}", http.Host, http.Port + 1, type.Name));
-            bool duplex = Contracts(type).Any(c => c.GetCustomAttribute<ServiceContractAttribute>().CallbackContract != null);
-            var host = duplex ? new ServiceHost(Get(type), http, tcp) : new ServiceHost(Get(type), http);
+            var host = Contracts(type).Any(IsDuplex) ? new ServiceHost(Get(type), http, tcp) : new ServiceHost(Get(type), http);
             var behavior = host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
             if (behavior == null)
             {
@@ -267,7 +271,7 @@ namespace MELREVIO.Server.Host
             BasicHttpBinding binding = CreateBinding();
             foreach (Type contract in Contracts(type))
             {
-                if (contract.GetCustomAttribute<ServiceContractAttribute>().CallbackContract != null)
+                if (IsDuplex(contract))
                 {
                     host.AddServiceEndpoint(contract, new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, contract.Name);
                 }

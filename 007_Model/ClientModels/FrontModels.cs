@@ -38,7 +38,7 @@ namespace Model.UserModels
     }
 
     /// <summary>从房态图开房时带入的房间</summary>
-    public class CheckInRoomModel : Model.ModelsBase
+    public partial class CheckInRoomModel : Model.ModelsBase
     {
         public string RoomCode { get { return Get<string>(); } set { Set(value); } }
         public string RoomNo { get { return Get<string>(); } set { Set(value); } }
@@ -68,7 +68,7 @@ namespace Model.UserModels
     /// 开房窗口的一行：入住契约（房间、订单、主客、同住）加上界面上的房价方案、活动与房型名称；
     /// 提交前由调用方复制成 TUCheckIn
     /// </summary>
-    public class CTUCheckIn : Model.UserService.TUCheckIn, System.ComponentModel.INotifyPropertyChanged
+    public class CTUCheckIn : Model.UserService.TUCheckIn
     {
         private ObservableCollection<EventRoomPriceType> _eventRoomPriceTypeList = new ObservableCollection<EventRoomPriceType>();
         private EventRoomPriceType _selectActivitytype;
@@ -84,15 +84,9 @@ namespace Model.UserModels
             _Tutogethers = new Model.UserService.TUGuest[0];
         }
 
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
         private void Raise(string name)
         {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new System.ComponentModel.PropertyChangedEventArgs(name));
-            }
+            RaisePropertyChanged(name);
         }
 
         public ObservableCollection<EventRoomPriceType> EventRoomPriceTypeList { get { return _eventRoomPriceTypeList; } set { _eventRoomPriceTypeList = value; Raise("EventRoomPriceTypeList"); } }
@@ -127,7 +121,7 @@ namespace Model
 namespace Model.HotelModels
 {
     /// <summary>所选账务的合计：消费、收款、其他应收与余额</summary>
-    public class AccountStatistics : Model.ModelsBase
+    public partial class AccountStatistics : Model.ModelsBase
     {
         public float? Zxf { get { return Get<float?>(); } set { Set(value); } }
         public float? Zsk { get { return Get<float?>(); } set { Set(value); } }

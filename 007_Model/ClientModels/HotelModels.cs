@@ -3,7 +3,7 @@
 
 namespace Model.HotelModels
 {
-    public class Accounts : Model.ModelsBase
+    public partial class Accounts : Model.ModelsBase
     {
         public string _acc_attr { get { return Get<string>(); } set { Set(value); } }
         public string _archives_no { get { return Get<string>(); } set { Set(value); } }
@@ -37,7 +37,7 @@ namespace Model.HotelModels
         public string _voucher_no { get { return Get<string>(); } set { Set(value); } }
         public string _warehousecode { get { return Get<string>(); } set { Set(value); } }
         public string AccattrName { get { return Get<string>(); } set { Set(value); } }
-        public int AliPay { get { return Get<int>(); } set { Set(value); } }
+        public float? AliPay { get { return Get<float?>(); } set { Set(value); } }
         public string BusinessName { get { return Get<string>(); } set { Set(value); } }
         public float? Credit { get { return Get<float?>(); } set { Set(value); } }
         public float? Debit { get { return Get<float?>(); } set { Set(value); } }
@@ -47,10 +47,10 @@ namespace Model.HotelModels
         public string IsAuto { get { return Get<string>(); } set { Set(value); } }
         public bool IsCheck { get { return Get<bool>(); } set { Set(value); } }
         public string IsMalePay { get { return Get<string>(); } set { Set(value); } }
-        public int OtherReceivables { get { return Get<int>(); } set { Set(value); } }
+        public float? OtherReceivables { get { return Get<float?>(); } set { Set(value); } }
         public string PayName { get { return Get<string>(); } set { Set(value); } }
         public decimal? Price { get { return Get<decimal?>(); } set { Set(value); } }
-        public int WechatPay { get { return Get<int>(); } set { Set(value); } }
+        public float? WechatPay { get { return Get<float?>(); } set { Set(value); } }
         public int? Xj { get { return Get<int?>(); } set { Set(value); } }
         public int? Yhk { get { return Get<int?>(); } set { Set(value); } }
         public int? Zsk { get { return Get<int?>(); } set { Set(value); } }
@@ -67,7 +67,7 @@ namespace Model.HotelModels
     public partial class UnitAccountModel : Model.ModelsBase
     {
         public string _archives_no { get { return Get<string>(); } set { Set(value); } }
-        public int _custom_type { get { return Get<int>(); } set { Set(value); } }
+        public short _custom_type { get { return Get<short>(); } set { Set(value); } }
         public string _medi_code { get { return Get<string>(); } set { Set(value); } }
         public string _medi_name { get { return Get<string>(); } set { Set(value); } }
         public string _order_no { get { return Get<string>(); } set { Set(value); } }
@@ -127,7 +127,7 @@ namespace Model.HotelModels
     {
         public float? CanRefund { get { return Get<float?>(); } set { Set(value); } }
         public Model.HotelService.THAccounts ThAccount { get { return Get<Model.HotelService.THAccounts>(); } set { Set(value); } }
-        public Model.HotelService.THAccounts ThUnitAccount { get { return Get<Model.HotelService.THAccounts>(); } set { Set(value); } }
+        public Model.HotelService.THUnitAccount ThUnitAccount { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
     }
 
     public class UnitAccountQueryModel : Model.ModelsBase

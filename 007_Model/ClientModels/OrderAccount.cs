@@ -44,13 +44,14 @@ namespace Model.HotelService
         /// <summary>支付宝 + 微信</summary>
         public decimal WxZfbPay { get { return ZfbPay.GetValueOrDefault() + WxPay.GetValueOrDefault(); } }
 
-        /// <summary>余额 = 总收款 - 总消费 - 转出应收（正数应退，负数应收）</summary>
-        public float Ye { get { return (float)System.Math.Round(Zsk - Zxf - OtherReceivables, 2); } }
+        /// <summary>余额 = 总收款 - 总消费 - 转出应收（正数应退，负数应收）；调用方给定余额时（移账后按原余额加所移金额）用给定的</summary>
+        public float? Ye { get { return _givenYe ?? (float)System.Math.Round(Zsk - Zxf - OtherReceivables, 2); } set { _givenYe = value; } }
+        private float? _givenYe;
 
         /// <summary>应收/应退（按余额正负）</summary>
         public string YsYt { get { return Ye < 0 ? "应收" : "应退"; } }
 
         /// <summary>显示的余额（绝对值）</summary>
-        public float DisYe { get { return System.Math.Abs(Ye); } }
+        public float DisYe { get { return System.Math.Abs(Ye.GetValueOrDefault()); } }
     }
 }

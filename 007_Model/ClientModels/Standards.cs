@@ -11,7 +11,7 @@ namespace Model.UserModels
         public string StandardCode { get { return Get<string>(); } set { Set(value); } }
         public string StandardName { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime? OutTime { get { return Get<System.DateTime?>(); } set { Set(value); } }
-        public int? TimeLength { get { return Get<int?>(); } set { Set(value); } }
+        public float? TimeLength { get { return Get<float?>(); } set { Set(value); } }
         public string RoomCode { get { return Get<string>(); } set { Set(value); } }
         public float? FullPrice { get { return Get<float?>(); } set { Set(value); } }
     }

@@ -160,7 +160,7 @@ namespace Model.UserModels
         public string _RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType> _rRoomTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType>>(); } set { Set(value); } }
         public string _SelectHousePlan { get { return Get<string>(); } set { Set(value); } }
-        public Model.RoomService.TRRoom _SelectrRoomType { get { return Get<Model.RoomService.TRRoom>(); } set { Set(value); } }
+        public Model.RoomService.TRRoomType _SelectrRoomType { get { return Get<Model.RoomService.TRRoomType>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType> EventRoomPriceTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>>() ?? (EventRoomPriceTypeList = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<string> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<string>>(); } set { Set(value); } }
         public bool IsAmount { get { return Get<bool>(); } set { Set(value); } }
@@ -232,10 +232,11 @@ namespace Model.UserModels
         public string _main_mark { get { return Get<string>(); } set { Set(value); } }
         public string _order_no { get { return Get<string>(); } set { Set(value); } }
         public string _rela_code { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> RelaOrdersList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<OrderQueryModel> RelaOrdersList { get { return Get<System.Collections.ObjectModel.ObservableCollection<OrderQueryModel>>() ?? (RelaOrdersList = new System.Collections.ObjectModel.ObservableCollection<OrderQueryModel>()); } set { Set(value); } }
+        public OrderQueryModel SelectRelaOrders { get { return Get<OrderQueryModel>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (TuCheckInLogList = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public Model.UserModels.AccountsOrder UOrder { get { return Get<Model.UserModels.AccountsOrder>(); } set { Set(value); } }
     }
 
@@ -276,7 +277,7 @@ namespace Model.UserModels
         public string _IsTownHouse { get { return Get<string>(); } set { Set(value); } }
         public Model.UserService.TUReserve _Reserve { get { return Get<Model.UserService.TUReserve>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.ResserveRoomModel> _ReserveRoomList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.ResserveRoomModel>>(); } set { Set(value); } }
-        public Model.UserService.SelectReserveRoom _SelectCustomer { get { return Get<Model.UserService.SelectReserveRoom>(); } set { Set(value); } }
+        public Model.UserModels.CheckInCustomer _SelectCustomer { get { return Get<Model.UserModels.CheckInCustomer>(); } set { Set(value); } }
         public string _StrDestineRoomCount { get { return Get<string>(); } set { Set(value); } }
         public bool HourStandard { get { return Get<bool>(); } set { Set(value); } }
         public bool IsAlter { get { return Get<bool>(); } set { Set(value); } }

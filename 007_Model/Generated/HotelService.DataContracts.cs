@@ -733,7 +733,9 @@ namespace Model.HotelService
         [DataMember] public string _guest_name { get { return _guest_nameField; } set { SetProperty(ref _guest_nameField, value); } } private string _guest_nameField;
         [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         [DataMember] public System.Nullable<float> _invoice_amount { get { return _invoice_amountField; } set { SetProperty(ref _invoice_amountField, value); } } private System.Nullable<float> _invoice_amountField;
+        [DataMember] public System.Nullable<System.DateTime> _invoice_begin_datetime { get { return _invoice_begin_datetimeField; } set { SetProperty(ref _invoice_begin_datetimeField, value); } } private System.Nullable<System.DateTime> _invoice_begin_datetimeField;
         [DataMember] public System.Nullable<System.DateTime> _invoice_datetime { get { return _invoice_datetimeField; } set { SetProperty(ref _invoice_datetimeField, value); } } private System.Nullable<System.DateTime> _invoice_datetimeField;
+        [DataMember] public System.Nullable<System.DateTime> _invoice_end_datetime { get { return _invoice_end_datetimeField; } set { SetProperty(ref _invoice_end_datetimeField, value); } } private System.Nullable<System.DateTime> _invoice_end_datetimeField;
         [DataMember] public string _invoice_no { get { return _invoice_noField; } set { SetProperty(ref _invoice_noField, value); } } private string _invoice_noField;
         [DataMember] public string _invoice_operator { get { return _invoice_operatorField; } set { SetProperty(ref _invoice_operatorField, value); } } private string _invoice_operatorField;
         [DataMember] public string _invoice_remark { get { return _invoice_remarkField; } set { SetProperty(ref _invoice_remarkField, value); } } private string _invoice_remarkField;

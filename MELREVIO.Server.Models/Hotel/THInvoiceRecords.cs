@@ -23,6 +23,11 @@ namespace MELREVIO.Server.Models.Hotel
         public string InvoiceOperator { get { return _invoice_operator; } set { _invoice_operator = value; } }
         [DataMember] private string _invoice_remark;
         public string InvoiceRemark { get { return _invoice_remark; } set { _invoice_remark = value; } }
+        // 查询条件：开票时间区间（发票查询）
+        [DataMember] private DateTime? _invoice_begin_datetime;
+        public DateTime? InvoiceBeginDatetime { get { return _invoice_begin_datetime; } set { _invoice_begin_datetime = value; } }
+        [DataMember] private DateTime? _invoice_end_datetime;
+        public DateTime? InvoiceEndDatetime { get { return _invoice_end_datetime; } set { _invoice_end_datetime = value; } }
         [DataMember] private float? _invoice_tax;
         public float? InvoiceTax { get { return _invoice_tax; } set { _invoice_tax = value; } }
         [DataMember] private string _invoice_type;

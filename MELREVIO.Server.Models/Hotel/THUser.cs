@@ -23,7 +23,7 @@ namespace MELREVIO.Server.Models.Hotel
         public string Fingerprint { get { return _fingerprint; } set { _fingerprint = value; } }
         [DataMember] private int? _forbidden;
         public int? Forbidden { get { return _forbidden; } set { _forbidden = value; } }
-        [DataMember] private List<THHotel> _h_hotels;
+        [DataMember] private List<THHotel> _h_hotels = new List<THHotel>();
         public List<THHotel> HHotels { get { return _h_hotels; } set { _h_hotels = value; } }
         [DataMember] private List<THLink> _h_links;
         public List<THLink> HLinks { get { return _h_links; } set { _h_links = value; } }

@@ -20,7 +20,9 @@ namespace MsgPush.Contract
             [EnumMember] Room = 1 << 11,
             [EnumMember] Passenger = 1 << 12,
             [EnumMember] Housekeeping = 1 << 13,
-            [EnumMember] FrontDesk = 1 << 14
+            [EnumMember] FrontDesk = 1 << 14,
+            [EnumMember] RoomService = 1 << 15,
+            [EnumMember] ChildrenOfRoomService = 1 << 16
         }
 
         public enum MsgType
@@ -47,7 +49,9 @@ namespace MsgPush.Contract
             [EnumMember] ROOMSTATE = 1 << 19,
             [EnumMember] Personal = 1 << 20,
             [EnumMember] Notification = 1 << 21,
-            [EnumMember] ControlChangeState = 1 << 22
+            [EnumMember] ControlChangeState = 1 << 22,
+            [EnumMember] RoomServiceMsg = 1 << 23,
+            [EnumMember] MT_RoomService_ChkOk = 1 << 24
         }
 
         public enum State

@@ -25,7 +25,6 @@ using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using Microsoft.Practices.Prism.Commands;
 using Model;
-using Model.Common;
 using Model.HotelModels;
 using Model.HotelService;
 using Model.RoomModels;

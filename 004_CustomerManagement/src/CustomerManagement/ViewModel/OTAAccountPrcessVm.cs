@@ -51,7 +51,7 @@ namespace CustomerManagement.ViewModel
 
         public void Refresh()
         {
-            var medis = UserConnect.SearchUMedi(new TUMedi()) ?? new TUMedi[0];
+            var medis = UserConnect.SearchUMedi(new TUMedi()) ?? new ObservableCollection<TUMedi>();
             OTAList = new ObservableCollection<UnitAccountModel>(medis.Where(m => m._medi_code != null && m._medi_code.Contains("OTA"))
                 .Select(m => new UnitAccountModel { _medi_code = m._medi_code, _medi_name = m._medi_name, _custom_type = 1 }));
         }

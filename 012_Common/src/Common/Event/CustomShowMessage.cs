@@ -22,9 +22,11 @@ namespace Common.Event
         public static event Action<string> LoginRequired;
 
         /// <summary>
-        /// 在界面线程弹出提示
+        /// 弹出提示：调用方直接调用、取作委托或 ShowMessage?.Invoke(...)；默认在界面线程弹出提示框
         /// </summary>
-        public static void ShowMessage(object sender, EventHandlerArgs e)
+        public static ShowMessageEventHandler ShowMessage = Show;
+
+        private static void Show(object sender, EventHandlerArgs e)
         {
             string msg = e == null ? string.Empty : e.Message;
             Application app = Application.Current;

@@ -76,8 +76,8 @@ namespace Common.ViewModelBase
         /// 通知视图刷新 / 打开子窗口 / 关闭子窗口（视图或父视图模型订阅）
         /// </summary>
         public EventHandler<ShowEventArgs> NotfityViewEvent;
-        public EventHandler<ShowEventArgs> NotfityOpenWindowEvent;
-        public EventHandler<ShowEventArgs> NotfityCloseWindowEvent;
+        public EventHandler<ShowEventArgs> OpenWindowEvent;
+        public EventHandler<ShowEventArgs> CloseWindowEvent;
 
         public void OnNotfityViewEvent(ShowEventArgs e)
         {
@@ -86,12 +86,12 @@ namespace Common.ViewModelBase
 
         public void OnNotfityOpenWindowEvent(ShowEventArgs e)
         {
-            NotfityOpenWindowEvent?.Invoke(this, e);
+            OpenWindowEvent?.Invoke(this, e);
         }
 
         public void OnNotfityCloseWindowEvent(ShowEventArgs e)
         {
-            NotfityCloseWindowEvent?.Invoke(this, e);
+            CloseWindowEvent?.Invoke(this, e);
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ namespace LinkManagement.ViewModel
                 _par==0?new THSysConstant { _isLink = 1 }:
                 new THSysConstant
                 {
-                    _parent_tab = _par,_isLink = 1
+                    _parent_tab = _par.ToString(),_isLink = 1
                 });
             this.ThSysConstantsCollection = thSysConstants;
             this.ConvertTemplate(ThSysConstantsCollection);

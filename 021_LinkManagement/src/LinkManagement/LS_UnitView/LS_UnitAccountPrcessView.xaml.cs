@@ -6,6 +6,7 @@ using CustomerManagement.ViewModel;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 using Model.HotelModels;
+using Model.HotelService;
 using CustomerManagement.ChildWindow;
 using Common;
 using Common.Control;

@@ -18,6 +18,14 @@ namespace PrintDocument
 {
     public class CommonPrint
     {
+        /// <summary>
+        /// 按单据编码打印（调用方以 PrintCode/PrintBills/PrintMark/Obj/isA4 具名传参）
+        /// </summary>
+        public static void Print(string PrintCode, List<string> PrintBills, bool PrintMark, object Obj, string isA4)
+        {
+            Print(PrintCode, PrintBills, PrintMark, Obj, isA4, 0);
+        }
+
         public static void Print(string DJ_Type, List<string> relatedNoList, bool isSecondPrint, object pringModel = null, string printOptions = "0", int type = 0)
         {
             switch (DJ_Type)

@@ -774,7 +774,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                 return;
             }
 
-            TUOrder orderOP = obj.UOrder;
+            TUOrder orderOP = (TUOrder)obj.UOrder;
 
             Model.UserService.TUOrder _op = new Model.UserService.TUOrder
                               {

@@ -335,5 +335,14 @@ namespace Model.UserService
 
         [System.Runtime.Serialization.EnumMember]
         NoShow = 4,
+
+        [System.Runtime.Serialization.EnumMember]
+        DAIQUEREN = 5,
+
+        [System.Runtime.Serialization.EnumMember]
+        NOSHOW = 6,
+
+        [System.Runtime.Serialization.EnumMember]
+        CANCLE = 7,
     }
 }

@@ -19,7 +19,12 @@ namespace Model.UserService
          [EnumMember]
         CheckinByTeamDirect = 3,
          [EnumMember]
-        CheckinByTeamDestine = 4
+        CheckinByTeamDestine = 4,
+        // 入住界面（CheckInNewVM）用的名称：散客/预订散客/团队/预订团队入住，同上四项（不入契约）
+        NORMALCHECKIN = CheckInByDirect,
+        RESERVESINGLECHECKIN = CheckinByDestine,
+        GROUPCHECKIN = CheckinByTeamDirect,
+        RESERVEGROUPCHECKIN = CheckinByTeamDestine
     }
     [ServiceContract(ConfigurationName = "UserService.ICheckInService")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

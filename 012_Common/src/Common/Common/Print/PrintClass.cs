@@ -330,7 +330,7 @@ namespace Common.Print
         }
         #endregion
         ///<param name="printType">定义打印类型 空值:默认打印 非空值：单独打印</param>
-        public string IsPrint(string printType)
+        public string IsPrint(string printType = null)
         {
             if (string.IsNullOrEmpty(printType))
             {

@@ -1,6 +1,6 @@
 namespace PrintDocument.PrintModel
 {
-    public class BillInfo
+    public partial class BillInfo
     {
         public string Time
         {

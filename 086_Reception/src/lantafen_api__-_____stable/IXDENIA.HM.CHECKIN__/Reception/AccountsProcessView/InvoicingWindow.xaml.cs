@@ -25,7 +25,7 @@ namespace Reception.AccountsProcessView
             // Insert code required on object creation below this point.
             Owner = Application.Current.MainWindow;
             flag = Flag;
-            if (string.IsNullOrEmpty((orderRelaModel.UOrder as TUOrder)._room_no))
+            if (string.IsNullOrEmpty(((TUOrder)orderRelaModel.UOrder)._room_no))
             {
                 BtnRoomCharge.IsEnabled = false;
             }
