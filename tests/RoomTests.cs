@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using Common;
+using Model;
+using Model.RoomService;
+using Model.ServiceConnect;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // Room types and rooms through RoomConnect, as the room manager's view-models (088) save and search them.
+    [Collection("Server")]
+    public class RoomTests
+    {
+        public RoomTests(ServerFixture server)
+        {
+        }
+
+        internal static string Unique(string prefix)
+        {
+            return prefix + DateTime.Now.Ticks.ToString().Substring(9);
+        }
+
+        [Fact]
+        public void RoomTypeIsSavedFoundAndATakenTitleIsRefused()
+        {
+            // AddRoomTypeViewModel.Save: a new type's code from the RFX serial rule
+            string code = WareHouseConnect.GetSerialNo(Constants.RFX);
+            string title = Unique("大床房");
+            var type = new TRRoomType { _room_type_code = code, _room_type_title = title, _check_in_num = 2, _market_price = 399, _individual_price = 359, _first_deposit = 200 };
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(type));
+
+            var found = RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = code }).Single();
+            Assert.Equal(title, found._room_type_title);
+            Assert.Equal("H0001", found._hotel_code);
+            Assert.Equal(359f, found._individual_price);
+
+            // a second type with the same title is refused; editing the type itself keeps its title
+            Assert.Equal(Constants.ERROR2, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = WareHouseConnect.GetSerialNo(Constants.RFX), _room_type_title = title, _check_in_num = 1 }));
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _id = found._id, _room_type_title = title, _market_price = 420 }));
+            Assert.Equal(420f, RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = code }).Single()._market_price);
+        }
+
+        [Fact]
+        public void RoomIsSavedVacantAndATakenRoomNumberIsRefused()
+        {
+            // AddRoomViewModel.Save: a new room is vacant-clean, its code from the RFJ serial rule
+            string roomNo = Unique("8");
+            string code = WareHouseConnect.GetSerialNo(Constants.RFJ);
+            var room = new TRRoom { _room_code = code, _room_no = roomNo, _room_type_code = "RT01", _building = "B01", _floor = "F03", _room_state_code = Constants.VC, _publish = 1 };
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(room));
+
+            var found = RoomConnect.SearchRRoom(new TRRoom { _room_no = roomNo }).Single();
+            Assert.Equal(code, found._room_code);
+            Assert.Equal("RT01", found._room_type_code);
+            Assert.Equal(Constants.VC, found._room_state_code);
+
+            Assert.Equal(Constants.ERROR2, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = roomNo, _room_type_code = "RT01" }));
+        }
+
+        [Fact]
+        public void ChangedRoomStateIsSavedAndLogged()
+        {
+            // RoomStateViewModel.ChangedRoomState: id, room code and the new state
+            string roomNo = Unique("7");
+            string code = WareHouseConnect.GetSerialNo(Constants.RFJ);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = code, _room_no = roomNo, _room_type_code = "RT01", _room_state_code = Constants.VC, _publish = 1 }));
+            var room = RoomConnect.SearchRRoom(new TRRoom { _room_code = code }).Single();
+
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _id = room._id, _room_state_code = Constants.VD, _room_code = code }));
+
+            var changed = RoomConnect.SearchRRoom(new TRRoom { _room_code = code }).Single();
+            Assert.Equal(Constants.VD, changed._room_state_code);
+            Assert.Equal(roomNo, changed._room_no);
+            var log = RoomConnect.SearchRRoomStateLog(new TRRoomStateLog { _room_num = roomNo }).Single();
+            Assert.Equal(Constants.VC, log._old_state);
+            Assert.Equal(Constants.VD, log._new_state);
+            Assert.Equal("管理员", log._creater);
+        }
+    }
+}
