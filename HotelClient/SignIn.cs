@@ -28,7 +28,7 @@ namespace HotelClient
             }
             string sessionId = Session.GetSession.SessionId();
             ServiceChannel.SessionId = sessionId;
-            Model.UserService.THUser user = UserConnect.VerifySuccess(sessionId, loginName.Trim(), password);
+            Model.HotelService.THUser user = UserConnect.VerifySuccess(sessionId, loginName.Trim(), password);
             if (user == null || string.IsNullOrEmpty(user._user_id))
             {
                 return WrongUser;

@@ -194,11 +194,12 @@ namespace Model.RoomModels
         public string Remark { get { return Get<string>(); } set { Set(value); } }
 
         /// <summary>
-        /// 默认预付房费：一晚房价，按元向上取整
+        /// 默认预付房费：房价（取整）首位数字加一、其余位补零，如 268 → 300（与入住、服务端同一规则）
         /// </summary>
         public static float GetAdvanceRoomFee(float price)
         {
-            return price <= 0 ? 0 : (float)System.Math.Ceiling(price);
+            string digits = ((int)price).ToString();
+            return price < 1 ? 0 : (float)((digits[0] - '0' + 1) * System.Math.Pow(10, digits.Length - 1));
         }
     }
 
