@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Common;
+using Common.InterfaceFile.Mcard;
 using Xunit;
 
 namespace Hotel.Tests
@@ -117,17 +118,24 @@ namespace Hotel.Tests
             Assert.Contains(expected, (string)args[1]);
         }
 
+        // the member card readers as the client reads them: Common's McardInterface loads MemberReader\<code>\<code>.dll
+        // named by the local setting MemberReaderType, on the port LockerReaderCom
         [Theory]
-        [InlineData("082_ReadCardInfo", "MemKRF35")]
-        [InlineData("083_MemMtURDR330", "MemMtURDR330")]
-        public void MemberCardReaderReadsTheCardItWrote(string part, string reader)
+        [InlineData("MemKRF35")]
+        [InlineData("MemMtURDR330")]
+        public void MemberCardReaderReadsTheCardItWrote(string reader)
         {
-            var type = Assembly.LoadFrom(Path.Combine(RepoRoot, part, "bin", "Debug", reader + ".dll")).GetType(reader + ".MemberInterfaceInvoke");
-            var device = Activator.CreateInstance(type);
-            type.GetMethod("MakeNewCard").Invoke(device, new object[] { "M0000123456", "COM1" });
-            var args = new object[] { null, "COM1" };
-            type.GetMethod("ReadCardNo").Invoke(device, args);
-            Assert.Contains("M0000123456", (string)args[0]);
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            string source = Path.Combine(RepoRoot, "out", "MemberReader", reader);
+            Directory.CreateDirectory(Path.Combine(baseDir, "MemberReader", reader));
+            foreach (var file in Directory.GetFiles(source))
+                File.Copy(file, Path.Combine(baseDir, "MemberReader", reader, Path.GetFileName(file)), true);
+            File.WriteAllText(Path.Combine(baseDir, Constants.LocalSettingConfigName), "MemberReaderType=" + reader + "\nLockerReaderCom=COM1\n");
+
+            string result = null;
+            McardInterface.MakeCard(ref result, "M0000123456");
+            Assert.Equal("Success", result);
+            Assert.Equal("M0000123456", McardInterface.ReadCard(out result));
         }
 
         static object[] Card(string lockNum)
