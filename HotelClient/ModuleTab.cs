@@ -1,6 +1,8 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using Common;
 
 namespace HotelClient
 {
@@ -14,20 +16,29 @@ namespace HotelClient
     }
 
     /// <summary>
-    /// 模块页签：标题为模块名，第一次选中时才创建模块主视图
+    /// 模块页签：标题为模块名，第一次选中时才创建模块主视图；选中时在模块导航头集合
+    /// （容器里的 Constants.CURRENT_MODULE）里标记本模块为当前模块
     /// </summary>
     public class ModuleTab : TabItem
     {
         private readonly Func<object> _createView;
+        private readonly ObservableCollection<NavigtionHeaderModel> _modules;
+        private readonly NavigtionHeaderModel _module;
 
-        public ModuleTab(string moduleName, Func<object> createView)
+        public ModuleTab(ObservableCollection<NavigtionHeaderModel> modules, NavigtionHeaderModel module, Func<object> createView)
         {
-            Header = moduleName;
+            Header = module.ModelName;
+            _modules = modules;
+            _module = module;
             _createView = createView;
         }
 
         protected override void OnSelected(RoutedEventArgs e)
         {
+            foreach (NavigtionHeaderModel module in _modules)
+            {
+                module.IsCheck = module == _module;
+            }
             if (Content == null)
             {
                 Content = _createView();

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using Common;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -31,7 +33,7 @@ namespace HotelClient.Modules
         }
 
         /// <summary>
-        /// 主窗口加一个模块页签，选中时由容器创建主视图（视图构造所需的容器与区域管理器由容器给出）
+        /// 主窗口加一个模块页签（并在模块导航头集合里加一项），选中时由容器创建主视图（视图构造所需的容器与区域管理器由容器给出）
         /// </summary>
         protected void AddModuleTab<TView>(string moduleName)
         {
@@ -40,7 +42,10 @@ namespace HotelClient.Modules
 
         protected void AddModuleTab(string moduleName, Func<object> createView)
         {
-            _regionManager.RegisterViewWithRegion(RegionNames.MainRegion, () => new ModuleTab(moduleName, createView));
+            ObservableCollection<NavigtionHeaderModel> modules = Container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE);
+            NavigtionHeaderModel module = new NavigtionHeaderModel { ModelName = moduleName };
+            modules.Add(module);
+            _regionManager.RegisterViewWithRegion(RegionNames.MainRegion, () => new ModuleTab(modules, module, createView));
         }
     }
 }
