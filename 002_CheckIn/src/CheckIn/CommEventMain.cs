@@ -68,14 +68,14 @@ namespace CheckIn
         }
 
         /// <summary>
-        /// 活动优惠：1 一口价；2 折扣率（8.5 即八五折）；3 上浮固定金额；4 下浮固定金额（不低于 0）；其他不变
+        /// 活动优惠：1 一口价；2 折扣率（0–1，0.85 即八五折）；3 上浮固定金额；4 下浮固定金额（不低于 0）；其他不变
         /// </summary>
         public static decimal ApplyEvent(decimal price, int pattern, decimal value)
         {
             switch (pattern)
             {
                 case 1: return value;
-                case 2: return Math.Round(price * value / 10m, 2);
+                case 2: return Math.Round(price * value, 2);
                 case 3: return price + value;
                 case 4: return Math.Max(0m, price - value);
                 default: return price;

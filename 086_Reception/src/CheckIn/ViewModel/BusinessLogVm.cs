@@ -157,7 +157,7 @@ namespace Reception.ViewModel
                     switch (smallbusinestype)
                     {
                         case "取消预订":
-                            return Constants.LogType.Yd + "-" + (int)Constants.YdddLog.CancelBook;
+                            return Constants.LogType.Y.ToString() + (int)Constants.LogType.Yd + "-" + (int)Constants.YdddLog.CancelBook;
                         case "修改预订":
                             return Constants.LogType.Y.ToString() + (int)Constants.LogType.Yd + "-" + (int)Constants.YdddLog.EditBusiness;
                         case "预订排房":
