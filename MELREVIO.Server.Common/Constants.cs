@@ -130,7 +130,7 @@ namespace MELREVIO.Server.Common
         public const string YYXM13 = "YW-JS-YJ-XJ";
         public const string YYXM14 = "YW-JS-YJ-YHK";
         public const string YYXM15 = "YW-SR-FF-FFZK";
-        public const string YYXM17 = "YW-JS-SK-FJCZ";
+        public const string YYXM17 = "YW-SR-FF-QRZ";
         public const string YYXM18 = "YW-SR-FF-QRZ";
         public const string YYXM19 = "YW-SR-FF-BRZ";
         public const string YYXM2 = "YW-JS-GZ-DW";

@@ -23,7 +23,9 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('P-TYPE', '打印方式', 'XT', '0', NULL, 'H0001', 1),
   ('P-KNOW', '打印提示', 'XT', '0', NULL, 'H0001', 1),
   ('C_MS', '结账模式', 'XT', '0', NULL, 'H0001', 1),
-  ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1);
+  ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1),
+  ('C_XZRZ', '同一证件限住一间房', 'XT', '0', NULL, 'H0001', 1),
+  ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1);
 
 INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code)
 SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA' UNION SELECT 'DDGX' UNION SELECT 'DJ'
@@ -35,6 +37,8 @@ SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA
   UNION SELECT 'WDW' UNION SELECT 'WFL' UNION SELECT 'WGYS' UNION SELECT 'WHP' UNION SELECT 'WPD' UNION SELECT 'WRKD'
   UNION SELECT 'YD' UNION SELECT 'YDD' UNION SELECT 'YDJD' UNION SELECT 'YDPCH' UNION SELECT 'YDPF' UNION SELECT 'YJ'
   UNION SELECT 'YJD' UNION SELECT 'ZCQ' UNION SELECT 'ZHH' UNION SELECT 'ZJJZD' UNION SELECT 'ZJYSKD' UNION SELECT 'ZT') codes;
+-- the reservation batch number counts per day: yyyyMMdd and a three-digit sequence (UpdateorAddUReserve_new)
+UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
 
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');

@@ -21,6 +21,14 @@ namespace Hotel.Tests
             return prefix + DateTime.Now.Ticks.ToString().Substring(9);
         }
 
+        // a new vacant-clean room of the shipped type, as AddRoomViewModel saves it
+        internal static TRRoom NewRoom()
+        {
+            string code = WareHouseConnect.GetSerialNo(Constants.RFJ);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = code, _room_no = Unique("6"), _room_type_code = "RT01", _building = "B01", _floor = "F03", _room_state_code = Constants.VC, _publish = 1 }));
+            return RoomConnect.SearchRRoom(new TRRoom { _room_code = code }).Single();
+        }
+
         [Fact]
         public void RoomTypeIsSavedFoundAndATakenTitleIsRefused()
         {
@@ -62,10 +70,8 @@ namespace Hotel.Tests
         public void ChangedRoomStateIsSavedAndLogged()
         {
             // RoomStateViewModel.ChangedRoomState: id, room code and the new state
-            string roomNo = Unique("7");
-            string code = WareHouseConnect.GetSerialNo(Constants.RFJ);
-            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = code, _room_no = roomNo, _room_type_code = "RT01", _room_state_code = Constants.VC, _publish = 1 }));
-            var room = RoomConnect.SearchRRoom(new TRRoom { _room_code = code }).Single();
+            var room = NewRoom();
+            string code = room._room_code, roomNo = room._room_no;
 
             Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _id = room._id, _room_state_code = Constants.VD, _room_code = code }));
 

@@ -65,7 +65,8 @@ namespace Model.ServiceConnect
         /// </summary>
         public static TResult Call<TChannel, TResult>(string service, Func<TChannel, TResult> call)
         {
-            var factory = (ChannelFactory<TChannel>)Factories.GetOrAdd(service + "/" + typeof(TChannel).FullName,
+            string key = service + "/" + typeof(TChannel).FullName;
+            var factory = (ChannelFactory<TChannel>)Factories.GetOrAdd(key,
                 k => new ChannelFactory<TChannel>(CreateBinding(), CreateAddress(service, typeof(TChannel))));
             TChannel channel = factory.CreateChannel();
             var clientChannel = (IClientChannel)channel;
@@ -86,7 +87,10 @@ namespace Model.ServiceConnect
             {
                 if (!closed)
                 {
+                    // 中止通道时 Mono 连同其通道工厂一并中止：丢弃缓存的工厂，下次调用重新建立
                     clientChannel.Abort();
+                    ChannelFactory aborted;
+                    Factories.TryRemove(key, out aborted);
                 }
             }
         }

@@ -20,11 +20,16 @@ namespace Model.UserService
         CheckinByTeamDirect = 3,
          [EnumMember]
         CheckinByTeamDestine = 4,
-        // 入住界面（CheckInNewVM）用的名称：散客/预订散客/团队/预订团队入住，同上四项（不入契约）
-        NORMALCHECKIN = CheckInByDirect,
-        RESERVESINGLECHECKIN = CheckinByDestine,
-        GROUPCHECKIN = CheckinByTeamDirect,
-        RESERVEGROUPCHECKIN = CheckinByTeamDestine
+        // 入住界面（CheckInNewVM）用的名称：散客/预订散客/团队/预订团队入住，按服务端 SaveCheckInNew 认的成员名传送
+        // （散客 Ind；预订 XFDJ；团队 GRXF；预订团队 DJDY）；取互不相交的位，免得按标志拆成几项
+        [EnumMember(Value = "Ind")]
+        NORMALCHECKIN = 16,
+        [EnumMember(Value = "XFDJ")]
+        RESERVESINGLECHECKIN = 32,
+        [EnumMember(Value = "GRXF")]
+        GROUPCHECKIN = 64,
+        [EnumMember(Value = "DJDY")]
+        RESERVEGROUPCHECKIN = 128
     }
     [ServiceContract(ConfigurationName = "UserService.ICheckInService")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using MELREVIO.Server.Service.BusinessReport;
+using Model.HotelService;
+using Model.ServiceConnect;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // The day's business report (营业日报): generated from the accounts posted that day, then read as the reports (087) read it.
+    [Collection("Server")]
+    public class ReportTests
+    {
+        public ReportTests(ServerFixture server)
+        {
+        }
+
+        static float Posted(string businessType)
+        {
+            return HotelConnect.SearchHUnitAccount(new THUnitAccount { _business_type = businessType })
+                .Where(a => a._time >= DateTime.Today).Sum(a => a._money ?? 0);
+        }
+
+        static void Generate()
+        {
+            ServiceChannel.Call<IGenerateBusinessReptSer>("GenerateBusinessReptSer", c => c.ProcessData(DateTime.Today, DateTime.Now.AddMinutes(1), "H0001"));
+        }
+
+        [Fact]
+        public void DayReportSumsTheAccountsPostedThatDay()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "报表单位" + archivesNo }));
+            Assert.StartsWith("成功", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 260, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
+            Assert.StartsWith("成功", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 90, _business_type = "YW-DWYSK-YHK", _business_detail = "预收款-银行卡" }));
+
+            Generate();
+            // generating the day again replaces its report rather than adding a second one
+            Generate();
+            var day = HotelConnect.SearchHBusiness(new THBusiness { _business_date = DateTime.Today, _hotel_code = "H0001" }).Single().TuBusiness;
+            Assert.Equal(Posted("YW-DWYSK-XJ"), day._unit_medi_cash);
+            Assert.Equal(Posted("YW-DWYSK-YHK"), day._unit_medi_card);
+            // every room of the hotel counts in the day's room total
+            Assert.Equal((float)RoomConnect.SearchRRoom(new Model.RoomService.TRRoom()).Length, day._all_room_total);
+            Assert.True(day._unit_medi_cash >= 260);
+
+            // the sum over a period that holds only this day equals the day
+            var sum = HotelConnect.QuerySumBusinessReport(new THBusiness { _business_start_datetime = DateTime.Today, _business_end_datetime = DateTime.Today }).ThSumBusiness;
+            Assert.Equal(day._unit_medi_cash, sum._unit_medi_cash);
+            Assert.Equal(day._unit_medi_card, sum._unit_medi_card);
+            Assert.Equal(day._we_chat_pay, sum._we_chat_pay);
+            Assert.Equal(day._all_room_total, sum._all_room_total);
+        }
+    }
+}

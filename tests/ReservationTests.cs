@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using Common;
+using Model;
+using Model.ServiceConnect;
+using Model.UserService;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // Reservations through UserConnect, as the reservation module's view-models (006) save, find and cancel them.
+    [Collection("Server")]
+    public class ReservationTests
+    {
+        public ReservationTests(ServerFixture server)
+        {
+        }
+
+        // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
+        internal static string SaveReserve(string roomCode)
+        {
+            DateTime inTime = DateTime.Now.Date;
+            var reserve = new TUReserve
+            {
+                _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
+                _in_time = inTime, _out_time = inTime.AddDays(1), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = 1,
+                _standard_type = "0", _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
+            };
+            var room = new TUReserveRoom
+            {
+                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = "RT01", _is_handprice = 0, _room_code = roomCode,
+                _amount = 1, _state = "0", _main_order_no = reserve._order_no, _hotelcode = "H0001"
+            };
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUReserve_new(reserve, new[] { room }, new TUReserveRoom[0]));
+            return reserve._order_no;
+        }
+
+        [Fact]
+        public void ReserveIsSavedWithItsRoomAndFound()
+        {
+            string orderNo = SaveReserve("RM302");
+
+            var found = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single();
+            Assert.Equal("0", found._state);
+            Assert.Equal("13800000000", found._mobile);
+            Assert.Equal(1, found._daynum);
+            Assert.False(string.IsNullOrEmpty(found._batch_no));
+
+            var room = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo }).Single()._ReserveRoom;
+            Assert.Equal("RM302", room._room_code);
+            Assert.Equal("RT01", room._roomtype_code);
+            Assert.Equal(268f, room._price);
+            Assert.Equal("0", room._state);
+            Assert.StartsWith("YDPF", room._order_no);
+        }
+
+        [Fact]
+        public void ReserveIsCancelledWithItsRoomsUnlessItHoldsADeposit()
+        {
+            // DestineOrderManagementVM.CanCelDestine: state 1 cancels the order and frees its rooms
+            string orderNo = SaveReserve("RM303");
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateCancelReserve(orderNo, "1"));
+            Assert.Equal("1", UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._state);
+            var room = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo }).Single()._ReserveRoom;
+            Assert.Equal("1", room._state);
+            Assert.True(string.IsNullOrEmpty(room._room_code));
+
+            // PayReservationVM.OkClick: a cash deposit on the order; an order holding one is not cancelled
+            string paid = SaveReserve("RM301");
+            var deposit = new Model.HotelService.THAccounts
+            {
+                _no = paid, _money = 100, _business_type = "YW-JS-DJ-XJ", _business_detail = "现金订金", _payment_method = Constants.ZFFS_XJ,
+                _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _serial_no = WareHouseConnect.GetSerialNo(Constants.DJ), _num = 1
+            };
+            Assert.Equal(Constants.SUCCESS, HotelConnect.SaveDjAccounts(deposit));
+            Assert.Equal("有预订金不能取消！", UserConnect.UpdateCancelReserve(paid, "1"));
+            Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = paid }).Single()._state);
+        }
+    }
+}

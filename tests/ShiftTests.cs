@@ -1,0 +1,63 @@
+using System.Linq;
+using Model.HotelService;
+using Model.ServiceConnect;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // Shifts (班次) and serial numbers through the front desk's HotelConnect / SerialNoConnect members.
+    [Collection("Server")]
+    public class ShiftTests
+    {
+        public ShiftTests(ServerFixture server)
+        {
+        }
+
+        [Fact]
+        public void OpenShiftIsCreatedOnceWithASerialNumberFromRuleBC()
+        {
+            // no shift open on a fresh hotel: the search opens one, numbered by rule BC
+            string no = HotelConnect.SearchHShiftNo();
+            Assert.StartsWith("BC", no);
+            var open = HotelConnect.SearchHShift(new THShift { _whether = 0 });
+            Assert.Single(open);
+            Assert.Equal("H0001", open[0]._hotelcode);
+            Assert.NotNull(open[0]._starttime);
+            // a second look finds the same shift instead of opening another
+            Assert.Equal(no, HotelConnect.SearchHShiftNo());
+            Assert.Single(HotelConnect.SearchHShift(new THShift { _whether = 0 }));
+        }
+
+        [Fact]
+        public void HandingOverClosesTheShiftAndOpensTheNextOne()
+        {
+            string no = HotelConnect.SearchHShiftNo();
+            var model = HotelConnect.SearchHSysConstant(new THSysConstant { _code = "C_MS" }).First()._first_value;
+            Assert.Equal("成功", HotelConnect.SaveHShiftReport(new THAccounts { _class_no = no, _model = model }));
+
+            var closed = HotelConnect.SearchHShiftObject(new THShift { _no = no });
+            Assert.Equal(1, closed._whether);
+            Assert.NotNull(closed._endtime);
+            Assert.Equal("管理员", closed._creator);
+            string next = HotelConnect.SearchHShiftNo();
+            Assert.NotEqual(no, next);
+            Assert.StartsWith("BC", next);
+            Assert.Contains(HotelConnect.SearchHShift(new THShift { _whether = 1 }), s => s._no == no);
+        }
+
+        [Fact]
+        public void SerialNumbersCountUpPerCode()
+        {
+            string first = Model.WareHouseConnect.GetSerialNo("RKD");
+            string second = Model.WareHouseConnect.GetSerialNo("RKD");
+            Assert.StartsWith("RKD", first);
+            Assert.Equal(long.Parse(first.Substring(3)) + 1, long.Parse(second.Substring(3)));
+            // another code keeps its own count; bill numbers come from the same rules
+            string bill = SerialNoConnect.GetBillNo("HYCZD");
+            Assert.StartsWith("HYCZD", bill);
+            Assert.Equal(long.Parse(bill.Substring(5)) + 1, long.Parse(SerialNoConnect.GetBillNo("HYCZD").Substring(5)));
+            // a code with no rule gives no number
+            Assert.Null(Model.WareHouseConnect.GetSerialNo("NOSUCHRULE"));
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using Model.ServiceConnect;
+using Model.SmsService;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // SMS templet contents and templets of the SMS service, through the client's Model.SmsService proxies.
+    [Collection("Server")]
+    public class SmsTests
+    {
+        public SmsTests(ServerFixture server)
+        {
+        }
+
+        static TResult Content<TResult>(Func<ISTempletContentService, TResult> call)
+        {
+            return ServiceChannel.Call("SmsService", call);
+        }
+
+        [Fact]
+        public void TempletContentIsSavedFoundEditedAndDeleted()
+        {
+            string text = "尊敬的{name}，欢迎入住" + DateTime.Now.Ticks;
+            // a content without an id is saved for the signed-in hotel
+            Assert.True(Content(c => c.UpdateSTempletContent(new TSTempletcontent { _content = text })));
+            var saved = Content(c => c.SearchSTempletContent(new TSTempletcontent())).Single(t => t._content == text);
+            Assert.Equal("H0001", saved._hotel_code);
+
+            saved._content = text + "！";
+            Assert.True(Content(c => c.UpdateSTempletContent(saved)));
+            Assert.Equal(text + "！", Content(c => c.SearchSTempletContent(new TSTempletcontent { _id = saved._id })).Single()._content);
+
+            Assert.True(Content(c => c.DeleteSTempletContent(new TSTempletcontent { _id = saved._id })));
+            Assert.Empty(Content(c => c.SearchSTempletContent(new TSTempletcontent { _id = saved._id })));
+            // a content that is no longer there can be neither edited nor deleted
+            var ex = Assert.ThrowsAny<Exception>(() => Content(c => c.DeleteSTempletContent(new TSTempletcontent { _id = saved._id })));
+            Assert.Contains("不存在", ex.Message);
+            Assert.ThrowsAny<Exception>(() => Content(c => c.UpdateSTempletContent(new TSTempletcontent { _id = saved._id, _content = "x" })));
+        }
+
+        [Fact]
+        public void PointingATempletThatDoesNotExistAtAContentIsRefused()
+        {
+            string text = "充值成功" + DateTime.Now.Ticks;
+            Assert.True(Content(c => c.UpdateSTempletContent(new TSTempletcontent { _content = text })));
+            int contentId = Content(c => c.SearchSTempletContent(new TSTempletcontent())).Single(t => t._content == text)._id.Value;
+
+            var ex = Assert.ThrowsAny<Exception>(() => ServiceChannel.Call<ISTempletService, bool>("SmsService", c => c.UpdateSTemplet(new TSTemplet { _id = 987654, _content_id = contentId, _is_send = 1 })));
+            Assert.Contains("不存在", ex.Message);
+            Assert.Empty(ServiceChannel.Call<ISTempletService, TSTemplet[]>("SmsService", c => c.SearchSTemplet(new TSTemplet { _content_id = contentId })));
+        }
+    }
+}

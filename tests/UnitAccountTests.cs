@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using Model.HotelService;
+using Model.ServiceConnect;
+using Model.UserService;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // Protocol units, intermediaries and the unit accounts posted to them (customer management 004).
+    [Collection("Server")]
+    public class UnitAccountTests
+    {
+        public UnitAccountTests(ServerFixture server)
+        {
+        }
+
+        [Fact]
+        public void ProtocolUnitIsSavedWithItsPriceAndRefusedTwice()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            var unit = new TUProtocolUnit { _archives_no = archivesNo, _name = "测试单位" + archivesNo, _standard_type = "1", _standard = "HSTAND150117000001", _is_disable = 0, _creater = "admin", _create_time = DateTime.Now };
+            var price = new TUProtocolPrice { _archives_no = archivesNo, _room_type_code = "RT01", _price = 199 };
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(unit, new[] { price }));
+
+            var saved = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo }).Single();
+            Assert.Equal("测试单位" + archivesNo, saved._name);
+            Assert.Equal("H0001", saved._hotel_code);
+            Assert.Equal(199f, UserConnect.SearchUProtocolPrice(new TUProtocolPrice { _archives_no = archivesNo }).Single()._price);
+            // the same archives number again, without an id, is refused
+            Assert.Equal("已存在", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "重复" }));
+            // an id that does not exist is refused too
+            Assert.Equal("不存在", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _id = 987654321, _archives_no = archivesNo, _name = "无此单位" }));
+        }
+
+        [Fact]
+        public void PrepaymentIsPostedToTheUnitAndFoundOnItsAccount()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "预收单位" + archivesNo, _balance = 0 }));
+
+            // as BeforehandReceivablesViewModel posts a cash prepayment and then raises the unit's balance
+            string result = HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount
+            {
+                _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 500,
+                _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金", _remark = "测试"
+            });
+            Assert.StartsWith("成功,", result);
+            long id = long.Parse(result.Split(',')[1]);
+            var unitmodel = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo }).Single();
+            unitmodel._balance = unitmodel._balance + 500;
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(unitmodel));
+
+            var account = HotelConnect.SearchHUnitAccount(new THUnitAccount { _custom_acc = archivesNo }).Single();
+            Assert.Equal(id, account._id);
+            Assert.Equal(500f, account._money);
+            Assert.Equal("YW-DWYSK-XJ", account._business_type);
+            Assert.Equal("admin", account._creater);
+            Assert.Equal("H0001", account._hotel_code);
+            Assert.Equal(500f, UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo }).Single()._balance);
+        }
+
+        [Fact]
+        public void IntermediaryIsSavedFoundAndRefusedTwice()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "测试中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+
+            var medi = UserConnect.SearchUMedi(new TUMedi { _medi_code = mediCode }).Single();
+            Assert.Equal("测试中介" + mediCode, medi._medi_name);
+            Assert.Equal("H0001", medi._hotel_code);
+            Assert.Equal("已存在", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "重复" }, null));
+        }
+    }
+}

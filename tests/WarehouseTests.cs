@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using Model.WWarehouseService;
+using Xunit;
+using WareHouseConnect = Model.WareHouseConnect;
+
+namespace Hotel.Tests
+{
+    // Warehouse goods in and out (depot management 005): goods with opening stock, a goods-in, a goods-out.
+    [Collection("Server")]
+    public class WarehouseTests
+    {
+        public WarehouseTests(ServerFixture server)
+        {
+        }
+
+        static double? Stock(string goodsCode, string warehouseCode)
+        {
+            var row = WareHouseConnect.QueryWGoodsStore(new TWGoodsStore { _goods_code = goodsCode, _warehouse_code = warehouseCode }).SingleOrDefault();
+            return row == null ? null : row.GoodsStoreNum;
+        }
+
+        // as AddWareHouseViewModel and AddProductViewModel: a warehouse, then goods with its opening stock
+        static string NewGoods(string warehouseCode, double openingNum)
+        {
+            string goodsCode = WareHouseConnect.GetSerialNo("WHP");
+            var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "矿泉水" + goodsCode, _sale = 1, _stop = 1, _ref_price = 3, _mini_in_price = 1 };
+            var detail = new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = openingNum, _warehouse_code = warehouseCode, _in_price = 1 };
+            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { detail }, new TWUnitAccount { _price = (float)openingNum }));
+            return goodsCode;
+        }
+
+        static string NewWarehouse()
+        {
+            string code = WareHouseConnect.GetSerialNo("WCK");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddWWarehouse(new TWWarehouse { _warehouse_code = code, _warehouse_title = "仓库" + code, _stop = 0, _temp = 0 }));
+            return code;
+        }
+
+        [Fact]
+        public void GoodsWithOpeningStockAndAGoodsInRaiseTheStock()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10);
+            Assert.Equal(10d, Stock(goodsCode, warehouse));
+            // goods of the same title are refused
+            Assert.Equal("2", WareHouseConnect.SaveWGoods_in(new TWGoods { _goods_code = "X" + goodsCode, _goods_title = "矿泉水" + goodsCode, _stop = 1 }, new TWGoodsIn(), new TWGoodsInDetail[0], new TWUnitAccount()));
+
+            string inCode = WareHouseConnect.GetSerialNo("WRKD");
+            var goodsIn = new TWGoodsIn { _in_code = inCode, _in_time = DateTime.Now, _in_type = "1", _rebate = 100, _in_money = 10, _warehouse_code = warehouse, _creater = "admin" };
+            var detail = new TWGoodsInDetail { _in_code = inCode, _goods_code = goodsCode, _goods_num = 5, _in_price = 2, _warehouse_code = warehouse };
+            Assert.True(WareHouseConnect.SaveWGoodsIn(goodsIn, new[] { detail }, new TWUnitAccount { _code = inCode, _business_type = "4", _price = 0 }));
+
+            Assert.Equal(15d, Stock(goodsCode, warehouse));
+            var sheet = WareHouseConnect.QueryWGoodsIn(new TWGoodsIn { _in_code = inCode }).Single();
+            Assert.Equal(inCode, sheet.InCode);
+            Assert.Equal("仓库" + warehouse, sheet.WarehouseName);
+        }
+
+        [Fact]
+        public void GoodsOutLowersTheStockAndMoreThanTheStockIsRefused()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10);
+
+            string outCode = WareHouseConnect.GetSerialNo("WRKD");
+            var goodsOut = new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_price = 4, _out_warehouse_code = warehouse, _operator = "admin" };
+            var detail = new TWGoodsOutDetail { _out_code = outCode, _goods_code = goodsCode, _out_num = 4, _out_price = 1 };
+            Assert.True(WareHouseConnect.SaveWGoodsOut(goodsOut, new[] { detail }, new TWUnitAccount { _price = 0 }));
+            Assert.Equal(6d, Stock(goodsCode, warehouse));
+
+            string overCode = WareHouseConnect.GetSerialNo("WRKD");
+            var over = new TWGoodsOut { _out_code = overCode, _out_time = DateTime.Now, _out_type = "1", _out_warehouse_code = warehouse };
+            Assert.ThrowsAny<Exception>(() => WareHouseConnect.SaveWGoodsOut(over, new[] { new TWGoodsOutDetail { _out_code = overCode, _goods_code = goodsCode, _out_num = 7 } }, null));
+            Assert.Equal(6d, Stock(goodsCode, warehouse));
+        }
+    }
+}
