@@ -43,8 +43,9 @@ UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');
 
-INSERT INTO t_h_standard (standard_code, standard_name, hotel_code, charge_way, is_top_flag, start_time, out_time, creater)
-VALUES ('HSTAND150117000001', '标准', 'H0001', '0', 1, 6, '2000-01-01 12:00:00', 'admin');
+-- nightly room fee (auto charging): each day runs to 12:00 the next day (out_room_model 1), the next day is charged at 18:00 (full_model 1)
+INSERT INTO t_h_standard (standard_code, standard_name, hotel_code, charge_way, is_top_flag, start_time, out_time, out_room_model, full_model, full_time, creater)
+VALUES ('HSTAND150117000001', '标准', 'H0001', '0', 1, 6, '2000-01-01 12:00:00', '1', '1', '2000-01-01 18:00:00', 'admin');
 INSERT INTO t_r_room_type (room_type_code, room_type_title, hotel_code, market_price, individual_price, members_price,
   agreement_price, mediation_price, hours_price, first_deposit, room_num, publish)
 VALUES ('RT01', '标准间', 'H0001', 298, 268, 238, 228, 248, 98, 100, 3, '1');

@@ -40,8 +40,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string billDetailSample = "15/07/20 14:21-15/07/21 14:01房费";
                 if (hAccounts.BusinessType == "YW-JS-GZ-GFR" || hAccounts.BusinessType == "YW-JS-GZ-GFC" 
-                    || (hAccounts.BusinessType.StartsWith("YW-JS-SR-FF") && hAccounts.BusinessType.Length >= billDetailSample.Length
-                    && hAccounts.BusinessType.Contains('-')))
+                    || (hAccounts.BusinessType.StartsWith("YW-SR-FF") && (hAccounts.BusinessDetail ?? "").Length >= billDetailSample.Length
+                    && hAccounts.BusinessDetail.Contains('-')))
                 {
                     throw new Exception("该条账务不能冲调");
                 }

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using Common;
+using Model.RoomService;
+using Model.ServiceConnect;
+using Model.UserService;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // Walk-in check-in through UserConnect.CheckInNew, as the check-in window's view-model (002 CheckInNewVM) sends it.
+    [Collection("Server")]
+    public class CheckInTests
+    {
+        public CheckInTests(ServerFixture server)
+        {
+        }
+
+        // CheckInNewVM.CtorCheckInList: the main guest, the order (day stay, standard, price) and the chosen room
+        internal static TUCheckIn WalkIn(TRRoom room, float price)
+        {
+            var guest = new TUGuest { _name = RoomTests.Unique("李"), _cert_no = "3101" + RoomTests.Unique("1").PadLeft(14, '0'), _cert_type = "1", _sex = 1, _mobile = "13900000000" };
+            var order = new TUOrder
+            {
+                _name = guest._name, _cred_type_code = guest._cert_type, _cred_no = guest._cert_no, _room_no = room._room_no, _room_type_code = room._room_type_code,
+                _standard_type = 1, _standard = "HSTAND150117000001", _is_handprice = 0, _market_type = Constants.KYSK, _channel = "前台",
+                _due_check_out_time = DateTime.Now.Date.AddDays(1).AddHours(12), _days = 1, _call_level = 0, _account_to = 0, _free_talk = 0,
+                _order_source = "0", _price = price, _breakfast = "0"
+            };
+            return new TUCheckIn { _tuGestField = guest, _tuOrderField = order, _trRoomField = room, _Tutogethers = new TUGuest[0] };
+        }
+
+        internal static string CheckIn(TRRoom room, float price)
+        {
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { WalkIn(room, price) });
+            Assert.True(response.IsSuccess, response.Result);
+            return response.OrderNoList.Single();
+        }
+
+        [Fact]
+        public void WalkInCheckInOpensTheOrderAndOccupiesTheRoom()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckIn(room, 268);
+
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            Assert.Equal(room._room_code, order._room_code);
+            Assert.Equal(268f, order._price);
+            Assert.NotNull(order._check_in_time);
+            Assert.False(string.IsNullOrEmpty(order._in_class_no));
+            Assert.False(string.IsNullOrEmpty(UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._rela_code));
+            Assert.Equal(Constants.OC, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+        }
+
+        [Fact]
+        public void CheckInToAnOccupiedRoomIsRefused()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            CheckIn(room, 268);
+
+            var fault = Assert.ThrowsAny<FaultException>(() => UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { WalkIn(room, 268) }));
+            Assert.Contains(Constants.RZTSOCOD, fault.Message);
+            Assert.Single(UserConnect.SearchUOrder(new TUOrder { _room_code = room._room_code }));
+        }
+    }
+}
