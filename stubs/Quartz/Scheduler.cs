@@ -72,6 +72,10 @@ namespace Quartz
                 {
                     throw new InvalidOperationException("The Scheduler cannot be restarted after Shutdown() has been called.");
                 }
+                if (started)
+                {
+                    return;
+                }
                 started = true;
                 foreach (Entry e in triggers.Values)
                 {
@@ -241,11 +245,11 @@ namespace Quartz
             {
                 string key = Key(e.Trigger.Name, e.Trigger.Group);
                 Entry current;
-                if (shutdown || e.Paused || !triggers.TryGetValue(key, out current) || current != e)
+                if (shutdown || e.Paused || !triggers.TryGetValue(key, out current) || current != e || !e.Trigger.NextFireTimeUtc.HasValue)
                 {
                     return;
                 }
-                DateTime due = e.Trigger.NextFireTimeUtc ?? DateTime.UtcNow;
+                DateTime due = e.Trigger.NextFireTimeUtc.Value;
                 if (due > DateTime.UtcNow.AddMilliseconds(50))
                 {
                     Arm(e); // 长延时的计时器分段等待

@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading;
+using Common;
+using Model.HotelService;
+using Model.RoomService;
+using Model.ServiceConnect;
+using Model.UserService;
+using Xunit;
+
+namespace Hotel.Tests
+{
+    // The order's accounts through HotelConnect, as the front desk's view-models (086) post, reverse and settle them.
+    [Collection("Server")]
+    public class AccountTests
+    {
+        public AccountTests(ServerFixture server)
+        {
+        }
+
+        // the first night is charged by the auto-charging job that the check-in schedules for its own time
+        static string CheckInAndFirstNight(TRRoom room)
+        {
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            for (int i = 0; i < 100 && !HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo }).Any(a => a._business_type == Constants.YYXM_SR_FF_QRZ); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return orderNo;
+        }
+
+        // RoomChargeVm.OkClick (IsHalf): a half-day room fee posted to the order
+        static void PostHalfDayFee(string orderNo, TRRoom room, float money)
+        {
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = money, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _num = 1, _business_type = Constants.YYXM_SR_FF_BRZ, _business_detail = "收入-房费-半日租", _room_night_no = 0.5f
+            }));
+        }
+
+        // CollectionVM (flag "#"): a cash payment collected on the order
+        static void CollectCash(string orderNo, TRRoom room, float money)
+        {
+            var payment = new THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = money, _business_type = Constants.YYXM_JS_SK_XJ,
+                _business_detail = "现金收款", _payment_method = Constants.ZFFS_XJ, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _num = 1
+            };
+            Assert.Equal(Constants.SUCCESS, HotelConnect.CollectionHAccounts(payment, new TUMember()));
+        }
+
+        static OrderAccount Balance(string orderNo)
+        {
+            return HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo }).OrderAccount;
+        }
+
+        [Fact]
+        public void ChargeAndPaymentArePostedAndTheBalanceSumsThem()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            PostHalfDayFee(orderNo, room, 134);
+            CollectCash(orderNo, room, 500);
+
+            var accounts = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo });
+            // the first night (full-day rent), the half-day fee and the cash payment
+            Assert.Equal(new[] { Constants.YYXM_JS_SK_XJ, Constants.YYXM_SR_FF_BRZ, Constants.YYXM_SR_FF_QRZ },
+                accounts.List.Where(a => a._id != null).Select(a => a._business_type).OrderBy(t => t).ToArray());
+            Assert.Equal(402f, accounts.OrderAccount.Ff);
+            Assert.Equal(500f, accounts.OrderAccount.Xj);
+        }
+
+        [Fact]
+        public void ReversalOfTheNightlyRoomFeeIsRefusedAndAPaymentIsReversedOnce()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            CollectCash(orderNo, room, 300);
+            var lines = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo });
+
+            // RichVM: full reversal ("1") of a line, its detail prefixed with the kind of reversal
+            Func<THAccounts, string> reverse = a => HotelConnect.RichHAccounts(new THAccounts
+            {
+                _id = a._id, _business_detail = "完全冲调-" + a._business_detail, _business_type = a._business_type, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _no = a._no, _num = a._num, _payment_method = a._payment_method, _red = 1, _money = a._money,
+                _room_night_no = a._room_night_no, _room_no = a._room_no, _flag = "1", _info = "录错"
+            }, "1", "录错");
+
+            var nightly = lines.Single(a => a._business_type == Constants.YYXM_SR_FF_QRZ);
+            Assert.Equal("该条账务不能冲调", Assert.ThrowsAny<FaultException>(() => reverse(nightly)).Message);
+
+            var cash = lines.Single(a => a._business_type == Constants.YYXM_JS_SK_XJ);
+            Assert.Equal(Constants.SUCCESS, reverse(cash));
+            Assert.Equal(0f, Balance(orderNo).Xj);
+            Assert.Equal("被冲调过的数据不能再进行完全冲调", Assert.ThrowsAny<FaultException>(() => reverse(cash)).Message);
+        }
+
+        [Fact]
+        public void SettledOrderIsCheckedOutToHistoryUnlessItsAccountIsOpen()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            // AccountsProcessVm.CheckOut: the relation, the order, the room's state and the history's charges
+            Func<string> checkOut = () => HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 });
+
+            Assert.Equal("账务未平不能退房", Assert.ThrowsAny<FaultException>(checkOut).Message);
+            Assert.Single(UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }));
+
+            CollectCash(orderNo, room, 268);
+            checkOut();
+            Assert.Empty(UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }));
+            var history = UserConnect.SearchUHistoryOrder(new TUHistoryOrder { _checkinno = orderNo }).Single();
+            Assert.Equal(268f, history._price);
+            Assert.Equal(268d, history._roomcharge);
+            Assert.NotNull(history._out_time);
+            Assert.Equal("3", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._invoic_state);
+            Assert.Equal(Constants.VD, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+        }
+    }
+}
