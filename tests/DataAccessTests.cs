@@ -8,6 +8,7 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
+using MELREVIO.Server.NewModel.Hotel;
 using Xunit;
 
 namespace Hotel.Tests
@@ -70,6 +71,20 @@ namespace Hotel.Tests
             Assert.StartsWith("UDDH", first);
             Assert.Equal(long.Parse(first.Substring(4)) + 1, long.Parse(second.Substring(4)));
             Assert.Null(dao.GetSerialNo("NO-SUCH-RULE"));
+        }
+
+        // an event's room prices and targets come with it (the map's nested selects), as the check-in reads them
+        [Fact]
+        public void EventByRoomComesWithItsRoomPricesAndTargets()
+        {
+            string code = Unique("EV");
+            Assert.True(new HEventMainDao().SaveTHEventMain(new THEventMain { EventCode = code, EventName = "周末特惠", HotelCode = "H0001", IsEnable = 1 }));
+            Assert.True(new HEventRoomPriceDao().SaveTHEventRoomPrice(new THEventRoomPrice { EventCode = code, HotelCode = "H0001", RoomTypeCode = "RT01", EventPattern = 1, CheckInType = 1 }));
+            Assert.True(new HEventTargetDao().SaveTHEventTarget(new THEventTarget { EventCode = code, HotelCode = "H0001", TargetType = 7 }));
+
+            var found = new HEventMainDao().SelectTHEventMainByEventRoom(new THEventMain { EventCode = code }).Single();
+            Assert.Equal("RT01", found.THEventRoomPrice.Single().RoomTypeCode);
+            Assert.Equal(7, found.THEventTarget.Single().TargetType);
         }
     }
 }
