@@ -32,7 +32,10 @@ namespace Common.VerifyWindow
         {
             try
             {
-                Model.HotelService.THUser user = UserConnect.VerifySuccess(Session.GetSession.SessionId(), TxtUserName.Text.Trim(), TxtPassword.Password);
+                // 授权人以自己的会话号核对，核对后移除该会话：当前操作员的会话不被授权人顶替
+                string verifyId = DateTime.Now.Ticks.ToString();
+                Model.HotelService.THUser user = ServiceChannel.Call<Model.UserService.IUUserService, Model.HotelService.THUser>("UserService", c => c.VerifySuccess(verifyId, TxtUserName.Text.Trim(), TxtPassword.Password));
+                UserConnect.MoveSessionId(verifyId);
                 if (user == null || string.IsNullOrEmpty(user._user_id))
                 {
                     TxtTip.Text = "用户名或密码错误";
