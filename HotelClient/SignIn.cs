@@ -27,7 +27,6 @@ namespace HotelClient
                 return Constants.PWDNOTNULL;
             }
             string sessionId = Session.GetSession.SessionId();
-            ServiceChannel.SessionId = sessionId;
             Model.HotelService.THUser user = UserConnect.VerifySuccess(sessionId, loginName.Trim(), password);
             if (user == null || string.IsNullOrEmpty(user._user_id))
             {

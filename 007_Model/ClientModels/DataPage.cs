@@ -43,7 +43,7 @@ namespace Model.UserModels
             var type = page.GetType();
             var list = type.GetProperty("List").GetValue(page, null) as IEnumerable;
             var pageUtil = type.GetProperty("PageUtil").GetValue(page, null);
-            result.PageUtil = pageUtil as Model.HotelService.PageUtil ?? (pageUtil == null ? null : Rows.Copy<Model.HotelService.PageUtil>(pageUtil));
+            result.PageUtil = pageUtil as Model.HotelService.PageUtil ?? Rows.Copy<Model.HotelService.PageUtil>(pageUtil);
             if (list != null)
             {
                 result.List = new ObservableCollection<T>(list.Cast<object>().Select(Item));

@@ -226,7 +226,7 @@ namespace Model.UserModels
         /// <summary>账务类分页信息（酒店服务的 PageUtil：总行数等）</summary>
         public Model.HotelService.PageUtil PageUtilAcc
         {
-            get { return PageUtil as Model.HotelService.PageUtil ?? new Model.HotelService.PageUtil(); }
+            get { return PageUtil; }
         }
     }
 

@@ -57,6 +57,15 @@ namespace Model.ServiceConnect
                 && (type.IsDefined(typeof(System.Runtime.Serialization.DataContractAttribute), false) || (type.Namespace == "Model.UserModels" && type.Name == "AccountsOrder"));
         }
 
+        /// <summary>
+        /// 行中一列的文本（没有该列或为空时为 null）
+        /// </summary>
+        internal static string Text(Dictionary<object, object> row, string column)
+        {
+            object value;
+            return row != null && row.TryGetValue(column, out value) && value != null && !(value is DBNull) ? Convert.ToString(value, CultureInfo.InvariantCulture) : null;
+        }
+
         public static ObservableCollection<T> ToCollection<T>(IEnumerable<Dictionary<object, object>> rows) where T : new()
         {
             return new ObservableCollection<T>((rows ?? Enumerable.Empty<Dictionary<object, object>>()).Select(To<T>));

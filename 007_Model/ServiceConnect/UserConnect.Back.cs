@@ -19,23 +19,17 @@ namespace Model.ServiceConnect
             return new ObservableCollection<MediFeatModel>(System.Linq.Enumerable.Select(rows, r =>
             {
                 var item = Rows.To<MediFeatModel>(r);
-                item.SalesMan = Column(r, "salesman");
+                item.SalesMan = Rows.Text(r, "salesman");
                 item.RoomCharge = Amount(r, "roomcharge");
                 item.FanYong = Amount(r, "fanyong");
                 return item;
             }));
         }
 
-        private static string Column(Dictionary<object, object> row, string column)
-        {
-            object value;
-            return row.TryGetValue(column, out value) && value != null && !(value is System.DBNull) ? System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : null;
-        }
-
         private static float Amount(Dictionary<object, object> row, string column)
         {
             float amount;
-            return float.TryParse(Column(row, column), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out amount) ? amount : 0;
+            return float.TryParse(Rows.Text(row, column), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out amount) ? amount : 0;
         }
 
         /// <summary>

@@ -15,20 +15,9 @@ namespace Model
     /// </summary>
     public static partial class WareHouseConnect
     {
-        private static TResult Depot<TChannel, TResult>(Func<TChannel, TResult> call)
-        {
-            return ServiceChannel.Call<TChannel, TResult>("WWarehouseService", call);
-        }
-
-        private static string Text(Dictionary<object, object> row, string column)
-        {
-            object value;
-            return row != null && row.TryGetValue(column, out value) && value != null && !(value is DBNull) ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : null;
-        }
-
         private static T? Number<T>(Dictionary<object, object> row, string column) where T : struct
         {
-            var text = Text(row, column);
+            var text = Rows.Text(row, column);
             return string.IsNullOrWhiteSpace(text) ? (T?)null : (T)Convert.ChangeType(text, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
         }
 
@@ -37,13 +26,13 @@ namespace Model
         /// </summary>
         public static ObservableCollection<PutInSerialNo> QueryWGoodsIn(TWGoodsIn goodsIn)
         {
-            var rows = Depot<IWGoodsInService, Dictionary<object, object>[]>(c => c.QueryWGoodsIn(goodsIn)) ?? new Dictionary<object, object>[0];
+            var rows = Ware<IWGoodsInService, Dictionary<object, object>[]>(c => c.QueryWGoodsIn(goodsIn)) ?? new Dictionary<object, object>[0];
             return new ObservableCollection<PutInSerialNo>(rows.Select(r =>
             {
                 var item = Rows.To<PutInSerialNo>(r);
                 item.InDateTime = Number<DateTime>(r, "in_time");
-                item.SupplierName = Text(r, "supplier_title");
-                item.WarehouseName = Text(r, "warehouse_title");
+                item.SupplierName = Rows.Text(r, "supplier_title");
+                item.WarehouseName = Rows.Text(r, "warehouse_title");
                 return item;
             }));
         }
@@ -53,7 +42,7 @@ namespace Model
         /// </summary>
         public static ObservableCollection<PutInSerialNo> SearchWGoodsIn(TWGoodsIn goodsIn)
         {
-            return Rows.ToCollection<PutInSerialNo>(Depot<IWGoodsInService, Dictionary<object, object>[]>(c => c.SearchWGoodsIn(goodsIn)));
+            return Rows.ToCollection<PutInSerialNo>(Ware<IWGoodsInService, Dictionary<object, object>[]>(c => c.SearchWGoodsIn(goodsIn)));
         }
 
         /// <summary>
@@ -61,16 +50,16 @@ namespace Model
         /// </summary>
         public static ObservableCollection<CheckOutClient> SearchWGoodsOut(TWGoodsOut goodsOut)
         {
-            var rows = Depot<IWGoodsOutService, Dictionary<object, object>[]>(c => c.SearchWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0];
+            var rows = Ware<IWGoodsOutService, Dictionary<object, object>[]>(c => c.SearchWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0];
             return new ObservableCollection<CheckOutClient>(rows.Select(r =>
             {
                 var item = Rows.To<CheckOutClient>(r);
-                item.OutCode = Text(r, "out_code");
-                item.OutDateTime = Text(r, "out_time");
+                item.OutCode = Rows.Text(r, "out_code");
+                item.OutDateTime = Rows.Text(r, "out_time");
                 item.OutMoney = Number<double>(r, "out_price") ?? 0;
-                item.Operator = Text(r, "operator");
-                item.Remark = Text(r, "remark");
-                item.StoreName = Text(r, "warehouse_title");
+                item.Operator = Rows.Text(r, "operator");
+                item.Remark = Rows.Text(r, "remark");
+                item.StoreName = Rows.Text(r, "warehouse_title");
                 return item;
             }));
         }
@@ -80,8 +69,8 @@ namespace Model
         /// </summary>
         public static ObservableCollection<CheckStoreDetailClient> QueryWGoodsOut(TWGoodsOut goodsOut)
         {
-            var header = (Depot<IWGoodsOutService, Dictionary<object, object>[]>(c => c.QueryWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0]).FirstOrDefault();
-            var details = Depot<IWGoodsOutDetailService, TWGoodsOutDetail[]>(c => c.SearchWGoodsOutDetail(new TWGoodsOutDetail { _out_code = goodsOut._out_code })) ?? new TWGoodsOutDetail[0];
+            var header = (Ware<IWGoodsOutService, Dictionary<object, object>[]>(c => c.QueryWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0]).FirstOrDefault();
+            var details = Ware<IWGoodsOutDetailService, TWGoodsOutDetail[]>(c => c.SearchWGoodsOutDetail(new TWGoodsOutDetail { _out_code = goodsOut._out_code })) ?? new TWGoodsOutDetail[0];
             var names = SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First()._goods_title);
             return new ObservableCollection<CheckStoreDetailClient>(details.Select(d =>
             {
@@ -96,7 +85,7 @@ namespace Model
                     _isChanged = d._isChanged,
                     TotalMoney = (float?)(d._out_num * d._out_price),
                     GoodsName = d._goods_code != null && names.TryGetValue(d._goods_code, out name) ? name : null,
-                    Creater = Text(header, "creater")
+                    Creater = Rows.Text(header, "creater")
                 };
             }));
         }
@@ -106,8 +95,8 @@ namespace Model
         /// </summary>
         public static ObservableCollection<LossOverSerialNo> QueryWLossOverflow(TWLossOverflow lossOverflow)
         {
-            var rows = Depot<IWLossOverflowService, Dictionary<object, object>[]>(c => c.QueryWLossOverflow(lossOverflow)) ?? new Dictionary<object, object>[0];
-            return new ObservableCollection<LossOverSerialNo>(rows.Select(r => new LossOverSerialNo { LossOverCode = Text(r, "voucher_code") }));
+            var rows = Ware<IWLossOverflowService, Dictionary<object, object>[]>(c => c.QueryWLossOverflow(lossOverflow)) ?? new Dictionary<object, object>[0];
+            return new ObservableCollection<LossOverSerialNo>(rows.Select(r => new LossOverSerialNo { LossOverCode = Rows.Text(r, "voucher_code") }));
         }
 
         /// <summary>
@@ -115,7 +104,7 @@ namespace Model
         /// </summary>
         public static ObservableCollection<TWUnitAccount> SelectTWUnitAccountDetail(TWUnitAccount unitAccount)
         {
-            return Rows.ToCollection<TWUnitAccount>(Depot<IWUnitAccountService, Dictionary<object, object>[]>(c => c.SelectTWUnitAccountDetail(unitAccount)));
+            return Rows.ToCollection<TWUnitAccount>(Ware<IWUnitAccountService, Dictionary<object, object>[]>(c => c.SelectTWUnitAccountDetail(unitAccount)));
         }
 
         public static THDept[] QueryHDept(THDept dept)
@@ -150,7 +139,7 @@ namespace Model
         public static bool SaveWGoodsIn(TWGoodsIn goodsIn, IEnumerable<TWGoodsInDetail> details, TWUnitAccount unitAccount)
         {
             var rows = details == null ? null : details.ToArray();
-            return Depot<IWGoodsInService, bool>(c => c.SaveWGoodsIn(goodsIn, rows, unitAccount));
+            return Ware<IWGoodsInService, bool>(c => c.SaveWGoodsIn(goodsIn, rows, unitAccount));
         }
 
         /// <summary>
@@ -159,7 +148,7 @@ namespace Model
         public static ObservableCollection<LossOverDetailClient> QueryWGoodsOut(TWLossOverflow lossOverflow)
         {
             var detail = new TWLossOverflowDetail { _voucher_code = lossOverflow._voucher_code };
-            var rows = Depot<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail));
+            var rows = Ware<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail));
             return Rows.CopyAll<LossOverDetailClient>(rows);
         }
 

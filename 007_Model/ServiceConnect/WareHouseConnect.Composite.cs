@@ -148,7 +148,7 @@ namespace Model
 
         public static ObservableCollection<HRole> GetListHRole(THRole role)
         {
-            return Rows.CopyAll<HRole>(Hotel<IRoleService, THRole[]>(c => c.SearchHRole(role)));
+            return SearchHRole(role);
         }
 
         /// <summary>

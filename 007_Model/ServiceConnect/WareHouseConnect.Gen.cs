@@ -20,18 +20,11 @@ namespace Model
             return new ObservableCollection<GoodsStoreClient>(rows.Select(row =>
             {
                 var item = Rows.To<GoodsStoreClient>(row);
-                item.GoodsName = Column(row, "goods_title") as string;
-                item._warehouse_Code = Column(row, "warehouse_code") as string;
-                var num = Column(row, "store_num");
-                item.GoodsStoreNum = num == null ? (double?)null : System.Convert.ToDouble(num);
+                item.GoodsName = Rows.Text(row, "goods_title");
+                item._warehouse_Code = Rows.Text(row, "warehouse_code");
+                item.GoodsStoreNum = Number<double>(row, "store_num");
                 return item;
             }));
-        }
-
-        private static object Column(Dictionary<object, object> row, string name)
-        {
-            object value;
-            return row != null && row.TryGetValue(name, out value) && !(value is System.DBNull) ? value : null;
         }
     }
 }

@@ -44,9 +44,6 @@ namespace DepotManagement.ViewModels
         /// </summary>
         public float GiveMoney { get; set; }
 
-        private string _errorTip;
-        public string ErrorTip { get { return _errorTip; } set { _errorTip = value; RaisePropertyChanged("ErrorTip"); } }
-
         /// <summary>
         /// 入库明细行
         /// </summary>
