@@ -1,7 +1,4 @@
 using System;
-using System.Collections;
-using System.IO;
-using MELREVIO.Server.Core.Common.Utils;
 using Newtonsoft.Json;
 
 namespace MELREVIO.Server.Common
@@ -19,13 +16,7 @@ namespace MELREVIO.Server.Common
         /// </summary>
         public static string Get(string key)
         {
-            string path = Path.Combine(Environment.CurrentDirectory, ConfigFile);
-            if (!File.Exists(path))
-            {
-                return string.Empty;
-            }
-            Hashtable ht = ConfigUtil.GetKeyValueByXmlDoc(ConfigUtil.Load(path));
-            return (string)ht[key] ?? string.Empty;
+            return Utils.Utils.Setting(ConfigFile, key);
         }
 
         /// <summary>

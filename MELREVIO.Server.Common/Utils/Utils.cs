@@ -26,7 +26,7 @@ namespace MELREVIO.Server.Common.Utils
             get { return (Assembly.GetEntryAssembly() ?? typeof(Utils).Assembly).GetName().Version; }
         }
 
-        private static string Setting(string file, string key)
+        internal static string Setting(string file, string key)
         {
             string path = Path.Combine(Environment.CurrentDirectory, file);
             if (!File.Exists(path))

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
-using System.Xml.Serialization;
 using MELREVIO.Server.Models.Hotel;
 using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 
@@ -17,13 +14,7 @@ namespace MELREVIO.Server.Service
         /// </summary>
         public string SerialZe(Type type, object obj)
         {
-            using (var stream = new MemoryStream())
-            {
-                var ns = new XmlSerializerNamespaces();
-                ns.Add("", "");
-                new XmlSerializer(type).Serialize(stream, obj, ns);
-                return Encoding.UTF8.GetString(stream.ToArray());
-            }
+            return MELREVIO.Server.Business.Hotel.Impl.HXmlUpdownBusiness.Serializer(type, obj);
         }
 
         /// <summary>
