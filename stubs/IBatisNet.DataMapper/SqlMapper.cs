@@ -67,7 +67,10 @@ namespace IBatisNet.DataMapper
                             }
                         }
                         _resultMaps[ns + "." + id] = columns;
-                        _nestedSelects[ns + "." + id] = nested;
+                        if (nested.Count > 0)
+                        {
+                            _nestedSelects[ns + "." + id] = nested;
+                        }
                         break;
                     case "sql":
                         fragments[id] = el;
@@ -137,8 +140,12 @@ namespace IBatisNet.DataMapper
                 while (reader.Read())
                 {
                     list.Add((T)mapper.Map(reader));
+                    if (nested == null)
+                    {
+                        continue;
+                    }
                     var row = new Hashtable(StringComparer.OrdinalIgnoreCase);
-                    for (int i = 0; nested != null && i < reader.FieldCount; i++)
+                    for (int i = 0; i < reader.FieldCount; i++)
                     {
                         row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
                     }

@@ -28,10 +28,10 @@ static int serial = 1000;       /* card numbers handed out */
 
 static const char *cardpath(void) { const char *p = getenv("LOCKDEVICE_CARD"); return p && *p ? p : "/tmp/lockdevice.card"; }
 static long portnum(const char *s) { while (s && *s && !isdigit((unsigned char)*s)) s++; return s && *s ? atol(s) : -1; }
-static int pok(long p) { const char *e = getenv("LOCKDEVICE_PORT"); return p == (e && *e ? portnum(e) : 1); }
+static int cfgport(void) { const char *e = getenv("LOCKDEVICE_PORT"); return e && *e ? (int)portnum(e) : 1; }
+static int pok(long p) { return p == cfgport(); }
 static int pok_s(const char *s) { return pok(portnum(s)); }
 static int op(long p) { return opened = pok(p); }
-static int cfgport(void) { const char *e = getenv("LOCKDEVICE_PORT"); return e && *e ? (int)portnum(e) : 1; }
 
 /* 0 = card of this system loaded into F, 1 = blank card, 2 = card of another system */
 static int load(const char *tag)

@@ -18,7 +18,7 @@ namespace MELREVIO.Server.Models.AliXmlService
     {
         public string AliOffLine(string qlyHotelCode)
         {
-            throw new EndpointNotFoundException("云端服务不可达");
+            throw MELREVIO.Server.WebService.MelrevioServiceClient.Unreachable();
         }
 
         public void Close()

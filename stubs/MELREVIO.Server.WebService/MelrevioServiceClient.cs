@@ -20,7 +20,7 @@ namespace MELREVIO.Server.WebService
 
     public class MelrevioServiceClient : MelrevioService
     {
-        private static EndpointNotFoundException Unreachable()
+        internal static EndpointNotFoundException Unreachable()
         {
             return new EndpointNotFoundException("云端服务不可达");
         }
