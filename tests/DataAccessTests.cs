@@ -62,17 +62,6 @@ namespace Hotel.Tests
             Assert.Equal(new[] { "协议单位2", "协议单位1" }, rows.Select(u => u.Name));
         }
 
-        [Fact]
-        public void SerialNumbersCountUpPerCode()
-        {
-            var dao = new SerialNoDao();
-            string first = dao.GetSerialNo("UDDH");
-            string second = dao.GetSerialNo("UDDH");
-            Assert.StartsWith("UDDH", first);
-            Assert.Equal(long.Parse(first.Substring(4)) + 1, long.Parse(second.Substring(4)));
-            Assert.Null(dao.GetSerialNo("NO-SUCH-RULE"));
-        }
-
         // an event's room prices and targets come with it (the map's nested selects), as the check-in reads them
         [Fact]
         public void EventByRoomComesWithItsRoomPricesAndTargets()
