@@ -15,6 +15,16 @@ INSERT INTO t_h_permission (perm_code, perm_name, hotel_code) VALUES
   ('M_BB', '报表中心', 'H0001'), ('M_CK', '仓库管理', 'H0001'), ('M_HY', '会员管理', 'H0001');
 INSERT INTO t_h_role_perm (role_code, perm_code, user_id, hotel_code, creater, is_link_role)
 SELECT 'R0001', perm_code, 'admin', 'H0001', 'admin', 0 FROM t_h_permission;
+-- the permissions the client checks (Common.Constants), listed per tab of the rights window by their remark
+INSERT INTO t_h_role_perm (role_code, perm_code, user_id, hotel_code, creater, is_link_role, remark)
+SELECT 'R0001', c, 'admin', 'H0001', 'admin', 0, IF(c LIKE 'TSQX%', '特殊权限', '前台营业') FROM (SELECT 'QTYY0010' c
+  UNION SELECT 'TSQX0002' UNION SELECT 'TSQX0003' UNION SELECT 'TSQX0004' UNION SELECT 'TSQX0005' UNION SELECT 'TSQX0006' UNION SELECT 'TSQX0007'
+  UNION SELECT 'TSQX0008' UNION SELECT 'TSQX0009' UNION SELECT 'TSQX0010' UNION SELECT 'TSQX0011' UNION SELECT 'TSQX0012' UNION SELECT 'TSQX0013'
+  UNION SELECT 'TSQX0014' UNION SELECT 'TSQX0015' UNION SELECT 'TSQX0016' UNION SELECT 'TSQX0017' UNION SELECT 'TSQX0018' UNION SELECT 'TSQX0019'
+  UNION SELECT 'TSQX0020' UNION SELECT 'TSQX0021' UNION SELECT 'TSQX0022' UNION SELECT 'TSQX0023' UNION SELECT 'TSQX0024' UNION SELECT 'TSQX0025'
+  UNION SELECT 'TSQX0026' UNION SELECT 'TSQX0027' UNION SELECT 'TSQX0028' UNION SELECT 'TSQX0029' UNION SELECT 'TSQX0030' UNION SELECT 'TSQX0031'
+  UNION SELECT 'TSQX0032' UNION SELECT 'TSQX0033' UNION SELECT 'TSQX0035' UNION SELECT 'TSQX0050' UNION SELECT 'TSQX0051' UNION SELECT 'TSQX0052'
+  UNION SELECT 'TSQX0053' UNION SELECT 'TSQX0054') codes;
 
 INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
   ('T_HTIME', '退房时间', 'XT', '12:00', '18:00', 'H0001', 1),
@@ -26,6 +36,23 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1),
   ('C_XZRZ', '同一证件限住一间房', 'XT', '0', NULL, 'H0001', 1),
   ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1);
+-- read by code: the reservation tab and its job (客房预订自动取消, 1 cancels overdue reservations), the print switches of 085 CommonPrint
+-- (P-RZ, P-ZD, P-YJ: 0 no, 1 print, 2 ask; P-YL: 1 preview; C_SYY: 1 original template; the deposit slip's P_DISPLAYFJ, P_DISPLAYID: 1 masks),
+-- the hour the occupied-to-dirty job runs at (ZKZZ)
+INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
+  ('C_YDQX', '客房预订自动取消', 'XT', '0', NULL, 'H0001', 1),
+  ('C_SYY', '试用天数规则提示', 'XT', '0', NULL, 'H0001', 1),
+  ('P-RZ', '入住单', 'XT', '1', NULL, 'H0001', 1),
+  ('P-ZD', '租金单', 'XT', '1', NULL, 'H0001', 1),
+  ('P-YJ', '押金单', 'XT', '1', NULL, 'H0001', 1),
+  ('P-YL', '打印预览', 'XT', '1', NULL, 'H0001', 1),
+  ('P_DISPLAYFJ', '打印押解单显示房价', 'XT', '0', NULL, 'H0001', 1),
+  ('P_DISPLAYID', '打印押解单显示类型', 'XT', '0', NULL, 'H0001', 1),
+  ('ZKZZ', '在住房转脏房时间', 'XT', '01:00', NULL, 'H0001', 1);
+-- the room-state board's filters (RoomStateViewModel: type 2 in this order, each filtering by its second value)
+INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
+  (NULL, '全部', '2', NULL, 'ALL', 'H0001', 1), (NULL, '空房', '2', NULL, 'VC', 'H0001', 1),
+  (NULL, '住人', '2', NULL, 'OC', 'H0001', 1), (NULL, '维修', '2', NULL, 'OO', 'H0001', 1);
 
 INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code)
 SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA' UNION SELECT 'DDGX' UNION SELECT 'DJ'
@@ -42,6 +69,14 @@ UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
 
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');
+-- the default 公付 template a team check-in needs, and the default member type (system_default '0') whose prices a walk-in gets
+INSERT INTO t_u_male_model (hotelcode, code, name) VALUES ('H0001', 'GF01', '默认公付模板');
+INSERT INTO t_u_member_type (type_code, type_name, hotel_code, checkin_standard, system_default)
+VALUES ('UHYLX150114000001', '散客', 'H0001', 'HSTAND150117000001', '0');
+-- the SMS templets by the ids CreateSmsQueue asks for (1 new member … 12 reservation), off until the hotel gives one a content and turns it on
+INSERT INTO t_s_templet (id, hotel_code, is_send) VALUES
+  (1, 'H0001', 0), (2, 'H0001', 0), (3, 'H0001', 0), (4, 'H0001', 0), (5, 'H0001', 0), (6, 'H0001', 0),
+  (7, 'H0001', 0), (8, 'H0001', 0), (9, 'H0001', 0), (11, 'H0001', 0), (12, 'H0001', 0);
 
 -- nightly room fee (auto charging): each day runs to 12:00 the next day (out_room_model 1), the next day is charged at 18:00 (full_model 1)
 INSERT INTO t_h_standard (standard_code, standard_name, hotel_code, charge_way, is_top_flag, start_time, out_time, out_room_model, full_model, full_time, creater)
@@ -49,7 +84,7 @@ VALUES ('HSTAND150117000001', '标准', 'H0001', '0', 1, 6, '2000-01-01 12:00:00
 INSERT INTO t_r_room_type (room_type_code, room_type_title, hotel_code, market_price, individual_price, members_price,
   agreement_price, mediation_price, hours_price, first_deposit, room_num, publish)
 VALUES ('RT01', '标准间', 'H0001', 298, 268, 238, 228, 248, 98, 100, 3, '1');
-INSERT INTO t_r_building (code, title, hotel_code, parent_code) VALUES ('B01', '主楼', 'H0001', NULL), ('F03', '3层', 'H0001', 'B01');
+INSERT INTO t_r_building (code, title, hotel_code, parent_code) VALUES ('B01', '主楼', 'H0001', '0'), ('F03', '3层', 'H0001', 'B01');
 INSERT INTO t_r_room (room_code, room_no, room_type_code, building, floor, hotel_code, room_state_code, publish, interface_code,
   door_lock_build, door_lock_floor, door_lock_num, create_time, creater)
 VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '301', NOW(), 'admin'),

@@ -83,5 +83,13 @@ namespace Hotel.Tests
             Assert.Equal(Constants.VD, log._new_state);
             Assert.Equal("管理员", log._creater);
         }
+
+        [Fact]
+        public void WalkInsNewRoomIsPricedByTheDefaultMemberType()
+        {
+            // ChangeRoomWindow, a walk-in changing room: the default member type's price, here the room type's walk-in price
+            var price = AutoChargingConnect.GetSKRoomPrice(new Model.AutoChargingService.TUOrder { _hotelcode = "H0001", _room_type_code = "RT01" });
+            Assert.Equal(268f, price._discount_price);
+        }
     }
 }
