@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace MELREVIO.Server.Common
@@ -24,11 +25,20 @@ namespace MELREVIO.Server.Common
         };
 
         /// <summary>
+        /// 服务端 Constants.Businesstype 的名称所属的大类
+        /// </summary>
+        private static readonly Dictionary<string, string> Classes = new Dictionary<string, string>
+        {
+            { "预订", "预订日志" }, { "预定单", "预订日志" }, { "入住单", "入住日志" }, { "退房", "退房日志" }
+        };
+
+        /// <summary>
         /// 大类、小类名称 → 类型编码
         /// </summary>
         public static string GetBusinesstype(string businesstype, string smallbusinesstype)
         {
-            int big = Array.FindIndex(Types, t => t[0] == businesstype);
+            string name;
+            int big = Array.FindIndex(Types, t => t[0] == (Classes.TryGetValue(businesstype ?? "", out name) ? name : businesstype));
             if (big <= 0)
             {
                 return "0";

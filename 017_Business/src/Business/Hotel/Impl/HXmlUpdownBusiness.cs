@@ -84,6 +84,10 @@ namespace MELREVIO.Server.Business.Hotel.Impl
                     {
                         whereStr = whereStr + " and id in(" + SqlInList(whereid) + ")";
                     }
+                    if (lsyserver.Count == 0)
+                    {
+                        return string.Empty;//该业务没有上传字段：无可上传
+                    }
                     string[] strings = lsyserver[0].PkC.Split(',');
                     if (strings.Length > 0)
                     {
