@@ -235,6 +235,7 @@ namespace LockNameSpace
                 {
                     myr = myr + Convert.ToChar(Buff[i]);
                 }
+                cardData = myr;
             }
 
             string strValue = ShowWrInfo(Bak);

@@ -139,6 +139,7 @@ namespace LockNameSpace
             Int32 card_no = 0;
 
             bool result = ReadCard(room_name, checkin, checkout, memo, ref card_no);
+            carddata = room_name.ToString();
             GetErrorStatus(ref errorCode, strBuilder);
            
             if (result)

@@ -142,6 +142,7 @@ namespace LockNameSpace
             StringBuilder strcnum = new StringBuilder();
 
             int iRet = ReadGuestCard(strroom, strmoreroom, strsubroom, strtloss, strcbgndate, strcenddate, strcnum);
+            cardData = strroom.ToString();
             
             if (iRet == 0)
                 return "Success";

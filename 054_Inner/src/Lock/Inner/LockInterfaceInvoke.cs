@@ -176,6 +176,7 @@ namespace LockNameSpace
 
 
             int result = MP_SDKReadGuestCard(ref p_nStopFlag, p_csRoomNo, p_csStartTime, p_csEndTime, p_csCardNo);//读取客人卡信息
+            cardData = p_csRoomNo.ToString();
             if (result == 0) return "Success";
             else return "错误代码:" + result.ToString();
         }
