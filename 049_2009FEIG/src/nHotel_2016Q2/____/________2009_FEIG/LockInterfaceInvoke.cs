@@ -174,19 +174,19 @@ namespace LockNameSpace
 
             String strReadCardInfo = ReadCardInfo(CommID, CardType, MF1_Area);
 
-            if (strReadCardInfo.Equals(1))
+            if (strReadCardInfo.Equals("1"))
             {
                 flag = "分区未初始化";
             }
-            else if (strReadCardInfo.Equals(-1))
+            else if (strReadCardInfo.Equals("-1"))
             {
                 flag = "串口打开失败";
             }
-            else if (strReadCardInfo.Equals(0))
+            else if (strReadCardInfo.Equals("0"))
             {
                 flag = "读数据失败";
             }
-            else if (strReadCardInfo.Equals(-2))
+            else if (strReadCardInfo.Equals("-2"))
             {
                 flag = "卡片无效";
             }
