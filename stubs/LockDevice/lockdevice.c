@@ -734,12 +734,12 @@ int rf_init(short port, int baud) { return pok(port + 1) ? 3 : -1; }            
 short rf_exit(int icdev) { return 0; }
 short rf_get_status(int icdev, unsigned char *state) { outn(state, "MWRF32 stand-in", 16); return 0; }
 short rf_load_key(int icdev, int mode, int secnr, unsigned char *key) { return icdev > 0 ? 0 : 1; }
-short rf_card(int icdev, int mode, unsigned char *snr) { unsigned u = UID; if (icdev <= 0) return 1; memcpy(snr, &u, 4); return 0; }
+short rf_card(int icdev, int mode, unsigned char *snr) { unsigned u = UID; if (icdev <= 0 || load("M1") == 1) return 1; memcpy(snr, &u, 4); return 0; }   /* 1: no card */
 short rf_authentication(int icdev, int mode, int secnr) { return icdev > 0 ? 0 : 1; }
 short rf_read(int icdev, int block, unsigned char *data)
 {
     if (icdev <= 0) return 1;
-    if (load("M1")) { memset(data, 0, 16); return 0; }     /* blank block */
+    if (load("M1")) return 1;                               /* no card, or not a member card */
     outn(data, F[0], 16);
     return 0;
 }
