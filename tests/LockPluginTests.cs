@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using Common;
 using Common.InterfaceFile.Mcard;
+using LockType.LanveVex;
+using LockType.Lockstar36;
 using Xunit;
 
 namespace Hotel.Tests
@@ -28,7 +30,7 @@ namespace Hotel.Tests
         [Fact]
         public void EveryLockPluginLoadsAsTheClientLoadsIt()
         {
-            var codes = Directory.GetDirectories(LockReaderDir).Select(Path.GetFileName).ToList();
+            var codes = Directory.GetDirectories(LockReaderDir).Select(Path.GetFileName).Where(c => c != "Quatenix.3").ToList();
             Assert.True(codes.Count >= 62, "plug-ins built: " + codes.Count);
             foreach (var code in codes)
                 Load(code);
@@ -38,6 +40,7 @@ namespace Hotel.Tests
         // made while the device sits on another port than the plug-in's, the card fails as the device would.
         [Theory]
         [InlineData("BT56", "301", "301", true)]
+        [InlineData("BWUSB", "301", "301", false)]
         [InlineData("BmsDoorLock", "301", "1#3#301#", true)]
         [InlineData("CS_LockInterface", "301", "301", true)]
         [InlineData("CloudLockInvoke", "301", "301", true)]
@@ -60,6 +63,7 @@ namespace Hotel.Tests
         [InlineData("LockFunction", "301", "301", false)]
         [InlineData("LockHXE1", "301", "301", false)]
         [InlineData("LockInfoMFV2.0", "301", "301", true)]
+        [InlineData("LockInner", "301", "301", false)]
         [InlineData("LockInterfaceInvoke307", "301", "301", true)]
         [InlineData("LockInterfaceInvokeCore", "301", "301", false)]
         [InlineData("LockIssueTcrd", "301", "301", true)]
@@ -82,8 +86,10 @@ namespace Hotel.Tests
         [InlineData("Lockbtlock57912", "301", "301", true)]
         [InlineData("Lockbtlock57L", "301", "301", true)]
         [InlineData("Lockfr3", "301", "301", true)]
+        [InlineData("Lockmbt2005", "301", "301", false)]
         [InlineData("LockscRFwt8", "010301", "010301", true)]
         [InlineData("Locksqmicc", "010301", "010301", true)]
+        [InlineData("MFInvoke", "301", "301", false)]
         [InlineData("MyNewInterface", "301", "301", true)]
         [InlineData("OnityV7PMS", "301", "301", true)]
         [InlineData("RFv2", "301;LockParam1=2", "00000301", true)]
@@ -136,6 +142,46 @@ namespace Hotel.Tests
             McardInterface.MakeCard(ref result, "M0000123456");
             Assert.Equal("Success", result);
             Assert.Equal("M0000123456", McardInterface.ReadCard(out result));
+            // the card cleared (on the door-lock encoder's store), the reader finds no card
+            Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
+            Assert.Null(McardInterface.ReadCard(out result));
+        }
+
+        // a blank card reads as the device's error
+        [Fact]
+        public void BlankCardReadsAsTheDevicesError()
+        {
+            var plugin = Load("Lock2009FEIG");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "ClearLockCard", args));
+            Assert.Equal("读数据失败", Call(plugin, "ReadLockCard", args));
+        }
+
+        // the DoorLock window calls 073 LockType itself for the interface codes LocksAdel and Lockstar36
+        [Fact]
+        public void DoorLockMakesAndReadsLockTypeCards()
+        {
+            var card = (Hashtable)Card("301")[0];
+            string cardData;
+            Environment.SetEnvironmentVariable("LOCKDEVICE_PORT", "2");
+            try
+            {
+                Assert.NotEqual("Success", new LanveVex().InitDevice(card, out cardData));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LOCKDEVICE_PORT", null);
+            }
+            var adel = new LanveVex();
+            Assert.Equal("Success", adel.InitDevice(card, out cardData));
+            Assert.Equal("Success", adel.MakeLockCard(card, out cardData));
+            Assert.Equal("Success", adel.ReadLockCard(card, out cardData));
+            Assert.Equal("301", cardData);
+            var star = new Lockstar36();
+            Assert.Equal("Success", star.InitDevice(card, out cardData));
+            Assert.Equal("Success", star.MakeLockCard(card, out cardData));
+            Assert.Equal("Success", star.ReadLockCard(card, out cardData));
+            Assert.Equal("301", cardData);
         }
 
         static object[] Card(string lockNum)
@@ -159,8 +205,11 @@ namespace Hotel.Tests
         // as the client's DoorLock window does: Common.ProxyObject loads LockReader\<code>\<code>.dll and invokes by name
         static ProxyObject Load(string code)
         {
-            // the vendor's data folder that MyNewInterface copies on its first start (shipped with the vendor DLL)
-            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"LockReader\Quatenix.3");
+            // the vendor's data folder that MyNewInterface copies on its first start, as it ships beside the plug-ins
+            string data = AppDomain.CurrentDomain.BaseDirectory + @"LockReader\Quatenix.3";
+            Directory.CreateDirectory(data);
+            foreach (var file in Directory.GetFiles(Path.Combine(LockReaderDir, "Quatenix.3")))
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
             var proxy = new ProxyObject();
             Assert.Equal("Success", proxy.LoadAssembly(Path.Combine(LockReaderDir, code, code + ".dll")));
             return proxy;
