@@ -38,6 +38,7 @@ namespace DestineManagement.View
         {
             _vm = new DestineManagementViewModel(container, regionManager);
             InitializeComponent();
+            DataContext = _vm;
             _ydtime = int.Parse((HotelConnect.SearchHSysConstant(new THSysConstant(){_name="客房预订自动取消"})).First()._first_value);
             if (_ydtime == 1)
             {
