@@ -156,7 +156,6 @@ namespace InitServer.Views
                     Connection = conn,
                     Transaction = trcon
                 };
-                trcon.Commit();
                 try
                 {
                     String sqlUpFile;
@@ -251,6 +250,7 @@ namespace InitServer.Views
                         tcomm.ExecuteNonQuery();
                         tcomm.Parameters.Clear();
                     }
+                    trcon.Commit();
                 }
                 catch (Exception)
                 {
