@@ -1,6 +1,7 @@
 // Stand-in for ActiveReports 10 page reports (GrapeCity.ActiveReports, not served): only the members this project calls.
 // A report definition (RDLX) is read for what the callers and the table rendering need: its parameters
-// (Name, Prompt, DefaultValue/Values/Value) and its data sets (Name, Query/DataSourceName, Fields/Field/DataField).
+// (Name, Prompt, DefaultValue/Values/Value), its data sets (Name, Query/DataSourceName, Fields/Field/DataField) and the
+// hyperlinks of its text boxes (Textbox: Value =Fields!Name.Value, Action/Hyperlink).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -45,6 +46,8 @@ namespace GrapeCity.ActiveReports.PageReportModel
     {
         internal string Name;
         internal readonly List<DataSet> DataSets = new List<DataSet>();
+        /// <summary>Field name → hyperlink expression of the text box that shows that field.</summary>
+        internal readonly Dictionary<string, string> Hyperlinks = new Dictionary<string, string>();
 
         public Report()
         {
@@ -83,6 +86,15 @@ namespace GrapeCity.ActiveReports.PageReportModel
                     dataSet.Fields.Add(new KeyValuePair<string, string>(name, Child(f, "DataField") ?? name));
                 }
                 report.DataSets.Add(dataSet);
+            }
+            foreach (XElement t in Descendants(root, "Textbox"))
+            {
+                string hyperlink = Child(t, "Action", "Hyperlink");
+                System.Text.RegularExpressions.Match field = System.Text.RegularExpressions.Regex.Match(Child(t, "Value") ?? "", @"^=Fields!(\w+)\.Value$");
+                if (hyperlink != null && field.Success)
+                {
+                    report.Hyperlinks[field.Groups[1].Value] = hyperlink;
+                }
             }
             return report;
         }

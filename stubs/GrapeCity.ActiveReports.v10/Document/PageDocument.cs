@@ -1,5 +1,6 @@
 // Stand-in for ActiveReports 10's PageDocument (GrapeCity.ActiveReports.Document, not served): only the members this project calls.
-// Running the document asks LocateDataSource for each data set of the report and lays its rows out as a table.
+// Running the document asks LocateDataSource for each data set of the report and lays its rows out as a table;
+// a column whose text box has a hyperlink carries its expression, which Hyperlink works out for a row.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,6 +9,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
 using GrapeCity.ActiveReports.Extensibility.Rendering.IO;
 
@@ -55,9 +58,64 @@ namespace GrapeCity.ActiveReports.Document
                 {
                     LocateDataSource(this, args);
                 }
-                tables.Add(ToTable(dataSet, args.Data));
+                DataTable table = ToTable(dataSet, args.Data);
+                foreach (DataColumn column in table.Columns)
+                {
+                    string hyperlink;
+                    if (report.Report.Hyperlinks.TryGetValue(column.ColumnName, out hyperlink))
+                    {
+                        column.ExtendedProperties[HyperlinkKey] = hyperlink;
+                    }
+                }
+                tables.Add(table);
             }
             return tables;
+        }
+
+        internal const string HyperlinkKey = "Hyperlink";
+
+        /// <summary>
+        /// The link of a row's cell in a hyperlink column, or null: the expression is a plain text or
+        /// ="text" &amp; Fields!Name.Value &amp; ... (strings and the row's fields joined by &amp;).
+        /// </summary>
+        internal static string Hyperlink(DataRow row, string columnName)
+        {
+            string expression = row.Table.Columns.Contains(columnName) ? row.Table.Columns[columnName].ExtendedProperties[HyperlinkKey] as string : null;
+            if (expression == null || !expression.StartsWith("="))
+            {
+                return expression;
+            }
+            StringBuilder link = new StringBuilder();
+            int i = 1;
+            while (i < expression.Length)
+            {
+                char c = expression[i];
+                if (c == '"')
+                {
+                    int end = expression.IndexOf('"', i + 1);
+                    link.Append(expression, i + 1, end - i - 1);
+                    i = end + 1;
+                }
+                else if (char.IsWhiteSpace(c) || c == '&')
+                {
+                    i++;
+                }
+                else
+                {
+                    int end = i;
+                    while (end < expression.Length && !char.IsWhiteSpace(expression[end]) && expression[end] != '&')
+                    {
+                        end++;
+                    }
+                    Match field = Regex.Match(expression.Substring(i, end - i), @"^Fields!(\w+)\.Value$");
+                    if (field.Success && row.Table.Columns.Contains(field.Groups[1].Value))
+                    {
+                        link.Append(Convert.ToString(row[field.Groups[1].Value]));
+                    }
+                    i = end;
+                }
+            }
+            return link.ToString();
         }
 
         private static DataTable ToTable(PageReportModel.DataSet dataSet, object data)

@@ -460,6 +460,15 @@ namespace Reception.ViewModel
                     RptName = "会员消费排行表",
                     PathData = data
                 },
+                new ReportModel {
+                    RptCategory = RptCategory.Store,
+                    RptType = RptType.Member,
+                    RdlxName = null,
+                    RptDesc = null,
+                    RptCode = "F002",
+                    RptName = "会员结算月报",
+                    PathData = data
+                },
 
                 new ReportModel {
                     RptCategory = RptCategory.Store,
@@ -514,6 +523,15 @@ namespace Reception.ViewModel
                     RptDesc = null,
                     RptCode = "H003",
                     RptName = "单位挂账明细表",
+                    PathData = data
+                },
+                new ReportModel {
+                    RptCategory = RptCategory.Store,
+                    RptType = RptType.Unit,
+                    RdlxName = null,
+                    RptDesc = null,
+                    RptCode = "H004",
+                    RptName = "单位业绩汇总表",
                     PathData = data
                 },
 
