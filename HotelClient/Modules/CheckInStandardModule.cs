@@ -1,3 +1,4 @@
+using CheckInStandard.View;
 using CheckInStandard.ViewModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -5,8 +6,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 入住标准（003 CheckInStandard）：入住标准；新增标准、钟点房设置子窗口区域里的视图模型按名登记。
-    /// 本部分只有视图模型，页签里放入住标准视图模型
+    /// 入住标准（003 CheckInStandard）：入住标准；新增标准、钟点房设置子窗口区域里的视图模型按名登记
     /// </summary>
     public class CheckInStandardModule : ClientModule
     {
@@ -20,7 +20,7 @@ namespace HotelClient.Modules
             RegisterShared<AddOrdinaryVm>("AddOrdinaryVm");
             RegisterShared<AddHourVm>("AddHourVm");
             RegisterShared<HourSettingVm>("HourSettingVm");
-            AddModuleTab<CheckInStandardVm>("入住标准");
+            AddModuleTab<CheckInStandardView>("入住标准");
         }
     }
 }

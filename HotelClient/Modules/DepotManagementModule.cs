@@ -1,12 +1,12 @@
 using Common;
-using DepotManagement.ViewModels;
+using DepotManagement.View;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 库存管理（005 DepotManagement）：商品维护。本部分只有视图模型与子窗口，页签里放商品维护视图模型
+    /// 库存管理（005 DepotManagement）：商品维护
     /// </summary>
     public class DepotManagementModule : ClientModule
     {
@@ -17,7 +17,7 @@ namespace HotelClient.Modules
 
         public override void Initialize()
         {
-            AddModuleTab<ProductMaintenanceViewModel>(Constants.KCGL);
+            AddModuleTab<ProductMaintenance>(Constants.KCGL);
         }
     }
 }
