@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,21 +17,21 @@ namespace HotelClient
     }
 
     /// <summary>
-    /// 模块页签：标题为模块名，第一次选中时才创建模块主视图；选中时在模块导航头集合
-    /// （容器里的 Constants.CURRENT_MODULE）里标记本模块为当前模块
+    /// 模块页签：标题为模块名，第一次选中时才创建内容：模块只有主视图时就是主视图，另有页面时是一排子页签（主视图在前）；
+    /// 选中时在模块导航头集合（容器里的 Constants.CURRENT_MODULE）里标记本模块为当前模块
     /// </summary>
     public class ModuleTab : TabItem
     {
-        private readonly Func<object> _createView;
+        private readonly List<KeyValuePair<string, Func<object>>> _screens;
         private readonly ObservableCollection<NavigtionHeaderModel> _modules;
         private readonly NavigtionHeaderModel _module;
 
-        public ModuleTab(ObservableCollection<NavigtionHeaderModel> modules, NavigtionHeaderModel module, Func<object> createView)
+        public ModuleTab(ObservableCollection<NavigtionHeaderModel> modules, NavigtionHeaderModel module, List<KeyValuePair<string, Func<object>>> screens)
         {
             Header = module.ModelName;
             _modules = modules;
             _module = module;
-            _createView = createView;
+            _screens = screens;
         }
 
         protected override void OnSelected(RoutedEventArgs e)
@@ -39,6 +40,41 @@ namespace HotelClient
             {
                 module.IsCheck = module == _module;
             }
+            if (Content == null)
+            {
+                if (_screens.Count == 1)
+                {
+                    Content = _screens[0].Value();
+                }
+                else
+                {
+                    TabControl screens = new TabControl();
+                    foreach (KeyValuePair<string, Func<object>> screen in _screens)
+                    {
+                        screens.Items.Add(new ScreenTab(screen.Key, screen.Value));
+                    }
+                    Content = screens;
+                }
+            }
+            base.OnSelected(e);
+        }
+    }
+
+    /// <summary>
+    /// 模块里的一个页面（子页签）：第一次选中时才创建视图
+    /// </summary>
+    public class ScreenTab : TabItem
+    {
+        private readonly Func<object> _createView;
+
+        public ScreenTab(string title, Func<object> createView)
+        {
+            Header = title;
+            _createView = createView;
+        }
+
+        protected override void OnSelected(RoutedEventArgs e)
+        {
             if (Content == null)
             {
                 Content = _createView();

@@ -1,11 +1,12 @@
 using LinkManagement.LS_UnitView;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using LinkManagement.LS_VipView;
 
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 连锁管理（021 LinkManagement）：连锁单位账务查询
+    /// 连锁管理（021 LinkManagement）：连锁单位账务查询、账务处理、应收账款，连锁会员卡消费
     /// </summary>
     public class LinkManagementModule : ClientModule
     {
@@ -17,6 +18,9 @@ namespace HotelClient.Modules
         public override void Initialize()
         {
             AddModuleTab<LS_UnitAccountQueryView>("连锁管理");
+            AddScreen<LS_UnitAccountPrcessView>("连锁单位账务处理");
+            AddScreen<LS_UnitReceivablesQuery>("连锁单位应收账款");
+            AddScreen<LS_MemberCardConsume>("连锁会员卡消费");
         }
     }
 }
