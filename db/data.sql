@@ -42,6 +42,8 @@ UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
 
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');
+-- the public-pay template a team check-in names (TUTeam.MaleCode, 团队入住的公付模板)
+INSERT INTO t_u_male_model (hotelcode, code, name) VALUES ('H0001', 'GF001', '房费公付');
 
 -- nightly room fee (auto charging): each day runs to 12:00 the next day (out_room_model 1), the next day is charged at 18:00 (full_model 1)
 INSERT INTO t_h_standard (standard_code, standard_name, hotel_code, charge_way, is_top_flag, start_time, out_time, out_room_model, full_model, full_time, creater)

@@ -43,7 +43,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             string bussiness = String.Empty;
         //散客 2  团队 1   其中首单为独立结算
-        if (CheckIntype.Ind.Equals(checkInType))
+        if (CheckIntype.Ind.Equals(checkInType) || CheckIntype.XFDJ.Equals(checkInType))
             {
                 bussiness = "Y2-2";
             }
@@ -51,7 +51,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 bussiness = "Y2-0";
             }
-            if (CheckIntype.Team_first.Equals(checkInType) || CheckIntype.IndUniteFirst.Equals(checkInType))
+            if (CheckIntype.Team_first.Equals(checkInType) || CheckIntype.IndUniteFirst.Equals(checkInType) || CheckIntype.GRXF.Equals(checkInType) || CheckIntype.DJDY.Equals(checkInType))
             {
                 bussiness = "Y2-1";
 
