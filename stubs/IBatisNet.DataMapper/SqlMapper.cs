@@ -136,7 +136,7 @@ namespace IBatisNet.DataMapper
             using (var cmd = Command(conn, st, parameterObject, wrap))
             using (var reader = cmd.ExecuteReader())
             {
-                var mapper = new ResultMapper(typeof(T), reader, resultMap);
+                var mapper = new ResultMapper(ResultType<T>(st), reader, resultMap);
                 while (reader.Read())
                 {
                     list.Add((T)mapper.Map(reader));
@@ -169,6 +169,24 @@ namespace IBatisNet.DataMapper
                 }
             }
             return list;
+        }
+
+        /// <summary>
+        /// 行对象的类型：语句的 resultClass 是所要类型的子类时（如 TUTogetherNew 之于 TUTogether）按 iBATIS 建 resultClass 的对象
+        /// </summary>
+        private static Type ResultType<T>(MappedStatement st)
+        {
+            if (st.ResultClass.Length > 0 && st.ResultClass != typeof(T).Name && typeof(T).Assembly != typeof(object).Assembly)
+            {
+                foreach (Type t in typeof(T).Assembly.GetTypes())
+                {
+                    if (t.Name == st.ResultClass && t.IsSubclassOf(typeof(T)))
+                    {
+                        return t;
+                    }
+                }
+            }
+            return typeof(T);
         }
 
         /// <summary>
