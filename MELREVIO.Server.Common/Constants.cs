@@ -79,7 +79,7 @@ namespace MELREVIO.Server.Common
         public const string OOTIP = "房间正在维修";
         public const string OSTIP = "房间已锁房";
         public const string QCID = Core.Common.Constants.QCID;
-        public const string QJCY = "QJCY";
+        public const string QJCY = "QJ-CY";
         public const string RZBZLX1 = "正常入住";
         public const string RZBZLX2 = "钟点房";
         public const string RZBZLX3 = "特殊入住";
