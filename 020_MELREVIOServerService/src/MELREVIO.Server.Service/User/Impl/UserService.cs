@@ -57,7 +57,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         acclist.ForEach(p => reservation = (float)(reservation + p.AccountsReceivable));
                         list[i].Add("resevation", Convert.ToSingle(Math.Round(Convert.ToSingle(reservation),2)));//预定金
                         orderno = list[i]["order_no"].ToString();
-                        List<Hashtable> collection = collection_ww.ToList().Where(p => orderno.Equals(p["order_no"])).ToList();
+                        List<Hashtable> collection = collection_ww.ToList().Where(p => orderno.Equals(p["main_order_no"])).ToList();
                         foreach (Hashtable value in collection)
                         {
                             u_roomlist.Add(value);

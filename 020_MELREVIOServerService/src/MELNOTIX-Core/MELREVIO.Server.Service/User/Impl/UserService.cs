@@ -60,7 +60,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
 			foreach (var item in tmpdestineinghotel)
 			{
-				tmpdestineinghotel2.Remove(tmpdestineinghotel2.FirstOrDefault(f => f["orderno"] == item["orderno"]));
+				tmpdestineinghotel2.Remove(tmpdestineinghotel2.FirstOrDefault(f => f["order_no"] == item["order_no"]));
 			}
 
 
@@ -105,7 +105,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						var tmphousedowns1 = tmphousedowns.Where(condition3);
 						testroomnum += tmphousedowns1.Select(cc => cc["room_code"]).Distinct().Count();
 					}
-					Func<Hashtable, bool> condition4 = delegate(Hashtable x) { return x["roomtypecode"].ToString() == typeitem.RoomTypeCode; };
+					Func<Hashtable, bool> condition4 = delegate(Hashtable x) { return x["roomtype_code"].ToString() == typeitem.RoomTypeCode; };
 
 					var tmpdestineinghotel1 = tmpdestineinghotel2.Where(condition4);
 					foreach (var item in tmpdestineinghotel1) { sroomnum += Convert.ToInt32(item["amount"]); }
@@ -198,7 +198,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						oritt += tmphousedowns1.Count();
 					}
 
-					var tmpdestineinghotel1 = tmpdestineinghotel.Where(x => x["roomtypecode"].ToString() == typeitem.RoomTypeCode).ToList();
+					var tmpdestineinghotel1 = tmpdestineinghotel.Where(x => x["roomtype_code"].ToString() == typeitem.RoomTypeCode).ToList();
 					foreach (var item in tmpdestineinghotel1) { inrate += Convert.ToInt32(item["amount"]); }
 					fward.Content.Add(aa + "|" + (aa - oritt - inrate - surl));
 					aa = 0;
@@ -236,7 +236,7 @@ namespace MELREVIO.Server.Service.User.Impl
 				fward.Content.Add(datetime.AddDays(i).ToShortDateString());
 				foreach (var room in tmprooms)
 				{
-					if (manyCustomer.Where(x => x.RoomTypeCode == room.RoomTypeCode).Count() > 0)
+					if (manyCustomer.Where(x => x.RoomCode == room.RoomCode).Count() > 0)
 					{
 						fward.Content.Add("在住");
 						continue;
@@ -246,7 +246,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						fward.Content.Add("维修");
 						continue;
 					}
-					if (tmpdestineinghotel.Where(x => x["roomtypecode"].ToString() == room.RoomTypeCode).Count() > 0)
+					if (tmpdestineinghotel.Where(x => room.RoomCode.Equals(x["room_code"])).Count() > 0)
 					{
 						fward.Content.Add("排房");
 						continue;

@@ -83,7 +83,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     foreach (TRRoom room in roomlist)
                     {
                         //判断有无订单
-                        if (orders.Where(x => x.RoomCode == room.RoomCode && x.InTime.Value.Date <= date && x.OutTime.Value.Date >= date).ToList().Count > 0)
+                        if (orders.Where(x => x.RoomCode == room.RoomCode && x.CheckInTime.Value.Date <= date && x.DueCheckOutTime.Value.Date >= date).ToList().Count > 0)
                         {
                             eachRoomState.Add("在住");
                             Zaiz += 1;
@@ -99,7 +99,7 @@ namespace MELREVIO.Server.Service.User.Impl
                             else
                             {
                                 //判断预定及排房
-                                if (reserves.Where(x => x["RoomTypeCode"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["InDay"]) == date).Count() > 0)
+                                if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]) == date).Count() > 0)
                                 {
                                     eachRoomState.Add("预订且排房");
                                 }
@@ -112,8 +112,8 @@ namespace MELREVIO.Server.Service.User.Impl
                         }
                     }
 
-                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["InDay"]) == date).ToList();
-                    reserveRoomList.ForEach(x => reserveRoomNum += x["num"] == null ? 0 : Convert.ToInt32(x["num"]));
+                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["in_time"]) == date).ToList();
+                    reserveRoomList.ForEach(x => reserveRoomNum += x["amount"] == null ? 0 : Convert.ToInt32(x["amount"]));
 
                     //可售数=总房数-在住数-维修数-排房数
                     var roomnum = roomlist.Count - Zaiz - Wxian - reserveRoomNum;
@@ -196,7 +196,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 foreach (TRRoom room in roomlist)
                 {
                     //判断有无订单
-                    if (orders.Where(x => x.RoomCode == room.RoomCode && x.InTime.Value.Date <= date && x.OutTime.Value.Date >= date).ToList().Count > 0)
+                    if (orders.Where(x => x.RoomCode == room.RoomCode && x.CheckInTime.Value.Date <= date && x.DueCheckOutTime.Value.Date >= date).ToList().Count > 0)
                     {
                         model.Content.Add("在住");
                     }
@@ -210,7 +210,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         else
                         {
                             //判断预定及排房
-                            if (reserves.Where(x => x["RoomTypeCode"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["InDay"]) == date).Count() > 0)
+                            if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]) == date).Count() > 0)
                             {
                                 model.Content.Add("排房");
                             }
@@ -351,12 +351,12 @@ namespace MELREVIO.Server.Service.User.Impl
                             NewModel.WeiWang.Response.forwardRoomState forwardRoomstate = new NewModel.WeiWang.Response.forwardRoomState();
                             forwardRoomstate.roomTypeName = Convert2RoomTypeTitle(x.RoomTypeCode, roomTypeList);
                             //在住
-                            Zaiz = orders.Where(o => o.RoomTypeCode == x.RoomTypeCode && o.InTime.Value.Date <= date && o.OutTime.Value.Date >= date && o.PayType == membertypes.Name).Select(o => o.RoomCode).Distinct().Count();
+                            Zaiz = orders.Where(o => o.RoomTypeCode == x.RoomTypeCode && o.CheckInTime.Value.Date <= date && o.DueCheckOutTime.Value.Date >= date && o.PayType == membertypes.Name).Select(o => o.RoomCode).Distinct().Count();
 
                             forwardRoomstate.zaizu = Zaiz;
                             forwardRoomstate.weixiu = Wxian;
                             //可售数=总房数-在住数-维修数-排房数
-                            reserveRoomNum = reserves.Where(r => r["RoomTypeCode"].ToString() == x.RoomTypeCode && Convert.ToDateTime(r["InDay"]).Date == date).Count();
+                            reserveRoomNum = reserves.Where(r => r["roomtype_code"].ToString() == x.RoomTypeCode && Convert.ToDateTime(r["in_time"]).Date == date).Count();
 
                             int roomNum = x.RoomNum;
                             var num = roomNum - Zaiz - Wxian - reserveRoomNum;
@@ -451,7 +451,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     int Zaiz = 0, Wxian = 0;
 
                     //在住
-                    Zaiz = orders.Where(o => o.InTime.Value.Date <= date && o.OutTime.Value.Date >= date && o.RoomTypeCode == x.RoomTypeCode && o.Hotelcode == x.HotelCode).Select(o => o.RoomCode).Distinct().Count();
+                    Zaiz = orders.Where(o => o.CheckInTime.Value.Date <= date && o.DueCheckOutTime.Value.Date >= date && o.RoomTypeCode == x.RoomTypeCode && o.Hotelcode == x.HotelCode).Select(o => o.RoomCode).Distinct().Count();
 
                     //维修(屏蔽自由预订，否则可售房数重复计算。)
                     Wxian = repairs.Where(r => r.StartTime.Value.Date <= date && r.EndTime.Value.Date >= date && r.CopyRoomTypeCode == x.RoomTypeCode && o_fang(r.RoomCode,x.HotelCode)).Select(o => o.RoomCode).Distinct().Count();
