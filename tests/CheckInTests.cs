@@ -63,5 +63,35 @@ namespace Hotel.Tests
             Assert.Contains(Constants.RZTSOCOD, fault.Message);
             Assert.Single(UserConnect.SearchUOrder(new TUOrder { _room_code = room._room_code }));
         }
+
+        [Fact]
+        public void TeamCheckInOpensTheTeamAndLogsEachRoom()
+        {
+            // CheckInNewVM.CtorTeamReserveReserveRoomCheckInTypeModel: the team names a public-pay template (SearchUMaleModel)
+            var team = new TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new TUMaleModel()).First()._code, _market_type = Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.GROUPCHECKIN, null, team, null, new[] { WalkIn(RoomTests.NewRoom(), 200), WalkIn(RoomTests.NewRoom(), 210) });
+            Assert.True(response.IsSuccess, response.Result);
+
+            Assert.Equal("2", UserConnect.SearchUTeam(new TUTeam { _rela_code = response.RelaCode }).Single()._state);
+            Assert.Equal(2, response.OrderNoList.Length);
+            foreach (string orderNo in response.OrderNoList)
+            {
+                Assert.Equal("Y2-1", UserConnect.SearchUCheckInLog(new TUCheckInLog { _order_no = orderNo }, null).List.Single()._business_type);
+            }
+        }
+
+        [Fact]
+        public void TogetherGuestIsSavedWithTheOrder()
+        {
+            TUCheckIn checkIn = WalkIn(RoomTests.NewRoom(), 268);
+            var together = new TUGuest { _name = RoomTests.Unique("王"), _cert_no = "3102" + RoomTests.Unique("2").PadLeft(14, '0'), _cert_type = "1", _sex = 1 };
+            checkIn._Tutogethers = new[] { together };
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn });
+            Assert.True(response.IsSuccess, response.Result);
+
+            var saved = UserConnect.SearchUTogether(new TUTogether { _checkinno = response.OrderNoList.Single() }).Single();
+            Assert.Equal(together._name, saved._name);
+            Assert.Equal(together._cert_no, saved._idnumber);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Common;
 using Model;
+using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;
 using Xunit;
@@ -17,7 +18,7 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode)
+        internal static string SaveReserve(string roomCode, string type = "RT01")
         {
             DateTime inTime = DateTime.Now.Date;
             var reserve = new TUReserve
@@ -28,7 +29,7 @@ namespace Hotel.Tests
             };
             var room = new TUReserveRoom
             {
-                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = "RT01", _is_handprice = 0, _room_code = roomCode,
+                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = type, _is_handprice = 0, _room_code = roomCode,
                 _amount = 1, _state = "0", _main_order_no = reserve._order_no, _hotelcode = "H0001"
             };
             Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUReserve_new(reserve, new[] { room }, new TUReserveRoom[0]));
@@ -75,6 +76,43 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, HotelConnect.SaveDjAccounts(deposit));
             Assert.Equal("有预订金不能取消！", UserConnect.UpdateCancelReserve(paid, "1"));
             Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = paid }).Single()._state);
+        }
+
+        [Fact]
+        public void ReservedRoomIsListedAndCheckedInFromTheReservation()
+        {
+            // DestineManagementViewModel.Refresh lists the reservation's rooms; CheckInNewVM.InitWithDestine checks them in
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = SaveReserve(room._room_code);
+            var reserved = UserConnect.SelectDestineRoom(new TUReserve { _order_no = orderNo }).Single()._ReserveRoom;
+            Assert.Equal(room._room_code, reserved._room_code);
+            Assert.Equal("0", reserved._state);
+
+            var reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single();
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.RESERVESINGLECHECKIN, reserve, null, new[] { reserved }, new[] { CheckInTests.WalkIn(room, 268) });
+            Assert.True(response.IsSuccess, response.Result);
+            Assert.Equal(reserved._order_no, response.OrderNoList.Single());
+            Assert.Equal("Y2-2", UserConnect.SearchUCheckInLog(new TUCheckInLog { _order_no = reserved._order_no }, null).List.Single()._business_type);
+            Assert.Equal("2", UserConnect.SelectDestineRoom(new TUReserve { _order_no = orderNo }).Single()._ReserveRoom._state);
+        }
+
+        [Fact]
+        public void ForwardRoomStateShowsInHouseAndArrangedRooms()
+        {
+            // ForWardRommStateViewModel / ForwardRoomStateVM on a type of two rooms: one occupied, one arranged from today
+            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("套房"), _check_in_num = 2 }));
+            TRRoom occupied = RoomTests.NewRoom(type), arranged = RoomTests.NewRoom(type);
+            CheckInTests.CheckIn(occupied, 300);
+            SaveReserve(arranged._room_code, type);
+
+            var rooms = UserConnect.SelectFwardRoomStates(DateTime.Now.AddDays(1), new TRRoomType { _room_type_code = type });
+            Assert.Equal(new[] { "在住", "排房" }, new[] { occupied, arranged }.Select(r => rooms[1].Content[Array.IndexOf(rooms[0].Content, r._room_code)]));
+
+            // today's row: sellable, reserved, then each room
+            var days = UserConnect.GetForwardRoomStateData(DateTime.Now.Date, new TRRoomType { _room_type_code = type, _room_type_title = "套房" });
+            Assert.Equal(new[] { "0", "1" }, days[2].Content.Skip(2).Take(2));
+            Assert.Equal(new[] { "在住", "预订且排房" }, new[] { occupied, arranged }.Select(r => days[2].Content[Array.IndexOf(days[0].Content, "@" + r._room_code)]));
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
+using Model.UserService;
 using Xunit;
 
 namespace Hotel.Tests
@@ -22,10 +24,10 @@ namespace Hotel.Tests
         }
 
         // a new vacant-clean room of the shipped type, as AddRoomViewModel saves it
-        internal static TRRoom NewRoom()
+        internal static TRRoom NewRoom(string type = "RT01")
         {
             string code = WareHouseConnect.GetSerialNo(Constants.RFJ);
-            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = code, _room_no = Unique("6"), _room_type_code = "RT01", _building = "B01", _floor = "F03", _room_state_code = Constants.VC, _publish = 1 }));
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = code, _room_no = Unique("6"), _room_type_code = type, _building = "B01", _floor = "F03", _room_state_code = Constants.VC, _publish = 1 }));
             return RoomConnect.SearchRRoom(new TRRoom { _room_code = code }).Single();
         }
 
@@ -82,6 +84,21 @@ namespace Hotel.Tests
             Assert.Equal(Constants.VC, log._old_state);
             Assert.Equal(Constants.VD, log._new_state);
             Assert.Equal("管理员", log._creater);
+        }
+
+        [Fact]
+        public void OccupiedRoomShowsItsGuestOnTheBoard()
+        {
+            // RoomStateViewModel.Refresh_Implement: QueryRoomOrder's row of an occupied room, read off the wire (the client model holds WPF types)
+            var room = NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+
+            var row = ServiceChannel.Call<IRRoomService, Dictionary<object, object>[]>("RoomService", c => c.QueryRoomOrder(new TRRoom { _room_code = room._room_code })).Single();
+            Assert.Equal(orderNo, row["order_no"]);
+            Assert.Equal(UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single()._name, row["name"]);
+            Assert.Equal(UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._rela_code, row["rela_code"]);
+            Assert.NotNull(row["check_in_time"]);
+            Assert.Equal(Constants.YEZT2, row["yu_e"]);
         }
     }
 }
