@@ -143,6 +143,7 @@ namespace MELREVIO.Server.Service.Common
                 sc.result = "1";
                 sc.resMessage = "操作失败：" + e.Message;
             }
+            result = SerialZe(typeof(Context), sc);
             return result;
         }
 

@@ -2950,7 +2950,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       condition.HotelCode = hotelCode;
       List<MELREVIO.Server.Models.Room.TRRoom> allRooms = this.SearchRRoom(condition);
       List<MELREVIO.Server.Models.Room.TRRoom> freeRooms = allRooms.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VC || x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
-      List<MELREVIO.Server.Models.User.TUOrder> orders = MELREVIO.Server.Core.Common.SpringContextHolder<IUOrderService>.GetObject("UserService").SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
+      List<MELREVIO.Server.Models.User.TUOrder> orders = MELREVIO.Server.Core.Common.SpringContextHolder<IUOrderService>.GetObject("UserService").LS_SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
       {
         RoomTypeCode = RoomType.RoomTypeCode,
         Hotelcode = hotelCode
