@@ -112,7 +112,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         }
                     }
 
-                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["in_time"]) == date).ToList();
+                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["in_time"]) == date && x["roomtype_code"].ToString() == roomType.RoomTypeCode).ToList();
                     reserveRoomList.ForEach(x => reserveRoomNum += x["amount"] == null ? 0 : Convert.ToInt32(x["amount"]));
 
                     //可售数=总房数-在住数-维修数-排房数
