@@ -98,6 +98,31 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void JoinedRoomsAccountHoldsTheLinesAndSumsOfEveryRoom()
+        {
+            TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
+            string firstNo = CheckInTests.CheckIn(first, 268), secondNo = CheckInTests.CheckIn(second, 268);
+            // AllianceRoomViewModel: the second room joins the first one's relation
+            var main = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single();
+            main._group_mark = "1";
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(main));
+            var joined = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = secondNo }).Single();
+            joined._rela_code = main._rela_code;
+            joined._group_mark = "1";
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(joined));
+            PostHalfDayFee(firstNo, first, 100);
+            PostHalfDayFee(secondNo, second, 50);
+            CollectCash(secondNo, second, 30);
+
+            // FCheckOutVM.Refresh for the relation's main room
+            var accounts = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _rela_code = main._rela_code }, "#");
+            Assert.Equal(new[] { 30f, 50f, 100f }, accounts.List.Where(a => a._business_type == Constants.YYXM_SR_FF_BRZ || a._business_type == Constants.YYXM_JS_SK_XJ).Select(a => a._money.Value).OrderBy(m => m));
+            Assert.Equal(accounts.List.Where(a => a._business_type.StartsWith("YW-SR-FF")).Sum(a => a._money.Value), accounts.OrderAccount.Ff);
+            Assert.Equal(new[] { firstNo, secondNo }, accounts.List.Select(a => a._no).Distinct().OrderBy(n => n));
+            Assert.Equal(30f, accounts.OrderAccount.Xj);
+        }
+
+        [Fact]
         public void SettledOrderIsCheckedOutToHistoryUnlessItsAccountIsOpen()
         {
             TRRoom room = RoomTests.NewRoom();
