@@ -98,6 +98,35 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void ConsumptionLineIsPartlyReversedByNumberUpToWhatItHolds()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 60, _num = 3, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他"
+            }));
+            var line = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_SR_XF_QT }).Single();
+
+            // RichVM (IsPart, flag "2"): the number to take back and its share of the money; the line's account code as it stands (none)
+            Func<int, string> reverse = num => HotelConnect.RichHAccounts(new THAccounts
+            {
+                _id = line._id, _business_detail = "部分冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _custom_acc_no = line._custom_acc_no, _no = line._no, _num = num, _money = line._money / line._num * num,
+                _payment_method = line._payment_method, _red = 1, _room_no = line._room_no, _flag = "2", _info = "录错"
+            }, "2", "录错");
+
+            Assert.Equal(Constants.SUCCESS, reverse(1));
+            var red = HotelConnect.SearchHAccounts(new THAccounts { _rich_id = line._id }).Single();
+            Assert.Equal(-20f, red._money);
+            Assert.Equal(1, red._num);
+            Assert.Equal(40f, Balance(orderNo).Sp);
+            Assert.Equal("冲调数不能大于总数", Assert.ThrowsAny<FaultException>(() => reverse(3)).Message);
+            Assert.Single(HotelConnect.SearchHAccounts(new THAccounts { _rich_id = line._id }));
+        }
+
+        [Fact]
         public void JoinedRoomsAccountHoldsTheLinesAndSumsOfEveryRoom()
         {
             TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();

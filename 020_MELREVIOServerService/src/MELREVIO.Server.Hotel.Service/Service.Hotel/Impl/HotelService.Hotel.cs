@@ -279,7 +279,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         Utils.longtobool((BusinessDataAccessFacade.BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount)));
                     }
                 }
-                else if (hAccounts.BusinessType.StartsWith("YW-SR-XF") && hAccounts.CustomAccNo != "")
+                else if (hAccounts.BusinessType.StartsWith("YW-SR-XF") && !string.IsNullOrEmpty(hAccounts.CustomAccNo))
                 {
                     string[] ids = hAccounts.CustomAccNo.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     double? numTemp = hAccounts.Num == null ? (double?)null : Convert.ToDouble(hAccounts.Num);
