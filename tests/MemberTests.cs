@@ -79,5 +79,36 @@ namespace Hotel.Tests
             Assert.Equal(new[] { 50f, 300f }, posted.Select(a => a._money.Value).OrderBy(m => m));
             Assert.All(posted, a => Assert.Equal(HotelConnect.SearchHShiftNo(), a._class_no));
         }
+
+        [Fact]
+        public void MemberCardPaymentAtTheFrontDeskTakesTheMoneyOffTheCard()
+        {
+            TUGuest guest;
+            var member = NewMember(out guest);
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            var card = UserConnect.SearchUMember(new TUMember { _card_no = member._card_no }).Single();
+            UserConnect.SaveRecharge(card, 100, 0, true);
+            var before = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+
+            // CollectionVM (flag "#"): a member-card payment, the member named by the order's member account number
+            Func<float, string> pay = money => HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = money, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
+                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
+            }, new TUMember { _acc_no = card._acc_no });
+
+            Assert.Equal(Common.Constants.SUCCESS, pay(80));
+            var after = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            Assert.Equal(before._overage - 80, after._overage);
+            Assert.Equal(before._consume_money - 80, after._consume_money);
+            var line = HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Single();
+            Assert.NotNull(line._consume_time);
+            Assert.NotNull(line._create_time);
+
+            Assert.ThrowsAny<Exception>(() => pay(500));
+            Assert.Equal(after._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
+        }
     }
 }

@@ -19,9 +19,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     hAccounts.HotelCode = Common.User.GetUser().HotelCode;
                 }
                 TUMember member = null;
-                if (MELREVIO.Server.Common.Constants.ZFFS4.Equals(hAccounts.PaymentMethod) && uMember != null && (uMember.Id != null || !string.IsNullOrEmpty(uMember.CardNo)))
+                if (MELREVIO.Server.Common.Constants.ZFFS4.Equals(hAccounts.PaymentMethod) && uMember != null && (uMember.Id != null || !string.IsNullOrEmpty(uMember.CardNo) || !string.IsNullOrEmpty(uMember.AccNo)))
                 {
-                    member = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { Id = uMember.Id, CardNo = uMember.CardNo }).FirstOrDefault();
+                    member = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { Id = uMember.Id, CardNo = uMember.CardNo, AccNo = uMember.AccNo }).FirstOrDefault();
                     if (member == null)
                     {
                         throw new Exception(MELREVIO.Server.Common.Constants.GETMEMBERERROR);
@@ -32,7 +32,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         throw new Exception(MELREVIO.Server.Common.Constants.YEZT3);
                     }
                     member.Overage = (member.Overage ?? 0) - money;
-                    member.ConsumeMoney = (member.ConsumeMoney ?? 0) + money;
+                    member.ConsumeMoney = (member.ConsumeMoney ?? 0) - money;
                     member.TotalConsume = (member.TotalConsume ?? 0) + money;
                     member.LastModTime = DateTime.Now;
                 }
