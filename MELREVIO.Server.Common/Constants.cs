@@ -119,9 +119,9 @@ namespace MELREVIO.Server.Common
         public const string YEZT3 = "欠费";
         public const string YHKCZ = "银行卡充值";
         public const string YSSJ = "YSSJ";
-        public const string YWCZ = "充值";
+        public const string YWCZ = "YW-CZ-SR-XJ";
         public const string YWCZSRYHK = "YW-CZ-SR-YHK";
-        public const string YWCZZS = "充值赠送";
+        public const string YWCZZS = "YW-CZ-SR-ZS";
         public const string YWSR_YE = "YW-SR-YE";
         public const string YYXM1 = "YW-JS-GZ-ZJ";
         public const string YYXM10 = "YW-JS-SK-XJ";

@@ -77,6 +77,8 @@ namespace Hotel.Tests
             // recharge and gift are posted to the member's account in the open shift
             var posted = Model.ServiceConnect.HotelConnect.SearchHUnitAccount(new Model.HotelService.THUnitAccount { _custom_acc = after._acc_no });
             Assert.Equal(new[] { 50f, 300f }, posted.Select(a => a._money.Value).OrderBy(m => m));
+            // filed under the codes the report and MemberCardConsumeVm (reprint, undo) look for: cash recharge and its gift
+            Assert.Equal(new[] { Common.Constants.YWCZCODE, Common.Constants.YWCZZSCODE }, posted.OrderByDescending(a => a._money).Select(a => a._business_type));
             Assert.All(posted, a => Assert.Equal(HotelConnect.SearchHShiftNo(), a._class_no));
         }
 
