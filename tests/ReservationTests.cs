@@ -17,11 +17,12 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode)
+        internal static string SaveReserve(string roomCode, int inDay = 0, string orderSource = null)
         {
-            DateTime inTime = DateTime.Now.Date;
+            DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
             {
+                _order_source = orderSource,
                 _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
                 _in_time = inTime, _out_time = inTime.AddDays(1), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = 1,
                 _standard_type = "0", _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
@@ -75,6 +76,23 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, HotelConnect.SaveDjAccounts(deposit));
             Assert.Equal("有预订金不能取消！", UserConnect.UpdateCancelReserve(paid, "1"));
             Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = paid }).Single()._state);
+        }
+
+        [Fact]
+        public void DirectReserveNotArrivedByItsDepartureBecomesNoShowAtTheDailyJob()
+        {
+            // a Ctrip direct reservation (source "2") that left yesterday, and one that leaves tomorrow
+            string past = SaveReserve(RoomTests.NewRoom()._room_code, -2, "2");
+            string current = SaveReserve(RoomTests.NewRoom()._room_code, 0, "2");
+
+            // the daily job as the scheduler runs it at midnight, on a thread of its own (the fixture's thread holds the ambient transaction Mono's ServiceHost.Open leaves)
+            var job = new System.Threading.Thread(() => new MELREVIO.Server.Service.Jobs.Impl.EveryDayJobImpl().Execute(new Quartz.JobExecutionContext(null, new Quartz.JobDetail("EveryDayJob", null, typeof(MELREVIO.Server.Service.Jobs.Impl.EveryDayJobImpl)), null)));
+            job.Start();
+            job.Join();
+
+            Assert.Equal("3", UserConnect.SearchUReserve(new TUReserve { _order_no = past }).Single()._state);
+            Assert.Equal("4", UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = past }).Single()._ReserveRoom._state);
+            Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = current }).Single()._state);
         }
     }
 }

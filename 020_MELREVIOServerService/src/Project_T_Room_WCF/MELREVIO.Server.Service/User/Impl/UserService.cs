@@ -44,7 +44,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     roomstata = (int)MELREVIO.Server.Models.User.ReserveRoomStatue.EnumRStateCheckOut;
                     break;
                 case "4":
-                case "NoShow":
+                case "noshow":
                     reservestate = (int)MELREVIO.Server.Models.User.ReserveStatue.EnumReserveStatue.EnumRSUnChecked;
                     roomstata = (int)MELREVIO.Server.Models.User.ReserveRoomStatue.EnumRStateUnCheckOut;
                     break;
