@@ -18,11 +18,12 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01")
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null)
         {
-            DateTime inTime = DateTime.Now.Date;
+            DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
             {
+                _order_source = orderSource,
                 _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
                 _in_time = inTime, _out_time = inTime.AddDays(1), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = 1,
                 _standard_type = "0", _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
@@ -113,6 +114,23 @@ namespace Hotel.Tests
             var days = UserConnect.GetForwardRoomStateData(DateTime.Now.Date, new TRRoomType { _room_type_code = type, _room_type_title = "套房" });
             Assert.Equal(new[] { "0", "1" }, days[2].Content.Skip(2).Take(2));
             Assert.Equal(new[] { "在住", "预订且排房" }, new[] { occupied, arranged }.Select(r => days[2].Content[Array.IndexOf(days[0].Content, "@" + r._room_code)]));
+        }
+
+        [Fact]
+        public void DirectReserveNotArrivedByItsDepartureBecomesNoShowAtTheDailyJob()
+        {
+            // a Ctrip direct reservation (source "2") that left yesterday, and one that leaves tomorrow
+            string past = SaveReserve(RoomTests.NewRoom()._room_code, inDay: -2, orderSource: "2");
+            string current = SaveReserve(RoomTests.NewRoom()._room_code, orderSource: "2");
+
+            // the daily job as the scheduler runs it at midnight, on a thread of its own (the fixture's thread holds the ambient transaction Mono's ServiceHost.Open leaves)
+            var job = new System.Threading.Thread(() => new MELREVIO.Server.Service.Jobs.Impl.EveryDayJobImpl().Execute(new Quartz.JobExecutionContext(null, new Quartz.JobDetail("EveryDayJob", null, typeof(MELREVIO.Server.Service.Jobs.Impl.EveryDayJobImpl)), null)));
+            job.Start();
+            job.Join();
+
+            Assert.Equal("3", UserConnect.SearchUReserve(new TUReserve { _order_no = past }).Single()._state);
+            Assert.Equal("4", UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = past }).Single()._ReserveRoom._state);
+            Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = current }).Single()._state);
         }
     }
 }
