@@ -99,14 +99,14 @@ namespace Hotel.Tests
         {
             // RoomStateViewModel.Refresh_Implement: QueryRoomOrder's row of an occupied room, read off the wire (the client model holds WPF types)
             var room = NewRoom();
-            string orderNo = CheckInTests.CheckIn(room, 268);
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
 
             var row = ServiceChannel.Call<IRRoomService, Dictionary<object, object>[]>("RoomService", c => c.QueryRoomOrder(new TRRoom { _room_code = room._room_code })).Single();
             Assert.Equal(orderNo, row["order_no"]);
             Assert.Equal(UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single()._name, row["name"]);
             Assert.Equal(UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._rela_code, row["rela_code"]);
             Assert.NotNull(row["check_in_time"]);
-            Assert.Equal(Constants.YEZT2, row["yu_e"]);
+            Assert.Equal(Constants.YEZT3, row["yu_e"]);
         }
     }
 }
