@@ -108,5 +108,16 @@ namespace Hotel.Tests
             Assert.NotNull(row["check_in_time"]);
             Assert.Equal(Constants.YEZT3, row["yu_e"]);
         }
+
+        [Fact]
+        public void LeaseItemIsAddedListedAndDeleted()
+        {
+            // AddLeaseViewModel.Save, then LeaseManagerViewModel.DelItemHandle on the listed item
+            string title = Unique("熨斗");
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddULeaseManger(new TULeaseManger { _title = title, _lease_price = 12.3f, _inde_price = 80.5f, _items_code = WareHouseConnect.GetSerialNo(Constants.UZLWP) }));
+            var item = RoomConnect.SearchULeaseManger(new TULeaseManger { _title = title }).Single();
+            Assert.Equal(Constants.SUCCESS, RoomConnect.DeleteULeaseManger(item));
+            Assert.Empty(RoomConnect.SearchULeaseManger(new TULeaseManger { _title = title }));
+        }
     }
 }
