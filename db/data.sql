@@ -15,16 +15,21 @@ INSERT INTO t_h_permission (perm_code, perm_name, hotel_code) VALUES
   ('M_BB', '报表中心', 'H0001'), ('M_CK', '仓库管理', 'H0001'), ('M_HY', '会员管理', 'H0001');
 INSERT INTO t_h_role_perm (role_code, perm_code, user_id, hotel_code, creater, is_link_role)
 SELECT 'R0001', perm_code, 'admin', 'H0001', 'admin', 0 FROM t_h_permission;
--- the permissions the client checks (Common.Constants), listed per tab of the rights window by their remark
-INSERT INTO t_h_role_perm (role_code, perm_code, user_id, hotel_code, creater, is_link_role, remark)
-SELECT 'R0001', c, 'admin', 'H0001', 'admin', 0, IF(c LIKE 'TSQX%', '特殊权限', '前台营业') FROM (SELECT 'QTYY0010' c
-  UNION SELECT 'TSQX0002' UNION SELECT 'TSQX0003' UNION SELECT 'TSQX0004' UNION SELECT 'TSQX0005' UNION SELECT 'TSQX0006' UNION SELECT 'TSQX0007'
-  UNION SELECT 'TSQX0008' UNION SELECT 'TSQX0009' UNION SELECT 'TSQX0010' UNION SELECT 'TSQX0011' UNION SELECT 'TSQX0012' UNION SELECT 'TSQX0013'
-  UNION SELECT 'TSQX0014' UNION SELECT 'TSQX0015' UNION SELECT 'TSQX0016' UNION SELECT 'TSQX0017' UNION SELECT 'TSQX0018' UNION SELECT 'TSQX0019'
-  UNION SELECT 'TSQX0020' UNION SELECT 'TSQX0021' UNION SELECT 'TSQX0022' UNION SELECT 'TSQX0023' UNION SELECT 'TSQX0024' UNION SELECT 'TSQX0025'
-  UNION SELECT 'TSQX0026' UNION SELECT 'TSQX0027' UNION SELECT 'TSQX0028' UNION SELECT 'TSQX0029' UNION SELECT 'TSQX0030' UNION SELECT 'TSQX0031'
-  UNION SELECT 'TSQX0032' UNION SELECT 'TSQX0033' UNION SELECT 'TSQX0035' UNION SELECT 'TSQX0050' UNION SELECT 'TSQX0051' UNION SELECT 'TSQX0052'
-  UNION SELECT 'TSQX0053' UNION SELECT 'TSQX0054') codes;
+-- the permissions the client checks (Common.Constants), per tab of the rights window (the tab's name as remark):
+-- the tab's row at the top (parent code 0) and the codes checked under it (parent code the tab's row)
+INSERT INTO t_h_role_perm (role_code, perm_code, perm_name, parent_code, user_id, hotel_code, creater, is_link_role, remark)
+SELECT 'R0001', c, n, IF(LENGTH(c) = 4, '0', LEFT(c, 4)), 'admin', 'H0001', 'admin', 0, IF(c LIKE 'TSQX%', '特殊权限', '前台营业') FROM (
+  SELECT 'QTYY' c, '前台营业' n UNION SELECT 'QTYY0010', '客人物品领取' UNION SELECT 'TSQX', '特殊权限' UNION SELECT 'TSQX0002', '编辑会员'
+  UNION SELECT 'TSQX0003', '作废会员' UNION SELECT 'TSQX0004', '新增单位' UNION SELECT 'TSQX0005', '停用单位' UNION SELECT 'TSQX0006', '入住'
+  UNION SELECT 'TSQX0007', '续住' UNION SELECT 'TSQX0008', '换房' UNION SELECT 'TSQX0009', '联房' UNION SELECT 'TSQX0010', '退房'
+  UNION SELECT 'TSQX0011', '改房态' UNION SELECT 'TSQX0012', '房间设置' UNION SELECT 'TSQX0013', '冲调账务' UNION SELECT 'TSQX0014', '冲调消费款'
+  UNION SELECT 'TSQX0015', '冲调房费' UNION SELECT 'TSQX0016', '冲调已收款' UNION SELECT 'TSQX0017', '会员充值' UNION SELECT 'TSQX0018', '迷你吧'
+  UNION SELECT 'TSQX0019', '反结账' UNION SELECT 'TSQX0020', '免单' UNION SELECT 'TSQX0021', '欠款退房' UNION SELECT 'TSQX0022', '修改会员密码'
+  UNION SELECT 'TSQX0023', '改价' UNION SELECT 'TSQX0024', '付押金' UNION SELECT 'TSQX0025', '付房费' UNION SELECT 'TSQX0026', '收款'
+  UNION SELECT 'TSQX0027', '退款' UNION SELECT 'TSQX0028', '挂账' UNION SELECT 'TSQX0029', '开发票' UNION SELECT 'TSQX0030', '会员卡负充值'
+  UNION SELECT 'TSQX0031', '补发门卡' UNION SELECT 'TSQX0032', '房费折扣' UNION SELECT 'TSQX0033', '取消结账'
+  UNION SELECT 'TSQX0035', '撤销会员卡消费' UNION SELECT 'TSQX0050', '删除发票' UNION SELECT 'TSQX0051', '预订制卡'
+  UNION SELECT 'TSQX0052', '免费入住' UNION SELECT 'TSQX0053', '取消自动计费' UNION SELECT 'TSQX0054', '撤销账套结账') codes;
 
 INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
   ('T_HTIME', '退房时间', 'XT', '12:00', '18:00', 'H0001', 1),

@@ -432,7 +432,9 @@ CREATE TABLE IF NOT EXISTS `t_h_role_perm` (
   `hotel_code` text NULL,
   `id` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `is_link_role` smallint NULL,
+  `parent_code` text NULL,
   `perm_code` text NULL,
+  `perm_name` text NULL,
   `remark` text NULL,
   `role_code` text NULL,
   `user_id` text NULL

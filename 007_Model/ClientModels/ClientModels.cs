@@ -203,7 +203,7 @@ namespace Model
         public Model.HRolePerm parent { get { return Get<Model.HRolePerm>(); } set { Set(value); } }
         public string ParentCode { get { return Get<string>(); } set { Set(value); } }
         public string PermName { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<Model.HRolePerm> ThRolePerms { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HRolePerm>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.HRolePerm> ThRolePerms { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HRolePerm>>() ?? (ThRolePerms = new System.Collections.ObjectModel.ObservableCollection<Model.HRolePerm>()); } set { Set(value); } }
     }
 
     public class AllotSerialNo : ModelsBase

@@ -851,7 +851,9 @@ namespace Model.HotelService
         [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
         [DataMember] public System.Nullable<short> _is_link_role { get { return _is_link_roleField; } set { SetProperty(ref _is_link_roleField, value); } } private System.Nullable<short> _is_link_roleField;
+        [DataMember] public string _parent_code { get { return _parent_codeField; } set { SetProperty(ref _parent_codeField, value); } } private string _parent_codeField;
         [DataMember] public string _perm_code { get { return _perm_codeField; } set { SetProperty(ref _perm_codeField, value); } } private string _perm_codeField;
+        [DataMember] public string _perm_name { get { return _perm_nameField; } set { SetProperty(ref _perm_nameField, value); } } private string _perm_nameField;
         [DataMember] public string _remark { get { return _remarkField; } set { SetProperty(ref _remarkField, value); } } private string _remarkField;
         [DataMember] public string _role_code { get { return _role_codeField; } set { SetProperty(ref _role_codeField, value); } } private string _role_codeField;
         [DataMember] public string _user_id { get { return _user_idField; } set { SetProperty(ref _user_idField, value); } } private string _user_idField;

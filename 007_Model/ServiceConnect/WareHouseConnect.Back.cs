@@ -123,9 +123,20 @@ namespace Model
             return Rows.CopyAll<HRole>(Hotel<IRoleService, THRole[]>(c => c.SearchHRole(role)));
         }
 
+        /// <summary>
+        /// 角色的权限行（权限树：上级编码、名称；角色已有的行即已勾选）
+        /// </summary>
         public static ObservableCollection<HRolePerm> SearchHRolePerm(THRolePerm rolePerm)
         {
-            return Rows.CopyAll<HRolePerm>(Hotel<IRolePermService, THRolePerm[]>(c => c.SearchHRolePerm(rolePerm)));
+            var rows = Hotel<IRolePermService, THRolePerm[]>(c => c.SearchHRolePerm(rolePerm)) ?? new THRolePerm[0];
+            return new ObservableCollection<HRolePerm>(rows.Select(r =>
+            {
+                var item = Rows.Copy<HRolePerm>(r);
+                item.ParentCode = r._parent_code;
+                item.PermName = r._perm_name;
+                item.IsSelected = r._id != null;
+                return item;
+            }));
         }
 
         public static ObservableCollection<HPermission> SearchHPermission(THPermission permission)

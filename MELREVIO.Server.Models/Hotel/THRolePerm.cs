@@ -15,8 +15,12 @@ namespace MELREVIO.Server.Models.Hotel
         public long? Id { get { return _id; } set { _id = value; } }
         [DataMember] private short? _is_link_role;
         public short? IsLinkRole { get { return _is_link_role; } set { _is_link_role = value; } }
+        [DataMember] private string _parent_code;
+        public string ParentCode { get { return _parent_code; } set { _parent_code = value; } }
         [DataMember] private string _perm_code;
         public string PermCode { get { return _perm_code; } set { _perm_code = value; } }
+        [DataMember] private string _perm_name;
+        public string PermName { get { return _perm_name; } set { _perm_name = value; } }
         [DataMember] private string _remark;
         public string Remark { get { return _remark; } set { _remark = value; } }
         [DataMember] private string _role_code;
