@@ -43,7 +43,7 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1),
   ('QJ-CY', '余额警告值', '0', '100', NULL, 'H0001', 1);
 -- read by code: the reservation tab and its job (客房预订自动取消, 1 cancels overdue reservations), the print switches of 085 CommonPrint
--- (P-RZ, P-ZD, P-YJ: 0 no, 1 print, 2 ask; P-YL: 1 preview; C_SYY: 1 original template; the deposit slip's P_DISPLAYFJ, P_DISPLAYID: 1 masks),
+-- (P-RZ, P-ZD, P-YJ, P-YD, P-RKD, P-HF: 0 no, 1 print, 2 ask; P-YL: 1 preview; C_SYY: 1 original template; the deposit slip's P_DISPLAYFJ, P_DISPLAYID: 1 masks),
 -- the hour the occupied-to-dirty job runs at (ZKZZ)
 INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
   ('C_YDQX', '客房预订自动取消', 'XT', '0', NULL, 'H0001', 1),
@@ -52,6 +52,9 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('P-ZD', '租金单', 'XT', '1', NULL, 'H0001', 1),
   ('P-YJ', '押金单', 'XT', '1', NULL, 'H0001', 1),
   ('P-YL', '打印预览', 'XT', '1', NULL, 'H0001', 1),
+  ('P-YD', '预订单', 'XT', '1', NULL, 'H0001', 1),
+  ('P-RKD', '入库单', 'XT', '1', NULL, 'H0001', 1),
+  ('P-HF', '换房单', 'XT', '1', NULL, 'H0001', 1),
   ('P_DISPLAYFJ', '打印押解单显示房价', 'XT', '0', NULL, 'H0001', 1),
   ('P_DISPLAYID', '打印押解单显示类型', 'XT', '0', NULL, 'H0001', 1),
   ('ZKZZ', '在住房转脏房时间', 'XT', '01:00', NULL, 'H0001', 1);
