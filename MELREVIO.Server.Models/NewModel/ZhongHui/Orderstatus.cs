@@ -15,6 +15,10 @@ namespace MELREVIO.Server.NewModel.ZhongHui
         NoShow,
         noshow,
         Cancel,
-        已退房
+        已退房,
+        Cancelled,
+        DAIQUEREN,
+        NOSHOW,
+        CANCLE
     }
 }
