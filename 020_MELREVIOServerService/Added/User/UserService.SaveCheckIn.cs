@@ -16,9 +16,9 @@ namespace MELREVIO.Server.Service.User.Impl
         public string SaveCheckIn(TUGuest tuGuest, TUOrder tuOrder, List<TRRoom> roomList, string checkInType, TUReserve tuReserve, TUTeam tuTeam, List<THSysConstant> thSysList, List<TUReserveRoom> reserveRoomList, List<TUTogether> togetherList, List<TUCheckIn> guest, THUser user, string businesstyp)
         {
             CheckIntype type;
-            if (!Enum.TryParse(checkInType, true, out type))
+            if (!Enum.TryParse(checkInType, true, out type) || type <= CheckIntype.CheckinByTeamDestine)
             {
-                type = tuTeam != null ? CheckIntype.Team : CheckIntype.Ind;
+                type = tuTeam != null ? CheckIntype.Team : tuReserve != null && !string.IsNullOrEmpty(tuReserve.OrderNo) ? CheckIntype.XFDJ : CheckIntype.Ind;
             }
             var response = SaveCheckInNew(type, tuReserve, tuTeam, reserveRoomList ?? new List<TUReserveRoom>(), guest ?? new List<TUCheckIn>());
             return response.IsSuccess ? MELREVIO.Server.Common.Constants.SUCCESS : response.Result;

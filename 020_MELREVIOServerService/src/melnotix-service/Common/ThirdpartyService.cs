@@ -285,6 +285,7 @@ namespace MELREVIO.Server.Service.Common
                 TRRoom trroombiz = new TRRoom();
                 trroombiz.RoomCode = RoomCode;
                 trroombiz.RoomNo = RoomNo;
+                trroombiz.RoomTypeCode = RoomTypeCode;
                 List<TRRoom> trroombizList = new List<TRRoom>();
                 trroombizList.Add(trroombiz);
                 TUCheckIn tucheckinbiz = new TUCheckIn();
