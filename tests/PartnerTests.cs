@@ -1,4 +1,8 @@
+using System;
 using System.Linq;
+using System.ServiceModel;
+using MELREVIO.Server.Service.Common;
+using MELREVIO.Server.Service.Hotel;
 using Model.ServiceConnect;
 using Model.UserService;
 using Xunit;
@@ -13,6 +17,17 @@ namespace Hotel.Tests
         {
         }
 
+        private static T Channel<T>(string service)
+        {
+            return new ChannelFactory<T>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "http://127.0.0.1:" + ServiceChannel.Port + "/" + service + "/" + typeof(T).Name).CreateChannel();
+        }
+
+        // the partner's request: one SUVERL row, every element the operation reads
+        private static string Suverl(params string[] pairs)
+        {
+            return "<Context><SUVERL>" + string.Concat(pairs.Select(p => p.Split('=')).Select(kv => "<" + kv[0] + ">" + kv[1] + "</" + kv[0] + ">")) + "</SUVERL></Context>";
+        }
+
         [Fact]
         public void ZhongHuiAuditOfAChannelOrderReachesTheServer()
         {
@@ -22,6 +37,25 @@ namespace Hotel.Tests
             reserve._order_source = "2";
             var rooms = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo }).Select(r => r._ReserveRoom);
             Assert.Equal("失败众荟接口地址未配置", UserConnect.ZhongHuiOrderAuditing(new TUOrder[0], reserve, rooms, "14", Orderstatus.DAIQUEREN));
+        }
+
+        [Fact]
+        public void PartnerChecksAGuestInAndOutOfARoom()
+        {
+            // calls without a session run as the server terminal's signed-in operator (HotelService.SetServerCommandUser)
+            Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
+            var partner = Channel<IThirdpartyService>("ThirdpartyService");
+            var room = RoomTests.NewRoom();
+            string answer = partner.CheckInRoom(Suverl(new[] { "hotel_code=H0001", "name=" + RoomTests.Unique("周"), "mobile=13800000005", "credtype=0", "credno=3101" + RoomTests.Unique("1").PadLeft(14, '0'),
+                "room_no=" + room._room_no, "standard=HSTAND150117000001", "roomproject=UHYLX150114000001", "room_price=0", "out_time=" + DateTime.Today.AddDays(1).AddHours(12),
+                "checkinmode=1", "marktype=KYSK", "key=Melrevio_wx", "sex=1" }.Concat("paid free_mobile breakfastcont breakfast isecredit reserveno bornin email native weixin qq nationality hoppy company address plate".Split(' ').Select(n => n + "=")).ToArray()));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+
+            var order = UserConnect.SearchUOrder(new TUOrder { _room_code = room._room_code }).Single();
+            Assert.Equal("RT01", order._room_type_code);
+            answer = partner.SaveOutByroom(Suverl("hotel_code=H0001", "room_no=" + room._room_no, "key=Melrevio_wx", "paymethod=YW-JS-SK-XJ", "money=0", "orderno=" + order._order_no));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+            Assert.Empty(UserConnect.SearchUOrder(new TUOrder { _order_no = order._order_no }));
         }
     }
 }

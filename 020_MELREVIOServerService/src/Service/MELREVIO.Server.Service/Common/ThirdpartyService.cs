@@ -320,6 +320,7 @@ namespace MELREVIO.Server.Service.Common
                 TRRoom uTrRoom = new TRRoom();
                 uTrRoom.RoomCode = roomcode;
                 uTrRoom.RoomNo = room_no;
+                uTrRoom.RoomTypeCode = roomtype;
 
                 List<TRRoom> listTRroom = new List<TRRoom>();
                 listTRroom.Add(uTrRoom);

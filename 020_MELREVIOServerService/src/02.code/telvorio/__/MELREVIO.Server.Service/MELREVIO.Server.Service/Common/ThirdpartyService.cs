@@ -201,6 +201,7 @@ namespace MELREVIO.Server.Service.Common
                     BusinessType = businessType, BusinessDetail = businessDetail,
                     Money = (float)float.Parse(money),
                     Creater = creater,
+                    CustomAcc = customAcc,
                     CustomType = short.Parse(customType),
                     Source = GetThirdChinese(creater),
                 });
