@@ -74,5 +74,25 @@ namespace Hotel.Tests
             Assert.ThrowsAny<Exception>(() => WareHouseConnect.SaveWGoodsOut(over, new[] { new TWGoodsOutDetail { _out_code = overCode, _goods_code = goodsCode, _out_num = 7 } }, null));
             Assert.Equal(6d, Stock(goodsCode, warehouse));
         }
+
+        // as the goods-out, loss and allot windows look up goods ("1": in use) and the supplier screen its suppliers
+        [Fact]
+        public void LookUpsFindTheSupplierByCodeAndTheGoodsInUse()
+        {
+            string supplierCode = WareHouseConnect.GetSerialNo("WGYS");
+            Assert.Equal("1", WareHouseConnect.UpdateorAddWSupplier(new TWSupplier { _supplier_code = supplierCode, _supplier_title = "供应商" + supplierCode, _stop = 1 }, new TWSupplierSchedule { _supplier_code = supplierCode, _initial_balance = 0, _create_time = DateTime.Now }));
+            Assert.Equal(supplierCode, WareHouseConnect.SearchWSupplier(new TWSupplier { _supplier_code = supplierCode }, "0").Single()._supplier_code);
+            Assert.Equal(supplierCode, WareHouseConnect.SearchWSupplier(new TWSupplier { _supplier_code = supplierCode }, "1").Single()._supplier_code);
+
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10);
+            Assert.Single(WareHouseConnect.SearchWGoods(new TWGoods { _goods_code = goodsCode }, "1"));
+            Assert.Contains(WareHouseConnect.SelectTWGoodsStore(new TWGoods { _goods_code = goodsCode, _warehouse_Code = warehouse }, "1"), g => g._goods_code == goodsCode);
+
+            // the sales statistics (SalesStatisticsReportVm) ask for the sales of a period
+            Assert.True(Model.ServiceConnect.ServiceChannel.Call<IWSaleService, bool>("WWarehouseService", c => c.SaveWSale(new TWSale { _goods_code = goodsCode, _num = 2, _price = 3, _sale_time = DateTime.Now, _warehouse_code = warehouse })));
+            var sale = WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse, _where_begintime = DateTime.Today, _where_endtime = DateTime.Today.AddDays(1) }).Single();
+            Assert.Equal(goodsCode, sale._goods_code);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Model
 {
     /// <summary>
     /// 仓库服务（WWarehouseService）及权限、银行账户（HotelService）的组合调用。
-    /// flag "1"：只取启用的（仓库、供应商、商品 _stop = 0，银行账户 _state = 1），"0"：全部
+    /// flag "1"：只取启用的（仓库 _stop = 0，供应商、商品 _stop = 1，银行账户 _state = 1），"0"：全部
     /// </summary>
     public static partial class WareHouseConnect
     {
@@ -38,7 +38,7 @@ namespace Model
         {
             if (flag == InUse && supplier._stop == null)
             {
-                supplier._stop = 0;
+                supplier._stop = 1;
             }
             return ServiceChannel.ToCollection(Ware<IWSupplierService, TWSupplier[]>(c => c.SearchWSupplier(supplier)));
         }
@@ -61,7 +61,7 @@ namespace Model
         {
             if (flag == InUse && goods._stop == null)
             {
-                goods._stop = 0;
+                goods._stop = 1;
             }
             return Rows.ToCollection<WGoods>(Ware<IWGoodsService, Dictionary<object, object>[]>(c => c.SearchWGoods(goods)));
         }
@@ -73,7 +73,7 @@ namespace Model
         {
             if (flag == InUse && goods._stop == null)
             {
-                goods._stop = 0;
+                goods._stop = 1;
             }
             return Rows.ToCollection<WGoods>(Ware<IWGoodsService, Dictionary<object, object>[]>(c => c.SelectTWGoodsStore(goods)));
         }

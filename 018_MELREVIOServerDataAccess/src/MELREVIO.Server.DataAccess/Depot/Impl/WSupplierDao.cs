@@ -25,6 +25,7 @@ namespace MELREVIO.Server.DataAccess.Depot.Impl
             map.Add("Tel", wSupplier.Tel);
             map.Add("Linkman", wSupplier.Linkman);
            map.Add("SupplierTitle", wSupplier.SupplierTitle);
+            map.Add("SupplierCode", wSupplier.SupplierCode);
 
             return (List<TWSupplier>)ExecuteQueryForList<TWSupplier>("TWSupplierMap.SelectTWSupplier", map);
         }
