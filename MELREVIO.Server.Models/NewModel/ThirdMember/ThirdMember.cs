@@ -38,25 +38,4 @@ namespace MELREVIO.Server.NewModel.ThirdMember
             RZTC
         }
     }
-
-    /// <summary>
-    /// 第三方（大会员）平台：平台不在本系统内，查卡无结果、余额积分变动无应答（null）
-    /// </summary>
-    public class BigDataByMember
-    {
-        public Member GetMemCard(string cardcode)
-        {
-            return null;
-        }
-
-        public MemberByBlance ChangeMemberMoney(string orderno, string cardno, double money, BigMemberTypeByBlance.Type type)
-        {
-            return null;
-        }
-
-        public MemberByBlance ChangeMemberPoint(string orderno, string cardno, double point, BigMemberTypeByIntegal.Type type)
-        {
-            return null;
-        }
-    }
 }
