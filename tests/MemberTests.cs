@@ -14,7 +14,7 @@ namespace Hotel.Tests
         {
         }
 
-        static TUMember NewMember(out TUGuest guest)
+        internal static TUMember NewMember(out TUGuest guest)
         {
             string stamp = DateTime.Now.Ticks.ToString().Substring(8);
             guest = new TUGuest { _name = "会员" + stamp, _cert_type = "01", _cert_no = "3101" + stamp, _sex = 1, _mobile = "139" + stamp };

@@ -51,5 +51,27 @@ namespace Hotel.Tests
             Assert.Contains("不存在", ex.Message);
             Assert.Empty(ServiceChannel.Call<ISTempletService, TSTemplet[]>("SmsService", c => c.SearchSTemplet(new TSTemplet { _content_id = contentId })));
         }
+
+        // the field list of the SMS screen, and the members the birthday queue (CreateSmsQueue.CreateMemberBirQueue) asks for with WhereBeginTime = now
+        [Fact]
+        public void FieldsAreListedAndTheBirthdayQueueAsksForTodaysBirthdays()
+        {
+            Assert.Equal(ServiceChannel.Call<ISFieldService, TSField[]>("SmsService", c => c.SearchSField(new TSField())).Length,
+                ServiceChannel.Call<ISFieldService, System.Collections.Generic.Dictionary<object, object>[]>("SmsService", c => c.QuerySField(new TSField())).Length);
+
+            Model.UserService.TUGuest guest, other;
+            var member = MemberTests.NewMember(out guest);
+            guest._birthday = DateTime.Today.AddYears(-30);
+            Assert.True(UserConnect.SaveUMemberAndUGuest(member, guest) > 0);
+            var notToday = MemberTests.NewMember(out other);
+            notToday._card_no += "1";
+            other._cert_no += "1";
+            other._birthday = DateTime.Today.AddYears(-30).AddDays(1);
+            Assert.True(UserConnect.SaveUMemberAndUGuest(notToday, other) > 0);
+
+            var found = UserConnect.QueryUMember(new Model.UserService.TUMember { _where_begintime = DateTime.Now });
+            Assert.Contains(found, m => m._card_no == member._card_no);
+            Assert.DoesNotContain(found, m => m._card_no == notToday._card_no);
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
 
         public IList<Hashtable> QuerySField(TSField sField)
         {
-            return null;
+            return BusinessDataAccessFacade.BusinessFacade.SFieldBusiness.QuerySField(sField);
         }
 
         public bool DeleteSField(TSField sField)
