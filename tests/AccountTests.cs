@@ -22,7 +22,11 @@ namespace Hotel.Tests
         // the first night is charged by the auto-charging job that the check-in schedules for its own time
         static string CheckInAndFirstNight(TRRoom room)
         {
-            string orderNo = CheckInTests.CheckIn(room, 268);
+            return FirstNight(CheckInTests.CheckIn(room, 268));
+        }
+
+        internal static string FirstNight(string orderNo)
+        {
             for (int i = 0; i < 100 && !HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo }).Any(a => a._business_type == Constants.YYXM_SR_FF_QRZ); i++)
             {
                 Thread.Sleep(100);

@@ -51,5 +51,22 @@ namespace Hotel.Tests
             Assert.Equal(day._we_chat_pay, sum._we_chat_pay);
             Assert.Equal(day._all_room_total, sum._all_room_total);
         }
+
+        // the member's consumption list (MemberRulesAndConsumeVms.SearchPage): the stays of the member in the period with their room fee
+        [Fact]
+        public void MemberConsumptionListsTheMembersStay()
+        {
+            Model.UserService.TUGuest guest;
+            var member = MemberTests.NewMember(out guest);
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            var checkIn = CheckInTests.WalkIn(RoomTests.NewRoom(), 300);
+            checkIn._tuOrderField._member_acc_no = UserConnect.SearchUMember(new Model.UserService.TUMember { _id = id }).Single()._acc_no;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+
+            var stay = MemberConnect.SearchMemberCousume(new Model.UserService.TUMember { _card_no = member._card_no, _where_begintime = DateTime.Today, _where_endtime = DateTime.Today.AddDays(1) },
+                new PageUtil { _pageIndex = 1, _pagesize = 20 }).List.Single();
+            Assert.Equal(orderNo, stay._order_no);
+            Assert.Equal(300d, stay._room_consume);
+        }
     }
 }
