@@ -56,3 +56,7 @@ INSERT INTO t_r_room (room_code, room_no, room_type_code, building, floor, hotel
 VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '301', NOW(), 'admin'),
        ('RM302', '302', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '302', NOW(), 'admin'),
        ('RM303', '303', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '303', NOW(), 'admin');
+
+-- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here)
+INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
+  ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0');
