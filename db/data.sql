@@ -41,7 +41,8 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1),
   ('C_XZRZ', '同一证件限住一间房', 'XT', '0', NULL, 'H0001', 1),
   ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1),
-  ('QJ-CY', '余额警告值', '0', '100', NULL, 'H0001', 1);
+  ('QJ-CY', '余额警告值', '0', '100', NULL, 'H0001', 1),
+  ('YSSJ', '营业时间', 'XT', '06:00', NULL, 'H0001', 1);
 -- read by code: the reservation tab and its job (客房预订自动取消, 1 cancels overdue reservations), the print switches of 085 CommonPrint
 -- (P-RZ, P-ZD, P-YJ, P-YD, P-RKD, P-HF: 0 no, 1 print, 2 ask; P-YL: 1 preview; C_SYY: 1 original template; the deposit slip's P_DISPLAYFJ, P_DISPLAYID: 1 masks),
 -- the hour the occupied-to-dirty job runs at (ZKZZ)
@@ -99,3 +100,7 @@ INSERT INTO t_r_room (room_code, room_no, room_type_code, building, floor, hotel
 VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '301', NOW(), 'admin'),
        ('RM302', '302', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '302', NOW(), 'admin'),
        ('RM303', '303', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '303', NOW(), 'admin');
+
+-- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here)
+INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
+  ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0');
