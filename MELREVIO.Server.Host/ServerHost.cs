@@ -4,11 +4,15 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.ServiceModel.Web;
 using System.Threading;
+using System.Transactions;
 using MELREVIO.Server.Business;
 using MELREVIO.Server.Core.Common;
 using MELREVIO.Server.DataAccess;
+using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Service;
+using MELREVIO.Server.Service.AutoCharging;
 using MELREVIO.Server.Service.Jobs;
 using MELREVIO.Server.Service.Jobs.Impl;
 
@@ -101,6 +105,16 @@ namespace MELREVIO.Server.Host
             quartz.AddCronTrigger("EveryDayJob", "0 0 0 * * ?", typeof(EveryDayJobImpl));
             quartz.AddCronTrigger("EveryDayJobSms", "0 0 9 * * ?", typeof(EveryDayJobSmsImpl));
             quartz.AddSimpleTriggerJob("ChangeRoomStatus", 1000d, typeof(AlterCheckInRoomStatusImpl));
+            // 调度器只在内存中：在住订单的计费任务按其账务重新排入（Quartz 持久存储在重启后恢复的任务）；
+            // Mono 打开服务后本线程留有环境事务，重排不加入它
+            var charging = SpringContextHolder<IAutoChargingService>.GetObject("AutoChargingService");
+            using (new TransactionScope(TransactionScopeOption.Suppress))
+            {
+                foreach (TUOrder order in _facade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder()))
+                {
+                    charging.AlterJob(order);
+                }
+            }
         }
 
         private static void CloseHosts()
@@ -274,6 +288,11 @@ namespace MELREVIO.Server.Host
                 if (IsDuplex(contract))
                 {
                     host.AddServiceEndpoint(contract, new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, contract.Name);
+                }
+                else if (contract.GetMethods().Any(m => m.IsDefined(typeof(WebGetAttribute), false)))
+                {
+                    // [WebGet] 契约走 HTTP GET：WebHttpBinding + WebHttpBehavior，地址 {服务类}/{契约接口}/{UriTemplate}
+                    host.AddServiceEndpoint(contract, new WebHttpBinding { MaxReceivedMessageSize = int.MaxValue }, contract.Name).Behaviors.Add(new WebHttpBehavior());
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 CREATE TABLE IF NOT EXISTS `t_jk_guest` (
+  `id` int NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `address` text NULL,
   `guestid` text NULL,
   `idcode` text NULL,
@@ -17,6 +18,7 @@ CREATE TABLE IF NOT EXISTS `t_jk_guest_out` (
   `roomid` text NULL
 );
 CREATE TABLE IF NOT EXISTS `t_guest_info` (
+  `id` int NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `address` text NULL,
   `birth_day` datetime NULL,
   `city` text NULL,

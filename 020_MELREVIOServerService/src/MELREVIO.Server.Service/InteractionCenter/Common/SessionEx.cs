@@ -11,6 +11,8 @@ using static MsgPush.Contract.Enums;
 using log4net;
 using MELREVIO.Server.Service.Common;
 using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Business.Room;
 
 namespace MELREVIO.Server.Service.Common
 {
@@ -43,6 +45,7 @@ namespace MELREVIO.Server.Service.Common
             if (operationUser == null)
             {
                 srcUserId = "System";
+                hotelCode = SpringContextHolder<IRRoomBusiness>.GetObject("RRoomBusiness").SearchRRoom(new TRRoom { RoomCode = roomCode }).First().HotelCode;
             }
             else
             {

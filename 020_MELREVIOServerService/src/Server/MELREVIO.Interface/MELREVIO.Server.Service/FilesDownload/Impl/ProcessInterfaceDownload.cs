@@ -76,17 +76,17 @@ namespace MELREVIO.Server.Service.FilesDownload.Impl
                     //门锁接口文件下载
                     if (equipmentType == "1")
                     {
-                        filePath = installPath + "\\InterfaceFile\\Lock\\";
+                        filePath = Path.Combine(installPath, "InterfaceFile", "Lock");
                     }
                     //身份证读卡器下载
                     else if (equipmentType == "2")
                     {
-                        filePath = installPath + "\\InterfaceFile\\Id\\";
+                        filePath = Path.Combine(installPath, "InterfaceFile", "Id");
                     }
                     //会员卡读卡器下载
                     else if (equipmentType == "3")
                     {
-                        filePath = installPath + "\\InterfaceFile\\Member\\";
+                        filePath = Path.Combine(installPath, "InterfaceFile", "Member");
                     }
                     try
                     {
@@ -136,19 +136,19 @@ namespace MELREVIO.Server.Service.FilesDownload.Impl
             //门锁接口文件下载
             if (equipmentType == "1")
             {
-                filePath = installPath + "\\InterfaceFile\\Lock\\";
+                filePath = Path.Combine(installPath, "InterfaceFile", "Lock");
                 filePath = CombineInFolder(filePath, brandType + ".zip");
             }
             //身份证读卡器下载
             else if (equipmentType == "2")
             {
-                filePath = installPath + "\\InterfaceFile\\Id\\";
+                filePath = Path.Combine(installPath, "InterfaceFile", "Id");
                 filePath = CombineInFolder(filePath, brandType + ".zip");
             }
             //会员卡读卡器下载
             else if (equipmentType == "3")
             {
-                filePath = installPath + "\\InterfaceFile\\Member\\";
+                filePath = Path.Combine(installPath, "InterfaceFile", "Member");
                 filePath = CombineInFolder(filePath, brandType + ".zip");
             }
 
