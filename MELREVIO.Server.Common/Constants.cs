@@ -118,7 +118,7 @@ namespace MELREVIO.Server.Common
         public const string YEZT2 = "低于警告值";
         public const string YEZT3 = "欠费";
         public const string YHKCZ = "银行卡充值";
-        public const string YSSJ = "YSSJ";
+        public const string YSSJ = "T_HTIME";//营业时间（客户端 YRJZ 同一常量）
         public const string YWCZ = "充值";
         public const string YWCZSRYHK = "YW-CZ-SR-YHK";
         public const string YWCZZS = "充值赠送";

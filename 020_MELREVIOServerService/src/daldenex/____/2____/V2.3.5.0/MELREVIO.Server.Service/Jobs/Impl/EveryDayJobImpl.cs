@@ -44,6 +44,7 @@ namespace MELREVIO.Server.Service.Jobs.Impl
                 ReserveAction();
                 ReserveActionByNoshow();
                 RoomEventAction();
+                EveryDayGenerateBusinessRpt();
 
                 log.Info("结束EveryDayJobImpl:" + context.JobDetail.Name);
             }
