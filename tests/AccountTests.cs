@@ -20,7 +20,7 @@ namespace Hotel.Tests
         }
 
         // the first night is charged by the auto-charging job that the check-in schedules for its own time
-        static string CheckInAndFirstNight(TRRoom room)
+        internal static string CheckInAndFirstNight(TRRoom room)
         {
             string orderNo = CheckInTests.CheckIn(room, 268);
             for (int i = 0; i < 100 && !HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo }).Any(a => a._business_type == Constants.YYXM_SR_FF_QRZ); i++)
