@@ -41,8 +41,7 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1),
   ('C_XZRZ', '同一证件限住一间房', 'XT', '0', NULL, 'H0001', 1),
   ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1),
-  ('QJ-CY', '余额警告值', '0', '100', NULL, 'H0001', 1),
-  ('YSSJ', '营业时间', 'XT', '06:00', NULL, 'H0001', 1);
+  ('QJ-CY', '余额警告值', '0', '100', NULL, 'H0001', 1);
 -- read by code: the reservation tab and its job (客房预订自动取消, 1 cancels overdue reservations), the print switches of 085 CommonPrint
 -- (P-RZ, P-ZD, P-YJ, P-YD, P-RKD, P-HF: 0 no, 1 print, 2 ask; P-YL: 1 preview; C_SYY: 1 original template; the deposit slip's P_DISPLAYFJ, P_DISPLAYID: 1 masks),
 -- the hour the occupied-to-dirty job runs at (ZKZZ)
