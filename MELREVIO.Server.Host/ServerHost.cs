@@ -297,9 +297,9 @@ namespace MELREVIO.Server.Host
                 {
                     host.AddServiceEndpoint(contract, new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, contract.Name);
                 }
-                else if (contract.GetMethods().Any(m => m.IsDefined(typeof(WebGetAttribute), false)))
+                else if (contract.GetMethods().All(m => m.IsDefined(typeof(WebGetAttribute), false)))
                 {
-                    // [WebGet] 契约走 HTTP GET：WebHttpBinding + WebHttpBehavior，地址 {服务类}/{契约接口}/{UriTemplate}
+                    // 全为 [WebGet] 的契约走 HTTP GET：WebHttpBinding + WebHttpBehavior，地址 {服务类}/{契约接口}/{UriTemplate}
                     host.AddServiceEndpoint(contract, new WebHttpBinding { MaxReceivedMessageSize = int.MaxValue }, contract.Name).Behaviors.Add(new WebHttpBehavior());
                 }
                 else
