@@ -11,6 +11,7 @@ CREATE USER IF NOT EXISTS 'melrevio'@'127.0.0.1' IDENTIFIED BY 'melrevio';
 GRANT ALL ON melrevio.* TO 'melrevio'@'localhost';
 GRANT ALL ON melrevio.* TO 'melrevio'@'127.0.0.1';
 -- THSysHzMap.backupdb copies the tables into <database>_bak
+CREATE DATABASE IF NOT EXISTS melrevio_bak CHARACTER SET utf8mb4;
 GRANT ALL ON melrevio_bak.* TO 'melrevio'@'localhost';
 GRANT ALL ON melrevio_bak.* TO 'melrevio'@'127.0.0.1';
 SQL
