@@ -83,5 +83,16 @@ namespace Hotel.Tests
             Assert.Equal(Constants.VD, log._new_state);
             Assert.Equal("管理员", log._creater);
         }
+
+        [Fact]
+        public void FloorHoldingARoomIsNotDeleted()
+        {
+            // RoomAndLockViewModel: a new floor of the shipped building, a room on it, then the floor's delete
+            var floor = new TRBuilding { _code = WareHouseConnect.GetSerialNo(Constants.RLD), _title = Unique("层"), _hotel_code = "H0001", _parent_code = "B01" };
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRBuilding(floor));
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = Unique("7"), _room_type_code = "RT01", _building = "B01", _floor = floor._code, _room_state_code = Constants.VC }));
+            long? id = RoomConnect.SearchRBuilding(new TRBuilding { _code = floor._code }).Single()._id;
+            Assert.Equal(Constants.ERROR2, RoomConnect.DeleteRBuilding(new TRBuilding { _id = id, _code = floor._code, _title = floor._title, _parent_code = "B01" }));
+        }
     }
 }

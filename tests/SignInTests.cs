@@ -1,3 +1,6 @@
+using System.Linq;
+using Model;
+using Model.HotelService;
 using Model.ServiceConnect;
 using Xunit;
 
@@ -21,6 +24,28 @@ namespace Hotel.Tests
             // the shipped hotel carries no register code: the check stays in force and refuses it
             Assert.Equal("注册码无效，请联系软件供应商！", server.Operator._result);
             Assert.Null(UserConnect.VerifySuccess("7002", "admin", "wrong"));
+        }
+
+        [Fact]
+        public void NewOperatorGetsTheRightsOfTheRoleHeldAndTheHeldRoleIsNotDeleted()
+        {
+            // OperatorRightsMaintenanceVM: a role with one right; AddUserViewModel: an operator holding it
+            string roleCode = WareHouseConnect.GetSerialNo(Common.Constants.HJS), userId = RoomTests.Unique("op");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHRole(new THRole { _role_name = RoomTests.Unique("收银"), _creater = "admin", _role_code = roleCode, _is_link_role = 0 }));
+            WareHouseConnect.UpdateorAddHRolePerm(new THRolePerm { _role_code = roleCode, _perm_code = "M_QT", _is_link_role = 0, _creater = "admin" });
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHUser(new THUser { _user_id = userId, _name = "收银员", _password = "1", _forbidden = 0 }));
+            WareHouseConnect.UpdateorAddHUserRole(new THUserRole { _user_id = userId, _role_code = roleCode, _is_link_role = 0, _creater = "admin" });
+
+            var role = WareHouseConnect.SearchHRole(new THRole { _role_code = roleCode }).Single();
+            Assert.Equal(Common.Constants.ERROR2, WareHouseConnect.DeleteHRole(new THRole { _id = role._id, _role_code = roleCode }));
+            try
+            {
+                Assert.Equal(new[] { "M_QT" }, UserConnect.VerifySuccess("7003", userId, "1")._rolePerms.Select(p => p._perm_code));
+            }
+            finally
+            {
+                ServiceChannel.SessionId = ServerFixture.SessionId;
+            }
         }
     }
 }
