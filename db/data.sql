@@ -39,6 +39,8 @@ SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA
   UNION SELECT 'YJD' UNION SELECT 'ZCQ' UNION SELECT 'ZHH' UNION SELECT 'ZJJZD' UNION SELECT 'ZJYSKD' UNION SELECT 'ZT') codes;
 -- the reservation batch number counts per day: yyyyMMdd and a three-digit sequence (UpdateorAddUReserve_new)
 UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
+-- payment-method codes (UpdateorAddHSettlement)
+INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code) VALUES ('UZFFS', 0, 'H0001');
 
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');

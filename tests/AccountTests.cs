@@ -122,5 +122,17 @@ namespace Hotel.Tests
             Assert.Equal("3", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._invoic_state);
             Assert.Equal(Constants.VD, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
         }
+
+        [Fact]
+        public void PaymentMethodGetsACodeAndIsDeletedByIt()
+        {
+            // AddPayMethodWindow: a new payment method as PayMethodMaintenance's add button makes it
+            string name = RoomTests.Unique("储值卡");
+            Assert.Equal(Constants.SUCCESS, HotelConnect.UpdateorAddHSettlement(new THSettlement { _name = name, _ischarge = 1, _isrefund = 0, _isjf = 0, _system_default = "1" }));
+            var pay = HotelConnect.SearchHSettlement(new THSettlement()).Single(p => p._name == name);
+            Assert.StartsWith("UZFFS", pay._code);
+            Assert.Equal(Constants.SUCCESS, HotelConnect.DeleteHSettlement(pay));
+            Assert.DoesNotContain(HotelConnect.SearchHSettlement(new THSettlement()), p => p._name == name);
+        }
     }
 }

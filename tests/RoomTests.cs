@@ -94,5 +94,18 @@ namespace Hotel.Tests
             long? id = RoomConnect.SearchRBuilding(new TRBuilding { _code = floor._code }).Single()._id;
             Assert.Equal(Constants.ERROR2, RoomConnect.DeleteRBuilding(new TRBuilding { _id = id, _code = floor._code, _title = floor._title, _parent_code = "B01" }));
         }
+
+        [Fact]
+        public void HourStandardGetsACodeAndIsPricedByIt()
+        {
+            // AddHourVm.Save (IsAdd): no code from the client; HourSettingVm then prices the standard by its code
+            string name = Unique("钟点房");
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRHourRoom(new TRHourRoom { _z_name = name, _time_length = 4, _limit_logo = "0" }));
+            string code = RoomConnect.SearchRHourRoom(new TRHourRoom { _z_name = name }).Single()._z_code;
+            Assert.StartsWith("HSTAND", code);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRHourRoomPrice(new[] { new Model.RoomModels.RoomPriceModel { Code = code, RoomTypeCode = "RT01", FullPrice = 88, StartPrice = 60 } }));
+            Assert.Equal(88f, RoomConnect.SearchRHourRoomPrice(new TRHourRoomPrice { _z_code = code, _room_code = "RT01" }).Single()._price);
+            Assert.Equal(Constants.ERROR2, RoomConnect.SaveRHourRoom(new TRHourRoom { _z_name = name, _time_length = 3, _limit_logo = "0" }));
+        }
     }
 }

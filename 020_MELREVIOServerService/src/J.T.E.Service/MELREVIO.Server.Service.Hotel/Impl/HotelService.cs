@@ -962,6 +962,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         return Constants.ERROR2;
                     }
                     //添加
+                    if (string.IsNullOrEmpty(obj.Code))
+                    {
+                        obj.Code = BusinessDataAccessFacade.BusinessFacade.SerialNoBusiness.GetSerialNo("UZFFS");
+                    }
                     flag = BusinessDataAccessFacade.BusinessFacade.HSettlementBusiness.SaveHSettlement(obj);
                 }
                 if (flag)

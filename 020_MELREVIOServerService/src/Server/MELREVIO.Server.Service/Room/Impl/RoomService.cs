@@ -1466,6 +1466,8 @@ namespace MELREVIO.Server.Service.Room.Impl
     {
       string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
       trHourRoom.HotelCode = hotelCode;
+      if (string.IsNullOrEmpty(trHourRoom.ZCode))
+        trHourRoom.ZCode = BusinessDataAccessFacade.BusinessFacade.SerialNoBusiness.GetSerialNo("HSTAND");
       if (BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.QueryRHourRoom(trHourRoom).Count <= 0)
         return BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.SaveRHourRoom(trHourRoom) ? MELREVIO.Server.Common.Constants.SUCCESS : MELREVIO.Server.Common.Constants.ERROR0;
       return MELREVIO.Server.Common.Constants.ERROR2;
