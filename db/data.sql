@@ -42,6 +42,9 @@ UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
 -- payment-method codes (UpdateorAddHSettlement)
 INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code) VALUES ('UZFFS', 0, 'H0001');
 
+-- the business types that unit and intermediary postings carry (SelectUnitAccount names them from here)
+INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
+  ('YW-JS-GZ-DW', '挂账-单位', 'YW-JS-GZ', 'H0001', '0'), ('YW-JS-GZ-ZJ', '挂账-中介', 'YW-JS-GZ', 'H0001', '0');
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');
 

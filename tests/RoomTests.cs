@@ -107,5 +107,26 @@ namespace Hotel.Tests
             Assert.Equal(88f, RoomConnect.SearchRHourRoomPrice(new TRHourRoomPrice { _z_code = code, _room_code = "RT01" }).Single()._price);
             Assert.Equal(Constants.ERROR2, RoomConnect.SaveRHourRoom(new TRHourRoom { _z_name = name, _time_length = 3, _limit_logo = "0" }));
         }
+
+        [Fact]
+        public void RoomStatePanelShowsTheLastLogRowsAndEndsARepair()
+        {
+            // RoomStateViewModel: the panel's last-10 log, newest first
+            var room = NewRoom();
+            RoomConnect.UpdateorAddRRoom(new TRRoom { _id = room._id, _room_state_code = Constants.VD, _room_code = room._room_code });
+            var log = RoomConnect.SearchRRoomStateLog(new TRRoomStateLog { _room_num = room._room_no, _top_count = 10 });
+            Assert.Equal(Constants.VD, log.Single()._new_state);
+
+            // BatchRepairRoomWndViewModel: a repair from today puts the room out of order; AvailableRoom then ends it
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRRepairPlan(new TRRepairPlan { _room_id = (int)room._id, _room_code = room._room_code, _start_time = DateTime.Now, _end_time = DateTime.Today.AddDays(1).AddSeconds(-1), _content = "漏水", _type = 1, _begin_op = "admin", _state = 3, _is_set_dirty = 0 }));
+            Assert.Equal(Constants.OO, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+            var plan = RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = room._room_code, _not_state = 3 }).Single();
+            Assert.Single(RoomConnect.SearchRRepairPlan(new TRRepairPlan { _where_time = DateTime.Now, _room_code = room._room_code }));
+            plan._state = 1;
+            plan._end_op = "admin";
+            plan._end_time = DateTime.Now;
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateRRepairPlan(plan));
+            Assert.Equal(Constants.VC, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Model.HotelService;
 using Model.ServiceConnect;
@@ -70,6 +71,26 @@ namespace Hotel.Tests
             Assert.Equal("测试中介" + mediCode, medi._medi_name);
             Assert.Equal("H0001", medi._hotel_code);
             Assert.Equal("已存在", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "重复" }, null));
+        }
+
+        [Fact]
+        public void UnitPostingsAreFoundForClearingByDateAndByPage()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "挂账单位" + archivesNo, _balance = 0 }));
+            for (int i = 1; i <= 3; i++)
+            {
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 100 * i, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+            }
+
+            // AccountClearingViewModel: the unit's unsettled hang postings
+            var clearing = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-JS-GZ-DW", _is_settle = 0, _hotel_code = "H0001" });
+            Assert.Equal(600f, clearing.Sum(a => a._UnitAccount._money));
+            // UnitReceivablesQueryViewModel: this hotel's postings from today to tomorrow
+            Assert.Equal(3, HotelConnect.LS_SearchHUnitAccount(new THUnitAccount { _hotel_code = "H0001", _begin_date = DateTime.Today, _end_date = DateTime.Today.AddDays(1) }).Count(a => a._custom_acc == archivesNo));
+            // UnitAccountQueryViewModel / IntermediaryAccountQueryViewModel: one page of the unit's postings
+            var page = HotelConnect.QueryHUnitAccountPageForUnit(new Dictionary<object, object> { { "BusinessType", "YW-JS-GZ-DW" }, { "CustomAcc", archivesNo } }, new PageUtil { _pageIndex = 1, _pagesize = 10 });
+            Assert.Equal(new float?[] { 100, 200, 300 }, page.List.Select(r => r._UnitAccount._money).OrderBy(m => m));
         }
     }
 }

@@ -132,6 +132,15 @@ namespace Model.HotelModels
 
     public class UnitAccountQueryModel : Model.ModelsBase
     {
+        public System.DateTime? _check_in_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
+        public System.DateTime? _out_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
+        public string _name { get { return Get<string>(); } set { Set(value); } }
+        public string _cred_no { get { return Get<string>(); } set { Set(value); } }
+        public string _room_no { get { return Get<string>(); } set { Set(value); } }
+        public string _room_type_title { get { return Get<string>(); } set { Set(value); } }
+        public string _medi_name { get { return Get<string>(); } set { Set(value); } }
+        public string _third_order_no { get { return Get<string>(); } set { Set(value); } }
+        public Model.HotelService.THUnitAccount _UnitAccount { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
     }
 
     /// <summary>
