@@ -47,5 +47,15 @@ namespace Hotel.Tests
                 ServiceChannel.SessionId = ServerFixture.SessionId;
             }
         }
+
+        [Fact]
+        public void HotelPickerPagesTheHotelsByName()
+        {
+            // SelectHotelVm.Refresh: the search text as the name, first page of the picker
+            var page = new PageUtil { _pageIndex = 1, _pagesize = 10 };
+            Assert.Equal("H0001", HotelConnect.SearchHHotelPage(new THHotel { _name = "演示" }, ref page).Single()._hotel_code);
+            Assert.Equal(1, page._totalCount);
+            Assert.Empty(HotelConnect.SearchHHotelPage(new THHotel { _name = "无此酒店" }, ref page));
+        }
     }
 }
