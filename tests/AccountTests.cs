@@ -134,5 +134,17 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, HotelConnect.DeleteHSettlement(pay));
             Assert.DoesNotContain(HotelConnect.SearchHSettlement(new THSettlement()), p => p._name == name);
         }
+
+        [Fact]
+        public void GuestBalanceEnquiryPagesInHouseOrdersWithTheirSums()
+        {
+            // GuestBalanceInquiryVm.QueryAccoutsOrder: in-house orders by room number, the last row carrying the sums
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            CollectCash(orderNo, room, 500);
+            var page = UserConnect.QueryUGuestBalanceInquiry(new TUOrder { _room_no = room._room_no }, new PageUtil { _pageIndex = 1, _pagesize = 10 });
+            Assert.Equal(orderNo, page.List.First()._order_no);
+            Assert.Equal(500f, page.List.Last().SumXj);
+        }
     }
 }

@@ -131,7 +131,7 @@ namespace Model.ServiceConnect
         /// </summary>
         public static DataPage<AccountsOrder> QueryUGuestBalanceInquiry(TUOrder order, PageUtil pageUtil)
         {
-            return DataPage<AccountsOrder>.From(User<IUOrderService, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>(c => c.QueryUGuestBalanceInquiry(order, pageUtil)));
+            return DataPage<AccountsOrder>.From(User<IUOrderService, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>(c => c.QueryUOrderAcc(order, pageUtil)));
         }
 
         public static ObservableCollection<OrderRelaModel> SearchAllOrderRela(TUOrder order)
