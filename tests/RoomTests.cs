@@ -128,5 +128,18 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateRRepairPlan(plan));
             Assert.Equal(Constants.VC, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
         }
+
+        [Fact]
+        public void RoomTypeCountsItsRooms()
+        {
+            // AddRoomTypeViewModel, then two rooms of the type as AddRoomViewModel saves them
+            string code = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = code, _room_type_title = Unique("套房"), _check_in_num = 2, _individual_price = 500 }));
+            for (int i = 0; i < 2; i++)
+            {
+                RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = Unique("9"), _room_type_code = code, _building = "B01", _floor = "F03", _room_state_code = Constants.VC });
+            }
+            Assert.Equal(2, RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = code }).Single()._room_num);
+        }
     }
 }
