@@ -26,6 +26,8 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   ('M_HYCX', '会员查询模糊控制', 'XT', '0', NULL, 'H0001', 1),
   ('C_XZRZ', '同一证件限住一间房', 'XT', '0', NULL, 'H0001', 1),
   ('C-LCRZ', '凌晨入住时间', 'XT', '06:00', NULL, 'H0001', 1);
+-- the chain's global parameters (GlobalSettingVm: isLink = 1, shown as check boxes)
+UPDATE t_h_sys_constant SET isLink = 1, control_type = '0', parent_tab = '1' WHERE code IN ('M_YHGL', 'M_HYCX');
 
 INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code)
 SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA' UNION SELECT 'DDGX' UNION SELECT 'DJ'

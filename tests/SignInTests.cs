@@ -57,5 +57,17 @@ namespace Hotel.Tests
             Assert.Equal(1, page._totalCount);
             Assert.Empty(HotelConnect.SearchHHotelPage(new THHotel { _name = "无此酒店" }, ref page));
         }
+
+        [Fact]
+        public void ChainSeesItsGlobalParametersAndAddsABranchHotel()
+        {
+            // GlobalSettingVm.Refresh: the chain's global parameters
+            Assert.Contains(HotelConnect.LS_SearchHSysConstant(new THSysConstant { _isLink = 1 }), c => c._code == "M_YHGL");
+            // LS_AddHotelInfo_ViewModel: a new branch of the chain, its code made by the server
+            string name = RoomTests.Unique("分店");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHHotel(new THHotel { _name = name, _hotel_code = string.Empty, _link_code = "L0001", _client_num = 0 }));
+            var page = new PageUtil { _pageIndex = 1, _pagesize = 10 };
+            Assert.StartsWith("HOTEL", HotelConnect.SearchHHotelPage(new THHotel { _name = name }, ref page).Single()._hotel_code);
+        }
     }
 }
