@@ -62,6 +62,8 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
 INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
   (NULL, '全部', '2', NULL, 'ALL', 'H0001', 1), (NULL, '空房', '2', NULL, 'VC', 'H0001', 1),
   (NULL, '住人', '2', NULL, 'OC', 'H0001', 1), (NULL, '维修', '2', NULL, 'OO', 'H0001', 1);
+-- the chain's global parameters (GlobalSettingVm: isLink = 1, shown as check boxes)
+UPDATE t_h_sys_constant SET isLink = 1, control_type = '0', parent_tab = '1' WHERE code IN ('M_YHGL', 'M_HYCX');
 
 INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code)
 SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA' UNION SELECT 'DDGX' UNION SELECT 'DJ'
@@ -75,7 +77,12 @@ SELECT c, 0, 'H0001' FROM (SELECT 'BC' c UNION SELECT 'CKD' UNION SELECT 'CZRELA
   UNION SELECT 'YJD' UNION SELECT 'ZCQ' UNION SELECT 'ZHH' UNION SELECT 'ZJJZD' UNION SELECT 'ZJYSKD' UNION SELECT 'ZT') codes;
 -- the reservation batch number counts per day: yyyyMMdd and a three-digit sequence (UpdateorAddUReserve_new)
 UPDATE t_h_serial SET serial_factor = 20000101001 WHERE serial_code = 'YDPCH';
+-- payment-method codes (UpdateorAddHSettlement)
+INSERT INTO t_h_serial (serial_code, serial_factor, hotel_code) VALUES ('UZFFS', 0, 'H0001');
 
+-- the business types that unit and intermediary postings carry (SelectUnitAccount names them from here)
+INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
+  ('YW-JS-GZ-DW', '挂账-单位', 'YW-JS-GZ', 'H0001', '0'), ('YW-JS-GZ-ZJ', '挂账-中介', 'YW-JS-GZ', 'H0001', '0');
 INSERT INTO t_u_pay_method (pay_code, pay_name, hotel_code) VALUES
   ('YW-JS-SK-XJ', '现金', 'H0001'), ('YW-JS-SK-YHK', '银行卡', 'H0001'), ('YW-JS-SK-ZP', '支票', 'H0001');
 -- the default 公付 template a team check-in needs, and the default member type (system_default '0') whose prices a walk-in gets

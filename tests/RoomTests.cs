@@ -119,5 +119,63 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, RoomConnect.DeleteULeaseManger(item));
             Assert.Empty(RoomConnect.SearchULeaseManger(new TULeaseManger { _title = title }));
         }
+
+        [Fact]
+        public void FloorHoldingARoomIsNotDeleted()
+        {
+            // RoomAndLockViewModel: a new floor of the shipped building, a room on it, then the floor's delete
+            var floor = new TRBuilding { _code = WareHouseConnect.GetSerialNo(Constants.RLD), _title = Unique("层"), _hotel_code = "H0001", _parent_code = "B01" };
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRBuilding(floor));
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = Unique("7"), _room_type_code = "RT01", _building = "B01", _floor = floor._code, _room_state_code = Constants.VC }));
+            long? id = RoomConnect.SearchRBuilding(new TRBuilding { _code = floor._code }).Single()._id;
+            Assert.Equal(Constants.ERROR2, RoomConnect.DeleteRBuilding(new TRBuilding { _id = id, _code = floor._code, _title = floor._title, _parent_code = "B01" }));
+        }
+
+        [Fact]
+        public void HourStandardGetsACodeAndIsPricedByIt()
+        {
+            // AddHourVm.Save (IsAdd): no code from the client; HourSettingVm then prices the standard by its code
+            string name = Unique("钟点房");
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRHourRoom(new TRHourRoom { _z_name = name, _time_length = 4, _limit_logo = "0" }));
+            string code = RoomConnect.SearchRHourRoom(new TRHourRoom { _z_name = name }).Single()._z_code;
+            Assert.StartsWith("HSTAND", code);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRHourRoomPrice(new[] { new Model.RoomModels.RoomPriceModel { Code = code, RoomTypeCode = "RT01", FullPrice = 88, StartPrice = 60 } }));
+            Assert.Equal(88f, RoomConnect.SearchRHourRoomPrice(new TRHourRoomPrice { _z_code = code, _room_code = "RT01" }).Single()._price);
+            Assert.Equal(Constants.ERROR2, RoomConnect.SaveRHourRoom(new TRHourRoom { _z_name = name, _time_length = 3, _limit_logo = "0" }));
+        }
+
+        [Fact]
+        public void RoomStatePanelShowsTheLastLogRowsAndEndsARepair()
+        {
+            // RoomStateViewModel: the panel's last-10 log, newest first
+            var room = NewRoom();
+            RoomConnect.UpdateorAddRRoom(new TRRoom { _id = room._id, _room_state_code = Constants.VD, _room_code = room._room_code });
+            var log = RoomConnect.SearchRRoomStateLog(new TRRoomStateLog { _room_num = room._room_no, _top_count = 10 });
+            Assert.Equal(Constants.VD, log.Single()._new_state);
+
+            // BatchRepairRoomWndViewModel: a repair from today puts the room out of order; AvailableRoom then ends it
+            Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRRepairPlan(new TRRepairPlan { _room_id = (int)room._id, _room_code = room._room_code, _start_time = DateTime.Now, _end_time = DateTime.Today.AddDays(1).AddSeconds(-1), _content = "漏水", _type = 1, _begin_op = "admin", _state = 3, _is_set_dirty = 0 }));
+            Assert.Equal(Constants.OO, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+            var plan = RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = room._room_code, _not_state = 3 }).Single();
+            Assert.Single(RoomConnect.SearchRRepairPlan(new TRRepairPlan { _where_time = DateTime.Now, _room_code = room._room_code }));
+            plan._state = 1;
+            plan._end_op = "admin";
+            plan._end_time = DateTime.Now;
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateRRepairPlan(plan));
+            Assert.Equal(Constants.VC, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
+        }
+
+        [Fact]
+        public void RoomTypeCountsItsRooms()
+        {
+            // AddRoomTypeViewModel, then two rooms of the type as AddRoomViewModel saves them
+            string code = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = code, _room_type_title = Unique("套房"), _check_in_num = 2, _individual_price = 500 }));
+            for (int i = 0; i < 2; i++)
+            {
+                RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = Unique("9"), _room_type_code = code, _building = "B01", _floor = "F03", _room_state_code = Constants.VC });
+            }
+            Assert.Equal(2, RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = code }).Single()._room_num);
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Linq;
+using Model;
+using Model.HotelService;
 using Model.ServiceConnect;
 using Xunit;
 
@@ -37,6 +40,50 @@ namespace Hotel.Tests
             // EditRoleHandle → UpdateandsaveRolePerm: a ticked row is saved back and is still ticked under its tab
             Assert.Equal(Common.Constants.SUCCESS, Model.WareHouseConnect.UpdateorAddHRolePerm(new Model.HotelService.THRolePerm { _id = perm._id, _role_code = "R0001", _perm_code = perm._perm_code, _is_link_role = 0, _creater = perm._creater }));
             Assert.Contains(Model.WareHouseConnect.SearchHRolePerm(new Model.HotelService.THRolePerm { _role_code = "R0001", _remark = "特殊权限" }), p => p._id == perm._id && p.ParentCode == tab._perm_code && p.IsSelected == true);
+        }
+
+        [Fact]
+        public void NewOperatorGetsTheRightsOfTheRoleHeldAndTheHeldRoleIsNotDeleted()
+        {
+            // OperatorRightsMaintenanceVM: a role with one right; AddUserViewModel: an operator holding it
+            string roleCode = WareHouseConnect.GetSerialNo(Common.Constants.HJS), userId = RoomTests.Unique("op");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHRole(new THRole { _role_name = RoomTests.Unique("收银"), _creater = "admin", _role_code = roleCode, _is_link_role = 0 }));
+            WareHouseConnect.UpdateorAddHRolePerm(new THRolePerm { _role_code = roleCode, _perm_code = "M_QT", _is_link_role = 0, _creater = "admin" });
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHUser(new THUser { _user_id = userId, _name = "收银员", _password = "1", _forbidden = 0 }));
+            WareHouseConnect.UpdateorAddHUserRole(new THUserRole { _user_id = userId, _role_code = roleCode, _is_link_role = 0, _creater = "admin" });
+
+            var role = WareHouseConnect.SearchHRole(new THRole { _role_code = roleCode }).Single();
+            Assert.Equal(Common.Constants.ERROR2, WareHouseConnect.DeleteHRole(new THRole { _id = role._id, _role_code = roleCode }));
+            try
+            {
+                Assert.Equal(new[] { "M_QT" }, UserConnect.VerifySuccess("7003", userId, "1")._rolePerms.Select(p => p._perm_code));
+            }
+            finally
+            {
+                ServiceChannel.SessionId = ServerFixture.SessionId;
+            }
+        }
+
+        [Fact]
+        public void HotelPickerPagesTheHotelsByName()
+        {
+            // SelectHotelVm.Refresh: the search text as the name, first page of the picker
+            var page = new PageUtil { _pageIndex = 1, _pagesize = 10 };
+            Assert.Equal("H0001", HotelConnect.SearchHHotelPage(new THHotel { _name = "演示" }, ref page).Single()._hotel_code);
+            Assert.Equal(1, page._totalCount);
+            Assert.Empty(HotelConnect.SearchHHotelPage(new THHotel { _name = "无此酒店" }, ref page));
+        }
+
+        [Fact]
+        public void ChainSeesItsGlobalParametersAndAddsABranchHotel()
+        {
+            // GlobalSettingVm.Refresh: the chain's global parameters
+            Assert.Contains(HotelConnect.LS_SearchHSysConstant(new THSysConstant { _isLink = 1 }), c => c._code == "M_YHGL");
+            // LS_AddHotelInfo_ViewModel: a new branch of the chain, its code made by the server
+            string name = RoomTests.Unique("分店");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHHotel(new THHotel { _name = name, _hotel_code = string.Empty, _link_code = "L0001", _client_num = 0 }));
+            var page = new PageUtil { _pageIndex = 1, _pagesize = 10 };
+            Assert.StartsWith("HOTEL", HotelConnect.SearchHHotelPage(new THHotel { _name = name }, ref page).Single()._hotel_code);
         }
     }
 }
