@@ -112,15 +112,7 @@ namespace MELREVIO.Server.Host
             {
                 foreach (TUOrder order in _facade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder()))
                 {
-                    try
-                    {
-                        charging.AlterJob(order);
-                    }
-                    catch (Exception e)
-                    {
-                        // 同 Quartz 的恢复：一个任务恢复不了不挡住启动
-                        Console.Error.WriteLine("warning: the fee job of order {0} is not scheduled again: {1}", order.OrderNo, e.Message);
-                    }
+                    charging.AlterJob(order);
                 }
             }
         }
