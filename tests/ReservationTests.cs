@@ -110,6 +110,10 @@ namespace Hotel.Tests
             var rooms = UserConnect.SelectFwardRoomStates(DateTime.Now.AddDays(1), new TRRoomType { _room_type_code = type });
             Assert.Equal(new[] { "在住", "排房" }, new[] { occupied, arranged }.Select(r => rooms[1].Content[Array.IndexOf(rooms[0].Content, r._room_code)]));
 
+            // ForWardRommStateViewModel's room-type view: total|available today, both rooms taken
+            var types = UserConnect.SelectFwardRoomTypeStates(DateTime.Now.AddDays(1));
+            Assert.Equal("2|0", types[1].Content[Array.IndexOf(types[0].Content, type)]);
+
             // today's row: sellable, reserved, then each room
             var days = UserConnect.GetForwardRoomStateData(DateTime.Now.Date, new TRRoomType { _room_type_code = type, _room_type_title = "套房" });
             Assert.Equal(new[] { "0", "1" }, days[2].Content.Skip(2).Take(2));

@@ -171,7 +171,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			var resultlist = new List<FWardRoomState>();
 			var tmprooms = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new TRRoom() { Publish = 1 });
 			var tmptypes = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType() { });
-			var manyCustomer = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { DueCheckOutTime = _checkintime });
+			var manyCustomer = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { InHotel = 0 });
 			var tmphousedowns = BusinessDataAccessFacade.BusinessFacade.RRepairPlanBusiness.QueryRRepairPlan(new TRRepairPlan() { Remark = "0,3" });
 			var tmpdestineinghotel = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(new TUReserve() { InTime = _checkintime }, "");
 			var title = new FWardRoomState();
