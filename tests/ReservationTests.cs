@@ -18,14 +18,14 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null)
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1)
         {
             DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
             {
                 _order_source = orderSource,
                 _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
-                _in_time = inTime, _out_time = inTime.AddDays(1), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = 1,
+                _in_time = inTime, _out_time = inTime.AddDays(days), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = days,
                 _standard_type = "0", _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
             };
             var room = new TUReserveRoom
@@ -100,12 +100,12 @@ namespace Hotel.Tests
         [Fact]
         public void ForwardRoomStateShowsInHouseAndArrangedRooms()
         {
-            // ForWardRommStateViewModel / ForwardRoomStateVM on a type of two rooms: one occupied, one arranged from today
+            // ForWardRommStateViewModel / ForwardRoomStateVM on a type of two rooms: one occupied, one arranged from today for two nights
             string type = WareHouseConnect.GetSerialNo(Constants.RFX);
             Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("套房"), _check_in_num = 2 }));
             TRRoom occupied = RoomTests.NewRoom(type), arranged = RoomTests.NewRoom(type);
             CheckInTests.CheckIn(occupied, 300);
-            SaveReserve(arranged._room_code, type);
+            SaveReserve(arranged._room_code, type, days: 2);
 
             var rooms = UserConnect.SelectFwardRoomStates(DateTime.Now.AddDays(1), new TRRoomType { _room_type_code = type });
             Assert.Equal(new[] { "在住", "排房" }, new[] { occupied, arranged }.Select(r => rooms[1].Content[Array.IndexOf(rooms[0].Content, r._room_code)]));
@@ -117,6 +117,7 @@ namespace Hotel.Tests
             // today's row: sellable, reserved, then each room
             var days = UserConnect.GetForwardRoomStateData(DateTime.Now.Date, new TRRoomType { _room_type_code = type, _room_type_title = "套房" });
             Assert.Equal(new[] { "0", "1" }, days[2].Content.Skip(2).Take(2));
+            Assert.Equal(new[] { "0", "1" }, days[3].Content.Skip(2).Take(2)); // the reservation's second night
             Assert.Equal(new[] { "在住", "预订且排房" }, new[] { occupied, arranged }.Select(r => days[2].Content[Array.IndexOf(days[0].Content, "@" + r._room_code)]));
         }
 

@@ -99,7 +99,7 @@ namespace MELREVIO.Server.Service.User.Impl
                             else
                             {
                                 //判断预定及排房
-                                if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]) == date).Count() > 0)
+                                if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]).Date <= date && Convert.ToDateTime(x["out_time"]).Date > date).Count() > 0)
                                 {
                                     eachRoomState.Add("预订且排房");
                                 }
@@ -112,7 +112,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         }
                     }
 
-                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["in_time"]) == date && x["roomtype_code"].ToString() == roomType.RoomTypeCode).ToList();
+                    var reserveRoomList = reserves.Where(x => Convert.ToDateTime(x["in_time"]).Date <= date && Convert.ToDateTime(x["out_time"]).Date > date && x["roomtype_code"].ToString() == roomType.RoomTypeCode).ToList();
                     reserveRoomList.ForEach(x => reserveRoomNum += x["amount"] == null ? 0 : Convert.ToInt32(x["amount"]));
 
                     //可售数=总房数-在住数-维修数-排房数
