@@ -12,6 +12,7 @@ CREATE TABLE IF NOT EXISTS `t_jk_guest` (
   `status` text NULL
 );
 CREATE TABLE IF NOT EXISTS `t_jk_guest_out` (
+  `id` int NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `etime` text NULL,
   `guestid` text NULL,
   `ok` text NULL,

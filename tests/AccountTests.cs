@@ -45,7 +45,7 @@ namespace Hotel.Tests
         }
 
         // CollectionVM (flag "#"): a cash payment collected on the order
-        static void CollectCash(string orderNo, TRRoom room, float money)
+        internal static void CollectCash(string orderNo, TRRoom room, float money)
         {
             var payment = new THAccounts
             {

@@ -115,9 +115,24 @@ namespace Hotel.Tests
                     var guests = new TGuestInfoDao().SearchTGuestInfo(new MELREVIO.Server.NewModel.ApiPolice.TGuestInfo { RoomNo = room._room_no });
                     Assert.Equal(new[] { orderNo, orderNo + "0" }, guests.Select(g => g.Sourceid).OrderBy(s => s).ToArray());
                 }
+
+                // check-out (AccountsProcessVm.CheckOut) with the Xi'an interface: the guest's t_jk_guest_out row
+                Assert.Equal(Constants.SUCCESS, new HotelServiceClient().ThirdSetsetApiPoliceType(new ApiPoliceType { IsOpen = true, TypeName = "西安公安接口" }));
+                AccountTests.CollectCash(AccountTests.FirstNight(orderNo), room, 268);
+                var log = new log4net.Appender.MemoryAppender();
+                log4net.Config.BasicConfigurator.Configure(log);
+                var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+                HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark }, new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code },
+                    new TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 });
+                using (new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Suppress))
+                {
+                    Assert.Single(new JkGuestOutDao().SearchJkGuestOut(new MELREVIO.Server.NewModel.ApiPolice.JkGuestOut { Roomid = room._room_no }));
+                }
+                Assert.DoesNotContain(log.GetEvents(), e => e.LoggerName.EndsWith("ApiPoliceTypeComm"));
             }
             finally
             {
+                log4net.LogManager.ResetConfiguration();
                 new HotelServiceClient().ThirdSetsetApiPoliceType(new ApiPoliceType { IsOpen = false, TypeName = "" });
             }
         }
