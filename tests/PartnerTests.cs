@@ -57,5 +57,16 @@ namespace Hotel.Tests
             Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
             Assert.Empty(UserConnect.SearchUOrder(new TUOrder { _order_no = order._order_no }));
         }
+
+        [Fact]
+        public void PartnerCancelsAMembersCard()
+        {
+            TUGuest guest;
+            var member = MemberTests.NewMember(out guest);
+            UserConnect.SaveUMemberAndUGuest(member, guest);
+            string answer = Channel<IThirdpartyService>("ThirdpartyService").SetExchangeMemberCancel(Suverl("acc_no=" + member._card_no, "hotel_code=H0001", "Remark=注销", "Memberstate=3", "Source=Melrevio_wx"));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+            Assert.Equal((short)3, UserConnect.SearchUMember(new TUMember { _card_no = member._card_no }).Single()._member_state);
+        }
     }
 }

@@ -363,9 +363,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 string QlyHotelCode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = member.HotelCode }).First().QlyHotelCode;
-                var member1 = BusinessFacade.UMemberBusiness.SearchUMember(member);
+                var member1 = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { HotelCode = member.HotelCode, CardNo = member.CardNo });
                 if (member1.Count() > 0)
                 {
+                    member1[0].MemberState = member.MemberState;
+                    member1[0].Remark = member.Remark;
                     if (!string.IsNullOrEmpty(newcardno))
                     {
                         member1[0].CardNo = newcardno;
