@@ -72,13 +72,14 @@ namespace Hotel.Tests
             TRRoom room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
             var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
-            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrder(new TUOrder { _id = order._id, _check_in_time = DateTime.Now.AddDays(-1) }));
 
             var inbox = new Inbox();
             var factory = new DuplexChannelFactory<IMsgPushService>(new InstanceContext(inbox), new NetTcpBinding(SecurityMode.None),
                 "net.tcp://127.0.0.1:" + (ServiceChannel.Port + 1) + "/MsgPushService/IMsgPushService");
             IMsgPushService push = factory.CreateChannel();
             push.Subscribe(ServerFixture.SessionId);
+            // subscribed before the stay is moved back, so no run of the job (the start's own included) turns the room dirty unseen
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrder(new TUOrder { _id = order._id, _check_in_time = DateTime.Now.AddDays(-1) }));
             try
             {
                 System.Threading.Thread.Sleep(500);
