@@ -176,17 +176,8 @@ namespace IBatisNet.DataMapper
         /// </summary>
         private static Type ResultType<T>(MappedStatement st)
         {
-            if (st.ResultClass.Length > 0 && st.ResultClass != typeof(T).Name && typeof(T).Assembly != typeof(object).Assembly)
-            {
-                foreach (Type t in typeof(T).Assembly.GetTypes())
-                {
-                    if (t.Name == st.ResultClass && t.IsSubclassOf(typeof(T)))
-                    {
-                        return t;
-                    }
-                }
-            }
-            return typeof(T);
+            Type type = typeof(T).Assembly.GetType(typeof(T).Namespace + "." + st.ResultClass);
+            return type != null && type.IsSubclassOf(typeof(T)) ? type : typeof(T);
         }
 
         /// <summary>
