@@ -20,18 +20,26 @@ namespace HotelClient
     /// 模块页签：标题为模块名，第一次选中时才创建内容：模块只有主视图时就是主视图，另有页面时是一排子页签（主视图在前）；
     /// 选中时在模块导航头集合（容器里的 Constants.CURRENT_MODULE）里标记本模块为当前模块
     /// </summary>
-    public class ModuleTab : TabItem
+    public class ModuleTab : ScreenTab
     {
-        private readonly List<KeyValuePair<string, Func<object>>> _screens;
         private readonly ObservableCollection<NavigtionHeaderModel> _modules;
         private readonly NavigtionHeaderModel _module;
 
         public ModuleTab(ObservableCollection<NavigtionHeaderModel> modules, NavigtionHeaderModel module, List<KeyValuePair<string, Func<object>>> screens)
+            : base(module.ModelName, () => screens.Count == 1 ? screens[0].Value() : Screens(screens))
         {
-            Header = module.ModelName;
             _modules = modules;
             _module = module;
-            _screens = screens;
+        }
+
+        private static TabControl Screens(List<KeyValuePair<string, Func<object>>> screens)
+        {
+            TabControl tabs = new TabControl();
+            foreach (KeyValuePair<string, Func<object>> screen in screens)
+            {
+                tabs.Items.Add(new ScreenTab(screen.Key, screen.Value));
+            }
+            return tabs;
         }
 
         protected override void OnSelected(RoutedEventArgs e)
@@ -39,22 +47,6 @@ namespace HotelClient
             foreach (NavigtionHeaderModel module in _modules)
             {
                 module.IsCheck = module == _module;
-            }
-            if (Content == null)
-            {
-                if (_screens.Count == 1)
-                {
-                    Content = _screens[0].Value();
-                }
-                else
-                {
-                    TabControl screens = new TabControl();
-                    foreach (KeyValuePair<string, Func<object>> screen in _screens)
-                    {
-                        screens.Items.Add(new ScreenTab(screen.Key, screen.Value));
-                    }
-                    Content = screens;
-                }
             }
             base.OnSelected(e);
         }
