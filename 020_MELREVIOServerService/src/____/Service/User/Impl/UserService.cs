@@ -210,7 +210,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         else
                         {
                             //判断预定及排房
-                            if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]) == date).Count() > 0)
+                            if (reserves.Where(x => x["roomtype_code"].ToString() == room.RoomTypeCode && Convert.ToDateTime(x["in_time"]).Date <= date && Convert.ToDateTime(x["out_time"]).Date > date).Count() > 0)
                             {
                                 model.Content.Add("排房");
                             }
@@ -356,7 +356,7 @@ namespace MELREVIO.Server.Service.User.Impl
                             forwardRoomstate.zaizu = Zaiz;
                             forwardRoomstate.weixiu = Wxian;
                             //可售数=总房数-在住数-维修数-排房数
-                            reserveRoomNum = reserves.Where(r => r["roomtype_code"].ToString() == x.RoomTypeCode && Convert.ToDateTime(r["in_time"]).Date == date).Count();
+                            reserveRoomNum = reserves.Where(r => r["roomtype_code"].ToString() == x.RoomTypeCode && Convert.ToDateTime(r["in_time"]).Date <= date && Convert.ToDateTime(r["out_time"]).Date > date).Count();
 
                             int roomNum = x.RoomNum;
                             var num = roomNum - Zaiz - Wxian - reserveRoomNum;
