@@ -70,6 +70,8 @@ namespace MELREVIO.Server.Host
                         host.Open();
                         Hosts.Add(host);
                     }
+                    // Mono 的 ServiceHost.Open 在调用线程上留下一个不会提交的环境事务：清掉，免得此线程随后的数据访问（定时任务重排等）加入它而锁住行
+                    Transaction.Current = null;
                     StartJobs();
                 }
                 catch
@@ -105,15 +107,11 @@ namespace MELREVIO.Server.Host
             quartz.AddCronTrigger("EveryDayJob", "0 0 0 * * ?", typeof(EveryDayJobImpl));
             quartz.AddCronTrigger("EveryDayJobSms", "0 0 9 * * ?", typeof(EveryDayJobSmsImpl));
             quartz.AddSimpleTriggerJob("ChangeRoomStatus", 1000d, typeof(AlterCheckInRoomStatusImpl));
-            // 调度器只在内存中：在住订单的计费任务按其账务重新排入（Quartz 持久存储在重启后恢复的任务）；
-            // Mono 打开服务后本线程留有环境事务，重排不加入它
+            // 调度器只在内存中：在住订单的计费任务按其账务重新排入（Quartz 持久存储在重启后恢复的任务）
             var charging = SpringContextHolder<IAutoChargingService>.GetObject("AutoChargingService");
-            using (new TransactionScope(TransactionScopeOption.Suppress))
+            foreach (TUOrder order in _facade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder()))
             {
-                foreach (TUOrder order in _facade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder()))
-                {
-                    charging.AlterJob(order);
-                }
+                charging.AlterJob(order);
             }
         }
 
