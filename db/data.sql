@@ -110,3 +110,25 @@ VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71'
 -- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here)
 INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
   ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0');
+-- the business items that postings carry, under their parent business (names as 012 Common gives them): room fees and consumption
+-- (the item pickers list the children of YW-SR-FF / YW-SR-XF; a reversed line, in part or in full, keeps its own type), unit settlement,
+-- unit prepayment and member recharge (the reversal report and SelectUnitAccount name each posting from here)
+INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
+  ('YW-SR-FF-QRZ', '全日租', 'YW-SR-FF', 'H0001', '0'), ('YW-SR-FF-BRZ', '半日租', 'YW-SR-FF', 'H0001', '0'),
+  ('YW-SR-FF-ZD', '钟点房费', 'YW-SR-FF', 'H0001', '0'), ('YW-SR-FF-FFZK', '房费折扣', 'YW-SR-FF', 'H0001', '0'),
+  ('YW-SR-FF-JCF', '加床费', 'YW-SR-FF', 'H0001', '0'), ('YW-SR-FF-NOSHOW', 'NoShow房费', 'YW-SR-FF', 'H0001', '0'),
+  ('YW-SR-XF-KFB', '客房部消费', 'YW-SR-XF', 'H0001', '0'), ('YW-SR-XF-PC', '赔偿', 'YW-SR-XF', 'H0001', '0'),
+  ('YW-SR-XF-HY', '会议', 'YW-SR-XF', 'H0001', '0'), ('YW-SR-XF-DH', '电话', 'YW-SR-XF', 'H0001', '0'),
+  ('YW-SR-XF-CY', '餐饮', 'YW-SR-XF', 'H0001', '0'), ('YW-SR-XF-KL', '康乐', 'YW-SR-XF', 'H0001', '0'),
+  ('YW-SR-XF-QT', '其他消费', 'YW-SR-XF', 'H0001', '0'),
+  ('YW-DWJS-SK-XJ', '单位结算-现金', 'YW-DWJS-SK', 'H0001', '0'), ('YW-DWJS-SK-YHK', '单位结算-银行卡', 'YW-DWJS-SK', 'H0001', '0'),
+  ('YW-DWJS-SK-AliPay', '支付宝收款', 'YW-DWJS-SK', 'H0001', '0'), ('YW-DWJS-SK-WeChatPay', '微信收款', 'YW-DWJS-SK', 'H0001', '0'),
+  ('YW-DWJS-MD', '单位结算-免单', 'YW-DWJS', 'H0001', '0'), ('YW-DWJS-ZP', '单位结算-支票', 'YW-DWJS', 'H0001', '0'),
+  ('YW-DWJS-YSK', '单位结算-预收款', 'YW-DWJS', 'H0001', '0'), ('YW-DWJS-FY', '中介返佣', 'YW-DWJS', 'H0001', '0'),
+  ('YW-DWJS-ZFYJ', '单位结算-佣金', 'YW-DWJS', 'H0001', '0'), ('YW-DWJS-HYK', '单位结算-会员卡', 'YW-DWJS', 'H0001', '0'),
+  ('YW-DWJS-TK-XJ', '现金退款', 'YW-DWJS-TK', 'H0001', '0'), ('YW-DWJS-TK-YHK', '银行卡退款', 'YW-DWJS-TK', 'H0001', '0'),
+  ('YW-DWJS-TK-AliPay', '支付宝退款', 'YW-DWJS-TK', 'H0001', '0'), ('YW-DWJS-TK-WeChatPay', '微信退款', 'YW-DWJS-TK', 'H0001', '0'),
+  ('YW-DWYSK-XJ', '预收款-现金', 'YW-DWYSK', 'H0001', '0'), ('YW-DWYSK-YHK', '预收款-银行卡', 'YW-DWYSK', 'H0001', '0'),
+  ('YW-DWYSK-ZP', '预收款-支票', 'YW-DWYSK', 'H0001', '0'),
+  ('YW-CZ-SR-XJ', '现金充值', 'YW-CZ-SR', 'H0001', '0'), ('YW-CZ-SR-YHK', '银行卡充值', 'YW-CZ-SR', 'H0001', '0'),
+  ('YW-CZ-SR-ZS', '充值赠送', 'YW-CZ-SR', 'H0001', '0');

@@ -68,5 +68,22 @@ namespace Hotel.Tests
             Assert.Equal(orderNo, stay._order_no);
             Assert.Equal(300d, stay._room_consume);
         }
+
+        // the reversal report (AccountRedReport): a consumption line partly reversed at the front desk (RichVM, flag "2") is listed by its item's name
+        [Fact]
+        public void ReversalReportNamesAPartlyReversedConsumptionLine()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 60, _num = 3, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+            var line = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Common.Constants.YYXM_SR_XF_QT }).Single();
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new THAccounts { _id = line._id, _business_detail = "部分冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _no = orderNo, _num = 1, _money = 20, _red = 1, _room_no = room._room_no, _flag = "2", _info = "录错" }, "2", "录错"));
+
+            // the line taken back and the reversing line are both marked red
+            var red = HotelConnect.SelectRedHaccounts(new THAccounts { _hotel_code = "H0001", _consume_time = from, _consume_time2 = DateTime.Now.AddMinutes(1) });
+            Assert.Equal(new float?[] { 20, 60 }, red.Select(r => r.money).OrderBy(m => m));
+            Assert.All(red, r => Assert.Equal("其他消费", r.business_name));
+        }
     }
 }

@@ -92,5 +92,23 @@ namespace Hotel.Tests
             var page = HotelConnect.QueryHUnitAccountPageForUnit(new Dictionary<object, object> { { "BusinessType", "YW-JS-GZ-DW" }, { "CustomAcc", archivesNo } }, new PageUtil { _pageIndex = 1, _pagesize = 10 });
             Assert.Equal(new float?[] { 100, 200, 300 }, page.List.Select(r => r._UnitAccount._money).OrderBy(m => m));
         }
+
+        [Fact]
+        public void SettledUnitAccountBookIsReadBackWithItsLinesNamed()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "结算单位" + archivesNo, _balance = 0 }));
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 300, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+            // AccountClearingVM.Save (InvoiceType 1): the unit's hang postings settled in cash, which puts both into a new account book
+            var pending = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-JS-GZ-DW", _is_settle = 0, _hotel_code = "H0001" }).Select(a => a._UnitAccount).ToList();
+            var cash = new THUnitAccount { _custom_acc = archivesNo, _custom_type = 0, _business_type = "YW-DWJS-SK-XJ", _business_detail = "单位结算-现金", _money = 300, _is_settle = 1, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo() };
+            Assert.StartsWith("成功", HotelConnect.AccountsClear(pending, new List<THUnitAccount> { cash }));
+
+            // AccountClearingVM.GetAccount (InvoiceType 2) on that book: its postings, each named by its business type
+            string bookCode = HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, null).List.Single().AccountBookCode;
+            var book = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = bookCode });
+            Assert.Equal(2, book.Count);
+            Assert.Equal("单位结算-现金", book.Single(a => a._UnitAccount._business_type == "YW-DWJS-SK-XJ")._business_name);
+        }
     }
 }
