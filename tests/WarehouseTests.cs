@@ -94,5 +94,15 @@ namespace Hotel.Tests
             var sale = WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse, _where_begintime = DateTime.Today, _where_endtime = DateTime.Today.AddDays(1) }).Single();
             Assert.Equal(goodsCode, sale._goods_code);
         }
+
+        // the item pickers (AddProductViewModel's sale size, SelectMaleViewModel) ask for the children of a quoted list of parent businesses
+        [Fact]
+        public void ItemPickersListTheChildrenOfTheQuotedParents()
+        {
+            var items = Model.ServiceConnect.HotelConnect.SearchHSettlement(new Model.HotelService.THSettlement { _parent_code = "'YW-SR-FF','YW-SR-XF'" });
+            Assert.Contains(items, i => i._code == "YW-SR-FF-QRZ");
+            Assert.Contains(items, i => i._code == "YW-SR-XF-QT");
+            Assert.All(items, i => Assert.StartsWith("YW-SR-", i._code));
+        }
     }
 }
