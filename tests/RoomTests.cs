@@ -110,6 +110,20 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void ReservedRoomShowsItsReservationOnTheBoardUntilCheckedIn()
+        {
+            // RoomStateViewModel.RefreshMedium: a room arranged to a reservation shows its guest; checked in from it, the panel is hidden
+            var room = NewRoom();
+            var reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = ReservationTests.SaveReserve(room._room_code) }).Single();
+            var item = RoomConnect.QueryRoomReserveInfo(new TRRoom { _room_code = room._room_code });
+            Assert.Equal(new[] { reserve._name, "13800000000" }, new[] { item._name, item._mobile });
+
+            var reserved = UserConnect.SelectDestineRoom(new TUReserve { _order_no = reserve._order_no }).Single()._ReserveRoom;
+            Assert.True(UserConnect.CheckInNew(CheckIntype.RESERVESINGLECHECKIN, reserve, null, new[] { reserved }, new[] { CheckInTests.WalkIn(room, 268) }).IsSuccess);
+            Assert.Null(RoomConnect.QueryRoomReserveInfo(new TRRoom { _room_code = room._room_code })._name);
+        }
+
+        [Fact]
         public void LeaseItemIsAddedListedAndDeleted()
         {
             // AddLeaseViewModel.Save, then LeaseManagerViewModel.DelItemHandle on the listed item

@@ -43,6 +43,41 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void RightsWindowListsAWholeTabForANewRoleAndTicksWhatItIsGranted()
+        {
+            // OperatorRightsMaintenanceVM on a new role: the tab lists every right of the tab, none ticked
+            string roleCode = WareHouseConnect.GetSerialNo(Common.Constants.HJS);
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHRole(new THRole { _role_name = RoomTests.Unique("前台"), _creater = "admin", _role_code = roleCode, _is_link_role = 0 }));
+            var rows = WareHouseConnect.SearchHRolePerm(new THRolePerm { _role_code = roleCode, _remark = "特殊权限" });
+            Assert.Contains(rows, p => p.ParentCode == "0" && p._perm_code == "TSQX" && p.PermName == "特殊权限");
+            Assert.Contains(rows, p => p.ParentCode == "TSQX" && p._perm_code == Common.Constants.TSQX0011 && p.PermName == "改房态");
+            Assert.DoesNotContain(rows, p => p.IsSelected == true);
+            // UpdateandsaveRolePerm: the ticked row without id is granted and comes back ticked, with its id, under its tab
+            Assert.Equal(Common.Constants.SUCCESS, WareHouseConnect.UpdateorAddHRolePerm(new THRolePerm { _role_code = roleCode, _perm_code = Common.Constants.TSQX0011, _is_link_role = 0, _creater = "admin" }));
+            var ticked = Assert.Single(WareHouseConnect.SearchHRolePerm(new THRolePerm { _role_code = roleCode, _remark = "特殊权限" }), p => p.IsSelected == true);
+            Assert.Equal(new[] { Common.Constants.TSQX0011, "TSQX" }, new[] { ticked._perm_code, ticked.ParentCode });
+            Assert.NotNull(ticked._id);
+        }
+
+        [Fact]
+        public void RoleTakenOffAnOperatorIsDeletedAndSavingAgainAddsNoSecondRow()
+        {
+            // AddUserVM.Save sends each role of the list with the role's own id: the shipped role ticked and saved twice, then unticked
+            string userId = RoomTests.Unique("op");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHUser(new THUser { _user_id = userId, _name = "前台", _password = "1", _forbidden = 0, _hotel_code = "H0001" }));
+            var userRole = new THUserRole { _id = WareHouseConnect.SearchHRole(new THRole { _role_code = "R0001" }).Single()._id, _user_id = userId, _role_code = "R0001", _is_link_role = 0, _creater = "admin", _hotel_code = "H0001" };
+            WareHouseConnect.UpdateorAddHUserRole(userRole);
+            WareHouseConnect.UpdateorAddHUserRole(userRole);
+            Assert.Single(WareHouseConnect.SearchHUserRole(new THUserRole { _user_id = userId }));
+            Assert.Equal(Common.Constants.SUCCESS, WareHouseConnect.DeleteHUserRole(userRole));
+            Assert.Empty(WareHouseConnect.SearchHUserRole(new THUserRole { _user_id = userId }));
+            // OperatorRightsMaintenanceVM's delete of an operator still takes its roles off by their row ids
+            WareHouseConnect.UpdateorAddHUserRole(userRole);
+            Assert.Equal(Common.Constants.SUCCESS, WareHouseConnect.DeleteHUser(new THUser { _user_id = userId }));
+            Assert.Empty(WareHouseConnect.SearchHUserRole(new THUserRole { _user_id = userId }));
+        }
+
+        [Fact]
         public void NewOperatorGetsTheRightsOfTheRoleHeldAndTheHeldRoleIsNotDeleted()
         {
             // OperatorRightsMaintenanceVM: a role with one right; AddUserViewModel: an operator holding it
