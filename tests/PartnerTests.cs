@@ -68,5 +68,24 @@ namespace Hotel.Tests
             Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
             Assert.Equal((short)3, UserConnect.SearchUMember(new TUMember { _card_no = member._card_no }).Single()._member_state);
         }
+
+        [Fact]
+        public void PartnerLooksUpAMemberAndAUnitLeavingOtherElementsEmpty()
+        {
+            // an element sent empty does not filter: a member by card alone, a unit and an intermediary by code alone
+            TUGuest guest;
+            var member = MemberTests.NewMember(out guest);
+            UserConnect.SaveUMemberAndUGuest(member, guest);
+            var partner = Channel<IThirdpartyService>("ThirdpartyService");
+            Assert.Contains("<card_no>" + member._card_no + "</card_no>", partner.GetMember(Suverl("mode=1", "card_no=" + member._card_no, "acc_no=", "tel=", "hotel_code=H0001")));
+
+            Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "伙伴单位" + archivesNo, _is_disable = 0 }));
+            Assert.Contains("<medi_code>" + archivesNo + "</medi_code>", partner.GetUnitAccount(Suverl("CustomType=0", "MediCode=" + archivesNo, "UnitName=", "TypeCode=")));
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "伙伴中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            Assert.Contains("<medi_code>" + mediCode + "</medi_code>", partner.GetUnitAccount(Suverl("CustomType=1", "MediCode=" + mediCode, "UnitName=", "TypeCode=")));
+        }
     }
 }
