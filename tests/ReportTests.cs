@@ -68,5 +68,23 @@ namespace Hotel.Tests
             Assert.Equal(orderNo, stay._order_no);
             Assert.Equal(300d, stay._room_consume);
         }
+
+        // the unit consume summary's drill-down (UnitConsumeSummaryReport.load_dataDetails, room fee): the unit's room-fee lines of the period
+        [Fact]
+        public void UnitConsumeDrillDownListsTheUnitsRoomFeeLines()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "钻取单位" + archivesNo }));
+            var room = RoomTests.NewRoom();
+            var checkIn = CheckInTests.WalkIn(room, 300);
+            checkIn._tuOrderField._unit_acc_no = archivesNo;
+            AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+
+            var line = HotelConnect.SelectCommChildReport(new ReportInPutPar { HotelCode = "H0001", StartTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1),
+                EndTime = DateTime.Now.Date.AddDays(1).AddSeconds(-1), UnitCode = archivesNo, BusinessType = "YW-SR-FF-", ChildReportType = "1" }).Single();
+            Assert.Equal(room._room_no, line._room_no);
+            Assert.Equal(checkIn._tuOrderField._name, line._name);
+            Assert.Equal(300f, line._money);
+        }
     }
 }

@@ -64,9 +64,12 @@ namespace Model.HotelService
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { var handler = PropertyChanged; if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
         protected void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) { if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) { field = value; RaisePropertyChanged(propertyName); } }
+        [DataMember] public string _business_name { get { return _business_nameField; } set { SetProperty(ref _business_nameField, value); } } private string _business_nameField;
         [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
         [DataMember] public string _month { get { return _monthField; } set { SetProperty(ref _monthField, value); } } private string _monthField;
+        [DataMember] public string _name { get { return _nameField; } set { SetProperty(ref _nameField, value); } } private string _nameField;
         [DataMember] public System.Nullable<long> _num { get { return _numField; } set { SetProperty(ref _numField, value); } } private System.Nullable<long> _numField;
+        [DataMember] public string _room_no { get { return _room_noField; } set { SetProperty(ref _room_noField, value); } } private string _room_noField;
         [DataMember] public string _unit_code { get { return _unit_codeField; } set { SetProperty(ref _unit_codeField, value); } } private string _unit_codeField;
         [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }

@@ -16,5 +16,11 @@ namespace MELREVIO.Server.NewModel.Hotel
         public float? Money { get { return _money; } set { _money = value; } }
         [DataMember] private long? _num;
         public long? Num { get { return _num; } set { _num = value; } }
+        [DataMember] private string _room_no;
+        public string RoomNo { get { return _room_no; } set { _room_no = value; } }
+        [DataMember] private string _name;
+        public string Name { get { return _name; } set { _name = value; } }
+        [DataMember] private string _business_name;
+        public string BusinessName { get { return _business_name; } set { _business_name = value; } }
     }
 }
