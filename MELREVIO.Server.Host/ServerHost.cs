@@ -30,6 +30,7 @@ namespace MELREVIO.Server.Host
         private static readonly Dictionary<Type, object> Objects = new Dictionary<Type, object>();
         private static List<Type> _classes;
         private static BusinessDataAccessFacade _facade;
+        private static Thread _cancelReserve;
 
         /// <summary>
         /// 已打开的服务
@@ -90,6 +91,11 @@ namespace MELREVIO.Server.Host
                 if (Hosts.Count > 0)
                 {
                     QuartzBusiness.sfFactory.GetScheduler().Shutdown();
+                    // 预订自动取消在 try 与 catch 里各睡 12 分钟：打断它的睡眠直到线程结束
+                    do
+                    {
+                        _cancelReserve.Interrupt();
+                    } while (!_cancelReserve.Join(100));
                 }
                 CloseHosts();
             }
@@ -115,6 +121,18 @@ namespace MELREVIO.Server.Host
                     charging.AlterJob(order);
                 }
             }
+            // 预订超时自动取消（客房预订自动取消）：CancelReserve.Cancel 每 12 分钟查一遍、一直循环，在后台线程上跑，停止时被打断
+            _cancelReserve = new Thread(() =>
+            {
+                try
+                {
+                    CancelReserve.intanscle.Cancel();
+                }
+                catch (ThreadInterruptedException)
+                {
+                }
+            }) { IsBackground = true };
+            _cancelReserve.Start();
         }
 
         private static void CloseHosts()

@@ -48,6 +48,31 @@ namespace Hotel.Tests
             Assert.Equal(before.Value, after.Value, TimeSpan.FromSeconds(5));
         }
 
+        // with 客房预订自动取消 on, the start's auto-cancel (CancelReserve.Cancel) cancels a reservation kept until yesterday, with its room
+        [Fact]
+        public void OverdueReservationIsCancelledAfterTheStart()
+        {
+            var constant = HotelConnect.SearchHSysConstant(new THSysConstant { _code = Constants.YDQX }).Single();
+            constant._first_value = "1";
+            Assert.True(HotelConnect.BatchUpdateHSysConstant(new[] { constant }));
+            try
+            {
+                string orderNo = ReservationTests.SaveReserve(RoomTests.NewRoom()._room_code, inDay: -1);
+                ServerHost.Stop();
+                ServerHost.Start("http://127.0.0.1:" + ServiceChannel.Port + "/");
+                Func<string> state = () => UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._state;
+                for (int i = 0; i < 100 && state() == "0"; i++)
+                    System.Threading.Thread.Sleep(200);
+                Assert.Equal("1", state());
+                Assert.Equal("1", UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo }).Single()._ReserveRoom._state);
+            }
+            finally
+            {
+                constant._first_value = "0";
+                HotelConnect.BatchUpdateHSysConstant(new[] { constant });
+            }
+        }
+
         [Fact]
         public void DailyJobLinesUpTheHotelsBusinessReport()
         {

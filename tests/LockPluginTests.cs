@@ -40,7 +40,6 @@ namespace Hotel.Tests
         // made while the device sits on another port than the plug-in's, the card fails as the device would.
         [Theory]
         [InlineData("BT56", "301", "301", true)]
-        [InlineData("BWUSB", "301", "301", false)]
         [InlineData("BmsDoorLock", "301", "1#3#301#", true)]
         [InlineData("CS_LockInterface", "301", "301", true)]
         [InlineData("CloudLockInvoke", "301", "301", true)]
@@ -145,6 +144,20 @@ namespace Hotel.Tests
             // the card cleared (on the door-lock encoder's store), the reader finds no card
             Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
             Assert.Null(McardInterface.ReadCard(out result));
+        }
+
+        // BWUSB's card is "A" + "11111111", the 6-wide lock number, end, begin, "000001": the read hands back the lock number,
+        // by which the DoorLock window looks up the room
+        [Fact]
+        public void BWUSBReadsBackTheLockNumberOfTheCard()
+        {
+            var plugin = Load("BWUSB");
+            var args = Card("000301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Assert.Equal("Success", Call(plugin, "MakeLockCard", args));
+            args[1] = "";
+            Assert.Equal("Success", Call(plugin, "ReadLockCard", args));
+            Assert.Equal("000301", args[1]);
         }
 
         // a blank card reads as the device's error

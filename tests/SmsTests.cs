@@ -73,5 +73,44 @@ namespace Hotel.Tests
             Assert.Contains(found, m => m._card_no == member._card_no);
             Assert.DoesNotContain(found, m => m._card_no == notToday._card_no);
         }
+
+        // the birthday run as the start's 9:00 job runs it (EveryDayJobSmsImpl), the birthday templet (5) on: a member without a
+        // phone is passed over and the one with a phone is taken on to the hotel's SMS account, which only the central server gives
+        [Fact]
+        public void BirthdayRunPassesOverAMemberWithoutAPhone()
+        {
+            string text = "{name}生日快乐" + DateTime.Now.Ticks;
+            Assert.True(Content(c => c.UpdateSTempletContent(new TSTempletcontent { _content = text })));
+            int contentId = Content(c => c.SearchSTempletContent(new TSTempletcontent())).Single(t => t._content == text)._id.Value;
+            Func<int, bool> birthdayTemplet = on => ServiceChannel.Call<ISTempletService, bool>("SmsService", c => c.UpdateSTemplet(new TSTemplet { _id = 5, _content_id = contentId, _is_send = on }));
+            Assert.True(birthdayTemplet(1));
+            var log = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(log);
+            try
+            {
+                Model.UserService.TUGuest guest, other;
+                var noPhone = MemberTests.NewMember(out guest);
+                guest._birthday = DateTime.Today.AddYears(-30);
+                Assert.True(UserConnect.SaveUMemberAndUGuest(noPhone, guest) > 0);
+                var withPhone = MemberTests.NewMember(out other);
+                withPhone._card_no += "1";
+                other._cert_no += "1";
+                other._birthday = DateTime.Today.AddYears(-40);
+                withPhone._tel = other._mobile;
+                Assert.True(UserConnect.SaveUMemberAndUGuest(withPhone, other) > 0);
+
+                var job = new System.Threading.Thread(() => new MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl().Execute(new Quartz.JobExecutionContext(null, new Quartz.JobDetail("EveryDayJobSms", null, typeof(MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl)), null)));
+                job.Start();
+                job.Join();
+
+                Assert.DoesNotContain(log.GetEvents(), e => e.Level == log4net.Core.Level.Error && e.LoggerName.EndsWith(".ICreateQueueServcie"));
+                Assert.Contains(log.GetEvents(), e => e.LoggerName.EndsWith(".CreateSmsQueue") && e.RenderedMessage == "云端网络不通，请检测网络状况");
+            }
+            finally
+            {
+                log4net.LogManager.ResetConfiguration();
+                birthdayTemplet(0);
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DepotManagement.ViewModels;
 using Model.WWarehouseService;
 using Xunit;
 using WareHouseConnect = Model.WareHouseConnect;
@@ -35,6 +36,24 @@ namespace Hotel.Tests
             string code = WareHouseConnect.GetSerialNo("WCK");
             Assert.Equal("成功", WareHouseConnect.UpdateorAddWWarehouse(new TWWarehouse { _warehouse_code = code, _warehouse_title = "仓库" + code, _stop = 0, _temp = 0 }));
             return code;
+        }
+
+        // 库存管理 as DepotManagementModule opens it (the container makes ProductMaintenanceViewModel): a category saved under
+        // 全部分类 as the tree's save sends it, then the screen opens with it there and the tree's add puts a new row under it
+        [Fact]
+        public void GoodsCategoryTreeOpensWithTheCategoriesUnderAll()
+        {
+            var category = new TWGoodsCategory { _cate_code = WareHouseConnect.GetSerialNo("WFL"), _cate_title = "饮料" + DateTime.Now.Ticks, _first_letter = "YL", _isChanged = false, _isDeleted = false, _parent_cate_code = "0" };
+            Assert.Equal("1", WareHouseConnect.UpdateorAddWGoodsCategory(category));
+
+            var vm = new ProductMaintenanceViewModel();
+            var all = vm.outputList.Single();
+            Assert.Equal("全部分类", all._cate_title);
+            Assert.Contains(all.TwGoodsCategories, c => c._cate_code == category._cate_code && c._cate_title == category._cate_title);
+            var drinks = all.TwGoodsCategories.First(c => c._cate_code == category._cate_code);
+            vm.AddTreeViewItemHandle(drinks);
+            Assert.True(drinks.TwGoodsCategories.Single().IsAddFlag);
+            Assert.Equal(category._cate_code, drinks.TwGoodsCategories.Single()._parent_cate_code);
         }
 
         [Fact]

@@ -171,7 +171,7 @@ namespace Model
         public bool IsSelected { get { return Get<bool>(); } set { Set(value); } }
         public bool IsVisibility { get { return Get<bool>(); } set { Set(value); } }
         public string Old_Cate_Title { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory> TwGoodsCategories { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory> TwGoodsCategories { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory>>() ?? (TwGoodsCategories = new System.Collections.ObjectModel.ObservableCollection<Model.WGoodsCategory>()); } set { Set(value); } }
     }
 
     public partial class WSale : ModelsBase

@@ -235,7 +235,7 @@ namespace LockNameSpace
                 {
                     myr = myr + Convert.ToChar(Buff[i]);
                 }
-                cardData = myr;
+                cardData = myr.Substring(9, 6);
             }
 
             string strValue = ShowWrInfo(Bak);
