@@ -1,6 +1,12 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
+using Common.Event;
+using GlobalParametersSetting.ViewModel;
 using LinkManagement.ViewModel;
+using Microsoft.Practices.Unity;
 using Model.HotelService;
+using Model.ServiceConnect;
 using Xunit;
 
 namespace Hotel.Tests
@@ -26,6 +32,50 @@ namespace Hotel.Tests
             vm.AddHotel._name = "如家";
             vm.Confirm = false;
             Assert.False(vm.IsValid);
+        }
+    }
+
+    [Collection("Server")]
+    public class LinkManagementTests
+    {
+        public LinkManagementTests(ServerFixture server)
+        {
+        }
+
+        // 全局参数 as LinkManagementModule opens it (the container makes LS_GlobalSettingVm): the shipped hotel's two check boxes
+        // (the list holds every hotel's own; a branch another test adds brings copies) ticked the other way and saved are read
+        // back so; a tab given as no number (FifterCommand) leaves the list as it is. The client's tip is taken down here (no WPF on Mono).
+        [Fact]
+        public void ChainsGlobalSettingsAreSaved()
+        {
+            var shown = new List<string>();
+            var show = CustomShowMessage.ShowMessage;
+            CustomShowMessage.ShowMessage = (sender, e) => shown.Add(e.Message);
+            try
+            {
+                var vm = new UnityContainer().Resolve<LS_GlobalSettingVm>();
+                var boxes = vm.VmCollection.OfType<CheckBoxVm>().Where(b => b.SysConstant._hotel_code == "H0001").ToDictionary(b => b.SysConstant._code);
+                Assert.Equal(new[] { "1", "0" }, new[] { boxes["M_YHGL"].SysConstant._first_value, boxes["M_HYCX"].SysConstant._first_value });
+                boxes["M_YHGL"].IsChecked = false;
+                boxes["M_HYCX"].IsChecked = true;
+                vm.UpdateCommand.Execute(null);
+                Assert.Equal("保存成功", shown.Single());
+                var saved = HotelConnect.LS_SearchHSysConstant(new THSysConstant { _isLink = 1, _hotel_code = "H0001" }).ToDictionary(c => c._code, c => c._first_value);
+                Assert.Equal(new[] { "0", "1" }, new[] { saved["M_YHGL"], saved["M_HYCX"] });
+
+                int count = vm.VmCollection.Count;
+                vm.FifterCommand.Execute("全部");
+                Assert.Equal(count, vm.VmCollection.Count);
+                boxes = vm.VmCollection.OfType<CheckBoxVm>().Where(b => b.SysConstant._hotel_code == "H0001").ToDictionary(b => b.SysConstant._code);
+                Assert.False(boxes["M_YHGL"].IsChecked);
+                boxes["M_YHGL"].IsChecked = true;
+                boxes["M_HYCX"].IsChecked = false;
+                vm.UpdateCommand.Execute(null);
+            }
+            finally
+            {
+                CustomShowMessage.ShowMessage = show;
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;
+using RoomManager.ViewModel;
 using Xunit;
 
 namespace Hotel.Tests
@@ -190,6 +191,28 @@ namespace Hotel.Tests
                 RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = Unique("9"), _room_type_code = code, _building = "B01", _floor = "F03", _room_state_code = Constants.VC });
             }
             Assert.Equal(2, RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = code }).Single()._room_num);
+        }
+
+        [Fact]
+        public void RoomStatePrintListsATickedFloorsRoomsByState()
+        {
+            // 房态打印 as RoomManagerModule opens it (the container makes RoomStatePrintViewModel): a new floor, a vacant-clean
+            // and a vacant-dirty room on it; ticking the floor lists one line per state; ticking 维修 too lists nothing
+            var floor = new TRBuilding { _code = WareHouseConnect.GetSerialNo(Constants.RLD), _title = Unique("层"), _hotel_code = "H0001", _parent_code = "B01" };
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRBuilding(floor));
+            string clean = Unique("5"), dirty = Unique("4");
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = clean, _room_type_code = "RT01", _building = "B01", _floor = floor._code, _room_state_code = Constants.VC, _publish = 1 }));
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new TRRoom { _room_code = WareHouseConnect.GetSerialNo(Constants.RFJ), _room_no = dirty, _room_type_code = "RT01", _building = "B01", _floor = floor._code, _room_state_code = Constants.VD, _publish = 1 }));
+
+            var vm = new RoomStatePrintViewModel();
+            vm.FloorList.Single(f => f._ConditionTitile == floor._title)._IsChecked = true;
+            vm.QueryCommand.Execute(null);
+            Assert.Equal(new[] { "主楼 " + floor._title + " 空净 1 " + clean, "主楼 " + floor._title + " 空脏 1 " + dirty },
+                vm.RoomStateModelList.Select(m => string.Join(" ", m.BuildingTitle, m.FloorTitle, m.RoomStateTitle, m.RoomCount, string.Join(",", m.RoomNoList))).OrderBy(l => l));
+
+            vm.RoomStateList.Single(s => s._ConditionCode == Constants.OO)._IsChecked = true;
+            vm.QueryCommand.Execute(null);
+            Assert.Empty(vm.RoomStateModelList);
         }
     }
 }

@@ -8,7 +8,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 房务管理（088 RoomManager）：房态图，房型维护，房间门锁维护，租赁管理，维修记录，房间日志，清扫查询，团队管理；
+    /// 房务管理（088 RoomManager）：房态图，房型维护，房间门锁维护，租赁管理，维修记录，房间日志，清扫查询，团队管理，房态打印；
     /// 房型、房间、租赁子窗口区域里的视图模型按名登记
     /// </summary>
     public class RoomManagerModule : ClientModule
@@ -32,6 +32,7 @@ namespace HotelClient.Modules
             AddScreen<RoomLogView>("房间日志");
             AddScreen<RoomCleanQueryView>("清扫查询");
             AddScreen<TeamManagerView>("团队管理");
+            AddScreen<RoomStatePrintView>("房态打印");
         }
     }
 }

@@ -48,5 +48,12 @@ namespace GlobalParametersSetting.ViewModel
     public class CheckBoxVm : SysConstantVm
     {
         public CheckBoxVm(THSysConstant sysConstant) : base(sysConstant) { }
+
+        /// <summary>勾选即 "1"，不勾即 "0"</summary>
+        public bool IsChecked
+        {
+            get { return SysConstant._first_value == "1"; }
+            set { SysConstant._first_value = value ? "1" : "0"; }
+        }
     }
 }
