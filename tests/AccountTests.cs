@@ -182,6 +182,42 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void CheckedOutStayIsRolledBackInHouseWithItsShiftAndBreakfast()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            CollectCash(orderNo, room, 268);
+            HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 });
+
+            // OrderInquiry's 撤销退房 button: the stay's row, checked by OrderInquiryVm.RoolBackCheckOut (room, shift) and sent back as the order
+            var row = UserConnect.QueryUOrderRelaPage(new TUOrderRela { _order_no = orderNo }).List.Single();
+            Assert.Equal(room._room_no, row.RoomNumber);
+            Assert.Equal(HotelConnect.SearchHShift(new THShift { _whether = 0 }).First()._no, row.Outorder);
+            var back = (TUOrder)row.UOrder;
+            back._hotelcode = row._hotelcode;
+            Assert.True(HotelConnect.RoolBackCheckOutService(row._rela_code, back, row._group_mark));
+
+            var reopened = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            Assert.Equal(order._in_class_no, reopened._in_class_no);
+            Assert.Equal(order._breakfast, reopened._breakfast);
+            Assert.Equal("3", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._in_state);
+        }
+
+        [Fact]
+        public void AccountsWindowListsTheOrdersOfItsRelation()
+        {
+            // AccountsProcessVm.Refresh: the orders of the relation the window is opened on
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            string relaCode = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._rela_code;
+            Assert.Equal(orderNo, UserConnect.QueryUOrder(new TUOrder { _rela_code = relaCode }).Single()._order_no);
+        }
+
+        [Fact]
         public void PaymentMethodGetsACodeAndIsDeletedByIt()
         {
             // AddPayMethodWindow: a new payment method as PayMethodMaintenance's add button makes it

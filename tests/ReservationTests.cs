@@ -98,6 +98,27 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void ReservationDepositIsListedAndBecomesTheStaysDepositAtCheckIn()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = SaveReserve(room._room_code);
+            Assert.Equal(Constants.SUCCESS, HotelConnect.SaveDjAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _money = 100, _business_type = "YW-JS-DJ-XJ", _business_detail = "现金订金", _payment_method = Constants.ZFFS_XJ,
+                _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _serial_no = WareHouseConnect.GetSerialNo(Constants.DJ), _num = 1
+            }));
+            // DestineManagementViewModel.Refresh: the list's 预订金 sums the reservation's lines of the 订金 prefix
+            Assert.Equal(100f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type_like = "YW-JS-DJ" }).Sum(a => a._money ?? 0));
+
+            // CheckInNewVM.InitWithDestine: at check-in the deposit moves to the stay as its 押金
+            var reserved = UserConnect.SelectDestineRoom(new TUReserve { _order_no = orderNo }).Single()._ReserveRoom;
+            var reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single();
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.RESERVESINGLECHECKIN, reserve, null, new[] { reserved }, new[] { CheckInTests.WalkIn(room, 268) });
+            Assert.True(response.IsSuccess, response.Result);
+            Assert.Equal(100f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = response.OrderNoList.Single(), _business_type = "YW-JS-YJ-XJ" }).Single()._money);
+        }
+
+        [Fact]
         public void ForwardRoomStateShowsInHouseAndArrangedRooms()
         {
             // ForWardRommStateViewModel / ForwardRoomStateVM on a type of two rooms: one occupied, one arranged from today for two nights

@@ -93,6 +93,47 @@ namespace Hotel.Tests
             Assert.Equal(new float?[] { 100, 200, 300 }, page.List.Select(r => r._UnitAccount._money).OrderBy(m => m));
         }
 
+        // AccountClearingVM.Save (InvoiceType 1): the unit's unsettled hang postings settled in cash into a new account book
+        static void Settle(string archivesNo, float money)
+        {
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = money, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+            var pending = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-JS-GZ-DW", _is_settle = 0, _hotel_code = "H0001" }).Select(a => a._UnitAccount).ToList();
+            var cash = new THUnitAccount { _custom_acc = archivesNo, _custom_type = 0, _business_type = "YW-DWJS-SK-XJ", _business_detail = "单位结算-现金", _money = money, _is_settle = 1, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo() };
+            Assert.StartsWith("成功", HotelConnect.AccountsClear(pending, new List<THUnitAccount> { cash }));
+        }
+
+        [Fact]
+        public void UnitsSecondSettlementFillsItsOwnBookAndTheBookWindowListsBoth()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "两结单位" + archivesNo, _balance = 0 }));
+            Settle(archivesNo, 300);
+            System.Threading.Thread.Sleep(1100); // a book is named after the unit and the second it is settled in
+            Settle(archivesNo, 200);
+
+            // UnitAccountBookViewModel.QuerySelect (已结) with its unit and book-name boxes left empty lists both books,
+            // each holding its own settlement: the hang posting and its cash line
+            var books = HotelConnect.SearchHAccountBook(new THAccountBook { State = "1", HotelCode = "H0001", ArchivesNo = "", CustomeType = 1, AccountBookName = "" }, new PageUtil { _pageIndex = 1, _pagesize = 20 }).List.Where(b => b.ArchivesNo == archivesNo);
+            Assert.Equal(new[] { "200,200", "300,300" }, books.Select(b => string.Join(",", HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = b.AccountBookCode }).Select(l => l._UnitAccount._money))).OrderBy(m => m));
+        }
+
+        [Fact]
+        public void UndoneBookSettlementReopensItsHangPostings()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "撤结单位" + archivesNo, _balance = 0 }));
+            Settle(archivesNo, 300);
+
+            // UnitAccountBookViewModel.ExecUndo on the settled book: the book back to open, then its hang postings
+            var book = HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, null).List.Single();
+            book.State = "0";
+            book.SettleMen = null;
+            book.SettleTime = null;
+            Assert.True(HotelConnect.UpdateHAccountBookNew(book));
+            Assert.True(HotelConnect.UpdateHunitAccState(book));
+            Assert.Equal(300f, HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-JS-GZ-DW", _is_settle = 0, _hotel_code = "H0001" }).Single()._UnitAccount._money);
+        }
+
         [Fact]
         public void SettledUnitAccountBookIsReadBackWithItsLinesNamed()
         {
