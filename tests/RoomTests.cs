@@ -159,6 +159,43 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void HourStandardScreenAddsAStandardThroughItsWindow()
+        {
+            // 钟点房标准 as CheckInStandardModule shows it: the container makes HourStandardVm; its window's AddHourVm is the named shared one
+            var container = new Microsoft.Practices.Unity.UnityContainer();
+            container.RegisterInstance<Microsoft.Practices.Prism.Regions.IRegionManager>(new Microsoft.Practices.Prism.Regions.RegionManager());
+            container.RegisterType<CheckInStandard.ViewModel.AddHourVm, CheckInStandard.ViewModel.AddHourVm>("AddHourVm", new Microsoft.Practices.Unity.ContainerControlledLifetimeManager());
+            var screen = container.Resolve<CheckInStandard.ViewModel.HourStandardVm>();
+            string window = null, prompt = null;
+            screen.CloseWindowEvent += (s, e) => window = null;
+            screen.OpenWindowEvent += (s, e) => window = e.Message;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (s, e) => prompt = e.Message;
+            try
+            {
+                screen.AddHourCommand.Execute(null);
+                var add = container.Resolve<CheckInStandard.ViewModel.AddHourVm>("AddHourVm");
+                string name = Unique("钟点房");
+                add.TrHourRoom._z_name = name;
+                add.TrHourRoom._time_length = 4;
+                add.IsLimit = true;
+                add.StartHour = "20"; add.StartMin = "00"; add.EndHour = "23";
+                add.SaveCommand.Execute(null);
+                Assert.Equal(new[] { "hour", Constants.ADDZDFENDMINNOTNULL }, new[] { window, prompt });
+                Assert.Empty(RoomConnect.SearchRHourRoom(new TRHourRoom { _z_name = name }));
+                add.EndMin = "30";
+                add.SaveCommand.Execute(null);
+                Assert.Equal(new[] { null, Constants.SUCCESS }, new[] { window, prompt });
+                var row = screen.HourRoomsColl.Single(h => h._z_name == name);
+                Assert.Equal(new[] { "1", "20:00", "23:30" }, new[] { row._limit_logo, row._start_time.Value.ToString("HH:mm"), row._end_time.Value.ToString("HH:mm") });
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+        }
+
+        [Fact]
         public void RoomStatePanelShowsTheLastLogRowsAndEndsARepair()
         {
             // RoomStateViewModel: the panel's last-10 log, newest first

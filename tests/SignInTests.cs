@@ -78,6 +78,22 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void OperatorAddedInATypedDepartmentIsListedUnderItInTheTree()
+        {
+            // AddUserVM.Save with a department typed in: the department under 全部部门 ("0"), then the operator in it holding the role
+            var dept = new THDept { _dept_name = RoomTests.Unique("前厅部"), _is_group_dept = 0, _dept_code = WareHouseConnect.GetSerialNo(Common.Constants.HBM), _parent_id = "0" };
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHDept(dept));
+            string userId = RoomTests.Unique("op");
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddHUser(new THUser { _user_id = userId, _name = "前台", _password = "1", _dept_code = dept._dept_code, _forbidden = 0, _isLink = 0, _hotel_code = "H0001" }));
+            WareHouseConnect.UpdateorAddHUserRole(new THUserRole { _user_id = userId, _role_code = "R0001", _is_link_role = 0, _creater = "admin", _hotel_code = "H0001" });
+            // OperatorRightsMaintenanceVM.Bind hangs each department under its parent, 全部部门 first; a click on one lists its operators
+            var all = new HDepts { _dept_code = "0", _dept_name = "全部部门", _parent_id = "-1" };
+            all.ThDeptses.Add(WareHouseConnect.SearchHDept(new THDept { _is_group_dept = 0 }).Single(d => d._parent_id == all._dept_code && d._dept_code == dept._dept_code));
+            Assert.Equal(userId, WareHouseConnect.QueryHUser(new THUser { _dept_code = all.ThDeptses.Single()._dept_code, _isLink = 0 }).Single()._user_id);
+            Assert.Equal("R0001", WareHouseConnect.SearchHUserRole(new THUserRole { _user_id = userId }).Single()._role_code);
+        }
+
+        [Fact]
         public void NewOperatorGetsTheRightsOfTheRoleHeldAndTheHeldRoleIsNotDeleted()
         {
             // OperatorRightsMaintenanceVM: a role with one right; AddUserViewModel: an operator holding it

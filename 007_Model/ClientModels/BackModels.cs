@@ -136,7 +136,7 @@ namespace Model
         public bool IsAddFlag { get { return Get<bool>(); } set { Set(value); } }
         public bool IsSelected { get { return Get<bool>(); } set { Set(value); } }
         public bool IsVisibility { get { return Get<bool>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<Model.HDepts> ThDeptses { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HDepts>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.HDepts> ThDeptses { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HDepts>>() ?? (ThDeptses = new System.Collections.ObjectModel.ObservableCollection<Model.HDepts>()); } set { Set(value); } }
         public string _dept_code { get { return Get<string>(); } set { Set(value); } }
         public string _dept_name { get { return Get<string>(); } set { Set(value); } }
         public long? _id { get { return Get<long?>(); } set { Set(value); } }

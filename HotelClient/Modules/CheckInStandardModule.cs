@@ -6,7 +6,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 入住标准（003 CheckInStandard）：入住标准；新增标准、钟点房设置子窗口区域里的视图模型按名登记
+    /// 入住标准（003 CheckInStandard）：入住标准，钟点房标准；新增标准、钟点房设置子窗口区域里的视图模型按名登记
     /// </summary>
     public class CheckInStandardModule : ClientModule
     {
@@ -21,6 +21,7 @@ namespace HotelClient.Modules
             RegisterShared<AddHourVm>("AddHourVm");
             RegisterShared<HourSettingVm>("HourSettingVm");
             AddModuleTab<CheckInStandardView>("入住标准");
+            AddScreen<HourStandardView>("钟点房标准");
         }
     }
 }
