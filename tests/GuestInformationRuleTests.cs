@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using Common;
 using GuestInformation.ViewModel;
+using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
 using Xunit;
@@ -53,6 +55,35 @@ namespace Hotel.Tests
             Assert.Equal("8101", goods._room_no);
             Assert.Equal(1, goods._is_receive);
             Assert.Equal(new DateTime(2024, 3, 1, 9, 0, 0), goods._storage_time);
+        }
+    }
+
+    // 物品寄存 of a guest in house (as StoreGuestGoodsVM.SaveGoodsInfo saves a valuable item) and 领取 as guestGoodsManagement.BtnGet_Click sends the clicked row
+    [Collection("Server")]
+    public class GuestGoodsTests
+    {
+        public GuestGoodsTests(ServerFixture server)
+        {
+        }
+
+        [Fact]
+        public void TakingBackOneStoredItemLeavesTheOtherAsItWas()
+        {
+            string orderNo = CheckInTests.CheckIn(RoomTests.NewRoom(), 268);
+            foreach (string name in new[] { "电脑", "相机" })
+            {
+                Assert.True(UserConnect.SaveGuestsGoodsInfo(new TUGuestsGoodsManagement { _googs_type = "WPLX-GZ", _googs_name = name, _reference_price = "", _order_no = orderNo, _room_no = "8101",
+                    _guest_name = "李四", _mobile = "", _remark = name + "包", _storage_time = DateTime.Now, _store_operator = "admin", _is_receive = 0 }));
+            }
+
+            var vm = new GuestGoodsManagementVM();
+            var camera = vm.GoodsList.Single(g => g._order_no == orderNo && g._googs_name == "相机");
+            camera._is_receive = 1;
+            camera._receive_time = DateTime.Now;
+            camera._receive_operator = "admin";
+            Assert.True(UserConnect.UpdateUGuestsGoods(new TUGuestsGoodsManagement(), camera));
+            vm.QueryGoodsBySelect(vm.TypeList.Last(), vm.DateList[0], 1, 100, false);
+            Assert.Equal(new[] { "电脑/电脑包/0", "相机/相机包/1" }, vm.GoodsList.Where(g => g._order_no == orderNo).Select(g => g._googs_name + "/" + g._remark + "/" + g._is_receive).OrderBy(g => g));
         }
     }
 }

@@ -112,5 +112,18 @@ namespace Hotel.Tests
             Assert.ThrowsAny<Exception>(() => pay(500));
             Assert.Equal(after._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
         }
+
+        // 会员担保 at check-in (PayDepositCheckinVm opens VerifyPasswordCheckinVm): the stay's member account finds its member, an empty one none
+        [Fact]
+        public void GuaranteePasswordIsCheckedAgainstTheStaysOwnMemberOnly()
+        {
+            TUGuest guest;
+            long id = UserConnect.SaveUMemberAndUGuest(NewMember(out guest), guest);
+            string accNo = UserConnect.SearchUMember(new TUMember { _id = id }).Single()._acc_no;
+            Assert.True(new CheckIn.ViewModel.VerifyPasswordCheckinVm(new Model.UserModels.AccountsOrder { _member_acc_no = accNo }) { Password = "123" }.OkClick());
+            var none = new CheckIn.ViewModel.VerifyPasswordCheckinVm(new Model.UserModels.AccountsOrder { _member_acc_no = "" }) { Password = "123" };
+            Assert.False(none.OkClick());
+            Assert.Empty(none.MemberClientList);
+        }
     }
 }

@@ -78,6 +78,10 @@ namespace Hotel.Tests
             UserConnect.SaveUMemberAndUGuest(member, guest);
             var partner = Channel<IThirdpartyService>("ThirdpartyService");
             Assert.Contains("<card_no>" + member._card_no + "</card_no>", partner.GetMember(Suverl("mode=1", "card_no=" + member._card_no, "acc_no=", "tel=", "hotel_code=H0001")));
+            // any other mode reads the card as CardNos: the card's member alone, though the hotel has another
+            UserConnect.SaveUMemberAndUGuest(MemberTests.NewMember(out guest), guest);
+            string byCard = partner.GetMember(Suverl("mode=2", "card_no=" + member._card_no, "acc_no=", "tel=", "hotel_code=H0001"));
+            Assert.Equal(new[] { member._card_no }, System.Text.RegularExpressions.Regex.Matches(byCard, "<card_no>(.*?)</card_no>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
 
             Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
             string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");

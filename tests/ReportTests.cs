@@ -103,5 +103,29 @@ namespace Hotel.Tests
             Assert.Equal(checkIn._tuOrderField._name, line._name);
             Assert.Equal(300f, line._money);
         }
+
+        // the unit and intermediary consume summaries run again with the PAR their drill-down (load_dataDetails) left its UnitCode in: every partner is listed
+        [Fact]
+        public void ConsumeSummariesAfterADrillDownListEveryPartner()
+        {
+            var units = new[] { Model.WareHouseConnect.GetSerialNo("UNIT"), Model.WareHouseConnect.GetSerialNo("UNIT") };
+            var medis = new[] { Model.WareHouseConnect.GetSerialNo("MEDI"), Model.WareHouseConnect.GetSerialNo("MEDI") };
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = units[i], _name = "汇总单位" + units[i] }));
+                Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new Model.UserService.TUMedi { _medi_code = medis[i], _medi_name = "汇总中介" + medis[i], _custom_type = 1, _is_disable = 0 }, null));
+                var checkIn = CheckInTests.WalkIn(RoomTests.NewRoom(), 300);
+                checkIn._tuOrderField._unit_acc_no = units[i];
+                checkIn._tuOrderField._medi_code = medis[i];
+                AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+            }
+
+            var par = new ReportInPutPar { HotelCode = "H0001", StartTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1), EndTime = DateTime.Now.Date.AddDays(1).AddSeconds(-1),
+                UnitCode = units[0], BusinessType = "YW-SR-FF-", ChildReportType = "1" };
+            Assert.Equal(units, HotelConnect.SelectUnitConsumeSummary(par).Select(s => s._unit_code).Where(units.Contains));
+            par.UnitCode = medis[0];
+            par.ChildReportType = "2";
+            Assert.Equal(medis, HotelConnect.SelectMediConsumeSummary(par).Select(s => s._unit_code).Where(medis.Contains));
+        }
     }
 }

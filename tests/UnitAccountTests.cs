@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CustomerManagement.ViewModel;
 using Model.HotelService;
 using Model.ServiceConnect;
 using Model.UserService;
@@ -109,6 +110,23 @@ namespace Hotel.Tests
             var book = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = bookCode });
             Assert.Equal(2, book.Count);
             Assert.Equal("单位结算-现金", book.Single(a => a._UnitAccount._business_type == "YW-DWJS-SK-XJ")._business_name);
+        }
+
+        // 协议单位挂账查询 as UnitAccountQueryView makes its view-model: the unit name typed lists that unit's postings only
+        [Fact]
+        public void UnitAccountQueryListsTheNamedUnitsPostingsOnly()
+        {
+            var units = new List<string>();
+            foreach (string prefix in new[] { "查询单位", "别的单位" })
+            {
+                string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+                Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = prefix + archivesNo }));
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 100, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+                units.Add(archivesNo);
+            }
+            var vm = new UnitAccountQueryViewModel(null, null) { UnitName = "查询单位" + units[0] };
+            vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+            Assert.Equal(units[0], vm.Page.List.Single()._UnitAccount._custom_acc);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Hotel.Tests
         static string NewGoods(string warehouseCode, double openingNum)
         {
             string goodsCode = WareHouseConnect.GetSerialNo("WHP");
-            var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "矿泉水" + goodsCode, _sale = 1, _stop = 1, _ref_price = 3, _mini_in_price = 1 };
+            var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "矿泉水" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _ref_price = 3, _mini_in_price = 1 };
             var detail = new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = openingNum, _warehouse_code = warehouseCode, _in_price = 1 };
             Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { detail }, new TWUnitAccount { _price = (float)openingNum }));
             return goodsCode;
@@ -122,6 +122,21 @@ namespace Hotel.Tests
             Assert.Contains(items, i => i._code == "YW-SR-FF-QRZ");
             Assert.Contains(items, i => i._code == "YW-SR-XF-QT");
             Assert.All(items, i => Assert.StartsWith("YW-SR-", i._code));
+        }
+
+        // 客房吧 (MinibarsVm's save): minibar goods sold to a guest in house, the sale written and the stock lowered
+        [Fact]
+        public void MinibarSaleLowersTheStock()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 20);
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            var line = new Model.HotelService.THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _num = 2, _money = 6, _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = "YW-SR-XF-QT", _business_detail = "客房吧", _warehousecode = warehouse, _payment_method = goodsCode };
+            Assert.Equal("成功", Model.ServiceConnect.HotelConnect.SaveMinibarHAccounts(new[] { line }));
+            Assert.Equal(18d, Stock(goodsCode, warehouse));
+            Assert.Equal(2d, WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse }).Single()._num);
         }
     }
 }
