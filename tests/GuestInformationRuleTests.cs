@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using Common;
+using Common.Event;
 using GuestInformation.ViewModel;
+using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
 using Xunit;
@@ -53,6 +58,59 @@ namespace Hotel.Tests
             Assert.Equal("8101", goods._room_no);
             Assert.Equal(1, goods._is_receive);
             Assert.Equal(new DateTime(2024, 3, 1, 9, 0, 0), goods._storage_time);
+        }
+    }
+
+    // 客人档案 as GuestInformationModule's screen makes MainGuestViewModel, over guests filed by check-in
+    [Collection("Server")]
+    public class GuestFileTests
+    {
+        public GuestFileTests(ServerFixture server)
+        {
+        }
+
+        [Fact]
+        public void BlacklistedGuestsAreTakenOffTheBlacklistFromTheGuestFile()
+        {
+            var messages = new List<string>();
+            CustomShowMessage.ShowMessageEventHandler shown = CustomShowMessage.ShowMessage;
+            CustomShowMessage.ShowMessage = (sender, e) => messages.Add(e.Message);
+            try
+            {
+                // two walk-in stays file two guests; the blacklist window (BlackViewModel) puts each on the blacklist
+                var ids = new List<long?>();
+                for (int i = 0; i < 2; i++)
+                {
+                    string archivesNo = UserConnect.SearchUOrder(new TUOrder { _order_no = CheckInTests.CheckIn(RoomTests.NewRoom(), 200) }).Single()._archives_no;
+                    var black = new BlackViewModel();
+                    black.Init(UserConnect.SearchUGuest(new TUGuest { _archives_no = archivesNo }).Single());
+                    black._SelectRemark = "逃单";
+                    Assert.True(black.UpdateGuestInfo());
+                    ids.Add(UserConnect.SearchUGuest(new TUGuest { _archives_no = archivesNo }).Single()._id);
+                }
+
+                var vm = new MainGuestViewModel();
+                Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+                vm.SearchPage(Constants.PageIndex, Constants.Pagesize);
+                foreach (long? id in ids)
+                {
+                    // the row's 解除黑名单, then the row is read again
+                    GuestModel row = vm.GuestInfoObc.Single(g => g.TuGuest._id == id);
+                    Assert.Equal(new object[] { (short)1, "逃单" }, new object[] { row.TuGuest._black, row.TuGuest._black_reason });
+                    Assert.True(vm.UpdateGuestInfoB(row.TuGuest));
+                    vm.RefreshSpecifiyGuest(row);
+                    Assert.Equal(new object[] { (short)0, "" }, new object[] { row.TuGuest._black, row.TuGuest._black_reason });
+                }
+                Assert.Equal(new[] { Constants.SUCCESS, Constants.SUCCESS }, messages);
+
+                // a guest no longer on file: nothing is saved and the view-model says so
+                Assert.False(vm.UpdateGuestInfoB(new TUGuest { _id = -1 }));
+                Assert.Equal(Constants.NOTFINDGUEST, messages.Last());
+            }
+            finally
+            {
+                CustomShowMessage.ShowMessage = shown;
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Common;
+using DestineManagement.ViewModel;
 using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
@@ -18,7 +19,7 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1)
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0")
         {
             DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
@@ -26,7 +27,7 @@ namespace Hotel.Tests
                 _order_source = orderSource,
                 _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
                 _in_time = inTime, _out_time = inTime.AddDays(days), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = days,
-                _standard_type = "0", _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
+                _standard_type = standardType, _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
             };
             var room = new TUReserveRoom
             {
@@ -95,6 +96,33 @@ namespace Hotel.Tests
             Assert.Equal(reserved._order_no, response.OrderNoList.Single());
             Assert.Equal("Y2-2", UserConnect.SearchUCheckInLog(new TUCheckInLog { _order_no = reserved._order_no }, null).List.Single()._business_type);
             Assert.Equal("2", UserConnect.SelectDestineRoom(new TUReserve { _order_no = orderNo }).Single()._ReserveRoom._state);
+        }
+
+        [Fact]
+        public void ArrangedReservationsDueTodayAreCheckedInFromTheCheckBookList()
+        {
+            // 查预订入住 as DestineManagementModule opens it (今日预抵): two reservations on the normal standard with a room each, one without a room
+            string[] arranged = { SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1"), SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1") };
+            string unarranged = SaveReserve(null);
+            var vm = new CheckBookWindowViewModel();
+            vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
+            // no room arranged: the row's 入住 stays off
+            Assert.False(vm.ReserveList.Single(r => r._Reserve._order_no == unarranged).Rzbtn);
+
+            foreach (string orderNo in arranged)
+            {
+                // the row's 入住 lists its rooms and opens CheckInNew(row), whose view-model checks them in with the reservation
+                var row = vm.ReserveList.Single(r => r._Reserve._order_no == orderNo);
+                Assert.True(row.Rzbtn);
+                vm.GetReserveRoomList(row);
+                TUReserveRoom reserved = row._ReserveRoomList.Single()._ReserveRoom;
+                TRRoom room = RoomConnect.SearchRRoom(new TRRoom { _room_code = reserved._room_code }).Single();
+                CheckInResponse response = UserConnect.CheckInNew(CheckIntype.RESERVESINGLECHECKIN, row._Reserve, null, new[] { reserved }, new[] { CheckInTests.WalkIn(room, 268) });
+                Assert.True(response.IsSuccess, response.Result);
+                Assert.Equal("2", UserConnect.SelectDestineRoom(new TUReserve { _order_no = orderNo }).Single()._ReserveRoom._state);
+            }
+            vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
+            Assert.DoesNotContain(vm.ReserveList, r => arranged.Contains(r._Reserve._order_no));
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using CustomerManagement.ViewModel;
 using Model.HotelService;
 using Model.ServiceConnect;
 using Model.UserService;
@@ -91,6 +93,36 @@ namespace Hotel.Tests
             // UnitAccountQueryViewModel / IntermediaryAccountQueryViewModel: one page of the unit's postings
             var page = HotelConnect.QueryHUnitAccountPageForUnit(new Dictionary<object, object> { { "BusinessType", "YW-JS-GZ-DW" }, { "CustomAcc", archivesNo } }, new PageUtil { _pageIndex = 1, _pagesize = 10 });
             Assert.Equal(new float?[] { 100, 200, 300 }, page.List.Select(r => r._UnitAccount._money).OrderBy(m => m));
+        }
+
+        [Fact]
+        public void IntermediaryAccountQueryListsTheIntermediarysHangPostingsWithTheirStay()
+        {
+            // an intermediary's stay and two hang postings on it, as the settlement posts them
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "挂账中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            TUCheckIn stay = CheckInTests.WalkIn(RoomTests.NewRoom(), 200);
+            stay._tuOrderField._medi_code = mediCode;
+            string orderNo = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay }).OrderNoList.Single();
+            foreach (float money in new float[] { 120, 80 })
+            {
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _order_no = orderNo, _time = DateTime.Now, _money = money, _business_type = "YW-JS-GZ-ZJ", _business_detail = "挂账-中介", _is_settle = 0 }));
+            }
+
+            // 中介账务查询 as CustomerManagementModule opens it (today's postings), then the intermediary picked under 更多
+            var vm = new IntermediaryAccountQueryViewModel(null, null);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm._MediItem = vm._MediList.Single(m => m._medi_code == mediCode);
+            vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            Assert.Equal(new float?[] { 80, 120 }, vm._UnitAccountList.Select(r => r._UnitAccount._money).OrderBy(m => m));
+            Assert.All(vm._UnitAccountList, r => Assert.Equal(new[] { "挂账中介" + mediCode, stay._tuOrderField._room_no, stay._tuGestField._name }, new[] { r._medi_name, r._room_no, r._name }));
+            Assert.Equal(new decimal?[] { 200, 0 }, new[] { vm.SumNotSettle, vm.SumSettle });
+            // a room number the intermediary's guests never had finds nothing
+            vm._RoomNo = "X" + stay._tuOrderField._room_no;
+            vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            Assert.Empty(vm._UnitAccountList);
         }
 
         [Fact]

@@ -168,7 +168,7 @@ namespace Model.UserModels
         public bool IsRemove { get { return Get<bool>(); } set { Set(value); } }
         public bool IsRoomNoRemove { get { return Get<bool>(); } set { Set(value); } }
         public Model.UserModels.CheckInStandard _SelectStandard { get { return Get<Model.UserModels.CheckInStandard>(); } set { Set(value); } }
-        public Model.UserModels.EventRoomPriceType SelectActivitytype { get { return Get<Model.UserModels.EventRoomPriceType>(); } set { Set(value); } }
+        public Model.UserModels.EventRoomPriceType SelectActivitytype { get { return Get<Model.UserModels.EventRoomPriceType>() ?? (SelectActivitytype = new Model.UserModels.EventRoomPriceType()); } set { Set(value); } }
 
         public ResserveRoomModel Copy()
         {
@@ -290,7 +290,7 @@ namespace Model.UserModels
         public bool PreferentialStandard { get { return Get<bool>(); } set { Set(value); } }
         public float Reservation { get { return Get<float>(); } set { Set(value); } }
         public bool Rzbtn { get { return Get<bool>(); } set { Set(value); } }
-        public Model.UserModels.CheckInStandard _SelectStandard { get { return Get<Model.UserModels.CheckInStandard>(); } set { Set(value); } }
+        public Model.UserModels.CheckInStandard _SelectStandard { get { return Get<Model.UserModels.CheckInStandard>() ?? (_SelectStandard = new Model.UserModels.CheckInStandard()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard> CheckInStandardObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard>>() ?? (CheckInStandardObc = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInStandard>()); } set { Set(value); } }
 
         public DestineManagementBusModel Copy()

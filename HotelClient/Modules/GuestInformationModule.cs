@@ -7,7 +7,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 客人管理（015 GuestInformation）：客人物品管理；其视图模型按名登记（视图经 ServiceLocator 取）
+    /// 客人管理（015 GuestInformation）：客人物品管理，客人档案；其视图模型按名登记（视图经 ServiceLocator 取）
     /// </summary>
     public class GuestInformationModule : ClientModule
     {
@@ -20,6 +20,7 @@ namespace HotelClient.Modules
         {
             RegisterShared<GuestGoodsManagementVM>("GuestGoodsManagementVM");
             AddModuleTab<GuestGoodsManagement>(Constants.KRGL);
+            AddScreen<MainGuestView>("客人档案");
         }
     }
 }
