@@ -19,7 +19,7 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0")
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0", string memberNo = "")
         {
             DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
@@ -27,7 +27,7 @@ namespace Hotel.Tests
                 _order_source = orderSource,
                 _order_no = WareHouseConnect.GetSerialNo(Constants.YD), _state = "0", _name = RoomTests.Unique("张"), _mobile = "13800000000",
                 _in_time = inTime, _out_time = inTime.AddDays(days), _keep_time = inTime.AddHours(23).AddMinutes(59), _daynum = days,
-                _standard_type = standardType, _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = "", _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
+                _standard_type = standardType, _standard = "HSTAND150117000001", _isgroup = 0, _menber_no = memberNo, _unit_acc_no = "", _medi_code = "", _hotelcode = "H0001"
             };
             var room = new TUReserveRoom
             {
@@ -122,8 +122,13 @@ namespace Hotel.Tests
         [Fact]
         public void ArrangedReservationsDueTodayAreCheckedInFromTheCheckBookList()
         {
-            // 查预订入住 as DestineManagementModule opens it (今日预抵): two reservations on the normal standard with a room each, one without a room
-            string[] arranged = { SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1"), SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1") };
+            // 查预订入住 as DestineManagementModule opens it (今日预抵): two reservations on the normal standard with a room each, the second
+            // a member's, and one without a room
+            TUGuest guest;
+            TUMember member = MemberTests.NewMember(out guest);
+            member._member_type = "UHYLX150114000001";
+            string memberNo = UserConnect.SearchUMember(new TUMember { _id = UserConnect.SaveUMemberAndUGuest(member, guest) }).Single()._acc_no;
+            string[] arranged = { SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1"), SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1", memberNo: memberNo) };
             string unarranged = SaveReserve(null);
             var vm = new CheckBookWindowViewModel();
             vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);

@@ -277,7 +277,7 @@ namespace Model.UserModels
         public string _IsTownHouse { get { return Get<string>(); } set { Set(value); } }
         public Model.UserService.TUReserve _Reserve { get { return Get<Model.UserService.TUReserve>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.ResserveRoomModel> _ReserveRoomList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.ResserveRoomModel>>(); } set { Set(value); } }
-        public Model.UserModels.CheckInCustomer _SelectCustomer { get { return Get<Model.UserModels.CheckInCustomer>(); } set { Set(value); } }
+        public Model.UserModels.CheckInCustomer _SelectCustomer { get { return Get<Model.UserModels.CheckInCustomer>() ?? (_SelectCustomer = new Model.UserModels.CheckInCustomer()); } set { Set(value); } }
         public string _StrDestineRoomCount { get { return Get<string>(); } set { Set(value); } }
         public bool HourStandard { get { return Get<bool>(); } set { Set(value); } }
         public bool IsAlter { get { return Get<bool>(); } set { Set(value); } }
