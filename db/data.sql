@@ -107,9 +107,18 @@ VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71'
        ('RM302', '302', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '302', NOW(), 'admin'),
        ('RM303', '303', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71', '1', '3', '303', NOW(), 'admin');
 
--- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here)
+-- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here), and the
+-- member-card payment, deposits, refunds, reservation deposits (named as PayReservationVM names them), cheque and voucher that the front
+-- desk's windows (collection, deposit, refund, other) name their lines from
 INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
-  ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0');
+  ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0'),
+  ('YW-JS-SK-HYK', '会员卡', 'YW-JS-SK', 'H0001', '0'),
+  ('YW-JS-YJ-XJ', '现金押金', 'YW-JS-YJ', 'H0001', '0'), ('YW-JS-YJ-YHK', '银行卡押金', 'YW-JS-YJ', 'H0001', '0'),
+  ('YW-JS-YJ-YSQ', '预授权', 'YW-JS-YJ', 'H0001', '0'), ('YW-JS-YJ-HYDB', '会员担保', 'YW-JS-YJ', 'H0001', '0'),
+  ('YW-JS-TK-XJ', '现金退款', 'YW-JS-TK', 'H0001', '0'), ('YW-JS-TK-YHK', '银行卡退款', 'YW-JS-TK', 'H0001', '0'),
+  ('YW-JS-DJ-XJ', '现金订金', 'YW-JS-DJ', 'H0001', '0'), ('YW-JS-DJ-YHK', '银行卡订金', 'YW-JS-DJ', 'H0001', '0'),
+  ('YW-JS-DJ-YSQ', '预授权订金', 'YW-JS-DJ', 'H0001', '0'),
+  ('YW-JS-ZP', '支票', 'YW-JS', 'H0001', '0'), ('YW-JS-DJJ', '代金券', 'YW-JS', 'H0001', '0');
 -- the business items that postings carry, under their parent business (names as 012 Common gives them): room fees and consumption
 -- (the item pickers list the children of YW-SR-FF / YW-SR-XF; a reversed line, in part or in full, keeps its own type), unit settlement,
 -- unit prepayment and member recharge (the reversal report and SelectUnitAccount name each posting from here)

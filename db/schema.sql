@@ -1337,7 +1337,7 @@ CREATE TABLE IF NOT EXISTS `t_u_member` (
   `card_serial_no` text NULL,
   `consume_money` float NULL,
   `create_time` datetime NULL,
-  `freeze_money` float NULL,
+  `freeze_money` float NULL DEFAULT 0,
   `grant_date` datetime NULL,
   `hotel_code` text NULL,
   `id` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1371,6 +1371,8 @@ CREATE TABLE IF NOT EXISTS `t_u_member` (
   `project_name` text NULL,
   `where_endtime` datetime NULL
 );
+-- 冻结金额从 0 起算（撤销退房在其上加减）；新增会员的 insert 把未给的冻结金额明写成 NULL，也按默认值 0 记
+CREATE TRIGGER IF NOT EXISTS `t_u_member_freeze_money` BEFORE INSERT ON `t_u_member` FOR EACH ROW SET NEW.freeze_money = IFNULL(NEW.freeze_money, 0);
 CREATE TABLE IF NOT EXISTS `t_u_member_type` (
   `name` text NULL,
   `accrule_code` text NULL,

@@ -181,6 +181,16 @@ namespace Hotel.Tests
             Assert.Equal(Constants.VD, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
         }
 
+        // the front desk's windows name a new line from the business item of its code: CollectionVM (member card), PayDepositCheckinVm
+        // (cash deposit), RefundVM (cash, bank), OtherVM (cheque, voucher)
+        [Fact]
+        public void PaymentWindowsFindTheItemOfEachPaymentKind()
+        {
+            var codes = new[] { Constants.YYXM_JS_SK_HYK, Constants.YYXM_JS_YJ_XJ, Constants.YYXM_JS_TK_XJ, Constants.YYXM_JS_TK_YHK, Constants.YYXM_JS_ZP, Constants.YYXM_JS_DJJ };
+            Assert.Equal(new[] { "会员卡", "现金押金", "现金退款", "银行卡退款", "支票", "代金券" },
+                codes.Select(code => HotelConnect.SearchHSettlement(new THSettlement { _code = code }).Select(s => s._name).FirstOrDefault()));
+        }
+
         [Fact]
         public void PaymentMethodGetsACodeAndIsDeletedByIt()
         {

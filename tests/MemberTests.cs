@@ -112,5 +112,58 @@ namespace Hotel.Tests
             Assert.ThrowsAny<Exception>(() => pay(500));
             Assert.Equal(after._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
         }
+
+        // a member's stay (the member's account on the order) paid by card, checked out and the check-out taken back (OrderInquiryVm.RoolBackCheckOut)
+        [Fact]
+        public void CheckOutOfAMemberCardStayIsTakenBack()
+        {
+            TUGuest guest;
+            var member = NewMember(out guest);
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            UserConnect.SaveRecharge(card, 500, 0, true);
+            var room = RoomTests.NewRoom();
+            var checkIn = CheckInTests.WalkIn(room, 268);
+            checkIn._tuOrderField._member_acc_no = card._acc_no;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 268, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
+                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
+            }, new TUMember { _acc_no = card._acc_no }));
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard, _member_acc_no = card._acc_no },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
+
+            Assert.True(HotelConnect.RoolBackCheckOutService(rela._rela_code, order, rela._group_mark));
+            Assert.Single(UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }));
+            Assert.Equal(0f, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._freeze_money);
+        }
+
+        // PayDepositCheckinVm (IsMcard): a member's guarantee deposit freezes that much of the card's money
+        [Fact]
+        public void MemberGuaranteeFreezesTheCardsMoney()
+        {
+            TUGuest guest;
+            var member = NewMember(out guest);
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            UserConnect.SaveRecharge(card, 500, 0, true);
+            var before = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.SaveYjAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 200, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
+                _serial_no = Model.WareHouseConnect.GetSerialNo(Common.Constants.YJ), _num = 1, _business_type = Common.Constants.YYXM_JS_YJ_HYDB,
+                _business_detail = card._card_no + "会员担保", _payment_method = Common.Constants.ZFFS_HYK, _custom_acc_no = card._acc_no
+            }));
+            var after = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            Assert.Equal(200f, after._freeze_money);
+            Assert.Equal(before._consume_money - 200, after._consume_money);
+        }
     }
 }

@@ -86,6 +86,25 @@ namespace Hotel.Tests
             Assert.All(red, r => Assert.Equal("其他消费", r.business_name));
         }
 
+        // the reversal report over a reservation's cash deposit (PayReservationVM) taken back in full (DepositRichVm)
+        [Fact]
+        public void ReversalReportNamesAReversedReservationDeposit()
+        {
+            string orderNo = ReservationTests.SaveReserve(null);
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.SaveDjAccounts(new THAccounts { _no = orderNo, _money = 100, _business_type = "YW-JS-DJ-XJ", _business_detail = "现金订金", _payment_method = Common.Constants.ZFFS_XJ,
+                _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _serial_no = Model.WareHouseConnect.GetSerialNo(Common.Constants.DJ), _num = 1 }));
+            var deposit = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo }).Single();
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new THAccounts { _id = deposit._id, _no = orderNo, _business_type = deposit._business_type, _business_detail = "预订金完全冲调:" + deposit._business_detail,
+                _money = deposit._money, _red = 1, _num = deposit._num, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _payment_method = deposit._payment_method, _rich_id = deposit._id, _flag = "1", _info = "录错" }, "1", "录错"));
+
+            // the deposit taken back and the reversing line, under the reservation's name
+            string name = UserConnect.SearchUReserve(new Model.UserService.TUReserve { _order_no = orderNo }).Single()._name;
+            var red = HotelConnect.SelectRedHaccounts(new THAccounts { _hotel_code = "H0001", _consume_time = from, _consume_time2 = DateTime.Now.AddMinutes(1) }).Where(r => r.name == name).ToList();
+            Assert.Equal(new float?[] { 100, 100 }, red.Select(r => r.money));
+            Assert.All(red, r => Assert.Equal("现金订金", r.business_name));
+        }
+
         // the unit consume summary's drill-down (UnitConsumeSummaryReport.load_dataDetails, room fee): the unit's room-fee lines of the period
         [Fact]
         public void UnitConsumeDrillDownListsTheUnitsRoomFeeLines()

@@ -94,6 +94,35 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void StayHungOnAUnitIsPendingOnTheUnitAndChecksOut()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "挂账单位" + archivesNo, _balance = 0, _attach_amount = -1 }));
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
+
+            // GuaVM (IsUnit, flag ""): the stay's 268 hung on the unit, with its unit posting
+            var unitAccount = new THUnitAccount { _custom_acc = archivesNo, _order_no = orderNo, _money = 268, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo(), _custom_type = 0, _business_type = Common.Constants.YYXM_JS_GZ_DW, _business_detail = "挂账单位" + archivesNo + "挂账" };
+            var paid = new THAccounts { _custom_acc_no = orderNo, _num = 1 };
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.GuaHAccounts(new THAccounts
+            {
+                _money = 268, _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _business_type = Common.Constants.YYXM_JS_GZ_DW, _business_detail = unitAccount._business_detail,
+                _class_no = unitAccount._class_no, _payment_method = Common.Constants.ZFFS_QT, _custom_acc_no = archivesNo, _hAccounts_paid = paid, _hUnitAccount = unitAccount, _creater = "admin", _num = 1
+            }, unitAccount, paid));
+
+            // AccountClearingViewModel: the unit's pending posting is the stay's
+            var pending = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = Common.Constants.YYXM_JS_GZ_DW, _is_settle = 0, _hotel_code = "H0001" }).Single()._UnitAccount;
+            Assert.Equal(268f, pending._money);
+            Assert.Equal(orderNo, pending._order_no);
+            // AccountsProcessVm.CheckOut: the settled stay checks out
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
+        }
+
+        [Fact]
         public void SettledUnitAccountBookIsReadBackWithItsLinesNamed()
         {
             string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");

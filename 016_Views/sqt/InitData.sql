@@ -143,9 +143,18 @@ VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'HRD', 'VC', '1', 'LockT307rc71', 
        ('RM303', '303', 'RT01', 'B01', 'F03', 'HRD', 'VC', '1', 'LockT307rc71', '1', '3', '303', GETDATE(), 'admin')
 GO
 
--- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here)
+-- the payment kinds of the pay methods above as settlement items (the reversal report names a reversed payment from here), and the
+-- member-card payment, deposits, refunds, reservation deposits (named as PayReservationVM names them), cheque and voucher that the front
+-- desk's windows (collection, deposit, refund, other) name their lines from
 INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
-  ('YW-JS-SK-XJ', N'现金', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-YHK', N'银行卡', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-ZP', N'支票', 'YW-JS-SK', 'HRD', '0')
+  ('YW-JS-SK-XJ', N'现金', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-YHK', N'银行卡', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-ZP', N'支票', 'YW-JS-SK', 'HRD', '0'),
+  ('YW-JS-SK-HYK', N'会员卡', 'YW-JS-SK', 'HRD', '0'),
+  ('YW-JS-YJ-XJ', N'现金押金', 'YW-JS-YJ', 'HRD', '0'), ('YW-JS-YJ-YHK', N'银行卡押金', 'YW-JS-YJ', 'HRD', '0'),
+  ('YW-JS-YJ-YSQ', N'预授权', 'YW-JS-YJ', 'HRD', '0'), ('YW-JS-YJ-HYDB', N'会员担保', 'YW-JS-YJ', 'HRD', '0'),
+  ('YW-JS-TK-XJ', N'现金退款', 'YW-JS-TK', 'HRD', '0'), ('YW-JS-TK-YHK', N'银行卡退款', 'YW-JS-TK', 'HRD', '0'),
+  ('YW-JS-DJ-XJ', N'现金订金', 'YW-JS-DJ', 'HRD', '0'), ('YW-JS-DJ-YHK', N'银行卡订金', 'YW-JS-DJ', 'HRD', '0'),
+  ('YW-JS-DJ-YSQ', N'预授权订金', 'YW-JS-DJ', 'HRD', '0'),
+  ('YW-JS-ZP', N'支票', 'YW-JS', 'HRD', '0'), ('YW-JS-DJJ', N'代金券', 'YW-JS', 'HRD', '0')
 GO
 
 -- the business items that postings carry, under their parent business (names as 012 Common gives them): room fees and consumption

@@ -29,7 +29,7 @@ namespace MELREVIO.Server.Core.Common
         public const string WCKD = "WCKD";
         public const string WRKD = "WRKD";
         public const string YDPCH = "YDPCH";
-        public const string YYXM3 = "YW-JS-GZ-GRR";
-        public const string YYXM4 = "YW-JS-GZ-GRC";
+        public const string YYXM3 = "YW-JS-GZ-ZJ";
+        public const string YYXM4 = "YW-JS-GZ-DW";
     }
 }
