@@ -1337,7 +1337,7 @@ CREATE TABLE IF NOT EXISTS `t_u_member` (
   `card_serial_no` text NULL,
   `consume_money` float NULL,
   `create_time` datetime NULL,
-  `freeze_money` float NULL,
+  `freeze_money` float NULL DEFAULT 0,
   `grant_date` datetime NULL,
   `hotel_code` text NULL,
   `id` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
