@@ -114,6 +114,121 @@ namespace Hotel.Tests
             Assert.Equal(goodsCode, sale._goods_code);
         }
 
+        // 入库 as DepotManagementModule shows it (PutInStockViewModel) and the goods-in window it opens (PutInGoodsView makes
+        // PutInGoodsViewModel): each row finds its goods by the name typed (a name of no goods offers none) and the picked goods
+        // fill it; the sheet saved as the window saves it is found on the screen with its two goods lines (the windows' own save
+        // names its window type, which Mono cannot load, so here and below the test sends what that save sends)
+        [Fact]
+        public void GoodsInOfTwoItemsShowsOnThePutInScreenWithItsGoods()
+        {
+            string warehouse = NewWarehouse();
+            string g1 = NewGoods(warehouse, 10), g2 = NewGoods(warehouse, 10);
+            var window = new PutInGoodsViewModel();
+            window.SelectTwWarehouse = window.TwWarehouses.First(w => w._warehouse_code == warehouse);
+            window.DetailList[0].GoodsName = "无此货品" + g1;
+            Assert.False(window.IsOpenPop);
+            window.AddRowCommand.Execute(null);
+            foreach (var row in window.DetailList)
+            {
+                string goods = row == window.DetailList[0] ? g1 : g2;
+                row.GoodsName = "矿泉水" + goods;
+                window.OkCommand.Execute(window.TwGoodsList.Single(g => g._goods_code == goods));
+                row._goods_num = 3;
+            }
+            Assert.Equal(new[] { g1, g2 }, window.DetailList.Select(r => r._goods_code));
+
+            string inCode = WareHouseConnect.GetSerialNo("WRKD");
+            var goodsIn = new TWGoodsIn { _in_code = inCode, _in_time = DateTime.Now, _in_type = "1", _rebate = window.Rebate, _in_money = PutInGoodsViewModel.InMoney(window.DetailList, window.Rebate), _warehouse_code = warehouse, _creater = "admin" };
+            Assert.True(WareHouseConnect.SaveWGoodsIn(goodsIn, window.DetailList.Select(r => new TWGoodsInDetail { _in_code = inCode, _goods_code = r._goods_code, _goods_num = r._goods_num, _in_price = r._in_price, _warehouse_code = warehouse }), new TWUnitAccount { _code = inCode, _business_type = "4", _price = 0 }));
+            Assert.Equal(13d, Stock(g2, warehouse));
+
+            var screen = new PutInStockViewModel();
+            screen.SearchText = inCode;
+            screen.SelectPutInSerialNo = screen.PutInSerialNoList.Single();
+            Assert.Equal(new[] { "矿泉水" + g1 + " 3 1", "矿泉水" + g2 + " 3 1" }, screen.TwPutInDetailList.Select(d => d.goods_title + " " + d.goods_num + " " + d.in_price).OrderBy(d => d));
+        }
+
+        // 调拨 (AllotViewModel) and its window (AllotDetail makes AllotDetailViewModel): two goods picked by name move from one
+        // warehouse to the other, and the screen lists the transfer with both warehouses and shows its goods
+        [Fact]
+        public void TransferOfTwoItemsMovesTheStockAndShowsOnTheAllotScreen()
+        {
+            string from = NewWarehouse(), to = NewWarehouse();
+            string g1 = NewGoods(from, 10), g2 = NewGoods(from, 10);
+            var window = new AllotDetailViewModel();
+            window.SelectTwWarehouse = window.TwWarehouses.First(w => w._warehouse_code == from);
+            window.SelectTwInWarehouse = window.TwInWarehouses.First(w => w._warehouse_code == to);
+            foreach (string goods in new[] { g1, g2 })
+            {
+                window.CuttentGoods = window.AllotDetailList[goods == g1 ? 0 : 1];
+                window.CuttentGoods.GoodsName = "矿泉水" + goods;
+                window.OkCommand.Execute(window.TwGoodsList.Single(g => g._goods_code == goods));
+            }
+            window.AllotDetailList[1]._goods_num = 4;
+
+            var allot = window.AllotClient;
+            Assert.Equal("成功", WareHouseConnect.SaveWStoreAllot(new TWStoreAllot { _allot_code = allot._allot_code, _allot_time = allot._allot_time, _out_ware_code = allot._out_ware_code, _in_ware_code = allot._in_ware_code },
+                window.AllotDetailList.Where(r => !string.IsNullOrEmpty(r.GoodsName)).Select(r => new TWAllotDetail { _allot_code = r._allot_code, _goods_code = r._goods_code, _goods_num = r._goods_num })));
+            Assert.Equal(new double?[] { 9, 6, 1, 4 }, new[] { Stock(g1, from), Stock(g2, from), Stock(g1, to), Stock(g2, to) });
+
+            var screen = new AllotViewModel();
+            screen.SearchText = allot._allot_code;
+            var sheet = screen.AllotSerialNoList.Single();
+            Assert.Equal(allot._allot_code + " 仓库" + from + " 仓库" + to, sheet.AllotCode + " " + sheet.OutWareTitle + " " + sheet.InWareTitle);
+            screen.SelectAllotSerialNo = sheet;
+            Assert.Equal(new[] { "矿泉水" + g1 + " 1", "矿泉水" + g2 + " 4" }, screen.TwAllotDetailList.Select(d => d.GoodsName + " " + d._goods_num).OrderBy(d => d));
+        }
+
+        // 报损报溢 (LossOverViewModel) and its windows (LossOverDetail and OverDetail): two goods picked by name and reported
+        // lost (出) lower the stock and the screen shows the sheet's goods; a goods reported over (入) raises it
+        [Fact]
+        public void LossOfTwoItemsLowersTheStockAndAnOverflowRaisesIt()
+        {
+            string warehouse = NewWarehouse();
+            string g1 = NewGoods(warehouse, 10), g2 = NewGoods(warehouse, 10);
+            var loss = new LossOverDetailViewModel();
+            loss.SelectTwWarehouse = loss.TwWarehouses.First(w => w._warehouse_code == warehouse);
+            loss.OutCommand.Execute("True");
+            foreach (string goods in new[] { g1, g2 })
+            {
+                loss.CuttentGoods = loss.LossOverDetailList[goods == g1 ? 0 : 1];
+                loss.CuttentGoods.GoodsName = "矿泉水" + goods;
+                loss.OkCommand.Execute(loss.TwGoodsList.Single(g => g._goods_code == goods));
+            }
+            loss.LossOverDetailList[1]._num = 2;
+            Assert.True(WareHouseConnect.SaveWLossOverflow(new TWLossOverflow { _voucher_code = loss.LossOverClient._voucher_code, _voucher_type = loss.LossOverClient._voucher_type, _warehouse_code = warehouse },
+                loss.LossOverDetailList.Where(r => !string.IsNullOrEmpty(r.GoodsName)).Select(r => new TWLossOverflowDetail { _voucher_code = r._voucher_code, _goods_code = r._goods_code, _num = r._num })));
+            Assert.Equal(new double?[] { 9, 8 }, new[] { Stock(g1, warehouse), Stock(g2, warehouse) });
+
+            var screen = new LossOverViewModel();
+            screen.SearchText = loss.LossOverClient._voucher_code;
+            screen.LossOverSerialNo = screen.LossOverSerialNoList.Single();
+            Assert.Equal(new[] { g1 + " 1", g2 + " 2" }, screen.LossOverDetailList.Select(d => d._goods_code + " " + d._num).OrderBy(d => d));
+
+            var over = new OverDeatilViewModel();
+            over.SelectTwWarehouse = over.TwWarehouses.First(w => w._warehouse_code == warehouse);
+            over.InCommand.Execute("True");
+            over.CuttentGoods = over.LossOverDetailList[0];
+            over.CuttentGoods.GoodsName = "矿泉水" + g1;
+            over.OkCommand.Execute(over.TwGoodsList.Single(g => g._goods_code == g1));
+            Assert.True(WareHouseConnect.SaveWLossOverflow(new TWLossOverflow { _voucher_code = over.LossOverClient._voucher_code, _voucher_type = over.LossOverClient._voucher_type, _warehouse_code = warehouse },
+                new[] { new TWLossOverflowDetail { _voucher_code = over.CuttentGoods._voucher_code, _goods_code = over.CuttentGoods._goods_code, _num = over.CuttentGoods._num } }));
+            Assert.Equal(10d, Stock(g1, warehouse));
+        }
+
+        // 库存预警 (InventoryWarningReportViewModel): a goods below its minimum comes back with its title, stock, limits and warehouse
+        [Fact]
+        public void InventoryWarningRowsCarryTheGoodsStockAndLimits()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = WareHouseConnect.GetSerialNo("WHP");
+            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(new TWGoods { _goods_code = goodsCode, _goods_title = "可乐" + goodsCode, _stop = 1, _minimum = 20, _maximum = 100 }, new TWGoodsIn(),
+                new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 5, _warehouse_code = warehouse, _in_price = 1 } }, new TWUnitAccount { _price = 5 }));
+
+            var row = new InventoryWarningReportViewModel().TwGoodsStores.Single(r => r.GoodsTitle == "可乐" + goodsCode);
+            Assert.Equal("5 20 100 仓库" + warehouse + " 低于下限", row.StoreNum + " " + row.Minimum + " " + row.Maximum + " " + row.WarehouseTitle + " " + row.Alarm);
+        }
+
         // the item pickers (AddProductViewModel's sale size, SelectMaleViewModel) ask for the children of a quoted list of parent businesses
         [Fact]
         public void ItemPickersListTheChildrenOfTheQuotedParents()

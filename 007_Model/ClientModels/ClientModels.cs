@@ -228,5 +228,12 @@ namespace Model
 
     public class InventoryWarning : ModelsBase
     {
+        public string Alarm { get { return Get<string>(); } set { Set(value); } }
+        public string GoodsTitle { get { return Get<string>(); } set { Set(value); } }
+        public double? Maximum { get { return Get<double?>(); } set { Set(value); } }
+        public double? Minimum { get { return Get<double?>(); } set { Set(value); } }
+        public double? StoreNum { get { return Get<double?>(); } set { Set(value); } }
+        public string UnitTitle { get { return Get<string>(); } set { Set(value); } }
+        public string WarehouseTitle { get { return Get<string>(); } set { Set(value); } }
     }
 }

@@ -129,6 +129,7 @@ namespace Model
             return new ObservableCollection<AllotSerialNo>(list.Select(a =>
             {
                 var item = Rows.Copy<AllotSerialNo>(a);
+                item.AllotCode = a._allot_code;
                 string title;
                 item.OutWareTitle = a._out_ware_code != null && names.TryGetValue(a._out_ware_code, out title) ? title : null;
                 item.InWareTitle = a._in_ware_code != null && names.TryGetValue(a._in_ware_code, out title) ? title : null;

@@ -18,6 +18,11 @@ namespace HotelClient.Modules
         public override void Initialize()
         {
             AddModuleTab<ProductMaintenance>(Constants.KCGL);
+            AddScreen<PutInStock>("入库");
+            AddScreen<CheckStore>("出库/盘点");
+            AddScreen<Allot>("调拨");
+            AddScreen<LossOver>("报损报溢");
+            AddScreen<InventoryWarningReport>("库存预警");
         }
     }
 }

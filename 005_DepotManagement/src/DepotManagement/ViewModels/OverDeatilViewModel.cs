@@ -277,7 +277,7 @@ namespace DepotManagement.ViewModels
         public void SelectWoods(object wtList)
         {
             var goods=new LossOverDetailClient(){_num = 0};
-            var tGoodstem = wtList as TWGoods;
+            var tGoodstem = (TWGoods)(wtList as WGoods);
             CuttentGoods.GoodsName =tGoodstem._goods_title;
             CuttentGoods._goods_code = tGoodstem._goods_code;
             CuttentGoods._in_price = tGoodstem._ref_price;

@@ -395,7 +395,7 @@ namespace DepotManagement.ViewModels
         public void SelectWoods(object wtList)
         {
             AllotDetailClient allotDetailClient = new AllotDetailClient { _goods_num = 1, _in_price = 0 };
-            var w = wtList as TWGoods;
+            var w = (TWGoods)(wtList as WGoods);
             this.CuttentGoods.GoodsName = w._goods_title;
             this.CuttentGoods._goods_code = w._goods_code;
             this.CuttentGoods._goods_num = allotDetailClient._goods_num;

@@ -272,7 +272,7 @@ namespace DepotManagement.ViewModels
         {
             LossOverDetailClient lossOverDetail = new LossOverDetailClient();
             lossOverDetail._num = 0;
-            var wGood = wtList as TWGoods;
+            var wGood = (TWGoods)(wtList as WGoods);
             CuttentGoods.GoodsName = wGood._goods_title;
             CuttentGoods._goods_code = wGood._goods_code;
             CuttentGoods._in_price = wGood._ref_price;

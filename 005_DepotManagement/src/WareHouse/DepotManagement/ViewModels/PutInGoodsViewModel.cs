@@ -96,7 +96,7 @@ namespace DepotManagement.ViewModels
                 CuttentGoods = row;
                 TwGoodsList = string.IsNullOrWhiteSpace(row.GoodsName)
                     ? new ObservableCollection<WGoods>()
-                    : WareHouseConnect.SearchWGoods(new TWGoods { _spell = row.GoodsName }, "1");
+                    : WareHouseConnect.SelectTWGoodsStore(new TWGoods { _spell = row.GoodsName, _warehouse_Code = SelectTwWarehouse?._warehouse_code }, "1");
                 IsOpenPop = TwGoodsList.Count > 0;
             }
             else if (e.PropertyName == "_goods_num" || e.PropertyName == "_in_price")
