@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DepotManagement.ViewModels;
+using Model.HotelService;
 using Model.WWarehouseService;
 using Xunit;
 using WareHouseConnect = Model.WareHouseConnect;
@@ -108,10 +109,59 @@ namespace Hotel.Tests
             Assert.Single(WareHouseConnect.SearchWGoods(new TWGoods { _goods_code = goodsCode }, "1"));
             Assert.Contains(WareHouseConnect.SelectTWGoodsStore(new TWGoods { _goods_code = goodsCode, _warehouse_Code = warehouse }, "1"), g => g._goods_code == goodsCode);
 
-            // the sales statistics (SalesStatisticsReportVm) ask for the sales of a period
+            // the sales and profit statistics (SalesStatisticsReportVm, ProfitStatisticsReportVm) ask for the sales of a period, with the goods' names
             Assert.True(Model.ServiceConnect.ServiceChannel.Call<IWSaleService, bool>("WWarehouseService", c => c.SaveWSale(new TWSale { _goods_code = goodsCode, _num = 2, _price = 3, _sale_time = DateTime.Now, _warehouse_code = warehouse })));
             var sale = WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse, _where_begintime = DateTime.Today, _where_endtime = DateTime.Today.AddDays(1) }).Single();
             Assert.Equal(goodsCode, sale._goods_code);
+            Assert.Equal("矿泉水" + goodsCode, sale._goods_title);
+        }
+
+        // 银行账户 as DepotManagementModule opens it: a bank and a cash account saved as AddBankAccountViewModel.ExecSave saves
+        // them (its save and AddSupplierViewModel can't run on Mono: they name WPF windows and types), listed by the screen,
+        // which stops one; PaymentWindow's view-model offers the accounts in use
+        [Fact]
+        public void BankAndCashAccountsAreListedAndAStoppedOneIsNotOffered()
+        {
+            string name = "账户" + DateTime.Now.Ticks, bank = WareHouseConnect.GetSerialNo("ZHH"), cash = WareHouseConnect.GetSerialNo("ZHH");
+            Assert.Equal("1", WareHouseConnect.UpdateAndSaveHBankAccount(new THBankAccount { _account_name = name, _bank = "工商银行", _account_no = "6222", _state = 1, _bank_code = bank, _is_cash_account = 0 }, new TWUnitAccount { _code = bank, _price = 0, _supplier_code = bank, _business_type = "0" }));
+            Assert.Equal("1", WareHouseConnect.UpdateAndSaveHBankAccount(new THBankAccount { _account_name = name + "现金", _bank = "", _account_no = "", _state = 1, _bank_code = cash, _is_cash_account = 1 }, new TWUnitAccount { _code = cash, _price = 0, _supplier_code = cash, _business_type = "0" }));
+
+            var screen = new AccountMaintenanceViewModel();
+            Assert.Equal("工商银行", screen.HBankAccountList.Single(a => a._bank_code == bank)._bank);
+            screen.StopCommand.Execute(screen.HBankAccountList.Single(a => a._bank_code == cash));
+            Assert.Equal((short)0, screen.HBankAccountList.Single(a => a._bank_code == cash)._state);
+            var offered = new PaymentViewModel().TwBank;
+            Assert.Contains(offered, a => a._bank_code == bank);
+            Assert.DoesNotContain(offered, a => a._bank_code == cash);
+        }
+
+        // 供应商 as DepotManagementModule opens it: two suppliers saved as AddSupplierViewModel saves them (a second of the same
+        // name is refused), then 付款 and 退款 with PaymentWindow's and RefundWindow's view-models' lists and calls, seen in 往来账务
+        // and 应付欠款
+        [Fact]
+        public void SupplierAddedAndPaidShowsInCurrentAccountsAndPayables()
+        {
+            string title = "供应商" + DateTime.Now.Ticks;
+            var saved = new[] { title, title + "B", title }.Select(name =>
+            {
+                string code = WareHouseConnect.GetSerialNo("WGYS");
+                return WareHouseConnect.UpdateorAddWSupplier(new TWSupplier { _supplier_code = code, _supplier_title = name, _stop = 1 }, new TWSupplierSchedule { _supplier_code = code, _initial_balance = -50, _create_time = DateTime.Now });
+            }).ToArray();
+            Assert.Equal(new[] { "1", "1", Common.Constants.ERROR2 }, saved);
+            var supplier = new SupplierMaintenanceViewModel().SuppliersList.Single(s => s._supplier_title == title);
+            Assert.Contains(new SupplierMaintenanceViewModel().SuppliersList, s => s._supplier_title == title + "B");
+
+            var pay = new PaymentViewModel();
+            Assert.True(WareHouseConnect.SaveUnitAccount(new TWUnitAccount { _supplier_code = pay.SupplierList.Single(s => s._supplier_code == supplier._supplier_code)._supplier_code, _price = 100, _business_type = "4", _bank_code = pay.SelectTwBank._bank_code }));
+            var refund = new RefundViewModel();
+            Assert.True(WareHouseConnect.SaveUnitAccount(new TWUnitAccount { _supplier_code = refund.SupplierList.Single(s => s._supplier_code == supplier._supplier_code)._supplier_code, _price = 30, _bank_code = refund.SelectTwBank._bank_code, _business_type = "5" }));
+
+            var accounts = new CurrentAccountDetailViewModel().CurrentAccountList.Where(a => a._supplier_code == supplier._supplier_code).ToList();
+            Assert.Contains(accounts, a => a._business_type == "付款" && a._price == 100);
+            Assert.Contains(accounts, a => a._business_type == "退款" && a._price == 30);
+            var payable = new OutstandingPayablesReportVm().WopayList.Single(p => p._supplier_code == supplier._supplier_code);
+            Assert.Equal(100d, payable._fk);
+            Assert.Equal(30d, payable._tk);
         }
 
         // the item pickers (AddProductViewModel's sale size, SelectMaleViewModel) ask for the children of a quoted list of parent businesses

@@ -105,6 +105,13 @@ namespace Model
     /// </summary>
     public class WSupplier : Model.WWarehouseService.TWSupplier
     {
+        private double? _cgField, _thField, _fkField, _tkField;
+
+        /// <summary>应付欠款（SelectTWAccountsPayable）：采购、退货、付款、退款金额</summary>
+        public double? _cg { get { return _cgField; } set { SetProperty(ref _cgField, value); } }
+        public double? _th { get { return _thField; } set { SetProperty(ref _thField, value); } }
+        public double? _fk { get { return _fkField; } set { SetProperty(ref _fkField, value); } }
+        public double? _tk { get { return _tkField; } set { SetProperty(ref _tkField, value); } }
     }
 
     public class WareHouseInti : ModelsBase
@@ -169,6 +176,17 @@ namespace Model
         public string _warehouse_code { get { return Get<string>(); } set { Set(value); } }
         public string _warehouse_title { get { return Get<string>(); } set { Set(value); } }
         public string _remark { get { return Get<string>(); } set { Set(value); } }
+
+        // 导出列（利润统计、商品销售统计）：销售时间、品名、数量、成本单价、销售单价与金额、成本金额、利润金额、利润率
+        public System.DateTime? Saletime { get { return _sale_time; } }
+        public string GoodsTitle { get { return _goods_title; } }
+        public double? Num { get { return _num; } }
+        public float? Cost { get { return _cost; } }
+        public double? Price { get { return _price; } }
+        public double? GoodsTotalAmount { get { return _num * _price; } }
+        public double? GoodsCbTotalAmount { get { return _num * _cost; } }
+        public double? GoodsLrTotalAmount { get { return GoodsTotalAmount - GoodsCbTotalAmount; } }
+        public double? GoodsLrl { get { return GoodsLrTotalAmount / GoodsTotalAmount; } }
     }
 
     /// <summary>

@@ -107,6 +107,14 @@ namespace Model
             return Rows.ToCollection<TWUnitAccount>(Ware<IWUnitAccountService, Dictionary<object, object>[]>(c => c.SelectTWUnitAccountDetail(unitAccount)));
         }
 
+        /// <summary>
+        /// 应付欠款：每个供应商的采购、退货、付款、退款金额
+        /// </summary>
+        public static ObservableCollection<WSupplier> SelectTWAccountsPayable(TWUnitAccount unitAccount)
+        {
+            return Rows.ToCollection<WSupplier>(Ware<IWUnitAccountService, Dictionary<object, object>[]>(c => c.SelectTWAccountsPayable(unitAccount)));
+        }
+
         public static THDept[] QueryHDept(THDept dept)
         {
             var rows = Hotel<IDeptService, Dictionary<object, object>[]>(c => c.QueryHDept(dept)) ?? new Dictionary<object, object>[0];

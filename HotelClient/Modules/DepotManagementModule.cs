@@ -18,6 +18,11 @@ namespace HotelClient.Modules
         public override void Initialize()
         {
             AddModuleTab<ProductMaintenance>(Constants.KCGL);
+            AddScreen<SupplierMaintenance>("供应商");
+            AddScreen<AccountMaintenance>("银行账户");
+            AddScreen<CurrentAccountDetail>("往来账务");
+            AddScreen<ProfitStatisticsReport>("利润统计");
+            AddScreen<OutstandingPayablesReport>("应付欠款");
         }
     }
 }

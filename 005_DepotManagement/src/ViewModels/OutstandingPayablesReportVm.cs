@@ -68,6 +68,7 @@ namespace DepotManagement.ViewModels
             tw._supplier_code = this._selectTwWSupplier._supplier_code;
             tw._where_begintime = beginDate;
             tw._where_endtime = endDate;
+            WopayList = WareHouseConnect.SelectTWAccountsPayable(tw);
         }
         #endregion
         private ObservableCollection<WSupplier> _twOpay;
