@@ -6,7 +6,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 库存管理（005 DepotManagement）：商品维护
+    /// 库存管理（005 DepotManagement）：商品维护，入库，出库/盘点，调拨，报损报溢，库存预警，供应商，银行账户，往来账务，利润统计，应付欠款
     /// </summary>
     public class DepotManagementModule : ClientModule
     {
@@ -23,6 +23,11 @@ namespace HotelClient.Modules
             AddScreen<Allot>("调拨");
             AddScreen<LossOver>("报损报溢");
             AddScreen<InventoryWarningReport>("库存预警");
+            AddScreen<SupplierMaintenance>("供应商");
+            AddScreen<AccountMaintenance>("银行账户");
+            AddScreen<CurrentAccountDetail>("往来账务");
+            AddScreen<ProfitStatisticsReport>("利润统计");
+            AddScreen<OutstandingPayablesReport>("应付欠款");
         }
     }
 }
