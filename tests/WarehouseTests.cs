@@ -83,9 +83,15 @@ namespace Hotel.Tests
             string warehouse = NewWarehouse();
             string goodsCode = NewGoods(warehouse, 10);
 
-            string outCode = WareHouseConnect.GetSerialNo("WRKD");
+            // the 出库 window (CheckStoreDeatilVm): the goods typed into a row and picked from its list
+            var window = new CheckStoreDeatilVm();
+            window.SelectTwWarehouse = window.TwWarehouses.First(w => w._warehouse_code == warehouse);
+            window.CuttentGoods = window.LossOverDetailList[0];
+            window.CuttentGoods.GoodsName = "矿泉水" + goodsCode;
+            window.SelectWoods(window.TwGoodsList.Single(g => g._goods_code == goodsCode));
+            string outCode = window.LossOverClient.OutCode;
             var goodsOut = new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_price = 4, _out_warehouse_code = warehouse, _operator = "admin" };
-            var detail = new TWGoodsOutDetail { _out_code = outCode, _goods_code = goodsCode, _out_num = 4, _out_price = 1 };
+            var detail = new TWGoodsOutDetail { _out_code = outCode, _goods_code = window.CuttentGoods._goods_code, _out_num = 4, _out_price = window.CuttentGoods._in_price };
             Assert.True(WareHouseConnect.SaveWGoodsOut(goodsOut, new[] { detail }, new TWUnitAccount { _price = 0 }));
             Assert.Equal(6d, Stock(goodsCode, warehouse));
 

@@ -475,7 +475,7 @@ namespace DepotManagement.ViewModels
         public void SelectWoods(object wtList)
         {
             isEditOver = true;
-            var twGoods = wtList as TWGoods;
+            var twGoods = (TWGoods)(wtList as WGoods);
             CuttentGoods.GoodsName = twGoods._goods_title;
             CuttentGoods._goods_code = twGoods._goods_code;
             CuttentGoods._in_price = twGoods._ref_price;
