@@ -48,7 +48,8 @@ namespace Hotel.Tests
             Assert.Equal(before.Value, after.Value, TimeSpan.FromSeconds(5));
         }
 
-        // with 客房预订自动取消 on, the start's auto-cancel (CancelReserve.Cancel) cancels a reservation kept until yesterday, with its room
+        // with 客房预订自动取消 on, the start's auto-cancel (CancelReserve.Cancel) cancels reservations kept until yesterday, with their
+        // rooms: the hotel's own and a 携程 one (source 2), which it also reports cancelled to 众荟
         [Fact]
         public void OverdueReservationIsCancelledAfterTheStart()
         {
@@ -58,13 +59,14 @@ namespace Hotel.Tests
             try
             {
                 string orderNo = ReservationTests.SaveReserve(RoomTests.NewRoom()._room_code, inDay: -1);
+                string otaNo = ReservationTests.SaveReserve(RoomTests.NewRoom()._room_code, inDay: -1, orderSource: "2");
                 ServerHost.Stop();
                 ServerHost.Start("http://127.0.0.1:" + ServiceChannel.Port + "/");
-                Func<string> state = () => UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._state;
-                for (int i = 0; i < 100 && state() == "0"; i++)
+                Func<string, string> state = no => UserConnect.SearchUReserve(new TUReserve { _order_no = no }).Single()._state;
+                Func<string, string> roomState = no => UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = no }).Single()._ReserveRoom._state;
+                for (int i = 0; i < 100 && (roomState(orderNo) == "0" || roomState(otaNo) == "0"); i++)
                     System.Threading.Thread.Sleep(200);
-                Assert.Equal("1", state());
-                Assert.Equal("1", UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo }).Single()._ReserveRoom._state);
+                Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { state(orderNo), roomState(orderNo), state(otaNo), roomState(otaNo) });
             }
             finally
             {
@@ -108,6 +110,10 @@ namespace Hotel.Tests
             try
             {
                 System.Threading.Thread.Sleep(500);
+                // the start's own run re-schedules the job for the next ZKZZ time (tomorrow): forced before that, the forced trigger is
+                // replaced by that re-schedule, or the forced run finds the next run hours ahead and skips
+                for (int i = 0; i < 300 && !(Scheduler.GetTrigger("ChangeRoomStatus", QuartzBusiness.TRIGGER_GROUP_NAME)?.GetNextFireTimeUtc() > DateTime.UtcNow.AddMinutes(30)); i++)
+                    System.Threading.Thread.Sleep(100);
                 QuartzBusiness.GetInstance().AddSimpleJobForce("ChangeRoomStatus", 0, typeof(AlterCheckInRoomStatusImpl));
                 PushMsgBase msg;
                 do

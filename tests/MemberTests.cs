@@ -111,6 +111,14 @@ namespace Hotel.Tests
 
             Assert.ThrowsAny<Exception>(() => pay(500));
             Assert.Equal(after._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
+
+            // RichVM: the payment reversed in full ("1") gives the money back to the card
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new Model.HotelService.THAccounts
+            {
+                _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
+                _custom_acc_no = line._custom_acc_no, _no = line._no, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = line._room_no, _flag = "1", _info = "录错"
+            }, "1", "录错"));
+            Assert.Equal(before._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
         }
     }
 }

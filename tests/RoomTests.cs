@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
 using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;
+using RoomManager.ViewModel;
 using Xunit;
 
 namespace Hotel.Tests
@@ -112,10 +115,15 @@ namespace Hotel.Tests
         [Fact]
         public void ReservedRoomShowsItsReservationOnTheBoardUntilCheckedIn()
         {
-            // RoomStateViewModel.RefreshMedium: a room arranged to a reservation shows its guest; checked in from it, the panel is hidden
+            // RoomStateViewModel.RefreshMedium, the view-model made by the container as the shell's tab makes it: a room arranged to a
+            // reservation opens its panel with the guest; checked in from it, the panel is hidden
             var room = NewRoom();
             var reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = ReservationTests.SaveReserve(room._room_code) }).Single();
-            var item = RoomConnect.QueryRoomReserveInfo(new TRRoom { _room_code = room._room_code });
+            var container = new UnityContainer();
+            container.RegisterInstance<IRegionManager>(new RegionManager());
+            var board = new RoomMinStateModel { _room_code = room._room_code, _room_state_code = room._room_state_code };
+            container.Resolve<RoomStateViewModel>().RefreshMedium(board);
+            var item = board.MediumStateModel;
             Assert.Equal(new[] { reserve._name, "13800000000" }, new[] { item._name, item._mobile });
 
             var reserved = UserConnect.SelectDestineRoom(new TUReserve { _order_no = reserve._order_no }).Single()._ReserveRoom;

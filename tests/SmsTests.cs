@@ -74,8 +74,9 @@ namespace Hotel.Tests
             Assert.DoesNotContain(found, m => m._card_no == notToday._card_no);
         }
 
-        // the birthday run as the start's 9:00 job runs it (EveryDayJobSmsImpl), the birthday templet (5) on: a member without a
-        // phone is passed over and the one with a phone is taken on to the hotel's SMS account, which only the central server gives
+        // the birthday run as the start's 9:00 job runs it (EveryDayJobSmsImpl), the birthday templet (5) on: members without a phone
+        // (none, or the empty one the member import writes for a blank 手机号) are passed over and the one with a phone is taken on
+        // to the hotel's SMS account, which only the central server gives
         [Fact]
         public void BirthdayRunPassesOverAMemberWithoutAPhone()
         {
@@ -88,10 +89,26 @@ namespace Hotel.Tests
             log4net.Config.BasicConfigurator.Configure(log);
             try
             {
-                Model.UserService.TUGuest guest, other;
+                Model.UserService.TUGuest guest, blankGuest, other;
                 var noPhone = MemberTests.NewMember(out guest);
                 guest._birthday = DateTime.Today.AddYears(-30);
                 Assert.True(UserConnect.SaveUMemberAndUGuest(noPhone, guest) > 0);
+                var blankPhone = MemberTests.NewMember(out blankGuest);
+                blankPhone._card_no += "2";
+                blankGuest._cert_no += "2";
+                blankGuest._birthday = DateTime.Today.AddYears(-50);
+                blankPhone._tel = "";
+                Assert.True(UserConnect.SaveUMemberAndUGuest(blankPhone, blankGuest) > 0);
+                Action run = () =>
+                {
+                    var job = new System.Threading.Thread(() => new MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl().Execute(new Quartz.JobExecutionContext(null, new Quartz.JobDetail("EveryDayJobSms", null, typeof(MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl)), null)));
+                    job.Start();
+                    job.Join();
+                };
+                run();
+                Func<bool> smsAccountAsked = () => log.GetEvents().Any(e => e.LoggerName.EndsWith(".CreateSmsQueue") && e.RenderedMessage == "云端网络不通，请检测网络状况");
+                Assert.False(smsAccountAsked());
+
                 var withPhone = MemberTests.NewMember(out other);
                 withPhone._card_no += "1";
                 other._cert_no += "1";
@@ -99,12 +116,9 @@ namespace Hotel.Tests
                 withPhone._tel = other._mobile;
                 Assert.True(UserConnect.SaveUMemberAndUGuest(withPhone, other) > 0);
 
-                var job = new System.Threading.Thread(() => new MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl().Execute(new Quartz.JobExecutionContext(null, new Quartz.JobDetail("EveryDayJobSms", null, typeof(MELREVIO.Server.Service.Jobs.Impl.EveryDayJobSmsImpl)), null)));
-                job.Start();
-                job.Join();
-
+                run();
                 Assert.DoesNotContain(log.GetEvents(), e => e.Level == log4net.Core.Level.Error && e.LoggerName.EndsWith(".ICreateQueueServcie"));
-                Assert.Contains(log.GetEvents(), e => e.LoggerName.EndsWith(".CreateSmsQueue") && e.RenderedMessage == "云端网络不通，请检测网络状况");
+                Assert.True(smsAccountAsked());
             }
             finally
             {

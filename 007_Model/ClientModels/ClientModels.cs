@@ -104,7 +104,7 @@ namespace Model
         public bool IsNeatBtn { get { return Get<bool>(); } set { Set(value); } }
         public System.Windows.Visibility IsTeamBtnVisibility { get { return Get<System.Windows.Visibility>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog> OrderLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog>>() ?? (OrderLogList = new System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUCheckInLog>()); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> RoomInfoList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<object> RoomInfoList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (RoomInfoList = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog> RoomLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog>>(); } set { Set(value); } }
         public string RoomPriceInfo { get { return Get<string>(); } set { Set(value); } }
         public string RoomPriceTip { get { return Get<string>(); } set { Set(value); } }
@@ -135,7 +135,7 @@ namespace Model
         public bool IsRemarkBtn { get { return Get<bool>(); } set { Set(value); } }
         public bool IsRemarkBtn_Other { get { return Get<bool>(); } set { Set(value); } }
         public bool IsReserveBtn { get { return Get<bool>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> RoomInfoList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<object> RoomInfoList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (RoomInfoList = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog> RoomLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomStateLog>>(); } set { Set(value); } }
     }
 

@@ -36,13 +36,19 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     member.TotalConsume = (member.TotalConsume ?? 0) + money;
                     member.LastModTime = DateTime.Now;
                 }
-                if (!BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts))
+                long hAccountId = BusinessFacade.HAccountsBusiness.SaveHAccounts_id(hAccounts);
+                if (hAccountId <= 0)
                 {
                     throw new Exception(MELREVIO.Server.Common.Constants.ERROR0);
                 }
                 if (member != null && !BusinessFacade.UMemberBusiness.UpdateUMember(member))
                 {
                     throw new Exception(MELREVIO.Server.Common.Constants.UPDATEMEMBERERROR);
+                }
+                if (member != null)
+                {
+                    //会员卡账目，冲调时按 Third（账务 id）找回
+                    BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(new THUnitAccount { HotelCode = hAccounts.HotelCode, CustomAcc = member.AccNo, CardNo = member.CardNo, BusinessType = hAccounts.BusinessType, BusinessDetail = hAccounts.BusinessDetail, OrderNo = hAccounts.No, Money = hAccounts.Money, ClassNo = hAccounts.ClassNo, Time = DateTime.Now, Third = hAccountId.ToString(), IsSettle = 0 });
                 }
                 return MELREVIO.Server.Common.Constants.SUCCESS;
             }

@@ -530,7 +530,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
                 string hotelCode = table["hotel_code"] == null ? "" : table["hotel_code"].ToString();
                 THHotel hotel = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).FirstOrDefault();
                 content = _sendContent;
-                if (table["tel"] != null)
+                if (!string.IsNullOrEmpty(table["tel"] as string))
                 {
                     foreach (KeyValuePair<string, string> keyValuePair in _dic)
                     {

@@ -33,6 +33,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     reservestate = (int)MELREVIO.Server.Models.User.ReserveStatue.EnumReserveStatue.EnumRSCommited;
                     roomstata = (int)MELREVIO.Server.Models.User.ReserveRoomStatue.EnumRStateCommited;
                     break;
+                case "Cancel":
                 case "Cancelled":
                     reservestate = (int)MELREVIO.Server.Models.User.ReserveStatue.EnumReserveStatue.EnumRSCancel;
                     roomstata = (int)MELREVIO.Server.Models.User.ReserveRoomStatue.EnumRStateCancel;
