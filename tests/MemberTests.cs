@@ -22,6 +22,16 @@ namespace Hotel.Tests
             return new TUMember { _name = guest._name, _card_no = "VIP" + stamp, _member_type = "M01", _password = "123", _overage = 0, _total_recharge = 0, _present = 0, _total_money = 0, _consume_money = 0 };
         }
 
+        // a member saved with its guest, its card read back and recharged with that much cash (the card as read before the recharge)
+        static TUMember RechargedMember(float money)
+        {
+            TUGuest guest;
+            long id = UserConnect.SaveUMemberAndUGuest(NewMember(out guest), guest);
+            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            UserConnect.SaveRecharge(card, money, 0, true);
+            return card;
+        }
+
         [Fact]
         public void MemberIsSavedWithItsGuestAndFoundByCard()
         {
@@ -85,11 +95,8 @@ namespace Hotel.Tests
         [Fact]
         public void MemberCardPaymentAtTheFrontDeskTakesTheMoneyOffTheCard()
         {
-            TUGuest guest;
-            var member = NewMember(out guest);
-            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
-            var card = UserConnect.SearchUMember(new TUMember { _card_no = member._card_no }).Single();
-            UserConnect.SaveRecharge(card, 100, 0, true);
+            var card = RechargedMember(100);
+            long id = card._id.Value;
             var before = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
@@ -138,11 +145,8 @@ namespace Hotel.Tests
         [Fact]
         public void CheckOutOfAMemberCardStayIsTakenBack()
         {
-            TUGuest guest;
-            var member = NewMember(out guest);
-            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
-            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
-            UserConnect.SaveRecharge(card, 500, 0, true);
+            var card = RechargedMember(500);
+            long id = card._id.Value;
             var room = RoomTests.NewRoom();
             var checkIn = CheckInTests.WalkIn(room, 268);
             checkIn._tuOrderField._member_acc_no = card._acc_no;
@@ -167,11 +171,8 @@ namespace Hotel.Tests
         [Fact]
         public void MemberGuaranteeFreezesTheCardsMoney()
         {
-            TUGuest guest;
-            var member = NewMember(out guest);
-            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
-            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
-            UserConnect.SaveRecharge(card, 500, 0, true);
+            var card = RechargedMember(500);
+            long id = card._id.Value;
             var before = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
