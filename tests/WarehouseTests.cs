@@ -272,6 +272,48 @@ namespace Hotel.Tests
             Assert.Equal(10d, Stock(g1, warehouse));
         }
 
+        // 出库/盘点 (CheckStoreViewModel lists SearchWGoodsOut): a goods-out sheet shows the name of the warehouse it left
+        [Fact]
+        public void GoodsOutSheetShowsItsWarehouse()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10), outCode = WareHouseConnect.GetSerialNo("WCKD");
+            Assert.True(WareHouseConnect.SaveWGoodsOut(new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_price = 3, _out_warehouse_code = warehouse, _operator = "admin" },
+                new[] { new TWGoodsOutDetail { _out_code = outCode, _goods_code = goodsCode, _out_num = 1, _out_price = 3 } }, new TWUnitAccount { _price = 0 }));
+            Assert.Equal(outCode + " 仓库" + warehouse, string.Join(",", WareHouseConnect.SearchWGoodsOut(new TWGoodsOut { _out_warehouse_code = warehouse }).Select(o => o.OutCode + " " + o.StoreName)));
+        }
+
+        // 调拨 查看 (AllotViewModel's detail, QueryTwStoreAllot): each line carries the goods' price, as the allot window prices
+        // a picked goods (its reference price), and the line's amount
+        [Fact]
+        public void AllotLinesCarryThePriceAndAmount()
+        {
+            string from = NewWarehouse(), to = NewWarehouse();
+            string goodsCode = NewGoods(from, 10), allotCode = WareHouseConnect.GetSerialNo("WDP");
+            Assert.Equal("成功", WareHouseConnect.SaveWStoreAllot(new TWStoreAllot { _allot_code = allotCode, _allot_time = DateTime.Now, _out_ware_code = from, _in_ware_code = to },
+                new[] { new TWAllotDetail { _allot_code = allotCode, _goods_code = goodsCode, _goods_num = 4 } }));
+            var line = WareHouseConnect.QueryTwStoreAllot(new TWStoreAllot { _allot_code = allotCode }).Single();
+            Assert.Equal("4 3 12", line._goods_num + " " + line._in_price + " " + line.TotalMoney);
+        }
+
+        // 报损报溢 (LossOverViewModel): a loss sheet is found from today to today by its warehouse's name and by its code, and
+        // its lines show the goods' names and prices as the loss window filled them
+        [Fact]
+        public void LossSheetIsFoundByWarehouseOrCodeTodayAndShowsItsGoods()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10), code = WareHouseConnect.GetSerialNo("WPD");
+            Assert.True(WareHouseConnect.SaveWLossOverflow(new TWLossOverflow { _voucher_code = code, _voucher_type = 1, _warehouse_code = warehouse }, new[] { new TWLossOverflowDetail { _voucher_code = code, _goods_code = goodsCode, _num = 2 } }));
+
+            var screen = new LossOverViewModel { BeginDateTime = DateTime.Today, EndDateTime = DateTime.Today };
+            screen.SearchText = "仓库" + warehouse;
+            Assert.Equal(code, screen.LossOverSerialNoList.Single().LossOverCode);
+            screen.SearchText = code;
+            screen.LossOverSerialNo = screen.LossOverSerialNoList.Single();
+            var line = screen.LossOverDetailList.Single();
+            Assert.Equal("矿泉水" + goodsCode + " 2 3", line.GoodsName + " " + line._num + " " + line._in_price);
+        }
+
         // 库存预警 (InventoryWarningReportViewModel): a goods below its minimum comes back with its title, stock, limits and warehouse
         [Fact]
         public void InventoryWarningRowsCarryTheGoodsStockAndLimits()

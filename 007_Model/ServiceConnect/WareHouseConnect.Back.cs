@@ -162,13 +162,20 @@ namespace Model
         }
 
         /// <summary>
-        /// 报损报溢单的明细（按单号 _voucher_code）
+        /// 报损报溢单的明细（按单号 _voucher_code）：商品名称、单价（参考价）取自商品，如报损报溢窗口选商品时所填
         /// </summary>
         public static ObservableCollection<LossOverDetailClient> QueryWGoodsOut(TWLossOverflow lossOverflow)
         {
             var detail = new TWLossOverflowDetail { _voucher_code = lossOverflow._voucher_code };
-            var rows = Ware<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail));
-            return Rows.CopyAll<LossOverDetailClient>(rows);
+            var rows = Rows.CopyAll<LossOverDetailClient>(Ware<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail)));
+            var goods = SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First());
+            foreach (var row in rows.Where(r => r._goods_code != null && goods.ContainsKey(r._goods_code)))
+            {
+                row.GoodsName = goods[row._goods_code]._goods_title;
+                row._in_price = goods[row._goods_code]._ref_price;
+                row.TotalMoney = (float?)(row._num * row._in_price);
+            }
+            return rows;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace DepotManagement.ViewModels
         private void ExcuteSearchCommand()
         {
             twLossOverflow._where_begintime = BeginDateTime == null ? BeginDateTime : BeginDateTime.Value.Date;
-            twLossOverflow._where_endtime = EndDateTime == null ? EndDateTime : EndDateTime.Value.Date;
+            twLossOverflow._where_endtime = EndDateTime == null ? EndDateTime : EndDateTime.Value.Date.AddDays(1);
             twLossOverflow._voucher_code = SearchText;
             twLossOverflow._warehouse_title = SearchText;
             LossOverSerialNoList = WareHouseConnect.QueryWLossOverflow(twLossOverflow);

@@ -2163,6 +2163,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 string creater = thuser.Name;
                 DateTime dateTime = DateTime.Now;
                 wLossOverflow.HotelCode = hotelcode;
+                wLossOverflow.VoucherTime = dateTime;
                 //报损生成出库单据
                 TWGoodsOut twg = new TWGoodsOut();
                 twg.OutCode = BusinessDataAccessFacade.BusinessFacade.SerialNoBusiness.GetSerialNo(Core.Common.Constants.WCKD);
