@@ -60,6 +60,18 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void ChainRoleWindowListsEveryRightWithTheRolesTicks()
+        {
+            // LinkAddRoleVM.GetRolePermission (GetHRolePerm): a new role is offered every right of every tab, none ticked; the
+            // shipped role sees its own rights ticked under their tabs
+            var fresh = WareHouseConnect.GetHRolePerm(new THRolePerm { _role_code = WareHouseConnect.GetSerialNo(Common.Constants.HJS) });
+            Assert.Contains(fresh, p => p.ParentCode == "0" && p._perm_code == "QTYY" && p.PermName == "前台营业");
+            Assert.Contains(fresh, p => p.ParentCode == "TSQX" && p._perm_code == Common.Constants.TSQX0011 && p.IsSelected == false);
+            Assert.DoesNotContain(fresh, p => p.IsSelected == true);
+            Assert.Contains(WareHouseConnect.GetHRolePerm(new THRolePerm { _role_code = "R0001" }), p => p.ParentCode == "TSQX" && p._perm_code == Common.Constants.TSQX0011 && p.IsSelected == true);
+        }
+
+        [Fact]
         public void RoleTakenOffAnOperatorIsDeletedAndSavingAgainAddsNoSecondRow()
         {
             // AddUserVM.Save sends each role of the list with the role's own id: the shipped role ticked and saved twice, then unticked

@@ -142,9 +142,17 @@ namespace Model
             return Ware<IWUnitAccountService, bool>(c => c.SaveWUnitAccount(unitAccount));
         }
 
+        /// <summary>
+        /// 连锁角色维护：所有权限行（上级编码、名称），角色已有的行即已勾选
+        /// </summary>
         public static ObservableCollection<HRolePerm> GetHRolePerm(THRolePerm rolePerm)
         {
-            return Rows.ToCollection<HRolePerm>(Hotel<IRolePermService, Dictionary<object, object>[]>(c => c.QueryHRolePerm(rolePerm)));
+            var rows = Rows.ToCollection<HRolePerm>(Hotel<IRolePermService, Dictionary<object, object>[]>(c => c.QueryHRolePerm(rolePerm)));
+            foreach (var item in rows)
+            {
+                item.IsSelected = item._id != null;
+            }
+            return rows;
         }
 
         public static ObservableCollection<HRole> GetListHRole(THRole role)
