@@ -6,7 +6,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 库存管理（005 DepotManagement）：商品维护，入库，出库/盘点，调拨，报损报溢，库存预警，供应商，银行账户，往来账务，利润统计，应付欠款
+    /// 库存管理（005 DepotManagement）：商品维护，仓库，入库，出库/盘点，调拨，报损报溢，库存预警，供应商，银行账户，往来账务，利润统计，应付欠款
     /// </summary>
     public class DepotManagementModule : ClientModule
     {
@@ -18,6 +18,7 @@ namespace HotelClient.Modules
         public override void Initialize()
         {
             AddModuleTab<ProductMaintenance>(Constants.KCGL);
+            AddScreen<WarehouseMaintenance>("仓库");
             AddScreen<PutInStock>("入库");
             AddScreen<CheckStore>("出库/盘点");
             AddScreen<Allot>("调拨");
