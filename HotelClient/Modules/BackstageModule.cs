@@ -7,7 +7,7 @@ using Microsoft.Practices.Unity;
 namespace HotelClient.Modules
 {
     /// <summary>
-    /// 后台配置（001 Backstage）：酒店信息维护，付款方式维护，智慧物联，操作员|权限维护，角色维护，客控设置窗口；数据初始化的视图模型按名登记
+    /// 后台配置（001 Backstage）：酒店信息维护，付款方式维护，智慧物联，操作员|权限维护，角色维护，数据初始化，客控设置窗口；数据初始化的视图模型另按名登记
     /// </summary>
     public class BackstageModule : ClientModule
     {
@@ -24,6 +24,7 @@ namespace HotelClient.Modules
             AddScreen<WisdomWulian>("智慧物联");
             AddScreen<OperatorRightsMaintenance>("操作员|权限维护");
             AddScreen<LinkRoleMaintain>("角色维护");
+            AddScreen<DataInitView>("数据初始化");
             AddWindow<GuestControlSetting>("客控设置");
         }
     }
