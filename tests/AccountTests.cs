@@ -7,6 +7,7 @@ using Model.HotelService;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;
+using Reception.ViewModel;
 using Xunit;
 
 namespace Hotel.Tests
@@ -215,6 +216,17 @@ namespace Hotel.Tests
             Assert.Equal(order._in_class_no, reopened._in_class_no);
             Assert.Equal(order._breakfast, reopened._breakfast);
             Assert.Equal("3", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._in_state);
+        }
+
+        [Fact]
+        public void OrderEnquiryBillTabListsTheLinesOfTheRow()
+        {
+            // OrderInquiry's row details, 账单 tab (OrderInquiryVm.QueryInfo 1): the row as the enquiry lists it gets its account lines
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            var row = UserConnect.QueryAllTUOrderRelaPage(new TUOrderRela { _order_no = orderNo }, null).List.Single();
+            new OrderInquiryVm(null, null).QueryInfo(1, row);
+            Assert.Contains(row.ThAccountsList, a => a._business_type == Constants.YYXM_SR_FF_QRZ);
         }
 
         [Fact]

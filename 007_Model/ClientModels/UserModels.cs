@@ -235,7 +235,7 @@ namespace Model.UserModels
         public System.Collections.ObjectModel.ObservableCollection<OrderQueryModel> RelaOrdersList { get { return Get<System.Collections.ObjectModel.ObservableCollection<OrderQueryModel>>() ?? (RelaOrdersList = new System.Collections.ObjectModel.ObservableCollection<OrderQueryModel>()); } set { Set(value); } }
         public OrderQueryModel SelectRelaOrders { get { return Get<OrderQueryModel>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>() ?? (ThAccountsList = new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (TuCheckInLogList = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public Model.UserModels.AccountsOrder UOrder { get { return Get<Model.UserModels.AccountsOrder>(); } set { Set(value); } }
     }
