@@ -112,7 +112,7 @@ VALUES ('RM301', '301', 'RT01', 'B01', 'F03', 'H0001', 'VC', '1', 'LockT307rc71'
 -- desk's windows (collection, deposit, refund, other) name their lines from
 INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
   ('YW-JS-SK-XJ', '现金', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-YHK', '银行卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-ZP', '支票', 'YW-JS-SK', 'H0001', '0'),
-  ('YW-JS-SK-HYK', '会员卡', 'YW-JS-SK', 'H0001', '0'),
+  ('YW-JS-SK-HYK', '会员卡', 'YW-JS-SK', 'H0001', '0'), ('YW-JS-SK-JFZF', '积分支付', 'YW-JS-SK', 'H0001', '0'),
   ('YW-JS-YJ-XJ', '现金押金', 'YW-JS-YJ', 'H0001', '0'), ('YW-JS-YJ-YHK', '银行卡押金', 'YW-JS-YJ', 'H0001', '0'),
   ('YW-JS-YJ-YSQ', '预授权', 'YW-JS-YJ', 'H0001', '0'), ('YW-JS-YJ-HYDB', '会员担保', 'YW-JS-YJ', 'H0001', '0'),
   ('YW-JS-TK-XJ', '现金退款', 'YW-JS-TK', 'H0001', '0'), ('YW-JS-TK-YHK', '银行卡退款', 'YW-JS-TK', 'H0001', '0'),

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
@@ -6,7 +8,9 @@ using Common;
 using Model.HotelService;
 using Model.RoomService;
 using Model.ServiceConnect;
+using Model.UserModels;
 using Model.UserService;
+using Reception.ViewModel;
 using Xunit;
 
 namespace Hotel.Tests
@@ -58,6 +62,28 @@ namespace Hotel.Tests
         static OrderAccount Balance(string orderNo)
         {
             return HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo }).OrderAccount;
+        }
+
+        // AllianceRoomViewModel: the second room joins the first one's relation as a 联房 (group mark "1"); the relation's code
+        static string JoinRooms(string firstNo, string secondNo)
+        {
+            var main = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single();
+            main._group_mark = "1";
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(main));
+            var joined = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = secondNo }).Single();
+            joined._rela_code = main._rela_code;
+            joined._group_mark = "1";
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(joined));
+            return main._rela_code;
+        }
+
+        // AccountsProcessVm.CheckOut: the relation as the row carries it, the order, the room's state and the history's charges
+        static string CheckOut(string relaCode, string groupMark, string orderNo, TRRoom room)
+        {
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            return HotelConnect.SaveOut(new TUOrderRela { _rela_code = relaCode, _group_mark = groupMark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 });
         }
 
         [Fact]
@@ -135,24 +161,51 @@ namespace Hotel.Tests
         {
             TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
             string firstNo = CheckInTests.CheckIn(first, 268), secondNo = CheckInTests.CheckIn(second, 268);
-            // AllianceRoomViewModel: the second room joins the first one's relation
-            var main = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single();
-            main._group_mark = "1";
-            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(main));
-            var joined = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = secondNo }).Single();
-            joined._rela_code = main._rela_code;
-            joined._group_mark = "1";
-            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrderRela(joined));
+            string relaCode = JoinRooms(firstNo, secondNo);
             PostHalfDayFee(firstNo, first, 100);
             PostHalfDayFee(secondNo, second, 50);
             CollectCash(secondNo, second, 30);
 
             // FCheckOutVM.Refresh for the relation's main room
-            var accounts = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _rela_code = main._rela_code }, "#");
+            var accounts = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _rela_code = relaCode }, "#");
             Assert.Equal(new[] { 30f, 50f, 100f }, accounts.List.Where(a => a._business_type == Constants.YYXM_SR_FF_BRZ || a._business_type == Constants.YYXM_JS_SK_XJ).Select(a => a._money.Value).OrderBy(m => m));
             Assert.Equal(accounts.List.Where(a => a._business_type.StartsWith("YW-SR-FF")).Sum(a => a._money.Value), accounts.OrderAccount.Ff);
             Assert.Equal(new[] { firstNo, secondNo }, accounts.List.Select(a => a._no).Distinct().OrderBy(n => n));
             Assert.Equal(30f, accounts.OrderAccount.Xj);
+        }
+
+        // a 联房 checked out room by room (AccountsProcessVm.CheckOut with the relation's group mark "1"): the last room is refused while the
+        // pair owes and checks out once the pair is settled, whatever another stay in the hotel owes
+        [Fact]
+        public void JoinedRoomsLastRoomChecksOutOnThePairsOwnBalance()
+        {
+            TRRoom owing = RoomTests.NewRoom(), first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
+            PostHalfDayFee(CheckInTests.CheckIn(owing, 268), owing, 100);
+            string firstNo = CheckInAndFirstNight(first), secondNo = CheckInAndFirstNight(second);
+            string relaCode = JoinRooms(firstNo, secondNo);
+
+            CheckOut(relaCode, "1", firstNo, first);
+            Assert.Equal("账务未平不能退房", Assert.ThrowsAny<FaultException>(() => CheckOut(relaCode, "1", secondNo, second)).Message);
+            CollectCash(secondNo, second, 536);
+            CheckOut(relaCode, "1", secondNo, second);
+            Assert.Equal(new[] { "3", "3" }, new[] { firstNo, secondNo }.Select(no => UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = no }).Single()._invoic_state));
+        }
+
+        // AccountsProcessVm.Refresh lists a 联房's orders and CheckOut sends the chosen row's relation: the first room leaves the pair open
+        // (invoic_state 1) for the last one, though the pair's money was paid at the other room
+        [Fact]
+        public void JoinedRoomsRowsCarryTheirRelationToTheCheckOut()
+        {
+            TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
+            string firstNo = CheckInAndFirstNight(first), secondNo = CheckInTests.CheckIn(second, 268);
+            string relaCode = JoinRooms(firstNo, secondNo);
+            CollectCash(secondNo, second, 268);
+
+            var row = UserConnect.QueryUOrder(new TUOrder { _rela_code = relaCode }).Single(o => o._order_no == firstNo);
+            Assert.Equal(relaCode, row.RelaCode);
+            Assert.Equal("1", row.GroupMark);
+            CheckOut(row.RelaCode, row.GroupMark, firstNo, first);
+            Assert.Equal("1", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single()._invoic_state);
         }
 
         [Fact]
@@ -189,6 +242,65 @@ namespace Hotel.Tests
             var codes = new[] { Constants.YYXM_JS_SK_HYK, Constants.YYXM_JS_YJ_XJ, Constants.YYXM_JS_TK_XJ, Constants.YYXM_JS_TK_YHK, Constants.YYXM_JS_ZP, Constants.YYXM_JS_DJJ };
             Assert.Equal(new[] { "会员卡", "现金押金", "现金退款", "银行卡退款", "支票", "代金券" },
                 codes.Select(code => HotelConnect.SearchHSettlement(new THSettlement { _code = code }).Select(s => s._name).FirstOrDefault()));
+        }
+
+        // OtherVM (积分券): the points go off the member's card on the member platform and the line is posted under the 积分支付 item;
+        // more than the points hold is refused first
+        [Fact]
+        public void PointsPaymentInTheOtherWindowIsPostedUnderItsItem()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            string cardNo = RoomTests.Unique("JF"), store = Environment.GetEnvironmentVariable("BIGMEMBER_STORE");
+            File.AppendAllText(string.IsNullOrEmpty(store) ? Path.Combine(Path.GetTempPath(), "bigmember.cards") : store, "\n" + cardNo + "\t0\t10000\n");
+            var other = new OtherVM(new AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, CardNo = cardNo, RemainPoint = 100, Zxf = 268 },
+                null, new ObservableCollection<Model.HotelModels.Accounts>()) { IsCheck = false, IsIntegrafailure = true };
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                other.AddHAccounts._money = 150;
+                Assert.False(other.SaveHandle(""));
+                Assert.Equal("积分支付余额不足", prompt);
+                other.AddHAccounts._money = 50;
+                Assert.True(other.SaveHandle(""));
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+
+            Assert.Equal(50f, HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_JS_JFZF }).Single()._money);
+            Assert.Equal("5000", HotelConnect.GetMemCard(cardNo).Point);
+        }
+
+        // RichVM (完全冲调) on a collected payment as the accounts window lists it: taken back, and the line taken back is refused the second time
+        [Fact]
+        public void ReversalWindowTakesBackACollectedPaymentOnce()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            CollectCash(orderNo, room, 300);
+            long? id = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_JS_SK_XJ }).Single()._id;
+            Func<RichVM> window = () => new RichVM(new AccountsOrder { _order_no = orderNo }, null,
+                HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo }).List.Single(a => a._id == id), new ObservableCollection<Model.HotelModels.Accounts>()) { _SelectRemark = "录错" };
+
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                Assert.True(window().SaveHandle(""));
+                Assert.Equal(0f, Balance(orderNo).Xj);
+                Assert.False(window().SaveHandle(""));
+                Assert.Equal("该数据不能冲调", prompt);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Single(HotelConnect.SearchHAccounts(new THAccounts { _rich_id = id }));
         }
 
         [Fact]

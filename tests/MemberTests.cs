@@ -23,7 +23,7 @@ namespace Hotel.Tests
         }
 
         // a member saved with its guest, its card read back and recharged with that much cash (the card as read before the recharge)
-        static TUMember RechargedMember(float money)
+        internal static TUMember RechargedMember(float money)
         {
             TUGuest guest;
             long id = UserConnect.SaveUMemberAndUGuest(NewMember(out guest), guest);

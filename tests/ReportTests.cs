@@ -105,6 +105,29 @@ namespace Hotel.Tests
             Assert.All(red, r => Assert.Equal("现金订金", r.business_name));
         }
 
+        // the reversal report over a member-card payment collected at the front desk (CollectionVM) and reversed in full (RichVM), the second
+        // reversal refused: the card's own posting is listed once, under the member's name and the operator's
+        [Fact]
+        public void ReversalReportNamesAReversedCardPaymentOnce()
+        {
+            var card = MemberTests.RechargedMember(300);
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 80, _business_type = "YW-JS-SK-HYK",
+                _business_detail = "会员卡收款", _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1 }, new Model.UserService.TUMember { _acc_no = card._acc_no }));
+            var line = HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Single();
+            Func<string> reverse = () => HotelConnect.RichHAccounts(new THAccounts { _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _custom_acc_no = line._custom_acc_no, _no = orderNo, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = room._room_no, _flag = "1", _info = "录错" }, "1", "录错");
+            Assert.Equal(Common.Constants.SUCCESS, reverse());
+            Assert.ThrowsAny<System.ServiceModel.FaultException>(reverse);
+
+            var red = HotelConnect.SelectRedHaccounts(new THAccounts { _hotel_code = "H0001", _consume_time = from, _consume_time2 = DateTime.Now.AddMinutes(1) }).Single(r => r.name == card._name);
+            Assert.Equal("会员卡", red.business_name);
+            Assert.Equal(80f, red.money);
+            Assert.Equal("管理员", red.optator);
+        }
+
         // the unit consume summary's drill-down (UnitConsumeSummaryReport.load_dataDetails, room fee): the unit's room-fee lines of the period
         [Fact]
         public void UnitConsumeDrillDownListsTheUnitsRoomFeeLines()

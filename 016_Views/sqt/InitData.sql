@@ -148,7 +148,7 @@ GO
 -- desk's windows (collection, deposit, refund, other) name their lines from
 INSERT INTO t_h_settlement (code, name, parent_code, hotel_code, system_default) VALUES
   ('YW-JS-SK-XJ', N'现金', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-YHK', N'银行卡', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-ZP', N'支票', 'YW-JS-SK', 'HRD', '0'),
-  ('YW-JS-SK-HYK', N'会员卡', 'YW-JS-SK', 'HRD', '0'),
+  ('YW-JS-SK-HYK', N'会员卡', 'YW-JS-SK', 'HRD', '0'), ('YW-JS-SK-JFZF', N'积分支付', 'YW-JS-SK', 'HRD', '0'),
   ('YW-JS-YJ-XJ', N'现金押金', 'YW-JS-YJ', 'HRD', '0'), ('YW-JS-YJ-YHK', N'银行卡押金', 'YW-JS-YJ', 'HRD', '0'),
   ('YW-JS-YJ-YSQ', N'预授权', 'YW-JS-YJ', 'HRD', '0'), ('YW-JS-YJ-HYDB', N'会员担保', 'YW-JS-YJ', 'HRD', '0'),
   ('YW-JS-TK-XJ', N'现金退款', 'YW-JS-TK', 'HRD', '0'), ('YW-JS-TK-YHK', N'银行卡退款', 'YW-JS-TK', 'HRD', '0'),

@@ -48,7 +48,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 if (member != null)
                 {
                     //会员卡账目，冲调时按 Third（账务 id）找回
-                    BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(new THUnitAccount { HotelCode = hAccounts.HotelCode, CustomAcc = member.AccNo, CardNo = member.CardNo, BusinessType = hAccounts.BusinessType, BusinessDetail = hAccounts.BusinessDetail, OrderNo = hAccounts.No, Money = hAccounts.Money, ClassNo = hAccounts.ClassNo, Time = DateTime.Now, Third = hAccountId.ToString(), IsSettle = 0 });
+                    BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(new THUnitAccount { HotelCode = hAccounts.HotelCode, CustomAcc = member.AccNo, CustomType = 2, CardNo = member.CardNo, BusinessType = hAccounts.BusinessType, BusinessDetail = hAccounts.BusinessDetail, OrderNo = hAccounts.No, Money = hAccounts.Money, ClassNo = hAccounts.ClassNo, Time = DateTime.Now, Third = hAccountId.ToString(), IsSettle = 0, Creater = hAccounts.Creater });
                 }
                 return MELREVIO.Server.Common.Constants.SUCCESS;
             }
