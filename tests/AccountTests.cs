@@ -191,8 +191,8 @@ namespace Hotel.Tests
             Assert.Equal(new[] { "3", "3" }, new[] { firstNo, secondNo }.Select(no => UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = no }).Single()._invoic_state));
         }
 
-        // AccountsProcessVm.Refresh lists a 联房's orders and CheckOut sends the chosen row's relation: the first room leaves the pair open
-        // (invoic_state 1) for the last one, though the pair's money was paid at the other room
+        // AccountsProcessVm.Refresh lists a 联房's orders and CheckOut sends the chosen row's relation: the first room leaves (in_state 4) with
+        // the pair's account open (invoic_state 1) for the last one, though the pair's money was paid at the other room
         [Fact]
         public void JoinedRoomsRowsCarryTheirRelationToTheCheckOut()
         {
@@ -205,7 +205,8 @@ namespace Hotel.Tests
             Assert.Equal(relaCode, row.RelaCode);
             Assert.Equal("1", row.GroupMark);
             CheckOut(row.RelaCode, row.GroupMark, firstNo, first);
-            Assert.Equal("1", UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single()._invoic_state);
+            var left = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single();
+            Assert.Equal(new[] { "4", "1" }, new[] { left._in_state, left._invoic_state });
         }
 
         [Fact]
