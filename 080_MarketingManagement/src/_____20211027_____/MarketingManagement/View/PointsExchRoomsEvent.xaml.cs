@@ -45,5 +45,10 @@ namespace MarketingManagement.View
             if (_pointEventVm == null)
                 _pointEventVm = this.DataContext as MarketingManagement.ViewModel.PointsExchRoomsEventVM;
         }
+
+        private void dataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            _pointEventVm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
     }
 }

@@ -45,5 +45,10 @@ namespace MarketingManagement.View
             if (_roomPriceEventVm == null)
                 _roomPriceEventVm = this.DataContext as MarketingManagement.ViewModel.RoomPriceEventVM;
         }
+
+        private void dataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            _roomPriceEventVm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
     }
 }

@@ -601,7 +601,7 @@ namespace MemberManagement.ViewModel
             {
                 {"_consume_time","消费时间"},
                 {"_card_no","会员卡号"},
-                {"_memberType_code","会员类型"},
+                {"_member_type_code","会员类型"},
                 {"_member_name","会员姓名"},
                 {"_order_no","订单号"},
                 {"_consume_name","客人姓名"},
