@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using Common;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -8,6 +10,7 @@ using Model;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserService;
+using RoomManager.Bussiness;
 using RoomManager.ViewModel;
 using Xunit;
 
@@ -257,6 +260,40 @@ namespace Hotel.Tests
             vm.RoomStateList.Single(s => s._ConditionCode == Constants.OO)._IsChecked = true;
             vm.QueryCommand.Execute(null);
             Assert.Empty(vm.RoomStateModelList);
+        }
+    
+
+        [Fact]
+        public void RoomStateBoardAnnouncesItsOtherCountsUnderTheirOwnName()
+        {
+            // RoomStateViewModel._OtherConditions (今日预订房数 …), which the board's 条件 pane shows: each new list is announced under its name
+            var container = new UnityContainer();
+            container.RegisterInstance<IRegionManager>(new RegionManager());
+            var vm = container.Resolve<RoomStateViewModel>();
+            var announced = new List<string>();
+            vm.PropertyChanged += (s, e) => announced.Add(e.PropertyName);
+            vm._OtherConditions = new ObservableCollection<ConditionsModel>();
+            Assert.Contains("_OtherConditions", announced);
+        }
+
+        [Fact]
+        public void TeamSearchFindsTheTeamWithoutTouchingTheShownListFromItsLoader()
+        {
+            // 团队管理 (TeamManagerView): the name typed into the filter finds the checked-in team; the search loads in the background, so the
+            // list the grid shows (_TeamList) is replaced, never changed from that thread (WPF refuses a bound list changed off its own thread)
+            var team = new TUTeam { _team_name = Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new TUMaleModel()).First()._code, _market_type = Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
+            Assert.True(UserConnect.CheckInNew(CheckIntype.GROUPCHECKIN, null, team, null, new[] { CheckInTests.WalkIn(NewRoom(), 200) }).IsSuccess);
+
+            var vm = new TeamManagerViewModel(null, null) { _TeamName = team._team_name };
+            int changedOn = Thread.CurrentThread.ManagedThreadId, testThread = changedOn;
+            vm._TeamList.CollectionChanged += (s, e) => changedOn = Thread.CurrentThread.ManagedThreadId;
+            vm.Refresh(Constants.PageIndex, Constants.Pagesize);
+            for (int i = 0; i < 300 && vm.IsBusy; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal(testThread, changedOn);
+            Assert.Equal(team._team_name, vm._TeamList.Single()._uTeam._team_name);
         }
     }
 }

@@ -185,6 +185,16 @@ namespace Telerik.Windows.Controls
     // 模板列：单元格内容来自 CellTemplate，外包一层 GridViewCell
     public class GridViewColumn : DataGridTemplateColumn
     {
+        // 列是否显示：对应 DataGrid 列的 Visibility
+        public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(GridViewColumn),
+            new PropertyMetadata(true, (d, e) => ((DataGridColumn)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed));
+
+        public bool IsVisible
+        {
+            get { return (bool)GetValue(IsVisibleProperty); }
+            set { SetValue(IsVisibleProperty, value); }
+        }
+
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {
             return new GridViewCell { Content = GenerateCellContent(cell, dataItem) };

@@ -2141,7 +2141,7 @@ namespace RoomManager.ViewModel
             set
             {
                 _otherConditions = value;
-                this.RaisePropertyChanged("_TodayReserveConditions");
+                this.RaisePropertyChanged("_OtherConditions");
             }
         }
         #endregion

@@ -47,7 +47,7 @@ namespace RoomManager.ViewModel
             asyncLoadData.LoadData(
                 ()=>
                 {
-                    _TeamList.Clear();
+                    _TeamList = new ObservableCollection<TeamBusModel>();
                     team = new TUTeam() { _team_name = _TeamName, _in_time = _StratTime, _out_time = _EndTime,_isgroup = 1};
                     if (_TeamStateItem!=null && !_TeamStateItem.Equals(Common.Constants.TEAM))
                     {

@@ -42,5 +42,10 @@ namespace RoomManager.View
             }
         }
 
+        private void dataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            _vm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
+
     }
 }
