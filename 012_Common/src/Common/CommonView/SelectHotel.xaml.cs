@@ -21,5 +21,10 @@ namespace Common.CommonView
                 }
             });
         }
+
+        private void DataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            ((SelectHotelVm)DataContext).PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
     }
 }

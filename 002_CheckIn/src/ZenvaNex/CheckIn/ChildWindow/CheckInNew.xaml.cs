@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -177,6 +179,25 @@ namespace CheckIn.ChildWindow
         private void StandardOutTime_KeyDown(object sender, KeyEventArgs e)
         {
             e.Handled = true;
+        }
+
+        //天数改变，重算预离
+        private void DayNum_LostFocus(object sender, RoutedEventArgs e)
+        {
+            _checkInVM.OutDateChangCommand.Execute(null);
+        }
+
+        //房间活动切换，重算房价
+        private void EventComboBox_DropDownClosed(object sender, EventArgs e)
+        {
+            var row = ((FrameworkElement)sender).DataContext as CTUCheckIn;
+            if (row != null) _checkInVM.SelectEventCommand.Execute(row._trRoomField._room_no);
+        }
+
+        //选中的房间行
+        private void CheckInList_SelectionChanged(object sender, SelectionChangeEventArgs e)
+        {
+            _checkInVM.SelectCheckInLists = new ObservableCollection<CTUCheckIn>(((RadGridView)sender).SelectedItems.OfType<CTUCheckIn>());
         }
 
     }

@@ -108,7 +108,7 @@ namespace CheckIn.ChildWindow
                 {
                     return;
                 }
-                noticeTxt.Text = "支付中，请稍等。。。";
+                _vm.NoticeTxt = "支付中，请稍等。。。";
                 AliAuthCode.IsEnabled = false;
                 _vm.AliOrWxinButton_Click();
                 return;
@@ -119,7 +119,7 @@ namespace CheckIn.ChildWindow
                 {
                     return;
                 }
-                WxinNoticeTxt.Text = "支付中，请稍等。。。";
+                _vm.NoticeTxt = "支付中，请稍等。。。";
                 WxinAuthCode.IsEnabled = false;
                 _vm.AliOrWxinButton_Click();
             }
