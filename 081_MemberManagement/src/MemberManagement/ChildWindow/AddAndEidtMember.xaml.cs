@@ -44,6 +44,11 @@ namespace MemberManagement.ChildWindow
             _vm.MakeMemberCard(_vm.MemberAndGuest.TuMember._card_no, (int)BtnMakeCard.Tag);
         }
 
+        private void TxtPwd_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            _vm.IsOk = _vm.ValidatePsd(TxtPwd.Password);
+        }
+
         private void BtnSave_Click(object sender, RoutedEventArgs e)
         {
             _isRef = _isAdd ? _vm.AddMember(TxtPwd.Password) : _vm.UpdateMember(TxtPwd.Password);

@@ -549,7 +549,7 @@ namespace MemberManagement.View
                 return;
             }
             var addAndEidtWindow = new AddAndEidtMember();
-            addAndEidtWindow.Init(new MemberAndGuest(), true, "0");
+            addAndEidtWindow.Init(new MemberAndGuest { TuGuest = new TUGuest(), TuMember = new TUMember(), ThUser = new THUser(), MemberTypeObc = listType }, true, "0");
             addAndEidtWindow.Owner = Application.Current.MainWindow;
             addAndEidtWindow.ShowDialog();
             if (!addAndEidtWindow._isRef)
