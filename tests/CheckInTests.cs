@@ -93,5 +93,19 @@ namespace Hotel.Tests
             Assert.Equal(together._name, saved._name);
             Assert.Equal(together._cert_no, saved._idnumber);
         }
+
+        [Fact]
+        public void RoomPickerListsAVacantRoomAndTakesTheCheckedOne()
+        {
+            // SelectRoom: 选择 lists the vacant rooms by building and floor (SelectRoomType "1"); checking one chooses it
+            var room = RoomTests.NewRoom();
+            var vm = new CheckIn.ViewModel.SelectRoomViewModel(new Model.UserModels.SelectRoomPar { HotelCode = "H0001", SelectRoomType = "1" });
+            var listed = vm.RoomByTypeList.SelectMany(x => x.RoomList).SingleOrDefault(x => x.Room._room_code == room._room_code);
+            Assert.NotNull(listed);
+            listed.IsCheck = true;
+            Assert.Same(listed, vm.SelectRoomClientObc.Single());
+            Assert.Equal(1, vm.SumCount);
+            Assert.True(vm.CanOk);
+        }
     }
 }
