@@ -141,5 +141,30 @@ namespace Hotel.Tests
                 CustomShowMessage.ShowMessage = shown;
             }
         }
+
+        // 查询 with a checked-out guest's name in the 姓名/拼音 box finds the guest, whose row lists the stay (GetRoomConsume);
+        // a name nobody has finds nobody
+        [Fact]
+        public void GuestFileFindsAGuestByNameWithTheGuestsStays()
+        {
+            Model.RoomService.TRRoom room = RoomTests.NewRoom();
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            AccountTests.CollectCash(orderNo, room, 268);
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
+
+            var vm = new MainGuestViewModel();
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm.SearchText = order._name;
+            vm.SearchPage(Constants.PageIndex, Constants.Pagesize);
+            vm.GetRoomConsume(vm.GuestInfoObc.Single());
+            Assert.Equal(new[] { orderNo + " " + room._room_no }, vm.HistoryOrderObc.Select(h => h._checkinno + " " + h._roomno));
+            vm.SearchText = "无" + order._name;
+            vm.SearchPage(Constants.PageIndex, Constants.Pagesize);
+            Assert.Empty(vm.GuestInfoObc);
+        }
     }
 }

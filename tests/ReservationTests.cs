@@ -119,6 +119,50 @@ namespace Hotel.Tests
             Assert.Equal(100f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = response.OrderNoList.Single(), _business_type = "YW-JS-YJ-XJ" }).Single()._money);
         }
 
+        // 预订订单管理 (DestineOrderManagementVM.SelectReseveOrderList, searched by arrival day): each row's 预订金 is its 定金 lines' sum
+        [Fact]
+        public void ReservationListShowsEachReservationsDeposit()
+        {
+            DateTime day = DateTime.Now.Date.AddDays(200);
+            var orders = new[] { 150f, 300f, 0f }.Select(money =>
+            {
+                string orderNo = SaveReserve(RoomTests.NewRoom()._room_code, inDay: 200);
+                Assert.Equal(Constants.SUCCESS, money == 0 ? Constants.SUCCESS : HotelConnect.SaveDjAccounts(new Model.HotelService.THAccounts
+                {
+                    _no = orderNo, _money = money, _business_type = "YW-JS-DJ-XJ", _business_detail = "现金订金", _payment_method = Constants.ZFFS_XJ,
+                    _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _serial_no = WareHouseConnect.GetSerialNo(Constants.DJ), _num = 1
+                }));
+                return orderNo;
+            }).ToArray();
+            System.Collections.Generic.Dictionary<object, object>[] rooms = null;
+            var page = UserConnect.QueryUReservePage(new TUReserve { _in_time = day, _in_time1 = day, _hotelcode = "H0001" }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 20 }, ref rooms);
+            Assert.Equal(new[] { 150f, 300f, 0f }, orders.Select(no => page.List.Single(r => r._Reserve._order_no == no).Reservation));
+        }
+
+        // 查预订入住's 入住 opens CheckInNew(row): CheckInNewVM.InitWithDestine checks in each of the row's rooms that names its room
+        // number (_RoomNumber, titled _RoomTypeTitle) and is still reserved; a room already checked in is left out
+        [Fact]
+        public void CheckInFromTheCheckBookTakesTheReservedRoomsByNumber()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = SaveReserve(room._room_code, standardType: "1");
+            var vm = new CheckBookWindowViewModel();
+            vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
+            var row = vm.ReserveList.Single(r => r._Reserve._order_no == orderNo);
+            Func<TUCheckIn[]> initWithDestine = () =>
+            {
+                vm.GetReserveRoomList(row);
+                return row._ReserveRoomList.Where(r => !string.IsNullOrEmpty(r._RoomNumber) && r._ReserveRoom._state == "0").Select(r => CheckInTests.WalkIn(
+                    new TRRoom { _room_no = r._RoomNumber, _room_code = r._ReserveRoom._room_code, _room_type_code = r._ReserveRoom._roomtype_code }, 268)).ToArray();
+            };
+            TUCheckIn[] checkIns = initWithDestine();
+            Assert.Equal(new[] { room._room_no + " 标准间" }, row._ReserveRoomList.Select(r => r._RoomNumber + " " + r._RoomTypeTitle));
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.RESERVESINGLECHECKIN, row._Reserve, null, row._ReserveRoomList.Select(r => r._ReserveRoom).ToArray(), checkIns);
+            Assert.True(response.IsSuccess, response.Result);
+            Assert.Equal(room._room_code, UserConnect.SearchUOrder(new TUOrder { _order_no = response.OrderNoList.Single() }).Single()._room_code);
+            Assert.Empty(initWithDestine());
+        }
+
         [Fact]
         public void ArrangedReservationsDueTodayAreCheckedInFromTheCheckBookList()
         {

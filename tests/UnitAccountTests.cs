@@ -117,6 +117,9 @@ namespace Hotel.Tests
             // each holding its own settlement: the hang posting and its cash line
             var books = HotelConnect.SearchHAccountBook(new THAccountBook { State = "1", HotelCode = "H0001", ArchivesNo = "", CustomeType = 1, AccountBookName = "" }, new PageUtil { _pageIndex = 1, _pagesize = 20 }).List.Where(b => b.ArchivesNo == archivesNo);
             Assert.Equal(new[] { "200,200", "300,300" }, books.Select(b => string.Join(",", HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = b.AccountBookCode }).Select(l => l._UnitAccount._money))).OrderBy(m => m));
+            // one book a page, newest first: page 1 the second settlement's, page 2 the first's, page 3 nothing
+            Assert.Equal(new[] { "200", "300", "" }, new[] { 1, 2, 3 }.Select(p => string.Join(",", HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, new PageUtil { _pageIndex = p, _pagesize = 1 }).List
+                .Select(b => HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = b.AccountBookCode, _business_type = "YW-JS-GZ-DW" }).Single()._UnitAccount._money))));
         }
 
         [Fact]
@@ -211,6 +214,66 @@ namespace Hotel.Tests
             var book = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _hotel_code = "H0001", _account_book_code = bookCode });
             Assert.Equal(2, book.Count);
             Assert.Equal("单位结算-现金", book.Single(a => a._UnitAccount._business_type == "YW-DWJS-SK-XJ")._business_name);
+        }
+
+        // GuaVM (IsMedi): a stay's 238 hung on an intermediary, its posting made at that time; 中介账务查询 as it opens (today's postings) lists it
+        [Fact]
+        public void StayHungOnAnIntermediaryIsListedAmongTodaysPostings()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "挂账中介" + mediCode, _custom_type = 1, _is_disable = 0, _attach_amount = -1 }, null));
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
+            var unitAccount = new THUnitAccount { _custom_acc = mediCode, _order_no = orderNo, _money = 238, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo(), _custom_type = 1, _business_type = Common.Constants.YYXM_JS_GZ_ZJ, _business_detail = "挂账中介" + mediCode + "挂账" };
+            var paid = new THAccounts { _custom_acc_no = orderNo, _num = 1 };
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.GuaHAccounts(new THAccounts
+            {
+                _money = 238, _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _business_type = Common.Constants.YYXM_JS_GZ_ZJ, _business_detail = unitAccount._business_detail,
+                _class_no = unitAccount._class_no, _payment_method = Common.Constants.ZFFS_QT, _custom_acc_no = mediCode, _hAccounts_paid = paid, _hUnitAccount = unitAccount, _creater = "admin", _num = 1
+            }, unitAccount, paid));
+
+            var vm = new IntermediaryAccountQueryViewModel(null, null);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm._MediItem = vm._MediList.Single(m => m._medi_code == mediCode);
+            vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            Assert.Equal(new float?[] { 238 }, vm._UnitAccountList.Select(r => r._UnitAccount._money));
+            Assert.Equal((decimal?)238, vm.SumNotSettle);
+        }
+
+        // 中介收款查询 (收款类型 全部, 支付方式 全部, then 现金) on an intermediary with a 500 prepayment, a 62 hang posting and its 62 cash settlement:
+        // the receipts are listed, the hang posting is not
+        [Fact]
+        public void IntermediaryReceiptsQueryListsReceiptsOnly()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "收款中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            foreach (var line in new[] { Tuple.Create("YW-DWYSK-XJ", 500f, 1), Tuple.Create("YW-JS-GZ-ZJ", 62f, 0), Tuple.Create("YW-DWJS-SK-XJ", 62f, 1) })
+            {
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _time = DateTime.Now, _business_type = line.Item1, _money = line.Item2, _is_settle = line.Item3, _business_detail = line.Item1 }));
+            }
+            var vm = new IntermediarReceivablesQueryViewModel();
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm.BillIntermediaryCondition = vm.BillIntermediaryList.Single(m => m._medi_code == mediCode);
+            foreach (string payment in new[] { "全部", "现金" })
+            {
+                vm.SelectedPaymentType = payment;
+                vm.QueryCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+                Assert.Equal(new[] { "YW-DWJS-SK-XJ", "YW-DWYSK-XJ" }, vm.ReceivablesModel.List.Select(a => a._business_type).OrderBy(b => b));
+            }
+        }
+
+        // AccountClearingVM's 结算单 after a unit's settlement looks the unit up by its code alone (QueryUMedi); the unit window saves no 是否有效
+        [Fact]
+        public void SettledUnitIsFoundByItsCodeForTheStatement()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "结算单单位" + archivesNo, _balance = 0 }));
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 500, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
+            Settle(archivesNo, 300);
+            var unit = UserConnect.QueryUMedi(new TUMedi { _medi_code = archivesNo, _hotel_code = "H0001" }).Single();
+            Assert.Equal(new object[] { "结算单单位" + archivesNo, (short)0, 500m }, new object[] { unit._medi_name, unit._custom_type, unit._yskxj });
         }
 
         // 协议单位挂账查询 as UnitAccountQueryView makes its view-model: the unit name typed lists that unit's postings only

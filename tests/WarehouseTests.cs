@@ -295,19 +295,40 @@ namespace Hotel.Tests
             Assert.All(items, i => Assert.StartsWith("YW-SR-", i._code));
         }
 
-        // 客房吧 (MinibarsVm's save): minibar goods sold to a guest in house, the sale written and the stock lowered
+        // 客房吧 (MinibarsVm): goods saved with their sale type (AddProductViewModel's 销售类别) picked twice for a guest in house, the line built
+        // from the goods' store row as AddCommand builds it (AddCommand itself opens WPF windows), then TallyProcess saves the sale under that
+        // type and lowers the stock; a second save of the same two finds no stock left and is refused
         [Fact]
         public void MinibarSaleLowersTheStock()
         {
             string warehouse = NewWarehouse();
-            string goodsCode = NewGoods(warehouse, 20);
+            string goodsCode = WareHouseConnect.GetSerialNo("WHP");
+            var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "可乐" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _mini_price = 3, _mini_in_price = 0, _mini_price_consult = 0, _sale_size = "YW-SR-XF-KFB" };
+            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 } }, new TWUnitAccount { _price = 2 }));
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
-            var line = new Model.HotelService.THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _num = 2, _money = 6, _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(),
-                _creater = "admin", _business_type = "YW-SR-XF-QT", _business_detail = "客房吧", _warehousecode = warehouse, _payment_method = goodsCode };
-            Assert.Equal("成功", Model.ServiceConnect.HotelConnect.SaveMinibarHAccounts(new[] { line }));
-            Assert.Equal(18d, Stock(goodsCode, warehouse));
-            Assert.Equal(2d, WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse }).Single()._num);
+            var messages = new System.Collections.Generic.List<string>();
+            Common.Event.CustomShowMessage.ShowMessageEventHandler shown = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => messages.Add(e.Message);
+            try
+            {
+                var vm = new Reception.ViewModel.MinibarsVm(new Model.UserModels.AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code },
+                    new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>(), "0");
+                var row = WareHouseConnect.QueryWGoodsStore(new TWGoodsStore { _goods_code = goodsCode, _mini_sale = 1, is_minibar_warehouse = 1 }).Single();
+                Assert.Equal(new object[] { 3f, 0f, 0 }, new object[] { row._mini_price, row._mini_in_price, row._mini_price_consult });
+                vm.ThAccountsList.Insert(0, new Model.HotelModels.Accounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, GoodCode = row._goods_code, GoodTitle = row.GoodsName,
+                    Price = 3, _num = 2, _money = 6, _creater = "admin", _business_type = row._sale_size, _business_detail = row.GoodsName, _payment_method = row._goods_code });
+                Assert.True(vm.TallyProcess("0"));
+                Assert.False(vm.TallyProcess("0"));
+                Assert.Equal(new[] { "成功", Common.Constants.ERROR6 }, messages);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = shown;
+            }
+            Assert.Equal(0d, Stock(goodsCode, warehouse));
+            var line = Model.ServiceConnect.HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-SR-XF-KFB" }).Single();
+            Assert.Equal(new float?[] { 2, 6 }, new[] { (float?)line._num, line._money });
         }
     }
 }

@@ -194,7 +194,7 @@ namespace IBatisNet.DataMapper
         public IList<T> QueryForList<T>(string statementName, object parameterObject, int skipResults, int maxResults)
         {
             return Query<T>(statementName, parameterObject,
-                "SELECT * FROM ({0}) AS paged_ LIMIT " + Math.Max(0, skipResults) + ", " + Math.Max(0, maxResults));
+                "{0} LIMIT " + Math.Max(0, skipResults) + ", " + Math.Max(0, maxResults));
         }
 
         /// <summary>

@@ -54,8 +54,8 @@ namespace MELREVIO.Server.Service.User.Impl
                         var orderno = list[i]["order_no"].ToString();
                         List<THAccounts> acclist = accountsList.ToList().Where(p => p.No == orderno).ToList();
                         var reservation = 0F;
-                        acclist.ForEach(p => reservation = (float)(reservation + p.AccountsReceivable));
-                        list[i].Add("resevation", Convert.ToSingle(Math.Round(Convert.ToSingle(reservation),2)));//预定金
+                        acclist.ForEach(p => reservation = (float)(reservation + p.Money));
+                        list[i].Add("reservation", Convert.ToSingle(Math.Round(Convert.ToSingle(reservation),2)));//预定金
                         orderno = list[i]["order_no"].ToString();
                         List<Hashtable> collection = collection_ww.ToList().Where(p => orderno.Equals(p["main_order_no"])).ToList();
                         foreach (Hashtable value in collection)
