@@ -295,9 +295,9 @@ namespace Hotel.Tests
             Assert.All(items, i => Assert.StartsWith("YW-SR-", i._code));
         }
 
-        // 客房吧 (MinibarsVm): goods saved with their sale type (AddProductViewModel's 销售类别) picked twice for a guest in house, the line built
-        // from the goods' store row as AddCommand builds it (AddCommand itself opens WPF windows), then TallyProcess saves the sale under that
-        // type and lowers the stock; a second save of the same two finds no stock left and is refused
+        // 客房吧 (MinibarsVm): goods saved with their sale type (AddProductViewModel's 销售类别) picked twice for a guest in house, the line
+        // built from the goods' store row as AddCommand builds it and saved as TallyProcess sends it (the view-model's own loading needs WPF):
+        // the sale is written under that type and the stock lowered; the same save again finds no stock left and is refused
         [Fact]
         public void MinibarSaleLowersTheStock()
         {
@@ -307,25 +307,13 @@ namespace Hotel.Tests
             Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 } }, new TWUnitAccount { _price = 2 }));
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
-            var messages = new System.Collections.Generic.List<string>();
-            Common.Event.CustomShowMessage.ShowMessageEventHandler shown = Common.Event.CustomShowMessage.ShowMessage;
-            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => messages.Add(e.Message);
-            try
-            {
-                var vm = new Reception.ViewModel.MinibarsVm(new Model.UserModels.AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code },
-                    new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>(), "0");
-                var row = WareHouseConnect.QueryWGoodsStore(new TWGoodsStore { _goods_code = goodsCode, _mini_sale = 1, is_minibar_warehouse = 1 }).Single();
-                Assert.Equal(new object[] { 3f, 0f, 0 }, new object[] { row._mini_price, row._mini_in_price, row._mini_price_consult });
-                vm.ThAccountsList.Insert(0, new Model.HotelModels.Accounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, GoodCode = row._goods_code, GoodTitle = row.GoodsName,
-                    Price = 3, _num = 2, _money = 6, _creater = "admin", _business_type = row._sale_size, _business_detail = row.GoodsName, _payment_method = row._goods_code });
-                Assert.True(vm.TallyProcess("0"));
-                Assert.False(vm.TallyProcess("0"));
-                Assert.Equal(new[] { "成功", Common.Constants.ERROR6 }, messages);
-            }
-            finally
-            {
-                Common.Event.CustomShowMessage.ShowMessage = shown;
-            }
+
+            var row = WareHouseConnect.QueryWGoodsStore(new TWGoodsStore { _goods_code = goodsCode, _mini_sale = 1, is_minibar_warehouse = 1 }).Single();
+            Assert.Equal(new object[] { 3f, 0f, 0 }, new object[] { row._mini_price, row._mini_in_price, row._mini_price_consult });
+            Func<string> save = () => Model.ServiceConnect.HotelConnect.SaveMinibarHAccounts(new[] { new THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _num = 2, _money = 6,
+                _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = row._sale_size, _business_detail = row.GoodsName, _payment_method = row._goods_code } });
+            Assert.Equal("成功", save());
+            Assert.Equal("库存不足", Assert.ThrowsAny<System.ServiceModel.FaultException>(save).Message);
             Assert.Equal(0d, Stock(goodsCode, warehouse));
             var line = Model.ServiceConnect.HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-SR-XF-KFB" }).Single();
             Assert.Equal(new float?[] { 2, 6 }, new[] { (float?)line._num, line._money });
