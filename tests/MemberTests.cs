@@ -52,6 +52,20 @@ namespace Hotel.Tests
             Assert.Equal(found._archives_no, UserConnect.SearchUGuest(new TUGuest { _cert_no = guest._cert_no }).Single()._archives_no);
         }
 
+        // 选择客户 on 会员 (CheckInNewVM's 客源, the member-card collection and deposit windows): the row found by card carries the member
+        // account CollectionVM.GetVipData looks the card up by, and the archives number CheckInNewVM takes the guest from (type "1")
+        [Fact]
+        public void CustomerPickerListsMembersByCard()
+        {
+            var card = RechargedMember(100);
+            var vm = new Common.CommonViewModel.SelectHYVm { SearchText = card._card_no };
+            vm.SearchCommand.Execute(null);
+            var row = vm.CustomerObc.Single();
+            Assert.Equal(new[] { "1", card._member_type, card._card_no }, new[] { row.CustomerType, row.MemberType, row.CustormerOther });
+            Assert.Equal(card._card_no, UserConnect.QueryUMember(new TUMember { _acc_no = row.CustomerCode }).Single()._card_no);
+            Assert.Equal(card._name, UserConnect.SearchUGuest(new TUGuest { _archives_no = row.ArchivesNo }).Single()._name);
+        }
+
         [Fact]
         public void SecondMemberOnTheSameCardAndMemberWithoutCardAreRefused()
         {

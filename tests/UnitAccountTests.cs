@@ -195,6 +195,21 @@ namespace Hotel.Tests
                 new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
         }
 
+        // 选择客户 on 单位 (GuaWindow's 选择单位, UnitAccountBookViewModel's 单位): the list holds the unit, and GuaVM hangs on the row's code
+        [Fact]
+        public void CustomerPickerListsUnitsForHangingOnAUnit()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "选择单位" + archivesNo, _standard = "HSTAND150117000001", _is_disable = 0, _attach_amount = -1 }));
+            var row = new Common.CommonViewModel.SelectDWVm(null).CustomerObc.Single(c => c.CustomerCode == archivesNo);
+            Assert.Equal(new[] { "2", "选择单位" + archivesNo, "HSTAND150117000001" }, new[] { row.CustomerType, row.CustormerName, row.StandardCode });
+            var gua = new Reception.ViewModel.GuaVM(new Model.UserModels.AccountsOrder(), new THAccounts(), new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>());
+            gua.SelectCustomer = row;
+            gua.Changed();
+            Assert.Equal(archivesNo, gua.AddHAccounts._custom_acc_no);
+            Assert.Equal("选择单位" + archivesNo, gua.Unitname);
+        }
+
         [Fact]
         public void SettledUnitAccountBookIsReadBackWithItsLinesNamed()
         {

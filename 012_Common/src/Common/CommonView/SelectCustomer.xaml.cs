@@ -9,7 +9,7 @@ using Model.UserModels;
 namespace Common.CommonView
 {
     /// <summary>
-    /// 选择客户（会员类型、中介）；确定后 _Customer 为所选客户
+    /// 选择客户（会员类型、单位、中介、会员）；确定后 _Customer 为所选客户
     /// </summary>
     public partial class SelectCustomer : Window
     {
@@ -60,6 +60,14 @@ namespace Common.CommonView
             {
                 CustomerPanel.DataContext = new SelectZJVm(_guestState);
             }
+            else if (vm.SelectedCustomerType == CustomTypeEnum.单位.ToString())
+            {
+                CustomerPanel.DataContext = new SelectDWVm(_guestState.HotelCode);
+            }
+            else if (vm.SelectedCustomerType == CustomTypeEnum.会员.ToString())
+            {
+                CustomerPanel.DataContext = new SelectHYVm();
+            }
             else
             {
                 CustomerPanel.DataContext = null;
@@ -78,6 +86,16 @@ namespace Common.CommonView
             if (zjVm != null)
             {
                 zjVm.SelectCustomer = selected;
+            }
+            SelectDWVm dwVm = CustomerPanel.DataContext as SelectDWVm;
+            if (dwVm != null)
+            {
+                dwVm.SelectCustomer = selected;
+            }
+            SelectHYVm hyMemberVm = CustomerPanel.DataContext as SelectHYVm;
+            if (hyMemberVm != null)
+            {
+                hyMemberVm.SelectCustomer = selected;
             }
         }
     }
