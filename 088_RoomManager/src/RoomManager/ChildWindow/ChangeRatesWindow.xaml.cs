@@ -109,5 +109,29 @@ namespace RoomManager.ChildWindow
             }
             
         }
+
+        /// <summary>
+        /// 行的房价方案改变：按房号重算该行
+        /// </summary>
+        private void HousePlan_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ProlongLivedModel row = ((FrameworkElement)sender).DataContext as ProlongLivedModel;
+            if (row != null && e.AddedItems.Count > 0)
+            {
+                _vm.SelectHousePlanCommand.Execute(row._UOrderRela.RoomNumber);
+            }
+        }
+
+        /// <summary>
+        /// 右侧房价方案：用于所选行
+        /// </summary>
+        private void HousePlanButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (_vm._SelectUOrderItem != null && _vm._SelectUOrderItem.HousePlanObc.Contains((string)((FrameworkElement)sender).DataContext))
+            {
+                _vm._SelectUOrderItem._NewAgreement = (string)((FrameworkElement)sender).DataContext;
+                _vm.SelectHousePlanCommand.Execute(_vm._SelectUOrderItem._UOrderRela.RoomNumber);
+            }
+        }
     }
 }

@@ -34,6 +34,14 @@ namespace RoomManager.ChildWindow
             Border titleBorder = ct.FindName("titleBorder", this) as Border;
             titleBorder.MouseLeftButtonDown += new MouseButtonEventHandler(titleBorder_MouseLeftButtonDown);
         }
+        private void Btn_Save_Click(object sender, RoutedEventArgs e)
+        {
+            AddRoomViewModel vm = ((FrameworkElement)sender).DataContext as AddRoomViewModel;
+            if (vm != null && vm.Save())
+            {
+                Close();
+            }
+        }
         private void titleBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (Mouse.LeftButton == MouseButtonState.Pressed)

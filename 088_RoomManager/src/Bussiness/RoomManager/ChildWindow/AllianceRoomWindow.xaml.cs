@@ -80,6 +80,17 @@ namespace RoomManager.ChildWindow
                     (RadGv_Room.SelectedItems as ObservableCollection<object>).Remove(item as ProlongLivedModel);
                 }
             }
+            foreach (var item in e.RemovedItems)
+            {
+                _vm.SelectedOutAllianceItems.Remove(item as ProlongLivedModel);
+            }
+            foreach (var item in e.AddedItems)
+            {
+                if (RadGv_Room.SelectedItems.Contains(item))
+                {
+                    _vm.SelectedOutAllianceItems.Add(item as ProlongLivedModel);
+                }
+            }
         }
 
         /// <summary>

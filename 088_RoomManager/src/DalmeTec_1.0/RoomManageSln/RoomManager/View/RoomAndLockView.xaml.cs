@@ -91,6 +91,7 @@ namespace RoomManager.View
                 this.vm = this.DataContext as RoomAndLockViewModel;
             }
             var selectitem = this.RoomTreeView.SelectedItem as BuildingCategory;
+            this.vm._SelectRoomTVItem = selectitem;
             //看看是不是要折叠
             if (!selectitem.IsVisibility)
             {
@@ -134,6 +135,7 @@ namespace RoomManager.View
                 this.vm = this.DataContext as RoomAndLockViewModel;
             }
             var selectitem = this.LockTreeView.SelectedItem as BuildingCategory;
+            this.vm._SelectLockTVItem = selectitem;
             if(selectitem != null) this.vm.QueryLockRoomDataByChangedItem(selectitem);
         }
         /// <summary>

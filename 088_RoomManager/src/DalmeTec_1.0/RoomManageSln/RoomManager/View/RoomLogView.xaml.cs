@@ -37,6 +37,11 @@ namespace RoomManager.View
             }
            
         }
+
+        private void dataPager1_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            _vm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
     }
     
 }
