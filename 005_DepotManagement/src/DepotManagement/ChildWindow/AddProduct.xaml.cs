@@ -10,10 +10,12 @@ namespace DepotManagement.ChildWindow
     /// </summary>
     public partial class AddProduct : Telerik.Windows.Controls.RadWindow
     {
+        private AddProductViewModel _vm;
+
         public AddProduct(WGoods wg)
         {
             InitializeComponent();
-            DataContext = new AddProductViewModel(wg);
+            DataContext = _vm = new AddProductViewModel(wg);
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
@@ -21,6 +23,21 @@ namespace DepotManagement.ChildWindow
                     Close();
                 }
             });
+        }
+
+        /// <summary>
+        /// 选中的仓库行记入期初入库
+        /// </summary>
+        private void WareHouseInti_SelectionChanged(object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e)
+        {
+            foreach (var item in e.RemovedItems)
+            {
+                _vm.SelectedWareHouseIntiList.Remove(item as WareHouseInti);
+            }
+            foreach (var item in e.AddedItems)
+            {
+                _vm.SelectedWareHouseIntiList.Add(item as WareHouseInti);
+            }
         }
     }
 }
