@@ -712,7 +712,8 @@ namespace CustomerManagement.ViewModel
                 _rebate.Remark = Remark;
                 THUnitAccount unitAccountModel = new THUnitAccount();
                 unitAccountModel._business_detail = _rebate._RebateDetial;
-                if (_unitAccount._custom_type != (short)CustomerType.Department)
+                //OTA 结账（OTAAccountClearingVm 的 _custom_type 为 3）与部门一样发给 OTA 结账窗口
+                if (_unitAccount._custom_type != (short)CustomerType.Department && _unitAccount._custom_type != 3)
                 {
                     Messenger.Default.Send<NotificationMessage<ReceivablesModel>, AccountClearingVM>(new NotificationMessage<ReceivablesModel>(new ReceivablesModel() { _Money = Convert.ToDecimal(Money), _Rebate = _rebate,  _AccNo=SelectCustomer.CustomerCode, _CardNo=CardNo,UnitAccount=unitAccountModel }, "收款Model"));
                     Messenger.Default.Send<NotificationMessage, CustomerManagement.ChildWindow.ReceiptWindow>(new NotificationMessage("关闭窗口"));

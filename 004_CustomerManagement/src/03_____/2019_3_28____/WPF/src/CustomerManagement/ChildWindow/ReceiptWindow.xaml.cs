@@ -29,6 +29,29 @@ namespace CustomerManagement.ChildWindow
         {
             Close();
         }
+
+        private void ReceiptChoice_Checked(object sender, RoutedEventArgs e)
+        {
+            ((ReceiptVM)DataContext).ReceiptChoice = int.Parse((string)((FrameworkElement)sender).Tag);
+        }
+
+        /// <summary>
+        /// 会员卡收款：选择会员后载入卡号与余额
+        /// </summary>
+        private void SelectMember_Click(object sender, RoutedEventArgs e)
+        {
+            Common.CommonView.SelectCustomer selectWin = new Common.CommonView.SelectCustomer(new Model.UserModels.GuestState { State = 4, SelectionMode = System.Windows.Controls.SelectionMode.Single, StateList = { 4 } });
+            selectWin.Owner = Application.Current.MainWindow;
+            selectWin.ShowDialog();
+            if (selectWin._Customer != null)
+            {
+                foreach (Model.UserModels.CheckInCustomer customer in selectWin._Customer)
+                {
+                    ((ReceiptVM)DataContext).SelectCustomer = customer;
+                }
+                ((ReceiptVM)DataContext).ChangedCust();
+            }
+        }
     }
 
     /// <summary>
