@@ -47,6 +47,18 @@ namespace CustomerManagement.View
         }
 
         /// <summary>
+        /// 翻页
+        /// </summary>
+        private void dataPager_PageChanged(object sender, PageChangedEventArgs e)
+        {
+            if (_vm == null)
+            {
+                _vm = this.DataContext as UnitReceivablesQueryViewModel;
+            }
+            _vm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
+
+        /// <summary>
         /// 开发票
         /// </summary>
         /// <param name="sender"></param>

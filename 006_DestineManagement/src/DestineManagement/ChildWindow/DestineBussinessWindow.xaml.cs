@@ -170,6 +170,13 @@ namespace DestineManagement.ChildWindow
             _vm.BatchSelctRoomMethod(resserveRoomModel, distineroomlist);
         }
 
+        //选中的预订房间（删除、排房、改价、制卡用）
+        private void DataGrid2_SelectionChanged(object sender, SelectionChangeEventArgs e)
+        {
+            _vm = DataContext as ViewModel.DestineBussinessViewModel;
+            _vm.SelectDestineRoomLists = new ObservableCollection<ResserveRoomModel>(DataGrid2.SelectedItems.OfType<ResserveRoomModel>());
+        }
+
         //预约房选择房价码
         private void Btn_SelectEvent_Click(object sender, EventArgs e)
         {

@@ -43,6 +43,15 @@ namespace LinkManagement.LS_UnitView
             }
 
         }
+        //翻页
+        private void dataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            if (null == _vm)
+            {
+                _vm = this.DataContext as UnitReceivablesQueryViewModel;
+            }
+            _vm.PageChangedCommand.Execute(e.CurrentPageIndex);
+        }
         //登账按钮
         private void BtnBeInvoiced_Click(object sender, RoutedEventArgs e)
         {
