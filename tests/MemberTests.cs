@@ -128,6 +128,30 @@ namespace Hotel.Tests
             Assert.Equal(before._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
         }
 
+        // 会员卡消费查询 (LS_MemberCardConsume) as its view binds it: projects, then the date shortcuts whose first, 当天, runs the search
+        // under the member types' 全部
+        [Fact]
+        public void CardConsumeQueryListsTodaysCardPaymentOnItsFirstShortcut()
+        {
+            var card = RechargedMember(100);
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 80, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
+                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
+            }, new TUMember { _acc_no = card._acc_no }));
+
+            var vm = new LinkManagement.ViewModel.LS_MemberCardConsumeVm();
+            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
+            settle();
+            Assert.NotEmpty(vm.ProjectList);
+            settle();
+            Assert.Equal(Common.Constants.Orderdate1, vm._OrderDateList.First().OrderDate);
+            settle();
+            Assert.Equal(80f, vm.TMemberCardConsumes.Single(c => c._card_no == card._card_no)._money);
+        }
+
         // 会员担保 at check-in (PayDepositCheckinVm opens VerifyPasswordCheckinVm): the stay's member account finds its member, an empty one none
         [Fact]
         public void GuaranteePasswordIsCheckedAgainstTheStaysOwnMemberOnly()
