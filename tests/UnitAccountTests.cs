@@ -75,6 +75,17 @@ namespace Hotel.Tests
             Assert.Equal("已存在", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "重复" }, null));
         }
 
+        // 中介信息维护 (IntermediaryView) with no type chosen (or 全部): IntermediaryViewModel pages the intermediaries by the typed name
+        // and an empty type code
+        [Fact]
+        public void IntermediaryListWithoutATypeFindsTheTypedName()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "列表中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            var page = UserConnect.SearchUMediPage(new TUMedi { _medi_name = "列表中介" + mediCode, _type_code = string.Empty }, new PageUtil { _pageIndex = 1, _pagesize = Common.Constants.Pagesize });
+            Assert.Equal(mediCode, page.List.Single()._medi_code);
+        }
+
         [Fact]
         public void UnitPostingsAreFoundForClearingByDateAndByPage()
         {
