@@ -272,6 +272,48 @@ namespace Hotel.Tests
             Assert.Equal(10d, Stock(g1, warehouse));
         }
 
+        // 出库/盘点 (CheckStoreViewModel lists SearchWGoodsOut): a goods-out sheet shows the name of the warehouse it left
+        [Fact]
+        public void GoodsOutSheetShowsItsWarehouse()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10), outCode = WareHouseConnect.GetSerialNo("WCKD");
+            Assert.True(WareHouseConnect.SaveWGoodsOut(new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_price = 3, _out_warehouse_code = warehouse, _operator = "admin" },
+                new[] { new TWGoodsOutDetail { _out_code = outCode, _goods_code = goodsCode, _out_num = 1, _out_price = 3 } }, new TWUnitAccount { _price = 0 }));
+            Assert.Equal(outCode + " 仓库" + warehouse, string.Join(",", WareHouseConnect.SearchWGoodsOut(new TWGoodsOut { _out_warehouse_code = warehouse }).Select(o => o.OutCode + " " + o.StoreName)));
+        }
+
+        // 调拨 查看 (AllotViewModel's detail, QueryTwStoreAllot): each line carries the goods' price, as the allot window prices
+        // a picked goods (its reference price), and the line's amount
+        [Fact]
+        public void AllotLinesCarryThePriceAndAmount()
+        {
+            string from = NewWarehouse(), to = NewWarehouse();
+            string goodsCode = NewGoods(from, 10), allotCode = WareHouseConnect.GetSerialNo("WDP");
+            Assert.Equal("成功", WareHouseConnect.SaveWStoreAllot(new TWStoreAllot { _allot_code = allotCode, _allot_time = DateTime.Now, _out_ware_code = from, _in_ware_code = to },
+                new[] { new TWAllotDetail { _allot_code = allotCode, _goods_code = goodsCode, _goods_num = 4 } }));
+            var line = WareHouseConnect.QueryTwStoreAllot(new TWStoreAllot { _allot_code = allotCode }).Single();
+            Assert.Equal("4 3 12", line._goods_num + " " + line._in_price + " " + line.TotalMoney);
+        }
+
+        // 报损报溢 (LossOverViewModel): a loss sheet is found from today to today by its warehouse's name and by its code, and
+        // its lines show the goods' names and prices as the loss window filled them
+        [Fact]
+        public void LossSheetIsFoundByWarehouseOrCodeTodayAndShowsItsGoods()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10), code = WareHouseConnect.GetSerialNo("WPD");
+            Assert.True(WareHouseConnect.SaveWLossOverflow(new TWLossOverflow { _voucher_code = code, _voucher_type = 1, _warehouse_code = warehouse }, new[] { new TWLossOverflowDetail { _voucher_code = code, _goods_code = goodsCode, _num = 2 } }));
+
+            var screen = new LossOverViewModel { BeginDateTime = DateTime.Today, EndDateTime = DateTime.Today };
+            screen.SearchText = "仓库" + warehouse;
+            Assert.Equal(code, screen.LossOverSerialNoList.Single().LossOverCode);
+            screen.SearchText = code;
+            screen.LossOverSerialNo = screen.LossOverSerialNoList.Single();
+            var line = screen.LossOverDetailList.Single();
+            Assert.Equal("矿泉水" + goodsCode + " 2 3", line.GoodsName + " " + line._num + " " + line._in_price);
+        }
+
         // 库存预警 (InventoryWarningReportViewModel): a goods below its minimum comes back with its title, stock, limits and warehouse
         [Fact]
         public void InventoryWarningRowsCarryTheGoodsStockAndLimits()
@@ -295,19 +337,28 @@ namespace Hotel.Tests
             Assert.All(items, i => Assert.StartsWith("YW-SR-", i._code));
         }
 
-        // 客房吧 (MinibarsVm's save): minibar goods sold to a guest in house, the sale written and the stock lowered
+        // 客房吧 (MinibarsVm): goods saved with their sale type (AddProductViewModel's 销售类别) picked twice for a guest in house, the line
+        // built from the goods' store row as AddCommand builds it and saved as TallyProcess sends it (the view-model's own loading needs WPF):
+        // the sale is written under that type and the stock lowered; the same save again finds no stock left and is refused
         [Fact]
         public void MinibarSaleLowersTheStock()
         {
             string warehouse = NewWarehouse();
-            string goodsCode = NewGoods(warehouse, 20);
+            string goodsCode = WareHouseConnect.GetSerialNo("WHP");
+            var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "可乐" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _mini_price = 3, _mini_in_price = 0, _mini_price_consult = 0, _sale_size = "YW-SR-XF-KFB" };
+            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 } }, new TWUnitAccount { _price = 2 }));
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
-            var line = new Model.HotelService.THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _num = 2, _money = 6, _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(),
-                _creater = "admin", _business_type = "YW-SR-XF-QT", _business_detail = "客房吧", _warehousecode = warehouse, _payment_method = goodsCode };
-            Assert.Equal("成功", Model.ServiceConnect.HotelConnect.SaveMinibarHAccounts(new[] { line }));
-            Assert.Equal(18d, Stock(goodsCode, warehouse));
-            Assert.Equal(2d, WareHouseConnect.SearchWSale(new TWSale { _warehouse_code = warehouse }).Single()._num);
+
+            var row = WareHouseConnect.QueryWGoodsStore(new TWGoodsStore { _goods_code = goodsCode, _mini_sale = 1, is_minibar_warehouse = 1 }).Single();
+            Assert.Equal(new object[] { 3f, 0f, 0 }, new object[] { row._mini_price, row._mini_in_price, row._mini_price_consult });
+            Func<string> save = () => Model.ServiceConnect.HotelConnect.SaveMinibarHAccounts(new[] { new THAccounts { _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _num = 2, _money = 6,
+                _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = row._sale_size, _business_detail = row.GoodsName, _payment_method = row._goods_code } });
+            Assert.Equal("成功", save());
+            Assert.Equal("库存不足", Assert.ThrowsAny<System.ServiceModel.FaultException>(save).Message);
+            Assert.Equal(0d, Stock(goodsCode, warehouse));
+            var line = Model.ServiceConnect.HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-SR-XF-KFB" }).Single();
+            Assert.Equal(new float?[] { 2, 6 }, new[] { (float?)line._num, line._money });
         }
     }
 }
