@@ -92,11 +92,6 @@ namespace Common.CommonView
             {
                 dwVm.SelectCustomer = selected;
             }
-            SelectHYVm hyMemberVm = CustomerPanel.DataContext as SelectHYVm;
-            if (hyMemberVm != null)
-            {
-                hyMemberVm.SelectCustomer = selected;
-            }
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Common.CommonViewModel
             _hotelCode = hotelCode;
             Refresh();
         }
-        public void Refresh()
+        public virtual void Refresh()
         {
             CustomerObc.Clear();
             TUProtocolUnit tut = new TUProtocolUnit();
