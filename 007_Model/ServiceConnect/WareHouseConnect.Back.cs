@@ -71,10 +71,10 @@ namespace Model
         {
             var header = (Ware<IWGoodsOutService, Dictionary<object, object>[]>(c => c.QueryWGoodsOut(goodsOut)) ?? new Dictionary<object, object>[0]).FirstOrDefault();
             var details = Ware<IWGoodsOutDetailService, TWGoodsOutDetail[]>(c => c.SearchWGoodsOutDetail(new TWGoodsOutDetail { _out_code = goodsOut._out_code })) ?? new TWGoodsOutDetail[0];
-            var names = SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First()._goods_title);
+            var goods = GoodsByCode();
             return new ObservableCollection<CheckStoreDetailClient>(details.Select(d =>
             {
-                string name;
+                WGoods g;
                 return new CheckStoreDetailClient
                 {
                     _id = d._id,
@@ -84,7 +84,7 @@ namespace Model
                     _in_price = d._out_price,
                     _isChanged = d._isChanged,
                     TotalMoney = (float?)(d._out_num * d._out_price),
-                    GoodsName = d._goods_code != null && names.TryGetValue(d._goods_code, out name) ? name : null,
+                    GoodsName = d._goods_code != null && goods.TryGetValue(d._goods_code, out g) ? g._goods_title : null,
                     Creater = Rows.Text(header, "creater")
                 };
             }));
@@ -162,13 +162,21 @@ namespace Model
         }
 
         /// <summary>
+        /// 本店商品按编码（明细行的名称、参考价取自此）
+        /// </summary>
+        private static Dictionary<string, WGoods> GoodsByCode()
+        {
+            return SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First());
+        }
+
+        /// <summary>
         /// 报损报溢单的明细（按单号 _voucher_code）：商品名称、单价（参考价）取自商品，如报损报溢窗口选商品时所填
         /// </summary>
         public static ObservableCollection<LossOverDetailClient> QueryWGoodsOut(TWLossOverflow lossOverflow)
         {
             var detail = new TWLossOverflowDetail { _voucher_code = lossOverflow._voucher_code };
             var rows = Rows.CopyAll<LossOverDetailClient>(Ware<IWLossOverflowDetailService, TWLossOverflowDetail[]>(c => c.SearchWLossOverflowDetail(detail)));
-            var goods = SearchWGoods(new TWGoods(), "0").Where(g => g._goods_code != null).GroupBy(g => g._goods_code).ToDictionary(g => g.Key, g => g.First());
+            var goods = GoodsByCode();
             foreach (var row in rows.Where(r => r._goods_code != null && goods.ContainsKey(r._goods_code)))
             {
                 row.GoodsName = goods[row._goods_code]._goods_title;
