@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using System.Windows.Data;
 using Common;
 using Common.Event;
 using Common.SchedulerJob;
@@ -18,6 +19,8 @@ namespace HotelClient
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // 各视图模型在后台加载线程（AsyncLoadData、BackgroundWorker）中清空、填充绑定的集合：绑定引擎见到的每个集合都允许跨线程更改
+            BindingOperations.CollectionRegistering += (sender, args) => BindingOperations.EnableCollectionSynchronization(args.Collection, new object());
             if (new LoginWindow().ShowDialog() != true)
             {
                 Shutdown();

@@ -91,7 +91,7 @@ namespace Model
         public string _standard_name { get { return Get<string>(); } set { Set(value); } }
         public string _standard_type { get { return Get<string>(); } set { Set(value); } }
         public string _unit_acc_no { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> _WardRoomStates { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<object> _WardRoomStates { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (_WardRoomStates = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public string _window { get { return Get<string>(); } set { Set(value); } }
         public string activity_code { get { return Get<string>(); } set { Set(value); } }
         public System.Windows.Visibility ChkRoomBtnVisibility { get { return Get<System.Windows.Visibility>(); } set { Set(value); } }
@@ -117,7 +117,7 @@ namespace Model
         public string _quiet { get { return Get<string>(); } set { Set(value); } }
         public string _road { get { return Get<string>(); } set { Set(value); } }
         public string _smokeless { get { return Get<string>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<object> _WardRoomStates { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<object> _WardRoomStates { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (_WardRoomStates = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
         public string _window { get { return Get<string>(); } set { Set(value); } }
         public bool _yvisibility { get { return Get<bool>(); } set { Set(value); } }
         public bool IsAvailableBtn { get { return Get<bool>(); } set { Set(value); } }
