@@ -119,7 +119,8 @@ namespace Hotel.Tests
             Assert.Equal(100f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = response.OrderNoList.Single(), _business_type = "YW-JS-YJ-XJ" }).Single()._money);
         }
 
-        // 预订订单管理 (DestineOrderManagementVM.SelectReseveOrderList, searched by arrival day): each row's 预订金 is its 定金 lines' sum
+        // 预订订单管理 (DestineOrderManagementVM.SelectReseveOrderList, searched by arrival day; 全部 sends "" as the source, type and
+        // state): each row's 预订金 is its 定金 lines' sum
         [Fact]
         public void ReservationListShowsEachReservationsDeposit()
         {
@@ -135,7 +136,7 @@ namespace Hotel.Tests
                 return orderNo;
             }).ToArray();
             System.Collections.Generic.Dictionary<object, object>[] rooms = null;
-            var page = UserConnect.QueryUReservePage(new TUReserve { _in_time = day, _in_time1 = day, _hotelcode = "H0001" }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 20 }, ref rooms);
+            var page = UserConnect.QueryUReservePage(new TUReserve { _in_time = day, _in_time1 = day, _order_source = "", _order_type = "", _state = "", _hotelcode = "H0001" }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 20 }, ref rooms);
             Assert.Equal(new[] { 150f, 300f, 0f }, orders.Select(no => page.List.Single(r => r._Reserve._order_no == no).Reservation));
         }
 

@@ -32,10 +32,10 @@ namespace Hotel.Tests
             return goodsCode;
         }
 
-        static string NewWarehouse()
+        static string NewWarehouse(int temp = 0)
         {
             string code = WareHouseConnect.GetSerialNo("WCK");
-            Assert.Equal("成功", WareHouseConnect.UpdateorAddWWarehouse(new TWWarehouse { _warehouse_code = code, _warehouse_title = "仓库" + code, _stop = 0, _temp = 0 }));
+            Assert.Equal("成功", WareHouseConnect.UpdateorAddWWarehouse(new TWWarehouse { _warehouse_code = code, _warehouse_title = "仓库" + code, _stop = 0, _temp = temp }));
             return code;
         }
 
@@ -272,15 +272,20 @@ namespace Hotel.Tests
             Assert.Equal(10d, Stock(g1, warehouse));
         }
 
-        // 出库/盘点 (CheckStoreViewModel lists SearchWGoodsOut): a goods-out sheet shows the name of the warehouse it left
+        // 出库/盘点 (CheckStoreViewModel lists SearchWGoodsOut): a goods-out sheet shows the name of the warehouse it left; 查询 from
+        // today to today finds it by its 单号 and again with the box cleared
         [Fact]
-        public void GoodsOutSheetShowsItsWarehouse()
+        public void GoodsOutSheetShowsItsWarehouseAndIsFoundTodayByCodeOrWithTheCodeCleared()
         {
             string warehouse = NewWarehouse();
             string goodsCode = NewGoods(warehouse, 10), outCode = WareHouseConnect.GetSerialNo("WCKD");
             Assert.True(WareHouseConnect.SaveWGoodsOut(new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_price = 3, _out_warehouse_code = warehouse, _operator = "admin" },
                 new[] { new TWGoodsOutDetail { _out_code = outCode, _goods_code = goodsCode, _out_num = 1, _out_price = 3 } }, new TWUnitAccount { _price = 0 }));
             Assert.Equal(outCode + " 仓库" + warehouse, string.Join(",", WareHouseConnect.SearchWGoodsOut(new TWGoodsOut { _out_warehouse_code = warehouse }).Select(o => o.OutCode + " " + o.StoreName)));
+            var screen = new CheckStoreViewModel { BeginDateTime = DateTime.Today, EndDateTime = DateTime.Today, SearchText = outCode };
+            Assert.Equal(outCode, screen.CheckOutList.Single().OutCode);
+            screen.SearchText = "";
+            Assert.Contains(screen.CheckOutList, o => o.OutCode == outCode);
         }
 
         // 调拨 查看 (AllotViewModel's detail, QueryTwStoreAllot): each line carries the goods' price, as the allot window prices
@@ -339,14 +344,16 @@ namespace Hotel.Tests
 
         // 客房吧 (MinibarsVm): goods saved with their sale type (AddProductViewModel's 销售类别) picked twice for a guest in house, the line
         // built from the goods' store row as AddCommand builds it and saved as TallyProcess sends it (the view-model's own loading needs WPF):
-        // the sale is written under that type and the stock lowered; the same save again finds no stock left and is refused
+        // the sale is written under that type and the stock of the minibar's warehouse (the hotel's one 临时仓库) lowered, another
+        // warehouse's left; the same save again finds no stock left and is refused
         [Fact]
-        public void MinibarSaleLowersTheStock()
+        public void MinibarSaleLowersTheStockOfTheMinibarWarehouse()
         {
-            string warehouse = NewWarehouse();
+            string warehouse = WareHouseConnect.SearchWWarehouse(new TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? NewWarehouse(1), other = NewWarehouse();
             string goodsCode = WareHouseConnect.GetSerialNo("WHP");
             var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "可乐" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _mini_price = 3, _mini_in_price = 0, _mini_price_consult = 0, _sale_size = "YW-SR-XF-KFB" };
-            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 } }, new TWUnitAccount { _price = 2 }));
+            Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 },
+                new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 5, _warehouse_code = other, _in_price = 1 } }, new TWUnitAccount { _price = 7 }));
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
 
@@ -356,7 +363,7 @@ namespace Hotel.Tests
                 _class_no = Model.ServiceConnect.HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = row._sale_size, _business_detail = row.GoodsName, _payment_method = row._goods_code } });
             Assert.Equal("成功", save());
             Assert.Equal("库存不足", Assert.ThrowsAny<System.ServiceModel.FaultException>(save).Message);
-            Assert.Equal(0d, Stock(goodsCode, warehouse));
+            Assert.Equal(new double?[] { 0, 5 }, new[] { Stock(goodsCode, warehouse), Stock(goodsCode, other) });
             var line = Model.ServiceConnect.HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-SR-XF-KFB" }).Single();
             Assert.Equal(new float?[] { 2, 6 }, new[] { (float?)line._num, line._money });
         }
