@@ -174,6 +174,17 @@ namespace Hotel.Tests
             Assert.Equal(30f, accounts.OrderAccount.Xj);
         }
 
+        // AllianceRoomWindow's 房号 column (_UOrderRela.RoomNumber) on the 联房's rows as AllianceRoomViewModel lists them (SearchAllOrderRela)
+        [Fact]
+        public void AllianceWindowListsTheJoinedRoomsByNumber()
+        {
+            TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
+            string firstNo = CheckInTests.CheckIn(first, 268);
+            JoinRooms(firstNo, CheckInTests.CheckIn(second, 268));
+            var vm = new RoomManager.ViewModel.AllianceRoomViewModel(new Model.RoomMaxStateModel { _order_no = firstNo });
+            Assert.Equal(new[] { first._room_no, second._room_no }.OrderBy(n => n), vm._uOrderList.Select(r => r._UOrderRela.RoomNumber).OrderBy(n => n));
+        }
+
         // a 联房 checked out room by room (AccountsProcessVm.CheckOut with the relation's group mark "1"): the last room is refused while the
         // pair owes and checks out once the pair is settled, whatever another stay in the hotel owes
         [Fact]
@@ -207,6 +218,28 @@ namespace Hotel.Tests
             CheckOut(row.RelaCode, row.GroupMark, firstNo, first);
             var left = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = firstNo }).Single();
             Assert.Equal(new[] { "4", "1" }, new[] { left._in_state, left._invoic_state });
+        }
+
+        // AccountsProcessVm.CheckOut (086 miveren): the history's room fee and other consumption from the stay's SelectHAccountsYuee row
+        [Fact]
+        public void CheckOutKeepsTheStaysOtherConsumptionInTheHistory()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 50, _num = 1, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他"
+            }));
+            CollectCash(orderNo, room, 318);
+            var yuee = HotelConnect.SelectHAccountsYuee(new THAccounts { _no = orderNo, _room_no = room._room_no }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new TRRoom { _room_state_code = Constants.OC }, new TUHistoryOrder { _roomcharge = yuee.Ff, _other = yuee.Zxf - yuee.Ff });
+            var history = UserConnect.SearchUHistoryOrder(new TUHistoryOrder { _checkinno = orderNo }).Single();
+            Assert.Equal(new double?[] { 268, 50 }, new double?[] { history._roomcharge, history._other });
         }
 
         [Fact]

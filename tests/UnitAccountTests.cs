@@ -224,6 +224,21 @@ namespace Hotel.Tests
             Assert.Equal("选择单位" + archivesNo, gua.Unitname);
         }
 
+        // GuaWindow opened on a unit stay's row as AccountsProcessVm.Refresh lists it (QueryUOrder by relation): the unit is filled in
+        [Fact]
+        public void HangWindowOnAUnitStayStartsOnTheStaysUnit()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "入住单位" + archivesNo, _attach_amount = -1 }));
+            var checkIn = CheckInTests.WalkIn(RoomTests.NewRoom(), 268);
+            checkIn._tuOrderField._market_type = Common.Constants.KYDW;
+            checkIn._tuOrderField._unit_acc_no = archivesNo;
+            string orderNo = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single();
+            var row = UserConnect.QueryUOrder(new TUOrder { _rela_code = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single()._rela_code }).Single();
+            var gua = new Reception.ViewModel.GuaVM(row, new THAccounts(), new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>());
+            Assert.Equal(new[] { "入住单位" + archivesNo, archivesNo }, new[] { gua.Unitname, gua.AddHAccounts._custom_acc_no });
+        }
+
         [Fact]
         public void SettledUnitAccountBookIsReadBackWithItsLinesNamed()
         {

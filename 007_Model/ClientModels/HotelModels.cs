@@ -54,7 +54,7 @@ namespace Model.HotelModels
         public int? Xj { get { return Get<int?>(); } set { Set(value); } }
         public int? Yhk { get { return Get<int?>(); } set { Set(value); } }
         public int? Zsk { get { return Get<int?>(); } set { Set(value); } }
-        public int? Zxf { get { return Get<int?>(); } set { Set(value); } }
+        public float? Zxf { get { return Get<float?>(); } set { Set(value); } }
     }
 
     public partial class AClearingModel : Model.ModelsBase

@@ -101,7 +101,7 @@ namespace Model.UserModels
         public string StandardName { get { return Get<string>(); } set { Set(value); } }
         public float Thirdxf { get { return Get<float>(); } set { Set(value); } }
         public float? Totalys { get { return Get<float?>(); } set { Set(value); } }
-        public string Uname { get { return Get<string>(); } set { Set(value); } }
+        public string Uname { get { return UnitName; } set { UnitName = value; } }
         public float? Unit { get { return Get<float?>(); } set { Set(value); } }
         public string UnitName { get { return Get<string>(); } set { Set(value); } }
         public decimal? WxPAY { get { return Get<decimal?>(); } set { Set(value); } }

@@ -627,6 +627,7 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                     }
                 }
 
+                ht["zxf"] = (float)ht["ff"] + (float)ht["sp"] + (float)ht["cy"];
                 IList<Hashtable> hts = new[] { new Hashtable() };
                 hts[0] = ht;
                 return hts;
