@@ -62,6 +62,11 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
 INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
   (NULL, '全部', '2', NULL, 'ALL', 'H0001', 1), (NULL, '空房', '2', NULL, 'VC', 'H0001', 1),
   (NULL, '住人', '2', NULL, 'OC', 'H0001', 1), (NULL, '维修', '2', NULL, 'OO', 'H0001', 1);
+-- the intermediaries' categories (中介类别, type MEDI: the intermediary list filters by them, 全部 for all; the intermediary window
+-- offers the others, shown by first value; the intermediary picker names each intermediary's category)
+INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
+  ('MEDI-ALL', '全部', 'MEDI', '全部', NULL, 'H0001', 1), ('MEDI-WLZJ', '网络中介', 'MEDI', '网络中介', NULL, 'H0001', 1),
+  ('MEDI-LXS', '旅行社', 'MEDI', '旅行社', NULL, 'H0001', 1), ('MEDI-BDZJ', '本地中介', 'MEDI', '本地中介', NULL, 'H0001', 1);
 -- the chain's global parameters (GlobalSettingVm: isLink = 1, shown as check boxes)
 UPDATE t_h_sys_constant SET isLink = 1, control_type = '0', parent_tab = '1' WHERE code IN ('M_YHGL', 'M_HYCX');
 

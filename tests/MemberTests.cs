@@ -106,6 +106,20 @@ namespace Hotel.Tests
             Assert.All(posted, a => Assert.Equal(HotelConnect.SearchHShiftNo(), a._class_no));
         }
 
+        // 新增会员 (AddAndEidtMemberVm.AddMember) saves the member without money: its money starts at 0, so a recharge raises it
+        [Fact]
+        public void MemberSavedWithoutMoneyStartsAtZeroAndIsRecharged()
+        {
+            TUGuest guest;
+            var member = NewMember(out guest);
+            member._overage = member._consume_money = member._present = member._total_recharge = member._total_money = null;
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            var card = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
+            Assert.Equal(new float?[] { 0, 0, 0, 0, 0 }, new[] { card._overage, card._consume_money, card._present, card._total_recharge, card._total_money });
+            UserConnect.SaveRecharge(card, 300, 0, true);
+            Assert.Equal(300f, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
+        }
+
         [Fact]
         public void MemberCardPaymentAtTheFrontDeskTakesTheMoneyOffTheCard()
         {
@@ -224,6 +238,17 @@ namespace Hotel.Tests
             var after = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
             Assert.Equal(200f, after._freeze_money);
             Assert.Equal(before._consume_money - 200, after._consume_money);
+        }
+
+        // 会员管理's 充值记录 tab (MainMemberViewModel.RechargeObc) first empties the member row's list, then puts the member's recharges in it
+        [Fact]
+        public void RechargeTabEmptiesTheMemberRowsListFirst()
+        {
+            var card = RechargedMember(100);
+            var row = UserConnect.QueryUMemberList(new TUMember { _card_no = card._card_no }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 10 }).List.Single();
+            row.ThUnitAccountObc.Clear();
+            row.ThUnitAccountObc = HotelConnect.LS_SearchHUnitAccount(new Model.HotelService.THUnitAccount { _custom_acc = row.TuMember._acc_no, _custom_type = (short)Model.HotelService.CustomType.VIP, _business_type = "YW-CZ" });
+            Assert.All(row.ThUnitAccountObc, a => Assert.Equal(card._acc_no, a._custom_acc));
         }
     }
 }

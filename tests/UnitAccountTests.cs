@@ -36,6 +36,17 @@ namespace Hotel.Tests
             Assert.Equal("不存在", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _id = 987654321, _archives_no = archivesNo, _name = "无此单位" }));
         }
 
+        // 选择客户 on 单位 (SelectDWVm): the box finds the units whose spell holds what is typed
+        [Fact]
+        public void UnitPickerFindsAUnitByPartOfItsSpell()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "拼音单位" + archivesNo, _spell = "pydw" + archivesNo.ToLower(), _is_disable = 0 }));
+            var vm = new Common.CommonViewModel.SelectDWVm("H0001") { SearchText = "dw" + archivesNo.ToLower() };
+            vm.SearchCommand.Execute(null);
+            Assert.Equal(archivesNo, vm.CustomerObc.Single().CustomerCode);
+        }
+
         [Fact]
         public void PrepaymentIsPostedToTheUnitAndFoundOnItsAccount()
         {
@@ -84,6 +95,19 @@ namespace Hotel.Tests
             Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "列表中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
             var page = UserConnect.SearchUMediPage(new TUMedi { _medi_name = "列表中介" + mediCode, _type_code = string.Empty }, new PageUtil { _pageIndex = 1, _pagesize = Common.Constants.Pagesize });
             Assert.Equal(mediCode, page.List.Single()._medi_code);
+        }
+
+        // 中介类别: AddIntermediaryViewModel offers the hotel's MEDI constants but 全部 and saves the chosen one's code; the intermediary
+        // picker (SelectZJVm) names each intermediary's category from the same constants
+        [Fact]
+        public void IntermediaryTakesAShippedCategoryThatThePickerNames()
+        {
+            var types = HotelConnect.SearchHSysConstant(new THSysConstant { _type = "MEDI" });
+            types.Remove(types.FirstOrDefault(x => x._name == "全部"));
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "类别中介" + mediCode, _type_code = types.First()._code, _custom_type = 1, _is_disable = 0 }, null));
+            var medi = UserConnect.SearchUMediPage(new TUMedi { _medi_name = "类别中介" + mediCode, _is_disable = 0, _hotel_code = "H0001" }, new PageUtil { _pageIndex = 1, _pagesize = Common.Constants.Pagesize }).List.Single();
+            Assert.Equal("网络中介", HotelConnect.SearchHSysConstant(new THSysConstant { _type = "MEDI", _hotel_code = "H0001" }).FirstOrDefault(md => md._code == medi._type_code)._name);
         }
 
         [Fact]

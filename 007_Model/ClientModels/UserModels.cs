@@ -195,7 +195,7 @@ namespace Model.UserModels
         public bool RemoveEnable { get { return Get<bool>(); } set { Set(value); } }
         public string SaleMan { get { return Get<string>(); } set { Set(value); } }
         public Model.HotelService.UnitResultPara SexModel { get { return Get<Model.HotelService.UnitResultPara>(); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount> ThUnitAccountObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount> ThUnitAccountObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>>() ?? (ThUnitAccountObc = new System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>()); } set { Set(value); } }
         public Model.HotelService.THUser ThUser { get { return Get<Model.HotelService.THUser>(); } set { Set(value); } }
         public Model.UserService.TUGuest TuGuest { get { return Get<Model.UserService.TUGuest>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder> TuHistoryOrderObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder>>(); } set { Set(value); } }

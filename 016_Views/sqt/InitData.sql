@@ -73,6 +73,13 @@ INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel
   (NULL, N'住人', '2', NULL, 'OC', 'HRD', 1), (NULL, N'维修', '2', NULL, 'OO', 'HRD', 1)
 GO
 
+-- the intermediaries' categories (中介类别, type MEDI: the intermediary list filters by them, 全部 for all; the intermediary window
+-- offers the others, shown by first value; the intermediary picker names each intermediary's category)
+INSERT INTO t_h_sys_constant (code, name, type, first_value, second_value, hotel_code, can_mod) VALUES
+  ('MEDI-ALL', N'全部', 'MEDI', N'全部', NULL, 'HRD', 1), ('MEDI-WLZJ', N'网络中介', 'MEDI', N'网络中介', NULL, 'HRD', 1),
+  ('MEDI-LXS', N'旅行社', 'MEDI', N'旅行社', NULL, 'HRD', 1), ('MEDI-BDZJ', N'本地中介', 'MEDI', N'本地中介', NULL, 'HRD', 1)
+GO
+
 -- the chain's global parameters (GlobalSettingVm: isLink = 1, shown as check boxes)
 UPDATE t_h_sys_constant SET isLink = 1, control_type = '0', parent_tab = '1' WHERE code IN ('M_YHGL', 'M_HYCX')
 GO
