@@ -240,15 +240,15 @@ namespace Hotel.Tests
             Assert.Equal(before._consume_money - 200, after._consume_money);
         }
 
-        // 会员管理's 充值记录 tab (MainMemberViewModel.RechargeObc) first empties the member row's list, then puts the member's recharges in it
+        // 会员管理's 充值记录 tab (MainMemberViewModel.RechargeObc) first empties the member row's list, then lists the member's recharges (YW-CZ-SR-*) under YW-CZ
         [Fact]
-        public void RechargeTabEmptiesTheMemberRowsListFirst()
+        public void RechargeTabListsTheMembersRecharges()
         {
             var card = RechargedMember(100);
             var row = UserConnect.QueryUMemberList(new TUMember { _card_no = card._card_no }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 10 }).List.Single();
             row.ThUnitAccountObc.Clear();
             row.ThUnitAccountObc = HotelConnect.LS_SearchHUnitAccount(new Model.HotelService.THUnitAccount { _custom_acc = row.TuMember._acc_no, _custom_type = (short)Model.HotelService.CustomType.VIP, _business_type = "YW-CZ" });
-            Assert.All(row.ThUnitAccountObc, a => Assert.Equal(card._acc_no, a._custom_acc));
+            Assert.Equal(new[] { 100f }, row.ThUnitAccountObc.Select(a => a._money.Value));
         }
     }
 }
