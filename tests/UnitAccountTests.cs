@@ -242,6 +242,20 @@ namespace Hotel.Tests
             Assert.Equal("单位结算-现金", book.Single(a => a._UnitAccount._business_type == "YW-DWJS-SK-XJ")._business_name);
         }
 
+        // 新增账套 (AddAccountBookWindowVM, no book chosen): the unit's open hang posting picked in GuaAccount (GuaAccountVM) names the new book's unit
+        [Fact]
+        public void NewAccountBookIsListedUnderTheUnitOfItsPickedPostings()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "账套单位" + archivesNo, _balance = 0 }));
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 150, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+            var picked = new GuaAccountVM("账套单位" + archivesNo, 1).GuaAccountList.Single();
+            var book = new THAccountBook { AccountBookCode = SerialNoConnect.GetSerialNo(Common.Constants.ZT), ArchivesNo = picked.CustomAcc, GuaMoeny = 150, HotelCode = "H0001", Creater = "admin", CreateTime = DateTime.Now, CustomeType = 1, State = "0", AccountBookName = "账套单位" + archivesNo };
+            Assert.True(HotelConnect.InsertHAccountBook(book));
+            Assert.True(HotelConnect.UpdateUnitAccBookCode(new[] { picked }, book.AccountBookCode));
+            Assert.Equal(book.AccountBookCode, HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, null).List.Single().AccountBookCode);
+        }
+
         // GuaVM (IsMedi): a stay's 238 hung on an intermediary, its posting made at that time; 中介账务查询 as it opens (today's postings) lists it
         [Fact]
         public void StayHungOnAnIntermediaryIsListedAmongTodaysPostings()
@@ -265,6 +279,39 @@ namespace Hotel.Tests
             Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
             Assert.Equal(new float?[] { 238 }, vm._UnitAccountList.Select(r => r._UnitAccount._money));
             Assert.Equal((decimal?)238, vm.SumNotSettle);
+        }
+
+        // 中介返佣查询 as CustomerManagementModule opens it (today's postings, 全部): the 返佣 that check-out posts for a stay under a
+        // fixed-commission intermediary, with the stay, the intermediary and what was hung on it, as the grid and the export name them
+        [Fact]
+        public void RakeBackQueryListsTheCommissionCheckOutPosted()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "返佣中介" + mediCode, _custom_type = 1, _is_disable = 0, _attach_amount = -1, _arch_mode = 3, _ratio = "30" }, null));
+            var room = RoomTests.NewRoom();
+            TUCheckIn stay = CheckInTests.WalkIn(room, 268);
+            stay._tuOrderField._medi_code = mediCode;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay }).OrderNoList.Single());
+            var unitAccount = new THUnitAccount { _custom_acc = mediCode, _order_no = orderNo, _money = 268, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo(), _custom_type = 1, _business_type = Common.Constants.YYXM_JS_GZ_ZJ, _business_detail = "挂账" };
+            var paid = new THAccounts { _custom_acc_no = orderNo, _num = 1 };
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.GuaHAccounts(new THAccounts
+            {
+                _money = 268, _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _business_type = Common.Constants.YYXM_JS_GZ_ZJ, _business_detail = "挂账",
+                _class_no = unitAccount._class_no, _payment_method = Common.Constants.ZFFS_QT, _custom_acc_no = mediCode, _hAccounts_paid = paid, _hUnitAccount = unitAccount, _creater = "admin", _num = 1
+            }, unitAccount, paid));
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = stay._tuGestField._name, _price = 268, _medi_code = mediCode },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
+
+            var vm = new IntermediaryRakeBackViewModel(null, null);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm._MediItem = vm._MediList.Single(m => m._medi_code == mediCode);
+            vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            var row = vm._MedRakeBackList.Single();
+            Assert.Equal(new object[] { "YW-DWJS-FY", orderNo, 30f, room._room_no, stay._tuGestField._name, "返佣中介" + mediCode, 268f },
+                new object[] { row._uMedRakeBack._business_type, row._uMedRakeBack._order_no, row._uMedRakeBack._money, row._room_no, row._uHisOrder._name, row._medi_name, row._gzmoney });
         }
 
         // 中介收款查询 (收款类型 全部, 支付方式 全部, then 现金) on an intermediary with a 500 prepayment, a 62 hang posting and its 62 cash settlement:
@@ -298,8 +345,13 @@ namespace Hotel.Tests
             Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "结算单单位" + archivesNo, _balance = 0 }));
             Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 500, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
             Settle(archivesNo, 300);
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 120, _business_type = "YW-DWJS-YSK", _business_detail = "单位结算-预收款", _is_settle = 1 }));
             var unit = UserConnect.QueryUMedi(new TUMedi { _medi_code = archivesNo, _hotel_code = "H0001" }).Single();
             Assert.Equal(new object[] { "结算单单位" + archivesNo, (short)0, 500m }, new object[] { unit._medi_name, unit._custom_type, unit._yskxj });
+            // Save then copies the look-up's 预收款 into the unit's row (as UnitAccountPrcessViewModel made it) and prints its 预收款余额
+            var row = new Model.HotelModels.UnitAccountModel { _archives_no = archivesNo, _unit_name = unit._medi_name, _custom_type = 0 };
+            row._yskxj = unit._yskxj; row._yskyhk = unit._yskyhk; row._yskzp = unit._yskzp; row._jsysk = unit._jsysk;
+            Assert.Equal(380m, row._yskye);
         }
 
         // 协议单位挂账查询 as UnitAccountQueryView makes its view-model: the unit name typed lists that unit's postings only

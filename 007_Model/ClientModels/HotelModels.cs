@@ -72,7 +72,8 @@ namespace Model.HotelModels
         public string _medi_name { get { return Get<string>(); } set { Set(value); } }
         public string _order_no { get { return Get<string>(); } set { Set(value); } }
         public string _unit_name { get { return Get<string>(); } set { Set(value); } }
-        public decimal? _yskye { get { return Get<decimal?>(); } set { Set(value); } }
+        // 预收款余额：现金、银行卡、支票预收款减结算所用预收款（同 TUMediMap 的 yskye 列）
+        public decimal? _yskye { get { return _yskxj + _yskyhk + _yskzp - _jsysk; } }
     }
 
     /// <summary>

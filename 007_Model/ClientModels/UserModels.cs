@@ -207,6 +207,10 @@ namespace Model.UserModels
     {
         public bool _IsChecked { get { return Get<bool>(); } set { Set(value); } }
         public Model.HotelService.THUnitAccount _uMedRakeBack { get { return Get<Model.HotelService.THUnitAccount>(); } set { Set(value); } }
+        public Model.UserService.TUHistoryOrder _uHisOrder { get { return Get<Model.UserService.TUHistoryOrder>(); } set { Set(value); } }
+        public string _room_no { get { return Get<string>(); } set { Set(value); } }
+        public string _medi_name { get { return Get<string>(); } set { Set(value); } }
+        public float? _gzmoney { get { return Get<float?>(); } set { Set(value); } }
     }
 
     public class DestineRoomModel : Model.ModelsBase

@@ -52,6 +52,7 @@ namespace CustomerManagement.ViewModel
             GuaAccountList = HotelConnect.SelectUnitUnSettleAccountList(para);
             foreach (UnitResultPara t in GuaAccountList)
             {
+                t.CustomAcc = archicesno;
                 //如果关联单号不为空
                 if (t.RelatedOrderNo != null)
                 {
