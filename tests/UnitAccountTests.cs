@@ -391,6 +391,10 @@ namespace Hotel.Tests
             var row = new Model.HotelModels.UnitAccountModel { _archives_no = archivesNo, _unit_name = unit._medi_name, _custom_type = 0 };
             row._yskxj = unit._yskxj; row._yskyhk = unit._yskyhk; row._yskzp = unit._yskzp; row._jsysk = unit._jsysk;
             Assert.Equal(380m, row._yskye);
+            // the 预收款单 prints the 预收款余额 of the unit list's row
+            var list = new UnitAccountPrcessViewModel(null, null);
+            list.Refresh(1, 10000);
+            Assert.Equal(380m, list.UnitAccountList.Single(r => r._archives_no == archivesNo)._yskye);
         }
 
         // 协议单位挂账查询 as UnitAccountQueryView makes its view-model: the unit name typed lists that unit's postings only
