@@ -47,16 +47,5 @@ namespace Hotel.Tests
             Assert.Equal("会员", new TeamBusModel { _uTeam = new TUTeamModel { _menber_no = "M1", _unit_acc_no = "U1" } }._OrderBelongs);
             Assert.Equal("协议单位", new TeamBusModel { _uTeam = new TUTeamModel { _unit_acc_no = "U1" } }._OrderBelongs);
         }
-
-        // 房态图的房务页签（RoomStateView 绑定中、大房态的 _WardRoomStates，选中时先 Clear 再加入）：列表首次读取时建好
-        [Fact]
-        public void WardRoomStatesExistOnFirstRead()
-        {
-            var medium = new Model.RoomMediumStateModel();
-            medium._WardRoomStates.Clear();
-            medium._WardRoomStates.Add("101");
-            Assert.Single(medium._WardRoomStates);
-            new Model.RoomMaxStateModel()._WardRoomStates.Clear();
-        }
     }
 }

@@ -135,6 +135,19 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void BoardsWardTabsListTheRoomsComingDays()
+        {
+            // RoomStateView's 房务 tabs on the medium and large panels (RefreshMediumFWardRoomState / RefreshMaxFWardRoomState) fill the panel's list
+            var container = new UnityContainer();
+            container.RegisterInstance<IRegionManager>(new RegionManager());
+            var board = new RoomMinStateModel { _room_code = NewRoom()._room_code, MediumStateModel = new RoomMediumStateModel(), MaxStateModel = new RoomMaxStateModel() };
+            var vm = container.Resolve<RoomStateViewModel>();
+            vm.RefreshMediumFWardRoomState(board);
+            vm.RefreshMaxFWardRoomState(board);
+            Assert.Equal(new[] { 15, 15 }, new[] { board.MediumStateModel._WardRoomStates.Count, board.MaxStateModel._WardRoomStates.Count });
+        }
+
+        [Fact]
         public void LeaseItemIsAddedListedAndDeleted()
         {
             // AddLeaseViewModel.Save, then LeaseManagerViewModel.DelItemHandle on the listed item
