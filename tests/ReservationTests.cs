@@ -120,7 +120,7 @@ namespace Hotel.Tests
         }
 
         // 预订订单管理 (DestineOrderManagementVM.SelectReseveOrderList, searched by arrival day; 全部 sends "" as the source, type and
-        // state): each row's 预订金 is its 定金 lines' sum
+        // state, and 高级's cleared 团队名 and 批次 boxes send ""): each row's 预订金 is its 定金 lines' sum
         [Fact]
         public void ReservationListShowsEachReservationsDeposit()
         {
@@ -136,7 +136,7 @@ namespace Hotel.Tests
                 return orderNo;
             }).ToArray();
             System.Collections.Generic.Dictionary<object, object>[] rooms = null;
-            var page = UserConnect.QueryUReservePage(new TUReserve { _in_time = day, _in_time1 = day, _order_source = "", _order_type = "", _state = "", _hotelcode = "H0001" }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 20 }, ref rooms);
+            var page = UserConnect.QueryUReservePage(new TUReserve { _in_time = day, _in_time1 = day, _order_source = "", _order_type = "", _state = "", _groupname = "", _batch_no = "", _hotelcode = "H0001" }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = 20 }, ref rooms);
             Assert.Equal(new[] { 150f, 300f, 0f }, orders.Select(no => page.List.Single(r => r._Reserve._order_no == no).Reservation));
         }
 
