@@ -407,5 +407,58 @@ namespace Hotel.Tests
             Assert.Equal(orderNo, page.List.First()._order_no);
             Assert.Equal(500f, page.List.Last().SumXj);
         }
+
+        // the NoShow window's 退款 (RefundWindow, flag "1") on a reservation holding a 100.5 cash 订金: NoShowVM's 现金 from the order's
+        // SelectHAccountsYuee row lets RefundVM take back the 100.5, and not a cent more
+        [Fact]
+        public void NoShowRefundTakesBackTheCashPaidToTheCent()
+        {
+            string orderNo = ReservationTests.SaveReserve(null);
+            Assert.Equal(Constants.SUCCESS, HotelConnect.SaveDjAccounts(new THAccounts
+            {
+                _no = orderNo, _money = 100.5f, _business_type = "YW-JS-DJ-XJ", _business_detail = "现金订金", _payment_method = Constants.ZFFS_XJ,
+                _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _serial_no = Model.WareHouseConnect.GetSerialNo(Constants.DJ), _num = 1
+            }));
+            var noShow = new NoShowVM(new DestineManagementBusModel { _Reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single() });
+            Func<float, bool> refund = money =>
+            {
+                var window = new RefundVM(noShow.Statistical, new THAccounts(), noShow.AddAccountsList);
+                window.AddHAccounts._money = money;
+                string result = "";
+                return window.SaveHandle("1", ref result);
+            };
+
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                Assert.False(refund(100.51f));
+                Assert.Equal("退款现金金额不能大于现金可退额", prompt);
+                Assert.True(refund(100.5f));
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Equal(100.5f, noShow.AddAccountsList.Single()._money);
+        }
+
+        // InvoicingWindow as 订单查询 opens it (InvoicingVM.Init): the 余额 is 总收款 less 总消费 and 其他应收, its 支付宝 part from the stay's row
+        [Fact]
+        public void InvoicingWindowShowsWhatTheStayOwes()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            CollectCash(orderNo, room, 50.5f);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 50, _num = 1, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Constants.YYXM_JS_SK_AliPay, _business_detail = "支付宝收款", _payment_method = Constants.ZFFS_AliPay
+            }));
+            var invoicing = new InvoicingVM(UserConnect.QueryUOrderRelaPage(new TUOrderRela { _order_no = orderNo }).List.Single());
+            Assert.Equal(-167.5f, invoicing.SelectOrders.UOrder.Ye);
+            Assert.Equal(50m, invoicing.SelectOrders.UOrder.ZfbPay);
+        }
     }
 }

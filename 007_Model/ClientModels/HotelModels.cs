@@ -51,9 +51,9 @@ namespace Model.HotelModels
         public string PayName { get { return Get<string>(); } set { Set(value); } }
         public decimal? Price { get { return Get<decimal?>(); } set { Set(value); } }
         public float? WechatPay { get { return Get<float?>(); } set { Set(value); } }
-        public int? Xj { get { return Get<int?>(); } set { Set(value); } }
-        public int? Yhk { get { return Get<int?>(); } set { Set(value); } }
-        public int? Zsk { get { return Get<int?>(); } set { Set(value); } }
+        public float? Xj { get { return Get<float?>(); } set { Set(value); } }
+        public float? Yhk { get { return Get<float?>(); } set { Set(value); } }
+        public float? Zsk { get { return Get<float?>(); } set { Set(value); } }
         public float? Zxf { get { return Get<float?>(); } set { Set(value); } }
     }
 

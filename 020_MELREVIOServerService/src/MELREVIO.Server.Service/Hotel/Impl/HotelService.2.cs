@@ -628,6 +628,10 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                 }
 
                 ht["zxf"] = (float)ht["ff"] + (float)ht["sp"] + (float)ht["cy"];
+                ht["zsk"] = (float)ht["xj"] + (float)ht["yhk"] + (float)ht["hyk"] + (float)ht["qtsk"];
+                ht["other_receivables"] = (float)ht["grc"] + (float)ht["groupc"] + (float)ht["third"];
+                ht["ali_pay"] = ht["alipay"];
+                ht["wechat_pay"] = ht["wechatpay"];
                 IList<Hashtable> hts = new[] { new Hashtable() };
                 hts[0] = ht;
                 return hts;
