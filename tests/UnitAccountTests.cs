@@ -74,6 +74,26 @@ namespace Hotel.Tests
             Assert.Equal(500f, UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo }).Single()._balance);
         }
 
+        // 协议单位账务处理 lists a unit disabled in the unit window (DisableHandle) with its code and name, beside an enabled unit with its 预收款余额
+        [Fact]
+        public void UnitAccountListHoldsADisabledUnitBesideAnEnabledOne()
+        {
+            var codes = new[] { Model.WareHouseConnect.GetSerialNo("UNIT"), Model.WareHouseConnect.GetSerialNo("UNIT") };
+            foreach (string code in codes)
+            {
+                Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = code, _name = "账务单位" + code, _is_disable = 0 }));
+            }
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = codes[0], _time = DateTime.Now, _money = 200, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
+            var disabled = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = codes[1] }).Single();
+            disabled._is_disable = 1;
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(disabled, null));
+
+            var vm = new UnitAccountPrcessViewModel(null, null);
+            vm.Refresh(1, 10000);
+            var rows = codes.Select(c => vm.UnitAccountList.Single(r => r._archives_no == c)).ToList();
+            Assert.Equal(new object[] { "账务单位" + codes[0], 200m, "账务单位" + codes[1] }, new object[] { rows[0]._unit_name, rows[0]._yskye, rows[1]._unit_name });
+        }
+
         [Fact]
         public void IntermediaryIsSavedFoundAndRefusedTwice()
         {

@@ -62,7 +62,7 @@ namespace CustomerManagement.ViewModel
         public void Refresh(int pageindex, int pagesize)
         {
             var page = UserConnect.SearchUProtocolUnitPage(new TUProtocolUnit(), new PageUtil { _pageIndex = pageindex, _pagesize = pagesize }, false);
-            UnitAccountList = new ObservableCollection<UnitAccountModel>(page.List.Select(u => UserConnect.QueryUMedi(new TUMedi { _medi_code = u._archives_no, _hotel_code = u._hotel_code, _custom_type = 0 }).Single()));
+            UnitAccountList = new ObservableCollection<UnitAccountModel>(page.List.Select(u => UserConnect.QueryUMedi(new TUMedi { _medi_code = u._archives_no, _hotel_code = u._hotel_code, _custom_type = 0 }).SingleOrDefault() ?? new UnitAccountModel { _archives_no = u._archives_no, _unit_name = u._name, _custom_type = 0 }));
         }
 
         public void RefreshItem(UnitAccountModel unit, int tabIndex)
