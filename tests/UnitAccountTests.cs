@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using CustomerManagement.ViewModel;
 using Model.HotelService;
@@ -353,6 +354,53 @@ namespace Hotel.Tests
                 new object[] { row._uMedRakeBack._business_type, row._uMedRakeBack._order_no, row._uMedRakeBack._money, row._room_no, row._uHisOrder._name, row._medi_name, row._gzmoney });
         }
 
+        // 中介返佣查询's and 中介账务查询's 导出 on one intermediary: each export's rows (CreateExportDataSoure), the state cell read by its
+        // path and turned by DataTransformFunc as ExportToExcelByNPOI writes it; 批量审核 over the audited 返佣 is refused
+        [Fact]
+        public void IntermediaryExportsWriteEachRowsAuditAndSettleState()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "导出中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            foreach (var line in new[] { Tuple.Create("YW-DWJS-FY", 30f, (short)0), Tuple.Create("YW-DWJS-FY", 20f, (short)0), Tuple.Create("YW-JS-GZ-ZJ", 100f, (short)1), Tuple.Create("YW-JS-GZ-ZJ", 60f, (short)0) })
+            {
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _time = DateTime.Now, _business_type = line.Item1, _money = line.Item2, _is_settle = line.Item3, _business_detail = line.Item1 }));
+            }
+            Func<object, string, Func<object, THUnitAccount>, Dictionary<float?, object>> export = (vm, column, account) =>
+            {
+                var rows = (System.Collections.IEnumerable)vm.GetType().GetMethod("CreateExportDataSoure", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vm, null);
+                var transform = vm.GetType().GetMethod("DataTransformFunc", BindingFlags.NonPublic | BindingFlags.Instance);
+                return rows.Cast<object>().Select(account).ToDictionary(a => a._money, a => transform.Invoke(vm, new[] { column, typeof(THUnitAccount).InvokeMember("_is_settle", BindingFlags.GetProperty, null, a, null) }));
+            };
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                var rakeBack = new IntermediaryRakeBackViewModel(null, null);
+                Assert.True(SpinWait.SpinUntil(() => !rakeBack.IsBusy, 30000));
+                rakeBack._MediItem = rakeBack._MediList.Single(m => m._medi_code == mediCode);
+                rakeBack.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+                Assert.True(SpinWait.SpinUntil(() => !rakeBack.IsBusy, 30000));
+                rakeBack.AuditHandle(rakeBack._MedRakeBackList.Single(r => r._uMedRakeBack._money == 30));
+                rakeBack.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+                Assert.True(SpinWait.SpinUntil(() => !rakeBack.IsBusy, 30000));
+                Assert.Equal(new Dictionary<float?, object> { { 30, "已审核" }, { 20, "未审核" } }, export(rakeBack, "_uMedRakeBack._is_settle", r => ((Model.UserModels.MedRakeBackModel)r)._uMedRakeBack));
+                rakeBack.BatchAuditUpdate(rakeBack._MedRakeBackList);
+                Assert.Equal("选中的待审核项不能包含已审核项", prompt);
+
+                var account = new IntermediaryAccountQueryViewModel(null, null);
+                Assert.True(SpinWait.SpinUntil(() => !account.IsBusy, 30000));
+                account._MediItem = account._MediList.Single(m => m._medi_code == mediCode);
+                account.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
+                Assert.True(SpinWait.SpinUntil(() => !account.IsBusy, 30000));
+                Assert.Equal(new Dictionary<float?, object> { { 100, "已结" }, { 60, "未结" } }, export(account, "_UnitAccount._is_settle", r => ((Model.HotelModels.UnitAccountQueryModel)r)._UnitAccount));
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+        }
+
         // 中介收款查询 (收款类型 全部, 支付方式 全部, then 现金) on an intermediary with a 500 prepayment, a 62 hang posting and its 62 cash settlement:
         // the receipts are listed, the hang posting is not
         [Fact]
@@ -362,7 +410,7 @@ namespace Hotel.Tests
             Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "收款中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
             foreach (var line in new[] { Tuple.Create("YW-DWYSK-XJ", 500f, 1), Tuple.Create("YW-JS-GZ-ZJ", 62f, 0), Tuple.Create("YW-DWJS-SK-XJ", 62f, 1) })
             {
-                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _time = DateTime.Now, _business_type = line.Item1, _money = line.Item2, _is_settle = line.Item3, _business_detail = line.Item1 }));
+                Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _time = DateTime.Now, _business_type = line.Item1, _money = line.Item2, _is_settle = (short)line.Item3, _business_detail = line.Item1 }));
             }
             var vm = new IntermediarReceivablesQueryViewModel();
             Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));

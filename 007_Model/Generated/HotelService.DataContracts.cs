@@ -1119,7 +1119,7 @@ namespace Model.HotelService
         [DataMember] public string _hotel_code { get { return _hotel_codeField; } set { SetProperty(ref _hotel_codeField, value); } } private string _hotel_codeField;
         [DataMember] public System.Nullable<long> _id { get { return _idField; } set { SetProperty(ref _idField, value); } } private System.Nullable<long> _idField;
         [DataMember] public string _info { get { return _infoField; } set { SetProperty(ref _infoField, value); } } private string _infoField;
-        [DataMember] public System.Nullable<int> _is_settle { get { return _is_settleField; } set { SetProperty(ref _is_settleField, value); } } private System.Nullable<int> _is_settleField;
+        [DataMember] public System.Nullable<short> _is_settle { get { return _is_settleField; } set { SetProperty(ref _is_settleField, value); } } private System.Nullable<short> _is_settleField;
         [DataMember] public System.Nullable<float> _money { get { return _moneyField; } set { SetProperty(ref _moneyField, value); } } private System.Nullable<float> _moneyField;
         [DataMember] public string _order_no { get { return _order_noField; } set { SetProperty(ref _order_noField, value); } } private string _order_noField;
         [DataMember] public string _payment_type { get { return _payment_typeField; } set { SetProperty(ref _payment_typeField, value); } } private string _payment_typeField;

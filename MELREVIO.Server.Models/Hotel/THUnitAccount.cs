@@ -43,8 +43,8 @@ namespace MELREVIO.Server.Models.Hotel
         public long? Id { get { return _id; } set { _id = value; } }
         [DataMember] private string _info;
         public string Info { get { return _info; } set { _info = value; } }
-        [DataMember] private int? _is_settle;
-        public int? IsSettle { get { return _is_settle; } set { _is_settle = value; } }
+        [DataMember] private short? _is_settle;
+        public short? IsSettle { get { return _is_settle; } set { _is_settle = value; } }
         [DataMember] private float? _money;
         public float? Money { get { return _money; } set { _money = value; } }
         [DataMember] private string _order_no;
