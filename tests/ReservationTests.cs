@@ -236,5 +236,23 @@ namespace Hotel.Tests
             Assert.Equal("4", UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = past }).Single()._ReserveRoom._state);
             Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = current }).Single()._state);
         }
+
+        // 预订订单管理 (DestineOrderManagementVM, on 今天's 正常 reservations) searched by the 预订人 typed in its box: a reservation with its
+        // room arranged lists 房数 1/1 and the room's number
+        [Fact]
+        public void OrderManagementListsTodaysReservationWithItsRoom()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = SaveReserve(room._room_code);
+            var vm = new DestineOrderManagementVM();
+            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
+            settle();
+            vm.DestinePerson = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._name;
+            vm.SearchRerserve();
+            settle();
+            var row = vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo);
+            Assert.Equal("1/1", row._StrDestineRoomCount);
+            Assert.Equal(new[] { room._room_no }, row._ReserveRoomList.Select(r => r._RoomNumber));
+        }
     }
 }

@@ -155,7 +155,7 @@ namespace Model.UserModels
         public System.DateTime? _in_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public System.DateTime? _out_time { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public string _rela_code { get { return Get<string>(); } set { Set(value); } }
-        public Model.UserService.TUReserveRoom _ReserveRoom { get { return Get<Model.UserService.TUReserveRoom>(); } set { Set(value); } }
+        public Model.UserService.TUReserveRoom _ReserveRoom { get { return Get<Model.UserService.TUReserveRoom>() ?? (_ReserveRoom = new Model.UserService.TUReserveRoom()); } set { Set(value); } }
         public string _RoomNumber { get { return Get<string>(); } set { Set(value); } }
         public string _RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType> _rRoomTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.RoomService.TRRoomType>>(); } set { Set(value); } }

@@ -220,7 +220,7 @@ namespace DestineManagement.ViewModel
                         else if (k.Key.ToString() == "order_no") { rr._ReserveRoom._order_no = k.Value == null ? "" : k.Value.ToString(); }
                         else if (k.Key.ToString() == "room_no") { rr._RoomNumber = k.Value == null ? "" : k.Value.ToString(); }
                         else if (k.Key.ToString() == "room_type_title") { rr._RoomTypeTitle = k.Value == null ? "" : k.Value.ToString(); }
-                        else if (k.Key.ToString() == "roomtype_code") { rr._ReserveRoom._roomtype_code = k.Value == null ? "" : k.Value.ToString(); rr._SelectrRoomType._room_type_code = rr._ReserveRoom._roomtype_code; }
+                        else if (k.Key.ToString() == "roomtype_code") { rr._ReserveRoom._roomtype_code = k.Value == null ? "" : k.Value.ToString(); rr._SelectrRoomType = new TRRoomType { _room_type_code = rr._ReserveRoom._roomtype_code }; }
                         else if (k.Key.ToString() == "amount") { rr._ReserveRoom._amount = (int?)k.Value; }
                         else if (k.Key.ToString() == "unit_acc_no") { rr._ReserveRoom._unit_acc_no = k.Value == null ? "" : k.Value.ToString(); }
                         else if (k.Key.ToString() == "price") { rr._ReserveRoom._price = (float?)k.Value; }
