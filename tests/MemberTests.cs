@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Runtime.Serialization;
+using MemberManagement.ViewModel;
 using Model.ServiceConnect;
 using Model.UserService;
 using Xunit;
@@ -249,6 +251,22 @@ namespace Hotel.Tests
             row.ThUnitAccountObc.Clear();
             row.ThUnitAccountObc = HotelConnect.LS_SearchHUnitAccount(new Model.HotelService.THUnitAccount { _custom_acc = row.TuMember._acc_no, _custom_type = (short)Model.HotelService.CustomType.VIP, _business_type = "YW-CZ" });
             Assert.Equal(new[] { 100f }, row.ThUnitAccountObc.Select(a => a._money.Value));
+        }
+
+        // 会员管理's toolbar 会员充值 (MainMember.RechargeButtonBase_OnClick opens MemberRecharge on a new MemberAndGuest): the card typed
+        // into the 会员卡号 box and 查询 (GetMemberByCardNo) bring up that member
+        [Fact]
+        public void ToolbarRechargeFindsTheMemberByTheTypedCard()
+        {
+            TUGuest guest;
+            var member = NewMember(out guest);
+            long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+            // its constructor starts the card reader's thread through WPF's dispatcher, which Mono lacks: skipped; Init gives it the new MemberAndGuest
+            var vm = (MemberRechargeViewModel)FormatterServices.GetUninitializedObject(typeof(MemberRechargeViewModel));
+            vm.MemberAndGuest = new Model.UserModels.MemberAndGuest();
+            vm.MemberAndGuest.TuMember._card_no = member._card_no;
+            Assert.True(vm.GetMemberByCardNo());
+            Assert.Equal(id, vm.MemberAndGuest.TuMember._id);
         }
     }
 }

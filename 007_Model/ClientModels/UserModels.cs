@@ -197,9 +197,9 @@ namespace Model.UserModels
         public Model.HotelService.UnitResultPara SexModel { get { return Get<Model.HotelService.UnitResultPara>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount> ThUnitAccountObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>>() ?? (ThUnitAccountObc = new System.Collections.ObjectModel.ObservableCollection<Model.HotelService.THUnitAccount>()); } set { Set(value); } }
         public Model.HotelService.THUser ThUser { get { return Get<Model.HotelService.THUser>(); } set { Set(value); } }
-        public Model.UserService.TUGuest TuGuest { get { return Get<Model.UserService.TUGuest>(); } set { Set(value); } }
+        public Model.UserService.TUGuest TuGuest { get { return Get<Model.UserService.TUGuest>() ?? (TuGuest = new Model.UserService.TUGuest()); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder> TuHistoryOrderObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserService.TUHistoryOrder>>(); } set { Set(value); } }
-        public Model.UserService.TUMember TuMember { get { return Get<Model.UserService.TUMember>(); } set { Set(value); } }
+        public Model.UserService.TUMember TuMember { get { return Get<Model.UserService.TUMember>() ?? (TuMember = new Model.UserService.TUMember()); } set { Set(value); } }
         public Model.UserService.TUMemberType TuMemberType { get { return Get<Model.UserService.TUMemberType>(); } set { Set(value); } }
     }
 
