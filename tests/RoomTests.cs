@@ -308,5 +308,43 @@ namespace Hotel.Tests
             Assert.Equal(testThread, changedOn);
             Assert.Equal(team._team_name, vm._TeamList.Single()._uTeam._team_name);
         }
+
+        // the room's row of QueryRoomOrder (the call the board makes) filled into the board's model as Rows.To fills it, each column into
+        // the member "_" + column; read off the wire, since Rows.To also reads the model's WPF-typed members, which Mono cannot load
+        static RoomMinStateModel BoardRow(TRRoom room)
+        {
+            var board = new RoomMinStateModel();
+            foreach (var column in ServiceChannel.Call<IRRoomService, Dictionary<object, object>[]>("RoomService", c => c.QueryRoomOrder(new TRRoom { _room_code = room._room_code })).Single())
+            {
+                var member = typeof(RoomMinStateModel).GetProperty("_" + column.Key);
+                if (member != null && member.PropertyType == typeof(string) && column.Value is string)
+                {
+                    member.SetValue(board, column.Value, null);
+                }
+            }
+            return board;
+        }
+
+        [Fact]
+        public void BoardMarksAStayBelowTheWarningValueOrInDebt()
+        {
+            // RoomStateViewModel's 警告/欠费 marks and 催押/欠款 filters read _Balance; the shipped warning value QJ-CY is 100,
+            // so a first night of 268 with 300 paid (32 left) is below it and one with nothing paid is in debt
+            TRRoom low = NewRoom(), debt = NewRoom();
+            AccountTests.CollectCash(AccountTests.CheckInAndFirstNight(low), low, 300);
+            AccountTests.CheckInAndFirstNight(debt);
+            Assert.Equal(new[] { Constants.YEZT2, Constants.YEZT3 }, new[] { BoardRow(low)._Balance, BoardRow(debt)._Balance });
+        }
+
+        [Fact]
+        public void BoardRowCarriesTheRoomManageRemark()
+        {
+            // RoomManagerWindow.BtnOk_Click sets the stay's 房管 mark and remark; 净房 (RoomStateView.Btn_Neat_Click) shows the board row's remark
+            var room = NewRoom();
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = CheckInTests.CheckIn(room, 268) }).Single();
+            string remark = Unique("空调待修");
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrder(new TUOrder { _id = order._id, _room_manage_state = "1", _room_manage_remark = remark }));
+            Assert.Equal(remark, BoardRow(room)._room_manage_remark);
+        }
     }
 }

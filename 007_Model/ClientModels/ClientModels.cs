@@ -44,6 +44,8 @@ namespace Model
         public string _room_type_title { get { return Get<string>(); } set { Set(value); } }
         public string _standard_type { get { return Get<string>(); } set { Set(value); } }
         public string _state { get { return Get<string>(); } set { Set(value); } }
+        /// <summary>房态查询的 yu_e 列（充足/低于警告值/欠费）经 Rows 填入 _Balance</summary>
+        public string _yu_e { get { return _Balance; } set { _Balance = value; } }
         public string _yyd { get { return Get<string>(); } set { Set(value); } }
         public bool ChangeRoomStausEnable { get { return Get<bool>(); } set { Set(value); } }
         public bool ChangRoomEnable { get { return Get<bool>(); } set { Set(value); } }
