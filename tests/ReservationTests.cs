@@ -254,5 +254,19 @@ namespace Hotel.Tests
             Assert.Equal("1/1", row._StrDestineRoomCount);
             Assert.Equal(new[] { room._room_no }, row._ReserveRoomList.Select(r => r._RoomNumber));
         }
+
+        // 查预订入住 (今日预抵) on reservations whose unarranged line is saved as the reservation window saves it (room_code ''):
+        // two lines with one room arranged show 部分排房 with 入住 on, a reservation with no room 未排房 with 入住 off
+        [Fact]
+        public void CheckBookCountsOnlyArrangedRooms()
+        {
+            string partial = SaveReserve(RoomTests.NewRoom()._room_code, standardType: "1"), none = SaveReserve("", standardType: "1");
+            var reserve = UserConnect.SearchUReserve(new TUReserve { _order_no = partial }).Single();
+            var line = new TUReserveRoom { _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = "RT01", _is_handprice = 0, _room_code = "", _amount = 1, _state = "0", _main_order_no = partial, _hotelcode = "H0001" };
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUReserve_new(reserve, new[] { line }, new TUReserveRoom[0]));
+            var vm = new CheckBookWindowViewModel();
+            vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
+            Assert.Equal(new[] { "部分排房 True", "未排房 False" }, new[] { partial, none }.Select(no => vm.ReserveList.Single(r => r._Reserve._order_no == no)).Select(r => r._Reserve._state + " " + r.Rzbtn));
+        }
     }
 }
