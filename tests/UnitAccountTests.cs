@@ -481,5 +481,28 @@ namespace Hotel.Tests
             vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);
             Assert.Equal(units[0], vm.Page.List.Single()._UnitAccount._custom_acc);
         }
+
+        // 单位账套 (UnitAccountBookViewModel) and 中介账套 (MediAccountBookViewModel) searched by the book's unit: each open book
+        // (as AddAccountBookWindowVM inserts it) lists with its unit's or intermediary's name, which 结账 hands to the settlement
+        [Fact]
+        public void AccountBookListsNameTheirUnitOrIntermediary()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT"), mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "账套名单位" + archivesNo, _balance = 0 }));
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "账套名中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            foreach (var book in new[] { new THAccountBook { ArchivesNo = archivesNo, CustomeType = 1 }, new THAccountBook { ArchivesNo = mediCode, CustomeType = 0 } })
+            {
+                book.AccountBookCode = SerialNoConnect.GetSerialNo(Common.Constants.ZT); book.AccountBookName = "账套名" + book.ArchivesNo; book.GuaMoeny = 0; book.HotelCode = "H0001"; book.Creater = "admin"; book.CreateTime = DateTime.Now; book.State = "0";
+                Assert.True(HotelConnect.InsertHAccountBook(book));
+            }
+            var unitVm = new UnitAccountBookViewModel();
+            Assert.True(SpinWait.SpinUntil(() => !unitVm.IsBusy, 30000));
+            unitVm.QuerySelect(unitVm.SelectedState, archivesNo, "", 1, 20);
+            var mediVm = new MediAccountBookViewModel();
+            Assert.True(SpinWait.SpinUntil(() => !mediVm.IsBusy, 30000));
+            mediVm.QuerySelect(mediVm.SelectedState, mediCode, "", 1, 20);
+            Assert.True(SpinWait.SpinUntil(() => !unitVm.IsBusy && !mediVm.IsBusy, 30000));
+            Assert.Equal(new[] { "账套名单位" + archivesNo, "账套名中介" + mediCode }, new[] { unitVm.AccSetManageList.Single().UnitName, mediVm.AccSetManageList.Single().UnitName });
+        }
     }
 }

@@ -5,8 +5,8 @@ namespace Model.HotelService
 {
     public partial class THAccountBook
     {
-        /// <summary>账套所属单位（中介）的名称：界面显示用，结账窗口带入（仅客户端）</summary>
-        public string UnitName { get; set; }
+        /// <summary>账套所属单位（中介）的名称（服务端按 archives_no 带出）：界面显示用，结账窗口带入</summary>
+        public string UnitName { get { return _unit_name; } set { _unit_name = value; } }
     }
 
     public partial class THUnitAccount

@@ -322,6 +322,7 @@ namespace Model.HotelService
         public System.Nullable<System.DateTime> SettleTime { get { return _settle_time; } set { _settle_time = value; } }
         [DataMember] public string _state { get { return _stateField; } set { SetProperty(ref _stateField, value); } } private string _stateField;
         public string State { get { return _state; } set { _state = value; } }
+        [DataMember] public string _unit_name { get { return _unit_nameField; } set { SetProperty(ref _unit_nameField, value); } } private string _unit_nameField;
     }
 
     [DataContract(Name = "THAccounts", Namespace = "http://schemas.datacontract.org/2004/07/MELREVIO.Server.Models.Hotel")]

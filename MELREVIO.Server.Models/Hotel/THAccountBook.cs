@@ -33,5 +33,7 @@ namespace MELREVIO.Server.Models.Hotel
         public DateTime? SettleTime { get { return _settle_time; } set { _settle_time = value; } }
         [DataMember] private string _state;
         public string State { get { return _state; } set { _state = value; } }
+        [DataMember] private string _unit_name;
+        public string UnitName { get { return _unit_name; } set { _unit_name = value; } }
     }
 }
