@@ -107,5 +107,22 @@ namespace Hotel.Tests
             Assert.Equal(1, vm.SumCount);
             Assert.True(vm.CanOk);
         }
+
+        // OrderInquiryVm's 押金单 (打印押金, PrintBillCommand) on a stay's row as the enquiry lists it (QueryAllTUOrderRelaPage): 中介, 单位 and 入住标准 from the row's UOrder
+        [Fact]
+        public void OrderEnquiryRowNamesTheStaysIntermediaryUnitAndStandard()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI"), archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "押金中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "押金单位" + archivesNo, _is_disable = 0 }));
+            TUCheckIn stay = WalkIn(RoomTests.NewRoom(), 268);
+            stay._tuOrderField._market_type = Constants.KYDW;
+            stay._tuOrderField._unit_acc_no = archivesNo;
+            stay._tuOrderField._medi_code = mediCode;
+            string orderNo = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay }).OrderNoList.Single();
+            var row = UserConnect.QueryAllTUOrderRelaPage(new TUOrderRela { _order_no = orderNo }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = Constants.Pagesize }).List.Single();
+            Assert.Equal(new[] { "押金中介" + mediCode, "押金单位" + archivesNo, "标准" }, new[] { row.UOrder.MediName, row.UOrder.UnitName, row.UOrder.StandardName });
+        }
+
     }
 }

@@ -126,6 +126,9 @@ namespace Model.UserModels
         public float? SumSk { get { return Get<float?>(); } set { Set(value); } }
         public float? SumXf { get { return Get<float?>(); } set { Set(value); } }
         public float? SumYe { get { return Get<float?>(); } set { Set(value); } }
+        public string _medi_name { get { return MediName; } set { MediName = value; } }
+        public string _unit_name { get { return UnitName; } set { UnitName = value; } }
+        public string _standard_name { get { return StandardName; } set { StandardName = value; } }
     }
 
     public partial class OrderRelaModel : Model.ModelsBase
