@@ -124,5 +124,29 @@ namespace Hotel.Tests
             Assert.Equal(new[] { "押金中介" + mediCode, "押金单位" + archivesNo, "标准" }, new[] { row.UOrder.MediName, row.UOrder.UnitName, row.UOrder.StandardName });
         }
 
+        // 改房价 (ChangeRatesViewModel): a stay saved at an activity's price (UpdateorAddUOrder, 活动房价) and listed again (Refresh, SearchAllOrderRela's
+        // in-house rows): NewAgreementAndPrice shows the row's UOrder.event_name as the current activity
+        [Fact]
+        public void ChangeRatesRowNamesTheStaysActivity()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventName = RoomTests.Unique("改价活动");
+            Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
+            {
+                _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
+                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = 4 } },
+                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
+            }));
+            string orderNo = CheckIn(room, 268);
+            var order = (TUOrder)UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single().UOrder;
+            order._is_handprice = 2;
+            order._activity_code = HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
+            order._price = 158;
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUOrder(order));
+
+            var row = UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single(x => x._in_state == "3");
+            Assert.Equal(2, row.UOrder._is_handprice);
+            Assert.Equal(eventName, row.UOrder.event_name);
+        }
     }
 }

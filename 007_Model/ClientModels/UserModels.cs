@@ -129,6 +129,7 @@ namespace Model.UserModels
         public string _medi_name { get { return MediName; } set { MediName = value; } }
         public string _unit_name { get { return UnitName; } set { UnitName = value; } }
         public string _standard_name { get { return StandardName; } set { StandardName = value; } }
+        public string _event_name { get { return event_name; } set { event_name = value; } }
     }
 
     public partial class OrderRelaModel : Model.ModelsBase
