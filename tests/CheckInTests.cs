@@ -107,5 +107,46 @@ namespace Hotel.Tests
             Assert.Equal(1, vm.SumCount);
             Assert.True(vm.CanOk);
         }
+
+        // OrderInquiryVm's 押金单 (打印押金, PrintBillCommand) on a stay's row as the enquiry lists it (QueryAllTUOrderRelaPage): 中介, 单位 and 入住标准 from the row's UOrder
+        [Fact]
+        public void OrderEnquiryRowNamesTheStaysIntermediaryUnitAndStandard()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI"), archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "押金中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "押金单位" + archivesNo, _is_disable = 0 }));
+            TUCheckIn stay = WalkIn(RoomTests.NewRoom(), 268);
+            stay._tuOrderField._market_type = Constants.KYDW;
+            stay._tuOrderField._unit_acc_no = archivesNo;
+            stay._tuOrderField._medi_code = mediCode;
+            string orderNo = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay }).OrderNoList.Single();
+            var row = UserConnect.QueryAllTUOrderRelaPage(new TUOrderRela { _order_no = orderNo }, new Model.HotelService.PageUtil { _pageIndex = 1, _pagesize = Constants.Pagesize }).List.Single();
+            Assert.Equal(new[] { "押金中介" + mediCode, "押金单位" + archivesNo, "标准" }, new[] { row.UOrder.MediName, row.UOrder.UnitName, row.UOrder.StandardName });
+        }
+
+        // 改房价 (ChangeRatesViewModel): a stay saved at an activity's price (UpdateorAddUOrder, 活动房价) and listed again (Refresh, SearchAllOrderRela's
+        // in-house rows): NewAgreementAndPrice shows the row's UOrder.event_name as the current activity
+        [Fact]
+        public void ChangeRatesRowNamesTheStaysActivity()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventName = RoomTests.Unique("改价活动");
+            Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
+            {
+                _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
+                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = 4 } },
+                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
+            }));
+            string orderNo = CheckIn(room, 268);
+            var order = (TUOrder)UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single().UOrder;
+            order._is_handprice = 2;
+            order._activity_code = HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
+            order._price = 158;
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUOrder(order));
+
+            var row = UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single(x => x._in_state == "3");
+            Assert.Equal(2, row.UOrder._is_handprice);
+            Assert.Equal(eventName, row.UOrder.event_name);
+        }
     }
 }
