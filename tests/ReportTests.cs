@@ -26,6 +26,28 @@ namespace Hotel.Tests
             ServiceChannel.Call<IGenerateBusinessReptSer>("GenerateBusinessReptSer", c => c.ProcessData(DateTime.Today, DateTime.Now.AddMinutes(1), "H0001"));
         }
 
+        // 销售员-单位业绩明细表 (UnitSalesDetailReport.load_data): a unit's checked-out stay, its row carrying the unit and its salesman
+        [Fact]
+        public void UnitSalesDetailRowCarriesTheUnitAndItsSalesman()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "业绩单位" + archivesNo, _user_id = "admin" }));
+            var room = RoomTests.NewRoom();
+            var checkIn = CheckInTests.WalkIn(room, 300);
+            checkIn._tuOrderField._unit_acc_no = archivesNo;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+            AccountTests.CollectCash(orderNo, room, 300);
+            var order = UserConnect.SearchUOrder(new Model.UserService.TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new Model.UserService.TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new Model.UserService.TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new Model.UserService.TUHistoryOrder { _roomcharge = 300, _other = 0 }));
+
+            var row = UserConnect.SearchUProtocolUnitFeat(new Model.UserService.TUProtocolUnit { _name = "业绩单位" + archivesNo, _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1), _hotel_code = "H0001" }).Single();
+            Assert.Equal(new[] { "业绩单位" + archivesNo, "管理员" }, new[] { row.Unit, row.SalesMan });
+            Assert.Equal(300f, row.RoomFee);
+        }
+
         [Fact]
         public void DayReportSumsTheAccountsPostedThatDay()
         {

@@ -297,6 +297,12 @@ namespace Model.UserModels
         /// 列 roomcharge（房费）即 RoomFee
         /// </summary>
         public float? _roomcharge { get { return RoomFee; } set { RoomFee = value; } }
+
+        /// <summary>
+        /// 列 name（单位名称）即 Unit，列 salesman（销售员）即 SalesMan
+        /// </summary>
+        public string _name { get { return Unit; } set { Unit = value; } }
+        public string _salesman { get { return SalesMan; } set { SalesMan = value; } }
     }
 
     /// <summary>
