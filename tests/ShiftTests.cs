@@ -59,5 +59,27 @@ namespace Hotel.Tests
             // a code with no rule gives no number
             Assert.Null(Model.WareHouseConnect.GetSerialNo("NOSUCHRULE"));
         }
+
+        // 交班账务查询 by 营业项目 (ShiftAccountsQueryVm.QueryBybusiness for 本班, then a row opened: QueryHAccountsDetailByBusiness with the row's
+        // BusinessTypeCode and ShiftNo). The rows are read off the wire (QueryShiftByBusinessModel holds WPF types): the columns those two are
+        // filled from name the stay's other-consumption line's type and the shift asked for, and its details list that line
+        [Fact]
+        public void ShiftAccountsByBusinessTypeRowOpensWithItsLines()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 45, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+
+            var vm = new Reception.ViewModel.ShiftAccountsQueryVm(null, null);
+            var uo = new THAccounts { _consume_time = vm.BeginDateTime, _consume_time2 = vm.EndDateTime, _class_no = vm.SelectShift._no, _no_for_team = vm.SelectShift._no };
+            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YYXM_SR_XF_QT.Equals(r["businessTypeCode"]));
+            Assert.Equal(HotelConnect.SearchHShiftNo(), row["shiftNo"]);
+
+            uo._business_type = (string)row["businessTypeCode"];
+            uo._class_no = (string)row["shiftNo"];
+            uo._no_for_team = null;
+            Assert.Contains(HotelConnect.QueryHAccountsPage(uo, null).List, a => a._no == orderNo && a._money == 45);
+        }
     }
 }
