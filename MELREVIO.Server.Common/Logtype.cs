@@ -29,7 +29,7 @@ namespace MELREVIO.Server.Common
         /// </summary>
         private static readonly Dictionary<string, string> Classes = new Dictionary<string, string>
         {
-            { "预订", "预订日志" }, { "预定单", "预订日志" }, { "入住单", "入住日志" }, { "退房", "退房日志" }
+            { "预订", "预订日志" }, { "预定单", "预订日志" }, { "入住单", "入住日志" }, { "房价活动日志", "入住日志" }, { "退房", "退房日志" }
         };
 
         /// <summary>

@@ -33,7 +33,12 @@ namespace Hotel.Tests
 
         internal static string CheckIn(TRRoom room, float price)
         {
-            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { WalkIn(room, price) });
+            return CheckIn(WalkIn(room, price));
+        }
+
+        static string CheckIn(TUCheckIn stay)
+        {
+            CheckInResponse response = UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay });
             Assert.True(response.IsSuccess, response.Result);
             return response.OrderNoList.Single();
         }
@@ -131,22 +136,41 @@ namespace Hotel.Tests
         {
             TRRoom room = RoomTests.NewRoom();
             string eventName = RoomTests.Unique("改价活动");
-            Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
-            {
-                _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
-                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = 4 } },
-                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
-            }));
             string orderNo = CheckIn(room, 268);
             var order = (TUOrder)UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single().UOrder;
             order._is_handprice = 2;
-            order._activity_code = HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
+            order._activity_code = NewActivity(room, eventName);
             order._price = 158;
             Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUOrder(order));
 
             var row = UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single(x => x._in_state == "3");
             Assert.Equal(2, row.UOrder._is_handprice);
             Assert.Equal(eventName, row.UOrder.event_name);
+        }
+
+        // a 一口价 158 房价活动 on the room's type (营销管理's 房价活动 save); its code
+        static string NewActivity(TRRoom room, string eventName)
+        {
+            Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
+            {
+                _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
+                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = 4 } },
+                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
+            }));
+            return HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
+        }
+
+        // CheckInNewVM with a 房价活动 chosen (is_handprice 2 and the activity's code): the stay is checked in and its 房价活动日志 names the activity
+        [Fact]
+        public void CheckInAtAnActivityPriceIsLoggedWithTheActivity()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventName = RoomTests.Unique("入住活动");
+            TUCheckIn stay = WalkIn(room, 158);
+            stay._tuOrderField._is_handprice = 2;
+            stay._tuOrderField._activity_code = NewActivity(room, eventName);
+            string orderNo = CheckIn(stay);
+            Assert.Contains(UserConnect.SearchUCheckInLog(new TUCheckInLog { _order_no = orderNo }, null).List, l => l._business_detail.Contains("/活动名称:" + eventName));
         }
     }
 }
