@@ -169,5 +169,35 @@ namespace Hotel.Tests
             par.ChildReportType = "2";
             Assert.Equal(medis, HotelConnect.SelectMediConsumeSummary(par).Select(s => s._unit_code).Where(medis.Contains));
         }
+
+        // AccountsProcessVm.CheckOut of a stay with its first night (280) and an other-consumption line (30), paid in cash
+        static string LeftStay()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.FirstNight(CheckInTests.CheckIn(room, 280));
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 30, _num = 1, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+            AccountTests.CollectCash(orderNo, room, 310);
+            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
+            var order = UserConnect.SearchUOrder(new Model.UserService.TUOrder { _order_no = orderNo }).Single();
+            HotelConnect.SaveOut(new Model.UserService.TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new Model.UserService.TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new Model.UserService.TUHistoryOrder { _roomcharge = 280, _other = 30 });
+            return orderNo;
+        }
+
+        // 应收日报 (DailyReceiveableDetailReport): the day's row of a checked-out stay carries its room fee, other consumption, standard, 离店 and 结账状态
+        [Fact]
+        public void DailyReceivableGivesAStaysRoomFeeAndOtherConsumption()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            string orderNo = LeftStay();
+
+            var row = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" }).Single(r => r._order_no == orderNo);
+            Assert.Equal(new float?[] { 280, 30 }, new[] { row.UOrder.Ff, row.UOrder.Sp });
+            Assert.Equal("标准", row.UOrder.StandardName);
+            Assert.Equal("已结", row.Invoicname);
+            Assert.Equal(UserConnect.SearchUHistoryOrder(new Model.UserService.TUHistoryOrder { _checkinno = orderNo }).Single()._out_time, DateTime.Parse(row.ShowOutTime));
+        }
     }
 }

@@ -126,6 +126,9 @@ namespace Model.UserModels
         public float? SumSk { get { return Get<float?>(); } set { Set(value); } }
         public float? SumXf { get { return Get<float?>(); } set { Set(value); } }
         public float? SumYe { get { return Get<float?>(); } set { Set(value); } }
+        public float? _ff { get { return Ff; } set { Ff = value; } }
+        public float? _sp { get { return Sp; } set { Sp = value; } }
+        public string _standard_name { get { return StandardName; } set { StandardName = value; } }
     }
 
     public partial class OrderRelaModel : Model.ModelsBase
@@ -138,12 +141,12 @@ namespace Model.UserModels
         public string _order_no { get { return Get<string>(); } set { Set(value); } }
         public string _rela_code { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
-        public string Invoicname { get { return Get<string>(); } set { Set(value); } }
+        public string Invoicname { get { return _invoic_state == null ? null : new[] { "走结", "未结", "返结", "已结" }[int.Parse(_invoic_state)]; } }
         public string Outorder { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime? OutTime { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public string RoomNumber { get { return Get<string>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
-        public string ShowOutTime { get { return Get<string>(); } set { Set(value); } }
+        public string ShowOutTime { get { return OutTime == null ? null : OutTime.Value.ToString("yyyy-MM-dd HH:mm:ss"); } }
         public string Tele { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
