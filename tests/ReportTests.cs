@@ -199,5 +199,22 @@ namespace Hotel.Tests
             Assert.Equal("已结", row.Invoicname);
             Assert.Equal(UserConnect.SearchUHistoryOrder(new Model.UserService.TUHistoryOrder { _checkinno = orderNo }).Single()._out_time, DateTime.Parse(row.ShowOutTime));
         }
+
+        // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
+        // guest, room type, operator, nights and fees (the relation's nights and room fee, which no window of this code writes, set through the DAO)
+        [Fact]
+        public void CheckinFeatListsALeftStayWithItsNightsAndFees()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            string orderNo = LeftStay();
+            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
+            Assert.True(new MELREVIO.Server.DataAccess.User.Impl.UOrderRelaDao().UpdateUOrderRela(new MELREVIO.Server.Models.User.TUOrderRela { Id = rela._id, Nights = 1, Ff = 280 }));
+
+            var row = UserConnect.QueryCheckinFeatPage(new Model.UserService.TUOrderRela { _where_begintime = from, _where_endtime = DateTime.Now.AddMinutes(1), _hotelcode = "H0001", _in_state = "'3','4'" }, null)
+                .List.Single(r => r._order_no == orderNo);
+            string name = UserConnect.SearchUHistoryOrder(new Model.UserService.TUHistoryOrder { _checkinno = orderNo }).Single()._name;
+            Assert.Equal(new[] { name, "标准间", "admin" }, new[] { row._guest_name, row._room_type, row._cashier });
+            Assert.Equal(new float?[] { 1, 280, 30 }, new[] { row._jys, row._roomfee, row._consume });
+        }
     }
 }

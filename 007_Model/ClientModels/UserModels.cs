@@ -249,7 +249,7 @@ namespace Model.UserModels
 
     public partial class CheckinFeatModel : Model.ModelsBase
     {
-        public string _cashier { get { return Get<string>(); } set { Set(value); } }
+        public string _cashier { get { return _in_creater; } set { _in_creater = value; } }
         public System.DateTime _checkin_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public float? _consume { get { return Get<float?>(); } set { Set(value); } }
         public System.DateTime _due_outtime { get { return Get<System.DateTime>(); } set { Set(value); } }
@@ -266,6 +266,13 @@ namespace Model.UserModels
         public System.DateTime _team_in_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public string _team_name { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime _team_out_time { get { return Get<System.DateTime>(); } set { Set(value); } }
+        public string _name { get { return _guest_name; } set { _guest_name = value; } }
+        public string _room_type_title { get { return _room_type; } set { _room_type = value; } }
+        public System.DateTime _check_in_time { get { return _checkin_time; } set { _checkin_time = value; } }
+        public System.DateTime _due_check_out_time { get { return _due_outtime; } set { _due_outtime = value; } }
+        public float? _nights { get { return _jys; } set { _jys = value; } }
+        public float? _ff { get { return _roomfee; } set { _roomfee = value; } }
+        public float? _other { get { return _consume; } set { _consume = value; } }
     }
 
     public partial class UnitFateModel : Model.ModelsBase
