@@ -130,6 +130,8 @@ namespace Model.UserModels
         public string _unit_name { get { return UnitName; } set { UnitName = value; } }
         public string _standard_name { get { return StandardName; } set { StandardName = value; } }
         public string _event_name { get { return event_name; } set { event_name = value; } }
+        public float? _ff { get { return Ff; } set { Ff = value; } }
+        public float? _sp { get { return Sp; } set { Sp = value; } }
     }
 
     public partial class OrderRelaModel : Model.ModelsBase
@@ -142,12 +144,12 @@ namespace Model.UserModels
         public string _order_no { get { return Get<string>(); } set { Set(value); } }
         public string _rela_code { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
-        public string Invoicname { get { return Get<string>(); } set { Set(value); } }
+        public string Invoicname { get { return _invoic_state == null ? null : new[] { "走结", "未结", "返结", "已结" }[int.Parse(_invoic_state)]; } }
         public string Outorder { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime? OutTime { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public string RoomNumber { get { return Get<string>(); } set { Set(value); } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
-        public string ShowOutTime { get { return Get<string>(); } set { Set(value); } }
+        public string ShowOutTime { get { return OutTime == null ? null : OutTime.Value.ToString("yyyy-MM-dd HH:mm:ss"); } }
         public string Tele { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>(); } set { Set(value); } }
@@ -250,7 +252,7 @@ namespace Model.UserModels
 
     public partial class CheckinFeatModel : Model.ModelsBase
     {
-        public string _cashier { get { return Get<string>(); } set { Set(value); } }
+        public string _cashier { get { return _in_creater; } set { _in_creater = value; } }
         public System.DateTime _checkin_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public float? _consume { get { return Get<float?>(); } set { Set(value); } }
         public System.DateTime _due_outtime { get { return Get<System.DateTime>(); } set { Set(value); } }
@@ -267,6 +269,13 @@ namespace Model.UserModels
         public System.DateTime _team_in_time { get { return Get<System.DateTime>(); } set { Set(value); } }
         public string _team_name { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime _team_out_time { get { return Get<System.DateTime>(); } set { Set(value); } }
+        public string _name { get { return _guest_name; } set { _guest_name = value; } }
+        public string _room_type_title { get { return _room_type; } set { _room_type = value; } }
+        public System.DateTime _check_in_time { get { return _checkin_time; } set { _checkin_time = value; } }
+        public System.DateTime _due_check_out_time { get { return _due_outtime; } set { _due_outtime = value; } }
+        public float? _nights { get { return _jys; } set { _jys = value; } }
+        public float? _ff { get { return _roomfee; } set { _roomfee = value; } }
+        public float? _other { get { return _consume; } set { _consume = value; } }
     }
 
     public partial class UnitFateModel : Model.ModelsBase
