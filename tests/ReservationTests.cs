@@ -238,7 +238,7 @@ namespace Hotel.Tests
         }
 
         // 预订订单管理 (DestineOrderManagementVM, on 今天's 正常 reservations) searched by the 预订人 typed in its box: a reservation with its
-        // room arranged lists 房数 1/1 and the room's number
+        // room arranged lists 房数 1/1 and the room's number, and its log
         [Fact]
         public void OrderManagementListsTodaysReservationWithItsRoom()
         {
@@ -253,6 +253,10 @@ namespace Hotel.Tests
             var row = vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo);
             Assert.Equal("1/1", row._StrDestineRoomCount);
             Assert.Equal(new[] { room._room_no }, row._ReserveRoomList.Select(r => r._RoomNumber));
+            // chosen in the list, its 操作日志 tab (QueryInfo 1) lists the reservation's log
+            vm._SelectReserveBusItem = row;
+            vm.QueryInfo(1, row);
+            Assert.Equal("预订", row._CheckInLogList.Single()._business_type);
         }
 
         // 查预订入住 (今日预抵) on reservations whose unarranged line is saved as the reservation window saves it (room_code ''):
