@@ -43,7 +43,8 @@ namespace Hotel.Tests
                 new Model.UserService.TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
                 new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new Model.UserService.TUHistoryOrder { _roomcharge = 300, _other = 0 }));
 
-            var row = UserConnect.SearchUProtocolUnitFeat(new Model.UserService.TUProtocolUnit { _name = "业绩单位" + archivesNo, _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1), _hotel_code = "H0001" }).Single();
+            // the 销售员 box left empty, as the report opens
+            var row = UserConnect.SearchUProtocolUnitFeat(new Model.UserService.TUProtocolUnit { _name = "", _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1), _hotel_code = "H0001" }).Single(r => r.ArchivesNo == archivesNo);
             Assert.Equal(new[] { "业绩单位" + archivesNo, "管理员" }, new[] { row.Unit, row.SalesMan });
             Assert.Equal(300f, row.RoomFee);
         }
