@@ -223,14 +223,12 @@ namespace Hotel.Tests
         }
 
         // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
-        // guest, room type, operator, nights and fees (the relation's nights and room fee, which no window of this code writes, set through the DAO)
+        // guest, room type, operator, and the nights and room fee of its own room-fee postings (here the check-in's first night)
         [Fact]
         public void CheckinFeatListsALeftStayWithItsNightsAndFees()
         {
             DateTime from = DateTime.Now.AddSeconds(-1);
             string orderNo = LeftStay();
-            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
-            Assert.True(new MELREVIO.Server.DataAccess.User.Impl.UOrderRelaDao().UpdateUOrderRela(new MELREVIO.Server.Models.User.TUOrderRela { Id = rela._id, Nights = 1, Ff = 280 }));
 
             var row = UserConnect.QueryCheckinFeatPage(new Model.UserService.TUOrderRela { _where_begintime = from, _where_endtime = DateTime.Now.AddMinutes(1), _hotelcode = "H0001", _in_state = "'3','4'" }, null)
                 .List.Single(r => r._order_no == orderNo);
