@@ -208,7 +208,8 @@ namespace Hotel.Tests
             return orderNo;
         }
 
-        // 应收日报 (DailyReceiveableDetailReport): the day's row of a checked-out stay carries its room fee, other consumption, standard, 离店 and 结账状态
+        // 应收日报 (DailyReceiveableDetailReport): the day's row of a checked-out stay carries its room fee, other consumption, standard, 入住, 离店 and 结账状态;
+        // a day without its postings does not list it
         [Fact]
         public void DailyReceivableGivesAStaysRoomFeeAndOtherConsumption()
         {
@@ -220,6 +221,8 @@ namespace Hotel.Tests
             Assert.Equal("标准", row.UOrder.StandardName);
             Assert.Equal("已结", row.Invoicname);
             Assert.Equal(UserConnect.SearchUHistoryOrder(new Model.UserService.TUHistoryOrder { _checkinno = orderNo }).Single()._out_time, DateTime.Parse(row.ShowOutTime));
+            Assert.Equal(UserConnect.SearchUHistoryOrder(new Model.UserService.TUHistoryOrder { _checkinno = orderNo }).Single()._checkintime, row.UOrder._check_in_time);
+            Assert.DoesNotContain(HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = new DateTime(2000, 1, 1), _business_end_datetime = new DateTime(2000, 1, 2), _hotel_code = "H0001" }), r => r._order_no == orderNo);
         }
 
         // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
