@@ -129,6 +129,14 @@ namespace Hotel.Tests
             Assert.Equal(new[] { "押金中介" + mediCode, "押金单位" + archivesNo, "标准" }, new[] { row.UOrder.MediName, row.UOrder.UnitName, row.UOrder.StandardName });
         }
 
+        // 改房价 and the 押金单 read a stay's price from its row's UOrder: a price with cents (a 折扣率 activity's) keeps them
+        [Fact]
+        public void StaysRowKeepsThePricesCents()
+        {
+            string orderNo = CheckIn(RoomTests.NewRoom(), 253.3f);
+            Assert.Equal<float?>(253.3f, UserConnect.SearchAllOrderRela(new TUOrder { _order_no = orderNo }).Single().UOrder._price);
+        }
+
         // 改房价 (ChangeRatesViewModel): a stay saved at an activity's price (UpdateorAddUOrder, 活动房价) and listed again (Refresh, SearchAllOrderRela's
         // in-house rows): NewAgreementAndPrice shows the row's UOrder.event_name as the current activity
         [Fact]

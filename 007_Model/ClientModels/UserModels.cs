@@ -38,7 +38,7 @@ namespace Model.UserModels
         public string _order_type { get { return Get<string>(); } set { Set(value); } }
         public string _others { get { return Get<string>(); } set { Set(value); } }
         public string _park_no { get { return Get<string>(); } set { Set(value); } }
-        public int? _price { get { return Get<int?>(); } set { Set(value); } }
+        public float? _price { get { return Get<float?>(); } set { Set(value); } }
         public string _rela_code { get { return Get<string>(); } set { Set(value); } }
         public string _remark { get { return Get<string>(); } set { Set(value); } }
         public string _room_code { get { return Get<string>(); } set { Set(value); } }
