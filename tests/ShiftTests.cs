@@ -81,5 +81,51 @@ namespace Hotel.Tests
             uo._no_for_team = null;
             Assert.Contains(HotelConnect.QueryHAccountsPage(uo, null).List, a => a._no == orderNo && a._money == 45);
         }
+
+        // a 会员充值 row (YW-CZ-SR-…) opens through MemberConnect.QueryTuMembeCardConsume with the row's code as _project_name and its shift:
+        // it lists that type's recharges of the shift, the member's cash recharge among them
+        [Fact]
+        public void ShiftAccountsMemberRechargeRowOpensWithItsRecharges()
+        {
+            var card = MemberTests.RechargedMember(300);
+            string shift = HotelConnect.SearchHShiftNo();
+            var uo = new THAccounts { _class_no = shift, _no_for_team = shift };
+            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YWCZCODE.Equals(r["businessTypeCode"]));
+
+            var recharges = MemberConnect.QueryTuMembeCardConsume(new Model.UserService.TUMember { _project_name = (string)row["businessTypeCode"], _classNo = (string)row["shiftNo"] }, null).List;
+            Assert.Contains(recharges, r => r._card_no == card._card_no && r._money == 300);
+            Assert.Equal(System.Convert.ToSingle(row["money"]), recharges.Sum(r => r._money.Value));
+        }
+
+        // over a shift range (ClassNameBegin..ClassNameEnd as _class_no.._no_for_team) a type's postings come one row per shift, each opened on its own shift
+        [Fact]
+        public void ShiftAccountsByBusinessTypeOverAShiftRangeOpensEachShiftsLines()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            System.Func<float, string> post = money =>
+            {
+                string no = HotelConnect.SearchHShiftNo();
+                Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = money, _num = 1, _class_no = no, _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+                return no;
+            };
+            string first = post(45);
+            var model = HotelConnect.SearchHSysConstant(new THSysConstant { _code = "C_MS" }).First()._first_value;
+            Assert.Equal("成功", HotelConnect.SaveHShiftReport(new THAccounts { _class_no = first, _model = model }));
+            string second = post(46);
+
+            var vm = new Reception.ViewModel.ShiftAccountsQueryVm(null, null);
+            var uo = new THAccounts { _consume_time = vm.BeginDateTime, _consume_time2 = vm.EndDateTime, _class_no = first, _no_for_team = second };
+            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            foreach (var shift in new[] { first, second })
+            {
+                var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YYXM_SR_XF_QT.Equals(r["businessTypeCode"]) && shift.Equals(r["shiftNo"]));
+                uo._business_type = (string)row["businessTypeCode"];
+                uo._class_no = (string)row["shiftNo"];
+                uo._no_for_team = null;
+                Assert.Contains(HotelConnect.QueryHAccountsPage(uo, null).List, a => a._no == orderNo && a._money == (shift == first ? 45 : 46));
+            }
+        }
     }
 }
