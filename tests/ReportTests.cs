@@ -226,6 +226,32 @@ namespace Hotel.Tests
             Assert.DoesNotContain(HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = new DateTime(2000, 1, 1), _business_end_datetime = new DateTime(2000, 1, 2), _hotel_code = "H0001" }), r => r._order_no == orderNo);
         }
 
+        // 应收日报's 房号 (re.RoomNumber): an in-house stay's row carries its room
+        [Fact]
+        public void DailyReceivableGivesAStaysRoomNumber()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
+
+            var row = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" }).Single(r => r._order_no == orderNo);
+            Assert.Equal(room._room_no, row.RoomNumber);
+        }
+
+        // 应收日报's 入住 (re.UOrder._check_in_time): a team's row, for a posting on the team's own account (FreeVM: _no = RelaCode), carries the team's check-in time
+        [Fact]
+        public void DailyReceivableGivesATeamRowItsCheckInTime()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            var team = new Model.UserService.TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new Model.UserService.TUMaleModel()).First()._code, _market_type = Common.Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
+            var response = UserConnect.CheckInNew(Model.UserService.CheckIntype.GROUPCHECKIN, null, team, null, new[] { CheckInTests.WalkIn(RoomTests.NewRoom(), 200), CheckInTests.WalkIn(RoomTests.NewRoom(), 210) });
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = response.RelaCode, _money = 20, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+
+            var row = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" }).Single(r => r._order_no == response.RelaCode);
+            Assert.Equal(team._team_name, row.UOrder._name);
+            Assert.Equal(UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = response.RelaCode }).Single()._create_time, row.UOrder._check_in_time);
+        }
+
         // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
         // guest, room type, operator, and the nights and room fee of its own room-fee postings (here the check-in's first night)
         [Fact]

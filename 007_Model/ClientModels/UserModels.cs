@@ -132,6 +132,7 @@ namespace Model.UserModels
         public string _event_name { get { return event_name; } set { event_name = value; } }
         public float? _ff { get { return Ff; } set { Ff = value; } }
         public float? _sp { get { return Sp; } set { Sp = value; } }
+        public System.DateTime? _checkIntime { get { return _check_in_time; } set { _check_in_time = value; } }
     }
 
     public partial class OrderRelaModel : Model.ModelsBase
@@ -148,6 +149,7 @@ namespace Model.UserModels
         public string Outorder { get { return Get<string>(); } set { Set(value); } }
         public System.DateTime? OutTime { get { return Get<System.DateTime?>(); } set { Set(value); } }
         public string RoomNumber { get { return Get<string>(); } set { Set(value); } }
+        public string _room_no { get { return RoomNumber; } set { RoomNumber = value; } }
         public string RoomTypeTitle { get { return Get<string>(); } set { Set(value); } }
         public string ShowOutTime { get { return OutTime == null ? null : OutTime.Value.ToString("yyyy-MM-dd HH:mm:ss"); } }
         public string Tele { get { return Get<string>(); } set { Set(value); } }
