@@ -49,6 +49,63 @@ namespace Hotel.Tests
             Assert.Equal(300f, row.RoomFee);
         }
 
+        // a unit saved as the unit form saves it (UnitMaintenenceViewModel: in use, its contract from today for 20 years)
+        static string Unit(string userId)
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "业绩单位" + archivesNo, _user_id = userId, _is_disable = 0, _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddYears(20) }));
+            return archivesNo;
+        }
+
+        // the unit's stay checked out today, with its 餐饮 line
+        static void StayOut(string archivesNo, float dining)
+        {
+            var room = RoomTests.NewRoom();
+            var checkIn = CheckInTests.WalkIn(room, 300);
+            checkIn._tuOrderField._unit_acc_no = archivesNo;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = dining, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_CY, _business_detail = "收入-消费-餐饮" }));
+            AccountTests.CollectCash(orderNo, room, 300 + dining);
+            var order = UserConnect.SearchUOrder(new Model.UserService.TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new Model.UserService.TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new Model.UserService.TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new Model.UserService.TUHistoryOrder { _roomcharge = 300, _other = dining }));
+        }
+
+        static System.Collections.Generic.IList<Model.UserModels.UnitFateModel> Feat(string salesName)
+        {
+            return UserConnect.SearchUProtocolUnitFeat(new Model.UserService.TUProtocolUnit { _name = salesName, _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1), _hotel_code = "H0001" });
+        }
+
+        // the 销售员 box left empty lists a unit without a salesman (the report files it under 未分组)
+        [Fact]
+        public void UnitSalesDetailEmptyBoxListsAUnitWithoutSalesman()
+        {
+            string archivesNo = Unit(null);
+            StayOut(archivesNo, 0);
+            Assert.Null(Feat("").Single(r => r.ArchivesNo == archivesNo).SalesMan);
+        }
+
+        // the report's unit list (for the zero rows) holds a unit whose contract covers the chosen dates
+        [Fact]
+        public void UnitSalesDetailUnitListHoldsAUnitWithoutStays()
+        {
+            string archivesNo = Unit("admin");
+            var page = UserConnect.SearchUProtocolUnitPage(new Model.UserService.TUProtocolUnit { _is_disable = 0, _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1) }, null, false);
+            Assert.Contains(archivesNo, page.List.Select(u => u._archives_no));
+        }
+
+        // 餐饮 is the stay's YW-SR-XF-CY lines, 其他 the rest of its consumption
+        [Fact]
+        public void UnitSalesRowSplitsDiningFromOther()
+        {
+            string archivesNo = Unit("admin");
+            StayOut(archivesNo, 30);
+            var row = Feat("管理员").Single(r => r.ArchivesNo == archivesNo);
+            Assert.Equal(new float?[] { 30, 0, 0 }, new[] { row.CanYing, row.Yule, row.Other });
+        }
+
         [Fact]
         public void DayReportSumsTheAccountsPostedThatDay()
         {
