@@ -148,16 +148,39 @@ namespace Hotel.Tests
             Assert.Equal(eventName, row.UOrder.event_name);
         }
 
-        // a 一口价 158 房价活动 on the room's type (营销管理's 房价活动 save); its code
-        static string NewActivity(TRRoom room, string eventName)
+        // a 一口价 158 房价活动 on the room's type for all members (4) or every guest (7) (营销管理's 房价活动 save); its code
+        static string NewActivity(TRRoom room, string eventName, int targetType = 4)
         {
             Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
             {
                 _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
-                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = 4 } },
+                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = targetType } },
                 thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
             }));
             return HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
+        }
+
+        // CheckInNewVM.CommonInit/ResetRoomEvent/ResetRoomPrice: a member (4) is offered the members' activity on the room's type, and choosing it prices the day stay at 158
+        [Fact]
+        public void CheckInWindowOffersAMembersActivityAndPricesTheStayByIt()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventCode = NewActivity(room, RoomTests.Unique("会员活动"));
+            var events = new CheckIn.CommEventMain();
+            events.GetInUseEventMain(DateTime.Now);
+            Assert.Contains(events.GetEventMain(room._room_type_code, "4", "targetcode"), e => e._event_code == eventCode);
+            Assert.Equal(158m, events.GetRoomPrice(room._room_type_code, 1, "1", "targetcode", "HSTAND150117000001", eventCode, "H0001").RoomPrice);
+        }
+
+        // CheckInNewVM.ResetRoomEvent for a 散客 (0, "targetcode"): an activity for every guest (7) is offered
+        [Fact]
+        public void CheckInWindowOffersAnActivityForEveryGuestToAWalkIn()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventCode = NewActivity(room, RoomTests.Unique("全部活动"), 7);
+            var events = new CheckIn.CommEventMain();
+            events.GetInUseEventMain(DateTime.Now);
+            Assert.Contains(events.GetEventMain(room._room_type_code, "0", "targetcode"), e => e._event_code == eventCode);
         }
 
         // CheckInNewVM with a 房价活动 chosen (is_handprice 2 and the activity's code): the stay is checked in and its 房价活动日志 names the activity

@@ -17,7 +17,8 @@ namespace CheckIn
         /// <summary>取该日有效（启用且在起止日期内）的活动</summary>
         public void GetInUseEventMain(DateTime date)
         {
-            var events = HotelConnect.SearchTHEventMain(new THEventMain { _hotel_code = Common.User.GetUser()._hotel_code });
+            PageUtil pageUtil = null;
+            var events = HotelConnect.SearchTHEventMainByRoomPricePage(new THEventMain { _hotel_code = Common.User.GetUser()._hotel_code }, ref pageUtil);
             _inUse = events.Where(e => IsInUse(e, date)).ToList();
         }
 
@@ -28,7 +29,7 @@ namespace CheckIn
                    && (!eventMain._end_date.HasValue || date.Date <= eventMain._end_date.Value.Date);
         }
 
-        /// <summary>有效活动中含该房型房价、且活动对象含该客源（类型与代码）的活动；没有对象的活动对所有客源有效</summary>
+        /// <summary>有效活动中含该房型房价、且活动对象含该客源（类型与代码）的活动；没有对象或对象为全部客源（7）的活动对所有客源有效</summary>
         public List<THEventMain> GetEventMain(string roomTypeCode, string targetType, string targetCode)
         {
             return _inUse.Where(e => (e._th_event_room_price ?? new THEventRoomPrice[0]).Any(p => p._room_type_code == roomTypeCode)
@@ -38,7 +39,7 @@ namespace CheckIn
         public static bool IsTarget(THEventMain eventMain, string targetType, string targetCode)
         {
             var targets = eventMain._th_event_target ?? new THEventTarget[0];
-            return targets.Length == 0 || targets.Any(t => Convert.ToString(t._target_type) == targetType
+            return targets.Length == 0 || targets.Any(t => t._target_type == 7 || Convert.ToString(t._target_type) == targetType
                                                            && (string.IsNullOrEmpty(t._target_code) || string.IsNullOrEmpty(targetCode) || t._target_code == targetCode));
         }
 
