@@ -240,5 +240,54 @@ namespace Hotel.Tests
             Assert.Equal(new[] { name, "标准间", "admin" }, new[] { row._guest_name, row._room_type, row._cashier });
             Assert.Equal(new float?[] { 1, 280, 30 }, new[] { row._jys, row._roomfee, row._consume });
         }
+
+        static Model.UserModels.CheckinFeatModel FeatRow(DateTime from, string orderNo)
+        {
+            return UserConnect.QueryCheckinFeatPage(new Model.UserService.TUOrderRela { _where_begintime = from, _where_endtime = DateTime.Now.AddMinutes(1), _hotelcode = "H0001", _in_state = "'3','4'" }, null)
+                .List.Single(r => r._order_no == orderNo);
+        }
+
+        // 前台业绩: an in-house stay's 消费 is its other-consumption postings (45)
+        [Fact]
+        public void CheckinFeatGivesAnInHouseStaysConsumption()
+        {
+            DateTime from = DateTime.Now.AddMinutes(-1);
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.FirstNight(CheckInTests.CheckIn(room, 280));
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 45, _num = 1, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+
+            Assert.Equal(new float?[] { 280, 45 }, new[] { FeatRow(from, orderNo)._roomfee, FeatRow(from, orderNo)._consume });
+        }
+
+        // a team of two rooms checked in by admin (CheckInNew GROUPCHECKIN); its master row (order_no = the team's rela code) as the reports read it
+        static Model.UserModels.CheckinFeatModel TeamMasterRow(out Model.UserService.TUTeam team)
+        {
+            DateTime from = DateTime.Now.AddMinutes(-1);
+            team = new Model.UserService.TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new Model.UserService.TUMaleModel()).First()._code,
+                _market_type = Common.Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
+            var response = UserConnect.CheckInNew(Model.UserService.CheckIntype.GROUPCHECKIN, null, team, null, new[] { CheckInTests.WalkIn(RoomTests.NewRoom(), 200), CheckInTests.WalkIn(RoomTests.NewRoom(), 210) });
+            Assert.True(response.IsSuccess, response.Result);
+            team = UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = response.RelaCode }).Single();
+            return FeatRow(from, response.RelaCode);
+        }
+
+        // 收银员 box (CheckinFeatDetailReport filters the master rows by _cashier): the team's master row carries its operator
+        [Fact]
+        public void CheckinFeatTeamRowCarriesTheTeamsOperator()
+        {
+            Model.UserService.TUTeam team;
+            Assert.Equal("admin", TeamMasterRow(out team)._cashier);
+        }
+
+        // 前台业绩明细's team row prints 客人, 入住, 离店 from the master row's team name and times
+        [Fact]
+        public void CheckinFeatTeamRowCarriesTheTeamsNameAndTimes()
+        {
+            Model.UserService.TUTeam team;
+            var row = TeamMasterRow(out team);
+            Assert.Equal(team._team_name, row._team_name);
+            Assert.Equal(team._in_time, row._team_in_time);
+        }
     }
 }

@@ -275,7 +275,6 @@ namespace Model.UserModels
         public System.DateTime _due_check_out_time { get { return _due_outtime; } set { _due_outtime = value; } }
         public float? _nights { get { return _jys; } set { _jys = value; } }
         public float? _ff { get { return _roomfee; } set { _roomfee = value; } }
-        public float? _other { get { return _consume; } set { _consume = value; } }
     }
 
     public partial class UnitFateModel : Model.ModelsBase
