@@ -371,6 +371,24 @@ namespace Hotel.Tests
             var row = TeamMasterRow(out team);
             Assert.Equal(team._team_name, row._team_name);
             Assert.Equal(team._in_time, row._team_in_time);
+
+            // 退团 (AccountsProcessVm.CheckOutTeam) once the team's two first nights are paid gives the row its 离店
+            AccountTests.CollectCash(team._rela_code, new Model.RoomService.TRRoom(), 410);
+            Assert.Equal("退团成功", HotelConnect.SaveOut(new Model.UserService.TUOrderRela { _rela_code = team._rela_code, _group_mark = "2" }, null, null, null));
+            var left = UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = team._rela_code }).Single();
+            Assert.NotNull(left._out_time);
+            Assert.Equal(left._out_time, FeatRow(DateTime.Now.AddMinutes(-1), team._rela_code)._team_out_time);
+        }
+
+        // 改变公付模板 (ChangeMalePayViewModel.ExecOk) changes its own team only: another team on the same template keeps its code
+        [Fact]
+        public void ChangingATeamsPayTemplateLeavesOtherTeams()
+        {
+            Model.UserService.TUTeam first, second;
+            TeamMasterRow(out first);
+            TeamMasterRow(out second);
+            Assert.Equal(Common.Constants.SUCCESS, UserConnect.ChangeMalePay(new Model.UserService.TUTeam { _rela_code = first._rela_code, _male_code = second._male_code }));
+            Assert.Equal(second._male_code, UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = second._rela_code }).Single()._male_code);
         }
     }
 }
