@@ -30,21 +30,11 @@ namespace Hotel.Tests
         [Fact]
         public void UnitSalesDetailRowCarriesTheUnitAndItsSalesman()
         {
-            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
-            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "业绩单位" + archivesNo, _user_id = "admin" }));
-            var room = RoomTests.NewRoom();
-            var checkIn = CheckInTests.WalkIn(room, 300);
-            checkIn._tuOrderField._unit_acc_no = archivesNo;
-            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
-            AccountTests.CollectCash(orderNo, room, 300);
-            var order = UserConnect.SearchUOrder(new Model.UserService.TUOrder { _order_no = orderNo }).Single();
-            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
-            Assert.Equal("退房成功", HotelConnect.SaveOut(new Model.UserService.TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
-                new Model.UserService.TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
-                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new Model.UserService.TUHistoryOrder { _roomcharge = 300, _other = 0 }));
+            string archivesNo = Unit("admin");
+            StayOut(archivesNo, 0);
 
             // the 销售员 box left empty, as the report opens
-            var row = UserConnect.SearchUProtocolUnitFeat(new Model.UserService.TUProtocolUnit { _name = "", _contract_begin = DateTime.Today, _contract_end = DateTime.Today.AddDays(1), _hotel_code = "H0001" }).Single(r => r.ArchivesNo == archivesNo);
+            var row = Feat("").Single(r => r.ArchivesNo == archivesNo);
             Assert.Equal(new[] { "业绩单位" + archivesNo, "管理员" }, new[] { row.Unit, row.SalesMan });
             Assert.Equal(300f, row.RoomFee);
         }
@@ -57,14 +47,15 @@ namespace Hotel.Tests
             return archivesNo;
         }
 
-        // the unit's stay checked out today, with its 餐饮 line
+        // the unit's stay checked out today, with its 餐饮 line if it has one
         static void StayOut(string archivesNo, float dining)
         {
             var room = RoomTests.NewRoom();
             var checkIn = CheckInTests.WalkIn(room, 300);
             checkIn._tuOrderField._unit_acc_no = archivesNo;
             string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(Model.UserService.CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
-            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = dining, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_CY, _business_detail = "收入-消费-餐饮" }));
+            if (dining > 0)
+                Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = dining, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_CY, _business_detail = "收入-消费-餐饮" }));
             AccountTests.CollectCash(orderNo, room, 300 + dining);
             var order = UserConnect.SearchUOrder(new Model.UserService.TUOrder { _order_no = orderNo }).Single();
             var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = orderNo }).Single();
@@ -300,13 +291,12 @@ namespace Hotel.Tests
         public void DailyReceivableGivesATeamRowItsCheckInTime()
         {
             DateTime from = DateTime.Now.AddSeconds(-1);
-            var team = new Model.UserService.TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new Model.UserService.TUMaleModel()).First()._code, _market_type = Common.Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
-            var response = UserConnect.CheckInNew(Model.UserService.CheckIntype.GROUPCHECKIN, null, team, null, new[] { CheckInTests.WalkIn(RoomTests.NewRoom(), 200), CheckInTests.WalkIn(RoomTests.NewRoom(), 210) });
-            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = response.RelaCode, _money = 20, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
+            var team = CheckInTeam();
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts { _no = team._rela_code, _money = 20, _num = 1, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin", _business_type = Common.Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他" }));
 
-            var row = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" }).Single(r => r._order_no == response.RelaCode);
+            var row = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" }).Single(r => r._order_no == team._rela_code);
             Assert.Equal(team._team_name, row.UOrder._name);
-            Assert.Equal(UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = response.RelaCode }).Single()._create_time, row.UOrder._check_in_time);
+            Assert.Equal(UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = team._rela_code }).Single()._create_time, row.UOrder._check_in_time);
         }
 
         // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
@@ -347,12 +337,18 @@ namespace Hotel.Tests
         static Model.UserModels.CheckinFeatModel TeamMasterRow(out Model.UserService.TUTeam team)
         {
             DateTime from = DateTime.Now.AddMinutes(-1);
-            team = new Model.UserService.TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new Model.UserService.TUMaleModel()).First()._code,
+            team = CheckInTeam();
+            return FeatRow(from, team._rela_code);
+        }
+
+        // a team of two rooms (200, 210) checked in with GROUPCHECKIN; the team as saved
+        static Model.UserService.TUTeam CheckInTeam()
+        {
+            var team = new Model.UserService.TUTeam { _team_name = RoomTests.Unique("团"), _channel = "前台", _male_code = UserConnect.SearchUMaleModel(new Model.UserService.TUMaleModel()).First()._code,
                 _market_type = Common.Constants.KYSK, _isgroup = 1, _standard_type = "1", _standard = "HSTAND150117000001", _daynum = 1 };
             var response = UserConnect.CheckInNew(Model.UserService.CheckIntype.GROUPCHECKIN, null, team, null, new[] { CheckInTests.WalkIn(RoomTests.NewRoom(), 200), CheckInTests.WalkIn(RoomTests.NewRoom(), 210) });
             Assert.True(response.IsSuccess, response.Result);
-            team = UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = response.RelaCode }).Single();
-            return FeatRow(from, response.RelaCode);
+            return UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = response.RelaCode }).Single();
         }
 
         // 收银员 box (CheckinFeatDetailReport filters the master rows by _cashier): the team's master row carries its operator

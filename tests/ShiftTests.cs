@@ -60,6 +60,12 @@ namespace Hotel.Tests
             Assert.Null(Model.WareHouseConnect.GetSerialNo("NOSUCHRULE"));
         }
 
+        // the 营业项目 rows of 交班账务查询, read off the wire
+        static System.Collections.Generic.Dictionary<object, object>[] BusinessTypeRows(THAccounts uo)
+        {
+            return ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+        }
+
         // 交班账务查询 by 营业项目 (ShiftAccountsQueryVm.QueryBybusiness for 本班, then a row opened: QueryHAccountsDetailByBusiness with the row's
         // BusinessTypeCode and ShiftNo). The rows are read off the wire (QueryShiftByBusinessModel holds WPF types): the columns those two are
         // filled from name the stay's other-consumption line's type and the shift asked for, and its details list that line
@@ -72,7 +78,7 @@ namespace Hotel.Tests
 
             var vm = new Reception.ViewModel.ShiftAccountsQueryVm(null, null);
             var uo = new THAccounts { _consume_time = vm.BeginDateTime, _consume_time2 = vm.EndDateTime, _class_no = vm.SelectShift._no, _no_for_team = vm.SelectShift._no };
-            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            var rows = BusinessTypeRows(uo);
             var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YYXM_SR_XF_QT.Equals(r["businessTypeCode"]));
             Assert.Equal(HotelConnect.SearchHShiftNo(), row["shiftNo"]);
 
@@ -90,7 +96,7 @@ namespace Hotel.Tests
             var card = MemberTests.RechargedMember(300);
             string shift = HotelConnect.SearchHShiftNo();
             var uo = new THAccounts { _class_no = shift, _no_for_team = shift };
-            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            var rows = BusinessTypeRows(uo);
             var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YWCZCODE.Equals(r["businessTypeCode"]));
 
             var recharges = MemberConnect.QueryTuMembeCardConsume(new Model.UserService.TUMember { _project_name = (string)row["businessTypeCode"], _classNo = (string)row["shiftNo"] }, null).List;
@@ -117,7 +123,7 @@ namespace Hotel.Tests
 
             var vm = new Reception.ViewModel.ShiftAccountsQueryVm(null, null);
             var uo = new THAccounts { _consume_time = vm.BeginDateTime, _consume_time2 = vm.EndDateTime, _class_no = first, _no_for_team = second };
-            var rows = ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByBusinessTypePage(uo, new PageUtil { _pageIndex = Common.Constants.PageIndex, _pagesize = Common.Constants.Pagesize })).List;
+            var rows = BusinessTypeRows(uo);
             foreach (var shift in new[] { first, second })
             {
                 var row = rows.Single(r => r.ContainsKey("businessTypeCode") && Common.Constants.YYXM_SR_XF_QT.Equals(r["businessTypeCode"]) && shift.Equals(r["shiftNo"]));
