@@ -272,5 +272,17 @@ namespace Hotel.Tests
             vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
             Assert.Equal(new[] { "部分排房 True", "未排房 False" }, new[] { partial, none }.Select(no => vm.ReserveList.Single(r => r._Reserve._order_no == no)).Select(r => r._Reserve._state + " " + r.Rzbtn));
         }
+
+        // the reservation window's room-type list (DestineBussinessViewModel.GetRoooms, today to tomorrow): a new type of two free rooms is listed once, with 2
+        [Fact]
+        public void DestineRoomStateListsEachTypeOnceWithItsFreeCount()
+        {
+            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("亲子房"), _check_in_num = 2 }));
+            RoomTests.NewRoom(type);
+            RoomTests.NewRoom(type);
+            var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), null, "H0001");
+            Assert.Equal(2, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
+        }
     }
 }

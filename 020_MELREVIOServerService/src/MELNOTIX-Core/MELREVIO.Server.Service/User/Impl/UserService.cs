@@ -134,7 +134,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
 			foreach (var typeitem in rroomtypes)
 			{
-				Func<DestineRoomState, bool> condition5 = delegate(DestineRoomState x) { return x.Canroomnum > 0; };
+				Func<DestineRoomState, bool> condition5 = delegate(DestineRoomState x) { return x.Trroomtype.RoomTypeCode == typeitem.RoomTypeCode && x.Canroomnum > 0; };
 
 
 				var minRoom = resultlist.Where(condition5).OrderBy(x => x.Canroomnum).ToList();
