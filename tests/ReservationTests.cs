@@ -284,5 +284,16 @@ namespace Hotel.Tests
             var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), null, "H0001");
             Assert.Equal(2, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
         }
+
+        // 修改 on a reservation (GetRoooms with its order number): the reservation's own room counts as free again
+        [Fact]
+        public void DestineRoomStateForAChangeFreesTheReservationsOwnRoom()
+        {
+            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("亲子房"), _check_in_num = 2 }));
+            string orderNo = SaveReserve(RoomTests.NewRoom(type)._room_code, type);
+            var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), orderNo, "H0001");
+            Assert.Equal(1, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
+        }
     }
 }

@@ -60,7 +60,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
 			foreach (var item in tmpdestineinghotel)
 			{
-				tmpdestineinghotel2.Remove(tmpdestineinghotel2.FirstOrDefault(f => f["order_no"] == item["order_no"]));
+				tmpdestineinghotel2.Remove(tmpdestineinghotel2.FirstOrDefault(f => Equals(f["order_no"], item["order_no"])));
 			}
 
 
