@@ -157,13 +157,13 @@ namespace Hotel.Tests
         }
 
         // a 一口价 158 房价活动 on the room's type for all members (4) or every guest (7) (营销管理's 房价活动 save); its code
-        static string NewActivity(TRRoom room, string eventName, int targetType = 4)
+        static string NewActivity(TRRoom room, string eventName, int targetType = 4, string targetCode = null, short checkInType = 1)
         {
             Assert.True(HotelConnect.SaveTHEventMainByRoomPice(new Model.HotelService.THEventMain
             {
                 _event_name = eventName, _event_type = "2", _start_date = DateTime.Today, _end_date = DateTime.Today.AddDays(7), _is_enable = 1, _valid_days = 127,
-                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = targetType } },
-                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = 1 } }
+                htEventTarget = new[] { new Model.HotelService.THEventTarget { _target_type = targetType, _target_code = targetCode } },
+                thEventRoomPrice = new[] { new Model.HotelService.THEventRoomPrice { _room_type_code = room._room_type_code, _event_pattern = 1, _value = 158, _check_in_type = checkInType } }
             }));
             return HotelConnect.SearchTHEventMain(new Model.HotelService.THEventMain { _event_name = eventName }).Single()._event_code;
         }
@@ -202,6 +202,31 @@ namespace Hotel.Tests
             stay._tuOrderField._activity_code = NewActivity(room, eventName);
             string orderNo = CheckIn(stay);
             Assert.Contains(UserConnect.SearchUCheckInLog(new TUCheckInLog { _order_no = orderNo }, null).List, l => l._business_detail.Contains("/活动名称:" + eventName));
+        }
+
+        // CheckInNewVM.ResetRoomEvent for a unit's guest (5, the unit's archives_no): an activity for that chosen unit (对象 2, its code) is offered
+        [Fact]
+        public void CheckInWindowOffersAChosenUnitsActivityToItsGuest()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "活动单位" + archivesNo, _is_disable = 0 }));
+            string eventCode = NewActivity(room, RoomTests.Unique("单位活动"), 2, archivesNo);
+            var events = new CheckIn.CommEventMain();
+            events.GetInUseEventMain(DateTime.Now);
+            Assert.Contains(events.GetEventMain(room._room_type_code, "5", archivesNo), e => e._event_code == eventCode);
+        }
+
+        // CheckInNewVM.ResetRoomEvent lists activities at a 按天 check-in only: a 钟点 (2) activity is not offered there, yet prices a 钟点 stay
+        [Fact]
+        public void CheckInWindowOffersNoHourlyActivityAtADayCheckIn()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string eventCode = NewActivity(room, RoomTests.Unique("钟点活动"), 7, null, 2);
+            var events = new CheckIn.CommEventMain();
+            events.GetInUseEventMain(DateTime.Now);
+            Assert.DoesNotContain(events.GetEventMain(room._room_type_code, "0", "targetcode"), e => e._event_code == eventCode);
+            Assert.Equal(158m, events.GetRoomPrice(room._room_type_code, 2, null, null, "HSTAND150117000001", eventCode, "H0001").RoomPrice);
         }
     }
 }
