@@ -140,6 +140,19 @@ namespace Hotel.Tests
             Assert.Equal(new[] { 150f, 300f, 0f }, orders.Select(no => page.List.Single(r => r._Reserve._order_no == no).Reservation));
         }
 
+        // 预订订单管理's 预订 (DestineBussinessViewModel with no reservation): 间数 1 typed on a room type's row adds a line of that type
+        // whose 房价方案 list ends with 手工房价, its first plan chosen
+        [Fact]
+        public void ReservationWindowAddsALineForTheRoomsTyped()
+        {
+            var vm = new DestineBussinessViewModel(null, "H0001");
+            DestineRoomState type = vm.DestinRoomLeft.First(r => r.Roomtype != "全部房型");
+            type.Makeroomnum = 1;
+            Model.UserModels.ResserveRoomModel line = vm._StandardDestineRoomList.Single();
+            Assert.Equal(type.Trroomtype._room_type_code, line._ReserveRoom._roomtype_code);
+            Assert.Equal(new[] { line._SelectHousePlan, Constants.FJFASGFJ }, line.HousePlanObc);
+        }
+
         // 查预订入住's 入住 opens CheckInNew(row): CheckInNewVM.InitWithDestine checks in each of the row's rooms that names its room
         // number (_RoomNumber, titled _RoomTypeTitle) and is still reserved; a room already checked in is left out
         [Fact]

@@ -170,7 +170,7 @@ namespace Model.UserModels
         public string _SelectHousePlan { get { return Get<string>(); } set { Set(value); } }
         public Model.RoomService.TRRoomType _SelectrRoomType { get { return Get<Model.RoomService.TRRoomType>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType> EventRoomPriceTypeList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>>() ?? (EventRoomPriceTypeList = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.EventRoomPriceType>()); } set { Set(value); } }
-        public System.Collections.ObjectModel.ObservableCollection<string> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<string>>(); } set { Set(value); } }
+        public System.Collections.ObjectModel.ObservableCollection<string> HousePlanObc { get { return Get<System.Collections.ObjectModel.ObservableCollection<string>>() ?? (HousePlanObc = new System.Collections.ObjectModel.ObservableCollection<string>()); } set { Set(value); } }
         public bool IsAmount { get { return Get<bool>(); } set { Set(value); } }
         public bool IsChangedPrice { get { return Get<bool>(); } set { Set(value); } }
         public bool IsRemove { get { return Get<bool>(); } set { Set(value); } }
