@@ -19,7 +19,7 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0", string memberNo = "")
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0", string memberNo = "", string activityCode = null)
         {
             DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
@@ -31,7 +31,7 @@ namespace Hotel.Tests
             };
             var room = new TUReserveRoom
             {
-                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = type, _is_handprice = 0, _room_code = roomCode,
+                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = type, _is_handprice = activityCode == null ? 0 : 2, _activity_code = activityCode, _room_code = roomCode,
                 _amount = 1, _state = "0", _main_order_no = reserve._order_no, _hotelcode = "H0001"
             };
             Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUReserve_new(reserve, new[] { room }, new TUReserveRoom[0]));
@@ -270,6 +270,21 @@ namespace Hotel.Tests
             vm._SelectReserveBusItem = row;
             vm.QueryInfo(1, row);
             Assert.Equal("预订", row._CheckInLogList.Single()._business_type);
+        }
+
+        // 预订订单管理's 修改 restores a line's 活动房价 (DestineBussinessViewModel reads the line's activity and is_handprice 2 from the list row)
+        [Fact]
+        public void OrderManagementRowKeepsEachLinesActivity()
+        {
+            string orderNo = SaveReserve(RoomTests.NewRoom()._room_code, activityCode: "EVENT000001");
+            var vm = new DestineOrderManagementVM();
+            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
+            settle();
+            vm.DestinePerson = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._name;
+            vm.SearchRerserve();
+            settle();
+            var line = vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo)._ReserveRoomList.Single()._ReserveRoom;
+            Assert.Equal("EVENT000001 2", line._activity_code + " " + line._is_handprice);
         }
 
         // 查预订入住 (今日预抵) on reservations whose unarranged line is saved as the reservation window saves it (room_code ''):
