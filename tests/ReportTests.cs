@@ -299,6 +299,34 @@ namespace Hotel.Tests
             Assert.Equal(UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = team._rela_code }).Single()._create_time, row.UOrder._check_in_time);
         }
 
+        // a 临客's lines as TemporaryVM and FCheckOutVM send them: a cash payment (CollectionVM flag "1") and goods at 15 from the 客房吧 (MinibarsVm)
+        static THAccounts[] GoodsPaidInCash(string orderNo, string warehouse, string goods, int num)
+        {
+            string shift = HotelConnect.SearchHShiftNo();
+            return new[] { new THAccounts { _no = orderNo, _money = 15 * num, _num = 1, _business_type = Common.Constants.YYXM_JS_SK_XJ, _business_detail = "现金收款", _payment_method = Common.Constants.ZFFS_XJ, _class_no = shift, _creater = "admin" },
+                new THAccounts { _no = orderNo, _money = 15 * num, _num = num, _business_type = Common.Constants.YYXM_SR_XF_KFB, _business_detail = "矿泉水" + goods, _payment_method = goods, _warehousecode = warehouse, _class_no = shift, _creater = "admin" } };
+        }
+
+        // 应收日报 on the day of a 临客's 反结账 (TemporaryAcc's 反结账: FCheckOutVM.SaveHandle("1")): the 临客 (TemporaryVM.SaveHandle("1"), goods 2×15) and
+        // its 反结账 (goods 15) are both listed as 临客 rows, each with the 临客's 入住
+        [Fact]
+        public void DailyReceivableListsATemporaryGuestAndItsReversal()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            string warehouse = Model.WareHouseConnect.SearchWWarehouse(new Model.WWarehouseService.TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? WarehouseTests.NewWarehouse(1);
+            string goods = WarehouseTests.NewGoods(warehouse, 3);
+            string temporary = HotelConnect.SaveTemporary(GoodsPaidInCash(null, warehouse, goods, 2), "1", new Model.UserService.TUOrderRela()).Split('-')[1];
+            var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = temporary }).Single();
+            Assert.StartsWith(Common.Constants.SUCCESS, HotelConnect.SaveFCheckOut(GoodsPaidInCash(temporary, warehouse, goods, 1), rela._rela_code, null, temporary));
+            string reversal = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _related_order_no = temporary }).Single()._order_no;
+
+            var rows = HotelConnect.QueryDailyAccounts(new THBusiness { _business_start_datetime = from, _business_end_datetime = DateTime.Now.AddMinutes(1), _hotel_code = "H0001" })
+                .Where(r => r._order_no == temporary || r._order_no == reversal).OrderBy(r => r._order_no == reversal);
+            Assert.Equal(new[] { "临客 30", "临客 15" }, rows.Select(r => r.UOrder._name + " " + r.UOrder.Sp));
+            Assert.NotNull(rela._create_time);
+            Assert.All(rows, r => Assert.Equal(rela._create_time, r.UOrder._check_in_time));
+        }
+
         // 前台业绩明细表/汇总表 (CheckinFeatDetailReport, CheckinFeatSummaryReport ask for in_state '3','4'): a checked-out stay is listed with its
         // guest, room type, operator, and the nights and room fee of its own room-fee postings (here the check-in's first night)
         [Fact]

@@ -23,7 +23,7 @@ namespace Hotel.Tests
         }
 
         // as AddWareHouseViewModel and AddProductViewModel: a warehouse, then goods with its opening stock
-        static string NewGoods(string warehouseCode, double openingNum)
+        internal static string NewGoods(string warehouseCode, double openingNum)
         {
             string goodsCode = WareHouseConnect.GetSerialNo("WHP");
             var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "矿泉水" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _ref_price = 3, _mini_in_price = 1 };
@@ -32,7 +32,7 @@ namespace Hotel.Tests
             return goodsCode;
         }
 
-        static string NewWarehouse(int temp = 0)
+        internal static string NewWarehouse(int temp = 0)
         {
             string code = WareHouseConnect.GetSerialNo("WCK");
             Assert.Equal("成功", WareHouseConnect.UpdateorAddWWarehouse(new TWWarehouse { _warehouse_code = code, _warehouse_title = "仓库" + code, _stop = 0, _temp = temp }));

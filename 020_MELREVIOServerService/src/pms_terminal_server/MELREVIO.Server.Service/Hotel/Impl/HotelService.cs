@@ -292,7 +292,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     hash = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.QueryUHistoryOrder(new TUHistoryOrder { CheckInno = orderNo }).First();
                 }
-                else if ("5".Equals(order.InState))
+                else if ("5".Equals(order.InState) && !"2".Equals(order.InvoicState))
                 {
                     hash.Add("name", "临客");
                     hash.Add("checkIntime", order.CreateTime);
