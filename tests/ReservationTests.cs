@@ -38,6 +38,25 @@ namespace Hotel.Tests
             return reserve._order_no;
         }
 
+        // a room type of two guests (客房管理's 房型 save); its code
+        static string NewRoomType()
+        {
+            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("套房"), _check_in_num = 2 }));
+            return type;
+        }
+
+        // 预订订单管理 (DestineOrderManagementVM, on 今天's 正常 reservations) searched by the reservation's 预订人 typed in its box: the reservation's row
+        static Model.UserModels.DestineManagementBusModel OrderManagementRow(DestineOrderManagementVM vm, string orderNo)
+        {
+            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
+            settle();
+            vm.DestinePerson = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._name;
+            vm.SearchRerserve();
+            settle();
+            return vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo);
+        }
+
         [Fact]
         public void ReserveIsSavedWithItsRoomAndFound()
         {
@@ -213,8 +232,7 @@ namespace Hotel.Tests
         public void ForwardRoomStateShowsInHouseAndArrangedRooms()
         {
             // ForWardRommStateViewModel / ForwardRoomStateVM on a type of two rooms: one occupied, one arranged from today for two nights
-            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
-            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("套房"), _check_in_num = 2 }));
+            string type = NewRoomType();
             TRRoom occupied = RoomTests.NewRoom(type), arranged = RoomTests.NewRoom(type);
             CheckInTests.CheckIn(occupied, 300);
             SaveReserve(arranged._room_code, type, days: 2);
@@ -250,7 +268,7 @@ namespace Hotel.Tests
             Assert.Equal("0", UserConnect.SearchUReserve(new TUReserve { _order_no = current }).Single()._state);
         }
 
-        // 预订订单管理 (DestineOrderManagementVM, on 今天's 正常 reservations) searched by the 预订人 typed in its box: a reservation with its
+        // 预订订单管理 searched by the 预订人: a reservation with its
         // room arranged lists 房数 1/1 and the room's number, and its log
         [Fact]
         public void OrderManagementListsTodaysReservationWithItsRoom()
@@ -258,12 +276,7 @@ namespace Hotel.Tests
             TRRoom room = RoomTests.NewRoom();
             string orderNo = SaveReserve(room._room_code);
             var vm = new DestineOrderManagementVM();
-            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
-            settle();
-            vm.DestinePerson = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._name;
-            vm.SearchRerserve();
-            settle();
-            var row = vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo);
+            var row = OrderManagementRow(vm, orderNo);
             Assert.Equal("1/1", row._StrDestineRoomCount);
             Assert.Equal(new[] { room._room_no }, row._ReserveRoomList.Select(r => r._RoomNumber));
             // chosen in the list, its 操作日志 tab (QueryInfo 1) lists the reservation's log
@@ -277,13 +290,7 @@ namespace Hotel.Tests
         public void OrderManagementRowKeepsEachLinesActivity()
         {
             string orderNo = SaveReserve(RoomTests.NewRoom()._room_code, activityCode: "EVENT000001");
-            var vm = new DestineOrderManagementVM();
-            Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
-            settle();
-            vm.DestinePerson = UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._name;
-            vm.SearchRerserve();
-            settle();
-            var line = vm.ReserveBusList.Single(r => r._Reserve._order_no == orderNo)._ReserveRoomList.Single()._ReserveRoom;
+            var line = OrderManagementRow(new DestineOrderManagementVM(), orderNo)._ReserveRoomList.Single()._ReserveRoom;
             Assert.Equal("EVENT000001 2", line._activity_code + " " + line._is_handprice);
         }
 
@@ -305,8 +312,7 @@ namespace Hotel.Tests
         [Fact]
         public void DestineRoomStateListsEachTypeOnceWithItsFreeCount()
         {
-            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
-            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("亲子房"), _check_in_num = 2 }));
+            string type = NewRoomType();
             RoomTests.NewRoom(type);
             RoomTests.NewRoom(type);
             var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), null, "H0001");
@@ -317,8 +323,7 @@ namespace Hotel.Tests
         [Fact]
         public void DestineRoomStateForAChangeFreesTheReservationsOwnRoom()
         {
-            string type = WareHouseConnect.GetSerialNo(Constants.RFX);
-            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoomType(new TRRoomType { _room_type_code = type, _room_type_title = RoomTests.Unique("亲子房"), _check_in_num = 2 }));
+            string type = NewRoomType();
             string orderNo = SaveReserve(RoomTests.NewRoom(type)._room_code, type);
             var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), orderNo, "H0001");
             Assert.Equal(1, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
