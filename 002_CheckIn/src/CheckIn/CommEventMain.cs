@@ -32,7 +32,7 @@ namespace CheckIn
         /// <summary>有效活动中含该房型按天（或不分入住类型）房价、且活动对象含该客源（类型与代码，或别的类型而代码即该客源的）的活动；没有对象或对象为全部客源（7）的活动对所有客源有效</summary>
         public List<THEventMain> GetEventMain(string roomTypeCode, string targetType, string targetCode)
         {
-            return _inUse.Where(e => (e._th_event_room_price ?? new THEventRoomPrice[0]).Any(p => p._room_type_code == roomTypeCode && (!p._check_in_type.HasValue || p._check_in_type == 1))
+            return _inUse.Where(e => (e._th_event_room_price ?? new THEventRoomPrice[0]).Any(p => p._room_type_code == roomTypeCode && (!p._check_in_type.HasValue || p._check_in_type == CheckIn.ViewModel.CheckInTypeTime.DAY))
                                      && IsTarget(e, targetType, targetCode)).ToList();
         }
 
@@ -40,7 +40,7 @@ namespace CheckIn
         {
             var targets = eventMain._th_event_target ?? new THEventTarget[0];
             return targets.Length == 0 || targets.Any(t => t._target_type == 7 || t._target_code == targetCode || Convert.ToString(t._target_type) == targetType
-                                                           && (string.IsNullOrEmpty(t._target_code) || string.IsNullOrEmpty(targetCode) || t._target_code == targetCode));
+                                                           && (string.IsNullOrEmpty(t._target_code) || string.IsNullOrEmpty(targetCode)));
         }
 
         /// <summary>按活动代码取有效活动</summary>
