@@ -19,7 +19,7 @@ namespace Hotel.Tests
         }
 
         // DestineBussinessViewModel.SaveDestine: the order (state 0, order number from the YD rule) and one reserved room
-        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0", string memberNo = "", string activityCode = null)
+        internal static string SaveReserve(string roomCode, string type = "RT01", int inDay = 0, string orderSource = null, int days = 1, string standardType = "0", string memberNo = "", string activityCode = null, float? handPrice = null)
         {
             DateTime inTime = DateTime.Now.Date.AddDays(inDay);
             var reserve = new TUReserve
@@ -31,7 +31,7 @@ namespace Hotel.Tests
             };
             var room = new TUReserveRoom
             {
-                _unit_acc_no = "HSTAND150117000001", _price = 268, _roomtype_code = type, _is_handprice = activityCode == null ? 0 : 2, _activity_code = activityCode, _room_code = roomCode,
+                _unit_acc_no = "HSTAND150117000001", _price = handPrice ?? 268, _roomtype_code = type, _is_handprice = handPrice != null ? 1 : activityCode == null ? 0 : 2, _activity_code = activityCode, _room_code = roomCode,
                 _amount = 1, _state = "0", _main_order_no = reserve._order_no, _hotelcode = "H0001"
             };
             Assert.Equal(Constants.SUCCESS, UserConnect.UpdateorAddUReserve_new(reserve, new[] { room }, new TUReserveRoom[0]));
@@ -292,6 +292,20 @@ namespace Hotel.Tests
             string orderNo = SaveReserve(RoomTests.NewRoom()._room_code, activityCode: "EVENT000001");
             var line = OrderManagementRow(new DestineOrderManagementVM(), orderNo)._ReserveRoomList.Single()._ReserveRoom;
             Assert.Equal("EVENT000001 2", line._activity_code + " " + line._is_handprice);
+        }
+
+        // 修改 (ShowModifyCommand) on a hand-priced line: the line's 房价方案 list ends with 手工房价, chosen, so 改价 to a new hand price
+        // (ExecChangePriceCommand's 手工房价 branch after its WPF dialog) sets it again
+        [Fact]
+        public void OrderManagementChangeRepricesAHandPricedLine()
+        {
+            var list = new DestineOrderManagementVM();
+            var row = OrderManagementRow(list, SaveReserve(RoomTests.NewRoom()._room_code, handPrice: 188.8f));
+            list.GetReserveRoomListNew(row);
+            var line = new DestineBussinessViewModel(row.Copy(), "H0001")._StandardDestineRoomList.Single();
+            line._ReserveRoom._price = 199;
+            line._SelectHousePlan = line.HousePlanObc[1];
+            Assert.Equal("199 " + Constants.FJFASGFJ, line._ReserveRoom._price + " " + line._SelectHousePlan);
         }
 
         // 查预订入住 (今日预抵) on reservations whose unarranged line is saved as the reservation window saves it (room_code ''):

@@ -759,7 +759,7 @@ namespace DestineManagement.ViewModel
                 foreach (var item in this._StandardDestineRoomList)//房型类型赋值，价格类型，用房类型
                 {
                     ResetRoomEvent(item);
-                    ResetHousePlan(item);
+                    ResetHousePlan(item, item._ReserveRoom._is_handprice == 1);
                     if (!string.IsNullOrEmpty(item._ReserveRoom._activity_code))
                     {
                         var ev = item.EventRoomPriceTypeList.FirstOrDefault(x => x.Event_code == item._ReserveRoom._activity_code);//判断该房型中的活动集合有无原来保存的活动
