@@ -294,18 +294,17 @@ namespace Hotel.Tests
             Assert.Equal("EVENT000001 2", line._activity_code + " " + line._is_handprice);
         }
 
-        // 修改 (ShowModifyCommand) on a hand-priced line: the line's 房价方案 list ends with 手工房价, chosen, so 改价 to a new hand price
-        // (ExecChangePriceCommand's 手工房价 branch after its WPF dialog) sets it again
+        // 修改 (ShowModifyCommand) on a hand-priced line: the line keeps its price, 手工房价 chosen, and its 房价方案 list holds the
+        // 手工房价 that 改价 (ExecChangePriceCommand, after its WPF dialog) picks as HousePlanObc[1]
         [Fact]
-        public void OrderManagementChangeRepricesAHandPricedLine()
+        public void OrderManagementChangeKeepsAHandPricedLinesPlans()
         {
             var list = new DestineOrderManagementVM();
             var row = OrderManagementRow(list, SaveReserve(RoomTests.NewRoom()._room_code, handPrice: 188.8f));
             list.GetReserveRoomListNew(row);
             var line = new DestineBussinessViewModel(row.Copy(), "H0001")._StandardDestineRoomList.Single();
-            line._ReserveRoom._price = 199;
-            line._SelectHousePlan = line.HousePlanObc[1];
-            Assert.Equal("199 " + Constants.FJFASGFJ, line._ReserveRoom._price + " " + line._SelectHousePlan);
+            Assert.Equal(new[] { Constants.FJFASGFJ, Constants.FJFASGFJ }, new[] { line._SelectHousePlan, line.HousePlanObc.ElementAtOrDefault(1) });
+            Assert.Equal(188.8f, line._ReserveRoom._price);
         }
 
         // 查预订入住 (今日预抵) on reservations whose unarranged line is saved as the reservation window saves it (room_code ''):
