@@ -460,5 +460,24 @@ namespace Hotel.Tests
             Assert.Equal(-167.5f, invoicing.SelectOrders.UOrder.Ye);
             Assert.Equal(50m, invoicing.SelectOrders.UOrder.ZfbPay);
         }
+
+        // the 临客 window (临客账务: TemporaryWindow(null)): 商品 (MinibarsVm "2") and 收款 (CollectionVM "1") post on its SelectOrders.UOrder,
+        // and 确定 with that 余额 at 0 saves the 临客 (TemporaryVM.SaveHandle("1"), whose 成功 prompt after the save is a WPF message box)
+        [Fact]
+        public void TemporaryWindowSavesGoodsAndTheirCashPayment()
+        {
+            string warehouse = Model.WareHouseConnect.SearchWWarehouse(new Model.WWarehouseService.TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? WarehouseTests.NewWarehouse(1);
+            string goods = WarehouseTests.NewGoods(warehouse, 3);
+            var vm = new TemporaryVM(null);
+            var lines = ReportTests.GoodsPaidInCash(null, warehouse, goods, 2).Select(Rows.Copy<Model.HotelModels.Accounts>).ToList();
+            vm.GoodAccountsList.Add(lines[1]);
+            vm.SelectOrders.UOrder.Ye = -30;
+            vm.AddAccountsList.Add(lines[0]);
+            vm.SelectOrders.UOrder.Ye += 30;
+            try { vm.SaveHandle("1"); } catch (FileNotFoundException) { }
+
+            var order = Balance(HotelConnect.SearchHAccounts(new THAccounts { _payment_method = goods }).Single()._no);
+            Assert.Equal(new float?[] { 30, 30, 0 }, new[] { order.Zxf, order.Zsk, order.Ye });
+        }
     }
 }

@@ -300,7 +300,7 @@ namespace Hotel.Tests
         }
 
         // a 临客's lines as TemporaryVM and FCheckOutVM send them: a cash payment (CollectionVM flag "1") and goods at 15 from the 客房吧 (MinibarsVm)
-        static THAccounts[] GoodsPaidInCash(string orderNo, string warehouse, string goods, int num)
+        internal static THAccounts[] GoodsPaidInCash(string orderNo, string warehouse, string goods, int num)
         {
             string shift = HotelConnect.SearchHShiftNo();
             return new[] { new THAccounts { _no = orderNo, _money = 15 * num, _num = 1, _business_type = Common.Constants.YYXM_JS_SK_XJ, _business_detail = "现金收款", _payment_method = Common.Constants.ZFFS_XJ, _class_no = shift, _creater = "admin" },

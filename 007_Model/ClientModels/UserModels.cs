@@ -155,7 +155,7 @@ namespace Model.UserModels
         public string Tele { get { return Get<string>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts> ThAccountsList { get { return Get<System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>>(); } set { Set(value); } }
         public System.Collections.ObjectModel.ObservableCollection<object> TuCheckInLogList { get { return Get<System.Collections.ObjectModel.ObservableCollection<object>>() ?? (TuCheckInLogList = new System.Collections.ObjectModel.ObservableCollection<object>()); } set { Set(value); } }
-        public Model.UserModels.AccountsOrder UOrder { get { return Get<Model.UserModels.AccountsOrder>(); } set { Set(value); } }
+        public Model.UserModels.AccountsOrder UOrder { get { return Get<Model.UserModels.AccountsOrder>() ?? (UOrder = new Model.UserModels.AccountsOrder()); } set { Set(value); } }
     }
 
     public class ResserveRoomModel : Model.ModelsBase
