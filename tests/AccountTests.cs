@@ -466,7 +466,7 @@ namespace Hotel.Tests
         [Fact]
         public void TemporaryWindowSavesGoodsAndTheirCashPayment()
         {
-            string warehouse = Model.WareHouseConnect.SearchWWarehouse(new Model.WWarehouseService.TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? WarehouseTests.NewWarehouse(1);
+            string warehouse = WarehouseTests.MinibarWarehouse();
             string goods = WarehouseTests.NewGoods(warehouse, 3);
             var vm = new TemporaryVM(null);
             var lines = ReportTests.GoodsPaidInCash(null, warehouse, goods, 2).Select(Rows.Copy<Model.HotelModels.Accounts>).ToList();

@@ -313,7 +313,7 @@ namespace Hotel.Tests
         public void DailyReceivableListsATemporaryGuestAndItsReversal()
         {
             DateTime from = DateTime.Now.AddSeconds(-1);
-            string warehouse = Model.WareHouseConnect.SearchWWarehouse(new Model.WWarehouseService.TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? WarehouseTests.NewWarehouse(1);
+            string warehouse = WarehouseTests.MinibarWarehouse();
             string goods = WarehouseTests.NewGoods(warehouse, 3);
             string temporary = HotelConnect.SaveTemporary(GoodsPaidInCash(null, warehouse, goods, 2), "1", new Model.UserService.TUOrderRela()).Split('-')[1];
             var rela = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = temporary }).Single();

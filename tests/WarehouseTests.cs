@@ -39,6 +39,12 @@ namespace Hotel.Tests
             return code;
         }
 
+        // the 客房吧's warehouse: the hotel's one 临时仓库 (temp 1), made if there is none yet
+        internal static string MinibarWarehouse()
+        {
+            return WareHouseConnect.SearchWWarehouse(new TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? NewWarehouse(1);
+        }
+
         // 库存管理 as DepotManagementModule opens it (the container makes ProductMaintenanceViewModel): a category saved under
         // 全部分类 as the tree's save sends it, then the screen opens with it there and the tree's add puts a new row under it
         [Fact]
@@ -349,7 +355,7 @@ namespace Hotel.Tests
         [Fact]
         public void MinibarSaleLowersTheStockOfTheMinibarWarehouse()
         {
-            string warehouse = WareHouseConnect.SearchWWarehouse(new TWWarehouse { _temp = 1 }, "1").Select(w => w._warehouse_code).SingleOrDefault() ?? NewWarehouse(1), other = NewWarehouse();
+            string warehouse = MinibarWarehouse(), other = NewWarehouse();
             string goodsCode = WareHouseConnect.GetSerialNo("WHP");
             var goods = new TWGoods { _goods_code = goodsCode, _goods_title = "可乐" + goodsCode, _sale = 1, _mini_sale = 1, _sale_byzero = 0, _stop = 1, _mini_price = 3, _mini_in_price = 0, _mini_price_consult = 0, _sale_size = "YW-SR-XF-KFB" };
             Assert.Equal("1", WareHouseConnect.SaveWGoods_in(goods, new TWGoodsIn(), new[] { new TWGoodsInDetail { _goods_code = goodsCode, _goods_num = 2, _warehouse_code = warehouse, _in_price = 1 },
