@@ -229,7 +229,7 @@ namespace Backstage.ViewModel
                 HUser.IsSuccess = false;
                 return false;
             }
-            if (HUser._allow_manual_price == 1)
+            if (AllowManualPrice)
             {
                 if (DiscountLowerLimit == null)
                 {
@@ -266,7 +266,7 @@ namespace Backstage.ViewModel
                 }
                 else
                 {
-                    tdept._dept_code = SelectDepts._dept_code;
+                    tdept._dept_code = depts[0]._dept_code;
                 }
             }
 
@@ -295,7 +295,7 @@ namespace Backstage.ViewModel
                     }
                 }
                 else {
-                    employee._empl_code = SelectEmpl._empl_code;  
+                    employee._empl_code = emplList[0]._empl_code;  
                 }
             }
 
