@@ -52,9 +52,6 @@ namespace Backstage.View
             wbWF.ScriptErrorsSuppressed = true;
             wbWF.IsWebBrowserContextMenuEnabled = false;
             wbWF.WebBrowserShortcutsEnabled = false;
-            wbWF.ShowPrintDialog();
-            wbWF.ShowPrintPreviewDialog();
-            wbWF.ShowSaveAsDialog();
             wbWF.Navigate(new Uri(uri));
 
 
