@@ -25,7 +25,7 @@ namespace Backstage.ViewModel
                 HUser.IsSuccess = false;
                 return false;
             }
-            if (HUser._allow_manual_price != null && HUser._allow_manual_price == 1 && HUser._discount_lower_limit == null)
+            if (AllowManualPrice && DiscountLowerLimit == null)
             {
                 ErrorTip = "打折下限不能为空！";
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = ErrorTip });
@@ -59,7 +59,7 @@ namespace Backstage.ViewModel
                 }
                 else
                 {
-                    hDept._dept_code = SelectDepts._dept_code;
+                    hDept._dept_code = hDepts[0]._dept_code;
                 }
             }
 
@@ -88,7 +88,7 @@ namespace Backstage.ViewModel
                 }
                 else
                 {
-                    empl._empl_code = SelectEmpl._empl_code;
+                    empl._empl_code = empls[0]._empl_code;
                 }
             }
 
