@@ -488,20 +488,24 @@ namespace Backstage.ViewModel
             }
             else
             {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs
-                {
-                    Message = "保存成功"
-                });
                 try
                 {
                     UpdateandsaveRolePerm(RolePermsList);
                     GetRolePermission(hRole);
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs
+                    {
+                        Message = "保存成功"
+                    });
                     IsLoginFailed = false;
 
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine(e.Message);
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs
+                    {
+                        Message = "保存失败"
+                    });
                 }
             }
         }

@@ -889,7 +889,6 @@ namespace Backstage.ViewModel
                 else
                 {
 
-                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保存成功" });
                     try
                     {
                         UpdateandsaveRolePerm(RolePermsList);
@@ -902,10 +901,12 @@ namespace Backstage.ViewModel
                         UpdateandsaveRolePerm(RolePermsList8);
                         UpdateandsaveRolePerm(RolePermsList9);
                         UpdateandsaveRolePerm(RolePermsList10);
+                        CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保存成功" });
                     }
                     catch (Exception exp)
                     {
                         Console.WriteLine(exp.Message);
+                        CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保存失败" });
                     }
                 }
                 ShRole.IsEditFlag = false;
