@@ -218,7 +218,7 @@ namespace Backstage.ViewModel
                 Console.WriteLine(exp.Message);
             }
 
-            if (RolesList != null)
+            if (RolesList != null && RolesList.Count > 0)
             {
                 ShRole = RolesList.FirstOrDefault();
                 QueryTab2BySelectList(RolesList.First(), _selectTab2Index);
@@ -840,6 +840,7 @@ namespace Backstage.ViewModel
 
                         var h = new HRole { _role_code = ustss._role_code };
                         QueryTab2BySelectList(h, _selectTab2Index);
+                        _selectData = ustss._role_code;
                     }
                     catch (Exception exp)
                     {
