@@ -154,6 +154,7 @@ namespace Backstage.ViewModel
                     }
                     catch
                     {
+                        throw;
                     }
                 }
 
@@ -264,6 +265,7 @@ namespace Backstage.ViewModel
                     }
                     catch
                     {
+                        throw;
 
 
                     }
@@ -412,6 +414,7 @@ namespace Backstage.ViewModel
                     }
                     catch
                     {
+                        throw;
 
 
                     }
