@@ -55,6 +55,19 @@ namespace GalaSoft.MvvmLight.Messaging
             }
         }
 
+        /// <summary>The recipient no longer gets messages of this type.</summary>
+        public void Unregister<TMessage>(object recipient)
+        {
+            lock (recipients)
+            {
+                List<Registration> list;
+                if (recipient != null && registrations.TryGetValue(recipient, out list))
+                {
+                    list.RemoveAll(r => r.MessageType == typeof(TMessage));
+                }
+            }
+        }
+
         public void Send<TMessage>(TMessage message)
         {
             Deliver(message, null, null);

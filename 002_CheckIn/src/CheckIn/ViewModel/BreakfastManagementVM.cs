@@ -104,8 +104,8 @@ namespace CheckIn.ViewModel
         private void _RecycleCom()
         {
             CheckIn.ChildWindow.BreakfastRecycle breakfastRecycle = new CheckIn.ChildWindow.BreakfastRecycle();
-            breakfastRecycle.ShowDialog();
             //接收刷新
+            Messenger.Default.Unregister<NotificationMessage>(this);
             Messenger.Default.Register<NotificationMessage>(this, (pm) =>
                 {
                     if (pm.Notification == "刷新")
@@ -113,6 +113,7 @@ namespace CheckIn.ViewModel
                         BreakfastSearch(Constants.PageIndex, Constants.Pagesize, _searchType = false);
                     }
                 });
+            breakfastRecycle.ShowDialog();
         }
         #endregion
 
@@ -181,14 +182,14 @@ namespace CheckIn.ViewModel
                     else if (SelectedTime.Date == Constants.Orderdate13)
                     {
                         //取当前周日，并加一天，获得周一
-                        dtbeginTime = dtbeginTime.Value.AddDays(1 - Convert.ToInt32(dtbeginTime.Value.DayOfWeek));
-                        dtendTime = dtendTime.Value.AddDays(1 - Convert.ToInt32(dtbeginTime.Value.DayOfWeek) + 7);
+                        dtbeginTime = dtbeginTime.Value.AddDays(-((Convert.ToInt32(dtbeginTime.Value.DayOfWeek) + 6) % 7));
+                        dtendTime = dtendTime.Value.AddDays(6 - (Convert.ToInt32(dtendTime.Value.DayOfWeek) + 6) % 7);
                     }
                     else if (SelectedTime.Date == Constants.Orderdate15)
                     {
                         //通过取出本周周日，并加一天往前推7天，获得上周一做开始时间
-                        dtbeginTime = dtbeginTime.Value.AddDays(1 - Convert.ToInt32(dtbeginTime.Value.DayOfWeek) - 7);
-                        dtendTime = dtendTime.Value.AddDays(1 - Convert.ToInt32(dtbeginTime.Value.DayOfWeek));
+                        dtbeginTime = dtbeginTime.Value.AddDays(-((Convert.ToInt32(dtbeginTime.Value.DayOfWeek) + 6) % 7) - 7);
+                        dtendTime = dtendTime.Value.AddDays(-((Convert.ToInt32(dtendTime.Value.DayOfWeek) + 6) % 7) - 1);
                     }
 
 
