@@ -130,6 +130,8 @@ namespace CheckIn.ViewModel
             }
             else
             {
+                tubreakfastVoucher = new TUBreakfastVoucher();
+                this.ResidueCount = 0;
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该房间不是在住状态！" });
                 return;
             }
