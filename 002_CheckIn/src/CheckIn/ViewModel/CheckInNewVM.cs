@@ -947,17 +947,21 @@ namespace CheckIn.ViewModel
                             {
                                 if (memberc.First()._member_state != 2 && memberc.First()._member_state != 3)
                                 {
+                                    if (memberc.First()._acc_no == this.SelectedCustomer.CustomerCode)
+                                    {
+                                        return;
+                                    }
                                     tuGuest = UserConnect.SearchUGuest(new TUGuest { _archives_no = memberc.First()._archives_no }).First();
-                                    this.MainGuest = tuGuest;
-                                    this.SelectedCustomer.ArchivesNo = memberc.First()._archives_no;
-                                    this.SelectedCustomer.CustomerType = "1";
-                                    this.SelectedCustomer.CustormerName = tuGuest._name;
-                                    this.SelectedCustomer.CustomerCode = memberc.First()._acc_no;
                                     Application.Current.Dispatcher.Invoke(
                         DispatcherPriority.Background,
                         new Action(
                             () =>
                             {
+                                this.MainGuest = tuGuest;
+                                this.SelectedCustomer.ArchivesNo = memberc.First()._archives_no;
+                                this.SelectedCustomer.CustomerType = "1";
+                                this.SelectedCustomer.CustormerName = tuGuest._name;
+                                this.SelectedCustomer.CustomerCode = memberc.First()._acc_no;
                                 this.ResetBind(tuGuest, 1);
 
                             }
@@ -2270,7 +2274,7 @@ namespace CheckIn.ViewModel
                                                     if (roomTypes.Any())
                                                     {
                                                         roomprice = roomTypes[0]._individual_price;
-                                                        firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                                        firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                                     }
                                                 }
 
@@ -2306,7 +2310,7 @@ namespace CheckIn.ViewModel
                                                     if (roomTypes.Any())
                                                     {
                                                         roomprice = roomTypes[0]._members_price;
-                                                        firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                                        firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                                     }
                                                 }
                                             }
@@ -2335,7 +2339,7 @@ namespace CheckIn.ViewModel
                                                 if (roomTypes.Any())
                                                 {
                                                     roomprice = roomTypes[0]._agreement_price;
-                                                    firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                                    firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                                 }
                                             }
                                         }
@@ -2363,7 +2367,7 @@ namespace CheckIn.ViewModel
                                                 if (roomTypes.Any())
                                                 {
                                                     roomprice = roomTypes[0]._mediation_price;
-                                                    firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                                    firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                                 }
                                             }
                                         }
@@ -2396,7 +2400,7 @@ namespace CheckIn.ViewModel
                                     if (roomTypes.Any())
                                     {
                                         roomprice = roomTypes[0]._individual_price;
-                                        firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                        firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                     }
                                 }
                             }
@@ -2425,7 +2429,7 @@ namespace CheckIn.ViewModel
                                     if (roomTypes.Any())
                                     {
                                         roomprice = roomTypes[0]._individual_price;
-                                        firstDeposit = GetAdvanceRoomFee(float.Parse(roomprice.ToString()));
+                                        firstDeposit = roomprice.HasValue ? GetAdvanceRoomFee(roomprice.Value) : 0;
                                     }
                                 }
                             }
