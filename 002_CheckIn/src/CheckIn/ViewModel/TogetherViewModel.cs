@@ -178,6 +178,11 @@ namespace CheckIn.ViewModel
                 TogetherObc.Remove(togetherModel);
                 return;
             }
+            if (!togetherModel.Together._id.HasValue)
+            {
+                TogetherObc.Remove(togetherModel);
+                return;
+            }
             if (togetherModel.Together._id.HasValue)
             {
                 bool? rel = UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL);
