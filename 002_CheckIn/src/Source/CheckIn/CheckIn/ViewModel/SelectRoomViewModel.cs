@@ -96,7 +96,8 @@ namespace CheckIn.ViewModel
                             roomClient.Room = trRoom;
                             if (trRoom._room_state_code == Constants.OC || trRoom._room_state_code == Constants.OD)
                             {
-                                if (getOrderList.Where(cc => cc._room_code == trRoom._room_code).Single()._due_check_out_time.Value.Date <= DateTime.Now.Date)
+                                var dueOrder = getOrderList.Where(cc => cc._room_code == trRoom._room_code && cc._due_check_out_time.HasValue).OrderByDescending(cc => cc._due_check_out_time.Value).FirstOrDefault();
+                                if (dueOrder != null && dueOrder._due_check_out_time.Value.Date <= DateTime.Now.Date)
                                 {
                                     roomClient.RState = Constants.YL;
                                 }
