@@ -610,6 +610,7 @@ namespace CheckIn.ViewModel
                 businame = busiDetail;
                 payname = Constants.ZFFS_YSQ_Name;
             }
+            var saved = false;
             try
             {
                 if (flag.Equals("1"))
@@ -658,6 +659,8 @@ namespace CheckIn.ViewModel
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保存失败" });
                     return false;
                 }
+
+                saved = true;
 
                 #region 打印
 
@@ -770,6 +773,10 @@ namespace CheckIn.ViewModel
             {
                 log.Error(ex.Message, ex);
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ex.Message });
+                if (!saved)
+                {
+                    return false;
+                }
             }
             AccountsOrders.IsVerifyPassword = true;
             return true;
