@@ -194,14 +194,21 @@ namespace CheckInStandard.ViewModel
 
         private void ExcuteHourRoomSetCommand()
         {
-            HourSettingVm vm = _unity.Resolve<HourSettingVm>("HourSettingVm");
-            if (vm.NotfityViewEvent == null)
+            try
             {
-                vm.NotfityViewEvent += ExcuteNotfityViewEvent;
+                HourSettingVm vm = _unity.Resolve<HourSettingVm>("HourSettingVm");
+                if (vm.NotfityViewEvent == null)
+                {
+                    vm.NotfityViewEvent += ExcuteNotfityViewEvent;
+                }
+                vm.SelectZCode = HourThStandard._z_code;
+                vm.Refresh();
+                OnNotfityOpenWindowEvent(new ShowEventArgs("hourSetting"));
             }
-            vm.SelectZCode = HourThStandard._z_code;
-            vm.Refresh();
-            OnNotfityOpenWindowEvent(new ShowEventArgs("hourSetting"));
+            catch (Exception e)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = e.Message });
+            }
         }
         #endregion
 
