@@ -114,6 +114,7 @@ namespace CheckInStandard.ViewModel
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = e.Message });
             }
         }
 
