@@ -72,7 +72,14 @@ namespace CustomerManagement.ChildWindow
                 decimal totalmoney = 0;
                 foreach (ReceivablesModel item in _vm._ReceivablesList)
                 {
-                    totalmoney += item._Money;
+                    if (item._Rebate._RebateCode.Contains("YW-DWJS-TK"))
+                    {
+                        totalmoney -= item._Money;
+                    }
+                    else
+                    {
+                        totalmoney += item._Money;
+                    }
                 }
 
                 _vm._Mean = totalmoney - _vm._AccountSum;
@@ -119,7 +126,14 @@ namespace CustomerManagement.ChildWindow
                 decimal totalmoney = 0;
                 foreach (ReceivablesModel item in _vm._ReceivablesList)
                 {
-                    totalmoney += item._Money;
+                    if (item._Rebate._RebateCode.Contains("YW-DWJS-TK"))
+                    {
+                        totalmoney -= item._Money;
+                    }
+                    else
+                    {
+                        totalmoney += item._Money;
+                    }
                 }
 
                 _vm._Mean = totalmoney - _vm._AccountSum;
