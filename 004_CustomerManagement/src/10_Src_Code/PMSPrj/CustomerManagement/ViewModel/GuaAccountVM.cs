@@ -57,7 +57,7 @@ namespace CustomerManagement.ViewModel
                 if (t.RelatedOrderNo != null)
                 {
                     TUOrderRela TOR_Arg = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = t.RelatedOrderNo }).FirstOrDefault();
-                    if ("1" == TOR_Arg._main_mark)
+                    if (TOR_Arg != null && "1" == TOR_Arg._main_mark)
                     {
                         TUTeam team_Arg = UserConnect.SearchUTeam(new TUTeam { _rela_code = t.RelatedOrderNo }).Single();
                         t.Name = team_Arg._team_name;
