@@ -44,6 +44,7 @@ namespace CustomerManagement.ViewModel
         /// 账套查询参数
         /// </summary>
         THAccountBook _param = new THAccountBook();
+        private Dictionary<THAccountBook, string> _createrIds = new Dictionary<THAccountBook, string>();
 
         /// <summary>
         /// 查询方法
@@ -81,6 +82,7 @@ namespace CustomerManagement.ViewModel
                     _param.CustomeType = 0;
                     AccBookPage = HotelConnect.SearchHAccountBook(_param, new PageUtil { _pageIndex = pageindex, _pagesize = pagesize });
                     AccSetManageList = AccBookPage.List;
+                    _createrIds = AccSetManageList.ToDictionary(x => x, x => x.Creater);
                     AccSetManageList.Where(x => x.Creater != "System" && x.Creater != null).ToList().ForEach(delegate(THAccountBook x)
                     {
                         x.Creater = WareHouseConnect.SearchHUser(new THUser{_user_id=x.Creater}).First()._name;
@@ -150,11 +152,16 @@ namespace CustomerManagement.ViewModel
                 QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
                 return;
             }
+            if (SelectAccSetManageItem.ArchivesNo == null)
+            {
+                return;
+            }
             THAccountBook master = new THAccountBook();
             master = SelectAccSetManageItem;
             master.State = "0";
             master.SettleMen = null;
-            master.Creater = master.Creater=="System"? "System": WareHouseConnect.SearchHUser(new THUser { _name = master.Creater }).Single()._user_id;
+            string createrId;
+            master.Creater = _createrIds.TryGetValue(master, out createrId) ? createrId : master.Creater;
             master.SettleTime = null;
             //解除账套结账操作
             bool save_flag = HotelConnect.UpdateHAccountBookNew(master);
@@ -200,6 +207,10 @@ namespace CustomerManagement.ViewModel
 
         private void ExecInvoice(object o)
         {
+            if (SelectAccSetManageItem.ArchivesNo == null)
+            {
+                return;
+            }
             UnitAccountModel unitAccountModel = new UnitAccountModel();
             unitAccountModel._medi_code = SelectAccSetManageItem.ArchivesNo;
             unitAccountModel._medi_name = SelectAccSetManageItem.UnitName;
