@@ -33,6 +33,8 @@ namespace CustomerManagement.ViewModel
 
         private float _money;
 
+        private decimal _accSum;
+
         private string _remark;
 
         private ObservableCollection<AClearingModel> _selectedAccList = new ObservableCollection<AClearingModel>();
@@ -159,6 +161,7 @@ namespace CustomerManagement.ViewModel
                 default:
                     break;
             }
+            _accSum = -accSum;
             Money = -(float)accSum;
         }
 
@@ -712,15 +715,16 @@ namespace CustomerManagement.ViewModel
                 _rebate.Remark = Remark;
                 THUnitAccount unitAccountModel = new THUnitAccount();
                 unitAccountModel._business_detail = _rebate._RebateDetial;
+                decimal receiptMoney = (float)_accSum == Money ? _accSum : Convert.ToDecimal(Money);
                 //OTA 结账（OTAAccountClearingVm 的 _custom_type 为 3）与部门一样发给 OTA 结账窗口
                 if (_unitAccount._custom_type != (short)CustomerType.Department && _unitAccount._custom_type != 3)
                 {
-                    Messenger.Default.Send<NotificationMessage<ReceivablesModel>, AccountClearingVM>(new NotificationMessage<ReceivablesModel>(new ReceivablesModel() { _Money = Convert.ToDecimal(Money), _Rebate = _rebate,  _AccNo=SelectCustomer.CustomerCode, _CardNo=CardNo,UnitAccount=unitAccountModel }, "收款Model"));
+                    Messenger.Default.Send<NotificationMessage<ReceivablesModel>, AccountClearingVM>(new NotificationMessage<ReceivablesModel>(new ReceivablesModel() { _Money = receiptMoney, _Rebate = _rebate,  _AccNo=SelectCustomer.CustomerCode, _CardNo=CardNo,UnitAccount=unitAccountModel }, "收款Model"));
                     Messenger.Default.Send<NotificationMessage, CustomerManagement.ChildWindow.ReceiptWindow>(new NotificationMessage("关闭窗口"));
                 }
                 else
                 {
-                    Messenger.Default.Send<NotificationMessage<ReceivablesModel>, OTAAccountClearingVm>(new NotificationMessage<ReceivablesModel>(new ReceivablesModel() { _Money = Convert.ToDecimal(Money), _Rebate = _rebate, _AccNo = SelectCustomer.CustomerCode, _CardNo = CardNo, UnitAccount = unitAccountModel }, "收款Model"));
+                    Messenger.Default.Send<NotificationMessage<ReceivablesModel>, OTAAccountClearingVm>(new NotificationMessage<ReceivablesModel>(new ReceivablesModel() { _Money = receiptMoney, _Rebate = _rebate, _AccNo = SelectCustomer.CustomerCode, _CardNo = CardNo, UnitAccount = unitAccountModel }, "收款Model"));
                     Messenger.Default.Send<NotificationMessage, CustomerManagement.ChildWindow.ReceiptWindow>(new NotificationMessage("关闭窗口"));
                 }
                 flag = false;
