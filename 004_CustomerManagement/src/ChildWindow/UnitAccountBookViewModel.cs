@@ -38,6 +38,7 @@ namespace CustomerManagement.ViewModel
         private OrderInquiryType _selectedState;
         private ObservableCollection<THAccountBook> _accSetManageList;
         private THAccountBook _selectAccSetManageItem;
+        private Dictionary<THAccountBook, string> _createrIds = new Dictionary<THAccountBook, string>();
         #endregion
 
         /// <summary>
@@ -91,6 +92,7 @@ namespace CustomerManagement.ViewModel
                     });
 
                     AccSetManageList = AccBookPage.List;
+                    _createrIds = AccSetManageList.ToDictionary(x => x, x => x.Creater);
                     AccSetManageList.Where(x => x.Creater != "System" && x.Creater != null).ToList().ForEach(x => x.Creater = WareHouseConnect.SearchHUser(new THUser { _user_id = x.Creater }).First()._name);
                     AccSetManageList.Where(x => x.SettleMen != "System" && x.SettleMen != null).ToList().ForEach(x => x.SettleMen = WareHouseConnect.SearchHUser(new THUser { _user_id = x.SettleMen }).First()._name);
 
@@ -168,11 +170,16 @@ namespace CustomerManagement.ViewModel
             }
             else
             {
+                if (this.SelectAccSetManageItem.ArchivesNo == null)
+                {
+                    return;
+                }
                 THAccountBook book = new THAccountBook();
                 book = this.SelectAccSetManageItem;
                 book.State = "0";
                 book.SettleMen = null;
-                book.Creater = book.Creater == "System" ? "System" : WareHouseConnect.SearchHUser(new THUser { _name = book.Creater }).Single()._user_id;
+                string createrId;
+                book.Creater = _createrIds.TryGetValue(book, out createrId) ? createrId : book.Creater;
                 book.SettleTime = null;
 
                 // 1、修改账套状态
