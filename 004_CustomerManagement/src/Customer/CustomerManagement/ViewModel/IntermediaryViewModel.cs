@@ -606,6 +606,10 @@ namespace CustomerManagement.ViewModel
             backgroundWorker.DoWork -= new DoWorkEventHandler(this.OnBackgroundWorkerDoWork);
             backgroundWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.OnBackgroundWorkerRunWorkerCompleted);
             IsBusy = false;  //返回false就会自动关闭
+            if (e.Error != null)
+            {
+                System.Windows.MessageBox.Show(e.Error.Message);
+            }
         }
 
         #endregion 窗口加载
