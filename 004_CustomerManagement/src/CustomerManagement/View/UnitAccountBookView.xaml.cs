@@ -59,7 +59,7 @@ namespace CustomerManagement.View
             string parName = TxtUnit.Text; //挂账单位
             if (!string.IsNullOrEmpty(parName))
             {                
-                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Single()._archives_no;
+                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Select(u => u._archives_no).FirstOrDefault() ?? parName;
             }
             string parAccName = TxtAccName.Text;  //账户名称
             if (_VM != null)
@@ -140,7 +140,7 @@ namespace CustomerManagement.View
             string parName = TxtUnit.Text; //挂账单位
             if (!string.IsNullOrEmpty(parName))
             {                
-                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Single()._archives_no;
+                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Select(u => u._archives_no).FirstOrDefault() ?? parName;
             }
             DataPager1.PageIndex = Common.Constants.PageIndex;
             string parAccName = TxtAccName.Text;  //账户名称
@@ -166,7 +166,7 @@ namespace CustomerManagement.View
             string parName = TxtUnit.Text; //挂账单位
             if (!string.IsNullOrEmpty(parName))
             {               
-                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Single()._archives_no;
+                parRef = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _hotel_code = Common.User.GetHotel()._hotel_code, _name = parName }).Select(u => u._archives_no).FirstOrDefault() ?? parName;
             }
             DataPager1.PageIndex = Common.Constants.PageIndex;
             string parAccName = TxtAccName.Text;  //账户名称
