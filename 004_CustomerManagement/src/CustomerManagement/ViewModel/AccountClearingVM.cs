@@ -769,6 +769,7 @@ namespace CustomerManagement.ViewModel
                 if (InvoiceType == 1)
                 {
                     AccSet = null;
+                    AccountBookCode = null;
                     IsCheckBoxVisibility = true;
                     IsAccountSet = Visibility.Hidden;
                     IsSetVisible = Visibility.Collapsed;
@@ -1292,7 +1293,7 @@ namespace CustomerManagement.ViewModel
                 {
                     Message = SS
                 });
-                return true;
+                return false;
             }
         }
 

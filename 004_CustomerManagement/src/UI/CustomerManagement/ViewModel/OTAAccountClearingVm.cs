@@ -330,6 +330,7 @@ namespace CustomerManagement.ViewModel
                 if (InvoiceType == 1)
                 {
                     AccSet = null;
+                    AccountBookCode = null;
                     //显示全选框
                     this.IsCheckBoxVisibility = true;
                     //隐藏账套框
