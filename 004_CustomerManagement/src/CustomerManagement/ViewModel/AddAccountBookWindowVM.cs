@@ -125,7 +125,7 @@ namespace CustomerManagement.ViewModel
                 var thAccountBook = new THAccountBook();
                 var currentAccBookNo = SerialNoConnect.GetSerialNo(Constants.ZT);
                 thAccountBook.AccountBookCode = currentAccBookNo;
-                thAccountBook.ArchivesNo = SelectedUnSettlementNewAccountList.First().CustomAcc;
+                thAccountBook.ArchivesNo = SelectedUnSettlementAccountList.First().CustomAcc;
                 thAccountBook.GuaMoeny = Convert.ToSingle(Money);
                 thAccountBook.HotelCode = User.GetHotel()._hotel_code;
                 thAccountBook.Creater = ((THUser)User.GetUser())._user_id;
@@ -230,6 +230,12 @@ namespace CustomerManagement.ViewModel
             var unitResulPara = (UnitResultPara) o;
           
             SelectedUnSettlementAccountList.Remove(unitResulPara);
+            if (!SelectedUnSettlementNewAccountList.Remove(unitResulPara) && _thAccountBook != null)
+            {
+                RemoveAccList.Add(unitResulPara);
+            }
+            Money = SelectedUnSettlementAccountList.Sum(b => b.Money).ToString();
+            Count = SelectedUnSettlementAccountList.Count.ToString();
 
 
         }
