@@ -228,12 +228,12 @@ namespace CustomerManagement.ViewModel
                                 lastMothDay = DateTime.DaysInMonth(DateTime.Now.Year - 1, 12);
                             else
                                 lastMothDay = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month - 1);
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-lastMothDay - DateTime.Now.Day);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(-DateTime.Now.Day);
+                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-lastMothDay - DateTime.Now.Day + 1);
+                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
                             break;
                         case "本月":
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-DateTime.Now.Day);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day);
+                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
+                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day + 1);
                             break;
                     }
                 }
