@@ -194,7 +194,7 @@ namespace CustomerManagement.ViewModel
                 if (!result.StartsWith(Common.Constants.SUCCESS))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result });
-                    return true;
+                    return false;
                 }
                 else
                 {
