@@ -962,6 +962,7 @@ namespace CustomerManagement.ViewModel
                 else
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = msg });
+                    return false;
                 }
                 return true;
                 #endregion
