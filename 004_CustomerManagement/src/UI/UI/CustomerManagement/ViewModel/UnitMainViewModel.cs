@@ -114,7 +114,7 @@ namespace CustomerManagement.ViewModel
             System.Data.DataTable dt = GetDataFromExcelToDataTableByCOM.ExcelToDateTable(path);
             try
             {
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {
@@ -148,14 +148,14 @@ namespace CustomerManagement.ViewModel
                             uProtocolUnit._attach_amount = 0f;
                         }
                         uProtocolUnit._contract_begin = DateTime.Now;
-                        if (dt.Rows[j]["协议终止日期"] != null)
+                        if (dt.Rows[j]["协议终止日期"] != null && !string.IsNullOrWhiteSpace(dt.Rows[j]["协议终止日期"].ToString()))
                         {
                             uProtocolUnit._contract_end = Convert.ToDateTime(dt.Rows[j]["协议终止日期"]);
                         }
                         #endregion
 
                         short _is_disable = 0;
-                        if (dt.Rows[j]["是否有效"] != null)
+                        if (dt.Rows[j]["是否有效"] != null && !string.IsNullOrWhiteSpace(dt.Rows[j]["是否有效"].ToString()))
                         {
                             _is_disable = short.Parse(dt.Rows[j]["是否有效"].ToString());
                         }

@@ -185,7 +185,7 @@ namespace RoomManager.ViewModel
 
             try
             {
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
