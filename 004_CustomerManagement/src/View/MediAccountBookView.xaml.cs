@@ -62,7 +62,8 @@ namespace CustomerManagement.View
             string unitName = null;
             if (!string.IsNullOrEmpty(TxtUnit.Text))
             {
-                unitName = UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).Single()._medi_code;
+                var medis = UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).ToList();
+                unitName = medis.Count == 1 ? medis[0]._medi_code : TxtUnit.Text;
             }
 
             string accName = TxtAccName.Text;
@@ -128,7 +129,8 @@ namespace CustomerManagement.View
             OrderInquiryType orderInquiryType = TypeList.SelectedItem as OrderInquiryType;
             string unitName = null;
             if (!string.IsNullOrEmpty(TxtUnit.Text)) {
-              unitName= UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).Single()._medi_code;
+              var medis = UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).ToList();
+              unitName = medis.Count == 1 ? medis[0]._medi_code : TxtUnit.Text;
             }
 
             string accName = TxtAccName.Text;
@@ -151,7 +153,8 @@ namespace CustomerManagement.View
             string unitName = null;
             if (!string.IsNullOrEmpty(TxtUnit.Text))
             {
-                unitName = UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).Single()._medi_code;
+                var medis = UserConnect.SearchUMedi(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = TxtUnit.Text }).ToList();
+                unitName = medis.Count == 1 ? medis[0]._medi_code : TxtUnit.Text;
             }
             string accName = TxtAccName.Text;
 
