@@ -783,9 +783,9 @@ namespace DepotManagement.ViewModels
                             tWGoodsStore._goods_code = tempgoodscode;
                             tWGoodsStore._hotel_code = hotelcode;
                             tWGoodsStore._total_amount =
-                                Convert.ToDecimal(dataTable.Rows[i]["参考价"]) *
-                                Convert.ToDecimal(dataTable.Rows[i]["数量"]);
-                            tWGoodsStore._store_num = dataTable.Rows[i]["数量"] == null
+                                (dataTable.Rows[i]["参考价"] is DBNull ? 0 : Convert.ToDecimal(dataTable.Rows[i]["参考价"])) *
+                                (dataTable.Rows[i]["数量"] is DBNull ? 0 : Convert.ToDecimal(dataTable.Rows[i]["数量"]));
+                            tWGoodsStore._store_num = dataTable.Rows[i]["数量"] is DBNull
                                 ? 0
                                 : Convert.ToDouble(
                                     dataTable.Rows[i]["数量"]);
@@ -801,15 +801,15 @@ namespace DepotManagement.ViewModels
                             wgoods._spell = getpinyin.Convert(dataTable.Rows[i]["名称"].ToString(), false);
                             wgoods._mini_sale = 1;
                             wgoods._hotel_code = hotelcode;
-                            wgoods._mini_price = dataTable.Rows[i]["售价"] == null
+                            wgoods._mini_price = dataTable.Rows[i]["售价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]["售价"]);
-                            wgoods._mini_in_price = dataTable.Rows[i]["内部价"] == null
+                            wgoods._mini_in_price = dataTable.Rows[i]["内部价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]["内部价"]);
-                            wgoods._ref_price = dataTable.Rows[i]["参考价"] == null
+                            wgoods._ref_price = dataTable.Rows[i]["参考价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]["参考价"]);
@@ -837,8 +837,8 @@ namespace DepotManagement.ViewModels
                             //申明创建入库
                             tgoodsin._hotel_code = hotelcode;
                             tgoodsin._in_code = tempgoodsincode;
-                            tgoodsin._in_money = Convert.ToSingle(dataTable.Rows[i]["参考价"]) *
-                                                 Convert.ToSingle(dataTable.Rows[i]["数量"]);
+                            tgoodsin._in_money = (dataTable.Rows[i]["参考价"] is DBNull ? 0 : Convert.ToSingle(dataTable.Rows[i]["参考价"])) *
+                                                 (dataTable.Rows[i]["数量"] is DBNull ? 0 : Convert.ToSingle(dataTable.Rows[i]["数量"]));
                             tgoodsin._in_time = DateTime.Now;
                             tgoodsin._in_type = "2";
                             tgoodsin._creater = User.GetUser()._name;
@@ -846,15 +846,15 @@ namespace DepotManagement.ViewModels
                             //保存入库详细类型
                             tWGoodsInDetail._goods_code = tempgoodscode;
                             tWGoodsInDetail._hotel_code = hotelcode;
-                            tWGoodsInDetail._in_price = dataTable.Rows[i]["参考价"] == null
+                            tWGoodsInDetail._in_price = dataTable.Rows[i]["参考价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]
                                         ["参考价"]);
                             tWGoodsInDetail._in_code = tempgoodsincode;
-                            tWGoodsInDetail._goods_num = Convert.ToDouble(dataTable.Rows[i]["数量"]);
+                            tWGoodsInDetail._goods_num = dataTable.Rows[i]["数量"] is DBNull ? 0 : Convert.ToDouble(dataTable.Rows[i]["数量"]);
 
-                            float? temprice = dataTable.Rows[i]["参考价"] == null
+                            float? temprice = dataTable.Rows[i]["参考价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]["参考价"]);
