@@ -172,6 +172,16 @@ namespace DepotManagement.ViewModels
             catch (System.Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs
+                {
+                    Message = ex.Message,
+                });
+                if (TwWarehouses.Count == 0)
+                    TwWarehouses.Insert(0, new TWWarehouse { _warehouse_title = "调出仓库" });
+                if (TwInWarehouses.Count == 0)
+                    TwInWarehouses.Insert(0, new TWWarehouse { _warehouse_title = "调入仓库" });
+                SelectTwWarehouse = TwWarehouses[0];
+                SelectTwInWarehouse = TwInWarehouses[0];
             }
         }
         /// <summary>
