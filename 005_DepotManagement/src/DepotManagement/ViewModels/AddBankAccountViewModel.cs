@@ -140,7 +140,7 @@ namespace DepotManagement.ViewModels
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "银行账户账号不能为空！" });
                 return;
             }
-            Code = WareHouseConnect.GetSerialNo(Constants.ZHH);
+            Code = string.IsNullOrWhiteSpace(ThBankAccount._bank_code) ? WareHouseConnect.GetSerialNo(Constants.ZHH) : ThBankAccount._bank_code;
             THBankAccount thbank = new THBankAccount()
                                 {
                                    
@@ -149,7 +149,7 @@ namespace DepotManagement.ViewModels
                                     _account_no = ThBankAccount._account_no,
                                     _account_name = ThBankAccount._account_name,
                                     _remark = ThBankAccount._remark,
-                                    _state = 1,
+                                    _state = string.IsNullOrWhiteSpace(ThBankAccount._bank_code) ? 1 : ThBankAccount._state,
                                     _bank_code=Code
                                 };
             TWUnitAccount tWun = new TWUnitAccount()
