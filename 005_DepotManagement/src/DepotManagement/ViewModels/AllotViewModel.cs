@@ -182,7 +182,7 @@ namespace DepotManagement.ViewModels
             LookDetail = true;
             var temp=new TWStoreAllot
             {
-                _allot_code = SelectAllotSerialNo.AllotCode
+                _allot_code = (obj ?? SelectAllotSerialNo).AllotCode
             };
             TwAllotDetailList = WareHouseConnect.QueryTwStoreAllot(temp);
         }
