@@ -195,7 +195,11 @@ namespace DepotManagement.ViewModels
 
             List<string> relatedNoList = new List<string>();
 
-            CheckStoreDetailList.ToList().ForEach(a =>
+            TWGoodsOut printGoodsOut = new TWGoodsOut();
+            printGoodsOut._out_code = obj.OutCode;
+            ObservableCollection<CheckStoreDetailClient> printDetailList = WareHouseConnect.QueryWGoodsOut(printGoodsOut);
+
+            printDetailList.ToList().ForEach(a =>
             {
                 BillInfo x = new BillInfo
                 {
@@ -219,7 +223,11 @@ namespace DepotManagement.ViewModels
 
             PrintModel.GoodsList = billInfoList;
 
-            PrintModel.Cashier = CheckStoreDetailList.ToList().FirstOrDefault().Creater;
+            CheckStoreDetailClient firstDetail = printDetailList.ToList().FirstOrDefault();
+            if (firstDetail != null)
+            {
+                PrintModel.Cashier = firstDetail.Creater;
+            }
 
             //打印逻辑
             PrintDocument.CommonPrint.Print("CKD", relatedNoList, false, PrintModel, "0", 0);
