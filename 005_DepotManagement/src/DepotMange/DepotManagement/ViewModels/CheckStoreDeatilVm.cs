@@ -61,6 +61,7 @@ namespace DepotManagement.ViewModels
             }
             else
             {
+                if (TwWarehouses.Count == 0) return;
                 twGoodsStore._warehouse_Code = TwWarehouses[0]._warehouse_code;
             }
             TwGoodsList = WareHouseConnect.SelectTWGoodsStore(twGoodsStore, "1");
