@@ -214,7 +214,7 @@ namespace DepotManagement.ViewModels
             });
             model.GoodsList = goodslist;
             #endregion
-            PrintDocument.CommonPrint.Print("RKD", new List<string> { twGoodsIn._in_code }, true, model, "0", 0);
+            PrintDocument.CommonPrint.Print("RKD", new List<string> { SelectPutInSerialNo.InCode }, true, model, "0", 0);
         }
 
         public DelegateCommand SearchCommand
