@@ -489,6 +489,7 @@ namespace DepotManagement.ViewModels
         /// </summary>
         public void SelectWoods(object wtList)
         {
+            if (!(wtList is WGoods) || CuttentGoods == null) return;
             isEditOver = true;
             GoodsOut goods = new GoodsOut() { _out_num = 1, _out_price = 0 };
             WGoods twGoodse = wtList as WGoods;
@@ -571,7 +572,7 @@ namespace DepotManagement.ViewModels
                 }
                 return _obsTwGoodsInDetail;
             }
-            set { _obsTwGoodsInDetail = value; }
+            set { _obsTwGoodsInDetail = value; RaisePropertyChanged("ObservableCollection"); }
         }
         /// <summary>
         /// 当前选中的物品
