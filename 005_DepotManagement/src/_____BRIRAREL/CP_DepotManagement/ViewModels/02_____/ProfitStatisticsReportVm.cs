@@ -144,7 +144,7 @@ namespace DepotManagement.ViewModels
                 else if (_SelectOrderDate.OrderDate == Constants.Orderdate6)//上月
                 {
                     dime_Begin = dimeNow.Date.AddDays(-dimeNow.Day + 1).AddMonths(-1);
-                    dime_End = dimeNow.Date.AddDays(-dimeNow.Day);
+                    dime_End = dimeNow.Date.AddDays(-dimeNow.Day + 1);
                 }
                 if (BeginDate != null)
                 {
@@ -152,7 +152,7 @@ namespace DepotManagement.ViewModels
                 }
                 if (EndDate != null)
                 {
-                    dime_End = EndDate.Value.Date;
+                    dime_End = EndDate.Value.Date.AddDays(1);
                 }
 
                 var _TWSale = new TWSale()
