@@ -624,7 +624,7 @@ namespace DestineManagement.ViewModel
         public void GetReserveRoomListNew(DestineManagementBusModel item)
         {
             SelectReserveRoom ReserveRoom = UserConnect.GetRerserveRoomInfo(item._Reserve);
-            item._SelectCustomer.CustomerType = ReserveRoom.CustomerCode;
+            item._SelectCustomer.CustomerType = ReserveRoom.CustomerType;
             item._SelectCustomer.CustormerName = ReserveRoom.CustormerName;
             item._SelectCustomer.CustomerCode = ReserveRoom.CustomerCode;
             item.CheckInStandardObc.Clear();
@@ -1898,12 +1898,14 @@ namespace DestineManagement.ViewModel
             List<DestineManagementBusModel> exportDataSoure = new List<DestineManagementBusModel>();
             if ((!string.IsNullOrEmpty(BatchNum) || !string.IsNullOrEmpty(GropName) || !string.IsNullOrEmpty(Mobile) || !string.IsNullOrEmpty(DestinePerson)) || (!string.IsNullOrEmpty(InEndTime.ToString()) || !string.IsNullOrEmpty(InBeginTime.ToString())))
             {
-                for (int i = 0; i < Page.List.Count(); i++)
+                Dictionary<object, object>[] alldics = null;
+                var all = UserConnect.QueryUReservePage(U_Reserve, null, ref alldics);
+                for (int i = 0; i < all.List.Count(); i++)
                 {
                     DestineManagementBusModel model = new DestineManagementBusModel();
                     DestineManagementBusModel p = new DestineManagementBusModel();
 
-                    model = Page.List[i];
+                    model = all.List[i];
                     
                     int u_totalcount = 0;
                     int u_hastable_count = 0;
