@@ -547,8 +547,9 @@ namespace DestineManagement.ChildWindow
 
         private void Days_KeyUp(object sender, KeyEventArgs e)
         {
-            var day = (sender as RadNumericUpDown).Value.Value;
-            StandardOutTime.SelectedValue= StandardInTime.SelectedValue.Value.AddDays(day);
+            var day = (sender as RadNumericUpDown).Value;
+            if (day == null || StandardInTime.SelectedValue == null) return;
+            StandardOutTime.SelectedValue= StandardInTime.SelectedValue.Value.AddDays(day.Value);
             StandardOutTime.Focus();
         }
         Timer timer = new Timer(2000);
