@@ -591,18 +591,21 @@ namespace DestineManagement.ViewModel
             {
                 item._SelectCustomer.CustomerType = "1";
                 item._SelectCustomer.CustomerCode = item._Reserve._menber_no;
-                var member = UserConnect.QueryUMember(new TUMember { _acc_no = item._Reserve._menber_no, _member_state = 1 }).First();
-                var membertype = UserConnect.SearchUMemberType(new TUMemberType { _type_code = member._member_type }).First();
-                string str = string.Empty;
-                if (!string.IsNullOrWhiteSpace(membertype._type_name))
+                var member = UserConnect.QueryUMember(new TUMember { _acc_no = item._Reserve._menber_no, _member_state = 1 }).FirstOrDefault();
+                if (member != null)
                 {
-                    str = "(" + membertype._type_name + member._card_no + ")";
+                    var membertype = UserConnect.SearchUMemberType(new TUMemberType { _type_code = member._member_type }).First();
+                    string str = string.Empty;
+                    if (!string.IsNullOrWhiteSpace(membertype._type_name))
+                    {
+                        str = "(" + membertype._type_name + member._card_no + ")";
+                    }
+                    else
+                    {
+                        str = "(" + member._card_no + ")";
+                    }
+                    item._SelectCustomer.CustormerName = member._name + str;
                 }
-                else
-                {
-                    str = "(" + member._card_no + ")";
-                }
-                item._SelectCustomer.CustormerName = member._name + str;
             }
             else if (!string.IsNullOrWhiteSpace(item._Reserve._unit_acc_no))
             {

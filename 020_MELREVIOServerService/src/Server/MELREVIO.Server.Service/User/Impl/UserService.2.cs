@@ -45,7 +45,9 @@ namespace MELREVIO.Server.Service.User.Impl
                 reserveRoom.CustomerCode = rerserve.MenberNo;
                 IUMemberService service = SpringContextHolder<IUMemberService>.GetObject("UserService");
                 IUMemberTypeService service2 = SpringContextHolder<IUMemberTypeService>.GetObject("UserService");
-                Hashtable memHash = service.QueryUMember(new TUMember() { AccNo = rerserve.MenberNo , MemberState = 1}).First();
+                Hashtable memHash = service.QueryUMember(new TUMember() { AccNo = rerserve.MenberNo , MemberState = 1}).FirstOrDefault();
+                if (memHash != null)
+                {
                 TUMemberType memType = service2.SearchUMemberType(new TUMemberType() { TypeCode = memHash["member_type"].ToString() }).First();
                 string typeName = string.Empty;
                 if (!string.IsNullOrWhiteSpace(memType.TypeName))
@@ -57,6 +59,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     typeName = "(" + memHash["card_no"] + ")";
                 }
                 reserveRoom.CustormerName = memHash["name"] + typeName;
+                }
             }//会员
             else if (!string.IsNullOrWhiteSpace(rerserve.UnitAccNo))
             {
