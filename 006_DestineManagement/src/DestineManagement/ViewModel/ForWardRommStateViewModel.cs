@@ -233,7 +233,7 @@ namespace DestineManagement.ViewModel
             {
                 for (int i = 0; i <= _LoadFwWardRoomTypes.Count(); i++)
                 {
-                    if (i < 11)
+                    if (i < _pagecount)
                     {
                         _FwWardRoomTypes.Add(_LoadFwWardRoomTypes[i]);
                     }
@@ -383,7 +383,7 @@ namespace DestineManagement.ViewModel
             {
                 for (int i = 0; i <= _LoadFwWardRooms.Count(); i++)
                 {
-                    if (i < 11)
+                    if (i < _pagecount)
                     {
                         _FwWardRooms.Add(_LoadFwWardRooms[i]);
                     }
