@@ -378,7 +378,7 @@ namespace DestineManagement.ViewModel
                     model.TrRoom = trRooms[0];
                     if (t._RoomNumber != null)
                     {
-                        if (_fastureserve._daynum != null)
+                        if (_FastuReserve._daynum != null)
                         {
                             model.DueCheckOutTime = t._in_time.Value.AddDays(Convert.ToInt32(_FastuReserve._daynum));
                         }
@@ -663,7 +663,7 @@ namespace DestineManagement.ViewModel
 
             insertRes._market_type = SelectMarketType;//市场分类
             insertRes._isgroup = !string.IsNullOrWhiteSpace(insertRes._groupname) ? (short)1 : (short)0;//是否团体
-            insertRes._standard = CheckInStandardObc[0].StandardCode;
+            insertRes._standard = CheckInStandardObc.Count > 0 ? CheckInStandardObc[0].StandardCode : insertRes._standard;
             if (SelectCheckInStandard != null)
             {
                 insertRes._standard = SelectCheckInStandard.StandardCode; //入住标准
@@ -766,7 +766,7 @@ namespace DestineManagement.ViewModel
                     {
                         reservemodel._ReserveRoom._order_no = WareHouseConnect.GetSerialNo(Common.Constants.YDPF);
                     }
-                    reservemodel._ReserveRoom._unit_acc_no = _selectCheckInStandard.StandardCode;
+                    reservemodel._ReserveRoom._unit_acc_no = _selectCheckInStandard != null ? _selectCheckInStandard.StandardCode : reservemodel._ReserveRoom._unit_acc_no;
                     reservemodel._ReserveRoom._price = (float)reservemodel._ReserveRoom._price;
                     reservemodel._ReserveRoom._roomtype_code = reservemodel._SelectrRoomType._room_type_code;
                     reservemodel._ReserveRoom._is_handprice = reservemodel._SelectHousePlan.Equals("手工房价") ? 1 : 0;
@@ -826,7 +826,7 @@ namespace DestineManagement.ViewModel
                     //如果当前预约的房间信息已经在其他预约中存在，则返回true，否则返回false
                     foreach (var item in intimeReserve)
                     {
-                        var otherOrderNo = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = model._order_no, _state = "0" });
+                        var otherOrderNo = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = item._order_no, _state = "0" });
                         if (otherOrderNo.Count > 0)
                         {
                             foreach (var uroomInfo in otherOrderNo)
@@ -1184,7 +1184,7 @@ namespace DestineManagement.ViewModel
                             }
                             else
                             {
-                                _uReserve._out_time = DateTime.Parse(outDateStr1 + " " + "12:00");
+                                _uReserve._out_time = DateTime.Parse((DateTime.Compare(intime, Convert.ToDateTime("12:00")) == 1 ? intime.AddDays(1) : intime).ToShortDateString() + " " + "12:00");
                             }
                             #endregion
 
@@ -1517,7 +1517,7 @@ namespace DestineManagement.ViewModel
                         }
                         else
                         {
-                            _uReserve._out_time = _uReserve._out_time.Value.AddHours(3);
+                            _uReserve._out_time = _uReserve._in_time.Value.AddHours(3);
                         }
                     }
                     else if (PreferentialStandard)
@@ -1542,7 +1542,7 @@ namespace DestineManagement.ViewModel
                         }
                         else
                         {
-                            _uReserve._out_time = DateTime.Parse(outDateStr1 + " " + "12:00");
+                            _uReserve._out_time = DateTime.Parse((DateTime.Compare(intime, Convert.ToDateTime("12:00")) == 1 ? intime.AddDays(Convert.ToDouble(_uReserve._daynum)) : intime).ToShortDateString() + " " + "12:00");
                         }
                     }
                     #endregion
