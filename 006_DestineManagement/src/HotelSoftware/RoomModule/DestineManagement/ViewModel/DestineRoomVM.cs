@@ -537,10 +537,11 @@ namespace DestineManagement.ViewModel
             }
 
 
-            for (int i = 0; i < this.Page.List.Count(); i++)
+            var allPage = UserConnect.SelectDestineRoomInfo(DIC, null);
+            for (int i = 0; i < allPage.List.Count(); i++)
             {
                 var temp = new DestineRoomModel();
-                temp = this.Page.List[i];
+                temp = allPage.List[i];
                 returndata.Add(temp);
             }
             return returndata;
