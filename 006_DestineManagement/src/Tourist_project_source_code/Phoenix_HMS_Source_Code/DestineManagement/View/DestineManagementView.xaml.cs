@@ -517,11 +517,11 @@ namespace DestineManagement.View
                         if (_vm != null)
                         {
                             var oo = _vm._ReserveBusList.Where(p => p._Reserve._keep_time == null);
-                            if (oo.Count() > 0)
+                            if (oo.Count() == _vm._ReserveBusList.Count())
                                 return;
 
                             IEnumerable<DestineManagementBusModel> a
-                                = _vm._ReserveBusList.Where(item => item._Reserve._keep_time.Value.AddMinutes(_ydtime) <= DateTime.Now);
+                                = _vm._ReserveBusList.Where(item => item._Reserve._keep_time.HasValue && item._Reserve._keep_time.Value.AddMinutes(_ydtime) <= DateTime.Now);
                             foreach (DestineManagementBusModel d in a)
                             {
                                 ObservableCollection<THAccounts> list = HotelConnect.SearchHAccounts(new THAccounts() { _no = d._Reserve._order_no });
