@@ -110,8 +110,9 @@ namespace DestineManagement.ViewModel
                 item._SelectCustomer.CustomerType = "1";
                 item._SelectCustomer.CustomerCode = item._Reserve._menber_no;
 
-                MemberClient client = UserConnect.QueryUMember(new TUMember { _acc_no = item._Reserve._menber_no, _member_state = 1 }).First();
-
+                MemberClient client = UserConnect.QueryUMember(new TUMember { _acc_no = item._Reserve._menber_no, _member_state = 1 }).FirstOrDefault();
+                if (client != null)
+                {
                 TUMemberType tmt = UserConnect.SearchUMemberType(new TUMemberType() { _type_code = client._member_type }).First();
 
                 //20151126优化会员档案选择界面（将会员类型应用到静态综合查询中）
@@ -126,6 +127,7 @@ namespace DestineManagement.ViewModel
                 }
 
                 item._SelectCustomer.CustormerName = client._name + TypeName;
+                }
             }
             else if (!String.IsNullOrWhiteSpace(item._Reserve._unit_acc_no))//协议单位
             {
