@@ -235,7 +235,7 @@ namespace DestineManagement.ViewModel
             printModel.SoftOpeningSourceA4 = "/ResoureAndStyle;component/Image/softOpening.png";
             printModel.LogoSource76 = CommonFun.GetHotelLogo();
             printModel.QRSource76 = CommonFun.GetHotelQR();
-            var price = Model.ServiceConnect.UserConnect.SearchUReserveRoom(new Model.UserService.TUReserveRoom { _main_order_no = DestineModel._Reserve._order_no }).First()._ReserveRoom._price.Value;
+            var price = Model.ServiceConnect.UserConnect.SearchUReserveRoom(new Model.UserService.TUReserveRoom { _main_order_no = DestineModel._Reserve._order_no }).Select(x => x._ReserveRoom._price.Value).FirstOrDefault();
             var temp = Model.ServiceConnect.UserConnect.SearchUReserveRoom(new Model.UserService.TUReserveRoom { _main_order_no = DestineModel._Reserve._order_no });
             var RoomNums = 0;
             foreach (var item in temp)
