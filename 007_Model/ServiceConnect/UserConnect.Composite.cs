@@ -84,8 +84,21 @@ namespace Model.ServiceConnect
         /// </summary>
         public static bool UpdateUGuestsGoods(TUGuestsGoodsManagement goods, GuestsGoodsManagementModel model)
         {
-            var item = model == null ? goods : Rows.Copy<TUGuestsGoodsManagement>(model);
+            var item = model == null ? goods : goods == null ? Rows.Copy<TUGuestsGoodsManagement>(model) : CopyInto(model, goods);
             return User<IUGuestsGoodsManagementService, bool>(c => c.UpdateUGuestsGoodsManagement(item));
+        }
+
+        private static T CopyInto<T>(object source, T target)
+        {
+            foreach (var p in source.GetType().GetProperties())
+            {
+                var t = target.GetType().GetProperty(p.Name);
+                if (t != null && p.CanRead && t.CanWrite && p.GetIndexParameters().Length == 0 && t.GetIndexParameters().Length == 0 && t.PropertyType.IsAssignableFrom(p.PropertyType))
+                {
+                    t.SetValue(target, p.GetValue(source, null), null);
+                }
+            }
+            return target;
         }
 
         public static ObservableCollection<UnitAccountModel> QueryUMedi(TUMedi medi)
