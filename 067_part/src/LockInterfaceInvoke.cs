@@ -201,8 +201,8 @@ namespace LockNameSpace
             Assignment(paramInfo);
             string result = "";
             cardData = "";
-            StringBuilder SBBH = new StringBuilder();
-            StringBuilder SBbuff = new StringBuilder();
+            StringBuilder SBBH = new StringBuilder(1024);
+            StringBuilder SBbuff = new StringBuilder(1024);
 
             int i = tem_readdoorcard_sdk(SBBH, SBbuff);
             if (i == 0)

@@ -127,7 +127,7 @@ namespace LockNameSpace
             string result = null;
             cardData = "";
             StringBuilder ka_HAO = new StringBuilder(9);
-            StringBuilder date_buf = new StringBuilder();
+            StringBuilder date_buf = new StringBuilder(1024);
             string commResult = openport(Convert.ToInt32(this._lockParam1));
             if (commResult.Equals("Success"))
             {

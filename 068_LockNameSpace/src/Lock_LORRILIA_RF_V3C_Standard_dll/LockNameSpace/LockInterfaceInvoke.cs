@@ -262,8 +262,8 @@ namespace LockNameSpace
             Assignment(paramInfo);
             string result = "";
             cardData = "";
-            System.Text.StringBuilder Ch_Code = new System.Text.StringBuilder();
-            System.Text.StringBuilder p_strRece = new System.Text.StringBuilder();
+            System.Text.StringBuilder Ch_Code = new System.Text.StringBuilder(1024);
+            System.Text.StringBuilder p_strRece = new System.Text.StringBuilder(1024);
             int p_nLockAP = Convert.ToInt32(_lockParam2);
             int iPort =Convert.ToInt32(_lockParam1);
             string open = openport(iPort);

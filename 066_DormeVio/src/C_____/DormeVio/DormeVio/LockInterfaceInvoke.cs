@@ -180,8 +180,8 @@ namespace LockNameSpace
             this.Assignment(paramInfo);
             cardData = null;   //用于判断卡是否能够解锁  
 
-            StringBuilder verifyCode = new StringBuilder();
-            StringBuilder gz = new StringBuilder();
+            StringBuilder verifyCode = new StringBuilder(1024);
+            StringBuilder gz = new StringBuilder(1024);
             int Bound = 9600;
             int Comm;
             Comm = System.Convert.ToInt32(this._lockParam1) - 1;

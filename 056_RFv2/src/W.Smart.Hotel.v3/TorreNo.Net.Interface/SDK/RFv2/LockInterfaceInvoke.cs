@@ -213,8 +213,8 @@ namespace LockNameSpace
             Assignment(paramInfo);
             cardData = null;
 
-            StringBuilder T1 = new StringBuilder();
-            StringBuilder T2 = new StringBuilder();
+            StringBuilder T1 = new StringBuilder(1024);
+            StringBuilder T2 = new StringBuilder(1024);
 
             int baud = 9600;
             int com = Convert.ToInt32(_lockParam1)-1;

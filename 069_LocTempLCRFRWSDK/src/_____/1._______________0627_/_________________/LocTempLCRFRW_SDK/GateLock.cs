@@ -309,8 +309,8 @@ namespace LockNameSpace
             Assignment(paramInfo);
             string message = "";
             cardData = "";
-            StringBuilder CardIdStr = new StringBuilder();
-            StringBuilder newSnStr = new StringBuilder();
+            StringBuilder CardIdStr = new StringBuilder(1024);
+            StringBuilder newSnStr = new StringBuilder(1024);
 
 
             Int32 inApID = Convert.ToInt32(_lockParam2);

@@ -206,9 +206,9 @@ namespace LockNameSpace
 
             cardData = "";
             //房间编号
-            StringBuilder szBH = new StringBuilder();
+            StringBuilder szBH = new StringBuilder(1024);
             //数据返回
-            StringBuilder szSJ = new StringBuilder();
+            StringBuilder szSJ = new StringBuilder(1024);
 
             int m_nLockAP = Convert.ToInt32(_lockParam2);
 
