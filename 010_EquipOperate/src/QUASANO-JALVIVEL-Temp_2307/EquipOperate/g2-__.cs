@@ -196,6 +196,10 @@ namespace LockNameSpace
             char[] EDate = new char[10];
 
             int comno = Convert.ToInt32(_lockParam2);
+            if (roomno == null || roomno.Length < 9)
+            {
+                return "房号长度错误";
+            }
             for (i = 0; i < 9; i++)
             {
               RoomNo[i] = Convert.ToChar(roomno.Substring(i, 1));
