@@ -211,11 +211,11 @@ namespace LockNameSpace
             string strMethodReturn = null;
             cardData = null;
 
-            StringBuilder room = new StringBuilder();
-            StringBuilder gate = new StringBuilder();
-            StringBuilder stime = new StringBuilder();
-            StringBuilder guestname = new StringBuilder();
-            StringBuilder guestid = new StringBuilder();
+            StringBuilder room = new StringBuilder(256);
+            StringBuilder gate = new StringBuilder(256);
+            StringBuilder stime = new StringBuilder(256);
+            StringBuilder guestname = new StringBuilder(256);
+            StringBuilder guestid = new StringBuilder(256);
             int cardno = 0;
             int st = 0;
 

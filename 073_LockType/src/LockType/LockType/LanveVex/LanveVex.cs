@@ -211,11 +211,11 @@ namespace LockType.LanveVex
 
             int st = 0;
             int br = 0;
-            StringBuilder room = new StringBuilder();
-            StringBuilder gate = new StringBuilder();
-            StringBuilder stime = new StringBuilder();
-            StringBuilder name = new StringBuilder();
-            StringBuilder id = new StringBuilder();
+            StringBuilder room = new StringBuilder(256);
+            StringBuilder gate = new StringBuilder(256);
+            StringBuilder stime = new StringBuilder(256);
+            StringBuilder name = new StringBuilder(256);
+            StringBuilder id = new StringBuilder(256);
             StringBuilder lift = new StringBuilder();
             StringBuilder track1 = new StringBuilder();
             StringBuilder track2 = new StringBuilder();

@@ -177,11 +177,11 @@ namespace LockNameSpace
             Assignment(paramInfo);
             string result = null;
             cardData = null;
-            StringBuilder room=new StringBuilder(10);
-            StringBuilder gate=new StringBuilder();
-            StringBuilder stime=new StringBuilder();
-            StringBuilder guestname=new StringBuilder();
-            StringBuilder guestid=new StringBuilder();
+            StringBuilder room=new StringBuilder(256);
+            StringBuilder gate=new StringBuilder(256);
+            StringBuilder stime=new StringBuilder(256);
+            StringBuilder guestname=new StringBuilder(256);
+            StringBuilder guestid=new StringBuilder(256);
             int cardno = 0;
             int st = 0;
             int breakfast =0;
