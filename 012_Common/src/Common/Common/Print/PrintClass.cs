@@ -121,7 +121,7 @@ namespace Common.Print
         private void PrintStart()
         {
             prdoc = new PrintDocument();
-            prdoc.PrinterSettings.PrintToFile = true;
+            prdoc.PrinterSettings.PrintToFile = false;
             prdoc.DefaultPageSettings.Landscape = false;
             prdoc.BeginPrint += (s, e) => { fenyerow = 0; isfenyeflag = false; };
             prdoc.PrintPage += printDocument_PrintPage;
@@ -265,7 +265,7 @@ namespace Common.Print
                                     //单行文字数量
                                     int count = Convert.ToInt32(Convert.ToDouble(child_child.Attributes["Width"].Value) / 13);
                                     //文字字符长换行数量
-                                    int length = Convert.ToInt32(Convert.ToDouble(value.ToString().Length) / Convert.ToDouble(count))-1;
+                                    int length = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(value.ToString().Length) / Convert.ToDouble(count)))-1;
                                     Point p1=new Point(Convert.ToInt32(child_child.Attributes["X"].Value),point1.Y);
                                     for (int j = 0; j <= length; j++)
                                     {
