@@ -135,7 +135,7 @@ namespace Common.Print
         public static void PrintStart()
         {
             prdoc = new PrintDocument();
-            prdoc.PrinterSettings.PrintToFile = true;
+            prdoc.PrinterSettings.PrintToFile = false;
             prdoc.DefaultPageSettings.Landscape = false;
             prdoc.PrintPage += prdoc_PrintPage;
             prdoc.Print();
