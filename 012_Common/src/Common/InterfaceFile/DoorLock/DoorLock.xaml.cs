@@ -100,6 +100,7 @@ namespace Common.InterfaceFile.DoorLock
                 BreakfastResult = true;
 
                 DoorLockInfo.TrRoom = TrRooms.FirstOrDefault();
+                DoorLockInfo.Port = LocalConfigProperties.GetLocalSettingLockerReaderCom();
 
                 lockerParamInfo = new Hashtable();
                 lockerParamInfo.Add("LockInterfaceCode", DoorLockInfo.TrRoom._interface_code == null ? "" : DoorLockInfo.TrRoom._interface_code);
@@ -338,7 +339,7 @@ namespace Common.InterfaceFile.DoorLock
                             log._hotel_code = ((THUser)User.GetUser())._hotel_code;
                             log._ip = ((THUser)User.GetUser())._ip;
                             log._name = ((THUser)User.GetUser())._name;
-                            log._room_no = rooms.FirstOrDefault()._room_no;
+                            log._room_no = rooms.Any() ? rooms.FirstOrDefault()._room_no : null;
                             log._business_type = "Y6-4";
                             log._business_detail = "其它日志(制房卡成功:" + "/房间号:" + log._room_no + "/操作时间：" + DateTime.Now + ")";
                             log._bigbusiness_type = "Y6";
@@ -456,10 +457,10 @@ namespace Common.InterfaceFile.DoorLock
                                 RoomNo.Text = rooms.FirstOrDefault()._room_no;
                             }
                             var log = new TUCheckInLog();
-                            log._hotel_code = rooms.FirstOrDefault()._hotel_code;
+                            log._hotel_code = rooms.Any() ? rooms.FirstOrDefault()._hotel_code : ((THUser)User.GetUser())._hotel_code;
                             log._ip = ((THUser)User.GetUser())._ip;
                             log._creater = ((THUser)User.GetUser())._name;
-                            log._room_no = rooms.FirstOrDefault()._room_no;
+                            log._room_no = rooms.Any() ? rooms.FirstOrDefault()._room_no : null;
                             log._business_type = "Y9-1";
                             log._business_detail = "门锁日志(清房卡成功:" + "/房间号:" + log._room_no + "/操作时间：" + DateTime.Now + ")";
                             log._bigbusiness_type = "Y9";
