@@ -44,7 +44,8 @@ namespace Common.CommonViewModel
             foreach (TUMedi item in Page.List)
             {
                 CheckInCustomer ss = new CheckInCustomer();
-                ss.MediType = _MediTypeList.FirstOrDefault(md=> md._code == item._type_code)._name;
+                THSysConstant mediType = _MediTypeList.FirstOrDefault(md=> md._code == item._type_code);
+                ss.MediType = mediType != null ? mediType._name : null;
                 ss.CustomerType = "3";
                 ss.CustomerCode = item._medi_code;
                 ss.CustormerName = item._medi_name;
