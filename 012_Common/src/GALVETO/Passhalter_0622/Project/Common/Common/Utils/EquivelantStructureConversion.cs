@@ -9,7 +9,7 @@ namespace Common.Utils
     {
         public static TOutput Convert(TInput input)
         {
-            TOutput output = (default(TOutput) != null) ? default(TOutput) : new TOutput();
+            object output = (default(TOutput) != null) ? default(TOutput) : new TOutput();
             foreach (PropertyInfo iInfo in input.GetType().GetProperties())
             {
                 PropertyInfo oInfo = output.GetType().GetProperty(iInfo.Name);
@@ -19,7 +19,7 @@ namespace Common.Utils
                     oInfo.SetValue(output, val, null);
                 }
             }
-            return output;
+            return (TOutput)output;
         }
     }
 }
