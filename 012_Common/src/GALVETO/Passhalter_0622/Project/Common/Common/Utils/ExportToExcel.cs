@@ -106,6 +106,7 @@ namespace Common.Utils
                         foreach (string each in properties)
                         {
                             propertyValue = type.InvokeMember(each, BindingFlags.GetProperty, null, propertyValue, null);
+                            if (propertyValue == null) break;
                             type = propertyValue.GetType();
                         }
                     }
@@ -136,7 +137,7 @@ namespace Common.Utils
             switch (y.GetType().FullName)
             {
                 case "System.DateTime": output = ((DateTime)y).ToString("yyyy/MM/dd HH:mm"); break;
-                case "System.String": output = String.Format("=T(\"{0}\")", y); break;//防止科学记数法
+                case "System.String": output = String.Format("=T(\"{0}\")", y.ToString().Replace("\"", "\"\"")); break;//防止科学记数法
                 default: output = y; break;
             }
             return output;
