@@ -98,7 +98,7 @@ namespace Common.Utils
         /// <returns></returns>
         public static System.Data.DataTable ExcelToDateTable(string file)
         {
-            String ex = file.Substring(file.LastIndexOf("."));
+            String ex = Path.GetExtension(file).ToLowerInvariant();
             if (".xls".Equals(ex))
             {
                 return ExcelToDateTableForXls(file);
@@ -126,10 +126,14 @@ namespace Common.Utils
                 for (int i = 0; i < headerRow.LastCellNum; i++)
                 {
                     object colData = GetValueTypeForXLS(headerRow.GetCell(i) as HSSFCell);
+                    string colName;
                     if (colData == null || colData.ToString() == string.Empty)
-                        dt.Columns.Add(new DataColumn("Columns" + i.ToString()));
+                        colName = "Columns" + i.ToString();
                     else
-                        dt.Columns.Add(new DataColumn(colData.ToString()));
+                        colName = colData.ToString();
+                    while (dt.Columns.Contains(colName))
+                        colName = colName + "_1";
+                    dt.Columns.Add(new DataColumn(colName));
                     rowIndexArr.Add(i);
                 }
                 // handling value.
@@ -165,10 +169,14 @@ namespace Common.Utils
                 for (int i = 0; i < headerRow.LastCellNum; i++)
                 {
                     object colData = GetValueTypeForXLSX(headerRow.GetCell(i) as XSSFCell);
+                    string colName;
                     if (colData == null || colData.ToString() == string.Empty)
-                        dt.Columns.Add(new DataColumn("Columns" + i.ToString()));
+                        colName = "Columns" + i.ToString();
                     else
-                        dt.Columns.Add(new DataColumn(colData.ToString()));
+                        colName = colData.ToString();
+                    while (dt.Columns.Contains(colName))
+                        colName = colName + "_1";
+                    dt.Columns.Add(new DataColumn(colName));
                     rowIndexArr.Add(i);
                 }
                 // handling value.
