@@ -95,6 +95,8 @@ namespace Common
         {
             FileStream fileStream = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite);
             StreamWriter writer = new StreamWriter(fileStream);
+            try
+            {
 
             if (secVM.SelectSecurityType == "达因公安接口" || secVM.SelectSecurityType == "达因公安接口(具体时间)")
             {
@@ -159,8 +161,12 @@ namespace Common
                 }
             }
 
-            writer.Close();
-            fileStream.Close();
+            }
+            finally
+            {
+                writer.Close();
+                fileStream.Close();
+            }
         }
 
         /// <summary>
@@ -192,7 +198,7 @@ namespace Common
                 string[] lines = System.IO.File.ReadAllLines(filePath);
                 foreach (var item in lines)
                 {
-                    string[] kv = item.Split('=');
+                    string[] kv = item.Split(new[] { '=' }, 2);
                     if (kv[0] == key)
                     {
                         result = kv[1];
