@@ -28,7 +28,7 @@ namespace Common.SchedulerJob
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.Message);
+                System.Diagnostics.Trace.WriteLine(ex.Message);
             }
 
         }
