@@ -43,7 +43,7 @@ namespace Common.TheRegistry
             }
 
             RegistryKey lm = Registry.LocalMachine;
-            RegistryKey sap = lm.OpenSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
+            RegistryKey sap = lm.OpenSubKey(path, RegistryKeyPermissionCheck.ReadSubTree, RegistryRights.ReadKey);
 
             if (sap != null)
             {
@@ -91,6 +91,8 @@ namespace Common.TheRegistry
                     cmd.StartInfo.RedirectStandardError = true;
                     cmd.StartInfo.CreateNoWindow = true;
                     cmd.Start();
+                    cmd.BeginOutputReadLine();
+                    cmd.BeginErrorReadLine();
 
                     string strInput = string.Format("\"{0}\" {1} {2}",cmdExe, cmdStr, "&exit");             
                     cmd.StandardInput.WriteLine(strInput);
