@@ -177,7 +177,18 @@ namespace Common
                 DateTime dt = System.DateTime.Now;
                 keyWord = dt.ToString("yyyyMMdd");
                 // 返回文件的完整文件名
-                path = path + "\\" + GetFileNames(path, keyWord, roomid);
+                bool conn = Connect(userName, domain, password);
+                try
+                {
+                    path = path + "\\" + GetFileNames(path, keyWord, roomid);
+                }
+                finally
+                {
+                    if (conn)
+                    {
+                        DisConnect();
+                    }
+                }
             }
             else
             {
@@ -203,7 +214,7 @@ namespace Common
             foreach (string file in files)
             {
                 FileInfo info = new FileInfo(file);
-                if (info.Name.IndexOf(keyword) > -1 && info.Name.IndexOf(roomid) > -1)
+                if (info.Name.IndexOf(keyword) > -1 && info.Name.EndsWith("-" + roomid + ".txt", StringComparison.OrdinalIgnoreCase))
                 {
                     string hm = info.Name.Substring(11, 2) + ":" + info.Name.Substring(13, 2);
                     if (lastDt == string.Empty)
