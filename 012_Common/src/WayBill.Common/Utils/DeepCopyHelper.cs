@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
@@ -19,14 +20,14 @@ namespace Common.Utils
             if (objTo == null) return;
             var typeFrom = objFrom.GetType();
             var typeTo = objTo.GetType();
-            if (objFrom is IList<object>)
+            if (objFrom is IList)
             {
                 try
                 {
-                    var count = (objFrom as IList<object>).Count;
+                    var count = (objFrom as IList).Count;
                     for (var pc = 0; pc < count; pc++)
                     {
-                        CopyPropertiesValue((objFrom as IList<object>)[pc], (objTo as IList<object>)[pc]);
+                        CopyPropertiesValue((objFrom as IList)[pc], (objTo as IList)[pc]);
                     }
                 }
                 catch
@@ -42,7 +43,7 @@ namespace Common.Utils
                 {
                     var xxx = typeFrom.GetProperty(property.Name).GetValue(objFrom, null);
                     var xxx1 = typeTo.GetProperty(property.Name).GetValue(objTo, null);
-                    if (typeFrom.GetProperty(property.Name).PropertyType.IsClass && !typeFrom.GetProperty(property.Name).PropertyType.IsPrimitive && !(xxx is string))
+                    if (xxx1 != null && typeFrom.GetProperty(property.Name).PropertyType.IsClass && !typeFrom.GetProperty(property.Name).PropertyType.IsPrimitive && !(xxx is string))
                     {
                         CopyPropertiesValue(xxx, xxx1);
                     }
