@@ -47,6 +47,11 @@ namespace MarketingManagement.View
                 WXinReserve.Label = WXinReserveLabel;
                 QNReserve.Label = QNReserveLabel;
 
+                ReserveInfo.DataPoints.Clear();
+                ReserveInfo.DataPoints.Add(LocalReserve);
+                ReserveInfo.DataPoints.Add(AliReserve);
+                ReserveInfo.DataPoints.Add(WXinReserve);
+                ReserveInfo.DataPoints.Add(QNReserve);
                 //判断饼图是否有数据
                 if (LocalReserve.Value == 0 && AliReserve.Value == 0 && WXinReserve.Value == 0 && QNReserve.Value == 0)
                 {

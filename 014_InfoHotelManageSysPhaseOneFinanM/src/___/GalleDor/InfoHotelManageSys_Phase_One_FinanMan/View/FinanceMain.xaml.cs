@@ -31,6 +31,10 @@ namespace FinanceManagement.View
                     BusinessProfile.DataPoints.Clear();
                 else
                 {
+                    if (!BusinessProfile.DataPoints.Contains(commodity))
+                        BusinessProfile.DataPoints.Add(commodity);
+                    if (!BusinessProfile.DataPoints.Contains(roomPrice))
+                        BusinessProfile.DataPoints.Add(roomPrice);
                     commodity.Label = commodityStr;
                     roomPrice.Label = roomPriceStr;
                 }
@@ -38,6 +42,10 @@ namespace FinanceManagement.View
                     ReceivableAcc.DataPoints.Clear();
                 else
                 {
+                    if (!ReceivableAcc.DataPoints.Contains(receivableBack))
+                        ReceivableAcc.DataPoints.Add(receivableBack);
+                    if (!ReceivableAcc.DataPoints.Contains(residue))
+                        ReceivableAcc.DataPoints.Add(residue);
                     receivableBack.Label = receivableBackStr;
                     residue.Label = residueStr;
                 }
