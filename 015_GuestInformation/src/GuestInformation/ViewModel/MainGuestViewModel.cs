@@ -259,13 +259,16 @@ namespace GuestInformation.ViewModel
                 _pageIndex = Constants.PageIndex,
                 _pagesize = Constants.Pagesize
             });
-            GuestInfoObc.Clear();
-            foreach (TUGuest item in Page.List)
+            Application.Current.Dispatcher.Invoke(new Action(() =>
             {
-                GuestModel guest = new GuestModel();
-                guest.TuGuest = item;
-                Application.Current.Dispatcher.Invoke(new Action(() => { GuestInfoObc.Add(guest); }));
-            }
+                GuestInfoObc.Clear();
+                foreach (TUGuest item in Page.List)
+                {
+                    GuestModel guest = new GuestModel();
+                    guest.TuGuest = item;
+                    GuestInfoObc.Add(guest);
+                }
+            }));
         }
 
         DataPage<TUGuest> _page;
