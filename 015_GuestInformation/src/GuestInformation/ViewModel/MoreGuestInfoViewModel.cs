@@ -21,7 +21,9 @@ namespace GuestInformation.ViewModel
     {
         public MoreGuestInfoViewModel()
         {
-
+            keypressTimer = new Timer();
+            keypressTimer.AutoReset = false;
+            keypressTimer.Elapsed += (s, e) => Application.Current.Dispatcher.BeginInvoke(new Action(TextChanged));
         }
 
         private Timer keypressTimer;
