@@ -262,7 +262,7 @@ namespace InitServer.Views
                     {
                         conn.Close();
                     }
-                    return MELREVIO.Server.Common.Constants.SUCCESS;
+                    return "数据初始化失败！";
                 }
                 finally
                 {
@@ -337,6 +337,7 @@ namespace InitServer.Views
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                throw;
             }
             return DbUpFile;
         }
@@ -370,6 +371,10 @@ namespace InitServer.Views
                      sqlcover.Add(lineData);
                      lineData = "";
                  }
+             }
+             if (lineData.Trim() != "")
+             {
+                 sqlcover.Add(lineData);
              }
              tsr.Close();
              return sqlcover;
