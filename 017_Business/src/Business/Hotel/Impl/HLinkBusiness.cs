@@ -60,8 +60,6 @@ namespace MELREVIO.Server.Business.Hotel.Impl
             Boolean flag = DataAccessFacade.HLinkDao.UpdateHLink(hLink);
             if (flag)
             {
-                qly_hotelcode = "1";
-                hotelcode = "1";
                 #region 域名同步上传
                 if (!string.IsNullOrEmpty(qly_hotelcode))
                 {
