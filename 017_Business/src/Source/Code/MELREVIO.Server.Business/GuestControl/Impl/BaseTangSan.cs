@@ -6,7 +6,7 @@ namespace MELREVIO.Server.Business.GuestControl.Impl
     public class BaseTangSan
     {
         [DllImport("RMControl.dll", EntryPoint = "QueryDND", CharSet = CharSet.Ansi,
-            CallingConvention = CallingConvention.ThisCall)]
+            CallingConvention = CallingConvention.Winapi)]
         public static extern int QueryDND(int build, int floor, int roomnum, ref int status);
 
         [DllImport("RMControl.dll", EntryPoint = "QueryClean")]
