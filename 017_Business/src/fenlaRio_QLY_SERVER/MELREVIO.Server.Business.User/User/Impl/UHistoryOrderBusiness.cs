@@ -63,12 +63,12 @@ namespace MELREVIO.Server.Business.User.Impl
         /// <returns>bool</returns>
         public bool DeleteUHistoryOrder(TUHistoryOrder uHistoryOrder,string u_qlycode,string u_hotelcde)
         {
+            List<TUHistoryOrder> list = String.IsNullOrEmpty(u_qlycode) ? null : DataAccessFacade.UHistoryOrderDao.SearchUHistoryOrder(uHistoryOrder);
             bool flag = DataAccessFacade.UHistoryOrderDao.DeleteUHistoryOrder(uHistoryOrder);
             if (flag)
             {
                 if (!String.IsNullOrEmpty(u_qlycode))
                 {
-                    List<TUHistoryOrder> list = DataAccessFacade.UHistoryOrderDao.SearchUHistoryOrder(uHistoryOrder);
                     if (list != null && list.Count > 0)
                     {
                         foreach (TUHistoryOrder tp in list)
