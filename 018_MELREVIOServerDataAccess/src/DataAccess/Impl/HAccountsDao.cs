@@ -716,7 +716,7 @@ namespace MELREVIO.Server.DataAccess.Hotel.Impl
                     {
                         if (de.Value == null)
                         {
-                            acc_money = 0;
+                            continue;
                         }
                         else
                         {
