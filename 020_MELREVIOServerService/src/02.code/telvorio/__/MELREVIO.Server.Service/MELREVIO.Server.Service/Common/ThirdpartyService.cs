@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Xml;
+using System.Security;
 
 using System.ServiceModel;
 using MELREVIO.Server.Service.User;
@@ -94,11 +95,11 @@ namespace MELREVIO.Server.Service.Common
                 foreach (Hashtable t in list)
                 {
                     result += "<SUVERL>";
-                    result += "<medi_code>" + t["medi_code"] + "</medi_code>";
-                    result += "<medi_name>" + t["medi_name"] + "</medi_name>";
-                    result += "<custom_type>" + t["custom_type"] + "</custom_type>";
-                    result += "<archives_no>" + t["archives_no"] + "</archives_no>";
-                    result += "<name>" + t["name"] + "</name>";
+                    result += "<medi_code>" + SecurityElement.Escape(Convert.ToString(t["medi_code"])) + "</medi_code>";
+                    result += "<medi_name>" + SecurityElement.Escape(Convert.ToString(t["medi_name"])) + "</medi_name>";
+                    result += "<custom_type>" + SecurityElement.Escape(Convert.ToString(t["custom_type"])) + "</custom_type>";
+                    result += "<archives_no>" + SecurityElement.Escape(Convert.ToString(t["archives_no"])) + "</archives_no>";
+                    result += "<name>" + SecurityElement.Escape(Convert.ToString(t["name"])) + "</name>";
                     result += "<medi_attach_amount>" + t["medi_attach_amount"] + "</medi_attach_amount>";
                     result += "<arch_mode>" + t["arch_mode"] + "</arch_mode>";
                     result += "<ratio>" + t["ratio"] + "</ratio>";
@@ -202,6 +203,7 @@ namespace MELREVIO.Server.Service.Common
                     Money = (float)float.Parse(money),
                     Creater = creater,
                     CustomAcc = customAcc,
+                    HotelCode = hotelCode,
                     CustomType = short.Parse(customType),
                     Source = GetThirdChinese(creater),
                 });
@@ -537,24 +539,24 @@ namespace MELREVIO.Server.Service.Common
                     foreach (TUProtocolUnit model in list)
                     {
                         result += "<SUVERL>";
-                        result += "<hotel_code>" + model.HotelCode + "</hotel_code>";
-                        result += "<archives_no>" + model.ArchivesNo + "</archives_no>";
-                        result += "<name>" + model.Name + "</name>";
-                        result += " <link_man>" + model.Linkman + "</link_man>";
-                        result += "<mobile>" + model.Mobile + "</mobile>";
-                        result += "<tel>" + model.Tel + "</tel>";
-                        result += "<fax>" + model.Fax + "</fax>";
-                        result += "<email>" + model.Email + "</email>";
-                        result += "<addr>" + model.Addr + "</addr>";
+                        result += "<hotel_code>" + SecurityElement.Escape(Convert.ToString(model.HotelCode)) + "</hotel_code>";
+                        result += "<archives_no>" + SecurityElement.Escape(Convert.ToString(model.ArchivesNo)) + "</archives_no>";
+                        result += "<name>" + SecurityElement.Escape(Convert.ToString(model.Name)) + "</name>";
+                        result += " <link_man>" + SecurityElement.Escape(Convert.ToString(model.Linkman)) + "</link_man>";
+                        result += "<mobile>" + SecurityElement.Escape(Convert.ToString(model.Mobile)) + "</mobile>";
+                        result += "<tel>" + SecurityElement.Escape(Convert.ToString(model.Tel)) + "</tel>";
+                        result += "<fax>" + SecurityElement.Escape(Convert.ToString(model.Fax)) + "</fax>";
+                        result += "<email>" + SecurityElement.Escape(Convert.ToString(model.Email)) + "</email>";
+                        result += "<addr>" + SecurityElement.Escape(Convert.ToString(model.Addr)) + "</addr>";
                         result += "<attach_amount>" + model.AttachAmount + "</attach_amount>";
                         result += "<balance>" + model.Balance + "</balance>";
-                        result += "<contract_no>" + model.ContractNo + "</contract_no>";
+                        result += "<contract_no>" + SecurityElement.Escape(Convert.ToString(model.ContractNo)) + "</contract_no>";
                         result += "<contract_begin>" + model.ContractBegin + "</contract_begin>";
                         result += "<contract_end>" + model.ContractEnd + "</contract_end>";
                         result += "<user_id>" + model.UserId + "</user_id>";
-                        result += "<creater>" + model.Creater + "</creater>";
+                        result += "<creater>" + SecurityElement.Escape(Convert.ToString(model.Creater)) + "</creater>";
                         result += "<create_time>" + model.CreateTime + "</create_time>";
-                        result += "<source>" + model.Source + "</source>";
+                        result += "<source>" + SecurityElement.Escape(Convert.ToString(model.Source)) + "</source>";
                         result += "</SUVERL>";
                     }
                     result += "</Body></Context>";
@@ -639,23 +641,23 @@ namespace MELREVIO.Server.Service.Common
                     foreach (TUMedi model in list)
                     {
                         result += "<SUVERL>";
-                        result += "<hotel_code>" + model.HotelCode + "</hotel_code>";
-                        result += "<medi_code>" + model.MediCode + "</medi_code>";
-                        result += "<medi_name>" + model.MediName + "</medi_name>";                       
-                        result += "<fax>" + model.Fax + "</fax>";
-                        result += "<link_man>" + model.LinkMan + "</link_man>";
-                        result += "<mobile>" + model.Mobile + "</mobile>";
-                        result += "<tel>" + model.Tel + "</tel>";
-                        result += "<email>" + model.Email + "</email>";
+                        result += "<hotel_code>" + SecurityElement.Escape(Convert.ToString(model.HotelCode)) + "</hotel_code>";
+                        result += "<medi_code>" + SecurityElement.Escape(Convert.ToString(model.MediCode)) + "</medi_code>";
+                        result += "<medi_name>" + SecurityElement.Escape(Convert.ToString(model.MediName)) + "</medi_name>";                       
+                        result += "<fax>" + SecurityElement.Escape(Convert.ToString(model.Fax)) + "</fax>";
+                        result += "<link_man>" + SecurityElement.Escape(Convert.ToString(model.LinkMan)) + "</link_man>";
+                        result += "<mobile>" + SecurityElement.Escape(Convert.ToString(model.Mobile)) + "</mobile>";
+                        result += "<tel>" + SecurityElement.Escape(Convert.ToString(model.Tel)) + "</tel>";
+                        result += "<email>" + SecurityElement.Escape(Convert.ToString(model.Email)) + "</email>";
                         result += "<attach_amount>" + model.AttachAmount + "</attach_amount>";
                         result += "<balance>" + model.Balance + "</balance>";
-                        result += "<contract_no>" + model.ContractNo + "</contract_no>";
+                        result += "<contract_no>" + SecurityElement.Escape(Convert.ToString(model.ContractNo)) + "</contract_no>";
                         result += "<contract_begin>" + model.ContractBegin + "</contract_begin>";
                         result += "<contract_end>" + model.ContractEnd + "</contract_end>";
                         result += "<user_id>" + model.UserId + "</user_id>";
-                        result += "<creater>" + model.Creater + "</creater>";
+                        result += "<creater>" + SecurityElement.Escape(Convert.ToString(model.Creater)) + "</creater>";
                         result += "<create_time>" + model.CreateTime + "</create_time>";
-                        result += "<source>" + model.Source + "</source>";
+                        result += "<source>" + SecurityElement.Escape(Convert.ToString(model.Source)) + "</source>";
                         result += "</SUVERL>";
                     }
                     result += "</Body>";
