@@ -27,6 +27,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 String hotelCode = User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
                 String oldNo = null;
+                String oldRelaCode = hAccounts.RelaCode;
 
                 var uTeamBusiness = SpringContextHolder<UTeamBusiness>.GetObject("UTeamBusiness");
                 TUTeam team = uTeamBusiness.SearchUTeam(new TUTeam { RelaCode = hAccounts.RelaCode, Hotelcode = hotelCode }).FirstOrDefault();
@@ -128,7 +129,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 //查询项目分类 
                 var uProjectRelaBusiness = SpringContextHolder<UProjectRelaBusiness>.GetObject("UProjectRelaBusiness");
                 var uTeamBusiness2 = SpringContextHolder<UTeamBusiness>.GetObject("UTeamBusiness");
-                TUTeam searchUTeam = uTeamBusiness2.SearchUTeam(new TUTeam { RelaCode = hAccounts.RelaCode, Hotelcode = hotelCode }).FirstOrDefault();
+                TUTeam searchUTeam = uTeamBusiness2.SearchUTeam(new TUTeam { RelaCode = oldRelaCode, Hotelcode = hotelCode }).FirstOrDefault();
                 //男性消费处理
                 if (searchUTeam != null)
                 {
