@@ -39,6 +39,8 @@ namespace MELREVIO.Server.Service.Common
                 DataSet ds = new DataSet();
                 StringReader stram = new StringReader(message);
                 XmlTextReader reader = new XmlTextReader(stram);
+                reader.DtdProcessing = DtdProcessing.Prohibit;
+                reader.XmlResolver = null;
                 ds.ReadXml(reader);
                 string source = ds.Tables["SUVERL"].Rows[0]["source"].ToString();
                 //来源代码 可以写死 
@@ -247,7 +249,7 @@ namespace MELREVIO.Server.Service.Common
                               new TUMemberType() { HotelCode = member.HotelCode, TypeCode = member.MemberType }, null).First().TypeName;
                     result.Body.memberinfoResp.memberCode = member.AccNo;
                     result.Body.memberinfoResp.openid = member.OpenId;
-                    result.Body.memberinfoResp.password = member.Password;
+                    result.Body.memberinfoResp.password = string.Empty;
                     result.Body.memberinfoResp.sex = uguest.Sex.ToString();
 
                     messagexml = base.SerialZe(typeof(Context), result);
@@ -285,6 +287,8 @@ namespace MELREVIO.Server.Service.Common
                 DataSet ds = new DataSet();
                 StringReader stram = new StringReader(message);
                 XmlTextReader reader = new XmlTextReader(stram);
+                reader.DtdProcessing = DtdProcessing.Prohibit;
+                reader.XmlResolver = null;
                 ds.ReadXml(reader);
                 #region 参数获取
                 //姓名 身份证号争取匹配 如果比配则修改
@@ -364,12 +368,12 @@ namespace MELREVIO.Server.Service.Common
                 memberType.Remark = "会员大数据中的会员类型";
                 memberType.CardCost = null;
                 string memberResult = string.Empty;
-                if (IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { TypeName = memberType.TypeName }).Count() > 0) //存在根据会员类型名称进行查询
+                if (IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).Count() > 0) //存在根据会员类型名称进行查询
                 {
-                    if (IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { TypeName = memberType.TypeName }).First().Id != null)
+                    if (IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().Id != null)
                     {
-                        memberType.Id = IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { TypeName = memberType.TypeName }).First().Id;
-                        memberType.TypeCode = IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { TypeName = memberType.TypeName }).First().TypeCode;
+                        memberType.Id = IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().Id;
+                        memberType.TypeCode = IMemberTypeServiceP.SearchUMemberType(new TUMemberType() { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().TypeCode;
 
                     }
                 }
