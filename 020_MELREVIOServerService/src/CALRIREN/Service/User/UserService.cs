@@ -252,7 +252,7 @@ namespace MELREVIO.Server.Service.User.Impl
 				long retStatus = BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.SaveUGuest(uGuest);
 				isSuccess = MELREVIO.Server.Core.Common.Utils.Utils.longtobool(retStatus);
 			}
-			else if (!uGuest.ArchivesNo.Equals(guestList[0].ArchivesNo))
+			else if (!string.Equals(uGuest.ArchivesNo, guestList[0].ArchivesNo))
 				uGuest = guestList[0];
 			else //更新客人资料
 				isSuccess = BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.UpdateUGuest(uGuest);
@@ -665,7 +665,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         iCreateQueueServcie.CreateUnitAddQueue(protocolUnit);
 					}
 				}
-				return Constants.SUCCESS;
+				return isSuccess ? Constants.SUCCESS : Constants.ERROR0;
 			}
 			catch (Exception ce)
 			{
