@@ -63,7 +63,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     type = order.RoomNo,
                     floor = room.Floor,
                     hotelName = hotelname,
-                    checkTime = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")
+                    checkTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                 });
             }
             catch (Exception ex)
@@ -80,7 +80,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 tv.closeRoom(new CloseRoom
                 {
                     roomId = order.RoomNo,
-                    closeRoomTime = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"),
+                    closeRoomTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 });
             }
             catch (Exception ex)
@@ -424,7 +424,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         OtherFeeDetail = "{\"杂费\":" + otherFee.ToString() + "}"
                     };
                     var res = aliApi.SettleOnlineOrder(req);
-                    log.Error("信用住接口调用:订单号" + tuOrder.ThirdOrderNo + ";总房费:" + totalRoomFee + ";杂费:" + otherFee + ".调用结果:" + res.ErrCode + "-" + res.ErrMsg);
+                    log.Error("信用住接口调用:订单号" + tuOrder.ThirdOrderNo + ";总房费:" + totalRoomFee + ";杂费:" + otherFee + ".调用结果:" + (res == null ? "未调用." : res.ErrCode + "-" + res.ErrMsg));
                     if (res != null)
                     {
                         if (res.IsError)//失败
