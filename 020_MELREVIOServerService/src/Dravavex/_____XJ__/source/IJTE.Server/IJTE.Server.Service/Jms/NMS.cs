@@ -1729,8 +1729,9 @@ namespace MELREVIO.Server.Service.Jms
                     log.Error("---保存众荟预订订单失败,订单号:---" + reserve.OrderNo);
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(e.Message, e);
                 message.Acknowledge();
             }
 
@@ -2015,6 +2016,10 @@ namespace MELREVIO.Server.Service.Jms
                         {
                             log.Error("闪住入住支付失败:" + reserve.OrderNo);
                         }
+                        else
+                        {
+                            message.Acknowledge();
+                        }
                     }
                 }
                 else
@@ -2030,6 +2035,10 @@ namespace MELREVIO.Server.Service.Jms
                     if (!reserveUpdate)
                     {
                         log.Error("闪住入住支付失败:" + reserve.OrderNo);
+                    }
+                    else
+                    {
+                        message.Acknowledge();
                     }
                 }
             }
