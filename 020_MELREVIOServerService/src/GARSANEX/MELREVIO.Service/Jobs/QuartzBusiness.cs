@@ -107,6 +107,7 @@ namespace MELREVIO.Server.Service.Jobs
                             sched.DeleteJob(tris[0].JobName, JOB_GROUP_NAME);
                         }
                     }
+                    names = sched.GetTriggerNames(TRIGGER_GROUP_NAME);
                 }
 
                 foreach (string n in names)
