@@ -305,11 +305,12 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
+                bool isUpdate = obj.LinkCode != null;
                 string linkCode = obj.LinkCode ?? Common.User.GetUser().LinkCode;
                 obj.LinkCode = linkCode;
 
                 bool bo = false;
-                if (obj.LinkCode != null)
+                if (isUpdate)
                 {
                     bo = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.UpdateHLink(obj);
                 }
@@ -639,7 +640,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 String hotelCode = Common.User.GetUser().HotelCode;
-                THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "CK-LKC" }).First();
+                THSysConstant value = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(new Models.Hotel.THSysConstant { Code = "CK-LKC", HotelCode = hotelCode }).First();
                 if (value.FirstValue == "1")
                 {
                     return true;
@@ -863,7 +864,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     var b = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(new Models.User.TUMemberType { CheckinStandard = hStandard.StandardCode }, String.Empty).Count;
                     int a = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.SearchUMedi(new Models.User.TUMedi { Standard = hStandard.StandardCode }).Count;
                     int ba = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(new Models.User.TUProtocolUnit { Standard = hStandard.StandardCode }).Count;
-                    if (a > 0 || ba > 0)
+                    if (b > 0 || a > 0 || ba > 0)
                     {
                         return MELREVIO.Server.Common.Constants.ERROR2;
                     }
