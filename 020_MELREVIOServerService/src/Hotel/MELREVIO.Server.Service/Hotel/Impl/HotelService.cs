@@ -269,7 +269,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         if (isOk)
                         {
                             //该班次号
-                            foreach (THUnitAccount acc in hUnitAccountsList)
+                            foreach (THUnitAccount acc in hUnitAccountsList.Where(x => x.Red == 0).ToList())
                             {
                                 string userId = MELREVIO.Server.Service.Common.User.GetUser().UserId;
                                 string classNo = BusinessFacade.HShiftBusiness.SearchHShift(new THShift() { Hotelcode = hUnitAccountsList[0].HotelCode, Whether = 0 }, null).FirstOrDefault().No;
