@@ -60,7 +60,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 var addMin1 = order.CheckInTime.Value.TimeOfDay > specialStandard.OutTime.Value.TimeOfDay ? order.CheckInTime.Value.Date.AddDays(1).AddHours(specialStandard.OutTime.Value.Hour).AddMinutes(specialStandard.OutTime.Value.Minute) :
                     order.CheckInTime.Value.Date.AddHours(specialStandard.OutTime.Value.Hour).AddMinutes(specialStandard.OutTime.Value.Minute);
 
-                order.DueCheckOutTime = order.DueCheckOutTime.Value.AddHours(addMin1.Hour).AddMinutes(addMin1.Minute);
+                order.DueCheckOutTime = addMin1;
             }
             //算房费
             else
@@ -129,7 +129,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 nextTime = order.CheckInTime.Value.AddMinutes((double)hourStandard.FullPriceTime.Value);
                 var time = order.CheckInTime.Value.AddHours((double)hourStandard.TimeLength.Value);
                 //修改订单预期退房时间
-                order.DueCheckOutTime = order.DueCheckOutTime.Value.AddHours(time.Hour).AddMinutes(time.Minute);
+                order.DueCheckOutTime = time;
             }
             else
             {
@@ -137,7 +137,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 nextTime = lastTime.AddMinutes((double)hourStandard.FullPriceTime.Value);
                 var time = lastTime.AddHours((double)hourStandard.TimeLength.Value);
                 //修改订单预期退房时间
-                order.DueCheckOutTime = order.DueCheckOutTime.Value.AddHours(time.Hour).AddMinutes(time.Minute);
+                order.DueCheckOutTime = time;
             }
             string houseCode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelCode }).First().QlyHotelCode;
             BusinessFacade.UOrderBusiness.UpdateUOrder(order, houseCode, hotelCode);
@@ -215,7 +215,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                         break;
                 }
                 var addMin = SetEndTime_Noraml(normalStandard, order.CheckInTime.Value);
-                order.DueCheckOutTime = order.DueCheckOutTime.Value.AddHours(addMin.Hour).AddMinutes(addMin.Minute);
+                order.DueCheckOutTime = addMin;
             }
             else
             {
