@@ -226,29 +226,27 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 HotelCode = order.Hotelcode
             }).FirstOrDefault();
 
+            //实例化房价类（当房价为空时计算）
+            if (hourRoomPrice == null)
+            {
+                TRRoomType roomTypeInfo = BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType()
+                {
+                    HotelCode = order.Hotelcode,
+                    RoomTypeCode = order.RoomTypeCode
+                }).FirstOrDefault();
+                hourRoomPrice = new TRHourRoomPrice()
+                {
+                    StartPrice = (float)Math.Round(Convert.ToDouble(roomTypeInfo.IndividualPrice * 0.5), 2),
+                    AddUnitTimePrice = roomTypeInfo.HoursPrice,
+                    Price = roomTypeInfo.IndividualPrice,
+                    AddTopMoney = roomTypeInfo.IndividualPrice
+                };
+            }
+
             //钟点房价人工修改价格后生效
             if ((order.IsHandPrice == 1) || (order.IsHandPrice == 2))
             {
                 hourRoomPrice.Price = order.Price;
-            }
-            else
-            {
-                //实例化房价类（当房价为空时计算）
-                if (hourRoomPrice == null)
-                {
-                    TRRoomType roomTypeInfo = BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType()
-                    {
-                        HotelCode = order.Hotelcode,
-                        RoomTypeCode = order.RoomTypeCode
-                    }).FirstOrDefault();
-                    hourRoomPrice = new TRHourRoomPrice()
-                    {
-                        StartPrice = (float)Math.Round(Convert.ToDouble(roomTypeInfo.IndividualPrice * 0.5), 2),
-                        AddUnitTimePrice = roomTypeInfo.HoursPrice,
-                        Price = roomTypeInfo.IndividualPrice,
-                        AddTopMoney = roomTypeInfo.IndividualPrice
-                    };
-                }
             }
 
             if (accountList.Count == 0)
