@@ -422,7 +422,7 @@ namespace MELREVIO.Server.Service.User.Impl
                                 {
                                     if (res1.OrderSource.Equals("6"))
                                     {
-                                        if (!editor.ToString().Equals(obj.RoomtypeCode))//根据客房类型判断是否修改
+                                        if (!string.Equals(editor, obj.RoomtypeCode))//根据客房类型判断是否修改
                                         {
                                             SaveHXmlUpdown(hxml, Models.Hotel.Bussinesstype.BusinessType.RoomChangedID_drr, "3", obj.MainOrderNo, obj.RoomtypeCode);
                                         }
