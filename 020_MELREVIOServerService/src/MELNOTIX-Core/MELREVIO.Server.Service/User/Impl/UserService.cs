@@ -221,7 +221,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			var datetime = System.DateTime.Now;
 			var resultlist = new List<FWardRoomState>();
 			var tmprooms = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new TRRoom() { Publish = 1, RoomTypeCode = _rtype == null ? string.Empty : _rtype.RoomTypeCode });
-			var manyCustomer = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { RoomTypeCode = _rtype == null ? string.Empty : _rtype.RoomTypeCode });
+			var manyCustomer = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { RoomTypeCode = _rtype == null ? string.Empty : _rtype.RoomTypeCode, InHotel = 0 });
 			var tmphousedowns = BusinessDataAccessFacade.BusinessFacade.RRepairPlanBusiness.SearchRRepairPlan(new TRRepairPlan());
 			var tmpdestineinghotel = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(new TUReserve() { InTime = _checkintime }, "");
 			var title = new FWardRoomState();
