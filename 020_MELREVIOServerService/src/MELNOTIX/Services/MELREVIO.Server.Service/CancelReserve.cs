@@ -38,7 +38,11 @@ namespace MELREVIO.Server.Service
                     foreach (THHotel item in hotelList)
                     {
                         //预订自动取消
-                        _ydtime = int.Parse(iSyscs.SearchHSysConstants(new THSysConstant { Name = "客房预订自动取消", HotelCode = item.HotelCode }).First().FirstValue);
+                        var ydConstant = iSyscs.SearchHSysConstants(new THSysConstant { Name = "客房预订自动取消", HotelCode = item.HotelCode }).FirstOrDefault();
+                        if (ydConstant == null || !int.TryParse(ydConstant.FirstValue, out _ydtime))
+                        {
+                            continue;
+                        }
                         if (_ydtime == 1)
                         {
                             AupdateReserve(item.HotelCode);
