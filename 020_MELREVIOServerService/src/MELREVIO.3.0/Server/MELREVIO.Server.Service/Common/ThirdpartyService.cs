@@ -80,6 +80,7 @@ namespace MELREVIO.Server.Service.Common
                     }
                     TUMember member = new TUMember
                     {
+                        HotelCode = hotelCode,
                         CardNo = accNo,
                         Source = GetThirdChinese(Source),
                         Password = password,
@@ -367,17 +368,17 @@ namespace MELREVIO.Server.Service.Common
                 memberType.TypeName = typeName;
                 memberType.HotelCode = hotelCode;
                 memberType.Level = level;
-                memberType.Overdraw = short.Parse(overdraw);
-                memberType.Recharge = short.Parse(recharge);
+                memberType.Overdraw = string.IsNullOrEmpty(overdraw) ? (short)0 : short.Parse(overdraw);
+                memberType.Recharge = string.IsNullOrEmpty(recharge) ? (short)0 : short.Parse(recharge);
                 memberType.Remark = remark;
                 memberType.CardCost = float.Parse(cardCost);
                 string ret = string.Empty;
-                if (memberTypeService.SearchUMemberType(new TUMemberType { TypeName = memberType.TypeName }).Count() > 0)
+                if (memberTypeService.SearchUMemberType(new TUMemberType { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).Count() > 0)
                 {
-                    if (memberTypeService.SearchUMemberType(new TUMemberType { TypeName = memberType.TypeName }).First().Id.HasValue)
+                    if (memberTypeService.SearchUMemberType(new TUMemberType { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().Id.HasValue)
                     {
-                        memberType.Id = memberTypeService.SearchUMemberType(new TUMemberType { TypeName = memberType.TypeName }).First().Id;
-                        memberType.TypeCode = memberTypeService.SearchUMemberType(new TUMemberType { TypeName = memberType.TypeName }).First().TypeCode;
+                        memberType.Id = memberTypeService.SearchUMemberType(new TUMemberType { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().Id;
+                        memberType.TypeCode = memberTypeService.SearchUMemberType(new TUMemberType { HotelCode = memberType.HotelCode, TypeName = memberType.TypeName }).First().TypeCode;
                     }
                 }
                 else
