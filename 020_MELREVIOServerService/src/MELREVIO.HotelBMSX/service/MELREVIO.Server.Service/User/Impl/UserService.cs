@@ -73,7 +73,8 @@ namespace MELREVIO.Server.Service.User.Impl
                 model1.StyleNames.Add("fv_date");
                 model.SubRowState.Add(model1);
                 model.Rowlist.Add(col2);
-                roomTypeList = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType { Publish = 1 });
+                roomTypeList = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType { Publish = 1 })
+                    .Where(rt => hotelList.Any(h => h.HotelCode == rt.HotelCode)).ToList();
                 roomTypeList.ForEach(x =>
                 {
                     if (temphotelcode == hotelList.FirstOrDefault(hotelcodex => hotelcodex.HotelCode == x.HotelCode).HotelCode)
@@ -159,7 +160,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         var rooms = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new TRRoom()
                         {
                             Publish = 1,
-                            RoomTypeCode = roomType == null ? string.Empty : x.RoomTypeCode,
+                            RoomTypeCode = x.RoomTypeCode,
                             HotelCode = hotelCode,
                             LockRoom = 1
                         });
@@ -178,7 +179,7 @@ namespace MELREVIO.Server.Service.User.Impl
                             }
                         });
 
-                        reserves.Where(res => Convert.ToDateTime(res["in_time"]).Date <= date.Date && date.Date < Convert.ToDateTime(res["out_time"]).Date && (roomType == null || string.IsNullOrWhiteSpace(x.RoomTypeCode) || res["roomtype_code"].ToString() == x.RoomTypeCode)).ToList().ForEach(y =>
+                        reserves.Where(res => Convert.ToDateTime(res["in_time"]).Date <= date.Date && date.Date < Convert.ToDateTime(res["out_time"]).Date && (string.IsNullOrWhiteSpace(x.RoomTypeCode) || res["roomtype_code"].ToString() == x.RoomTypeCode)).ToList().ForEach(y =>
                         {
                             reserveRoomNum += Convert.ToInt32(y["amount"]);
                         });
