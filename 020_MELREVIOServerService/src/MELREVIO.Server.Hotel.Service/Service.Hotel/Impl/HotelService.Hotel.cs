@@ -66,7 +66,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 if (hAccounts.BusinessType.Equals(Constants.YYXM6))
                 {
                     TUOrderRela uorder = BusinessDataAccessFacade.BusinessFacade.UOrderRelaBusiness.SearchUOrderRela(new TUOrderRela { Hotelcode = hotelCode, OrderNo = temp1.CustomAccNo }).FirstOrDefault<TUOrderRela>();
-                    if (uorder.InvoicState == "2" || uorder.InvoicState == "3")
+                    if (uorder != null && (uorder.InvoicState == "2" || uorder.InvoicState == "3"))
                     {
                         throw new Exception("该条账务不能冲调");
                     }
@@ -250,6 +250,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             HotelCode = hotelCode,
                             Third = id.ToString()
                         }).FirstOrDefault<THUnitAccount>();
+                        if (unitTemp != null)
+                        {
                         hUnitAccount = unitTemp;
                         hUnitAccount.Third = richId.ToString();
                         hUnitAccount.Money = 0 - money;
@@ -258,6 +260,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         hUnitAccount.AccountBookCode=null;
                         hUnitAccount.IsSettle = 0;
                         Utils.longtobool((BusinessDataAccessFacade.BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount)));
+                        }
                     }
                 }
                 //修改旧的会员单位账目
@@ -272,11 +275,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             Third = id.ToString()
                         }).FirstOrDefault<THUnitAccount>();
                         THUnitAccount hUnitAccount = new THUnitAccount();
+                        if (unitTemp != null)
+                        {
                         hUnitAccount = unitTemp;
                         hUnitAccount.Money = 0 - money;
                         hUnitAccount.IsSettle = 0;
                         hUnitAccount.AccountBookCode=null;
                         Utils.longtobool((BusinessDataAccessFacade.BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount)));
+                        }
                     }
                 }
                 else if (hAccounts.BusinessType.StartsWith("YW-SR-XF") && !string.IsNullOrEmpty(hAccounts.CustomAccNo))
@@ -347,9 +353,12 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                         goodsStore.HotelCode = hotelCode;
                                         goodsStore.WarehouseCode = wSale.WarehouseCode;
                                         TWGoodsStore goodsStoreTemp = BusinessDataAccessFacade.BusinessFacade.WGoodsStoreBusiness.SearchWGoodsStore(goodsStore).FirstOrDefault<TWGoodsStore>();
-                                        goodsStoreTemp.StoreNum = goodsStoreTemp.StoreNum + realOutNumTemp;
-                                        goodsStoreTemp.TotalAmount = Convert.ToDecimal((double)goodsStoreTemp.TotalAmount + realOutNumTemp * inPriceTemp);
-                                        BusinessDataAccessFacade.BusinessFacade.WGoodsStoreBusiness.UpdateWGoodsStore(goodsStoreTemp);
+                                        if (goodsStoreTemp != null)
+                                        {
+                                            goodsStoreTemp.StoreNum = goodsStoreTemp.StoreNum + realOutNumTemp;
+                                            goodsStoreTemp.TotalAmount = Convert.ToDecimal((double)goodsStoreTemp.TotalAmount + realOutNumTemp * inPriceTemp);
+                                            BusinessDataAccessFacade.BusinessFacade.WGoodsStoreBusiness.UpdateWGoodsStore(goodsStoreTemp);
+                                        }
                                     }
                                 }
                             }
