@@ -53,7 +53,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     }
                 }
 
-                scoreAbject = Convert.ToSingle(sczfConsumeList) * 100.0f - Convert.ToSingle(bedRechargeList) * 5.0f;
+                scoreAbject = sczfConsumeList.Sum(x => Convert.ToSingle(x.Money)) * 100.0f - bedRechargeList.Sum(x => Convert.ToSingle(x.Money)) * 5.0f;
 
                 ChangeMemberPoint("bljd" + orderNo + "wz", mberList[0].CardNo, Convert.ToSingle(scoreAbject), BigMemberTypeByIntegal.Type.记录);
             }
@@ -263,7 +263,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             }).FirstOrDefault();
             TUOrder order = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder { OrderNo = orderNo, Hotelcode = hotelCode }).FirstOrDefault();
             List<THAccounts> houseRechargeAccountList = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(new THAccounts { No = order.OrderNo, HotelCode = order.Hotelcode, BusinessType = Constants.YYXM17 });
-            List<THAccounts> accountList = houseRechargeAccountList.Where<THAccounts>(x => x.BusinessDetail.Length > businessDetailDemoLength && x.BusinessDetail.Substring(12, 1).Equals("-")).ToList();
+            List<THAccounts> accountList = houseRechargeAccountList.Where<THAccounts>(x => x.BusinessDetail.Length >= businessDetailDemoLength && x.BusinessDetail.Substring(14, 1).Equals("-")).ToList();
             DateTime endTime = new DateTime();
             if (accountList.Count == 0)
             {
