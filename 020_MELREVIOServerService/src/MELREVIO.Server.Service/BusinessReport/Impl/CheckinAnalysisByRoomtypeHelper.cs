@@ -321,6 +321,10 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
             foreach (TUOrderRela item in reverseList)
             {
                 TUOrderRela tempOrderRela = BUOrderRela.SearchUOrderRela(new TUOrderRela() { OrderNo = item.RelatedOrderNo }).FirstOrDefault();
+                if (tempOrderRela == null)
+                {
+                    continue;
+                }
                 if (tempOrderRela.GroupMark == "2" && tempOrderRela.MainMark == "1")
                 {
                     if (tempOrderRela.InState == "3")
