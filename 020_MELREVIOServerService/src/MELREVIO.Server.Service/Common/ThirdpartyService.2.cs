@@ -314,7 +314,7 @@ namespace MELREVIO.Server.Service.Common
                         accounts.Creater = "System";
                         accounts.CreateTime = DateTime.Now;
                         accounts.PaymentMethod = "ZFFS-YHK";
-                        var Count = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(new MELREVIO.Server.Models.Hotel.THAccounts { No = accounts.No, HotelCode = HotelCode, ClassNo = SiftClassNO, BusinessType = accounts.BusinessType }).Count();
+                        var Count = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(new MELREVIO.Server.Models.Hotel.THAccounts { No = accounts.No, HotelCode = HotelCode, BusinessType = accounts.BusinessType }).Count();
                         if (Count <= 0)
                         {
                             BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(accounts);
@@ -466,7 +466,7 @@ namespace MELREVIO.Server.Service.Common
                     response.Body.memberinfoResp.memberTypeName = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(new MELREVIO.Server.Models.User.TUMemberType { HotelCode = umember.HotelCode, TypeCode = umember.MemberType }, (string)null).First().TypeName;
                     response.Body.memberinfoResp.memberCode = umember.AccNo.Trim();
                     response.Body.memberinfoResp.openid = umember.OpenId;
-                    response.Body.memberinfoResp.password = umember.Password;
+                    response.Body.memberinfoResp.password = string.Empty;
                     response.Body.memberinfoResp.sex = guest.Sex.ToString();
                   
                 }
