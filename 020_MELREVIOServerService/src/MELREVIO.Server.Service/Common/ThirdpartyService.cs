@@ -475,7 +475,7 @@ namespace MELREVIO.Server.Service.Common
             reserve.InTime = inTime;
             reserve.OutTime = outTime;
             reserve.Mobile = bookrq.mobile;
-            TimeSpan num = outTime - inTime;
+            TimeSpan num = outTime.Date - inTime.Date;
             reserve.Daynum = num.Days;
             reserve.CreateTime = DateTime.Now;
             reserve.KeepTime = string.IsNullOrWhiteSpace(bookrq.inDate) ? (DateTime?)null : Convert.ToDateTime(bookrq.inDate).Date.AddDays(2.0).AddMinutes(-1.0);
