@@ -93,7 +93,7 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                         };
                        
                         accNo = "";
-                        if (gsQuery.SaleByZero==0)
+                        if (gsQuery.StoreNum >= 0 || gsQuery.SaleByZero != 0)
                         {
                             wGoodsStoreService.GoodsSale(gs.WarehouseCode, sale, out currentCredits, out tradeNo);
                         }
@@ -132,6 +132,7 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                 }
                 //查询酒店旗航编码
                 string qlyCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelCode }).First().QlyHotelCode;
+                TUMember rollbackMember = null;
                 if (hAccounts.BusinessType.Equals(Constants.YYXM15))
                 {
                     // 查询会员信息
@@ -157,6 +158,12 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                         // 可用余额 
                         ConsumeMoney = ((float?)memberList[0].ConsumeMoney ?? 0) - ((float?)hAccounts.Money ?? 0)
                     }; 
+                    rollbackMember = new TUMember
+                    {
+                        Id = memberList[0].Id,
+                        FreezeMoney = ((float?)memberList[0].FreezeMoney ?? 0),
+                        ConsumeMoney = ((float?)memberList[0].ConsumeMoney ?? 0)
+                    };
                     //更新会员信息
                     bool OK = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.UpdateUMember(member, qlyCode, hotelCode);
                     if (!OK)
@@ -166,6 +173,10 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                 }
                 // 记账
                 bool ok = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);
+                if (!ok && rollbackMember != null)
+                {
+                    BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.UpdateUMember(rollbackMember, qlyCode, hotelCode);
+                }
                 //保存入住日记信息
                 if (ok)
                 {
