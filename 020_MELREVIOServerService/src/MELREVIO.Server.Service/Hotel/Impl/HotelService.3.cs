@@ -494,8 +494,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     //不知道是不是支付成功失败
                     case ResultEnum.UNKNOWN:
                         result = "网络异常，请检查网络配置后，更换外部订单号重试";
-                        log.Error("支付失败【支付订单号：" + alipayF2F.f2fPayOrderNo + "，房间订单号：" + hAccounts.No + "】，Body:" + payResult.response.Body +
-                            "，Code:" + payResult.response.Code + ",Msg:" + payResult.response.Msg + ",SubCode:" + payResult.response.SubCode + ",SubMsg:" + payResult.response.SubMsg);
+                        log.Error("支付失败【支付订单号：" + alipayF2F.f2fPayOrderNo + "，房间订单号：" + hAccounts.No + "】，Body:" + payResult.response?.Body +
+                            "，Code:" + payResult.response?.Code + ",Msg:" + payResult.response?.Msg + ",SubCode:" + payResult.response?.SubCode + ",SubMsg:" + payResult.response?.SubMsg);
                         break;
                 }
                 return result;
