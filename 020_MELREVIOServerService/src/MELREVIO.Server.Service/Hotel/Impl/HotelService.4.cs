@@ -34,6 +34,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 float?     hAccountsMoney = hAccounts.Money ?? 0;
                 long?      richId         = hAccounts.RichId;
+                if (hAccounts.BusinessType.Equals(Constants.DWYYXM12) &&
+                    BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { AccNo = hAccounts.CardNo }).FirstOrDefault() == null)
+                {
+                    throw new Exception("会员不存在");
+                }
                 if ((string.IsNullOrWhiteSpace(hAccounts.HotelCode)))
                 {
                     string hotelCode = Common.User.GetUser().HotelCode;
