@@ -218,7 +218,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         break;
                 }
                 r.business_name = BusinessDataAccessFacade.BusinessFacade.HSettlementBusiness.SearchHSettlement(new THSettlement { HotelCode = acc.HotelCode, Code = ha["business_type"].ToString() }).First().Name;
-                r.optator = ha["creater"]==null?string.Empty:BusinessDataAccessFacade.BusinessFacade.HUserBusiness.SearchHUser(new THUser { UserId = ha["creater"].ToString() }).First().Name;
+                List<THUser> creaters = ha["creater"]==null?null:BusinessDataAccessFacade.BusinessFacade.HUserBusiness.SearchHUser(new THUser { UserId = ha["creater"].ToString() });
+                r.optator = ha["creater"]==null?string.Empty:(creaters.Count() > 0 ? creaters.First().Name : ha["creater"].ToString());
                 r.money = (float?)Math.Abs(float.Parse(ha["money"].ToString()));
                 rs.Add(r);
             }
