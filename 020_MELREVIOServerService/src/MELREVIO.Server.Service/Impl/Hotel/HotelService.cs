@@ -124,7 +124,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             member1[0].Overage = member1[0].Overage - money;
                             member1[0].TotalConsume = member1[0].TotalConsume + money;
                             bool a = BusinessFacade.UMemberBusiness.UpdateUMember(member1[0], member_Relate, member.HotelCode);
-                            BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(new THUnitAccount
+                            if (a) BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(new THUnitAccount
                             {
                                 HotelCode = member.HotelCode,
 
@@ -207,6 +207,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
 
 
+                using (TransactionScope scope = new TransactionScope())
+                {
                 foreach (TUMember member in members)
                 {
                     //获取酒店授权酒店
@@ -350,7 +352,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 }
 
+                scope.Complete();
                 return Constants.SUCCESS;
+                }
             }
             catch (Exception e)
             {
@@ -540,7 +544,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         TUProtocolUnit tUProtocolUnit= BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(new TUProtocolUnit { ArchivesNo = hAccounts.HUnitAccount.CustomAcc }).FirstOrDefault();
                         ICreateQueueServcie queueServcie = SpringContextHolder<ICreateQueueServcie>.GetObject("CreateSmsQueue");
-                        queueServcie.CreateUnitConQueue(new TUProtocolUnit
+                        if (tUProtocolUnit != null) queueServcie.CreateUnitConQueue(new TUProtocolUnit
                         {
                             HotelCode= hotelCode,
                             Linkman= tUProtocolUnit.Linkman,
