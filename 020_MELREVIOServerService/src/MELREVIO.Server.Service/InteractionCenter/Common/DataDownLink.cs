@@ -33,10 +33,10 @@ namespace MELREVIO.Server.Service.Common
             string result = string.Empty;
             foreach (XmlNode node in nodes1)
             {
-                string swapsname = xmlDoc.SelectSingleNode("//swap").Attributes["name"].Value.ToString();
+                string swapsname = node.Attributes["name"].Value.ToString();
                 if (swapsname.Equals("YD_PF"))
                 {
-                    XmlNodeList nodes = xmlDoc.SelectSingleNode("//swap").ChildNodes;
+                    XmlNodeList nodes = node.ChildNodes;
                     //预订排房下层驱动
                     result = RerServerRoom(nodes);
                     if (!Constants.SUCCESS.Equals(result))
@@ -46,7 +46,7 @@ namespace MELREVIO.Server.Service.Common
                 }
                 else if (swapsname.Equals("YD_DD"))
                 {
-                    XmlNodeList nodes = xmlDoc.SelectSingleNode("//swap").ChildNodes;
+                    XmlNodeList nodes = node.ChildNodes;
                     //预订订单下层驱动
                     result = RerServerOrder(nodes);
                     if (!Constants.SUCCESS.Equals(result))
