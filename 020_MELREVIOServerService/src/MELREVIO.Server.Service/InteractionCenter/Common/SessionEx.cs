@@ -31,7 +31,7 @@ namespace MELREVIO.Server.Service.Common
 
             string srcUserId = null;
             string hotelCode = null;
-            THUser operationUser = new THUser();
+            THUser operationUser = null;
             try
             {
                 operationUser = User.GetUser();
@@ -61,7 +61,7 @@ namespace MELREVIO.Server.Service.Common
         {
             string srcUserId = null;
             string hotelCode = null;
-            THUser operationUser = new THUser();
+            THUser operationUser = null;
             try
             {
                 operationUser = User.GetUser();
