@@ -36,7 +36,7 @@ namespace MELREVIO.Server.Service.LongPolling.Impl
                         bool lockTaken = false;
                         try
                         {
-                            Monitor.Enter(this, ref lockTaken);
+                            Monitor.Enter(smodel, ref lockTaken);
 
                             if (smodel.Refresh)
                             {
@@ -54,7 +54,7 @@ namespace MELREVIO.Server.Service.LongPolling.Impl
                         {
                             if (lockTaken)
                             {
-                                Monitor.Exit(this);
+                                Monitor.Exit(smodel);
                             }
                         }
                     }
