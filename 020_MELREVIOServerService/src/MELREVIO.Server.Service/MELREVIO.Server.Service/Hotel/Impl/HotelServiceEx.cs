@@ -371,7 +371,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                         //更新为退房状态
                                         flag = BusinessDataAccessFacade.BusinessFacade.UOrderRelaBusiness.UpdateUOrderRela(new TUOrderRela
                                         {
-                                            Id = orderRelas.First().Id,
+                                            Id = currOrderRelas.Id,
                                             InState = "3",
                                             InvoicState = "1",
                                             InvoicTime = null,
