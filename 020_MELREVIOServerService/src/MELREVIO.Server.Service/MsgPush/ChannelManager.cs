@@ -182,9 +182,12 @@ namespace MELREVIO.Server.Service.MsgPush
                             {
                                 callbackChannelList[sessionId].ReceiveMessage(message);
                                 
-                                if (Session.GetSession.Get(sessionId) == null && callbackChannelList.ContainsKey(sessionId))
+                                lock (SyncObj)
                                 {
-                                    Remove(callbackChannelList[sessionId], sessionId);
+                                    if (Session.GetSession.Get(sessionId) == null && callbackChannelList.ContainsKey(sessionId))
+                                    {
+                                        Remove(callbackChannelList[sessionId], sessionId);
+                                    }
                                 }
                             }
                             else
@@ -198,15 +201,21 @@ namespace MELREVIO.Server.Service.MsgPush
                                 }
 
                                 //检查是否存在推送失败列表中
-                                if (unSendMsgList.Count > 0)
+                                lock (SyncObj)
                                 {
-                                    if (unSendMsgList.ContainsKey(sessionId))
+                                    if (unSendMsgList.Count > 0)
                                     {
-                                        callbackChannelList[sessionId].ReceiveMessage(message);
-                                        //修改消息相应表的状态
-                                        UpdateMessage2SendedState(message);
-                                        unSendMsgList.Remove(sessionId);
-                                        log.Error("通道恢复正常,推送失败列表中的消息【" + sessionId + "】");
+                                        if (unSendMsgList.ContainsKey(sessionId))
+                                        {
+                                            foreach (PushMsgBase failedMsg in unSendMsgList[sessionId])
+                                            {
+                                                callbackChannelList[sessionId].ReceiveMessage(failedMsg);
+                                                //修改消息相应表的状态
+                                                UpdateMessage2SendedState(failedMsg);
+                                            }
+                                            unSendMsgList.Remove(sessionId);
+                                            log.Error("通道恢复正常,推送失败列表中的消息【" + sessionId + "】");
+                                        }
                                     }
                                 }
                             }
@@ -289,11 +298,19 @@ namespace MELREVIO.Server.Service.MsgPush
                 message.CreateTime = DateTime.Now;
                 message.Action = actionString;
 
-                IHMessageService ihMsgService = MELREVIO.Server.Core.Common.SpringContextHolder<IHMessageService>.GetObject("HotelService");
-                THMessage hMsg = Convert2DBMessage(message);
-                ihMsgService.SaveHMessage(hMsg);
+                try
+                {
+                    IHMessageService ihMsgService = MELREVIO.Server.Core.Common.SpringContextHolder<IHMessageService>.GetObject("HotelService");
+                    THMessage hMsg = Convert2DBMessage(message);
+                    ihMsgService.SaveHMessage(hMsg);
 
-                PushMessage(message);
+                    PushMessage(message);
+                }
+                catch (Exception ex)
+                {
+                    log.Error("----保存消息异常,消息体:" + msgBody + ";----酒店代码:" + hotelCode);
+                    log.Error(ex.Message, ex);
+                }
             };
 
             Thread oThread = new Thread(new ThreadStart(action))
