@@ -571,17 +571,17 @@ namespace MELREVIO.Server.Service.Sms.Impl
                     {
                         if (Convert.ToInt32(info.MsgAmount) <= 0)
                         {
-                            return;
+                            continue;
                         }
                     }
                     else
                     {
-                        return;
+                        continue;
                     }
 
                     if (!AbleSendSms(queue))
                     {
-                        return;
+                        continue;
                     }
 
                     bool flag = BusinessDataAccessFacade.BusinessFacade.SQueueBusiness.SaveSQueue(queue);
@@ -987,7 +987,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
                                 log.Error("小飞鸽剩余短信不足！");
                             }
                             List<TSRegisterInfo> list = BusinessDataAccessFacade.BusinessFacade.SRegisterInfoBusiness.SearchSRegisterInfo(new TSRegisterInfo());
-                            if (!list.Any())
+                            if (!list.Any(x => x.HotelCode == thhotel.HotelCode))
                             {
                                 bool flag = BusinessDataAccessFacade.BusinessFacade.SRegisterInfoBusiness.
                                 SaveSRegisterInfo(new TSRegisterInfo { Account = info.Id, HotelCode = thhotel.HotelCode });
@@ -1062,6 +1062,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
 
                     var thHotel = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = tsQueue.HotelCode }).FirstOrDefault(); ;
                     var qlyCode = thHotel.QlyHotelCode;
+                    info = list.Find(x => x.HotelCode == tsQueue.HotelCode) ?? new TSRegisterInfo();
 
                     StringBuilder stringBuilder = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                     stringBuilder.Append("<request>");
@@ -1091,6 +1092,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
                         {
                             throw new Exception(Constants.ERROR0);
                         }
+                        continue;
                     }
 
                     client.Close();
@@ -1133,8 +1135,9 @@ namespace MELREVIO.Server.Service.Sms.Impl
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception err)
             {
+                log.Error(@"发送短信失败", err);
             }
         }
 
