@@ -956,10 +956,10 @@ namespace MELREVIO.Server.Service.User.Impl
                        roomid = checkin.TrRoom.Id,
                        roomno =  roomno,
                        certno = checkin.TuGest.CertNo,
-                       depdate = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
+                       depdate = depdate,
                        
                        guestname =  checkin.TuGest.Name,
-                       arrdate = depdate,
+                       arrdate = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                        mobile = checkin.TuGest.Mobile,
                        state = checkin.TrRoom.RoomStateCode,
                        sex = checkin.TuGest.Sex.ToString(),
