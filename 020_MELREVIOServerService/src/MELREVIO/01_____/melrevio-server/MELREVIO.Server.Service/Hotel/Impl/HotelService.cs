@@ -45,10 +45,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 //本账结余
                 List<THShift> datas = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SearchHShift(new THShift() { Hotelcode = hotelCode, No = hAccount.ClassNo }, null);
-                result.YOnshiftBank = datas.FirstOrDefault().YOnshiftBank;
-                result.YOnshiftCash = datas.FirstOrDefault().YOnshiftCash;
-                result.SOnshiftBank = datas.FirstOrDefault().SOnshiftBank;
-                result.SOnshiftCash = datas.FirstOrDefault().SOnshiftCash;
+                THShift shift = datas.FirstOrDefault();
+                if (shift != null)
+                {
+                    result.YOnshiftBank = shift.YOnshiftBank;
+                    result.YOnshiftCash = shift.YOnshiftCash;
+                    result.SOnshiftBank = shift.SOnshiftBank;
+                    result.SOnshiftCash = shift.SOnshiftCash;
+                }
 
                 //增加报表-值班报告单 支付方式的分类
                 IList<Hashtable> datasList = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.Select_Acc_Report(hAccount);
