@@ -204,12 +204,12 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 string hotelCode = obj.HotelCode ?? Common.User.GetUser().HotelCode;
-                THLink link = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(new THLink { LinkCode = obj.LinkCode }).First();
                 string linkCode = obj.LinkCode ?? Common.User.GetUser().LinkCode;
                 if (string.IsNullOrWhiteSpace(linkCode))
                 {
                     linkCode = hotelCode;
                 }
+                THLink link = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(new THLink { LinkCode = linkCode }).First();
                 obj.HotelCode = hotelCode;
                 obj.LinkCode = linkCode;
                 
@@ -520,7 +520,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
             #region  add 新建默认标准
             string starndcode = BusinessDataAccessFacade.BusinessFacade.SerialNoBusiness.GetSerialNo("HSTAND");
-            THStandard stand = BusinessDataAccessFacade.BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard { HotelCode = u_hotelcode, StandardCode = "HSTAND150117000001" }).First();//默认参照标准为“HSTAND150117000001”
+            THStandard stand = BusinessDataAccessFacade.BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard { HotelCode = u_hotelcode, StandardCode = "HSTAND150117000001" }).FirstOrDefault();//默认参照标准为“HSTAND150117000001”
+            if (stand != null)
+            {
             stand.StandardCode = starndcode;
             stand.StandardName = "散客入住";
             stand.DayHalfTime = 15;
@@ -534,6 +536,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             stand.FullLength = 60;
             stand.StartTime = 15;
             stand.IsTopFlag = 0;
+            }
             #endregion 默认标准建立完毕 
 
             #region 初始化创建酒店建立的中介客户信息
