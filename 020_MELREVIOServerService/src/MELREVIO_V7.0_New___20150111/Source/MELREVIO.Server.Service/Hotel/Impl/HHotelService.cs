@@ -343,7 +343,6 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     THEmpl hEmpl = new THEmpl();
                     hEmpl.Id = obj.Id;
-                    hEmpl.EmplName = obj.EmplName;
                     //检查该编号的业务员是否已经存在
                     resultlist = BusinessDataAccessFacade.BusinessFacade.HEmplBusiness.SearchHEmpl(hEmpl);
 
@@ -575,7 +574,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         {
                             var userhotels = BusinessDataAccessFacade.BusinessFacade.HUserHotelBusiness.SearchHUserHotel(new THUserHotel {UserId = obj.UserId});
                             if (userhotels.Count > 0)
-                                b = BusinessDataAccessFacade.BusinessFacade.HUserHotelBusiness.UpdateHUserHotel(new THUserHotel { Id = userhotels.SingleOrDefault().Id, HotelCode = hotelCode });
+                                b = BusinessDataAccessFacade.BusinessFacade.HUserHotelBusiness.UpdateHUserHotel(new THUserHotel { Id = (userhotels.FirstOrDefault(u => u.Isdefault == 1) ?? userhotels.First()).Id, HotelCode = hotelCode });
                         }
                     }
                     else
