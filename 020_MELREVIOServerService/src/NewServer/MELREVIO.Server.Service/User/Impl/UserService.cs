@@ -54,6 +54,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 }
                 uMemberType.HotelCode = hotelcode;
                 bool result = false;
+                bool isNew = !uMemberType.Id.HasValue;
                 List<TUMemberType> list = null;
                 if (uMemberType.Id.HasValue)
                 {
@@ -160,7 +161,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     {
 
                         IHotelService hoteltService = SpringContextHolder<IHotelService>.GetObject("HotelService");
-                        if (uMemberType.Id.HasValue)
+                        if (!isNew)
                         {
                             if (hoteltService.IsLinkHotelVesion())
                             {
