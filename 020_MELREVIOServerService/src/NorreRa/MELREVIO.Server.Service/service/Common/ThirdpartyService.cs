@@ -495,6 +495,10 @@ namespace MELREVIO.Server.Service.Common
                         log.Error("写入预订日志失败");
                     }
                 }
+                else
+                {
+                    throw new Exception("订单取消失败！");
+                }
 
                 context.result = "0";
                 context.resMessage = "成功";
