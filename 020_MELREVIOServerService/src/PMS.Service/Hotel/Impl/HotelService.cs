@@ -528,7 +528,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             default:
                                 var tuMember = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(new TUMemberType
                                 {
-                                    SystemDefault = "0"
+                                    SystemDefault = "0",
+                                    HotelCode = hotelCode
                                 });
                                 if (tuMember.Count <= 0)
                                 {
@@ -539,6 +540,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                         new TURoomPrice
                                         {
                                             TypeCode = tuMember[0].TypeCode,
+                                            HotelCode = hotelCode,
                                             RoomtypeCode = code//房型
                                         });
                                 if (roomprices1.Any())
@@ -552,7 +554,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                 {
                                     var throomtype =
                                         BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(
-                                            new TRRoomType() { RoomTypeCode = code });
+                                            new TRRoomType() { RoomTypeCode = code, HotelCode = hotelCode });
                                     if (throomtype.Any())
                                     {
                                         var individualprice = throomtype[0].IndividualPrice;
