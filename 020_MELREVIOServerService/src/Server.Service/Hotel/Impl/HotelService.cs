@@ -86,6 +86,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         //根据订单号，查询订单
                         List<TUReserve> list = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(new TUReserve { OrderNo = orderNo });
+                        using (TransactionScope scope = new TransactionScope())
                         if (list.Count > 0)
                         {
                             //根据订单号，查询订单房型
@@ -148,6 +149,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                             if (isSucAccount)
                                             {
                                                 msg = Constants.SUCCESS;
+                                                scope.Complete();
                                             }
                                             else
                                             {
