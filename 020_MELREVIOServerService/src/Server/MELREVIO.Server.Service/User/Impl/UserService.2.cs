@@ -326,7 +326,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
             result = ZhonghuiOrderByException.OrdersExceptionMore(orderstatus, orderExamineList);
 
-            if (result.IndexOf("Success") > 0)
+            if (result.IndexOf("Success") >= 0)
             {
                 result = "Success";
             }
@@ -426,7 +426,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     residValue = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(new TUReserve() { Hotelcode = hotelCode, ThirdOrderNo = tuorders[0].ThirdOrderNo }).First().OrderNo;
                 }
                 result = ZhongHuiFlashCheckin.OrderCheckInNoticeRQ(checkinnotcies,states);
-                if(result.IndexOf("Success") > 0)
+                if(result.IndexOf("Success") >= 0)
     	        {	
                     THXmlUpdown bean = new THXmlUpdown();
                     bean.Hotelcode = hotel.HotelCode;
