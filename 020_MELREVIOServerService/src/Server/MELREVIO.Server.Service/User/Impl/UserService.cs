@@ -331,12 +331,13 @@ namespace MELREVIO.Server.Service.User.Impl
                     var isSuccess = false;
                     try
                     {
-                        member.TotalRecharge = member.TotalRecharge + rechargeMoney;
-                        member.Present = member.Present + giftMoney;
+                        var dbMember = getMemberList.First();
+                        member.TotalRecharge = dbMember.TotalRecharge + rechargeMoney;
+                        member.Present = dbMember.Present + giftMoney;
                         var m = giftMoney + rechargeMoney;
-                        member.TotalMoney = member.TotalMoney + m;
-                        member.ConsumeMoney = member.ConsumeMoney + m;
-                        member.Overage = member.Overage + m;
+                        member.TotalMoney = dbMember.TotalMoney + m;
+                        member.ConsumeMoney = dbMember.ConsumeMoney + m;
+                        member.Overage = dbMember.Overage + m;
                         member.AccNo = getMemberList.First().AccNo;
                         isSuccess =
                             BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.UpdateUMember(member,
