@@ -139,24 +139,24 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
 
             var endTime = GetLatestFullDayAccountEndTime(accountList);//获得最后一条房价的结束时间
 
-            var order = BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { OrderNo = _order.OrderNo }).FirstOrDefault();
+            var order = BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { OrderNo = _order.OrderNo, Hotelcode = _order.Hotelcode }).FirstOrDefault();
             if (order == null) return;
 
             switch (order.StandardType)
             {
                 case Constants.NORMAL_STANDARD:
-                    THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard }).FirstOrDefault();
+                    THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
 
                     //计算下次时间
                     CreateNextJob(order, standard, SetEndTime_Noraml(standard, endTime.AddDays(-1)));
 
                     break;
                 case Constants.HOUR_STANDARD:
-                    TRHourRoom hourStandard = BusinessFacade.RHourRoomBusiness.SearchRHourRoom(new TRHourRoom() { ZCode = order.Standard }).FirstOrDefault();
+                    TRHourRoom hourStandard = BusinessFacade.RHourRoomBusiness.SearchRHourRoom(new TRHourRoom() { ZCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     AddJob(order, endTime.AddHours((double)(hourStandard.TimeLength ?? 0)).AddMinutes((double)(hourStandard.MoreThanNormal ?? 0)), "2");
                     break;
                 case Constants.SPECIAL_STANDARD:
-                    TRSpecialRoom specialStandard = BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(new TRSpecialRoom() { PlanCode = order.Standard }).FirstOrDefault();
+                    TRSpecialRoom specialStandard = BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(new TRSpecialRoom() { PlanCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     AddJob(order, endTime.AddMinutes((double)(specialStandard.FullPriceTime ?? 0)), "1");
                     break;
             }
@@ -179,23 +179,23 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
 
             var endTime = GetLatestFullDayAccountEndTime(accountList);//获得最后一条房价的结束时间
 
-            var order = BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { OrderNo = _order.OrderNo }).FirstOrDefault();
+            var order = BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { OrderNo = _order.OrderNo, Hotelcode = _order.Hotelcode }).FirstOrDefault();
             if (order == null) return;
 
             switch (order.StandardType)
             {
                 case Constants.NORMAL_STANDARD:
-                    THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard }).FirstOrDefault();
+                    THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     //计算下次时间
                     CreateNextJob(order, standard, SetEndTime_Noraml(standard, endTime.AddDays(-1)));
 
                     break;
                 case Constants.HOUR_STANDARD:
-                    TRHourRoom hourStandard = BusinessFacade.RHourRoomBusiness.SearchRHourRoom(new TRHourRoom() { ZCode = order.Standard }).FirstOrDefault();
+                    TRHourRoom hourStandard = BusinessFacade.RHourRoomBusiness.SearchRHourRoom(new TRHourRoom() { ZCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     AddJob(order, endTime.AddHours((double)(hourStandard.TimeLength ?? 0)).AddMinutes((double)(hourStandard.MoreThanNormal ?? 0)), "2");
                     break;
                 case Constants.SPECIAL_STANDARD:
-                    TRSpecialRoom specialStandard = BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(new TRSpecialRoom() { PlanCode = order.Standard }).FirstOrDefault();
+                    TRSpecialRoom specialStandard = BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(new TRSpecialRoom() { PlanCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     DateTime beginTime = endTime;
                     TimeSpan tsTemp = endTime.TimeOfDay;
                     if (tsTemp <= specialStandard.OutTime.Value.TimeOfDay)
