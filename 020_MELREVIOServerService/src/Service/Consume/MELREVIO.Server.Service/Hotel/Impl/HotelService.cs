@@ -50,7 +50,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 uOrderRela.InvoicShift = shfit_no;
                 uOrderRela.InvoicTime = DateTime.Now;
 
-                TUHistoryOrder order = new TUHistoryOrder();
+                TUHistoryOrder order = historyOrder ?? new TUHistoryOrder();
 
                 if (historyOrder != null)
                 {
@@ -117,6 +117,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         minibarlist.Add(hAccounts);
                     }
 
+
+                    if (!string.IsNullOrEmpty(result) && result != Constants.SUCCESS)
+                    {
+                        return result;
+                    }
 
                     #region  会员积分计算
                     string memberaccno = order.MemberAccNo;
@@ -242,6 +247,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         minibarlist.Add(HAccounts);
                     }
+                    if (!string.IsNullOrEmpty(result) && result != Constants.SUCCESS)
+                    {
+                        return result;
+                    }
                 }
                 if (minibarlist.Count > 0)//备用金保存
                 {
@@ -356,6 +365,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         minibarlist.Add(HAccounts);
                     }
+                    if (!string.IsNullOrEmpty(result) && result != Constants.SUCCESS)
+                    {
+                        return result;
+                    }
                 }
                 if (minibarlist.Count > 0)//备用金保存
                 {
@@ -449,6 +462,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         else if (HAccounts.BusinessType.IndexOf(Constants.YYXM32) > -1)//备用金
                         {
                             minibarlist.Add(HAccounts);
+                        }
+                        if (!string.IsNullOrEmpty(result) && result != Constants.SUCCESS)
+                        {
+                            return result;
                         }
                     }
                 }
