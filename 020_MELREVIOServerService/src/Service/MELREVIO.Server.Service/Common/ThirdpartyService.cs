@@ -48,6 +48,8 @@ namespace MELREVIO.Server.Service.Common
 
                 if (string.IsNullOrEmpty(uarg.reserveRoom.key))
                     throw new Exception("授权码不能为空:必填！");
+                if (!IsThirdSource(uarg.reserveRoom.key))
+                    throw new Exception("该第三方未授权请咨询授权");
 
                 if (string.IsNullOrEmpty(uarg.reserveRoom.orderno))
                     throw new Exception("订单号不能为空：必填！");
@@ -215,7 +217,7 @@ namespace MELREVIO.Server.Service.Common
                    throw new Exception("该证件类型系统不支持：系统只支持0：身份证(代码0)；1：驾驶证(代码1)；2：军工官证(代码2)3：护照(代码3)");
                 if (string.IsNullOrEmpty(credno))
                     throw new Exception("身份证号码不能为空:必填！");
-                if (credno.Length != 18)
+                if (credtype == "0" && credno.Length != 18)
                     throw new Exception("身份证的长度必须为18位");//验证身份证的合法性
                 if (string.IsNullOrEmpty(room_no))
                     throw new Exception("房间号不能为空:必填！");
@@ -242,6 +244,10 @@ namespace MELREVIO.Server.Service.Common
                if ((listtype.Count != 0) || (specialtype.Count != 0)||(hourtype.Count!=0))
                {
                   
+                   if (specialtype.Count != 0)
+                       pricetype = "3";
+                   if (hourtype.Count != 0)
+                       pricetype = "2";
                    if (string.IsNullOrEmpty(roomprice))
                    {
                        if (listtype.Count != 0)
