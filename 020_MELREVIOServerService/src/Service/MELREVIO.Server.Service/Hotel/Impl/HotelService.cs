@@ -322,8 +322,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                 {
                                     foreach (var hTeam in hTeamList)
                                     {
-                                        hUnit.Add("room_no", "");
-                                        hUnit.Add("name", hTeam.TeamName);
+                                        hUnit["room_no"] = "";
+                                        hUnit["name"] = hTeam.TeamName;
 
                                     }
                                 }
@@ -359,8 +359,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                                 name = order["name"].ToString();
                                             }
 
-                                            hUnit.Add("room_no", room_no);
-                                            hUnit.Add("name", name);
+                                            hUnit["room_no"] = room_no;
+                                            hUnit["name"] = name;
 
                                         }
 
@@ -380,7 +380,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             hUnit.Add("hotel_name", hotelName);
                         }
 
-                        string business_name = settlists.FirstOrDefault(X => X.Code == business_type).Name;
+                        var settlement = settlists.FirstOrDefault(X => X.Code == business_type);
+                        string business_name = settlement == null ? "" : settlement.Name;
                         hUnit.Add("business_name", business_name);
                     }
                 }
@@ -462,8 +463,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                 {
                                     foreach (var hTeam in hTeamList)
                                     {
-                                        hUnit.Add("room_no", "");
-                                        hUnit.Add("name", hTeam.TeamName);
+                                        hUnit["room_no"] = "";
+                                        hUnit["name"] = hTeam.TeamName;
 
                                     }
                                 }
@@ -520,7 +521,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                             hUnit.Add("hotel_name", hotelName);
                         }
 
-                        string business_name = settlists.FirstOrDefault(X => X.Code == business_type).Name;
+                        var settlement = settlists.FirstOrDefault(X => X.Code == business_type);
+                        string business_name = settlement == null ? "" : settlement.Name;
                         hUnit.Add("business_name", business_name);
                         
                     }
