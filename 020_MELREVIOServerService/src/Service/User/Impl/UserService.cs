@@ -632,7 +632,7 @@ namespace MELREVIO.Server.Service.User.Impl
                                     _isSucceed = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.UpdateHAccounts(new THAccounts() { Id = _account.Id, CustomAccNo = "" });
                                     if (_isSucceed)
                                     {
-                                        break;
+                                        continue;
                                     }
                                     else
                                     {
@@ -755,9 +755,9 @@ namespace MELREVIO.Server.Service.User.Impl
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 team.Hotelcode = hotelCode;
                 List<TUTeam> tlist = BusinessDataAccessFacade.BusinessFacade.UTeamBusiness.SearchUTeam(team);
-                if (tlist.Count > 0)
+                if (tlist.Count == 0)
                 {
-                    return Constants.ERROR2;
+                    return Constants.ERROR0;
                 }
                 if (BusinessDataAccessFacade.BusinessFacade.UTeamBusiness.DeleteUTeam(team))
                 {
@@ -812,7 +812,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 {
                     return Constants.ERROR2;
                 }
-                if (BusinessDataAccessFacade.BusinessFacade.UTeamBusiness.UpdateUTeam(team))
+                if (BusinessDataAccessFacade.BusinessFacade.UTeamBusiness.SaveUTeam(team))
                 {
                     return Constants.SUCCESS;
                 }
