@@ -356,7 +356,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 var lists = new List<THEventTarget>();
                 foreach (var item in thEventMainOld.THEventTarget)
                 {
-                    var thEventMainNew = thEventMain.THEventTarget.FirstOrDefault(x => x.Id == item.Id);
+                    var thEventMainNew = thEventMain.THEventTarget == null ? item : thEventMain.THEventTarget.FirstOrDefault(x => x.Id == item.Id);
                     if (thEventMainNew == null)
                     {
                         lists.Add(item);
