@@ -97,8 +97,8 @@ namespace MELREVIO.Server.Service.Common
                         returnxml = returnxml + "<cred_no>" + uo.CredNo + "</cred_no>";
                         returnxml = returnxml + "<room_type_code>" + uo.RoomTypeCode + "</room_type_code>";
                         var remark = uo.Remark == null ? string.Empty : uo.Remark;
-                        returnxml = returnxml + "<remark>" + remark + "</remark>";
-                        returnxml = returnxml + "<name>" + uo.Name + "</name>";
+                        returnxml = returnxml + "<remark>" + System.Security.SecurityElement.Escape(remark) + "</remark>";
+                        returnxml = returnxml + "<name>" + System.Security.SecurityElement.Escape(uo.Name) + "</name>";
                         returnxml = returnxml + "<OutTime>" + uo.DueCheckOutTime + "</OutTime>";
                         returnxml = returnxml + "<Yue>" + yue + "</Yue>";
                         returnxml += "</SUVERL>";
@@ -166,7 +166,7 @@ namespace MELREVIO.Server.Service.Common
                     {
                         returnxml = returnxml + "<SUVERL><hotel_code>" + uo.Hotelcode + "</hotel_code>";
                         returnxml = returnxml + "<CheckInno>" + uo.CheckInno + "</CheckInno>";
-                        returnxml = returnxml + "<Name>" + uo.Name + "</Name>";
+                        returnxml = returnxml + "<Name>" + System.Security.SecurityElement.Escape(uo.Name) + "</Name>";
                         returnxml = returnxml + "<Idnumber>" + uo.Idnumber + "</Idnumber>";
                         returnxml = returnxml + "<Room_no>" + uo.Roomno + "</Room_no>";
                         returnxml = returnxml + "<Out_time>" + uo.OutTime + "</Out_time>";
@@ -392,7 +392,7 @@ namespace MELREVIO.Server.Service.Common
                             uGuest.ArchivesNo = guestNo.ArchivesNo;
                             uGuest.CreateTime = guestNo.CreateTime;
                             uGuest.Address = string.Empty; //地址
-                            uGuest.ArchivesNo = string.Empty; //档案号
+                            uGuest.ArchivesNo = guestNo.ArchivesNo; //档案号
                             uGuest.Black = 0;//是否黑名单
                             uGuest.CarNo = string.Empty;
                             uGuest.BlackTime = System.DateTime.Now;
@@ -437,7 +437,7 @@ namespace MELREVIO.Server.Service.Common
                                                                                     }, null).First().TypeName;//会员类型名称
                         context.Body.memberinfoResp.memberCode = uMember.AccNo;//会员账号
                         context.Body.memberinfoResp.openid = uMember.OpenId;
-                        context.Body.memberinfoResp.password = uMember.Password; 
+                        context.Body.memberinfoResp.password = string.Empty; 
                         context.Body.memberinfoResp.sex=uGuest.Sex.ToString();//性别
                        
                         returnxml = SerialZe(typeof(Context), context);
@@ -461,7 +461,7 @@ namespace MELREVIO.Server.Service.Common
                     else
                     {
                         returnxml = @"<?xml version=""1.0"" encoding=""UTF-8""?><Context>";
-                        returnxml += @"<Msg ID=""OK"">失败</Msg>";
+                        returnxml += @"<Msg ID=""ERR"">失败</Msg>";
                         returnxml += "</Context>";
                     }
 

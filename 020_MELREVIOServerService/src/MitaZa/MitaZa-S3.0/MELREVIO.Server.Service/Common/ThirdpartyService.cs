@@ -167,7 +167,7 @@ namespace MELREVIO.Server.Service.Common
                 {
                     errorMessage += "<SUVERL>";
                     errorMessage += "<order_no>" + reserve["order_no"] + "</order_no>";
-                    errorMessage += "<name>" + reserve["name"] + "</name>";
+                    errorMessage += "<name>" + System.Security.SecurityElement.Escape(Convert.ToString(reserve["name"])) + "</name>";
                     errorMessage += "<cred_no>" + reserve["cred_no"] + "</cred_no>";
                     errorMessage += "<mobile>" + reserve["mobile"] + "</mobile>";
                     errorMessage += "<groupname>" + reserve["groupname"] + "</groupname>";
@@ -186,7 +186,7 @@ namespace MELREVIO.Server.Service.Common
                     errorMessage += "<isgroup>" + reserve["isgroup"] + "</isgroup>";
                     errorMessage += "<standard_type>" + reserve["standard_type"] + "</standard_type>";
                     errorMessage += "<standard>" + reserve["standard"] + "</standard>";
-                    errorMessage += "<remark>" + reserve["remark"] + "</remark>";
+                    errorMessage += "<remark>" + System.Security.SecurityElement.Escape(Convert.ToString(reserve["remark"])) + "</remark>";
                     errorMessage += "<keep_time>" + reserve["keep_time"] + "</keep_time>";
                     errorMessage += "<activity_code>" + reserve["activity_code"] + "</activity_code>";
                     errorMessage += "<medi_code>" + reserve["medi_code"] + "</medi_code>";
