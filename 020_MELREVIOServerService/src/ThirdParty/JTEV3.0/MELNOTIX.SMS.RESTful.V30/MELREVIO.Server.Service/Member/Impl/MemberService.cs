@@ -1645,6 +1645,10 @@ namespace MELREVIO.Server.Service.Member.Impl
                                 foreach (TMStoreValueMode md in mList)
                                 {
                                     List<TMAmountPresentRule> rList = BusinessDataAccessFacade.BusinessFacade.TMAmountPresentRuleBusiness.SearchTMAmountPresentRule(new TMAmountPresentRule() { StoreValueModeId = md.Id });
+                                    if (rList.Count == 0)
+                                    {
+                                        continue;
+                                    }
                                     //添加储值方式内容
                                     modeList.Add(rList[0].PresentBegin ?? 0);
                                     dic.Add(rList[0].StoreValueModeId ?? 0, rList[0].PresentBegin ?? 0);
@@ -1684,6 +1688,10 @@ namespace MELREVIO.Server.Service.Member.Impl
                                 foreach (TMStoreValueMode md in mList)
                                 {
                                     List<TMAmountPresentRule> rList = BusinessDataAccessFacade.BusinessFacade.TMAmountPresentRuleBusiness.SearchTMAmountPresentRule(new TMAmountPresentRule() { StoreValueModeId = md.Id });
+                                    if (rList.Count == 0)
+                                    {
+                                        continue;
+                                    }
                                     //添加储值方式内容
                                     modeList.Add(rList[0].PresentBegin ?? 0);
                                     dic.Add(rList[0].StoreValueModeId ?? 0, rList[0].PresentBegin ?? 0);
