@@ -525,7 +525,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
                         //同住客人
                         int i = 0;
-                        foreach (var guest in item.Tutogethers)
+                        foreach (var guest in item.Tutogethers ?? Enumerable.Empty<TUGuest>())
                         {
                             if (guest != null)
                             {
