@@ -21,6 +21,10 @@ namespace MELREVIO.Server.Service.Common
 {
     public partial class ThirdpartyService:BaseService,IThirdpartyService
     {
+        private static string XmlEscapeMemberValue(object value)
+        {
+            return System.Security.SecurityElement.Escape(Convert.ToString(value));
+        }
         
         #region MyRegion
         #region 根据条件查询符合条件的会员
@@ -73,40 +77,40 @@ namespace MELREVIO.Server.Service.Common
                     foreach (Hashtable Rows in ilist)
                     {
                         str = str + ("<SUVERL>");
-                        str = str + ("<archives_no>" + Rows["archives_no"] + "</archives_no>");
-                        str = str + ("<name>" + Rows["name"] + "</name>");
-                        str = str + ("<cert_no>" + Rows["cert_no"] + "</cert_no>");
-                        str = str + ("<card_no>" + Rows["card_no"] + "</card_no>");
-                        str = str + ("<acc_no>" + Rows["acc_no"] + "</acc_no>");
-                        str = str + ("<card_serial_no>" + Rows["card_serial_no"] + "</card_serial_no>");
-                        str = str + ("<password>" + Rows["password"] + "</password>");
-                        str = str + ("<total_score>" + Rows["total_score"] + "</total_score>");
-                        str = str + ("<total_consume>" + Rows["total_consume"] + "</total_consume>");
-                        str = str + ("<total_exchange>" + Rows["total_exchange"] + "</total_exchange>");
-                        str = str + ("<total_recharge>" + Rows["total_recharge"] + "</total_recharge>");
-                        str = str + ("<total_money>" + Rows["total_money"] + "</total_money>");
-                        str = str + ("<member_type>" + Rows["member_type"] + "</member_type>");
-                        str = str + ("<member_state>" + Rows["member_state"] + "</member_state>");
-                        str = str + ("<tel>" + Rows["tel"] + "</tel>");
-                        str = str + ("<source>" + Rows["source"] + "</source>");
-                        str = str + ("<weixin>" + Rows["weixin"] + "</weixin>");
-                        str = str + ("<open_id>" + Rows["open_id"] + "</open_id>");
-                        str = str + ("<overage>" + Rows["overage"] + "</overage>");
-                        str = str + ("<present>" + Rows["present"] + "</present>");
-                        str = str + ("<invalid_date>" + Rows["invalid_date"] + "</invalid_date>");
-                        str = str + ("<grant_date>" + Rows["grant_date"] + "</grant_date>");
-                        str = str + ("<salesman>" + Rows["salesman"] + "</salesman>");
-                        str = str + ("<last_mod_time>" + Rows["last_mod_time"] + "</last_mod_time>");
+                        str = str + ("<archives_no>" + XmlEscapeMemberValue(Rows["archives_no"]) + "</archives_no>");
+                        str = str + ("<name>" + XmlEscapeMemberValue(Rows["name"]) + "</name>");
+                        str = str + ("<cert_no>" + XmlEscapeMemberValue(Rows["cert_no"]) + "</cert_no>");
+                        str = str + ("<card_no>" + XmlEscapeMemberValue(Rows["card_no"]) + "</card_no>");
+                        str = str + ("<acc_no>" + XmlEscapeMemberValue(Rows["acc_no"]) + "</acc_no>");
+                        str = str + ("<card_serial_no>" + XmlEscapeMemberValue(Rows["card_serial_no"]) + "</card_serial_no>");
+                        str = str + ("<password>" + XmlEscapeMemberValue(Rows["password"]) + "</password>");
+                        str = str + ("<total_score>" + XmlEscapeMemberValue(Rows["total_score"]) + "</total_score>");
+                        str = str + ("<total_consume>" + XmlEscapeMemberValue(Rows["total_consume"]) + "</total_consume>");
+                        str = str + ("<total_exchange>" + XmlEscapeMemberValue(Rows["total_exchange"]) + "</total_exchange>");
+                        str = str + ("<total_recharge>" + XmlEscapeMemberValue(Rows["total_recharge"]) + "</total_recharge>");
+                        str = str + ("<total_money>" + XmlEscapeMemberValue(Rows["total_money"]) + "</total_money>");
+                        str = str + ("<member_type>" + XmlEscapeMemberValue(Rows["member_type"]) + "</member_type>");
+                        str = str + ("<member_state>" + XmlEscapeMemberValue(Rows["member_state"]) + "</member_state>");
+                        str = str + ("<tel>" + XmlEscapeMemberValue(Rows["tel"]) + "</tel>");
+                        str = str + ("<source>" + XmlEscapeMemberValue(Rows["source"]) + "</source>");
+                        str = str + ("<weixin>" + XmlEscapeMemberValue(Rows["weixin"]) + "</weixin>");
+                        str = str + ("<open_id>" + XmlEscapeMemberValue(Rows["open_id"]) + "</open_id>");
+                        str = str + ("<overage>" + XmlEscapeMemberValue(Rows["overage"]) + "</overage>");
+                        str = str + ("<present>" + XmlEscapeMemberValue(Rows["present"]) + "</present>");
+                        str = str + ("<invalid_date>" + XmlEscapeMemberValue(Rows["invalid_date"]) + "</invalid_date>");
+                        str = str + ("<grant_date>" + XmlEscapeMemberValue(Rows["grant_date"]) + "</grant_date>");
+                        str = str + ("<salesman>" + XmlEscapeMemberValue(Rows["salesman"]) + "</salesman>");
+                        str = str + ("<last_mod_time>" + XmlEscapeMemberValue(Rows["last_mod_time"]) + "</last_mod_time>");
 
-                        str = str + ("<remain_point>" + Rows["remain_point"] + "</remain_point>");
-                        str = str + ("<freeze_money>" + Rows["freeze_money"] + "</freeze_money>");
-                        str = str + ("<consume_money>" + Rows["consume_money"] + "</consume_money>");
-                        str = str + ("<overdraw_amount>" + Rows["overdraw_amount"] + "</overdraw_amount>");
-                        str = str + ("<intr_arch_no>" + Rows["intr_arch_no"] + "</intr_arch_no>");
-                        str = str + ("<hotel_code>" + Rows["hotel_code"] + "</hotel_code>");
+                        str = str + ("<remain_point>" + XmlEscapeMemberValue(Rows["remain_point"]) + "</remain_point>");
+                        str = str + ("<freeze_money>" + XmlEscapeMemberValue(Rows["freeze_money"]) + "</freeze_money>");
+                        str = str + ("<consume_money>" + XmlEscapeMemberValue(Rows["consume_money"]) + "</consume_money>");
+                        str = str + ("<overdraw_amount>" + XmlEscapeMemberValue(Rows["overdraw_amount"]) + "</overdraw_amount>");
+                        str = str + ("<intr_arch_no>" + XmlEscapeMemberValue(Rows["intr_arch_no"]) + "</intr_arch_no>");
+                        str = str + ("<hotel_code>" + XmlEscapeMemberValue(Rows["hotel_code"]) + "</hotel_code>");
 
-                        str = str + ("<remark>" + Rows["remark"] + "</remark>");
-                        str = str + ("<create_time>" + Rows["create_time"] + "</create_time>");
+                        str = str + ("<remark>" + XmlEscapeMemberValue(Rows["remark"]) + "</remark>");
+                        str = str + ("<create_time>" + XmlEscapeMemberValue(Rows["create_time"]) + "</create_time>");
                         str = str + ("</SUVERL>");
                     }
                 #endregion
