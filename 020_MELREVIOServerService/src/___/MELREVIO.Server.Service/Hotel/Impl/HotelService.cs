@@ -82,7 +82,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 //遍历获取已经删除的集合
                 foreach (var item in throoomPriceList)
                 {
-                    var thNull = thEventMain.THEventRoomPrice.FirstOrDefault(x => x.Id == item.Id);
+                    var thNull = thEventMain.THEventRoomPrice == null ? item : thEventMain.THEventRoomPrice.FirstOrDefault(x => x.Id == item.Id);
                     if (thNull == null)
                     {
                         thEventNoListAll.Add(item);
