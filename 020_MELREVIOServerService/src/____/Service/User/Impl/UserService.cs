@@ -153,6 +153,12 @@ namespace MELREVIO.Server.Service.User.Impl
                     roomTypeList.ForEach(x => {
                         int Zaiz = 0, Wxian = 0;
 
+                        //在住
+                        Zaiz = orders.Where(o => o.RoomTypeCode == x.RoomTypeCode && o.CheckInTime.Value.Date <= date && o.DueCheckOutTime.Value.Date >= date).Select(o => o.RoomCode).Distinct().Count();
+
+                        //维修
+                        Wxian = repairs.Where(r => r.CopyRoomTypeCode == x.RoomTypeCode && r.StartTime.Value.Date <= date && r.EndTime.Value.Date >= date).Select(r => r.RoomCode).Distinct().Count();
+
                         int roomNum = x.RoomNum;
                         //可售数=总房数-在住数-维修数
                         var num = roomNum - Zaiz - Wxian;
@@ -271,7 +277,8 @@ namespace MELREVIO.Server.Service.User.Impl
                             thAccounts.Num = 1;
 
                             var thShift = BusinessFacade.HShiftBusiness.SearchHShift(new THShift { Whether = 0, Hotelcode = uReserve.Hotelcode }, null).FirstOrDefault();
-                            thAccounts.ClassNo = thShift.No;
+                            if (thShift != null)
+                                thAccounts.ClassNo = thShift.No;
                             thAccounts.Creater = "System";
                             thAccounts.CreateTime = DateTime.Now;
                             thAccounts.PaymentMethod = "ZFFS-YSQ";
