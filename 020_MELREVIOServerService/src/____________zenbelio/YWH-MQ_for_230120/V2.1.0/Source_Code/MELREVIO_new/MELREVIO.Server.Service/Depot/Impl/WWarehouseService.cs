@@ -150,6 +150,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 {
                     TWWarehouse wWarehouse = new TWWarehouse();
                     wWarehouse.WarehouseTitle = obj.WarehouseTitle;
+                    wWarehouse.HotelCode = hotelCode;
                     List<TWWarehouse> list = BusinessDataAccessFacade.BusinessFacade.WWarehouseBusiness.SearchWWarehouse(wWarehouse, obj.Id.ToString());
                     if (list != null && list.Count <= 0)
                     {
@@ -1136,6 +1137,15 @@ namespace MELREVIO.Server.Service.Depot.Impl
             wGoodsOut.HotelCode = hotelcode;
             wGoodsOut.Creater = creater;
 
+            foreach (TWGoodsOutDetail wgd in wGoodsOutDetail)
+            {
+                compareStoreNumAndOut(listerr, wgd.GoodsCode, wgd.OutNum, wGoodsOut.OutWarehouseCode);
+            }
+            if (listerr.Count > 0)
+            {
+                throw new Exception(listerr[0].ToString());
+            }
+
 
             foreach (TWGoodsOutDetail wgd in wGoodsOutDetail)
             {
@@ -1248,7 +1258,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
 
                     SaveOutOrSale(wgd, tws, type, out saleid);
                    
-                    outmoney += wgoodsindetail[i].InPrice.Value;
+                    outmoney += (float)(wgoodsindetail[i].InPrice.Value * outnum.Value);
                     wgoodsindetail[i].OutNum = wgoodsindetail[i].OutNum + outnum;
                     outnum = UpdateInDetailAndStore(outnum, cur_twg, wgoodsindetail, i, outnum);
 
@@ -1269,6 +1279,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                     }
                     SaveOutOrSale(wgd, tws, type, out saleid);
 
+                    outmoney += (float)(wgoodsindetail[i].InPrice.Value * canout.Value);
                     wgoodsindetail[i].OutNum = wgoodsindetail[i].OutNum + canout;
                     outnum = UpdateInDetailAndStore(outnum, cur_twg, wgoodsindetail, i, canout);
 
@@ -2175,6 +2186,17 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 List<string> listerr = new List<string>();
                 foreach (TWLossOverflowDetail tws in wLossOverflowDetail)
                 {
+                    if (wLossOverflow.VoucherType != 2)
+                    {
+                        compareStoreNumAndOut(listerr, tws.GoodsCode, tws.Num, wLossOverflow.WarehouseCode);
+                    }
+                }
+                if (listerr.Count > 0)
+                {
+                    throw new Exception(listerr[0].ToString());
+                }
+                foreach (TWLossOverflowDetail tws in wLossOverflowDetail)
+                {
 
 
                     if (wLossOverflow.VoucherType != 2)
@@ -2230,7 +2252,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                         twgd.HotelCode = hotelcode;
                         twgd.WarehouseCode = wLossOverflow.WarehouseCode;
                         twgd.OutNum = 0;
-                        inTotalMoney += (float)twgd.InPrice;
+                        inTotalMoney += (float)(twgd.InPrice * twgd.GoodsNum);
 
                         twd.Add(twgd);
                     }
@@ -2628,9 +2650,10 @@ namespace MELREVIO.Server.Service.Depot.Impl
                     TWGoodsStore twgs = new TWGoodsStore();
                     twgs.GoodsCode = twd.GoodsCode;
                     twgs.WarehouseCode = wStoreAllot.OutWareCode;
+                    twgs.HotelCode = hotelcode;
                     TWGoodsStore goodsStore = BusinessDataAccessFacade.BusinessFacade.WGoodsStoreBusiness.SearchWGoodsStore(twgs).FirstOrDefault();
                     //库存量小于出库量就报提示
-                    if (goodsStore.StoreNum < twd.GoodsNum)
+                    if (goodsStore == null || goodsStore.StoreNum < twd.GoodsNum)
                     {
                         throw new Exception((Core.Common.Constants.LOWSTORE));
                     }
@@ -2753,7 +2776,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
             inDetail.WarehouseCode = wStoreAllot.InWareCode;
             inDetail.InPrice = wgoodsindetail[i].InPrice;
             goodsindetail.Add(inDetail);
-            totalMoney += wgoodsindetail[i].InPrice;
+            totalMoney += (float?)(wgoodsindetail[i].InPrice * canoutnum);
             wgoodsindetail[i].OutNum += canoutnum;
 
             outnum = UpdateInDetailAndStore(outnum, goodsStore, wgoodsindetail, i, canoutnum);
@@ -2884,6 +2907,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 string hotelCode = Common.User.GetUser().HotelCode;
                 wSupplier.HotelCode = hotelCode;
                 TWUnitAccount twu = new TWUnitAccount();
+                twu.HotelCode = hotelCode;
                 twu.SupplierCode = wSupplier.SupplierCode;
                 BusinessDataAccessFacade.BusinessFacade.WUnitAccountBusiness.DeleteWUnitAccount(twu);
                 return BusinessDataAccessFacade.BusinessFacade.WSupplierBusiness.DeleteWSupplier(wSupplier);
@@ -2912,6 +2936,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
                 {
                     TWSupplier wWarehouse = new TWSupplier();
                     wWarehouse.SupplierTitle = obj.SupplierTitle;
+                    wWarehouse.HotelCode = hotelCode;
                     List<TWSupplier> list = BusinessDataAccessFacade.BusinessFacade.WSupplierBusiness.SearchWSupplier(wWarehouse, obj.Id.ToString());
                     if (list != null && list.Count <= 0)
                     {
