@@ -158,7 +158,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
             }
             else if (landDays > 1)//经历过n天
             {
-                for (int i = 0; i < landDays; i++)
+                for (int i = 0; i < landDays && jrysDataTime <= DateTime.Now; i++)
                 {
                     //若营业日期与当前系统时间之间相差的天数 > 1，那么循环更新每天营业日报表用到的费用数据。
                     ProcessData(beginDatetime, jrysDataTime, hotelCode); //酒店部分
@@ -864,7 +864,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                 ObservableCollection<TUOrderRela> oRoomAccountsModels = GetAnalysisByGuestAccounts(rptaccounts);
                 List<TUOrderRela> normallist = oRoomAccountsModels.Where(x => x.InvoicState != "2").ToList();
                 List<TUOrderRela> temp1 = normallist.Where(y => y.MainMark != "1").ToList();
-                List<TUOrderRela> mainlist = oRoomAccountsModels.Where(x => x.MainMark == "1").ToList();
+                List<TUOrderRela> mainlist = oRoomAccountsModels.Where(x => x.InvoicState != "2" && x.MainMark == "1").ToList();
                 HandleStandardOrder(hcode, oRoomAccountsModels, temp1, mainlist);
                 if (mainlist.Count > 0)
                 {
@@ -911,7 +911,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                     {
                         for (int i = 0; i < analic.Count; i++)
                         {
-                            int per = 0;
+                            int per = -1;
                             string z = analic[i].CheckinStandand.TrimEnd();
                             for (int j = 0; j < u_list.Count; j++)
                             {
@@ -920,6 +920,10 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                                 {
                                     per = j;
                                 }
+                            }
+                            if (per < 0)
+                            {
+                                continue;
                             }
                             //日
                             u_list[per].DayRentRate = 0;//日客房出租率 = 日间夜数 / 日房间数，可以=0
@@ -1140,7 +1144,7 @@ namespace MELREVIO.Server.Service.BusinessReport.Impl
                     main.Ff += em.Ff;
                     mainlist.Add(main);
                 }
-                else
+                else if (TUTeam.Where(cc => cc.RelaCode == em.RelatedOrderNo).Any())
                 {
                     TUOrderRela m = new TUOrderRela();
                     m.StandardType = TUTeam.Where(x => x.RelaCode == em.RelatedOrderNo).First().Standard;
