@@ -109,7 +109,7 @@ namespace MELREVIO.Server.Service.Common
                     throw new Exception("身份证号码不能为空:必填！");
 
                 }
-                if (CertNo.Length != 18)
+                if (CertType == "0" && CertNo.Length != 18)
                 {
                     throw new Exception("身份证的长度必须为18位");
                 }
@@ -521,7 +521,7 @@ namespace MELREVIO.Server.Service.Common
                 IHAccounts userservice = SpringContextHolder<IHAccounts>.GetObject("HotelService");
                 TUOrderRela tUOrderRelasbiz = new TUOrderRela();
                 tUOrderRelasbiz.Hotelcode = HotelCode;
-                tUOrderRelasbiz.RelaCode = BusinessFacade.RRoomBusiness.QueryRoomOrderInfo(new TRRoom { RoomNo = RoomNo }).First()["rela_code"].ToString();
+                tUOrderRelasbiz.RelaCode = BusinessFacade.RRoomBusiness.QueryRoomOrderInfo(new TRRoom { RoomNo = RoomNo, HotelCode = HotelCode }).First()["rela_code"].ToString();
                 TRRoom trroom = new TRRoom
                 {
                     RoomStateCode = "OD"
