@@ -342,7 +342,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     reqs.Add(req);
                 }
                 string code = MELREVIO.Server.Common.ZhongHuiFlashCheckout.OrderApplyPaymentRQ(reqs);
-                if (code.IndexOf("Success") > 0)
+                if (code.IndexOf("Success") >= 0)
                 {
                     MELREVIO.Server.Models.Hotel.THXmlUpdown thxm = new THXmlUpdown();
                     string hresv_no = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(new TUReserve { Hotelcode = hoteliscode, ThirdOrderNo = tuorders[0].ThirdOrderNo }).First().OrderNo;
