@@ -221,10 +221,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     float? sumtk = 0f;
                     bool flag3 = false;
                     list5.ToList<THUnitAccount>().Where<THUnitAccount>(item => (item.BusinessType != null) && !item.BusinessType.Equals(Constants.ZJJS)).ToList<THUnitAccount>().ForEach(delegate (THUnitAccount item) {
-                        sumjs = sumjs + (int)(item.Money ?? (float)0);
+                        sumjs = sumjs + (item.Money ?? (float)0);
                     });
                     list5.ToList<THUnitAccount>().Where<THUnitAccount>(item => ((item.BusinessType != null) && item.BusinessType.Equals(Constants.ZJJS)) && ((item.CreateType != null) && (item.CreateType == 1))).ToList<THUnitAccount>().ForEach(delegate (THUnitAccount item) {
-                        sumtk = sumtk + (int)(item.Money ?? (float)0);
+                        sumtk = sumtk + (item.Money ?? (float)0);
                     });
                     List<THUnitAccount> list7 = (from item in list5.ToList<THUnitAccount>()
                         where (item.BusinessType != null) && !item.BusinessType.Equals(Constants.ZJJS)
