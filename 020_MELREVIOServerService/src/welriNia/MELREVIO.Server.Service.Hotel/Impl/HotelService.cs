@@ -168,7 +168,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 					//上传基础数据到千里眼
 					new Thread(() =>
 					{
-						SaveXmlBasebussinesss(thhotel);
+						try
+						{
+							SaveXmlBasebussinesss(thhotel);
+						}
+						catch (Exception ex)
+						{
+							log.Error("上传基础数据到千里眼出错:" + ex.Message);
+						}
 
 					})
 					{
@@ -462,7 +469,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     XmlFiles fls = new XmlFiles(xmlPath);
 
-                    if (!islink.Equals(fls.GetNodeValue("//Setings")) && fls.GetNodeValue("//Setings") == "1")
+                    if (!islink.ToString().Equals(fls.GetNodeValue("//Setings")) && fls.GetNodeValue("//Setings") == "1")
                     {
                         List<THHotel> tlist = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel());
                         if (tlist.Count == 1)
