@@ -228,5 +228,29 @@ namespace Hotel.Tests
             Assert.DoesNotContain(events.GetEventMain(room._room_type_code, "0", "targetcode"), e => e._event_code == eventCode);
             Assert.Equal(158m, events.GetRoomPrice(room._room_type_code, 2, null, null, "HSTAND150117000001", eventCode, "H0001").RoomPrice);
         }
+
+        // 早餐券回收 (BreakfastRecycleVM.GetBreakfastInfo): a room read after an in-house room, itself not in the house, has no vouchers left to recycle
+        [Fact]
+        public void BreakfastRecycleKeepsNoVouchersOfTheRoomReadBefore()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckIn(room, 268);
+            Assert.True(UserConnect.SaveBreakfastVoucher(new TUBreakfastVoucher { _orderNo = orderNo, _roomNo = room._room_no, _state = Constants.FFANG, _num = 2, _valid_date2 = DateTime.Now.Date, _createTime = DateTime.Now }));
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => { };
+            try
+            {
+                var vm = new CheckIn.ViewModel.BreakfastRecycleVM { Roomno = room._room_no };
+                vm.GetBreakfastInfo();
+                Assert.Equal(2, vm.ResidueCount);
+                vm.Roomno = RoomTests.NewRoom()._room_no;
+                vm.GetBreakfastInfo();
+                Assert.Equal(0, vm.ResidueCount);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+        }
     }
 }
