@@ -166,5 +166,17 @@ namespace Hotel.Tests
             vm.SearchPage(Constants.PageIndex, Constants.Pagesize);
             Assert.Empty(vm.GuestInfoObc);
         }
+
+        // MoreGuestInfoViewModel.UpdateGuestInfo for a stay, its guest typed with the name and ID of a guest on file but no archive
+        // number: the stay takes the filed guest
+        [Fact]
+        public void StaysGuestTypedLikeAFiledGuestTakesThatGuestsFile()
+        {
+            string orderNo = CheckInTests.CheckIn(RoomTests.NewRoom(), 268);
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var filed = UserConnect.SearchUGuest(new TUGuest { _name = order._name, _cert_no = order._cred_no }).Single();
+            Assert.True(UserConnect.UpdateUGuest(new TUGuest { _name = order._name, _cert_no = order._cred_no, _cert_type = "1", _sex = 1 }, orderNo, false));
+            Assert.Equal(filed._archives_no, UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single()._archives_no);
+        }
     }
 }
