@@ -504,5 +504,27 @@ namespace Hotel.Tests
             Assert.True(SpinWait.SpinUntil(() => !unitVm.IsBusy && !mediVm.IsBusy, 30000));
             Assert.Equal(new[] { "账套名单位" + archivesNo, "账套名中介" + mediCode }, new[] { unitVm.AccSetManageList.Single().UnitName, mediVm.AccSetManageList.Single().UnitName });
         }
+
+        // 中介收款查询 by 上月 and 本月: a receipt taken at noon on last month's final day is last month's, not this month's
+        [Fact]
+        public void IntermediaryReceiptOfLastMonthsFinalDayIsLastMonths()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "月末中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
+            DateTime noon = DateTime.Now.Date.AddDays(1 - DateTime.Now.Day).AddHours(-12);
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 1, _custom_acc = mediCode, _time = noon, _business_type = "YW-DWJS-SK-XJ", _money = 80, _is_settle = 1, _business_detail = "YW-DWJS-SK-XJ" }));
+            var vm = new IntermediarReceivablesQueryViewModel();
+            Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+            vm.BillIntermediaryCondition = vm.BillIntermediaryList.Single(m => m._medi_code == mediCode);
+            var counts = new List<int>();
+            foreach (string month in new[] { "上月", "本月" })
+            {
+                vm.SelectedCostDate = month;
+                vm.QueryCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 30000));
+                counts.Add(vm.ReceivablesModel.List.Count);
+            }
+            Assert.Equal(new[] { 1, 0 }, counts);
+        }
     }
 }
