@@ -268,5 +268,16 @@ namespace Hotel.Tests
             Assert.True(vm.GetMemberByCardNo());
             Assert.Equal(id, vm.MemberAndGuest.TuMember._id);
         }
+
+        // 会员充值 (MemberRechargeViewModel.SaveRecharge) sends the member as it was read: recharged again from the card read before an
+        // earlier recharge, the balance goes on from what the earlier one left
+        [Fact]
+        public void RechargeFromTheCardReadBeforeAnEarlierRechargeAddsToItsBalance()
+        {
+            var card = RechargedMember(100);
+            UserConnect.SaveRecharge(card, 50, 0, true);
+            var after = UserConnect.SearchUMember(new TUMember { _id = card._id }).Single();
+            Assert.Equal(new float?[] { 150, 150 }, new[] { after._overage, after._total_recharge });
+        }
     }
 }
