@@ -73,5 +73,12 @@ namespace Hotel.Tests
             Assert.Contains("<result>0</result>", Cancel(unpaid));
             Assert.Equal("1", UserConnect.SearchUReserve(new TUReserve { _order_no = unpaid }).Single()._state);
         }
+
+        // a partner cancelling an order the hotel holds no reservation for is told the cancel failed: nothing was cancelled
+        [Fact]
+        public void CancellingAnOrderTheHotelDoesNotHoldIsNotReportedDone()
+        {
+            Assert.Contains("<result>1</result>", Cancel("NOORDER" + DateTime.Now.Ticks));
+        }
     }
 }
