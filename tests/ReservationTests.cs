@@ -341,5 +341,37 @@ namespace Hotel.Tests
             var list = UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), orderNo, "H0001");
             Assert.Equal(1, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
         }
+
+        // 预订订单管理's 详情/修改 (GetReserveRoomListNew) on a member's reservation: the chosen customer is a member (type 1) with the member's code
+        [Fact]
+        public void OrderManagementTakesAMembersReservationAsAMembers()
+        {
+            TUGuest guest;
+            TUMember member = MemberTests.NewMember(out guest);
+            member._member_type = "UHYLX150114000001";
+            string memberNo = UserConnect.SearchUMember(new TUMember { _id = UserConnect.SaveUMemberAndUGuest(member, guest) }).Single()._acc_no;
+            var list = new DestineOrderManagementVM();
+            var row = OrderManagementRow(list, SaveReserve(RoomTests.NewRoom()._room_code, memberNo: memberNo));
+            list.GetReserveRoomListNew(row);
+            Assert.Equal("1 " + memberNo, row._SelectCustomer.CustomerType + " " + row._SelectCustomer.CustomerCode);
+        }
+
+        // 查预订入住's 入住 on a member's reservation whose member card has since been cancelled (state 3): the row's rooms are still listed
+        [Fact]
+        public void CheckBookListsTheRoomsOfAReservationWhoseMemberWasCancelled()
+        {
+            TUGuest guest;
+            TUMember member = MemberTests.NewMember(out guest);
+            member._member_type = "UHYLX150114000001";
+            TUMember saved = UserConnect.SearchUMember(new TUMember { _id = UserConnect.SaveUMemberAndUGuest(member, guest) }).Single();
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = SaveReserve(room._room_code, standardType: "1", memberNo: saved._acc_no);
+            Assert.True(UserConnect.UpdateUMember(new TUMember { _id = saved._id, _member_state = 3 }));
+            var vm = new CheckBookWindowViewModel();
+            vm.QueryCheckBook(vm.SelectOrderDate, Constants.PageIndex, 100);
+            var row = vm.ReserveList.Single(r => r._Reserve._order_no == orderNo);
+            vm.GetReserveRoomList(row);
+            Assert.Equal(new[] { room._room_code }, row._ReserveRoomList.Select(r => r._ReserveRoom._room_code));
+        }
     }
 }
