@@ -373,5 +373,26 @@ namespace Hotel.Tests
             var line = Model.ServiceConnect.HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = "YW-SR-XF-KFB" }).Single();
             Assert.Equal(new float?[] { 2, 6 }, new[] { (float?)line._num, line._money });
         }
+
+        // 出库 of two goods where the second asks more than its stock: the sheet is refused and the first goods keeps its stock
+        [Fact]
+        public void GoodsOutRefusedOnItsSecondLineLeavesTheFirstGoodsStock()
+        {
+            string warehouse = NewWarehouse();
+            string g1 = NewGoods(warehouse, 10), g2 = NewGoods(warehouse, 2), outCode = WareHouseConnect.GetSerialNo("WCKD");
+            Assert.ThrowsAny<Exception>(() => WareHouseConnect.SaveWGoodsOut(new TWGoodsOut { _out_code = outCode, _out_time = DateTime.Now, _out_type = "1", _out_warehouse_code = warehouse, _operator = "admin" },
+                new[] { new TWGoodsOutDetail { _out_code = outCode, _goods_code = g1, _out_num = 4 }, new TWGoodsOutDetail { _out_code = outCode, _goods_code = g2, _out_num = 3 } }, null));
+            Assert.Equal(new double?[] { 10, 2 }, new[] { Stock(g1, warehouse), Stock(g2, warehouse) });
+        }
+
+        // 报损 of three units: its 出库 sheet carries the batch's price times the three units
+        [Fact]
+        public void LossOfSeveralUnitsCarriesPriceTimesQuantity()
+        {
+            string warehouse = NewWarehouse();
+            string goodsCode = NewGoods(warehouse, 10), code = WareHouseConnect.GetSerialNo("WPD");
+            Assert.True(WareHouseConnect.SaveWLossOverflow(new TWLossOverflow { _voucher_code = code, _voucher_type = 1, _warehouse_code = warehouse }, new[] { new TWLossOverflowDetail { _voucher_code = code, _goods_code = goodsCode, _num = 3 } }));
+            Assert.Equal(3d, WareHouseConnect.SearchWGoodsOut(new TWGoodsOut { _out_warehouse_code = warehouse }).Single().OutMoney);
+        }
     }
 }
