@@ -373,5 +373,16 @@ namespace Hotel.Tests
             vm.GetReserveRoomList(row);
             Assert.Equal(new[] { room._room_code }, row._ReserveRoomList.Select(r => r._ReserveRoom._room_code));
         }
+
+        // 远期房态 on 所有房型 (ForwardRoomStateVM): a type of two rooms, one occupied, has one room to sell today
+        [Fact]
+        public void ForwardRoomStateOfAllTypesCountsTheOccupiedRoom()
+        {
+            string type = NewRoomType();
+            CheckInTests.CheckIn(RoomTests.NewRoom(type), 300);
+            RoomTests.NewRoom(type);
+            var days = UserConnect.GetForwardRoomStateData(DateTime.Now.Date, new TRRoomType { _room_type_title = "所有房型" });
+            Assert.Equal("1", days[2].Content[Array.FindIndex(days[0].Content, c => c.EndsWith("@" + type))]);
+        }
     }
 }
