@@ -91,5 +91,26 @@ namespace Hotel.Tests
             Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "伙伴中介" + mediCode, _custom_type = 1, _is_disable = 0 }, null));
             Assert.Contains("<medi_code>" + mediCode + "</medi_code>", partner.GetUnitAccount(Suverl("CustomType=1", "MediCode=" + mediCode, "UnitName=", "TypeCode=")));
         }
+
+        [Fact]
+        public void PartnersConsumptionBatchWithAWrongPasswordChargesNoCard()
+        {
+            // members the partner (易当家-餐饮) registered, each with money on its card; the batch's second card gives a wrong password
+            var cards = Enumerable.Range(0, 2).Select(i =>
+            {
+                TUGuest guest;
+                var member = MemberTests.NewMember(out guest);
+                member._card_no += i;
+                guest._cert_no += i;
+                member._source = "易当家-餐饮";
+                long id = UserConnect.SaveUMemberAndUGuest(member, guest);
+                UserConnect.SaveRecharge(UserConnect.SearchUMember(new TUMember { _id = id }).Single(), 100, 0, true);
+                return member._card_no;
+            }).ToArray();
+            string answer = Channel<IThirdpartyService>("ThirdpartyService").SetMemberCoustomer(Suverl("acc_no=" + cards[0], "hotel_code=H0001", "ConstumeMoney=30", "Source=YiDangJia_Canying", "password=123", "third_order=T" + cards[0]).Replace("</Context>", "")
+                + Suverl("acc_no=" + cards[1], "hotel_code=H0001", "ConstumeMoney=30", "Source=YiDangJia_Canying", "password=999", "third_order=T" + cards[1]).Replace("<Context>", ""));
+            Assert.Contains("<Msg ID=\"ERR\">", answer);
+            Assert.Equal(100f, UserConnect.SearchUMember(new TUMember { _card_no = cards[0] }).Single()._consume_money);
+        }
     }
 }
