@@ -80,5 +80,17 @@ namespace Hotel.Tests
         {
             Assert.Contains("<result>1</result>", Cancel("NOORDER" + DateTime.Now.Ticks));
         }
+
+        [Fact]
+        public void ChannelReservationArrivingAfternoonAndLeavingNextNoonCountsOneNight()
+        {
+            string answer = Partner.createBookrq("<request><bookrq><hotelCode>QLY0001</hotelCode><inDate>" + DateTime.Today.ToString("yyyy-MM-dd") + " 14:00:00</inDate><outDate>" +
+                DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 12:00:00</outDate><roomTypeCode>RT01</roomTypeCode><orderNum>1</orderNum><name>渠道客</name><mobile>13800000001</mobile>" +
+                "<orderSource>1</orderSource><roomCreditLimit>268</roomCreditLimit><orderPrice>268</orderPrice><orderType>0</orderType><memberCode></memberCode>" + Key + "</bookrq></request>");
+            Assert.Contains("<result>0</result>", answer);
+            string orderNo = Regex.Match(answer, "<orderId>(.*)</orderId>").Groups[1].Value;
+            Assert.Equal(1, UserConnect.SearchUReserve(new TUReserve { _order_no = orderNo }).Single()._daynum);
+            Assert.Contains("<result>0</result>", Cancel(orderNo));
+        }
     }
 }
