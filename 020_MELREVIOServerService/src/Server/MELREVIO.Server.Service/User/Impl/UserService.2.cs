@@ -45,7 +45,9 @@ namespace MELREVIO.Server.Service.User.Impl
                 reserveRoom.CustomerCode = rerserve.MenberNo;
                 IUMemberService service = SpringContextHolder<IUMemberService>.GetObject("UserService");
                 IUMemberTypeService service2 = SpringContextHolder<IUMemberTypeService>.GetObject("UserService");
-                Hashtable memHash = service.QueryUMember(new TUMember() { AccNo = rerserve.MenberNo , MemberState = 1}).First();
+                Hashtable memHash = service.QueryUMember(new TUMember() { AccNo = rerserve.MenberNo , MemberState = 1}).FirstOrDefault();
+                if (memHash != null)
+                {
                 TUMemberType memType = service2.SearchUMemberType(new TUMemberType() { TypeCode = memHash["member_type"].ToString() }).First();
                 string typeName = string.Empty;
                 if (!string.IsNullOrWhiteSpace(memType.TypeName))
@@ -57,6 +59,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     typeName = "(" + memHash["card_no"] + ")";
                 }
                 reserveRoom.CustormerName = memHash["name"] + typeName;
+                }
             }//会员
             else if (!string.IsNullOrWhiteSpace(rerserve.UnitAccNo))
             {
@@ -323,7 +326,7 @@ namespace MELREVIO.Server.Service.User.Impl
 
             result = ZhonghuiOrderByException.OrdersExceptionMore(orderstatus, orderExamineList);
 
-            if (result.IndexOf("Success") > 0)
+            if (result.IndexOf("Success") >= 0)
             {
                 result = "Success";
             }
@@ -423,7 +426,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     residValue = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(new TUReserve() { Hotelcode = hotelCode, ThirdOrderNo = tuorders[0].ThirdOrderNo }).First().OrderNo;
                 }
                 result = ZhongHuiFlashCheckin.OrderCheckInNoticeRQ(checkinnotcies,states);
-                if(result.IndexOf("Success") > 0)
+                if(result.IndexOf("Success") >= 0)
     	        {	
                     THXmlUpdown bean = new THXmlUpdown();
                     bean.Hotelcode = hotel.HotelCode;
