@@ -115,6 +115,10 @@ namespace LinkManagement.ViewModel
                     this.ThSysConstantsCollection = thSysConstants;
                     this.ConvertTemplate(ThSysConstantsCollection);
                 }
+                else
+                {
+                    this.Refresh();
+                }
             }
         }
         #region ThSysConstantsCollection
