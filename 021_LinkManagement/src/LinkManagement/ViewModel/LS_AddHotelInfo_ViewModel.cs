@@ -130,7 +130,6 @@ namespace LinkManagement.ViewModel
 
         void Save()
         {
-            _Comfirm = false;
             THHotel thotel = new THHotel
             {
                 _id = AddHotel._id,
@@ -165,6 +164,7 @@ namespace LinkManagement.ViewModel
                 {
                     CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
                     handler(null, new EventHandlerArgs { Message = "注册码失效!" });
+                    _Comfirm = false;
                     return;
                 }
                 if (result.Equals(Constants.ERROR0))
@@ -182,6 +182,7 @@ namespace LinkManagement.ViewModel
                 {
                     CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
                     handler(null, new EventHandlerArgs { Message = "保存成功" });
+                    _Comfirm = false;
                     OnShowWindow();
                     OnNotfityViewEvent(null);
                 }
@@ -208,6 +209,7 @@ namespace LinkManagement.ViewModel
                 {
                     CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
                     handler(null, new EventHandlerArgs { Message = "保存成功" });
+                    _Comfirm = false;
                     OnShowWindow();
                     OnNotfityViewEvent(null);
                 }
