@@ -195,7 +195,7 @@ namespace LockNameSpace
             mendTime = _lockEndTime.ToString("yyMMddHHmm");
 
 
-            StringBuilder cardHexStr = new StringBuilder();
+            StringBuilder cardHexStr = new StringBuilder(this.buffData.Length);
             cardData = null;
             int CardNo = Convert.ToInt32(_lockCardNum);
             int dai = 0;
