@@ -221,12 +221,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
             {
                 arrCardTimeUnit = 2;
-                arrCardTimeLength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30;
+                arrCardTimeLength = ((int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays + 29) / 30;
             }
             else
             {
                 arrCardTimeUnit = 3;
-                arrCardTimeLength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365;
+                arrCardTimeLength = ((int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays + 364) / 365;
             }
 
             //Activate the reader
