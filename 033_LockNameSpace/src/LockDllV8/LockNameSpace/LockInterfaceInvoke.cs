@@ -91,6 +91,8 @@ namespace LockNameSpace
         public static extern uint ReadKeyCard(int Port, StringBuilder RoomNo, StringBuilder CommonDoor, StringBuilder LiftFloor, StringBuilder TimeStr, StringBuilder Holder, StringBuilder IDNo, ref int CardNo, ref int CardStatus, ref int Breakfast);
         [DllImport("LockDll.dll", CharSet = CharSet.Ansi)]
         public static extern uint EraseKeyCard(long Port, int CardNo);
+        [DllImport("LockDll.dll", CharSet = CharSet.Ansi, EntryPoint = "EraseKeyCard")]
+        private static extern uint EraseKeyCardPort(int Port, int CardNo);
         [DllImport("LockDll.dll", CharSet = CharSet.Ansi)]
         public static extern uint CheckOut(string RoomNO, int CardNo);
         [DllImport("LockDll.dll", CharSet = CharSet.Ansi)]
@@ -254,7 +256,7 @@ namespace LockNameSpace
             int CardNo = 0;
 
             result = NewKey(Port, RoomNo, CommonDoor, LiftFloor, TimeStr,
-                            null, null, overFlag, breakfast, ref CardNo);
+                            null, null, breakfast, overFlag, ref CardNo);
 
             if (result == 0)
             {
@@ -280,7 +282,7 @@ namespace LockNameSpace
             //门锁的第三方DLL处理
             uint result = 0;
             int Port = Convert.ToInt32(this._lockParam1);
-            result = EraseKeyCard(Port, 0);
+            result = EraseKeyCardPort(Port, 0);
 
             if (result == 0)
             {
