@@ -252,10 +252,13 @@ namespace LockNameSpace
             int nbeep = 1;
 
             int nErr = HXSDK_ReadGuestCard(sroomNo, sbeginTime, ref nTimeUnit, ref nTimeLength, ref nStopFlag, scardNo, nbeep);
-            cardData = sroomNo.ToString();
+            if (nErr == 0)
+            {
+                cardData = sroomNo.ToString();
+            }
 
             string strResult = CheckErr(nErr);
-            return "Success";
+            return strResult;
         }
         public string ClearLockCard(Hashtable paramInfo, out string cardData)
         {
