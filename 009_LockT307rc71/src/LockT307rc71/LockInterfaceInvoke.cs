@@ -184,6 +184,7 @@ namespace LockNameSpace
             pInfo.EndMonth = _lockEndTime.Month;
             pInfo.EndDay = _lockEndTime.Day;
             pInfo.EndHour = _lockEndTime.Hour;
+            pInfo.EndMinute = _lockEndTime.Minute;
             pInfo.Reserved1 = 0;
             pInfo.Reserved2 = 0;
             pInfo.Reserved3 = 0;
