@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.IO.Ports;
+using System.Text;
 
 namespace LockNameSpace
 {
@@ -109,6 +110,10 @@ namespace LockNameSpace
 		[DllImport("HUNERF.dll", EntryPoint = "ReadMessage", CallingConvention = CallingConvention.StdCall)]
         public static extern int ReadMessage(Int32 com,Int32 nblock,Int32 encrypt,ref Int32 dbcardno,
             ref Int32 dbcardtype,ref Int32 dbpasslevel,String cardpass, String dbsystemcode,String dbaddress,String sdatetime);
+
+		[DllImport("HUNERF.dll", EntryPoint = "ReadMessage", CallingConvention = CallingConvention.StdCall)]
+        private static extern int ReadMessage(Int32 com,Int32 nblock,Int32 encrypt,ref Int32 dbcardno,
+            ref Int32 dbcardtype,ref Int32 dbpasslevel,String cardpass, StringBuilder dbsystemcode,StringBuilder dbaddress,StringBuilder sdatetime);
 		
 		public void Assignment(Hashtable paramInfo)
         {
@@ -285,9 +290,9 @@ namespace LockNameSpace
             Int32 dbpasslevel = 0; //权限级别  
             
             String cardpass = "82A094FFFFFF"; //卡密（卡密不分大小写 默认82A094FFFFFF）
-            String dbsystemcode = ""; //系统编号
-            String dbaddress = ""; //区域
-            String sdatetime = ""; //密码              
+            StringBuilder dbsystemcode = new StringBuilder(256); //系统编号
+            StringBuilder dbaddress = new StringBuilder(256); //区域
+            StringBuilder sdatetime = new StringBuilder(256); //密码              
              
             int result = ReadMessage(com, nblock, encrypt, ref cardno, ref dbcardtype, ref dbpasslevel, cardpass, dbsystemcode, dbaddress, sdatetime);
             if (result == 0)
