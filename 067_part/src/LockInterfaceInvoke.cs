@@ -178,12 +178,12 @@ namespace LockNameSpace
                     {
                         sjdw = 2;
                         TimeSpan diff = _lockEndTime.Date - _startDate.Date;
-                        sjlength = (int)diff.TotalDays / 30;
+                        sjlength = (int)Math.Ceiling(diff.TotalDays / 30);
                     }
                     else
                     {
                         sjdw = 3;
-                        sjlength = (int)((_lockEndTime.Date - _startDate.Date).TotalDays / 365);
+                        sjlength = (int)Math.Ceiling((_lockEndTime.Date - _startDate.Date).TotalDays / 365);
                     }
                 }
             }

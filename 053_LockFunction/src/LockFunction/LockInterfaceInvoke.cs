@@ -207,12 +207,12 @@ namespace LockNameSpace
             else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 450)
             {
                 _timeUnit = 2;
-                _nTimeLength = (int)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 30;
+                _nTimeLength = (int)Math.Ceiling((this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 30);
             }
             else
             {
                 _timeUnit = 3;
-                _nTimeLength = (int)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365;
+                _nTimeLength = (int)Math.Ceiling((this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365);
             }
             int _result = HXSDK_WriteGuestCard(_csRoomNo, _csStartTime, _timeUnit, _nTimeLength, _nStopFlag, _csCardNo, _nBeep);
             if (_result == 0)

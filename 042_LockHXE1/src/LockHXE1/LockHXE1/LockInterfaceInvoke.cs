@@ -228,12 +228,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
             {
                 timeunit = 2;
-                timelength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30;
+                timelength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
             }
             else
             {
                 timeunit = 3;
-                timelength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365;
+                timelength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
             }
             int nErr = HXSDK_WriteGuestCard(roomno, beginTime, timeunit, timelength, stopflag, scardNo, 1);
             string strResult = CheckErr(nErr);

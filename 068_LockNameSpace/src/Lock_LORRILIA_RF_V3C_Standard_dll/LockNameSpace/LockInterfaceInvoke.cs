@@ -225,12 +225,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - System.DateTime.Now).TotalDays <= 450) //小于月
             {
                 sjdw = 2;
-                sjlength = (int)(_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 30;
+                sjlength = (int)Math.Ceiling((_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 30);
             }
             else
             {
                 sjdw = 3;
-                sjlength = (int)(_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 365;
+                sjlength = (int)Math.Ceiling((_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 365);
             }
             int retw;
             retw = tem_writedoorcard_sdk(roomNo, _lockbjsj, xuhao, sjdw, sjlength, zjkbh, p_nLockAP);
