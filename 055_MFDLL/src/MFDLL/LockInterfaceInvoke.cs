@@ -210,7 +210,7 @@ namespace LockNameSpace
             int rt = decodedata(SbValue);
             string strResult = SbValue.ToString();
             string[] arrValue = strResult.Split('|');
-            cardData = arrValue[2].Substring(1, arrValue[2].Length - 1);
+            cardData = arrValue.Length > 2 && arrValue[2].Length > 0 ? arrValue[2].Substring(1, arrValue[2].Length - 1) : null;
             return CheckErr(rt); ;
         }
 
@@ -223,12 +223,16 @@ namespace LockNameSpace
             cardData = null;
             StringBuilder SbValue = new StringBuilder(100);
             int rt = decodedata(SbValue);
+            if (rt != 1)
+            {
+                return CheckErr(rt);
+            }
             string strResult = SbValue.ToString();
             string[] arrValue = strResult.Split('|');
-            string strCardNo = arrValue[0].Substring(1, arrValue[0].Length - 1);
+            string strCardNo = arrValue[6].Substring(1, arrValue[6].Length - 1);
             StringBuilder SbCardNo=new StringBuilder(16);
             SbCardNo.Append(strCardNo);
-            CancleCard(SbCardNo);
+            rt = CancleCard(SbCardNo);
             return CheckErr(rt); ;
         }
 
