@@ -144,10 +144,10 @@ namespace LockNameSpace
 
             cardData = null;
             string ss = "Success";
-            StringBuilder card_snr = new StringBuilder();
-            StringBuilder room_no = new StringBuilder();
-            StringBuilder checkin_time = new StringBuilder();
-            StringBuilder checkout_time = new StringBuilder();
+            StringBuilder card_snr = new StringBuilder(256);
+            StringBuilder room_no = new StringBuilder(256);
+            StringBuilder checkin_time = new StringBuilder(256);
+            StringBuilder checkout_time = new StringBuilder(256);
 
             Int32 res = TP_ReadGuestCard(card_snr, room_no, checkin_time, checkout_time);
             if (res == 1)
