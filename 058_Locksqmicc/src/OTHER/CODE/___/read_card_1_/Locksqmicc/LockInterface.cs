@@ -99,7 +99,7 @@ namespace LockNameSpace
             cardData = null;
             byte com = Convert.ToByte(this._lockParam1);
             string s = "00" + this._lockNum + "001199901101000199901101010050000000";
-            StringBuilder err = new StringBuilder();
+            StringBuilder err = new StringBuilder(256);
             if (WriteCard(com, s, err, 0) == 1)
             {
                 return "Success";
