@@ -202,11 +202,12 @@ namespace LockNameSpace
 	    c.FloorID=Convert.ToInt32(_lockFloor);
 	    c.ReportLost=Convert.ToInt32(_lockParam3);
         
-        c.Now_Day = _lockBeginTime.Day;
-        c.Now_Hour = _lockBeginTime.Hour -1;
-        c.Now_Min = _lockBeginTime.Minute;
-        c.Now_Mon = _lockBeginTime.Month;
-        c.Now_Year = _lockBeginTime.Year;
+        DateTime beginTime = _lockBeginTime.AddHours(-1);
+        c.Now_Day = beginTime.Day;
+        c.Now_Hour = beginTime.Hour;
+        c.Now_Min = beginTime.Minute;
+        c.Now_Mon = beginTime.Month;
+        c.Now_Year = beginTime.Year;
 	    c.HotelID = Convert.ToInt32(_lockParam5);
 	    
 	    c.End_Year = _lockEndTime.Year;
