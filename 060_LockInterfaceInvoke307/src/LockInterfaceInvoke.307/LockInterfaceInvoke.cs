@@ -99,26 +99,26 @@ namespace LockNameSpace
             cardInfo.isEmpty = 0;
 
             //根据有效时长选择失效模式
-            TimeSpan span = _lockEndTime - _lockBeginTime;
+            TimeSpan span = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
             if (span.TotalHours <= 23d)
             {
                 cardInfo.ExpireMode = 3;
-                cardInfo.ExpireValue = Convert.ToUInt16(span.TotalHours);
+                cardInfo.ExpireValue = Convert.ToUInt16(Math.Ceiling(span.TotalHours));
             }
             else if (span.TotalDays <= 26d)
             {
                 cardInfo.ExpireMode = 2;
-                cardInfo.ExpireValue = Convert.ToUInt16(span.TotalDays);
+                cardInfo.ExpireValue = Convert.ToUInt16(Math.Ceiling(span.TotalDays));
             }
             else if (span.TotalDays <= 330d)
             {
                 cardInfo.ExpireMode = 1;
-                cardInfo.ExpireValue = Convert.ToUInt16(span.TotalDays / 30d);
+                cardInfo.ExpireValue = Convert.ToUInt16(Math.Ceiling(span.TotalDays / 30d));
             }
             else
             {
                 cardInfo.ExpireMode = 0;
-                cardInfo.ExpireValue = Convert.ToUInt16(span.TotalDays / 365d);
+                cardInfo.ExpireValue = Convert.ToUInt16(Math.Ceiling(span.TotalDays / 365d));
             }
 
             if (InteropHelper.CreateGuestCard(portName, agentId, ref cardInfo) != 0)

@@ -160,10 +160,10 @@ namespace LockNameSpace
             //Attr.ExpireMode	3	Rev. . 按小时方式计数：年子段拷贝的是小时。
 
 
-            if ((_lockEndTime - DateTime.Now).TotalHours <= 23)
+            if ((_lockEndTime - DateTime.Now.Date.AddHours(DateTime.Now.Hour)).TotalHours <= 23)
             {
                 cardinfo.ExpireMode = 3;
-                cardinfo.ExpireValue = Convert.ToUInt16((_lockEndTime - DateTime.Now).TotalHours);
+                cardinfo.ExpireValue = Convert.ToUInt16(Math.Ceiling((_lockEndTime - DateTime.Now.Date.AddHours(DateTime.Now.Hour)).TotalHours));
             }
             else if ((_lockEndTime - DateTime.Now).TotalDays <= 26)
             {
@@ -173,12 +173,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - DateTime.Now).TotalDays <= 330)
             {
                 cardinfo.ExpireMode = 1;
-                cardinfo.ExpireValue = Convert.ToUInt16((_lockEndTime.Date - DateTime.Now.Date).TotalDays / 30);
+                cardinfo.ExpireValue = Convert.ToUInt16(Math.Ceiling((_lockEndTime.Date - DateTime.Now.Date).TotalDays / 30));
             }
             else
             {
                 cardinfo.ExpireMode = 0;
-                cardinfo.ExpireValue = Convert.ToUInt16((_lockEndTime.Date - DateTime.Now.Date).TotalDays / 365);
+                cardinfo.ExpireValue = Convert.ToUInt16(Math.Ceiling((_lockEndTime.Date - DateTime.Now.Date).TotalDays / 365));
             }
 
 
