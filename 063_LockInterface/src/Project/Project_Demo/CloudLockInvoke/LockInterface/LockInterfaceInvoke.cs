@@ -240,6 +240,11 @@ namespace LockNameSpace
         {
             this.Assignment(paramInfo);
             cardData = null;
+            if (dref != IntPtr.Zero)
+            {
+                InteropHelper.DriverRefDeallocate(dref);
+                dref = IntPtr.Zero;
+            }
             return "Success";
         }
 
