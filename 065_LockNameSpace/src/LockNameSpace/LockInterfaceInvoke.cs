@@ -180,12 +180,12 @@ namespace LockNameSpace
                 else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 450)
                 {
                     sjdw = 2;
-                    sjlength = (Int32)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 30;
+                    sjlength = (Int32)Math.Ceiling((this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 30);
                 }
                 else
                 {
                     sjdw = 3;
-                    sjlength = (Int32)(this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365;
+                    sjlength = (Int32)Math.Ceiling((this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365);
                 }
                 //控制器返回结果
                 Int32 gong_neng = tem_writemsdata1(BH, LockEndTime, xh, sjdw, sjlength, gs);

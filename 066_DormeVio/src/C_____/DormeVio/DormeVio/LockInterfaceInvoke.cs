@@ -142,12 +142,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
             {
                 Flag = 2;
-                Sjlength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30;
+                Sjlength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
             }
             else 
             {
                 Flag = 3;           //将开锁时长换算成年 
-                Sjlength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365;
+                Sjlength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
             }
             int b1;
             int writech;

@@ -168,13 +168,13 @@ namespace LockNameSpace
             {
                 gs = 2;
                 ts = _lockEndTime.Date - _lockBeginTime.Date;
-                sdj =( (int)ts.TotalDays)/30;
+                sdj =(int)Math.Ceiling(ts.TotalDays/30);
             }
             else
             {
                 gs = 3;
                 ts = _lockEndTime.Date - _lockBeginTime.Date;
-                sdj =((int)ts.TotalDays)/365;
+                sdj =(int)Math.Ceiling(ts.TotalDays/365);
             }          
             
             ret = mif_selecom(com, baud);

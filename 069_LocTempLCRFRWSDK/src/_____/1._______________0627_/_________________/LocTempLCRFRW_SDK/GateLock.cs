@@ -273,12 +273,12 @@ namespace LockNameSpace
                 {
                     unlockingType = 2;
                     //计算月份数
-                    ITime = (int)((_lockEndTime.Date - DT2.Date).TotalDays / 30);
+                    ITime = (int)Math.Ceiling((_lockEndTime.Date - DT2.Date).TotalDays / 30);
                 }
                 else
                 {
                     unlockingType = 3;
-                    ITime = (int)((_lockEndTime.Date - DT2.Date).TotalDays / 365);
+                    ITime = (int)Math.Ceiling((_lockEndTime.Date - DT2.Date).TotalDays / 365);
                 }
 
                 int msg = 0;

@@ -313,12 +313,12 @@ namespace LockNameSpace
                 else if ((_lockEndTime - nowtime).TotalDays <= 450)
                 {
                     timeunit = 2;
-                    timelength = (int)(_lockEndTime.Date - nowtime.Date).TotalDays / 30;
+                    timelength = (int)Math.Ceiling((_lockEndTime.Date - nowtime.Date).TotalDays / 30);
                 }
                 else
                 {
                     timeunit = 3;
-                    timelength = (int)(_lockEndTime.Date - nowtime.Date).TotalDays / 365;
+                    timelength = (int)Math.Ceiling((_lockEndTime.Date - nowtime.Date).TotalDays / 365);
                 }
 
                 result = LockInterfaceInvoke.JK_XYWriteGuestCard(lo_csRoomNo, n_starttime, timeunit, timelength, stopflag, cardnumber);

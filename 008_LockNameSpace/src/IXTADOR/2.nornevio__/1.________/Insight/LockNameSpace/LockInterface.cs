@@ -163,12 +163,12 @@ namespace LockNameSpace
                 else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
                 {
                     szTimeProcess = 2;
-                    szTimeWidth = (int)((_lockEndTime.Date - _lockBeginTime.Date).TotalDays) / 30;
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
                 }
                 else
                 {
                     szTimeProcess = 3;
-                    szTimeWidth = (int)((_lockEndTime.Date - _lockBeginTime.Date).TotalDays) / 365;
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
                 }
 
                 int int_n = tem_writedoorcard_sdk(szBH, szKMSJ, szXH,szTimeProcess, szTimeWidth, m_nGS, m_nLockAP);
