@@ -140,6 +140,7 @@ namespace LockNameSpace
         /// <returns>返回值</returns>
         public string InitDevice(Hashtable paramInfo, out string cardData)
         {
+            Assignment(paramInfo);
             cardData = null;
 
             string stSoftPath = this._lockParam3;
