@@ -154,13 +154,13 @@ namespace LockNameSpace
             int gs = Convert.ToInt32(_lockParam3);
             DateTime _startDate = DateTime.Now;
             fksj = _startDate.ToString("yyMMddHH");
-            TimeSpan diff1 = _lockEndTime - _startDate;
+            TimeSpan diff1 = _lockEndTime - _startDate.Date.AddHours(_startDate.Hour);
             int sjlength;
             if (diff1.TotalHours <= 63)
             {
                 sjdw = 0;
-                TimeSpan diff = _lockEndTime - _startDate;
-                sjlength = (int)diff.TotalHours;
+                TimeSpan diff = _lockEndTime - _startDate.Date.AddHours(_startDate.Hour);
+                sjlength = (int)Math.Ceiling(diff.TotalHours);
             }
             else
             {

@@ -194,10 +194,10 @@ namespace LockNameSpace
             int _nStopFlag = Convert.ToInt32(this._lockParam2);
             StringBuilder _csCardNo = new StringBuilder("9999999999");
             int _nBeep = 1;
-            if ((this._lockEndTime - this._lockBeginTime).TotalHours <= 63)
+            if ((this._lockEndTime - this._lockBeginTime.Date.AddHours(this._lockBeginTime.Hour)).TotalHours <= 63)
             {
                 _timeUnit = 0;
-                _nTimeLength = (int)(this._lockEndTime - this._lockBeginTime).TotalHours;
+                _nTimeLength = (int)Math.Ceiling((this._lockEndTime - this._lockBeginTime.Date.AddHours(this._lockBeginTime.Hour)).TotalHours);
             }
             else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 63)
             {

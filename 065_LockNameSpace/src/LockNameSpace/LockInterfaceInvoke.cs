@@ -167,10 +167,10 @@ namespace LockNameSpace
             if (commresult.Equals("Success"))
             {
                 //选择有效单位
-                if ((this._lockEndTime - this._lockBeginTime).TotalHours <= 63)
+                if ((this._lockEndTime - this._lockBeginTime.Date.AddHours(this._lockBeginTime.Hour)).TotalHours <= 63)
                 {
                     sjdw = 0;
-                    sjlength = (Int32)(this._lockEndTime - this._lockBeginTime).TotalHours;
+                    sjlength = (Int32)Math.Ceiling((this._lockEndTime - this._lockBeginTime.Date.AddHours(this._lockBeginTime.Hour)).TotalHours);
                 }
                 else if ((this._lockEndTime - this._lockBeginTime).TotalDays <= 63)
                 {

@@ -206,12 +206,13 @@ namespace LockNameSpace
 
 
             //卡起始时间按当前时间提前10分钟计算
-            cardTime = DateTime.Now.AddMinutes(-10).ToString("yyMMddHH");
+            DateTime cardStart = DateTime.Now.AddMinutes(-10);
+            cardTime = cardStart.ToString("yyMMddHH");
             //计算门锁状态时效
-            if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+            if ((_lockEndTime - cardStart.Date.AddHours(cardStart.Hour)).TotalHours <= 63)
             {
                 arrCardTimeUnit = 0;
-                arrCardTimeLength = (int)(_lockEndTime - _lockBeginTime).TotalHours;
+                arrCardTimeLength = (int)Math.Ceiling((_lockEndTime - cardStart.Date.AddHours(cardStart.Hour)).TotalHours);
             }
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
             {

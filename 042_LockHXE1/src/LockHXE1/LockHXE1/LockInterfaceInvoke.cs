@@ -215,10 +215,10 @@ namespace LockNameSpace
             int stopflag = Convert.ToInt32(_lockParam3);
             int timeunit = 1;
             int timelength;
-            if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+            if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
             {
                 timeunit = 0;
-                timelength = (int)(_lockEndTime-_lockBeginTime).TotalHours;
+                timelength = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
             }
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
             {

@@ -212,10 +212,10 @@ namespace LockNameSpace
             if (open.Equals("Success"))
                 {
             //判断时间
-            if ((_lockEndTime - System.DateTime.Now).TotalHours <= 63)  //小于小时
+            if ((_lockEndTime - setdate.Date.AddHours(setdate.Hour)).TotalHours <= 63)  //小于小时
             {
                 sjdw = 0;
-                sjlength = (int)(_lockEndTime - System.DateTime.Now).TotalHours;
+                sjlength = (int)Math.Ceiling((_lockEndTime - setdate.Date.AddHours(setdate.Hour)).TotalHours);
             }
             else if ((_lockEndTime - System.DateTime.Now).TotalDays <= 63)//小于天
             {

@@ -129,10 +129,10 @@ namespace LockNameSpace
             int Bound = 9600;
             cdateTime = _lockBeginTime.ToString("yyMMddHH").ToString();
             //结束时间与起始时间差
-            if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+            if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
             {
                 Flag = 0;  //将开锁时长换算成小时
-                Sjlength = (int)(_lockEndTime - _lockBeginTime).TotalHours;
+                Sjlength = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
             }
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
             {

@@ -151,12 +151,12 @@ namespace LockNameSpace
 
             string s = DateTime.Now.ToString("yyMMddHH").ToString();
 
-            TimeSpan ts = _lockEndTime - _lockBeginTime;
+            TimeSpan ts = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
             if (ts.TotalHours <= 63)
             {
                 gs = 0;
-                ts = _lockEndTime - _lockBeginTime;
-                sdj = (int)ts.TotalHours;
+                ts = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
+                sdj = (int)Math.Ceiling(ts.TotalHours);
             }
             else if (ts.TotalDays <= 63)
             {

@@ -256,10 +256,10 @@ namespace LockNameSpace
             {
 
                 //计算时间差
-                if ((_lockEndTime - DT2).TotalHours <= 63)//63个小时
+                if ((_lockEndTime - DT2.Date.AddHours(DT2.Hour)).TotalHours <= 63)//63个小时
                 {
                     unlockingType = 0;
-                    ITime = (int)(_lockEndTime - DT2).TotalHours;
+                    ITime = (int)Math.Ceiling((_lockEndTime - DT2.Date.AddHours(DT2.Hour)).TotalHours);
 
                 }
 

@@ -294,16 +294,17 @@ namespace LockNameSpace
             StringBuilder cardnumber = new StringBuilder();
             DateTime nowtime = DateTime.Now;
             string n_starttime = nowtime.ToString("yyMMddHH");
+            DateTime hourStart = new DateTime(nowtime.Year, nowtime.Month, nowtime.Day, nowtime.Hour, 0, 0);
             //初始化接口
             int NRet = LockNameSpace.LockInterfaceInvoke.JK_XYOpenCom(commPort);
             if (NRet == 0)
             {
                 int result = 0;
                 //计算离开时间长度
-                if ((_lockEndTime - nowtime).TotalHours <= 63)
+                if ((_lockEndTime - hourStart).TotalHours <= 63)
                 {
                     timeunit = 0;
-                    timelength = (int)(_lockEndTime - nowtime).TotalHours;
+                    timelength = (int)Math.Ceiling((_lockEndTime - hourStart).TotalHours);
                 }
                 else if ((_lockEndTime - nowtime).TotalDays <= 63)
                 {

@@ -150,10 +150,10 @@ namespace LockNameSpace
             string connectMessage = openport(port);
             if (connectMessage.Equals("Success"))
             {
-                if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+                if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
                 {
                     szTimeProcess = 0;
-                    szTimeWidth = (int)((_lockEndTime - _lockBeginTime).TotalHours);
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
                 }
                 else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
                 {
