@@ -181,7 +181,7 @@ namespace LockNameSpace
             Int16 rom = 0, pass = 0, building = 0, floor = 0, district = 0;//有人标志，保留标志，楼宇标志，楼层标志，区域标志
             Int16 enoverride, timewindow;//允许克服双锁，启用时间窗口标志
 
-            Int16[] room = new Int16[1];
+            Int16[] room = new Int16[4];
             Int16[] starttime = new Int16[5];//开始时间
             Int16[] endtime = new Int16[5];//结束时间
             Int16[] stoptag = new Int16[1];
@@ -229,7 +229,7 @@ namespace LockNameSpace
             Int16 rom = 0, pass = 0, building = 0, floor = 0, district = 0;//有人标志，保留标志，楼宇标志，楼层标志，区域标志
             Int16 enoverride, timewindow;//允许克服双锁，启用时间窗口标志
 
-            Int16[] room = new Int16[1];
+            Int16[] room = new Int16[4];
             Int16[] starttime = new Int16[5];//开始时间
             Int16[] endtime = new Int16[5];//结束时间
             Int16[] stoptag = new Int16[1];
