@@ -206,9 +206,9 @@ namespace LockNameSpace
             carddata = "";
             string purpose = "";
             StringBuilder ss = new StringBuilder(30);
-            StringBuilder room_no = new StringBuilder();
-            StringBuilder checkin_time = new StringBuilder();
-            StringBuilder checkout_time = new StringBuilder();
+            StringBuilder room_no = new StringBuilder(30);
+            StringBuilder checkin_time = new StringBuilder(30);
+            StringBuilder checkout_time = new StringBuilder(30);
             int ret = TP_ReadGuestCard(ss, room_no, checkin_time, checkout_time);
             carddata = room_no.ToString();
             purpose = checkErr(ret);
