@@ -81,7 +81,7 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = uMemberType.FirstOrDefault(x => x._type_code == item._target_code)._type_name;
+                    string custormerName = uMemberType.Where(x => x._type_code == item._target_code).Select(x => x._type_name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,
@@ -97,7 +97,7 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = uprotocolUnitArray.FirstOrDefault(x => x._archives_no == item._target_code)._name;
+                    string custormerName = uprotocolUnitArray.Where(x => x._archives_no == item._target_code).Select(x => x._name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,
@@ -113,7 +113,7 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = umediArray.FirstOrDefault(x => x._medi_code == item._target_code)._medi_name;
+                    string custormerName = umediArray.Where(x => x._medi_code == item._target_code).Select(x => x._medi_name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,

@@ -60,7 +60,7 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (var item in EventMain.htEventTarget)
                 {
-                    var name = role.FirstOrDefault(x => x._type_code == item._target_code)._type_name;
+                    var name = role.Where(x => x._type_code == item._target_code).Select(x => x._type_name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel() 
                     { 
                         Id = item._id,
@@ -395,6 +395,7 @@ namespace MarketingManagement.ViewModel
                             Message = str
                         });
 
+                        isSave = false;
                         Messenger.Default.Send<string, MarketingManagement.ChildWindow.AddPointExchRoomActivity>("CloseAddPointExchRoomActivity");
                     }
                     else
@@ -431,7 +432,6 @@ namespace MarketingManagement.ViewModel
                         Message = str
                     });
                 }  
-                isSave = false;
             }
         }
 
