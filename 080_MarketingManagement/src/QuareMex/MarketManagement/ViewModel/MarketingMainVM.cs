@@ -127,6 +127,10 @@ namespace MarketingManagement.ViewModel
             accountmp._consume_time = BeginTime;
             accountmp._consume_time2= EndTime;
             Dictionary<object, object>[] ListAccounts = HotelConnect.SelectAllConsumption(accountmp);
+            HBusinessData.SKConsum = 0;
+            HBusinessData.HYConsum = 0;
+            HBusinessData.DWConsum = 0;
+            HBusinessData.ZJConsum = 0;
             ListAccounts.Where(x=>Constants.SK.Equals(x["market_type"])).ToList().ForEach(y=>
             {
                 HBusinessData.SKConsum += Convert.ToSingle(y["money"]);
@@ -158,6 +162,11 @@ namespace MarketingManagement.ViewModel
             HBusinessData.QNReserverRoomCount = listResveUsers.Where(x => x._order_source.Equals("4")).ToList().Count;//去哪儿订房总人数
 
             Dictionary<object, object>[] ListReserves = UserConnect.SelectDestineRoomAmount(new TUReserve() { _create_time1 = BeginTime, _create_time2 = EndTime, _state = "0" });
+            HBusinessData.ReserverSumRoom = 0;
+            HBusinessData.ReserverRoom = 0;
+            HBusinessData.AliReserverRoom = 0;
+            HBusinessData.WXinReserverRoom = 0;
+            HBusinessData.QNReserverRoom = 0;
             ListReserves.ToList().ForEach(y =>
             {
                 HBusinessData.ReserverSumRoom += Convert.ToSingle(y["amount"]);//预计总订房
