@@ -64,7 +64,16 @@ namespace MemberManagement.ViewModel
             star.LoadData(() =>
             {
                 TUMember TuMember = new TUMember();
-                TuMember._card_no = this.SearchText;
+                TuMember._hotel_code = (User.GetUser() as THUser)._hotel_code;
+                if (ServiceConnect.HotelConnect.IsLinkHotelVesion() && !string.IsNullOrEmpty(TuMember._hotel_code)
+                    && Model.ServiceConnect.HotelConnect.LS_SearchHSysConstant(new THSysConstant { _code = Constants.HYEXACTCX }).Select(x => x._first_value).FirstOrDefault() == "1")
+                {
+                    TuMember._name = this.SearchText;
+                }
+                else
+                {
+                    TuMember._card_no = this.SearchText;
+                }
                 Page = ServiceConnect.UserConnect.QueryUMemberList(TuMember, new PageUtil { _pageIndex = pageindex, _pagesize = pagesize });
                 InitRefresh();
                 return;
@@ -184,8 +193,13 @@ namespace MemberManagement.ViewModel
                 ObservableCollection<THUnitAccount> thUnitAccountObc = new ObservableCollection<THUnitAccount>();
                 foreach (var item in thunt)
                 {
-                    item._hotel_name = tht.FirstOrDefault(X => X._hotel_code == item._hotel_code)._name;
-                    item._creater = hu.FirstOrDefault(X => X._user_id == item._creater)._name;
+                    var hotel = tht.FirstOrDefault(X => X._hotel_code == item._hotel_code);
+                    item._hotel_name = hotel == null ? "" : hotel._name;
+                    var creater = hu.FirstOrDefault(X => X._user_id == item._creater);
+                    if (creater != null)
+                    {
+                        item._creater = creater._name;
+                    }
                     thUnitAccountObc.Add(item);
                 }
                 tuMember.ThUnitAccountObc = thUnitAccountObc;
@@ -289,9 +303,9 @@ namespace MemberManagement.ViewModel
             {
             if (dt.Rows.Count > 0)
             {
-                MemberAndGuest tuMember = new MemberAndGuest();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
+                    MemberAndGuest tuMember = new MemberAndGuest();
                     string memberTypeCode = dt.Rows[i]["卡类型"].ToString().Trim();
                     //会员卡类型不存在，则添加对应的卡类型数据
                     string memberTypeCodeUse = string.Empty;
@@ -905,16 +919,24 @@ namespace MemberManagement.ViewModel
                 var TuMember = new TUMember();
                 TuMember._hotel_code = (User.GetUser() as THUser)._hotel_code;
                 TuMember._card_no = this.SearchText;
-                DataPage<MemberAndGuest> p = ServiceConnect.UserConnect.QueryUMemberList(TuMember, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
                 ObservableCollection<TUMemberType> TuMemberTypeObc = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType());
+                ObservableCollection<THUser> ThUserObc = Model.WareHouseConnect.SearchHUser(new THUser());
+                int pageIndex = Constants.PageIndex;
+                DataPage<MemberAndGuest> p;
+                do
+                {
+                p = ServiceConnect.UserConnect.QueryUMemberList(TuMember, new PageUtil { _pageIndex = pageIndex++, _pagesize = Constants.Pagesize });
                 for (int i = 0; i < p.List.Count(); i++)
                 {
                     MemberAndGuest temp = new MemberAndGuest();
                     temp = p.List.ElementAt(i);
                     temp.MemberTypeObc = TuMemberTypeObc;
                     temp.TuMemberType = temp.MemberTypeObc.FirstOrDefault((X) => X._type_code == temp.TuMember._member_type);
+                    THUser saleMan = ThUserObc.FirstOrDefault(x => x._user_id == temp.TuMember._salesman);
+                    temp.SaleMan = saleMan == null ? "" : saleMan._name;
                     dataSource.Add(temp);
                 }
+                } while (Constants.Pagesize > 0 && p.List.Count() >= Constants.Pagesize);
             }
             else
             {
