@@ -115,6 +115,7 @@ namespace MemberManagement.ViewModel {
       Thread td = currentThrend.Find(b => b.Name == name);
       if (td != null) {
         td.Abort();
+        currentThrend.Remove(td);
       }
     }
 
@@ -199,6 +200,7 @@ namespace MemberManagement.ViewModel {
         } else {
           payname = Constants.ZFFS_YHK_Name;
         }
+        try {
         var vp = new PrintDocument.PrintModel.VipRechargePrintModel {
           InvoiceName = "会员卡充值单",
           HotelName = hotel._name,
@@ -222,6 +224,11 @@ namespace MemberManagement.ViewModel {
           relatedNoList.Add(r.ToString());
         });
         PrintDocument.CommonPrint.Print("HYCZD", relatedNoList, false, vp, "0");
+        } catch (Exception printEx) {
+          CustomShowMessage.ShowMessage(null, new EventHandlerArgs {
+            Message = printEx.Message
+          });
+        }
         CustomShowMessage.ShowMessage(null, new EventHandlerArgs {
           Message = Constants.SUCCESS
         });
@@ -287,6 +294,7 @@ namespace MemberManagement.ViewModel {
       try {
         while (true) {
           string memresult = null;
+          try {
          
             //会员卡
             if (lockmember == "1") {
@@ -321,6 +329,13 @@ namespace MemberManagement.ViewModel {
               #endregion
             }
           
+          } catch (ThreadAbortException) {
+            throw;
+          } catch (Exception readEx) {
+            Application.Current.Dispatcher.Invoke(() => {
+              CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = readEx.Message });
+            });
+          }
           Thread.Sleep(TimeSpan.FromSeconds(3));
         }
 
