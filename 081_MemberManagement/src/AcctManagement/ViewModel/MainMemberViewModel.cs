@@ -651,7 +651,7 @@ namespace MemberManagement.ViewModel
                 //如果是酒店用户登录，则验证是否需要跨分店查询会员信息
                 else
                 {
-                    string exactSearch = Model.ServiceConnect.HotelConnect.LS_SearchHSysConstant(new THSysConstant { _code = Constants.HYEXACTCX }).FirstOrDefault()._first_value;
+                    string exactSearch = Model.ServiceConnect.HotelConnect.LS_SearchHSysConstant(new THSysConstant { _code = Constants.HYEXACTCX }).Select(x => x._first_value).FirstOrDefault();
                     if (exactSearch == "0")
                     {
                         TuMember._card_no = this.SearchText;

@@ -852,6 +852,6 @@ namespace MemberManagement.View
                 }
             }
         }
-        string hySearchType = HotelConnect.LS_SearchHSysConstant(new THSysConstant { _code = Constants.HYEXACTCX }).FirstOrDefault()._first_value;
+        string hySearchType = HotelConnect.LS_SearchHSysConstant(new THSysConstant { _code = Constants.HYEXACTCX }).Select(x => x._first_value).FirstOrDefault();
     }
 }
