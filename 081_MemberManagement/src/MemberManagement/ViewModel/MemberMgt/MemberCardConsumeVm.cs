@@ -112,10 +112,10 @@ namespace MemberManagement.ViewModel
                 if (resulC.Count>0) {
                     float? start=resulC.Where(x=>x._business_type=="YW-CZ-SR-XJ"||
                     x._business_type=="YW-CZ-SR-YHK"
-                    ).FirstOrDefault()._money;
+                    ).Select(x=>x._money).FirstOrDefault() ?? 0;
                     rechargeMone = start.ToString();//充值金额
                     sendSing = resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._money.ToString() : "0";//赠送金额
-                    rechargeId = resulC.Where(x => x._business_type == "YW-CZ-SR-XJ" || x._business_type == "YW-CZ-SR-YHK").FirstOrDefault()._id.Value;
+                    rechargeId = resulC.Where(x => x._business_type == "YW-CZ-SR-XJ" || x._business_type == "YW-CZ-SR-YHK").Select(x => x._id).FirstOrDefault() ?? -1;
                     SendId = resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._id.Value : -1;//赠送id
                     idList.Add(rechargeId);
                     idList.Add(SendId);
