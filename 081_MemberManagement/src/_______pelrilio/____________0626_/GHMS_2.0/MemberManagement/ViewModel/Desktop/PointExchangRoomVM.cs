@@ -63,7 +63,7 @@ namespace MemberManagement.ViewModel
                 this.NeedPoint = Convert.ToInt32(x["need_points"]);
             });
 
-            DestineRoomState canRoomNum = Model.ServiceConnect.UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), null, ((THUser)Common.User.GetUser())._hotel_code).ToList().FirstOrDefault(x => x.Roomtype == this.RoomState);//查询可预定数
+            DestineRoomState canRoomNum = Model.ServiceConnect.UserConnect.SelectDestineRoomState(this.BeginTime.Value, this.BeginTime.Value.AddDays(this.DayNum), null, ((THUser)Common.User.GetUser())._hotel_code).ToList().FirstOrDefault(x => x.Roomtype == this.RoomState);//查询可预定数
             if (canRoomNum != null)
             {
                 this.CanDestineNum = canRoomNum.Canroomnum;
