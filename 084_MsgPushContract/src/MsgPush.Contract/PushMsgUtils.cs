@@ -56,9 +56,15 @@ namespace MsgPush.Contract
             return Convert.ToInt64(ts.TotalSeconds).ToString();
         }
 
+        private static readonly Random msgIdRandom = new Random();
+
         public static string GetPushMsgId()
         {
-            string str = new Random().Next(10000, 99999).ToString();
+            string str;
+            lock (msgIdRandom)
+            {
+                str = msgIdRandom.Next(10000, 99999).ToString();
+            }
             return "MsgId" + PushMsgUtils.GetTimeStamp() + str;
         }
         #region 位操作
