@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Markup;
@@ -57,7 +58,7 @@ namespace PrintDocument
             //定义个整型Rmbint存储str[0]的整数
             Int32 Rmbint = Convert.ToInt32(str[0]);
             //创建一个字符串数组用于存放数据
-            String[] arr = new String[10];
+            String[] arr = new String[12];
             Int32 i = 2;
 
             //假定小数部分为0，即arr[0]＝零，arr[1]＝零
@@ -107,7 +108,7 @@ namespace PrintDocument
             printModel.Ten = arr[3];
             printModel.Hundred = arr[4];
             printModel.Thousand = arr[5];
-            printModel.Tenthousand = arr[6];
+            printModel.Tenthousand = string.Concat(arr.Skip(6).Reverse());
         }
     }
 }
