@@ -178,13 +178,13 @@ namespace Reception.ViewModel
                 case "入住日志":
                     switch (smallbusinestype)
                     {
-                        case "团队入住 ":
+                        case "团队入住":
                             return Constants.LogType.Y + Convert.ToString((int) Constants.LogType.Rz) + "-" +
                                    Convert.ToString((int) Constants.Rzddlog.GroupCheckin);
                         case "预订入住":
-                            return Constants.LogType.Y + Convert.ToString((int) Constants.LogType.Rz) + "-" + Convert.ToString((int) Constants.YdddLog.Book);
+                            return Constants.LogType.Y + Convert.ToString((int) Constants.LogType.Rz) + "-" + Convert.ToString((int) Constants.Rzddlog.CheckIn);
                         case "直接入住":
-                            return Constants.LogType.Y + Convert.ToString((int) Constants.LogType.Rz) + "-" + Convert.ToString((int) Constants.YdddLog.Book);
+                            return Constants.LogType.Y + Convert.ToString((int) Constants.LogType.Rz) + "-" + Convert.ToString((int) Constants.Rzddlog.DirectCheckIn);
                         case "OTA去哪儿入住":
                             return Constants.LogType.Y + Convert.ToString((int)Constants.LogType.Rz) + "-" +
                                    Convert.ToString((int)Constants.Rzddlog.QunarChenkIn);
