@@ -311,7 +311,7 @@ namespace Reception.ViewModel
         /// <returns></returns>
         public bool SaveHandle(string flag, ref string res)
         {
-            if (AddHAccounts._money == null || (AddHAccounts._money > -0.01 && AddHAccounts._money < 0.01))
+            if (AddHAccounts._money == null || AddHAccounts._money < 0.01)
             {
                 //金额要>0
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "金额要大于0" });

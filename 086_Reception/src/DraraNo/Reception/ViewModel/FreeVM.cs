@@ -34,7 +34,7 @@ namespace Reception.ViewModel
         /// </summary>
         public bool SaveHandle(string flag)
         {
-            if (AddHAccounts._money == null || (AddHAccounts._money > -0.01 && AddHAccounts._money < 0.01))
+            if (AddHAccounts._money == null || AddHAccounts._money < 0.01)
             {
                 CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "金额要大于0" });
                 return false;
@@ -58,8 +58,11 @@ namespace Reception.ViewModel
             {
                 AccountsOrders.Zxf = 0;
             }
+            var oldZsk = AccountsOrders.Zsk;
+            var oldQtsk = AccountsOrders.Qtsk;
+            var oldYe = AccountsOrders.Ye;
             AccountsOrders.Zsk = AccountsOrders.Zsk + AddHAccounts._money;
-            AccountsOrders.Qtsk = AccountsOrders.Qtsk + AddHAccounts._money;
+            AccountsOrders.Qtsk = (AccountsOrders.Qtsk ?? 0) + AddHAccounts._money;
             AccountsOrders.Ye = (float)System.Math.Round((float)(AccountsOrders.Zsk - AccountsOrders.Zxf - (AccountsOrders.Totalys ?? 0)), 2);
 
             string classNo = HotelConnect.SearchHShiftNo();
@@ -113,6 +116,9 @@ namespace Reception.ViewModel
                     AccountsOrders.IsVerifyPassword = true;
                     return true;
                 }
+                AccountsOrders.Zsk = oldZsk;
+                AccountsOrders.Qtsk = oldQtsk;
+                AccountsOrders.Ye = oldYe;
                 return false;
             }
         }

@@ -48,7 +48,7 @@ namespace Reception.ViewModel
         /// <returns></returns>
         public bool SaveHandle(string flag)
         {
-            if (AddHAccounts._money == null||(-0.01<AddHAccounts._money&&AddHAccounts._money<0.01))
+            if (AddHAccounts._money == null||AddHAccounts._money<0.01)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "金额要大于0" });
                 return false;
