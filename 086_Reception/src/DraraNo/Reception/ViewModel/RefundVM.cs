@@ -66,7 +66,7 @@ namespace Reception.ViewModel
         /// </summary>
         public bool SaveHandle(string flag, ref string res)
         {
-            if (AddHAccounts._money == null || (AddHAccounts._money > -0.01 && AddHAccounts._money < 0.01))
+            if (AddHAccounts._money == null || AddHAccounts._money < 0.01)
             {
                 CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "金额要大于0" });
                 return false;
@@ -94,7 +94,7 @@ namespace Reception.ViewModel
             }
             else if (IsBank)
             {
-                if (AddHAccounts._money > AccountsOrders.Yhk)
+                if (AddHAccounts._money > (AccountsOrders.Yhk ?? 0))
                 {
                     CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "退款银行卡金额不能大于银行卡可退额" });
                     return false;
