@@ -139,7 +139,7 @@ namespace Reception.ViewModel
                 AccountsOrders.Zxf = 0;
             }
             AccountsOrders.Zsk = AccountsOrders.Zsk + AddHAccounts._money;
-            AccountsOrders.Qtsk = AccountsOrders.Qtsk + AddHAccounts._money;
+            AccountsOrders.Qtsk = (AccountsOrders.Qtsk ?? 0) + AddHAccounts._money;
             AccountsOrders.Ye = (float)Math.Round((float)AccountsOrders.Zsk - (float)AccountsOrders.Zxf - (AccountsOrders.Totalys ?? 0),2);
             string SheftNo = Model.ServiceConnect.HotelConnect.SearchHShiftNo();
 
@@ -196,6 +196,9 @@ namespace Reception.ViewModel
                 }
                 else
                 {
+                    AccountsOrders.Zsk = AccountsOrders.Zsk - AddHAccounts._money;
+                    AccountsOrders.Qtsk = AccountsOrders.Qtsk - AddHAccounts._money;
+                    AccountsOrders.Ye = (float)Math.Round((float)AccountsOrders.Zsk - (float)AccountsOrders.Zxf - (AccountsOrders.Totalys ?? 0),2);
                     return false;
                 }
             }
