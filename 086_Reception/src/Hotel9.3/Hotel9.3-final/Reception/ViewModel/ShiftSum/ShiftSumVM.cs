@@ -65,7 +65,7 @@ namespace Reception.ViewModel
         {
             get
             {
-                float gxz = Shift._acc_cash_sum.GetValueOrDefault() + Shift._acc_bank_sum.GetValueOrDefault() + Shift._acc_member.GetValueOrDefault() + Shift._acc_gua_sum.GetValueOrDefault() + Shift._acc_free.GetValueOrDefault() + Shift._acc_check.GetValueOrDefault() + Shift._acc_securities.GetValueOrDefault() + Shift._acc_other.GetValueOrDefault();
+                float gxz = Shift._acc_cash_sum.GetValueOrDefault() + Shift._acc_bank_sum.GetValueOrDefault() + Shift._acc_member.GetValueOrDefault() + Shift._acc_gua_sum.GetValueOrDefault() + Shift._acc_free.GetValueOrDefault() + Shift._acc_securities.GetValueOrDefault() + Shift._acc_other.GetValueOrDefault();
                 gxz = (float)Math.Round(gxz, 2);
 
                 float kf = Shift._acc_room_sum.GetValueOrDefault() + Shift._acc_shop_sum.GetValueOrDefault();
@@ -87,7 +87,7 @@ namespace Reception.ViewModel
         {
             get
             {
-                float gxz = Shift._cash_cash_sum.GetValueOrDefault() + Shift._cash_bank_sum.GetValueOrDefault() + Shift._cash_member.GetValueOrDefault() + Shift._cash_gua_sum.GetValueOrDefault() + Shift._cash_free.GetValueOrDefault() + Shift._cash_check.GetValueOrDefault() + Shift._cash_securities.GetValueOrDefault() + Shift._cash_other.GetValueOrDefault();
+                float gxz = Shift._cash_cash_sum.GetValueOrDefault() + Shift._cash_bank_sum.GetValueOrDefault() + Shift._cash_member.GetValueOrDefault() + Shift._cash_gua_sum.GetValueOrDefault() + Shift._cash_free.GetValueOrDefault() + Shift._cash_securities.GetValueOrDefault() + Shift._cash_other.GetValueOrDefault();
                 float kf = Shift._cash_room_sum.GetValueOrDefault() + Shift._cash_shop_sum.GetValueOrDefault();
                 _cash_sum = "结算：      " + gxz + "(其中含第三方消费应收:" + Shift._cash_third_party + ")            收入：   " + kf;
                 return _cash_sum;
