@@ -335,10 +335,11 @@ namespace Reception.ViewModel
             if (!string.IsNullOrEmpty(BeginDateTime.ToString()) || !string.IsNullOrEmpty(EndDateTime.ToString()) ||
                 !string.IsNullOrEmpty(Name) || !string.IsNullOrEmpty(Roomn))
             {
-                for (int j = 0; j < Page.List.Count(); j++)
+                DataPage<THInvoiceRecords> filteredlst = HotelConnect.SearchHInvoiceRecords(thinvoice, null);
+                for (int j = 0; j < filteredlst.List.Count(); j++)
                 {
                     THInvoiceRecords model_inside = new THInvoiceRecords();
-                    model_inside = Page.List[j];
+                    model_inside = filteredlst.List[j];
                     invoicelst.Add(model_inside);
                 }
             }
