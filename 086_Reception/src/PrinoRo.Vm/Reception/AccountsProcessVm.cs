@@ -435,7 +435,15 @@ namespace Reception.ViewModel
                             break;
 
                         default:
-                            dic.Add("OtherSumLab", o.Money.ToString());
+                            string otherSum;
+                            if (dic.TryGetValue("OtherSumLab", out otherSum))
+                            {
+                                dic["OtherSumLab"] = (double.Parse(otherSum) + double.Parse(o.Money.ToString())).ToString();
+                            }
+                            else
+                            {
+                                dic.Add("OtherSumLab", o.Money.ToString());
+                            }
                             break;
                     }
                 }
