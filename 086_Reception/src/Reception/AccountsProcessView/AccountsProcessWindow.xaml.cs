@@ -72,6 +72,7 @@ namespace Reception.AccountsProcessView
             var first = _vm.AccountsOrdersList.FirstOrDefault();
             if (first != null && first.GroupMark == "1" && _vm.AccountsOrders._name == "全部订单")
             {
+                Accountsorder = new AccountsOrder();
                 DeepCopyHelper.CopyPropertiesValue(first, Accountsorder);
                 if (Accountsorder._order_no == null && _vm.AccountsOrdersList.Count > 1)
                 {

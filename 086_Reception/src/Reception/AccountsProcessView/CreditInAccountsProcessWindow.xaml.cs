@@ -128,6 +128,7 @@ namespace Reception.AccountsProcessView
         {
             if (_vm.AccountsOrdersList.FirstOrDefault().GroupMark == "1")//团队账
             {
+                Accountsorder = new Model.UserModels.AccountsOrder();
                 if (_vm.AccountsOrders._name == "全部订单")
                 {
                     DeepCopyHelper.CopyPropertiesValue(_vm.AccountsOrdersList[0], Accountsorder);
