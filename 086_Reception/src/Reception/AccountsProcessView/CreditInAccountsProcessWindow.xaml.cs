@@ -538,7 +538,8 @@ namespace Reception.AccountsProcessView
         private void PrintMXZD()
         {
             SetAccountsorder();
-            var ao = Accountsorder;
+            var ao = new Model.UserModels.AccountsOrder();
+            DeepCopyHelper.CopyPropertiesValue(Accountsorder, ao);
             var hotel = User.GetHotel();
             var NowUser = User.GetUser();
             var member = string.IsNullOrWhiteSpace(ao._member_acc_no)
