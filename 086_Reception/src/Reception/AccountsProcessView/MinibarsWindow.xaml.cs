@@ -200,6 +200,10 @@ namespace Reception.AccountsProcessView
             {
                 Close();
             }
+            else
+            {
+                BtnTally.IsEnabled = true;
+            }
         }
         /// <summary>
         ///     关闭按钮
