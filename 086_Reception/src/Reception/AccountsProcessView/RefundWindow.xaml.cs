@@ -47,6 +47,10 @@ namespace Reception.AccountsProcessView
             {
                 Close();
             }
+            else
+            {
+                BtnOk.IsEnabled = true;
+            }
         }
 
         private void BtnClose_Click(object sender, RoutedEventArgs e)
