@@ -79,7 +79,7 @@ namespace Reception.ViewModel
                     BillNo = ao._order_no,
                 });
                 relatedNoList.Add(o._no);
-                othertotal += o.Debit;
+                othertotal += o.Debit ?? 0;
             });
             
             var accounts = HotelConnect.SearchHAccountsAndBalance(new THAccounts()
@@ -87,7 +87,8 @@ namespace Reception.ViewModel
                 _custom_acc_no = string.IsNullOrWhiteSpace(ao._order_no) ? null : ao._order_no,
                 _no_for_team = ao._order_no
             }, "#").List;
-            var accounts1 = accounts.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ").ToList();
+            accounts.ToList().ForEach(new OrderInfoProcess().SetAccountsInfoByBusinessType);
+            var accounts1 = accounts.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ" && y._business_type != "YW-JS-GZ-THIRD").ToList();
             string roomListStr = null;
             float? totalConsumeAmount = 0;
             float? sk = 0;
@@ -129,19 +130,19 @@ namespace Reception.ViewModel
                 if (!(o._archives_no?.ToUpper().StartsWith("HT") ?? false) && Model.Const.BillTypeConst.NotTicket(o._business_type))
                 {
                     relatedNoList.Add(o._no);
-                    totalConsumeAmount += o.Debit;
+                    totalConsumeAmount += o.Debit ?? 0;
                     if (o._business_type == "YW-JS-SK-CRED")
                     {
-                        sk += o.Credit;
+                        sk += o.Credit ?? 0;
                     }
                     else
                     {
-                        sk += o.Credit;
+                        sk += o.Credit ?? 0;
                     }
                 }
             });
             if (totalConsumeAmount == 0) return;
-            var otherAccountList = accounts.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ").ToList();
+            var otherAccountList = accounts.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ" && y._business_type != "YW-JS-GZ-THIRD").ToList();
             otherAccountList.ForEach(o =>
             {
                 relatedNoList.Add(o._no);
@@ -444,7 +445,7 @@ namespace Reception.ViewModel
                         };
                         list.Add(orderinfo);
                     }
-                    var m = HotelConnect.ZhongHuiOrderFlashCheckOut(list.ToArray(), (float)(saleFlashCheckOutAmt / 100));
+                    var m = HotelConnect.ZhongHuiOrderFlashCheckOut(list.ToArray(), (float)(saleFlashCheckOutAmt / 100.0));
                     var flashStatus = "闪住结账成功";
                     if (m != Constants.SUCCESS)
                     {

@@ -134,8 +134,8 @@ namespace Reception.ViewModel
                 HotelConnect.SelectHAccountsYuee(_accouts).ToList().ForEach(x =>
                 {
 
-                    unionZxf += x.Zxf;
-                    unionZsk += x.Ff;
+                    unionZxf += x.Zxf ?? 0;
+                    unionZsk += x.Ff ?? 0;
                     
                 });
 
