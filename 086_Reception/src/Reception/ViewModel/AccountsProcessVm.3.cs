@@ -29,7 +29,7 @@ namespace Reception.ViewModel
         public List<Accounts> GetPrintAccountsList(AccountsOrder accountsOrder)
         {
             var tUOrderRela = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela() { _order_no = accountsOrder._order_no }).FirstOrDefault();
-            List<Accounts> retAccountsList = null;
+            List<Accounts> retAccountsList = new List<Accounts>();
             //团体单,直接取
             if (accountsOrder.GroupMark == "2")
             {
@@ -112,7 +112,8 @@ namespace Reception.ViewModel
                     }).List.ToList();
             }
             var tUOrderRelas = new TUOrderRela();
-            tUOrderRelas._rela_code = tUOrderRela._rela_code;
+            tUOrderRelas._rela_code = tUOrderRela != null ? tUOrderRela._rela_code : null;
+            if (tUOrderRela != null)
             ServiceConnect.UserConnect.SearchUOrderRela(tUOrderRelas).Where(cc => cc._invoic_state == "2").ToList().ForEach(item =>
             {
                 retAccountsList.AddRange(ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts()
