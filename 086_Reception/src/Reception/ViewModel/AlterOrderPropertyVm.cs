@@ -536,6 +536,7 @@ namespace Reception.ViewModel
                         HousePlanObc.Clear();
                         HousePlanObc.Add(Constants.FJFASK);
                         HousePlanObc.Add(Constants.FJFASGFJ);
+                        HousePlanObc.Add(Constants.FJFAHDFJ);
                         if (roomMaxModel._is_handprice == "1")
                         {
                             SelectHousePlan = HousePlanObc[1];
@@ -612,7 +613,7 @@ namespace Reception.ViewModel
                 newDueCheckOutTime = DateTime.Parse(checkIn + time);
             }
             //房价
-            if (roomMaxModel._is_handprice != "1")
+            if (roomMaxModel._is_handprice != "1" && memberTypeList.Count > 0)
             {
                 var roomItem = RoomConnect.SearchRRoom(new TRRoom()
                 {
@@ -885,6 +886,7 @@ namespace Reception.ViewModel
             if (NormalStandard) stdType = "1";
             if (HourStandard) stdType = "2";
             if (PreferentialStandard) stdType = "3";
+            if (FreeStandard) stdType = "4";
             var orderItem = UserConnect.SearchUOrder(new Model.UserService.TUOrder() { _order_no = roomMaxModel._order_no });
             if (orderItem.Count > 0)
             {
