@@ -326,7 +326,7 @@ namespace Reception.ViewModel
                 {
                     this.Roomn = null;
                 }
-                var thAccount = new THAccounts();
+                var thAccount = uo = new THAccounts();
                 thAccount._class_no = SelectShift._no;
                 if (!string.IsNullOrEmpty(this.ClassName))
                 {
