@@ -338,7 +338,7 @@ namespace Reception.ViewModel
             AccountsOrders.Zsk = AccountsOrders.Zsk == null ? 0 : AccountsOrders.Zsk;
             AccountsOrders.Zxf = AccountsOrders.Zxf == null ? 0 : AccountsOrders.Zxf;
             AccountsOrders.Zsk = AccountsOrders.Zsk + AddHAccounts._money;
-            AccountsOrders.Qtsk = AccountsOrders.Qtsk + AddHAccounts._money;
+            AccountsOrders.Qtsk = (AccountsOrders.Qtsk ?? 0) + AddHAccounts._money;
             AccountsOrders.Ye = (float)Math.Round((double)(AccountsOrders.Zsk.Value - AccountsOrders.Zxf.Value - (AccountsOrders.Totalys ?? 0)), 2);
 
 
