@@ -232,6 +232,8 @@ namespace Reception.ViewModel
                         SelectOrders.UOrder.ZfbPay = Convert.ToDecimal(alipay);
                         SelectOrders.UOrder.WxPAY = Convert.ToDecimal(wechatpay);
                         SelectOrders.UOrder.Xj = xj;
+                        SelectOrders.UOrder.Zxf = zxf;
+                        SelectOrders.UOrder.Zsk = zsk;
                         SelectOrders.UOrder.Yhk = yhk;
                         SelectOrders.UOrder.Totalys = otherReceivables;
                         SelectOrders.UOrder.Ye = (float)Math.Round(zsk - zxf - otherReceivables, 2);
