@@ -257,7 +257,8 @@ namespace Reception.ViewModel
             THSettlement hSettlement = HotelConnect.SearchHSettlement(eSet).FirstOrDefault();
             String businessname = "";
 
-            businessname = hSettlement._name;
+            if (hSettlement != null)
+                businessname = hSettlement._name;
 
             //Flag为1时 代表结账收款
             if (flag.Equals("1"))
