@@ -58,12 +58,12 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
         /// <summary>
         /// The _whereBeginTime.
         /// </summary>
-        private readonly DateTime _wherebegintime = DateTime.Now;
+        private DateTime _wherebegintime = DateTime.Now;
 
         /// <summary>
         /// The _whereEndTime.
         /// </summary>
-        private readonly DateTime _whereendtime = DateTime.Now;
+        private DateTime _whereendtime = DateTime.Now;
 
         /// <summary>
         /// The _whereOutTime.
@@ -283,6 +283,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                 () =>
                 {
                     this.uo = new TUOrderRela();
+                    this._wherebegintime = this._whereendtime = this._whereouttime = DateTime.Now;
 
                     this.SelectOrderType = itemtype;
                     this.SelectOrderDate = itemdate;
@@ -364,8 +365,8 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                             else if (itemdate.OrderDate == Constants.Orderdate2)
                             {
                                 //昨天
-                                this.uo._where_outtime = this._whereouttime.AddDays(-1);
-                                this.uo._where_outtime2 = this._whereouttime.AddDays(-1);
+                                this.uo._where_outtime = this._whereouttime.Date.AddDays(-1);
+                                this.uo._where_outtime2 = this._whereouttime.Date.AddSeconds(-0.1);
                             }
                             else if (itemdate.OrderDate == Constants.Orderdate3)
                             {
