@@ -38,10 +38,11 @@ namespace Reception.ViewModel
                 return false;
             }
 
+            Accounts addAccounts = null;
             try
             {
                 string classno = HotelConnect.SearchHShiftNo();
-                Accounts addAccounts = new Accounts()
+                addAccounts = new Accounts()
                 {
                     _no = AccountsOrders._order_no ?? AccountsOrders.RelaCode,
                     _room_code = AccountsOrders._room_code,
@@ -101,10 +102,18 @@ namespace Reception.ViewModel
                 }
                 #endregion
 
+                if (!AccountsOrders.IsVerifyPassword)
+                {
+                    ThAccountsList.Remove(addAccounts);
+                }
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = isok });
             }
             catch (Exception ex)
             {
+                if (addAccounts != null && !AccountsOrders.IsVerifyPassword)
+                {
+                    ThAccountsList.Remove(addAccounts);
+                }
                 AccountsOrders.IsVerifyPassword = false;
                 if (ex.Message.Equals(Constants.ERROR0) || ex.Message.Equals(Constants.ERROR3) || ex.Message.Equals(Constants.ERROR6))
                 {
