@@ -376,7 +376,7 @@ namespace Reception.ViewModel
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "冲调数量不能为小数" });
                         return false;
                     }
-                    if ((AddHAccounts._money > Accounts._money))
+                    if ((AddHAccounts._money > (Accounts._business_type.StartsWith("YW-SR-XF") ? Accounts._num : Accounts._money)))
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "冲调数不能大于当前" });
                         return false;
