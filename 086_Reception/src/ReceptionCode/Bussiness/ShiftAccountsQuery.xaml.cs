@@ -43,6 +43,7 @@ namespace Reception.Bussiness
             // 绑定ShiftAccounts
             var vm = _container.Resolve<ShiftAccountsQueryVm>("ShiftAccountsQueryVm");
             this.DataContext = vm;
+            _vm = vm;
         }
 
         private readonly IUnityContainer _container;
