@@ -189,6 +189,7 @@ namespace Reception.AccountsProcessView
         {
             if (_vm.AccountsOrdersList.FirstOrDefault().GroupMark == "1")
             {
+                Accountsorder = new UserModels.AccountsOrder();
                 //如果选中的是全部订单
                 if (_vm.AccountsOrders._name == "全部订单")
                 {
@@ -645,7 +646,8 @@ namespace Reception.AccountsProcessView
         {
             UserModels.AccountsOrder order;
             SetAccountsorder();
-            order = Accountsorder;
+            order = new UserModels.AccountsOrder();
+            DeepCopyHelper.CopyPropertiesValue(Accountsorder, order);
 
             THHotel hotelInfo = User.GetHotel();
             HUser user = User.GetUser();
