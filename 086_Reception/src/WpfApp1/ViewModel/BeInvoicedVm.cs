@@ -66,12 +66,23 @@ namespace Reception.ViewModel
         public void Refresh()
         {
             InvoiceRecordsList.Clear();
-            InvoiceRecordsList = HotelConnect.SearchHInvoiceRecords(new THInvoiceRecords { _order_no = SelectedOrder._order_no }, null).List;
+            InvoiceRecordsList = HotelConnect.SearchHInvoiceRecords(GetInvoiceFilter(SelectedOrder), null).List;
             OfInvoicedAmount = InvoiceRecordsList.Sum(cc => cc._invoice_amount.Value);
             InvoiceNo = null;
             InvoiceAmount = 0F;
             InvoiceRemark = null;
             InvoiceTax = 0F;
+        }
+
+        private THInvoiceRecords GetInvoiceFilter(OrderRelaModel order)
+        {
+            THInvoiceRecords temp = new THInvoiceRecords();
+            temp._rela_code = order._rela_code;
+            if (!(order._group_mark == "1" || (order._group_mark == "2" && order._main_mark == "1")))
+            {
+                temp._order_no = order.UOrder._order_no;
+            }
+            return temp;
         }
 
         public bool SaveHInvoiceRecords()
