@@ -477,9 +477,9 @@ namespace Reception.ViewModel
 
 
                         //查询如果是在要集合里面有这个账单项则只作数量+1和计算，如果没有则添加此项
-                        if (accounts != null)
+                        if (accounts != null && accounts.Price == price && (accounts._remark ?? "") == (memo ?? ""))
                         {
-                            accounts._num++;
+                            accounts._num += bushnum ?? 0;
                             accounts._money = accounts._num * Convert.ToSingle(accounts.Price);
                         }
                         else
