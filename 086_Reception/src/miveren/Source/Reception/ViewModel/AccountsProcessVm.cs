@@ -90,7 +90,7 @@ namespace Reception.ViewModel
             uorder._due_check_out_time = accOrder._due_check_out_time;
             uorder._price = accOrder._price;
             uorder._remark = accOrder._remark;
-            uorder._standard_type = uorder._standard_type;
+            uorder._standard_type = accOrder._standard_type;
             uorder._standard= accOrder._standard;
             uorder._medi_code = accOrder._medi_code;
             uorder._order_source = accOrder._order_source;
