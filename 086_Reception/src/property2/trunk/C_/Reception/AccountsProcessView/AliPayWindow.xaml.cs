@@ -76,6 +76,11 @@ namespace Reception.AccountsProcessView
             {
                 return;
             }
+            if (amount.Value == null || amount.Value <= 0)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "收款金额必须大于0!" });
+                return;
+            }
             noticeTxt.Text = "支付中，请稍等。。。";
             authCode.IsEnabled = false;
             var w = new BackgroundWorker();
@@ -91,6 +96,11 @@ namespace Reception.AccountsProcessView
 
             backgroundWorker.DoWork -= OnBackgroundWorkerDoWork;
             backgroundWorker.RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            if (e.Error != null)
+            {
+                noticeTxt.Text = e.Error.Message;
+                authCode.IsEnabled = true;
+            }
         }
 
         private void OnBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
