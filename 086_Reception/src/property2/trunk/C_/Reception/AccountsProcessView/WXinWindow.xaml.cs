@@ -77,6 +77,16 @@ namespace Reception.AccountsProcessView
             {
                 return;
             }
+            if (amount.Value == null)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "收款金额不允许为空!" });
+                return;
+            }
+            if (amount.Value <= 0)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "收款金额必须大于0!" });
+                return;
+            }
             noticeTxt.Text = "支付中，请稍等。。。";
             authCode.IsEnabled = false;
             var w = new BackgroundWorker();
@@ -92,6 +102,11 @@ namespace Reception.AccountsProcessView
 
             backgroundWorker.DoWork -= OnBackgroundWorkerDoWork;
             backgroundWorker.RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            if (e.Error != null)
+            {
+                noticeTxt.Text = e.Error.Message;
+                authCode.IsEnabled = true;
+            }
         }
 
         private void OnBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
