@@ -290,7 +290,6 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                     this.SelectStandardType = itemStandardType;
                     try
                     {
-                        this.OrdersList.Clear();
 
                         if (itemtype.OrderType == Constants.Ordertype1)
                         {

@@ -123,7 +123,6 @@ namespace Reception.ViewModel
                 load.LoadData(() =>
                 {
                    
-                    ThAccountsList.Clear();
                     uo = new THAccounts();
                     uo._consume_time = this.BeginDateTime;
                     uo._consume_time2 = this.EndDateTime;

@@ -104,7 +104,6 @@ namespace Reception.ViewModel
                     thshift._WhereBeginTime = BeginDateTime;
                     thshift._WhereEndTime = EndDateTime;
                     thshift._whether = 1;
-                    ShiftList.Clear();
                     PageUtil pageUtil = new PageUtil();
                     pageUtil._pagesize = Constants.Pagesize;
                     pageUtil._pageIndex = Constants.PageIndex;

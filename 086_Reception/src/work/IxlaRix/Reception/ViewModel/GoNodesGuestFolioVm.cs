@@ -73,7 +73,6 @@ namespace Reception.ViewModel
                 AsyncLoadData loadData = new AsyncLoadData();
                 loadData.LoadData(() =>
                 {
-                    OrdersList.Clear();
                     OrdersList = new ObservableCollection<OrderRelaModel>();                   
                         
                         uOrderRela = new TUOrderRela { _invoic_state = Constants.JZZT0 };

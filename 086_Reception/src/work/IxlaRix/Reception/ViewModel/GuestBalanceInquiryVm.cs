@@ -82,7 +82,6 @@ namespace Reception.ViewModel
                             tuOrder._channel = "1";
                         }
 
-                        AccountsOrdersList.Clear();
                         AccountsOrdersList = new ObservableCollection<AccountsOrder>();
 
                         if (!string.IsNullOrWhiteSpace(Name))
