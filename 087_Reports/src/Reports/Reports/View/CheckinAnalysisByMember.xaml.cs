@@ -77,7 +77,7 @@ namespace Reports.View
 
 			var normallist = rptaccounts.Where(x => x._invoic_state != "2").ToList();
 			normallist = normallist.Where(y => y._main_mark != "1").ToList();//分房未结账部分
-			var mainlist = rptaccounts.Where(x => x._main_mark == "1").ToList();//主单部分
+			var mainlist = rptaccounts.Where(x => x._main_mark == "1" && x._invoic_state != "2").ToList();//主单部分
 			HandleOrder(hcode, rptaccounts, normallist, mainlist);
 
 			if (mainlist.Count > 0) {

@@ -105,7 +105,7 @@ namespace Reports.View
             var tmp = GetAnalysisByGuestAccounts(res);
             var normallist = tmp.Where(x => x._invoic_state != "2").ToList();
             normallist = normallist.Where(y => y._main_mark != "1").ToList();
-            var mainlist = tmp.Where(x => x._main_mark == "1").ToList();
+            var mainlist = tmp.Where(x => x._main_mark == "1" && x._invoic_state != "2").ToList();
             HandleOrder(_hotel_code, tmp, normallist, mainlist);
             if (mainlist.Count > 0)
             {
