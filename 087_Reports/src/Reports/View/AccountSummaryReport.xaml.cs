@@ -214,8 +214,8 @@ namespace Reports.View
                             break;
                     }
                 }
-                rptModel.BeginTime = beginDate.Value;
-                rptModel.EndTime = endDate.Value;
+                rptModel.BeginTime = beginDate ?? DateTime.Now.Date;
+                rptModel.EndTime = endDate ?? DateTime.Now.Date.AddDays(1).AddSeconds(-1);
                 rptModel.In_Count = rptModel.FF_QRZ_Count + rptModel.FF_ZD_Count + rptModel.FF_BRZ_Count + rptModel.FF_FFZK_Count + rptModel.FF_JCF_Count + rptModel.XF_Minibar_Count + rptModel.XF_Other_Count;
                 rptModel.In_Total = rptModel.FF_QRZ + rptModel.FF_ZD + rptModel.FF_BRZ + rptModel.FF_FFZK + rptModel.FF_JCF + rptModel.XF_Minibar + rptModel.XF_Other;
                 rptModel.Pay_Count = rptModel.Cash_Count + rptModel.Bank_Count + rptModel.Card_Count + rptModel.Gua_Count + rptModel.AliPay_Count + rptModel.WXinPay_Count + rptModel.CreditIn_Count + rptModel.Free_Count + rptModel.Cheque_Count + rptModel.Other_Count;

@@ -118,8 +118,8 @@ namespace Reports.View
             }));
             List<ReportDateModel> uiData = new List<ReportDateModel>();
             ReportDateModel reportDate = new ReportDateModel();
-            reportDate.StartTime = beginDate.Value;
-            reportDate.EndTime = endDate.Value;
+            reportDate.StartTime = beginDate ?? DateTime.Now.Date;
+            reportDate.EndTime = endDate ?? DateTime.Now.Date.AddDays(1).AddSeconds(-1);
             uiData.Add(reportDate);
             return uiData;
         }
@@ -197,8 +197,8 @@ namespace Reports.View
                 item.TotalAli = item.AliPay - item.AliRefund;
                 item.TotalWXin = item.WXinPay - item.WXinRefund;
                 item.TotalPay = item.Bank + item.MemberCard + item.TotalAli + item.Gua + item.TotalWXin + item.CreditInPay + item.OtherPay + item.TotalCash;
-                item.BeginTime = beginDate.Value;
-                item.EndTime = endDate.Value;
+                item.BeginTime = beginDate ?? DateTime.Now.Date;
+                item.EndTime = endDate ?? DateTime.Now.Date.AddDays(1).AddSeconds(-1);
                 data.Add(item);
             }
             return data;
