@@ -89,8 +89,8 @@ namespace Reports.View
         {
             List<ReportDateModel> uiData = new List<ReportDateModel>();
             ReportDateModel reportDate = new ReportDateModel();
-            reportDate.StartTime = PAR.StartTime.Value;
-            reportDate.EndTime = PAR.EndTime.Value;
+            reportDate.StartTime = PAR.StartTime.GetValueOrDefault();
+            reportDate.EndTime = PAR.EndTime.GetValueOrDefault();
             uiData.Add(reportDate);
             return uiData;
         }
