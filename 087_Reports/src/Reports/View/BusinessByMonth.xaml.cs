@@ -160,7 +160,7 @@ namespace Reports.View
 
             if (!result.Equals(null))
             {
-                var firstValue = HotelConnect.SearchHSysConstant(new THSysConstant() { _code = "T_HTIME" }).FirstOrDefault()._first_value;
+                var firstValue = HotelConnect.SearchHSysConstant(new THSysConstant() { _code = "T_HTIME" }).FirstOrDefault()?._first_value;
                 //填充数据
                 items.QueryDate = Convert.ToDateTime((selectYear + '-' + selectMonth + "-01 00:00:00"));
                 List<DateTime> timeRange = GetBeginAndEndBusinessDate(items.QueryDate, items.QueryDate.AddMonths(1).AddDays(-1));

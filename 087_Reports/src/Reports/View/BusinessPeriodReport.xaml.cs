@@ -184,7 +184,7 @@ namespace Reports.View
                 {
                     _code = "T_HTIME"
                 }).FirstOrDefault();
-                var hotelTime = sy._first_value;
+                var hotelTime = sy != null ? sy._first_value : null;
                 List<DateTime> dates = GetBeginAndEndBusinessDate(startDate.Date, endDate.Date);//根据传进来的时间获取时间段
                 byRptMdmodel.StartTime = dates[0];
                 byRptMdmodel.EndTime = dates[1];

@@ -80,7 +80,7 @@ namespace Reports.View
 
             }).FirstOrDefault();
 
-            string fv = remark._first_value;
+            string fv = remark != null ? remark._first_value : null;
 
             var results = Model.ServiceConnect.HotelConnect.SearchHCheckinAnalysisByStandand(new THCheckinAnalysisByStandand()
             {
