@@ -137,7 +137,7 @@ namespace Reports.View
                 entity.Compensation = Convert.ToSingle(hbuss.TuBusiness._damages_fee);
                 entity.Meeting = Convert.ToSingle(hbuss.TuBusiness._meeting_fee);
                 entity.Phone = Convert.ToSingle(hbuss.TuBusiness._tel_fee);
-                entity.cateringBar = Convert.ToSingle(entity.MiniBar+entity.cateringBar+entity.BathroomItem+entity.Compensation+entity.Meeting+entity.Phone);
+                entity.cateringBar = Convert.ToSingle(hbuss.TuBusiness._catering_fee);
                 entity.Othera = Convert.ToSingle(hbuss.TuBusiness._others_fee); 
                 entity.GuestAccount = Convert.ToSingle(hbuss.FrontGathering);
                 entity.Cash = Convert.ToSingle(hbuss.TuBusiness._stage_cash);
