@@ -146,8 +146,8 @@ namespace Reports.View
             }));
             List<ReportDateModel> _AnalysisReportlst = new List<ReportDateModel>();
             ReportDateModel _ReportDateModel = new ReportDateModel();
-            _ReportDateModel.StartTime = (DateTime)beginDate;
-            _ReportDateModel.EndTime = (DateTime)endDate;
+            _ReportDateModel.StartTime = beginDate.GetValueOrDefault();
+            _ReportDateModel.EndTime = endDate.GetValueOrDefault();
             _AnalysisReportlst.Add(_ReportDateModel);
             return _AnalysisReportlst;
         }

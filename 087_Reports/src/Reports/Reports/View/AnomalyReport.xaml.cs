@@ -111,7 +111,8 @@ namespace Reports.View
 
         private string AnomalyTypeCode2Name(string p)
         {
-            var res = AnomalyTypeList.FirstOrDefault(x => x._code.Trim().ToString() == p)._name;
+            var match = AnomalyTypeList.FirstOrDefault(x => x._code.Trim().ToString() == (p ?? string.Empty).Trim());
+            var res = match == null ? p : match._name;
             return res;
         }
 
@@ -192,8 +193,8 @@ namespace Reports.View
 
             var model = new ReportDateModel();
 
-            model.StartTime = (DateTime)_condition_begin_time;
-            model.EndTime = (DateTime)_condition_end_time;
+            model.StartTime = _condition_begin_time.GetValueOrDefault();
+            model.EndTime = _condition_end_time.GetValueOrDefault();
 
             models.Add(model);
 

@@ -71,7 +71,7 @@ namespace Reports.View
 			{
 			});
 		
-			var ret = HotelConnect.QueryAnalysisByMemberRpt(new THAccounts() { _hotel_code = hcode, _consume_time = beginDate.Value, _consume_time2 = endDate.Value });
+			var ret = HotelConnect.QueryAnalysisByMemberRpt(new THAccounts() { _hotel_code = hcode, _consume_time = beginDate, _consume_time2 = endDate });
 			var dics = ret.ToList();
 			var rptaccounts = GetAnalysisByGuestAccounts(ret);//报表账务
 
@@ -127,8 +127,8 @@ namespace Reports.View
 			});
 			List<ReportDateModel> dateList = new List<ReportDateModel>();
 			ReportDateModel model = new ReportDateModel();
-			model.StartTime = beginDate.Value;
-			model.EndTime = endDate.Value;
+			model.StartTime = beginDate.GetValueOrDefault();
+			model.EndTime = endDate.GetValueOrDefault();
 			dateList.Add(model);
 			return dateList;
 		}

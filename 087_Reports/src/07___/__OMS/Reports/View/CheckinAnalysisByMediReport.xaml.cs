@@ -153,8 +153,8 @@ namespace Reports.View
             }));
             List<ReportDateModel> list = new List<ReportDateModel>();
             ReportDateModel model = new ReportDateModel();
-            model.StartTime = beginDate.Value;
-            model.EndTime = endDate.Value;
+            model.StartTime = beginDate.GetValueOrDefault();
+            model.EndTime = endDate.GetValueOrDefault();
             list.Add(model);
             return list;
         }
