@@ -158,7 +158,7 @@ namespace Reports.View
                 items.OldWeChatPay = Convert.ToSingle(computer.HBusinessReportsLastYearByMonth.ThSumBusiness._wechat_pay);
             }
 
-            if (!result.Equals(null))
+            if (result != null)
             {
                 var firstValue = HotelConnect.SearchHSysConstant(new THSysConstant() { _code = "T_HTIME" }).FirstOrDefault()?._first_value;
                 //填充数据
@@ -295,7 +295,7 @@ namespace Reports.View
                 ComboBoxItem items = new ComboBoxItem() { Text = i.ToString() };
                 this.ComBoxByYear.Items.Add(items);
             }
-            this.ComBoxByYear.Items.Insert(0, new System.Windows.Controls.ComboBox() { Text = DateTime.Now.Year.ToString(), SelectedValue = 0 });
+            this.ComBoxByYear.Items.Insert(0, new ComboBoxItem() { Text = DateTime.Now.Year.ToString(), Value = 0 });
             this.ComBoxByYear.SelectedIndex = 0;
             Load_Reprot();
         }
