@@ -160,7 +160,7 @@ namespace Reports.View
 
             }
             #endregion
-            if (!business.Equals(null))
+            if (business != null)
             {
                 #region 当天营业日报数据             
                 bm.QueryDate = business.TuBusiness._business_date != null ? DateTime.Parse(business.TuBusiness._business_date.ToString()) : DateTime.Now;

@@ -177,7 +177,7 @@ namespace Reports.View
                
 
             }
-            if (!byCompute.HBusinessReportPeriod.Equals(null))
+            if (byCompute.HBusinessReportPeriod != null)
             {
                 HSumBusinessReports hBusinessReport = byCompute.HBusinessReportPeriod;
                 THSysConstant sy = HotelConnect.SearchHSysConstant(new THSysConstant()
