@@ -57,7 +57,7 @@ namespace Reports.View
             }
 
 
-            ComBoxByYear.Items.Insert(0, new ComboBox() { Text = DateTime.Now.Year.ToString(), SelectedValue = 0 });
+            ComBoxByYear.Items.Insert(0, new ComboBoxItem() { Text = DateTime.Now.Year.ToString(), Value = 0 });
 
 
             ComBoxByYear.SelectedIndex = 0;
