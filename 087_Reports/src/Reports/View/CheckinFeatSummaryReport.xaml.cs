@@ -99,7 +99,7 @@ namespace Reports.View
                     }
                     return false;
                 }).ToList();
-                if (listSumComp.Count == 0) continue;
+                if (listSumComp.Count == 0 && reverseSum0.Count == 0) continue;
                 float nights = 0, roomfee = 0, consume = 0;
                 float teamNights = 0, teamRoomfee = 0, teamConsume = 0;
                 CheckinFeatRptModel s = new CheckinFeatRptModel();
