@@ -95,7 +95,7 @@ namespace Reports.View
 
             rptlst = rptlst.Where(y => y._main_mark != "1").ToList();     //非主账
 
-            var rptlst_main = query.ToList().Where(x => x._main_mark == "1").ToList();     //主账
+            var rptlst_main = query.ToList().Where(x => x._main_mark == "1" && x._invoic_state != "2").ToList();     //主账
             var rptlst_main2 = rptlst_main.Where(y => y._invoic_state != "2").ToList();    //主账，不含钟点房账目
             HandleOrder(hCode, query, rptlst, rptlst_main);
 
