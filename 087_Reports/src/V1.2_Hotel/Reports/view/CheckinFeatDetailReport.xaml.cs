@@ -130,7 +130,7 @@ namespace Reports.View
                 checkinFeat.Nights = Convert.ToSingle(item._jys);
                 checkinFeat.RoomFee = Convert.ToSingle(item._roomfee);
                 checkinFeat.Consume = Convert.ToSingle(item._consume);
-                if (checkinFeat.RoomFee == 0 && checkinFeat.Consume == 0 && teamOrder2.Count > 0)
+                if (checkinFeat.RoomFee == 0 && checkinFeat.Consume == 0 && teamOrder2.Contains(item))
                 {
                     teamOrder2.Remove(item);
                     continue;
@@ -187,7 +187,7 @@ namespace Reports.View
 
             }
 
-            foreach (var cc in teamOrder.Where(x=>x._main_mark!="1"))
+            foreach (var cc in teamOrder.Where(x=>x._main_mark!="1" && (Cashier.Text == "" || x._cashier.Contains(Cashier.Text))))
             {
                 tdff += Convert.ToSingle(cc._roomfee);
                 tdjy += Convert.ToSingle(cc._jys);
