@@ -152,7 +152,7 @@ namespace Reports.Common
                         this.HBusinessReports1Month.GuestAccount = null;
                         this.HBusinessReports1Month.ThSumBusiness._stage_old_balance = null;
                         DateTime LastYearBeginDate = monthStartDate.AddYears(-1);                                                     //去年起始日期
-                        DateTime LastYearEndDate = monthStartDate.AddMonths(12).AddYears(-1);                                         //去年结束日期
+                        DateTime LastYearEndDate = monthStartDate.AddMonths(12).AddYears(-1).AddDays(-1);                             //去年结束日期
                         hSumBusinessRept = Model.ServiceConnect.HotelConnect.QuerySumBusinessReport(new THBusiness()
                         {
                             _business_start_datetime = LastYearBeginDate,
