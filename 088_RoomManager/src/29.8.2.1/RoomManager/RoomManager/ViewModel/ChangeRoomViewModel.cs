@@ -819,10 +819,16 @@ namespace RoomManager.ViewModel
                     #endregion
 
                 }
+                else
+                {
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "换房失败" });
+                    return false;
+                }
             }
             catch (Exception ex)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ex.Message });
+                return false;
             }
             return true;
         }
