@@ -108,6 +108,7 @@ namespace RoomManager.ViewModel
         }
 
         private String _CleanPerson = null;  //清扫人
+        private String _cleanWay = null;
         public String CleanPerson
         {
             get
@@ -144,7 +145,8 @@ namespace RoomManager.ViewModel
                 _room_type = roomType,
                 _change_time_begin = beginDate,
                 _change_time_end = endDate,
-                _clean_person = this.CleanPerson
+                _clean_person = this.CleanPerson,
+                _is_continue_live = this._cleanWay
             };
 
             GetRoomCleanModelListNew(conditon, new PageUtil() { _pageIndex = index, _pagesize = Constants.Pagesize });
@@ -196,7 +198,8 @@ namespace RoomManager.ViewModel
                 _room_type = roomType,
                 _change_time_begin = beginDate,
                 _change_time_end = endDate,
-                _clean_person = this.CleanPerson
+                _clean_person = this.CleanPerson,
+                _is_continue_live = this._cleanWay
             }, pUtil);
         }
         private Boolean CanExecQuery()
@@ -254,18 +257,19 @@ namespace RoomManager.ViewModel
                     {
                         day9 = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month - 1);
                     }
-                    dateBegin = DateTime.Now.Date.AddDays(0 - day9 - DateTime.Now.Day);
-                    dateEnd = DateTime.Now.Date.AddDays(0 - DateTime.Now.Day);
+                    dateBegin = DateTime.Now.Date.AddDays(1 - day9 - DateTime.Now.Day);
+                    dateEnd = DateTime.Now.Date.AddDays(1 - DateTime.Now.Day);
                     break;
                 case "本月":
-                    dateBegin = DateTime.Now.Date.AddDays(0 - DateTime.Now.Day);
-                    dateEnd = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day);
+                    dateBegin = DateTime.Now.Date.AddDays(1 - DateTime.Now.Day);
+                    dateEnd = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day + 1);
                     break;
                 default:
                     break;
             }
-            TRRoomStateLog roomlog = new TRRoomStateLog() { _change_time_begin = dateBegin, _change_time_end = dateEnd };
-            this.GetRoomCleanModelListNew(roomlog, new PageUtil() { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
+            this.BeginDate = dateBegin;
+            this.EndDate = dateEnd;
+            this.GetRoomCleanListNew(new PageUtil() { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
         }
         private Boolean CanExecSelectCleanDate(object o)
         {
@@ -297,8 +301,8 @@ namespace RoomManager.ViewModel
                     break;
             }
 
-            TRRoomStateLog roomlog = new TRRoomStateLog() { _is_continue_live = String.IsNullOrEmpty(cleanWay) ? null : cleanWay };
-            this.GetRoomCleanModelListNew(roomlog, new PageUtil() { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
+            this._cleanWay = String.IsNullOrEmpty(cleanWay) ? null : cleanWay;
+            this.GetRoomCleanListNew(new PageUtil() { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
 
         }
         private Boolean CanExecSelectCleanWay(object o)
