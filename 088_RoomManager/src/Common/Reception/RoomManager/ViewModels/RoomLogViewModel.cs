@@ -126,6 +126,10 @@ namespace RoomManager.ViewModel
             newWorker.DoWork -= this.OnBackgroundWorkerDoWork;
             newWorker.RunWorkerCompleted -= this.OnBackgroundWorkerRunWorkerCompleted;
             this.IsBusyThis = false;
+            if (e.Error != null)
+            {
+                Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = e.Error.Message });
+            }
         }
 
         /// <summary>
@@ -278,12 +282,12 @@ namespace RoomManager.ViewModel
                     {
                         day9 = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month - 1);
                     }
-                    dateBegin = DateTime.Now.Date.AddDays(0 - day9 - DateTime.Now.Day);
-                    dateEnd = DateTime.Now.Date.AddDays(0 - DateTime.Now.Day);
+                    dateBegin = DateTime.Now.Date.AddDays(1 - day9 - DateTime.Now.Day);
+                    dateEnd = DateTime.Now.Date.AddDays(1 - DateTime.Now.Day);
                     break;
                 case "本月":
-                    dateBegin = DateTime.Now.Date.AddDays(0 - DateTime.Now.Day);
-                    dateEnd = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day);
+                    dateBegin = DateTime.Now.Date.AddDays(1 - DateTime.Now.Day);
+                    dateEnd = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) + 1 - DateTime.Now.Day);
                     break;
                 default:
                     break;
