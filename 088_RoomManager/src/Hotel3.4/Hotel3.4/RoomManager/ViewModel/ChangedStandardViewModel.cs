@@ -411,7 +411,7 @@ namespace RoomManager.ViewModel
             TRRoom[] _rooms = RoomConnect.SearchRRoom(new TRRoom() { _room_code = _roomMaxStateModel._room_code });
             if (_rooms.Any())
             {
-                ObservableCollection<TURoomPrice> uRoomPrice = UserConnect.QueryURoomPrice(new TURoomPrice() { _type_code = memberTypes[0]._type_code, _roomtype_code = _rooms[0]._room_type_code });
+                ObservableCollection<TURoomPrice> uRoomPrice = memberTypes.Any() ? UserConnect.QueryURoomPrice(new TURoomPrice() { _type_code = memberTypes[0]._type_code, _roomtype_code = _rooms[0]._room_type_code }) : new ObservableCollection<TURoomPrice>();
                 if (uRoomPrice.Any())
                 {
                     Price = uRoomPrice[0]._discount_price;
