@@ -467,6 +467,10 @@ namespace RoomManager.ViewModel
                                 _newroom = item._UOrderRela.UOrder._room_no,
                             });
                         }
+                        else
+                        {
+                            return false;
+                        }
                     }
                         
 
@@ -789,27 +793,12 @@ namespace RoomManager.ViewModel
             {
                 guestCode = model._UOrderRela.UOrder._unit_acc_no;
                 targetType = 5;
-                HousePlanObc.Clear();
-                HousePlanObc.Add(Common.Constants.FJFADW);
-                HousePlanObc.Add(Common.Constants.FJFASGFJ);
-                HousePlanObc.Add(Common.Constants.FJFAHDFJ);
                 
             }
             else if (!string.IsNullOrWhiteSpace(model._UOrderRela.UOrder._medi_code))
             {
                 guestCode = model._UOrderRela.UOrder._medi_code;
                 targetType = 6;
-                HousePlanObc.Clear();
-                HousePlanObc.Add(Common.Constants.FJFAZJ);
-                HousePlanObc.Add(Common.Constants.FJFASGFJ);
-                HousePlanObc.Add(Common.Constants.FJFAHDFJ);
-            }
-            else
-            {
-                HousePlanObc.Clear();
-                HousePlanObc.Add(Common.Constants.FJFASK);
-                HousePlanObc.Add(Common.Constants.FJFASGFJ);
-                HousePlanObc.Add(Common.Constants.FJFAHDFJ);
             }
         }
       
