@@ -540,7 +540,7 @@ namespace RoomManager.ViewModel
 
             var accounts = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts() { _custom_acc_no = string.IsNullOrWhiteSpace(teamBus._uTeam._rela_code)? null:teamBus._uTeam._rela_code, _no_for_team = teamBus._uTeam._rela_code }, "#").List;
             List<Accounts> accountList = accounts.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ").ToList(); ;
-            string pulbicway = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = u_team._male_code }).First()._name;//付款方
+            string pulbicway = maleList.Count > 0 ? maleList.First()._name : null;//付款方
             
             //订单号
             var oders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
@@ -730,7 +730,7 @@ namespace RoomManager.ViewModel
             var accounts1 = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts() { _custom_acc_no = string.IsNullOrWhiteSpace(teamBus._uTeam._rela_code) ? null : teamBus._uTeam._rela_code, _no_for_team = teamBus._uTeam._rela_code }, "#").List;
             List<Accounts> accountList = accounts1.Where(x => x._business_type != "YW-JS-GZ-GFC")
                 .Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ").ToList();
-            string pulbicway = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = tuteam._male_code }).First()._name;//付款方
+            string pulbicway = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = tuteam._male_code }).Select(x => x._name).FirstOrDefault();//付款方
             //订单号
             var oders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
             if (oders.Count > 0)
@@ -818,7 +818,7 @@ namespace RoomManager.ViewModel
             gzdyModel.SoftOpeningSourceA4 = "/ResoureAndStyle;component/Image/softOpening.png";
             gzdyModel.LogoSource76 = CommonFun.GetHotelLogo();
             gzdyModel.QRSource76 = CommonFun.GetHotelQR();
-            gzdyModel.PublicPay = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = ServiceConnect.UserConnect.SearchUTeam(new TUTeam() { _rela_code = teamBus._uTeam._rela_code }).First()._male_code }).First()._name;
+            gzdyModel.PublicPay = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = ServiceConnect.UserConnect.SearchUTeam(new TUTeam() { _rela_code = teamBus._uTeam._rela_code }).First()._male_code }).Select(x => x._name).FirstOrDefault();
             gzdyModel.TeamName = teamBus._uTeam._team_name;
             gzdyModel.Arrival = orderRela._create_time.Value.ToString("yyyy-MM-dd HH:mm");
             gzdyModel.Departure = orderRela._invoic_time.HasValue ? orderRela._invoic_time.Value.ToString("yyyy-MM-dd HH:mm") : null;
