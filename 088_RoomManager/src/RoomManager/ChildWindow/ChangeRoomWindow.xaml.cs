@@ -445,7 +445,7 @@ namespace RoomManager.ChildWindow
                             var aTHEventMain = new THEventMain();
                             if (RoomCode == newRoomTypeCode)
                             {
-                                aTHEventMain = activityMain.Where(x => x._event_code == oldActivityCode).First();
+                                aTHEventMain = activityMain.Where(x => x._event_code == oldActivityCode).FirstOrDefault() ?? activityMain[0];
                             }
                             else
                             {
