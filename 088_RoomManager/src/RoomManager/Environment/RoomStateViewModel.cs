@@ -784,10 +784,11 @@ namespace RoomManager.ViewModel
             _minstatemodel.MediumStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
             ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
-            if (WardRoomStates != null)
+            if (WardRoomStates == null || WardRoomStates.Count == 0)
             {
-                WardRoomStates.RemoveAt(0);
+                return;
             }
+            WardRoomStates.RemoveAt(0);
             foreach (var item in WardRoomStates)
             {
                 ForWardRoomsModel newrooms = new ForWardRoomsModel();
@@ -805,10 +806,11 @@ namespace RoomManager.ViewModel
             _minstatemodel.MaxStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
             ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
-            if (WardRoomStates != null)
+            if (WardRoomStates == null || WardRoomStates.Count == 0)
             {
-                WardRoomStates.RemoveAt(0);
+                return;
             }
+            WardRoomStates.RemoveAt(0);
             foreach (var item in WardRoomStates)
             {
                 ForWardRoomsModel newrooms = new ForWardRoomsModel();
@@ -887,6 +889,10 @@ namespace RoomManager.ViewModel
             if (rm._room_state_code == Constants.OO)
             {
                 TRRepairPlan plan = RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = rm._room_code, _not_state = 3 }).FirstOrDefault();
+                if (plan == null)
+                {
+                    return;
+                }
                 plan._state = 1;
                 plan._end_op = Common.User.GetUser()._user_id;
                 plan._end_time = DateTime.Now;
@@ -1804,7 +1810,7 @@ namespace RoomManager.ViewModel
             teamObc.Add(new ConditionsModel { _ConditionCode = "", _ConditionTitile = "全部(" + tuanpei + "个)" });
             foreach (var item in teamRela)
             {
-                TUTeam team = UserConnect.SearchUTeam(new TUTeam { _rela_code = item }).First();
+                TUTeam team = UserConnect.SearchUTeam(new TUTeam { _rela_code = item }).FirstOrDefault();
                 if (team != null)
                 {
                     teamObc.Add(new ConditionsModel { _ConditionCode = team._rela_code, _ConditionTitile = team._team_name + "(" + allRoomList.Where(cc => cc._rela_code == item).Count() + "间)" });

@@ -738,10 +738,11 @@ namespace RoomManager.ViewModel
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
             ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
-            if (FwardRoomStates != null)
+            if (FwardRoomStates == null || FwardRoomStates.Count == 0)
             {
-                FwardRoomStates.RemoveAt(0);
+                return;
             }
+            FwardRoomStates.RemoveAt(0);
             ForWardRoomsModel fItem;
             foreach (var item in FwardRoomStates)
             {
@@ -763,10 +764,11 @@ namespace RoomManager.ViewModel
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
             ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
-            if (FwardRoomStates != null)
+            if (FwardRoomStates == null || FwardRoomStates.Count == 0)
             {
-                FwardRoomStates.RemoveAt(0);
+                return;
             }
+            FwardRoomStates.RemoveAt(0);
             ForWardRoomsModel fItem;
             foreach (var item in FwardRoomStates)
             {
@@ -863,6 +865,10 @@ namespace RoomManager.ViewModel
             if (rm._room_state_code == Common.Constants.OO)
             {
                 TRRepairPlan tr = ServiceConnect.RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = rm._room_code, _not_state = 3 }).FirstOrDefault();
+                if (tr == null)
+                {
+                    return;
+                }
                 tr._state = 1; //改变维修计划状态
                 tr._end_op = User.GetUser()._user_id; //维修人
                 tr._end_time = System.DateTime.Now;
