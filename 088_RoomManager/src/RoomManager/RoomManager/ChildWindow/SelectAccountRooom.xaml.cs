@@ -42,8 +42,13 @@ namespace RoomManager.ChildWindow
                     entity._room_code = item.Value.ToString();
                     u_vm = new RoomStateViewModel(null,null);
                     u_vm.RefreshMax(entity);
-                    TUOrder order = UserConnect.SearchUOrder(new TUOrder { _order_no = entity.MaxStateModel._order_no }).First();
                     if (entity.MaxStateModel._rela_code == null)
+                    {
+                        CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "数据加载错误" });
+                        return;
+                    }
+                    TUOrder order = UserConnect.SearchUOrder(new TUOrder { _order_no = entity.MaxStateModel._order_no }).FirstOrDefault();
+                    if (order == null)
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "数据加载错误" });
                         return;
