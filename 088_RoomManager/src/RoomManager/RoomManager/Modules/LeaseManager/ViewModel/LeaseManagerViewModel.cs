@@ -165,6 +165,10 @@ namespace RoomManager.ViewModel
         }
         public void UpdateItemHandle()
         {
+            if (SelectLeaseItem == null)
+            {
+                return;
+            }
             AddLeaseViewModel addlease = _unity.Resolve<AddLeaseViewModel>("AddLeaseViewModel");
             if (addlease.NotfityViewEvent == null)
             {
@@ -183,6 +187,10 @@ namespace RoomManager.ViewModel
         }
         public void DelItemHandle()
         {
+            if (SelectLeaseItem == null)
+            {
+                return;
+            }
             bool? result = UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL);
             if (result != true)
             {
