@@ -181,7 +181,7 @@ namespace RoomManager.ViewModel
                 {
                     t._door_lock_num = item.value;
                 }
-                if (item.name.Equals("门锁配置信息"))
+                if (item.name.Equals("门锁配置信息") || item.name.Equals("配置信息"))
                 {
                     t._lock_info = item.value;
                 }
