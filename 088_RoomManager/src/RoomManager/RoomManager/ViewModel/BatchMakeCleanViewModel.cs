@@ -74,8 +74,8 @@ namespace RoomManager.ViewModel
                 {
                     finishList.Add(x);
                     Messenger.Default.Send<NotificationMessage, ChildWindow.BatchMakeClean>(new NotificationMessage(x.RoomNo + "房间状态已改变,置净失败！"));
-                    
-                    return;
+                    flag = true;
+                    continue;
                 }
                 var tr = new TRRoom() { _id = x.RoomID, _room_code = x.RoomCode, _room_state_code = stateCode };
                 string result = Model.ServiceConnect.RoomConnect.MakeCleanRoom(tr, (SelectedCleanPerson == null ? "" : ((Model.HotelService.THUser)SelectedCleanPerson)._name));
