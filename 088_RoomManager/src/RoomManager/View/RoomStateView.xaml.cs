@@ -141,7 +141,7 @@ namespace RoomManager.View
         /// <param name="e"></param>
         private void OnBackgroundWorker2RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            var grant_model = e.Result as RoomMinStateModel;
+            var grant_model = e.Error == null ? e.Result as RoomMinStateModel : null;
             var worker = sender as System.ComponentModel.BackgroundWorker;
             worker.DoWork -= OnBackgroundWorkerDoWork2;
             worker.RunWorkerCompleted -= OnBackgroundWorker2RunWorkerCompleted;
@@ -161,10 +161,12 @@ namespace RoomManager.View
 
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            var grant_model = e.Result as RoomMinStateModel;
+            var grant_model = e.Error == null ? e.Result as RoomMinStateModel : null;
             var worker = sender as System.ComponentModel.BackgroundWorker;
             worker.DoWork -= OnBackgroundWorkerDoWork;
             worker.RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            if (grant_model == null)
+                return;
 
             grant_model.IsBtnSpEnbale = true;
             grant_model.IsChkRoomBtnEnable = true;
@@ -176,7 +178,16 @@ namespace RoomManager.View
             e.Result = model;//设置传回值
             model.IsBtnSpEnbale = false;
             model.IsChkRoomBtnEnable = false;
-            _vm.RefreshMax(model);
+            try
+            {
+                _vm.RefreshMax(model);
+            }
+            catch
+            {
+                model.IsBtnSpEnbale = true;
+                model.IsChkRoomBtnEnable = true;
+                throw;
+            }
         }
 
         /// <summary>

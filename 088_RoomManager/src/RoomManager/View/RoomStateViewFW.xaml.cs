@@ -168,7 +168,7 @@ namespace RoomManager.View
 
         private void OnBackgroundWorker2RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var _minmodel = e.Result as RoomMinStateModel;
+            var _minmodel = e.Error == null ? e.Result as RoomMinStateModel : null;
             var worker = sender as BackgroundWorker;
             worker.DoWork -= OnBackgroundWorkerDoWork2;
             worker.RunWorkerCompleted -= OnBackgroundWorker2RunWorkerCompleted;
@@ -183,10 +183,12 @@ namespace RoomManager.View
 
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var _minmodel = e.Result as RoomMinStateModel;
+            var _minmodel = e.Error == null ? e.Result as RoomMinStateModel : null;
             var worker = sender as BackgroundWorker;
             worker.DoWork -= OnBackgroundWorkerDoWork;
             worker.RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            if (_minmodel == null)
+                return;
             _minmodel.IsBtnSpEnbale = true;
             _minmodel.IsChkRoomBtnEnable = true;
         }
@@ -198,7 +200,16 @@ namespace RoomManager.View
             _minmodel.IsBtnSpEnbale = false;
             _minmodel.IsChkRoomBtnEnable = false;
 
-            _vm.RefreshMax(_minmodel);
+            try
+            {
+                _vm.RefreshMax(_minmodel);
+            }
+            catch
+            {
+                _minmodel.IsBtnSpEnbale = true;
+                _minmodel.IsChkRoomBtnEnable = true;
+                throw;
+            }
         }
 
         private void RefreshView(RoomMinStateModel _minmodel)
