@@ -268,7 +268,12 @@ namespace RoomManager.ViewModel
                     
                 }
                 string errr = string.Empty;
-                if (num > 0)
+                if (num < 0)
+                {
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "结束房号不能小于起始房号" });
+                    return false;
+                }
+                if (num >= 0)
                 {
                     for (int i = 0; i <= num; i++)
                     {
@@ -279,9 +284,9 @@ namespace RoomManager.ViewModel
                                            _building = SelectBuildingItem._code,
                                            _floor = SelectFloorItem._code,
                                            _room_type_code = SelectRoomTypeItem._room_type_code,
-                                           _room_no = RoomNoTo.Substring(0, index) + (Convert.ToInt32(RoomNo.Substring(index, RoomNo.Length - Convert.ToInt32(index))) + i).ToString(),
-                                           _tel_ext = (Convert.ToInt32(TelExt) + i).ToString(),
-                                           _outside_line = (Convert.ToInt32(OutsideLine) + i).ToString(),
+                                           _room_no = RoomNoTo.Substring(0, index) + (Convert.ToInt32(RoomNo.Substring(index, RoomNo.Length - Convert.ToInt32(index))) + i).ToString().PadLeft(RoomNo.Length - index, '0'),
+                                           _tel_ext = AddOffset(TelExt, i),
+                                           _outside_line = AddOffset(OutsideLine, i),
                                            _room_state_code = Constants.VC,
                                            _toward = Toward,
                                            _road = Road,
@@ -323,6 +328,12 @@ namespace RoomManager.ViewModel
 
             }
             return true;
+        }
+
+        private static string AddOffset(string value, int offset)
+        {
+            int n;
+            return int.TryParse(value, out n) ? (n + offset).ToString() : value;
         }
 
         public string CheckAllInputData()
