@@ -251,8 +251,8 @@ namespace RoomManager.ViewModel
                             CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "全部选中房间加入联房操作成功！" });
                         }
 
+                        return true;
                     }
-                    return true;
                 }
                 CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });
                 return false;
@@ -364,6 +364,7 @@ namespace RoomManager.ViewModel
             }
             ObservableCollection<TUOrderRela> lis = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = _MaxStateModel._rela_code });
 
+            bool allDismissed = true;
             foreach (TUOrderRela relaModel in lis)
             {
                 if (lis.IndexOf(relaModel) != lis.Count - 1) {
@@ -378,6 +379,15 @@ namespace RoomManager.ViewModel
                     
                     MessageEx.RefreshRoomStateEx(uorder._room_code);
                 }
+                else
+                {
+                    allDismissed = false;
+                }
+            }
+            if (!allDismissed)
+            {
+                CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "解散联房操作失败！" });
+                return;
             }
             CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "解散联房成功！" });
             Messenger.Default.Send<NotificationMessage>(new NotificationMessage("CloseAllianceRoomWindow"));
@@ -445,7 +455,9 @@ namespace RoomManager.ViewModel
         private void ExecDelItem(object o)
         {
             string roomNo = o as String;
-            _TobeAddRoomList.Remove(_TobeAddRoomList.FirstOrDefault(x=>x._UOrderRela.RoomNumber==roomNo));
+            var delItem = _TobeAddRoomList.FirstOrDefault(x=>x._UOrderRela.RoomNumber==roomNo);
+            _TobeAddRoomList.Remove(delItem);
+            SelectedInAllianceItems.Remove(delItem);
         }
         private bool CanExecDelItem(object o)
         {
