@@ -76,7 +76,7 @@ namespace RoomManager.ViewModel
                     }
                     else
                     {
-                        return isSucc;
+                        return false;
                     }
                 }
             }
