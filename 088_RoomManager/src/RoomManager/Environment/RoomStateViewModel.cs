@@ -171,7 +171,6 @@ namespace RoomManager.ViewModel
 
                 _hSysConstant = HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "2" });
                 ObservableCollection<RoomMinStateModel> allRoomsItemLits = RoomConnect.QueryRoomOrder(new TRRoom());
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = RoomConnect.SearchRBuilding(new TRBuilding());
                 IEnumerable<BuildingCategory> build = BuildingCategoryList.Where(b => b._parent_code == "0");
                 foreach (BuildingCategory bitem in build)
@@ -370,7 +369,6 @@ namespace RoomManager.ViewModel
                 {
                     return;
                 }
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = RoomConnect.SearchRBuilding(new TRBuilding());
                 int index = 0;
                 foreach (RoomMinStateModel roomNew in rooms)

@@ -112,7 +112,6 @@ namespace RoomManager.ViewModel
                 ObservableCollection<RoomStateModel> roomStateList = new ObservableCollection<RoomStateModel>();
                _hSysConstant = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "2" });
                 var roomqueryItems = ServiceConnect.RoomConnect.QueryRoomOrder(new TRRoom());
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
                 var buildings = BuildingCategoryList.Where(b => b._parent_code == "0");
                 foreach (var bitem in buildings)
@@ -313,8 +312,8 @@ namespace RoomManager.ViewModel
                     {
                         return;
                     }
-                    BuildingCategoryList.Clear();
-                    BuildingCategoryList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
+                    var buildingList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
+                    BuildingCategoryList = buildingList;
 
                     foreach (var roomNew in roomqueryItems)
                     {
@@ -1350,6 +1349,8 @@ namespace RoomManager.ViewModel
                     return "特殊入住";
                 case "3":
                     return "钟点房";
+                case "4":
+                    return "4";
                 default:
                     return null;
             }
@@ -1822,7 +1823,7 @@ namespace RoomManager.ViewModel
             set
             {
                 _otherConditions = value;
-                RaisePropertyChanged("_TodayReserveConditions");
+                RaisePropertyChanged("_OtherConditions");
             }
         }
         #endregion
