@@ -14,7 +14,7 @@ namespace HotelClient
     {
         protected override void ConfigureModuleCatalog()
         {
-            ModuleCatalog.AddModule(typeof(ReceptionModule))
+            ((Microsoft.Practices.Prism.Modularity.ModuleCatalog)ModuleCatalog).AddModule(typeof(ReceptionModule))
                 .AddModule(typeof(RoomManagerModule))
                 .AddModule(typeof(DestineManagementModule))
                 .AddModule(typeof(CheckInModule))
