@@ -33,6 +33,31 @@ namespace Hotel.Tests
             vm.Confirm = false;
             Assert.False(vm.IsValid);
         }
+
+        // 酒店标志图片太大时不保存（提示 50kb 以内），换过图片后仍可提交
+        [Fact]
+        public void HotelInfoRefusedForItsLogoCanBeSubmittedAgain()
+        {
+            var shown = new List<string>();
+            var show = CustomShowMessage.ShowMessage;
+            CustomShowMessage.ShowMessage = (sender, e) => shown.Add(e.Message);
+            try
+            {
+                var vm = (LS_AddHotelInfo_ViewModel)FormatterServices.GetUninitializedObject(typeof(LS_AddHotelInfo_ViewModel));
+                vm.Confirm = true;
+                vm.AddHotel = new THHotel { _name = "如家" };
+                vm.TellPhone = "88886666";
+                vm.AreaCode = "010";
+                vm.HotelLogo = new byte[60000];
+                vm.SaveCommand.Execute(null);
+                Assert.Equal("酒店标志图片太大建议为50kb以内", shown.Single());
+                Assert.True(vm.IsValid);
+            }
+            finally
+            {
+                CustomShowMessage.ShowMessage = show;
+            }
+        }
     }
 
     [Collection("Server")]
