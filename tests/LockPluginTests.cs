@@ -232,5 +232,29 @@ namespace Hotel.Tests
         {
             return plugin.Invoke(method, args);
         }
+
+        // a blank card read or cleared on MFDLL answers the device's error
+        [Fact]
+        public void MFDLLBlankCardAnswersTheDevicesError()
+        {
+            var plugin = Load("LockMFDLL");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
+            Assert.Equal("没有检测到有效的卡片", Call(plugin, "ReadLockCard", args));
+            Assert.Equal("没有检测到有效的卡片", Call(plugin, "ClearLockCard", args));
+        }
+
+        // HXE1 reads a blank card as the device's error, with no card data
+        [Fact]
+        public void HXE1BlankCardReadsAsTheDevicesError()
+        {
+            var plugin = Load("LockHXE1");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
+            Assert.Equal("没有找到可用的卡片", Call(plugin, "ReadLockCard", args));
+            Assert.Equal("", args[1]);
+        }
     }
 }
