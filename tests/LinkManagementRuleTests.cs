@@ -102,5 +102,16 @@ namespace Hotel.Tests
                 CustomShowMessage.ShowMessage = show;
             }
         }
+
+        // 全局参数: a tab chosen by its number (FifterCommand) lists that tab's chain parameters: none on tab 2, the shipped check boxes on tab 1
+        [Fact]
+        public void ChainsGlobalSettingsFollowTheChosenTab()
+        {
+            var vm = new UnityContainer().Resolve<LS_GlobalSettingVm>();
+            vm.FifterCommand.Execute("2");
+            Assert.Empty(vm.VmCollection);
+            vm.FifterCommand.Execute("1");
+            Assert.Contains(vm.VmCollection.OfType<CheckBoxVm>(), b => b.SysConstant._code == "M_YHGL");
+        }
     }
 }
