@@ -216,9 +216,9 @@ namespace LockType.LanveVex
             StringBuilder stime = new StringBuilder(256);
             StringBuilder name = new StringBuilder(256);
             StringBuilder id = new StringBuilder(256);
-            StringBuilder lift = new StringBuilder();
-            StringBuilder track1 = new StringBuilder();
-            StringBuilder track2 = new StringBuilder();
+            StringBuilder lift = new StringBuilder(256);
+            StringBuilder track1 = new StringBuilder(256);
+            StringBuilder track2 = new StringBuilder(256);
             try
             {
                 int iRet = ReadCard(room, gate, stime,name, id, lift, track1, track2,
