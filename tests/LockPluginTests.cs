@@ -256,5 +256,18 @@ namespace Hotel.Tests
             Assert.Equal("没有找到可用的卡片", Call(plugin, "ReadLockCard", args));
             Assert.Equal("", args[1]);
         }
+
+        // a card made within the hour starts at that hour (yyMMddHH); its length in hours reaches the check-out time
+        [Fact]
+        public void OnityCardOpensUntilCheckOut()
+        {
+            var plugin = Load("OnityV7PMS");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Assert.Equal("Success", Call(plugin, "MakeLockCard", args));
+            var card = File.ReadAllLines(Environment.GetEnvironmentVariable("LOCKDEVICE_CARD") ?? "/tmp/lockdevice.card");
+            var start = DateTime.ParseExact(card[2], "yyMMddHH", null);
+            Assert.True(start.AddHours(int.Parse(card[4])) >= (DateTime)((Hashtable)args[0])["LockEndTime"], string.Join("|", card));
+        }
     }
 }
