@@ -479,5 +479,29 @@ namespace Hotel.Tests
             var order = Balance(HotelConnect.SearchHAccounts(new THAccounts { _payment_method = goods }).Single()._no);
             Assert.Equal(new float?[] { 30, 30, 0 }, new[] { order.Zxf, order.Zsk, order.Ye });
         }
+
+        // the 免单 window (FreeWindow, flag ""): a negative amount is refused with its prompt and nothing is posted
+        [Fact]
+        public void FreeWindowRefusesANegativeAmount()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            var free = new FreeVM(new AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, Zxf = 268 },
+                null, new ObservableCollection<Model.HotelModels.Accounts>());
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                free.AddHAccounts._money = -50;
+                Assert.False(free.SaveHandle(""));
+                Assert.Equal("金额要大于0", prompt);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Empty(HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_JS_MD }));
+        }
     }
 }
