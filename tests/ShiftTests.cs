@@ -133,5 +133,22 @@ namespace Hotel.Tests
                 Assert.Contains(HotelConnect.QueryHAccountsPage(uo, null).List, a => a._no == orderNo && a._money == (shift == first ? 45 : 46));
             }
         }
+
+        // 交班统计 (ShiftSumWindow → ShiftSumVM) of a handed-over shift holding a cheque (支票, OtherVM): its 结算 counts each kind once
+        [Fact]
+        public void ShiftSummaryCountsTheChequeOnce()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            string no = HotelConnect.SearchHShiftNo();
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.OtherHAccounts(new THAccounts { _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 40, _num = 1, _class_no = no, _creater = "admin", _business_type = Common.Constants.YYXM_JS_ZP, _business_detail = "支票号：ZP1", _payment_method = Common.Constants.ZFFS_QT }));
+            var model = HotelConnect.SearchHSysConstant(new THSysConstant { _code = "C_MS" }).First()._first_value;
+            Assert.Equal("成功", HotelConnect.SaveHShiftReport(new THAccounts { _class_no = no, _model = model }));
+
+            var s = HotelConnect.SearchHShiftObject(new THShift { _no = no });
+            Assert.True(s._acc_check >= 40);
+            float settled = (float)System.Math.Round(s._acc_cash_sum.GetValueOrDefault() + s._acc_bank_sum.GetValueOrDefault() + s._acc_member.GetValueOrDefault() + s._acc_gua_sum.GetValueOrDefault() + s._acc_free.GetValueOrDefault() + s._acc_securities.GetValueOrDefault() + (s._acc_other.GetValueOrDefault() + s._acc_check.GetValueOrDefault()), 2);
+            Assert.StartsWith("结算：      " + settled + "(", new Reception.ViewModel.ShiftSumVM(no).AccSum);
+        }
     }
 }
