@@ -503,5 +503,34 @@ namespace Hotel.Tests
             }
             Assert.Empty(HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_JS_MD }));
         }
+
+        // RichVM 部分冲调 of a goods line: the number asked is held against the line's units, not its money (2 of 3 units worth 1.5 in all)
+        [Fact]
+        public void PartialReversalOfGoodsIsCheckedAgainstTheUnits()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 1.5f, _num = 3, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他"
+            }));
+            var line = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo }).List.Single(a => a._business_type == Constants.YYXM_SR_XF_QT && a._id != null);
+            var rich = new RichVM(new AccountsOrder { _order_no = orderNo }, null, line, new ObservableCollection<Model.HotelModels.Accounts>()) { IsCompletely = false, IsPart = true, _SelectRemark = "录错" };
+            rich.AddHAccounts._money = 2;
+
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                Assert.True(rich.SaveHandle(""), prompt);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Equal(-1f, HotelConnect.SearchHAccounts(new THAccounts { _rich_id = line._id }).Single()._money);
+        }
     }
 }
