@@ -532,5 +532,31 @@ namespace Hotel.Tests
             }
             Assert.Equal(-1f, HotelConnect.SearchHAccounts(new THAccounts { _rich_id = line._id }).Single()._money);
         }
+
+        // PayCashVm (the goods window's 现金结账): a payment the server refuses (the goods are short) leaves the list as it was, so 确定 once more
+        // does not send a second cash line with the goods
+        [Fact]
+        public void RefusedCashPaymentOfGoodsLeavesTheListAsItWas()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            string warehouse = WarehouseTests.MinibarWarehouse();
+            string goods = WarehouseTests.NewGoods(warehouse, 1);
+            var list = new ObservableCollection<Model.HotelModels.Accounts> { Rows.Copy<Model.HotelModels.Accounts>(ReportTests.GoodsPaidInCash(orderNo, warehouse, goods, 2)[1]) };
+            var pay = new PayCashVm(new AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, PayDeposit = 30 }, list);
+
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => { };
+            try
+            {
+                Assert.False(pay.OkClick());
+                Assert.False(pay.OkClick());
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Single(list);
+        }
     }
 }
