@@ -414,5 +414,21 @@ namespace Hotel.Tests
             Assert.Equal(Common.Constants.SUCCESS, UserConnect.ChangeMalePay(new Model.UserService.TUTeam { _rela_code = first._rela_code, _male_code = second._male_code }));
             Assert.Equal(second._male_code, UserConnect.SearchUTeam(new Model.UserService.TUTeam { _rela_code = second._rela_code }).Single()._male_code);
         }
+
+        // 营业年报 (BusinessByCompute.Refsher): the 去年 column sums last year only, 1 January of the chosen year falls in its 1月 column
+        [Fact]
+        public void YearReportLastYearStopsAtTheEndOfLastYear()
+        {
+            var newYear = new DateTime(2011, 1, 1);
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new Model.UserService.TUProtocolUnit { _archives_no = archivesNo, _name = "年报单位" + archivesNo }));
+            Assert.StartsWith("成功", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = newYear.AddHours(10), _money = 260, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
+            ServiceChannel.Call<IGenerateBusinessReptSer>("GenerateBusinessReptSer", c => c.ProcessData(newYear, newYear.AddDays(1).AddSeconds(-1), "H0001"));
+
+            var year = new Reports.Common.BusinessByCompute();
+            year.Refsher("2011");
+            Assert.True(year.HBusinessReports1Month.ThSumBusiness._unit_medi_cash >= 260);
+            Assert.Equal(0f, year.HBusinessReportsLastYearByYear.ThSumBusiness._unit_medi_cash ?? 0);
+        }
     }
 }
