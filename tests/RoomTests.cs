@@ -346,5 +346,16 @@ namespace Hotel.Tests
             Assert.Equal(Constants.SUCCESS, UserConnect.UpdateUOrder(new TUOrder { _id = order._id, _room_manage_state = "1", _room_manage_remark = remark }));
             Assert.Equal(remark, BoardRow(room)._room_manage_remark);
         }
+
+        [Fact]
+        public void CleanQueryPicksTheWholeMonth()
+        {
+            // 房扫查询 (RoomCleanQueryViewModel): picking 本月 puts the month, from its first day up to the next month's first day, in
+            // the date fields that the query and the pager read
+            var vm = new RoomCleanQueryViewModel();
+            vm.SelectCleanDateCommand.Execute("本月");
+            DateTime first = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+            Assert.Equal(new DateTime?[] { first, first.AddMonths(1) }, new[] { vm.BeginDate, vm.EndDate });
+        }
     }
 }
