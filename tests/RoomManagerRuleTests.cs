@@ -1,6 +1,8 @@
 using Common;
 using Model.UserModels;
 using RoomManager.Bussiness;
+using RoomManager.ViewModel;
+using System.Linq;
 using Xunit;
 
 namespace Hotel.Tests
@@ -46,6 +48,19 @@ namespace Hotel.Tests
         {
             Assert.Equal("会员", new TeamBusModel { _uTeam = new TUTeamModel { _menber_no = "M1", _unit_acc_no = "U1" } }._OrderBelongs);
             Assert.Equal("协议单位", new TeamBusModel { _uTeam = new TUTeamModel { _unit_acc_no = "U1" } }._OrderBelongs);
+        }
+
+        // 改价 (ChangeRatesViewModel.ChangedCust, run for each stay on the loading thread) only notes the guest source for the events:
+        // a unit's hour-standard stay keeps its own plans, and the window's shared plan list is not rebuilt
+        [Fact]
+        public void ChangeRatesKeepsAStaysPlansAndTheSharedList()
+        {
+            var vm = new ChangeRatesViewModel(null, null);
+            var shared = vm.HousePlanObc.ToArray();
+            var stay = Prolong(2, unit: "U1");
+            vm.ChangedCust(stay);
+            Assert.Equal(new[] { Constants.FJFAZD, Constants.FJFASGFJ, Constants.FJFAHDFJ }, stay.HousePlanObc);
+            Assert.Equal(shared, vm.HousePlanObc);
         }
     }
 }
