@@ -357,5 +357,35 @@ namespace Hotel.Tests
             DateTime first = DateTime.Today.AddDays(1 - DateTime.Today.Day);
             Assert.Equal(new DateTime?[] { first, first.AddMonths(1) }, new[] { vm.BeginDate, vm.EndDate });
         }
+
+        [Fact]
+        public void BatchAddedRoomsKeepTheStartNumbersLeadingZero()
+        {
+            // AddRoomView's 新增房间 on floor F03 with 批量新增 (AddRoomViewModel.Save): 08 to 10 after one prefix saves 08, 09 and 10
+            string prefix = Unique("R") + "-";
+            var vm = new AddRoomViewModel(new BuildingCategory { _code = "F03", _parent_code = "B01" }) { IsBatchAdd = true, RoomNo = prefix + "08", RoomNoTo = prefix + "10" };
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (s, e) => { };
+            try
+            {
+                Assert.True(vm.Save());
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { "08", "09", "10" }.Select(n => RoomConnect.SearchRRoom(new TRRoom { _room_no = prefix + n }).Count()));
+        }
+
+        [Fact]
+        public void LockRowsAreNotReportedSavedWhenALaterRoomFails()
+        {
+            // EditByRow's 确定 (EditByRowVm.BatchSaveByRow): the first room's lock row is saved, the next (a room no longer stored) is not
+            var vm = new EditByRowVm();
+            vm.SelectedLockRoomList.Clear();
+            vm.SelectedLockRoomList.Add(new RoomModel { Room = NewRoom() });
+            vm.SelectedLockRoomList.Add(new RoomModel { Room = new TRRoom { _id = -1, _room_no = Unique("6") } });
+            Assert.False(vm.BatchSaveByRow());
+        }
     }
 }
