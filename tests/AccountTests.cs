@@ -479,5 +479,84 @@ namespace Hotel.Tests
             var order = Balance(HotelConnect.SearchHAccounts(new THAccounts { _payment_method = goods }).Single()._no);
             Assert.Equal(new float?[] { 30, 30, 0 }, new[] { order.Zxf, order.Zsk, order.Ye });
         }
+
+        // the 免单 window (FreeWindow, flag ""): a negative amount is refused with its prompt and nothing is posted
+        [Fact]
+        public void FreeWindowRefusesANegativeAmount()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            var free = new FreeVM(new AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, Zxf = 268 },
+                null, new ObservableCollection<Model.HotelModels.Accounts>());
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                free.AddHAccounts._money = -50;
+                Assert.False(free.SaveHandle(""));
+                Assert.Equal("金额要大于0", prompt);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Empty(HotelConnect.SearchHAccounts(new THAccounts { _no = orderNo, _business_type = Constants.YYXM_JS_MD }));
+        }
+
+        // RichVM 部分冲调 of a goods line: the number asked is held against the line's units, not its money (2 of 3 units worth 1.5 in all)
+        [Fact]
+        public void PartialReversalOfGoodsIsCheckedAgainstTheUnits()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.True(HotelConnect.SaveHAccounts(new THAccounts
+            {
+                _no = orderNo, _room_code = room._room_code, _room_no = room._room_no, _money = 1.5f, _num = 3, _class_no = HotelConnect.SearchHShiftNo(),
+                _creater = "admin", _business_type = Constants.YYXM_SR_XF_QT, _business_detail = "收入-消费-其他"
+            }));
+            var line = HotelConnect.SearchHAccountsAndBalance(new THAccounts { _no = orderNo }).List.Single(a => a._business_type == Constants.YYXM_SR_XF_QT && a._id != null);
+            var rich = new RichVM(new AccountsOrder { _order_no = orderNo }, null, line, new ObservableCollection<Model.HotelModels.Accounts>()) { IsCompletely = false, IsPart = true, _SelectRemark = "录错" };
+            rich.AddHAccounts._money = 2;
+
+            string prompt = null;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => prompt = e.Message;
+            try
+            {
+                Assert.True(rich.SaveHandle(""), prompt);
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Equal(-1f, HotelConnect.SearchHAccounts(new THAccounts { _rich_id = line._id }).Single()._money);
+        }
+
+        // PayCashVm (the goods window's 现金结账): a payment the server refuses (the goods are short) leaves the list as it was, so 确定 once more
+        // does not send a second cash line with the goods
+        [Fact]
+        public void RefusedCashPaymentOfGoodsLeavesTheListAsItWas()
+        {
+            TRRoom room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            string warehouse = WarehouseTests.MinibarWarehouse();
+            string goods = WarehouseTests.NewGoods(warehouse, 1);
+            var list = new ObservableCollection<Model.HotelModels.Accounts> { Rows.Copy<Model.HotelModels.Accounts>(ReportTests.GoodsPaidInCash(orderNo, warehouse, goods, 2)[1]) };
+            var pay = new PayCashVm(new AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, PayDeposit = 30 }, list);
+
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => { };
+            try
+            {
+                Assert.False(pay.OkClick());
+                Assert.False(pay.OkClick());
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Single(list);
+        }
     }
 }

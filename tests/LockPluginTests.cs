@@ -232,5 +232,42 @@ namespace Hotel.Tests
         {
             return plugin.Invoke(method, args);
         }
+
+        // a blank card read or cleared on MFDLL answers the device's error
+        [Fact]
+        public void MFDLLBlankCardAnswersTheDevicesError()
+        {
+            var plugin = Load("LockMFDLL");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
+            Assert.Equal("没有检测到有效的卡片", Call(plugin, "ReadLockCard", args));
+            Assert.Equal("没有检测到有效的卡片", Call(plugin, "ClearLockCard", args));
+        }
+
+        // HXE1 reads a blank card as the device's error, with no card data
+        [Fact]
+        public void HXE1BlankCardReadsAsTheDevicesError()
+        {
+            var plugin = Load("LockHXE1");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Call(Load("Lock2009FEIG"), "ClearLockCard", Card("301"));
+            Assert.Equal("没有找到可用的卡片", Call(plugin, "ReadLockCard", args));
+            Assert.Equal("", args[1]);
+        }
+
+        // a card made within the hour starts at that hour (yyMMddHH); its length in hours reaches the check-out time
+        [Fact]
+        public void OnityCardOpensUntilCheckOut()
+        {
+            var plugin = Load("OnityV7PMS");
+            var args = Card("301");
+            Assert.Equal("Success", Call(plugin, "InitDevice", args));
+            Assert.Equal("Success", Call(plugin, "MakeLockCard", args));
+            var card = File.ReadAllLines(Environment.GetEnvironmentVariable("LOCKDEVICE_CARD") ?? "/tmp/lockdevice.card");
+            var start = DateTime.ParseExact(card[2], "yyMMddHH", null);
+            Assert.True(start.AddHours(int.Parse(card[4])) >= (DateTime)((Hashtable)args[0])["LockEndTime"], string.Join("|", card));
+        }
     }
 }

@@ -215,10 +215,10 @@ namespace LockNameSpace
             int stopflag = Convert.ToInt32(_lockParam3);
             int timeunit = 1;
             int timelength;
-            if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+            if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
             {
                 timeunit = 0;
-                timelength = (int)(_lockEndTime-_lockBeginTime).TotalHours;
+                timelength = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
             }
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
             {
@@ -228,12 +228,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
             {
                 timeunit = 2;
-                timelength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30;
+                timelength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
             }
             else
             {
                 timeunit = 3;
-                timelength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365;
+                timelength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
             }
             int nErr = HXSDK_WriteGuestCard(roomno, beginTime, timeunit, timelength, stopflag, scardNo, 1);
             string strResult = CheckErr(nErr);
@@ -252,10 +252,13 @@ namespace LockNameSpace
             int nbeep = 1;
 
             int nErr = HXSDK_ReadGuestCard(sroomNo, sbeginTime, ref nTimeUnit, ref nTimeLength, ref nStopFlag, scardNo, nbeep);
-            cardData = sroomNo.ToString();
+            if (nErr == 0)
+            {
+                cardData = sroomNo.ToString();
+            }
 
             string strResult = CheckErr(nErr);
-            return "Success";
+            return strResult;
         }
         public string ClearLockCard(Hashtable paramInfo, out string cardData)
         {

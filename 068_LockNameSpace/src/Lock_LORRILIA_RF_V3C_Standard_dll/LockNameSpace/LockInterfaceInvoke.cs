@@ -212,10 +212,10 @@ namespace LockNameSpace
             if (open.Equals("Success"))
                 {
             //判断时间
-            if ((_lockEndTime - System.DateTime.Now).TotalHours <= 63)  //小于小时
+            if ((_lockEndTime - setdate.Date.AddHours(setdate.Hour)).TotalHours <= 63)  //小于小时
             {
                 sjdw = 0;
-                sjlength = (int)(_lockEndTime - System.DateTime.Now).TotalHours;
+                sjlength = (int)Math.Ceiling((_lockEndTime - setdate.Date.AddHours(setdate.Hour)).TotalHours);
             }
             else if ((_lockEndTime - System.DateTime.Now).TotalDays <= 63)//小于天
             {
@@ -225,12 +225,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - System.DateTime.Now).TotalDays <= 450) //小于月
             {
                 sjdw = 2;
-                sjlength = (int)(_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 30;
+                sjlength = (int)Math.Ceiling((_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 30);
             }
             else
             {
                 sjdw = 3;
-                sjlength = (int)(_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 365;
+                sjlength = (int)Math.Ceiling((_lockEndTime.Date - System.DateTime.Now.Date).TotalDays / 365);
             }
             int retw;
             retw = tem_writedoorcard_sdk(roomNo, _lockbjsj, xuhao, sjdw, sjlength, zjkbh, p_nLockAP);

@@ -128,6 +128,7 @@ namespace Reception.AccountsProcessView
         {
             if (_vm.AccountsOrdersList.FirstOrDefault().GroupMark == "1")//团队账
             {
+                Accountsorder = new Model.UserModels.AccountsOrder();
                 if (_vm.AccountsOrders._name == "全部订单")
                 {
                     DeepCopyHelper.CopyPropertiesValue(_vm.AccountsOrdersList[0], Accountsorder);
@@ -537,7 +538,8 @@ namespace Reception.AccountsProcessView
         private void PrintMXZD()
         {
             SetAccountsorder();
-            var ao = Accountsorder;
+            var ao = new Model.UserModels.AccountsOrder();
+            DeepCopyHelper.CopyPropertiesValue(Accountsorder, ao);
             var hotel = User.GetHotel();
             var NowUser = User.GetUser();
             var member = string.IsNullOrWhiteSpace(ao._member_acc_no)

@@ -95,7 +95,7 @@ namespace Reports.View
 
             rptlst = rptlst.Where(y => y._main_mark != "1").ToList();     //非主账
 
-            var rptlst_main = query.ToList().Where(x => x._main_mark == "1").ToList();     //主账
+            var rptlst_main = query.ToList().Where(x => x._main_mark == "1" && x._invoic_state != "2").ToList();     //主账
             var rptlst_main2 = rptlst_main.Where(y => y._invoic_state != "2").ToList();    //主账，不含钟点房账目
             HandleOrder(hCode, query, rptlst, rptlst_main);
 
@@ -146,8 +146,8 @@ namespace Reports.View
             }));
             List<ReportDateModel> _AnalysisReportlst = new List<ReportDateModel>();
             ReportDateModel _ReportDateModel = new ReportDateModel();
-            _ReportDateModel.StartTime = (DateTime)beginDate;
-            _ReportDateModel.EndTime = (DateTime)endDate;
+            _ReportDateModel.StartTime = beginDate.GetValueOrDefault();
+            _ReportDateModel.EndTime = endDate.GetValueOrDefault();
             _AnalysisReportlst.Add(_ReportDateModel);
             return _AnalysisReportlst;
         }

@@ -171,7 +171,6 @@ namespace RoomManager.ViewModel
 
                 _hSysConstant = HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "2" });
                 ObservableCollection<RoomMinStateModel> allRoomsItemLits = RoomConnect.QueryRoomOrder(new TRRoom());
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = RoomConnect.SearchRBuilding(new TRBuilding());
                 IEnumerable<BuildingCategory> build = BuildingCategoryList.Where(b => b._parent_code == "0");
                 foreach (BuildingCategory bitem in build)
@@ -370,7 +369,6 @@ namespace RoomManager.ViewModel
                 {
                     return;
                 }
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = RoomConnect.SearchRBuilding(new TRBuilding());
                 int index = 0;
                 foreach (RoomMinStateModel roomNew in rooms)
@@ -784,10 +782,11 @@ namespace RoomManager.ViewModel
             _minstatemodel.MediumStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
             ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
-            if (WardRoomStates != null)
+            if (WardRoomStates == null || WardRoomStates.Count == 0)
             {
-                WardRoomStates.RemoveAt(0);
+                return;
             }
+            WardRoomStates.RemoveAt(0);
             foreach (var item in WardRoomStates)
             {
                 ForWardRoomsModel newrooms = new ForWardRoomsModel();
@@ -805,10 +804,11 @@ namespace RoomManager.ViewModel
             _minstatemodel.MaxStateModel._WardRoomStates.Clear();
             DateTime weekTime = DateTime.Now.AddDays(14);
             ObservableCollection<FWardRoomState> WardRoomStates = UserConnect.SelectFwardRoomStateByRoomCode(weekTime, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
-            if (WardRoomStates != null)
+            if (WardRoomStates == null || WardRoomStates.Count == 0)
             {
-                WardRoomStates.RemoveAt(0);
+                return;
             }
+            WardRoomStates.RemoveAt(0);
             foreach (var item in WardRoomStates)
             {
                 ForWardRoomsModel newrooms = new ForWardRoomsModel();
@@ -887,6 +887,10 @@ namespace RoomManager.ViewModel
             if (rm._room_state_code == Constants.OO)
             {
                 TRRepairPlan plan = RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = rm._room_code, _not_state = 3 }).FirstOrDefault();
+                if (plan == null)
+                {
+                    return;
+                }
                 plan._state = 1;
                 plan._end_op = Common.User.GetUser()._user_id;
                 plan._end_time = DateTime.Now;
@@ -1804,7 +1808,7 @@ namespace RoomManager.ViewModel
             teamObc.Add(new ConditionsModel { _ConditionCode = "", _ConditionTitile = "全部(" + tuanpei + "个)" });
             foreach (var item in teamRela)
             {
-                TUTeam team = UserConnect.SearchUTeam(new TUTeam { _rela_code = item }).First();
+                TUTeam team = UserConnect.SearchUTeam(new TUTeam { _rela_code = item }).FirstOrDefault();
                 if (team != null)
                 {
                     teamObc.Add(new ConditionsModel { _ConditionCode = team._rela_code, _ConditionTitile = team._team_name + "(" + allRoomList.Where(cc => cc._rela_code == item).Count() + "间)" });

@@ -129,10 +129,10 @@ namespace LockNameSpace
             int Bound = 9600;
             cdateTime = _lockBeginTime.ToString("yyMMddHH").ToString();
             //结束时间与起始时间差
-            if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+            if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
             {
                 Flag = 0;  //将开锁时长换算成小时
-                Sjlength = (int)(_lockEndTime - _lockBeginTime).TotalHours;
+                Sjlength = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
             }
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
             {
@@ -142,12 +142,12 @@ namespace LockNameSpace
             else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
             {
                 Flag = 2;
-                Sjlength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30;
+                Sjlength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
             }
             else 
             {
                 Flag = 3;           //将开锁时长换算成年 
-                Sjlength = (int)(_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365;
+                Sjlength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
             }
             int b1;
             int writech;

@@ -123,7 +123,6 @@ namespace Reception.ViewModel
                 load.LoadData(() =>
                 {
                    
-                    ThAccountsList.Clear();
                     uo = new THAccounts();
                     uo._consume_time = this.BeginDateTime;
                     uo._consume_time2 = this.EndDateTime;
@@ -326,7 +325,7 @@ namespace Reception.ViewModel
                 {
                     this.Roomn = null;
                 }
-                var thAccount = new THAccounts();
+                var thAccount = uo = new THAccounts();
                 thAccount._class_no = SelectShift._no;
                 if (!string.IsNullOrEmpty(this.ClassName))
                 {

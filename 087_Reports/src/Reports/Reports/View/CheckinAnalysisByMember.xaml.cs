@@ -71,13 +71,13 @@ namespace Reports.View
 			{
 			});
 		
-			var ret = HotelConnect.QueryAnalysisByMemberRpt(new THAccounts() { _hotel_code = hcode, _consume_time = beginDate.Value, _consume_time2 = endDate.Value });
+			var ret = HotelConnect.QueryAnalysisByMemberRpt(new THAccounts() { _hotel_code = hcode, _consume_time = beginDate, _consume_time2 = endDate });
 			var dics = ret.ToList();
 			var rptaccounts = GetAnalysisByGuestAccounts(ret);//报表账务
 
 			var normallist = rptaccounts.Where(x => x._invoic_state != "2").ToList();
 			normallist = normallist.Where(y => y._main_mark != "1").ToList();//分房未结账部分
-			var mainlist = rptaccounts.Where(x => x._main_mark == "1").ToList();//主单部分
+			var mainlist = rptaccounts.Where(x => x._main_mark == "1" && x._invoic_state != "2").ToList();//主单部分
 			HandleOrder(hcode, rptaccounts, normallist, mainlist);
 
 			if (mainlist.Count > 0) {
@@ -127,8 +127,8 @@ namespace Reports.View
 			});
 			List<ReportDateModel> dateList = new List<ReportDateModel>();
 			ReportDateModel model = new ReportDateModel();
-			model.StartTime = beginDate.Value;
-			model.EndTime = endDate.Value;
+			model.StartTime = beginDate.GetValueOrDefault();
+			model.EndTime = endDate.GetValueOrDefault();
 			dateList.Add(model);
 			return dateList;
 		}

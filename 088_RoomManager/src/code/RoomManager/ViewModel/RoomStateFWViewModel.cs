@@ -112,7 +112,6 @@ namespace RoomManager.ViewModel
                 ObservableCollection<RoomStateModel> roomStateList = new ObservableCollection<RoomStateModel>();
                _hSysConstant = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "2" });
                 var roomqueryItems = ServiceConnect.RoomConnect.QueryRoomOrder(new TRRoom());
-                BuildingCategoryList.Clear();
                 BuildingCategoryList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
                 var buildings = BuildingCategoryList.Where(b => b._parent_code == "0");
                 foreach (var bitem in buildings)
@@ -313,8 +312,8 @@ namespace RoomManager.ViewModel
                     {
                         return;
                     }
-                    BuildingCategoryList.Clear();
-                    BuildingCategoryList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
+                    var buildingList = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding());
+                    BuildingCategoryList = buildingList;
 
                     foreach (var roomNew in roomqueryItems)
                     {
@@ -738,10 +737,11 @@ namespace RoomManager.ViewModel
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
             ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
-            if (FwardRoomStates != null)
+            if (FwardRoomStates == null || FwardRoomStates.Count == 0)
             {
-                FwardRoomStates.RemoveAt(0);
+                return;
             }
+            FwardRoomStates.RemoveAt(0);
             ForWardRoomsModel fItem;
             foreach (var item in FwardRoomStates)
             {
@@ -763,10 +763,11 @@ namespace RoomManager.ViewModel
             DateTime start = DateTime.Now.AddDays(14); //展示14天的信息
             ObservableCollection<FWardRoomState> FwardRoomStates = ServiceConnect.UserConnect.SelectFwardRoomStateByRoomCode(start, new Model.RoomService.TRRoom() { _room_code = _minstatemodel._room_code });
             //移除第一行预订数据信息
-            if (FwardRoomStates != null)
+            if (FwardRoomStates == null || FwardRoomStates.Count == 0)
             {
-                FwardRoomStates.RemoveAt(0);
+                return;
             }
+            FwardRoomStates.RemoveAt(0);
             ForWardRoomsModel fItem;
             foreach (var item in FwardRoomStates)
             {
@@ -863,6 +864,10 @@ namespace RoomManager.ViewModel
             if (rm._room_state_code == Common.Constants.OO)
             {
                 TRRepairPlan tr = ServiceConnect.RoomConnect.SearchRRepairPlan(new TRRepairPlan { _room_code = rm._room_code, _not_state = 3 }).FirstOrDefault();
+                if (tr == null)
+                {
+                    return;
+                }
                 tr._state = 1; //改变维修计划状态
                 tr._end_op = User.GetUser()._user_id; //维修人
                 tr._end_time = System.DateTime.Now;
@@ -1344,6 +1349,8 @@ namespace RoomManager.ViewModel
                     return "特殊入住";
                 case "3":
                     return "钟点房";
+                case "4":
+                    return "4";
                 default:
                     return null;
             }
@@ -1816,7 +1823,7 @@ namespace RoomManager.ViewModel
             set
             {
                 _otherConditions = value;
-                RaisePropertyChanged("_TodayReserveConditions");
+                RaisePropertyChanged("_OtherConditions");
             }
         }
         #endregion

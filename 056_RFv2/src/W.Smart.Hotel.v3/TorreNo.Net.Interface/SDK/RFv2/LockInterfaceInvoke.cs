@@ -151,12 +151,12 @@ namespace LockNameSpace
 
             string s = DateTime.Now.ToString("yyMMddHH").ToString();
 
-            TimeSpan ts = _lockEndTime - _lockBeginTime;
+            TimeSpan ts = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
             if (ts.TotalHours <= 63)
             {
                 gs = 0;
-                ts = _lockEndTime - _lockBeginTime;
-                sdj = (int)ts.TotalHours;
+                ts = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
+                sdj = (int)Math.Ceiling(ts.TotalHours);
             }
             else if (ts.TotalDays <= 63)
             {
@@ -168,13 +168,13 @@ namespace LockNameSpace
             {
                 gs = 2;
                 ts = _lockEndTime.Date - _lockBeginTime.Date;
-                sdj =( (int)ts.TotalDays)/30;
+                sdj =(int)Math.Ceiling(ts.TotalDays/30);
             }
             else
             {
                 gs = 3;
                 ts = _lockEndTime.Date - _lockBeginTime.Date;
-                sdj =((int)ts.TotalDays)/365;
+                sdj =(int)Math.Ceiling(ts.TotalDays/365);
             }          
             
             ret = mif_selecom(com, baud);

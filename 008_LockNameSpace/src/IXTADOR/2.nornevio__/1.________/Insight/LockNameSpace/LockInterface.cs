@@ -150,10 +150,10 @@ namespace LockNameSpace
             string connectMessage = openport(port);
             if (connectMessage.Equals("Success"))
             {
-                if ((_lockEndTime - _lockBeginTime).TotalHours <= 63)
+                if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
                 {
                     szTimeProcess = 0;
-                    szTimeWidth = (int)((_lockEndTime - _lockBeginTime).TotalHours);
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours);
                 }
                 else if ((_lockEndTime - _lockBeginTime).TotalDays <= 63)
                 {
@@ -163,12 +163,12 @@ namespace LockNameSpace
                 else if ((_lockEndTime - _lockBeginTime).TotalDays <= 450)
                 {
                     szTimeProcess = 2;
-                    szTimeWidth = (int)((_lockEndTime.Date - _lockBeginTime.Date).TotalDays) / 30;
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 30);
                 }
                 else
                 {
                     szTimeProcess = 3;
-                    szTimeWidth = (int)((_lockEndTime.Date - _lockBeginTime.Date).TotalDays) / 365;
+                    szTimeWidth = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
                 }
 
                 int int_n = tem_writedoorcard_sdk(szBH, szKMSJ, szXH,szTimeProcess, szTimeWidth, m_nGS, m_nLockAP);
