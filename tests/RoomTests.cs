@@ -387,5 +387,18 @@ namespace Hotel.Tests
             vm.SelectedLockRoomList.Add(new RoomModel { Room = new TRRoom { _id = -1, _room_no = Unique("6") } });
             Assert.False(vm.BatchSaveByRow());
         }
+
+        [Fact]
+        public void CleanQueryListsTheMonthsCleaningOfTheRoomsNumberAndType()
+        {
+            // 房扫查询 (RoomCleanQueryViewModel) after 置净 (BatchMakeCleanViewModel): 本月 with the room's number and type lists its VD→VC cleaning
+            var room = NewRoom();
+            RoomConnect.UpdateorAddRRoom(new TRRoom { _id = room._id, _room_state_code = Constants.VD, _room_code = room._room_code });
+            Assert.Equal(Constants.SUCCESS, RoomConnect.MakeCleanRoom(new TRRoom { _id = room._id, _room_code = room._room_code, _room_state_code = Constants.VC }, "张三"));
+            var vm = new RoomCleanQueryViewModel { RoomNoContion = room._room_no, RoomTypeConditon = new TRRoomType { _room_type_code = "RT01" } };
+            vm.SelectCleanDateCommand.Execute("本月");
+            var row = vm.RoomCleanModelList.List.Single();
+            Assert.Equal(new[] { Constants.VD, Constants.VC, "张三" }, new[] { row._old_state, row._new_state, row._clean_person });
+        }
     }
 }
