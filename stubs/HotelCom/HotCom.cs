@@ -1,4 +1,4 @@
-// Stand-in for the vendor HotelCom COM library (IHotCom/HotCom; not available): only the members 039_part calls.
+// Stand-in for the vendor HotelCom COM library (IHotCom/HotCom; not available): only the members lannevex_5n1D_hotelcom (part 039) calls.
 // Results are strings as the COM object returns them: "1" = OK; GuestManage 1 = make, 2 = read, 3 = clear.
 namespace HotelCom
 {

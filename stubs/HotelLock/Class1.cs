@@ -1,4 +1,4 @@
-// Stand-in for the vendor HotelLock card writer (Class1; not available): only the members 040_LockNameSpace calls.
+// Stand-in for the vendor HotelLock card writer (Class1; not available): only the members HotelLockDocking (part 040) calls.
 // wirte_card answers "1" when written; flag "0" clears the card. read answers flag + begin (14 digits) + room (6) + end,
 // "2" when no card is found.
 namespace HotelLock

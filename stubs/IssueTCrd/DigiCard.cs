@@ -1,5 +1,5 @@
-// Stand-in for the vendor IssueTCrd.DigiCard card writer (not available): only the members 035_DoorLock and
-// 043_LockIssueTcrd call. The card holds "building#floor#room#endTime#name#serial"; 0 = OK.
+// Stand-in for the vendor IssueTCrd.DigiCard card writer (not available): only the members BmsDoorLock (part 035) and
+// LockIssueTcrd (part 043) call. The card holds "building#floor#room#endTime#name#serial"; 0 = OK.
 namespace IssueTCrd
 {
     public class DigiCard

@@ -1,5 +1,5 @@
 // Stand-in for the WebBrowserOnTransparentWindow helper (WebBrowser over a transparent WPF window; not served):
-// only the members this project calls, written from its callers (001_Backstage WisdomWulian).
+// only the members this project calls, written from its callers (Backstage WisdomWulian).
 using System;
 using System.Windows;
 using WF = System.Windows.Forms;
