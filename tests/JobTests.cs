@@ -127,6 +127,9 @@ namespace Hotel.Tests
             {
                 push.UnSubscribe(ServerFixture.SessionId);
                 factory.Abort();
+                // Mono's net.tcp channel leaves its never-committed ambient transaction on this pooled thread: cleared, as the server
+                // start does, so server work that later runs on the thread does not join it and hold its rows locked
+                System.Transactions.Transaction.Current = null;
             }
         }
 
