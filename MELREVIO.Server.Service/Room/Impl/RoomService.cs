@@ -49,7 +49,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       rRoom1.LockRoom = new short?((short) 1);
       rRoom1.HotelCode = hotelCode;
       List<MELREVIO.Server.Models.Room.TRRoom> list = this.SearchRRoom(rRoom1).ToList<MELREVIO.Server.Models.Room.TRRoom>();
-      trRoomList = list.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VC || x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
+      trRoomList = list.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VC || x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD).ToList<MELREVIO.Server.Models.Room.TRRoom>();
       if (selectRoomType == "1")
       {
         List<MELREVIO.Server.Models.User.TUOrder> list1 = MELREVIO.Server.Core.Common.SpringContextHolder<IUOrderService>.GetObject("UserService").SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
@@ -59,13 +59,13 @@ namespace MELREVIO.Server.Service.Room.Impl
         });
         if (list1.Count > 0)
         {
-          List<MELREVIO.Server.Models.User.TUOrder> list2 = list1.Where<MELREVIO.Server.Models.User.TUOrder>((Func<MELREVIO.Server.Models.User.TUOrder, bool>) (order => StartDate.Date >= order.DueCheckOutTime.Value.Date)).ToList<MELREVIO.Server.Models.User.TUOrder>();
+          List<MELREVIO.Server.Models.User.TUOrder> list2 = list1.Where<MELREVIO.Server.Models.User.TUOrder>(order => StartDate.Date >= order.DueCheckOutTime.Value.Date).ToList<MELREVIO.Server.Models.User.TUOrder>();
           if (list2.Count > 0)
           {
             foreach (MELREVIO.Server.Models.User.TUOrder order in list2)
             {
               MELREVIO.Server.Models.User.TUOrder tuOrder = order;
-              MELREVIO.Server.Models.Room.TRRoom trRoom = list.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == tuOrder.RoomCode)).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
+              MELREVIO.Server.Models.Room.TRRoom trRoom = list.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == tuOrder.RoomCode).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
               if (trRoom != null)
                 trRoomList.Add(trRoom);
             }
@@ -87,10 +87,10 @@ namespace MELREVIO.Server.Service.Room.Impl
           foreach (MELREVIO.Server.Models.Room.TRRepairPlan repairItem in list3)
           {
             MELREVIO.Server.Models.Room.TRRepairPlan item = repairItem;
-            MELREVIO.Server.Models.Room.TRRoom trRoom = list.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == item.RoomCode && x.RoomTypeCode == RoomType.RoomTypeCode)).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
+            MELREVIO.Server.Models.Room.TRRoom trRoom = list.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == item.RoomCode && x.RoomTypeCode == RoomType.RoomTypeCode).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
             if (trRoom != null && !string.IsNullOrWhiteSpace(trRoom.RoomCode))
             {
-              MELREVIO.Server.Models.Room.TRRoom trRoom2 = trRoomList.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == trRoom.RoomCode)).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
+              MELREVIO.Server.Models.Room.TRRoom trRoom2 = trRoomList.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == trRoom.RoomCode).FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>();
               if (trRoom2 != null)
                 trRoomList.Remove(trRoom2);
             }
@@ -121,17 +121,17 @@ namespace MELREVIO.Server.Service.Room.Impl
             {
               foreach (Hashtable hashtable in (IEnumerable<Hashtable>) list2)
               {
-                if (hashtable[(object) "room_code"] != null && !string.IsNullOrWhiteSpace(hashtable[(object) "room_code"].ToString()))
+                if (hashtable["room_code"] != null && !string.IsNullOrWhiteSpace(hashtable["room_code"].ToString()))
                 {
                   List<MELREVIO.Server.Models.Room.TRRoom> reserveRooms = this.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
                   {
-                    RoomCode = hashtable[(object) "room_code"].ToString(),
+                    RoomCode = hashtable["room_code"].ToString(),
                     HotelCode = hotelCode
                   }).ToList<MELREVIO.Server.Models.Room.TRRoom>();
                   if (reserveRooms.Count > 0)
                   {
                     MELREVIO.Server.Models.Room.TRRoom trRoom = reserveRooms[0];
-                    List<MELREVIO.Server.Models.Room.TRRoom> list5 = trRoomList.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == trRoom.RoomCode)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
+                    List<MELREVIO.Server.Models.Room.TRRoom> list5 = trRoomList.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == trRoom.RoomCode).ToList<MELREVIO.Server.Models.Room.TRRoom>();
                     if (list5.Count > 0)
                     {
                       foreach (MELREVIO.Server.Models.Room.TRRoom trRoom1 in list5)
@@ -363,12 +363,12 @@ namespace MELREVIO.Server.Service.Room.Impl
                 MELREVIO.Server.WebService.MelrevioServiceClient client = new MELREVIO.Server.WebService.MelrevioServiceClient();
                 string resultCode = client.exchangeRoom(tuGuest.Mobile, originRoom.RoomNo, targetRoom.RoomNo, qlycode, mode, tuOrder.CheckInTime.Value.ToString("yyyy-MM-dd HH:mm:ss"), tuOrder.DueCheckOutTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!"0".Equals(resultCode))
-                  this.log.Error((object) string.Format("物联换房失败：ResultCode:{0},PostData:{1},{2},{3},{4},{5},{6},{7}", (object) resultCode, (object) tuGuest.Mobile, (object) originRoom.RoomNo, (object) targetRoom.RoomNo, (object) qlycode, (object) mode, (object) tuOrder.CheckInTime.Value.ToString("yyyy-MM-dd HH:mm:ss"), (object) tuOrder.DueCheckOutTime.Value.ToString("yyyy-MM-dd HH:mm:ss")));
+                  this.log.Error(string.Format("物联换房失败：ResultCode:{0},PostData:{1},{2},{3},{4},{5},{6},{7}", resultCode, tuGuest.Mobile, originRoom.RoomNo, targetRoom.RoomNo, qlycode, mode, tuOrder.CheckInTime.Value.ToString("yyyy-MM-dd HH:mm:ss"), tuOrder.DueCheckOutTime.Value.ToString("yyyy-MM-dd HH:mm:ss")));
               }
             }
             catch (Exception ex)
             {
-              this.log.Error((object) "物联换房接口调用失败：", ex);
+              this.log.Error("物联换房接口调用失败：", ex);
             }
           }))
           {
@@ -386,7 +386,7 @@ namespace MELREVIO.Server.Service.Room.Impl
         return "2";
       if (originRoom && !targetRoom)
         return "3";
-      return (string) null;
+      return null;
     }
 
     private static void RegistRoom(CheckInfo oldroom, CheckInfo newroom)
@@ -421,7 +421,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       }
       catch (Exception ex)
       {
-        this.log.Error((object) "电视系统进行换房失败：", ex);
+        this.log.Error("电视系统进行换房失败：", ex);
       }
     }
     /// <summary>
@@ -536,7 +536,7 @@ namespace MELREVIO.Server.Service.Room.Impl
           list = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(rRoom1);
           if (list.Count >= 1)
           {
-            list = list.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (cc => cc.Id != rRoom.Id && cc.RoomNo == rRoom.RoomNo)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
+            list = list.Where<MELREVIO.Server.Models.Room.TRRoom>(cc => cc.Id != rRoom.Id && cc.RoomNo == rRoom.RoomNo).ToList<MELREVIO.Server.Models.Room.TRRoom>();
             if (list.Count<MELREVIO.Server.Models.Room.TRRoom>() > 0)
               return MELREVIO.Server.Common.Constants.ERROR2;
             string str = this.UpdateRRoom(rRoom);
@@ -746,7 +746,7 @@ namespace MELREVIO.Server.Service.Room.Impl
           else
             creater = "自助机";
           if (rRoom.RoomStateCode == oldRoom.RoomStateCode)
-            rRoom.RoomStateCode = (string) null;
+            rRoom.RoomStateCode = null;
           this.WriteRoomStateLog(rRoom, oldRoom, creater, "");
           return MELREVIO.Server.Common.Constants.SUCCESS;
         }
@@ -1083,7 +1083,7 @@ namespace MELREVIO.Server.Service.Room.Impl
             ParentCode = obj.ParentCode,
             HotelCode = hotelCode
           });
-          list1 = list2.Where<MELREVIO.Server.Models.Room.TRBuilding>((Func<MELREVIO.Server.Models.Room.TRBuilding, bool>) (cc => cc.Id != obj.Id && cc.Title == obj.Title)).ToList<MELREVIO.Server.Models.Room.TRBuilding>();
+          list1 = list2.Where<MELREVIO.Server.Models.Room.TRBuilding>(cc => cc.Id != obj.Id && cc.Title == obj.Title).ToList<MELREVIO.Server.Models.Room.TRBuilding>();
           if (list1 != null && list1.Count > 0)
             return MELREVIO.Server.Common.Constants.ERROR2;
           flag = BusinessDataAccessFacade.BusinessFacade.RBuildingBusiness.UpdateRBuilding(obj);
@@ -1284,14 +1284,14 @@ namespace MELREVIO.Server.Service.Room.Impl
         });
         if (obj.Id.HasValue)
         {
-          if (list.Where<MELREVIO.Server.Models.Room.TRRoomType>((Func<MELREVIO.Server.Models.Room.TRRoomType, bool>) (p => p.RoomTypeTitle == obj.RoomTypeTitle && p.HotelCode == obj.HotelCode)).Count<MELREVIO.Server.Models.Room.TRRoomType>() != 0)
+          if (list.Where<MELREVIO.Server.Models.Room.TRRoomType>(p => p.RoomTypeTitle == obj.RoomTypeTitle && p.HotelCode == obj.HotelCode).Count<MELREVIO.Server.Models.Room.TRRoomType>() != 0)
           {
-            long? id1 = list.Where<MELREVIO.Server.Models.Room.TRRoomType>((Func<MELREVIO.Server.Models.Room.TRRoomType, bool>) (p => p.RoomTypeTitle == obj.RoomTypeTitle && p.HotelCode == obj.HotelCode)).First<MELREVIO.Server.Models.Room.TRRoomType>().Id;
+            long? id1 = list.Where<MELREVIO.Server.Models.Room.TRRoomType>(p => p.RoomTypeTitle == obj.RoomTypeTitle && p.HotelCode == obj.HotelCode).First<MELREVIO.Server.Models.Room.TRRoomType>().Id;
             long? id2 = obj.Id;
             if (id1 != id2)
               return MELREVIO.Server.Common.Constants.ERROR2;
           }
-          long? id3 = list.Where<MELREVIO.Server.Models.Room.TRRoomType>((Func<MELREVIO.Server.Models.Room.TRRoomType, bool>) (p => p.Id == obj.Id)).First<MELREVIO.Server.Models.Room.TRRoomType>().Id;
+          long? id3 = list.Where<MELREVIO.Server.Models.Room.TRRoomType>(p => p.Id == obj.Id).First<MELREVIO.Server.Models.Room.TRRoomType>().Id;
           long? id4 = obj.Id;
           if (id3 == id4)
             flag = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.UpdateRRoomType(obj);
@@ -1973,106 +1973,106 @@ namespace MELREVIO.Server.Service.Room.Impl
         Hashtable hashtable1 = new Hashtable();
         foreach (Hashtable hashtable2 in (IEnumerable<Hashtable>) hashtableList)
         {
-          if (!hashtable1.ContainsKey(hashtable2[(object) "room_code"]))
-            hashtable1.Add(hashtable2[(object) "room_code"], (object) hashtable2);
+          if (!hashtable1.ContainsKey(hashtable2["room_code"]))
+            hashtable1.Add(hashtable2["room_code"], hashtable2);
         }
         IList<Hashtable> lianFangBalance = this.GetLianFangBalance(str1);
         if (roomStatusDetailInfo != null && roomStatusDetailInfo.Count > 0)
         {
           foreach (Hashtable roomlist in (IEnumerable<Hashtable>) roomStatusDetailInfo)
           {
-            if (hashtable1.ContainsKey(roomlist[(object) "room_code"]))
-              roomlist[(object) "yyd"] = (object) "1";
-            if (roomlist[(object) "order_no"] != null)
+            if (hashtable1.ContainsKey(roomlist["room_code"]))
+              roomlist["yyd"] = "1";
+            if (roomlist["order_no"] != null)
             {
-              if (roomlist[(object) "order_type"] != null && roomlist[(object) "order_type"].ToString() == "6")
+              if (roomlist["order_type"] != null && roomlist["order_type"].ToString() == "6")
               {
-                if (roomlist[(object) "third_order_no"].ToString() == roomlist[(object) "order_no"].ToString())
-                  roomlist[(object) "order_type"] = (object) "线上信用住";
+                if (roomlist["third_order_no"].ToString() == roomlist["order_no"].ToString())
+                  roomlist["order_type"] = "线上信用住";
                 else
-                  roomlist[(object) "order_type"] = (object) "线下信用住";
+                  roomlist["order_type"] = "线下信用住";
               }
-              if (roomlist[(object) "order_source"] != null && roomlist[(object) "order_source"].ToString() == "4")
-                roomlist[(object) "order_type"] = (object) "去哪儿";
-              if (roomlist[(object) "order_source"] != null && roomlist[(object) "order_source"].ToString() == "2")
+              if (roomlist["order_source"] != null && roomlist["order_source"].ToString() == "4")
+                roomlist["order_type"] = "去哪儿";
+              if (roomlist["order_source"] != null && roomlist["order_source"].ToString() == "2")
               {
-                if (roomlist[(object) "order_type"] != null && roomlist[(object) "order_type"].ToString() == "7")
-                  roomlist[(object) "order_type"] = (object) "携程闪住";
+                if (roomlist["order_type"] != null && roomlist["order_type"].ToString() == "7")
+                  roomlist["order_type"] = "携程闪住";
                 else
-                  roomlist[(object) "order_type"] = (object) "携程";
+                  roomlist["order_type"] = "携程";
               }
-              if (roomlist[(object) "order_source"] != null && roomlist[(object) "order_source"].ToString() == "3")
-                roomlist[(object) "order_type"] = (object) "艺龙";
-              if (roomlist[(object) "group_mark"] != null && !roomlist[(object) "group_mark"].Equals((object) "0"))
+              if (roomlist["order_source"] != null && roomlist["order_source"].ToString() == "3")
+                roomlist["order_type"] = "艺龙";
+              if (roomlist["group_mark"] != null && !roomlist["group_mark"].Equals("0"))
               {
-                if (roomlist[(object) "group_mark"].ToString().Equals("1"))
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ2;
+                if (roomlist["group_mark"].ToString().Equals("1"))
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ2;
                 else
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ1;
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ1;
               }
-              else if (roomlist[(object) "sex"] != null)
+              else if (roomlist["sex"] != null)
               {
-                if (roomlist[(object) "sex"].ToString().Equals("1"))
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ4;
-                else if (roomlist[(object) "sex"].ToString().Equals("2"))
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ5;
+                if (roomlist["sex"].ToString().Equals("1"))
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ4;
+                else if (roomlist["sex"].ToString().Equals("2"))
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ5;
               }
             }
-            else if (roomlist[(object) "room_state_code"] != null)
+            else if (roomlist["room_state_code"] != null)
             {
-              if (roomlist[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.OO))
-                roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ6;
-              else if (roomlist[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.VD))
-                roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ8;
-              else if (roomlist[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.VC))
+              if (roomlist["room_state_code"].Equals(MELREVIO.Server.Common.Constants.OO))
+                roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ6;
+              else if (roomlist["room_state_code"].Equals(MELREVIO.Server.Common.Constants.VD))
+                roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ8;
+              else if (roomlist["room_state_code"].Equals(MELREVIO.Server.Common.Constants.VC))
               {
-                if (Convert.ToString(roomlist[(object) "lock_room"]).Equals("1"))
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ7;
+                if (Convert.ToString(roomlist["lock_room"]).Equals("1"))
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ7;
                 else
-                  roomlist[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ10;
+                  roomlist["state"] = MELREVIO.Server.Common.Constants.FTBZ10;
               }
             }
-            if (roomlist[(object) "group_mark"] != null && "1".Equals(roomlist[(object) "group_mark"].ToString()))
+            if (roomlist["group_mark"] != null && "1".Equals(roomlist["group_mark"].ToString()))
             {
-              Hashtable hashtable2 = lianFangBalance.Where<Hashtable>((Func<Hashtable, bool>) (cc => cc[(object) "rela_code"].ToString() == roomlist[(object) "rela_code"].ToString())).SingleOrDefault<Hashtable>();
-              if (hashtable2 != null && hashtable2[(object) "yue"] != null)
+              Hashtable hashtable2 = lianFangBalance.Where<Hashtable>(cc => cc["rela_code"].ToString() == roomlist["rela_code"].ToString()).SingleOrDefault<Hashtable>();
+              if (hashtable2 != null && hashtable2["yue"] != null)
               {
-                if (Convert.ToDecimal(hashtable2[(object) "yue"]) < 0M)
-                  roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT3;
-                else if (Convert.ToDecimal(hashtable2[(object) "yue"]) < Convert.ToDecimal(str2))
-                  roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT2;
+                if (Convert.ToDecimal(hashtable2["yue"]) < 0M)
+                  roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT3;
+                else if (Convert.ToDecimal(hashtable2["yue"]) < Convert.ToDecimal(str2))
+                  roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT2;
                 else
-                  roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT1;
+                  roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT1;
               }
             }
-            else if (roomlist[(object) "yu_e"] != null)
+            else if (roomlist["yu_e"] != null)
             {
-              if (Convert.ToDecimal(roomlist[(object) "yu_e"]) < 0M)
-                roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT3;
-              else if (Convert.ToDecimal(roomlist[(object) "yu_e"]) < Convert.ToDecimal(str2))
-                roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT2;
+              if (Convert.ToDecimal(roomlist["yu_e"]) < 0M)
+                roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT3;
+              else if (Convert.ToDecimal(roomlist["yu_e"]) < Convert.ToDecimal(str2))
+                roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT2;
               else
-                roomlist[(object) "yu_e"] = (object) MELREVIO.Server.Common.Constants.YEZT1;
+                roomlist["yu_e"] = MELREVIO.Server.Common.Constants.YEZT1;
             }
-            if (roomlist[(object) "standard_type"] != null)
+            if (roomlist["standard_type"] != null)
             {
-              if (roomlist[(object) "standard_type"].ToString().Equals("1"))
-                roomlist[(object) "standard_type"] = (object) MELREVIO.Server.Common.Constants.RZBZLX1;
-              else if (roomlist[(object) "standard_type"].ToString().Equals("2"))
-                roomlist[(object) "standard_type"] = (object) MELREVIO.Server.Common.Constants.RZBZLX2;
-              else if (roomlist[(object) "standard_type"].ToString().Equals("3"))
-                roomlist[(object) "standard_type"] = (object) MELREVIO.Server.Common.Constants.RZBZLX3;
+              if (roomlist["standard_type"].ToString().Equals("1"))
+                roomlist["standard_type"] = MELREVIO.Server.Common.Constants.RZBZLX1;
+              else if (roomlist["standard_type"].ToString().Equals("2"))
+                roomlist["standard_type"] = MELREVIO.Server.Common.Constants.RZBZLX2;
+              else if (roomlist["standard_type"].ToString().Equals("3"))
+                roomlist["standard_type"] = MELREVIO.Server.Common.Constants.RZBZLX3;
             }
-            if (roomlist[(object) "market_type"] != null)
+            if (roomlist["market_type"] != null)
             {
-              if (roomlist[(object) "market_type"].ToString().Equals("1"))
-                roomlist[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL1;
-              else if (roomlist[(object) "market_type"].ToString().Equals("2"))
-                roomlist[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL2;
-              else if (roomlist[(object) "market_type"].ToString().Equals("3"))
-                roomlist[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL3;
-              else if (roomlist[(object) "market_type"].ToString().Equals("4"))
-                roomlist[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL4;
+              if (roomlist["market_type"].ToString().Equals("1"))
+                roomlist["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL1;
+              else if (roomlist["market_type"].ToString().Equals("2"))
+                roomlist["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL2;
+              else if (roomlist["market_type"].ToString().Equals("3"))
+                roomlist["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL3;
+              else if (roomlist["market_type"].ToString().Equals("4"))
+                roomlist["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL4;
             }
             list.Add(roomlist);
           }
@@ -2080,7 +2080,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       }
       catch (Exception ex)
       {
-        this.log.Error((object) ex.Message, ex);
+        this.log.Error(ex.Message, ex);
       }
       return (IList<Hashtable>) list;
     }
@@ -2106,14 +2106,14 @@ namespace MELREVIO.Server.Service.Room.Impl
           str1 = thSysConstant1.FirstValue;
         foreach (Hashtable rooms in (IEnumerable<Hashtable>) roomStatusDetailInfo)
         {
-          if (rooms[(object) "together"] == null || "".Equals(rooms[(object) "together"]))
+          if (rooms["together"] == null || "".Equals(rooms["together"]))
           {
             string str2 = "";
             List<MELREVIO.Server.Models.User.TUTogether> list = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.SearchUTogether(new MELREVIO.Server.Models.User.TUTogether()
             {
               CheckInNo = rRoom.OrderNo
             });
-            str2 = str2 + (object) list.Count + "人";
+            str2 = str2 + list.Count + "人";
             if (list.Count > 0)
             {
               str2 += "(";
@@ -2125,42 +2125,42 @@ namespace MELREVIO.Server.Service.Room.Impl
               str2 = str2.Substring(0, str2.Length - 1);
               str2 += ")";
             }
-            rooms[(object) "together"] = (object) str2;
+            rooms["together"] = str2;
           }
-          if (rooms[(object) "yu_e_state"] != null)
+          if (rooms["yu_e_state"] != null)
           {
-            if (Convert.ToDecimal(rooms[(object) "yu_e_state"]) < 0M)
-              rooms[(object) "yu_e_state"] = (object) MELREVIO.Server.Common.Constants.YEZT3;
-            else if (Convert.ToDecimal(rooms[(object) "yu_e_state"]) < Convert.ToDecimal(str1))
-              rooms[(object) "yu_e_state"] = (object) MELREVIO.Server.Common.Constants.YEZT2;
+            if (Convert.ToDecimal(rooms["yu_e_state"]) < 0M)
+              rooms["yu_e_state"] = MELREVIO.Server.Common.Constants.YEZT3;
+            else if (Convert.ToDecimal(rooms["yu_e_state"]) < Convert.ToDecimal(str1))
+              rooms["yu_e_state"] = MELREVIO.Server.Common.Constants.YEZT2;
             else
-              rooms[(object) "yu_e_state"] = (object) MELREVIO.Server.Common.Constants.YEZT1;
+              rooms["yu_e_state"] = MELREVIO.Server.Common.Constants.YEZT1;
           }
-          if (rooms[(object) "sex"].ToString().Equals("1"))
-            rooms[(object) "sex"] = (object) MELREVIO.Server.Common.Constants.FTBZ4;
-          else if (rooms[(object) "sex"].ToString().Equals("2"))
-            rooms[(object) "sex"] = (object) MELREVIO.Server.Common.Constants.FTBZ5;
+          if (rooms["sex"].ToString().Equals("1"))
+            rooms["sex"] = MELREVIO.Server.Common.Constants.FTBZ4;
+          else if (rooms["sex"].ToString().Equals("2"))
+            rooms["sex"] = MELREVIO.Server.Common.Constants.FTBZ5;
           else
-            rooms[(object) "sex"] = (object) MELREVIO.Server.Common.Constants.FTBZ14;
-          if (rooms[(object) "market_type"] != null)
+            rooms["sex"] = MELREVIO.Server.Common.Constants.FTBZ14;
+          if (rooms["market_type"] != null)
           {
-            if (rooms[(object) "market_type"].ToString().Equals("1"))
-              rooms[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL1;
-            else if (rooms[(object) "market_type"].ToString().Equals("2"))
-              rooms[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL2;
-            else if (rooms[(object) "market_type"].ToString().Equals("3"))
-              rooms[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL3;
-            else if (rooms[(object) "market_type"].ToString().Equals("4"))
-              rooms[(object) "market_type"] = (object) MELREVIO.Server.Common.Constants.RZSCFL4;
+            if (rooms["market_type"].ToString().Equals("1"))
+              rooms["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL1;
+            else if (rooms["market_type"].ToString().Equals("2"))
+              rooms["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL2;
+            else if (rooms["market_type"].ToString().Equals("3"))
+              rooms["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL3;
+            else if (rooms["market_type"].ToString().Equals("4"))
+              rooms["market_type"] = MELREVIO.Server.Common.Constants.RZSCFL4;
           }
-          if (rooms[(object) "room_state_code"] != null)
+          if (rooms["room_state_code"] != null)
           {
-            if (rooms[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.OO))
-              rooms[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ6;
-            else if (rooms[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.VC))
-              rooms[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ10;
-            else if (rooms[(object) "room_state_code"].Equals((object) MELREVIO.Server.Common.Constants.VD))
-              rooms[(object) "state"] = (object) MELREVIO.Server.Common.Constants.FTBZ8;
+            if (rooms["room_state_code"].Equals(MELREVIO.Server.Common.Constants.OO))
+              rooms["state"] = MELREVIO.Server.Common.Constants.FTBZ6;
+            else if (rooms["room_state_code"].Equals(MELREVIO.Server.Common.Constants.VC))
+              rooms["state"] = MELREVIO.Server.Common.Constants.FTBZ10;
+            else if (rooms["room_state_code"].Equals(MELREVIO.Server.Common.Constants.VD))
+              rooms["state"] = MELREVIO.Server.Common.Constants.FTBZ8;
           }
           float num2 = 0.0f;
           IAutoChargingService objectFrist = SpringContextHolder<IAutoChargingService>.GetObject("AutoChargingService");
@@ -2169,14 +2169,14 @@ namespace MELREVIO.Server.Service.Room.Impl
           THAccounts autoChargingAccount = objectFrist.GetAutoChargingAccount(orderNo, hotelCode1);
           if (autoChargingAccount != null)
             num2 = (num2 + autoChargingAccount.Money).Value;
-          if (rooms[(object) "xf"] == null)
-            rooms[(object) "xf"] = (object) 0;
-          if (rooms[(object) "ff"] == null)
-            rooms[(object) "ff"] = (object) num2;
+          if (rooms["xf"] == null)
+            rooms["xf"] = 0;
+          if (rooms["ff"] == null)
+            rooms["ff"] = num2;
           else
-            rooms[(object) "ff"] = (object) (Convert.ToSingle(rooms[(object) "ff"]) + num2);
-          rooms[(object) "yu_e"] = (object) System.Math.Round((double) (Convert.ToSingle(rooms[(object) "yu_e"]) - num2), 2);
-          rooms[(object) "sr"] = (object) (Convert.ToDecimal(rooms[(object) "xf"]) + Convert.ToDecimal(rooms[(object) "ff"]));
+            rooms["ff"] = (Convert.ToSingle(rooms["ff"]) + num2);
+          rooms["yu_e"] = System.Math.Round((double) (Convert.ToSingle(rooms["yu_e"]) - num2), 2);
+          rooms["sr"] = (Convert.ToDecimal(rooms["xf"]) + Convert.ToDecimal(rooms["ff"]));
           retList.Add(rooms);
         }
         return (IList<Hashtable>) retList;
@@ -2716,7 +2716,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       }
       catch (Exception ex)
       {
-        this.log.Error((object) "修改房间维修计划", ex);
+        this.log.Error("修改房间维修计划", ex);
         throw new Exception(ex.Message);
       }
     }
@@ -2836,7 +2836,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       if (ura.AnomalyTypeCode == "YD-XZ")
         return;
       tuCheckInLog.BusinessType = Logtype.GetBusinesstype("订单异动日志", this.YdByChinese(ura.AnomalyTypeCode));
-      string str1 = (string) null;
+      string str1 = null;
       if (ura.AnomalyTypeCode.Equals("YD-DDSS"))
         return;
       if (ura.NewRoom != null)
@@ -2848,11 +2848,11 @@ namespace MELREVIO.Server.Service.Room.Impl
         tuCheckInLog.OrderNo = tuOrder.OrderNo;
         tuCheckInLog.Name = tuOrder.Name;
         tuCheckInLog.RoomNo = ura.NewRoom;
-        string str2 = "订单异动日志(" + this.YdByChinese(ura.AnomalyTypeCode) + "/原房间号:" + ura.OldRoom + "/新房间号：" + ura.NewRoom + "/原房价:" + (object) ura.OldPrice + "/新房房价:" + (object) ura.NewPrice + ")";
+        string str2 = "订单异动日志(" + this.YdByChinese(ura.AnomalyTypeCode) + "/原房间号:" + ura.OldRoom + "/新房间号：" + ura.NewRoom + "/原房价:" + ura.OldPrice + "/新房房价:" + ura.NewPrice + ")";
         tuCheckInLog.BusinessDetail = str2;
         if (ura.AnomalyTypeCode.Equals("YD-BZ"))
         {
-          string str3 = "订单异动日志(" + this.YdByChinese(ura.AnomalyTypeCode) + "/原房间号:" + ura.OldRoom + "/新房间号：" + ura.NewRoom + "/原标准类型:" + (object) ura.OldPricePlan + "/原房价:" + (object) ura.OldPrice + "/新标准类型:" + (object) ura.NewPricePlan + "/新房房价:" + (object) ura.NewPrice + "/预离时间：" + (object) tuOrder.DueCheckOutTime + ")";
+          string str3 = "订单异动日志(" + this.YdByChinese(ura.AnomalyTypeCode) + "/原房间号:" + ura.OldRoom + "/新房间号：" + ura.NewRoom + "/原标准类型:" + ura.OldPricePlan + "/原房价:" + ura.OldPrice + "/新标准类型:" + ura.NewPricePlan + "/新房房价:" + ura.NewPrice + "/预离时间：" + tuOrder.DueCheckOutTime + ")";
           tuCheckInLog.BusinessDetail = str3;
         }
         if (ura.AnomalyTypeCode.Equals("YD-LF"))
@@ -2951,7 +2951,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       condition.LockRoom = new short?((short) 1);
       condition.HotelCode = hotelCode;
       List<MELREVIO.Server.Models.Room.TRRoom> allRooms = this.SearchRRoom(condition);
-      List<MELREVIO.Server.Models.Room.TRRoom> freeRooms = allRooms.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VC || x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
+      List<MELREVIO.Server.Models.Room.TRRoom> freeRooms = allRooms.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VC || x.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD).ToList<MELREVIO.Server.Models.Room.TRRoom>();
       List<MELREVIO.Server.Models.User.TUOrder> orders = MELREVIO.Server.Core.Common.SpringContextHolder<IUOrderService>.GetObject("UserService").LS_SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
       {
         RoomTypeCode = RoomType.RoomTypeCode,
@@ -2959,13 +2959,13 @@ namespace MELREVIO.Server.Service.Room.Impl
       });
       if (orders.Count > 0)
       {
-        List<MELREVIO.Server.Models.User.TUOrder> leavingOrders = orders.Where<MELREVIO.Server.Models.User.TUOrder>((Func<MELREVIO.Server.Models.User.TUOrder, bool>) (order => StartDate.Date >= order.DueCheckOutTime.Value.Date)).ToList<MELREVIO.Server.Models.User.TUOrder>();
+        List<MELREVIO.Server.Models.User.TUOrder> leavingOrders = orders.Where<MELREVIO.Server.Models.User.TUOrder>(order => StartDate.Date >= order.DueCheckOutTime.Value.Date).ToList<MELREVIO.Server.Models.User.TUOrder>();
         if (leavingOrders.Count > 0)
         {
           foreach (MELREVIO.Server.Models.User.TUOrder leavingOrder in leavingOrders)
           {
             MELREVIO.Server.Models.User.TUOrder current = leavingOrder;
-            MELREVIO.Server.Models.Room.TRRoom room = allRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == current.RoomCode));
+            MELREVIO.Server.Models.Room.TRRoom room = allRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == current.RoomCode);
             if (room != null)
               freeRooms.Add(room);
           }
@@ -2986,10 +2986,10 @@ namespace MELREVIO.Server.Service.Room.Impl
           foreach (MELREVIO.Server.Models.Room.TRRepairPlan repairItem in repairPlans)
           {
             MELREVIO.Server.Models.Room.TRRepairPlan plan = repairItem;
-            MELREVIO.Server.Models.Room.TRRoom repairRoom = allRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == plan.RoomCode && x.RoomTypeCode == RoomType.RoomTypeCode));
+            MELREVIO.Server.Models.Room.TRRoom repairRoom = allRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == plan.RoomCode && x.RoomTypeCode == RoomType.RoomTypeCode);
             if (repairRoom != null && !string.IsNullOrWhiteSpace(repairRoom.RoomCode))
             {
-              MELREVIO.Server.Models.Room.TRRoom found = freeRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == repairRoom.RoomCode));
+              MELREVIO.Server.Models.Room.TRRoom found = freeRooms.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == repairRoom.RoomCode);
               if (found != null)
                 freeRooms.Remove(found);
             }
@@ -3020,16 +3020,16 @@ namespace MELREVIO.Server.Service.Room.Impl
             {
               foreach (Hashtable hashtable in (IEnumerable<Hashtable>) reserveRoomList)
               {
-                if (hashtable[(object) "room_code"] != null && !string.IsNullOrWhiteSpace(hashtable[(object) "room_code"].ToString()))
+                if (hashtable["room_code"] != null && !string.IsNullOrWhiteSpace(hashtable["room_code"].ToString()))
                 {
                   List<MELREVIO.Server.Models.Room.TRRoom> reserveRoom = this.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
                   {
-                    RoomCode = hashtable[(object) "room_code"].ToString(),
+                    RoomCode = hashtable["room_code"].ToString(),
                     HotelCode = hotelCode
                   }).ToList<MELREVIO.Server.Models.Room.TRRoom>();
                   if (reserveRoom.Count > 0)
                   {
-                    List<MELREVIO.Server.Models.Room.TRRoom> reserved = freeRooms.Where<MELREVIO.Server.Models.Room.TRRoom>((Func<MELREVIO.Server.Models.Room.TRRoom, bool>) (x => x.RoomCode == reserveRoom[0].RoomCode)).ToList<MELREVIO.Server.Models.Room.TRRoom>();
+                    List<MELREVIO.Server.Models.Room.TRRoom> reserved = freeRooms.Where<MELREVIO.Server.Models.Room.TRRoom>(x => x.RoomCode == reserveRoom[0].RoomCode).ToList<MELREVIO.Server.Models.Room.TRRoom>();
                     if (reserved.Count > 0)
                     {
                       foreach (MELREVIO.Server.Models.Room.TRRoom trRoom in reserved)
