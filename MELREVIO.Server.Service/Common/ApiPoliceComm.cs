@@ -19,7 +19,7 @@ namespace MELREVIO.Server.Service.Common
             try
             {
                 policeType = Utils.GetApiPoliceType();
-                if ((bool)policeType.IsOpen && policeType.TypeName == "四川航天金穗接口")
+                if (policeType.IsOpen && policeType.TypeName == "四川航天金穗接口")
                 {
                     List<TGuestInfo> guestInfoList = BusinessDataAccessFacade.BusinessFacade.TGuestInfoBusiness.SearchTGuestInfo(new TGuestInfo()
                     {
@@ -35,7 +35,7 @@ namespace MELREVIO.Server.Service.Common
                     }
                     
                 }
-                else if ((bool)policeType.IsOpen && policeType.TypeName == "西安公安接口")
+                else if (policeType.IsOpen && policeType.TypeName == "西安公安接口")
                 {
                     JkGuestOut model = new JkGuestOut();
                     //修改JKB_GUEST_OUT

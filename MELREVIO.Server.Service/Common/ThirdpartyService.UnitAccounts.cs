@@ -802,7 +802,7 @@ namespace MELREVIO.Server.Service.Common
                         ContractEnd = DateTime.Parse(contractDate),
                         BankAccount = bankCard,
                         Remark = remark,
-                        BreakfastNum = (int)Int32.Parse(ticket)
+                        BreakfastNum = Int32.Parse(ticket)
                     }, null);
                     if (Constants.SUCCESS.Equals(result))
                     {

@@ -39,7 +39,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateBreakfastVoucher(TUBreakfastVoucher BreakfastVoucherModel)
         {
-            int count = (int)ExecuteUpdate("TUBreakfastVoucherMap.UpdateTUBreakfastVoucher", BreakfastVoucherModel);
+            int count = ExecuteUpdate("TUBreakfastVoucherMap.UpdateTUBreakfastVoucher", BreakfastVoucherModel);
             return Utils.inttobool(count);
         }
 

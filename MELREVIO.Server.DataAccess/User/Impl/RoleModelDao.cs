@@ -28,7 +28,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateRoleModel(RoleModel roleModel)
         {
-            int count = (int)ExecuteUpdate("RoleModelMap.UpdateTRoleModel", roleModel);
+            int count = ExecuteUpdate("RoleModelMap.UpdateTRoleModel", roleModel);
             return Utils.inttobool(count);
         }
 

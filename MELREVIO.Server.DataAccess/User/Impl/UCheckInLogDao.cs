@@ -37,7 +37,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUCheckInLog(TUCheckInLog uCheckInLog)
         {
-            int count = (int)ExecuteUpdate("TUCheckInLogMap.UpdateTUCheckInLog", uCheckInLog);
+            int count = ExecuteUpdate("TUCheckInLogMap.UpdateTUCheckInLog", uCheckInLog);
             return Utils.inttobool(count);
         }
 

@@ -27,7 +27,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUDeposit(TUDeposit uDeposit)
         {
-            int count = (int)ExecuteUpdate("TUDepositMap.UpdateTUDeposit", uDeposit);
+            int count = ExecuteUpdate("TUDepositMap.UpdateTUDeposit", uDeposit);
             return Utils.inttobool(count);
         }
 

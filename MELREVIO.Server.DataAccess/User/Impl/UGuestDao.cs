@@ -56,7 +56,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUGuest(TUGuest uGuest)
         {
-            int count = (int)ExecuteUpdate("TUGuestMap.UpdateTUGuest", uGuest);
+            int count = ExecuteUpdate("TUGuestMap.UpdateTUGuest", uGuest);
             return Utils.inttobool(count);
         }
 

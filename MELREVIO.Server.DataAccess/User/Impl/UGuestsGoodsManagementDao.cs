@@ -30,7 +30,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUGuestsGoodsManagement(TUGuestsGoodsManagement UGuestsGoodsManagement)
         {
-            int count = (int)ExecuteUpdate("TUGuestsGoodsManagementMap.UpdateTUGuestsGoodsManagement", UGuestsGoodsManagement);
+            int count = ExecuteUpdate("TUGuestsGoodsManagementMap.UpdateTUGuestsGoodsManagement", UGuestsGoodsManagement);
             return Utils.inttobool(count);
         }
 

@@ -32,7 +32,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUHistoryOrder(TUHistoryOrder uHistoryOrder)
         {
-            int count = (int)ExecuteUpdate("TUHistoryOrderMap.UpdateTUHistoryOrder", uHistoryOrder);
+            int count = ExecuteUpdate("TUHistoryOrderMap.UpdateTUHistoryOrder", uHistoryOrder);
             return Utils.inttobool(count);
         }
 

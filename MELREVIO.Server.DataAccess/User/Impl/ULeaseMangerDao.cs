@@ -29,7 +29,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateULeaseManger(TULeaseManger uLeaseManger)
         {
-            int count = (int)ExecuteUpdate("TULeaseMangerMap.UpdateTULeaseManger", uLeaseManger);
+            int count = ExecuteUpdate("TULeaseMangerMap.UpdateTULeaseManger", uLeaseManger);
             return Utils.inttobool(count);
         }
 

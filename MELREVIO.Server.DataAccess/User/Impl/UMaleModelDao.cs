@@ -29,7 +29,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUMaleModel(TUMaleModel uMaleModel)
         {
-            int count = (int)ExecuteUpdate("TUMaleModelMap.UpdateTUMaleModel", uMaleModel);
+            int count = ExecuteUpdate("TUMaleModelMap.UpdateTUMaleModel", uMaleModel);
             return Utils.inttobool(count);
         }
 

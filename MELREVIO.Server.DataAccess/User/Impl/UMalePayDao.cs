@@ -28,7 +28,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUMalePay(TUMalePay uMalePay)
         {
-            int count = (int)ExecuteUpdate("TUMalePayMap.UpdateTUMalePay", uMalePay);
+            int count = ExecuteUpdate("TUMalePayMap.UpdateTUMalePay", uMalePay);
             return Utils.inttobool(count);
         }
 

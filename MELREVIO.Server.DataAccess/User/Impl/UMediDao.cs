@@ -75,7 +75,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public bool UpdateUMedi(TUMedi uMedi)
         {
-            int count = (int)ExecuteUpdate("TUMediMap.UpdateTUMedi", uMedi);
+            int count = ExecuteUpdate("TUMediMap.UpdateTUMedi", uMedi);
             return Utils.inttobool(count);
         }
 

@@ -40,8 +40,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     return new Models.User.TUHistoryOrder()
                     {
-                        CheckInno = (string)item.OrderNo,
-                        Name = (string)item.Name
+                        CheckInno = item.OrderNo,
+                        Name = item.Name
                     };
                 }));
                 var userList = BusinessFacade.HUserBusiness.SearchHUser(new THUser());
@@ -143,8 +143,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     return new Models.User.TUHistoryOrder()
                     {
-                        CheckInno = (string)item.OrderNo,
-                        Name = (string)item.Name
+                        CheckInno = item.OrderNo,
+                        Name = item.Name
                     };
                 }));
                 var userList = BusinessFacade.HUserBusiness.SearchHUser(new THUser());
@@ -249,8 +249,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     return new Models.User.TUHistoryOrder()
                     {
-                        CheckInno = (string)item.OrderNo,
-                        Name = (string)item.Name
+                        CheckInno = item.OrderNo,
+                        Name = item.Name
                     };
                 }));
                 var userList = BusinessFacade.HUserBusiness.SearchHUser(new THUser());
@@ -395,8 +395,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     return new Models.User.TUHistoryOrder()
                     {
-                        CheckInno = (string)item.OrderNo,
-                        Name = (string)item.Name
+                        CheckInno = item.OrderNo,
+                        Name = item.Name
                     };
                 }));
                 var userList = BusinessFacade.HUserBusiness.SearchHUser(new THUser());

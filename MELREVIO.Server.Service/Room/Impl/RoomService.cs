@@ -76,7 +76,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       List<MELREVIO.Server.Models.Room.TRRepairPlan> list3 = BusinessDataAccessFacade.BusinessFacade.RRepairPlanBusiness.SearchArrayHasRRepairPlan(new MELREVIO.Server.Models.Room.TRRepairPlan()
       {
         StartTime = new DateTime?(StartDate),
-        EndTime = new DateTime?(StartDate.AddDays((double) days)),
+        EndTime = new DateTime?(StartDate.AddDays(days)),
         State = new int?(2),
         HotelCode = hotelCode
       });
@@ -102,7 +102,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       {
         List<MELREVIO.Server.Models.User.TUReserve> list1 = MELREVIO.Server.Core.Common.SpringContextHolder<MELREVIO.Server.Service.User.IUReserveService>.GetObject("UserService").SearchUReserve(new MELREVIO.Server.Models.User.TUReserve()
         {
-          InTime1 = new DateTime?(StartDate.Date.AddDays((double) index)),
+          InTime1 = new DateTime?(StartDate.Date.AddDays(index)),
           State = "0",
           Hotelcode = hotelCode
         }).ToList<MELREVIO.Server.Models.User.TUReserve>();
@@ -1501,21 +1501,21 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime1 = Convert.ToDateTime("1900-01-01");
                 DateTime? startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime2 = startTime2.GetValueOrDefault();
-                DateTime dateTime3 = dateTime1.AddHours((double) dateTime2.Hour);
+                DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes((double) dateTime4.Minute);
+                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trHourRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
-                DateTime dateTime8 = dateTime6.AddHours((double) dateTime7.Hour);
+                DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trHourRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes((double) endTime2.GetValueOrDefault().Minute);
+                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
-                DateTime dateTime11 = dateTime10.AddHours((double) now.Hour);
+                DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes((double) now.Minute);
+                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
                 if (dateTime9 >= dateTime5)
                 {
                   if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
@@ -1563,21 +1563,21 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime1 = Convert.ToDateTime("1900-01-01");
                 DateTime? startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime2 = startTime2.GetValueOrDefault();
-                DateTime dateTime3 = dateTime1.AddHours((double) dateTime2.Hour);
+                DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes((double) dateTime4.Minute);
+                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trHourRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
-                DateTime dateTime8 = dateTime6.AddHours((double) dateTime7.Hour);
+                DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trHourRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes((double) endTime2.GetValueOrDefault().Minute);
+                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
-                DateTime dateTime11 = dateTime10.AddHours((double) now.Hour);
+                DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes((double) now.Minute);
+                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
                 if (dateTime9 >= dateTime5)
                 {
                   if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
@@ -1731,21 +1731,21 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime1 = Convert.ToDateTime("1900-01-01");
                 DateTime? startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime2 = startTime2.GetValueOrDefault();
-                DateTime dateTime3 = dateTime1.AddHours((double) dateTime2.Hour);
+                DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes((double) dateTime4.Minute);
+                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trSpecialRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
-                DateTime dateTime8 = dateTime6.AddHours((double) dateTime7.Hour);
+                DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trSpecialRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes((double) endTime2.GetValueOrDefault().Minute);
+                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
-                DateTime dateTime11 = dateTime10.AddHours((double) now.Hour);
+                DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes((double) now.Minute);
+                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
                 if (dateTime9 >= dateTime5)
                 {
                   if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
@@ -1794,21 +1794,21 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime1 = Convert.ToDateTime("1900-01-01");
                 DateTime? startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime2 = startTime2.GetValueOrDefault();
-                DateTime dateTime3 = dateTime1.AddHours((double) dateTime2.Hour);
+                DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes((double) dateTime4.Minute);
+                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trSpecialRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
-                DateTime dateTime8 = dateTime6.AddHours((double) dateTime7.Hour);
+                DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trSpecialRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes((double) endTime2.GetValueOrDefault().Minute);
+                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
-                DateTime dateTime11 = dateTime10.AddHours((double) now.Hour);
+                DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes((double) now.Minute);
+                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
                 if (dateTime9 >= dateTime5)
                 {
                   if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
@@ -2975,7 +2975,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       List<MELREVIO.Server.Models.Room.TRRepairPlan> repairPlans = BusinessDataAccessFacade.BusinessFacade.RRepairPlanBusiness.SearchArrayHasRRepairPlan(new MELREVIO.Server.Models.Room.TRRepairPlan()
       {
         StartTime = new DateTime?(StartDate),
-        EndTime = new DateTime?(StartDate.AddDays((double) days)),
+        EndTime = new DateTime?(StartDate.AddDays(days)),
         State = new int?(2),
         HotelCode = hotelCode
       });
@@ -3001,7 +3001,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       {
         List<MELREVIO.Server.Models.User.TUReserve> reserves = MELREVIO.Server.Core.Common.SpringContextHolder<MELREVIO.Server.Service.User.IUReserveService>.GetObject("UserService").SearchUReserve(new MELREVIO.Server.Models.User.TUReserve()
         {
-          InTime1 = new DateTime?(StartDate.Date.AddDays((double) index)),
+          InTime1 = new DateTime?(StartDate.Date.AddDays(index)),
           State = "0",
           Hotelcode = hotelCode
         });
