@@ -137,8 +137,8 @@ namespace MELREVIO.Server.Service.Common
                         throw new Exception("该会员已注销,不能登录！");
                     }
                 }
-                var ss=BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.SearchUGuest(new TUGuest() { ArchivesNo = tusernew.ArchivesNo }).First();
-                tusernew.Name = ss.Name;
+                var guest=BusinessDataAccessFacade.BusinessFacade.UGuestBusiness.SearchUGuest(new TUGuest() { ArchivesNo = tusernew.ArchivesNo }).First();
+                tusernew.Name = guest.Name;
                 context.result = "0";
                 context.resMessage = "成功";
                 context.Body = new Body();
@@ -154,7 +154,7 @@ namespace MELREVIO.Server.Service.Common
                 context.Body.memberinfoResp.memberTypeName = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(new TUMemberType() { TypeCode=tusernew.MemberType,HotelCode=tusernew.HotelCode},null).First().TypeName;
                 context.Body.memberinfoResp.memberCode = tusernew.AccNo.Trim();
                 context.Body.memberinfoResp.openid = tusernew.OpenId;
-                context.Body.memberinfoResp.sex = ss.Sex.ToString();
+                context.Body.memberinfoResp.sex = guest.Sex.ToString();
                 res = SerialZe(typeof(Context), context);
             }
             catch (Exception e)
@@ -254,8 +254,8 @@ namespace MELREVIO.Server.Service.Common
                     var shuju = detailhashtables.Where(p => p["main_order_no"].ToString() == items["order_no"].ToString()).ToList();
 
                     orderDetail order = new orderDetail();
-                    var ss = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = items["hotelcode"].ToString() }).First();
-                    order.hotelCode = ss.QlyHotelCode;
+                    var hotelInfo = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = items["hotelcode"].ToString() }).First();
+                    order.hotelCode = hotelInfo.QlyHotelCode;
                     order.orderNumber = items["order_no"].ToString();
                     order.memberCode = items["menber_no"].ToString();
                     order.roomTyperCode = shuju.First()["roomtype_code"].ToString();
@@ -333,9 +333,9 @@ namespace MELREVIO.Server.Service.Common
                     }
 
                     #endregion
-                    order.hotelName = ss.Name;
-                    order.hotelAdress = ss.Address;
-                    order.hotelTel = ss.Tel;
+                    order.hotelName = hotelInfo.Name;
+                    order.hotelAdress = hotelInfo.Address;
+                    order.hotelTel = hotelInfo.Tel;
                     order.orderTime = DateTime.Parse(items["create_time"].ToString()).ToString("yyyy-MM-dd HH:mm:ss");
                     context.Body.orderInfoResp.orderList.Add(order);
                 }
@@ -524,12 +524,12 @@ namespace MELREVIO.Server.Service.Common
         {
             try
             {
-                var ss=false;
+                var cancelled=false;
                 if (BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(new TUReserve() { OrderNo = ureserve.orderId, State = "1" }).Count()>0)
                 {
-                    ss = true;
+                    cancelled = true;
                 }
-                return ss;
+                return cancelled;
             }
             catch (Exception)
             {

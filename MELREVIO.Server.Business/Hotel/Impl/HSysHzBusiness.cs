@@ -98,45 +98,45 @@ namespace MELREVIO.Server.Business.Hotel.Impl
         public bool InitGetTable(THSysHz name,string intinttype,string u_qlycode,string hotelcode,int id)
         {
             count = 0;
-            bool aa = true;
+            bool succeeded = true;
             name.Hotelcode = hotelcode;
             if (name.Tablename.Equals("t_h_standard"))
             {
-                aa=DataAccessFacade.HSysHzDao.InitStandard();
+                succeeded=DataAccessFacade.HSysHzDao.InitStandard();
             }
             else if (name.Tablename.Equals("t_h_updatelog"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUpdatelog();
+                succeeded = DataAccessFacade.HSysHzDao.InitUpdatelog();
             }
             else if (name.Tablename.Equals("t_u_member_type"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitMemberType();
+                succeeded = DataAccessFacade.HSysHzDao.InitMemberType();
             }
             else if (name.Tablename.Equals("t_h_user"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUser();
+                succeeded = DataAccessFacade.HSysHzDao.InitUser();
             }
             else if (name.Tablename.Equals("t_h_user_hotel"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUsers();
+                succeeded = DataAccessFacade.HSysHzDao.InitUsers();
             }
             else if (name.Tablename.Equals("t_w_goods_store"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitGoodsStore(new THSysHz() { Hotelcode = hotelcode });
+                succeeded = DataAccessFacade.HSysHzDao.InitGoodsStore(new THSysHz() { Hotelcode = hotelcode });
             }else if ("1".Equals(intinttype) && name.Tablename.Equals("t_u_member"))
             {
-                aa = DataAccessFacade.HSysHzDao.InintMember(name);
+                succeeded = DataAccessFacade.HSysHzDao.InintMember(name);
             }else if ("1".Equals(intinttype) && name.Tablename.Equals("t_r_room"))
             {
-                aa = DataAccessFacade.HSysHzDao.InintUpdteRoom(name);
+                succeeded = DataAccessFacade.HSysHzDao.InintUpdteRoom(name);
             }
             else
             {
                 name.Hotelcode = hotelcode;
-                aa = DataAccessFacade.HSysHzDao.InitGetTable(name);
+                succeeded = DataAccessFacade.HSysHzDao.InitGetTable(name);
             }
 
-            if (!aa && !string.IsNullOrEmpty(u_qlycode) && !intinttype.Equals("ck") && name.Tablename.Equals("t_w_loss_overflow"))
+            if (!succeeded && !string.IsNullOrEmpty(u_qlycode) && !intinttype.Equals("ck") && name.Tablename.Equals("t_w_loss_overflow"))
             {
                 count++;
                 if (count == 1)
@@ -157,7 +157,7 @@ namespace MELREVIO.Server.Business.Hotel.Impl
                
             }
           
-            return aa;
+            return succeeded;
         }
 
         /// <summary>
@@ -172,40 +172,40 @@ namespace MELREVIO.Server.Business.Hotel.Impl
 
         public bool InitGetTable(string intinttype,string name,string u_qlycode,string hotelcode,int id)
         {
-            bool aa = true;
+            bool succeeded = true;
             if (name.Equals("t_h_standard"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitStandard();
+                succeeded = DataAccessFacade.HSysHzDao.InitStandard();
             }
             else if (name.Equals("t_h_updatelog"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUpdatelog();
+                succeeded = DataAccessFacade.HSysHzDao.InitUpdatelog();
             }
             else if (name.Equals("t_u_member_type"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitMemberType();
+                succeeded = DataAccessFacade.HSysHzDao.InitMemberType();
             }
             else if (name.Equals("t_h_user"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUser();
+                succeeded = DataAccessFacade.HSysHzDao.InitUser();
             }
             else if (name.Equals("t_h_user_hotel"))
             {
-                aa = DataAccessFacade.HSysHzDao.InitUsers();
+                succeeded = DataAccessFacade.HSysHzDao.InitUsers();
             }
             else if ("1".Equals(intinttype) && name.Equals("t_u_member"))
             {
-                aa = DataAccessFacade.HSysHzDao.InintMember();
+                succeeded = DataAccessFacade.HSysHzDao.InintMember();
             }
             else if ("1".Equals(intinttype) && name.Equals("t_r_room"))
             {
-                aa = DataAccessFacade.HSysHzDao.InintUpdteRoom(new THSysHz() { Hotelcode = hotelcode });
+                succeeded = DataAccessFacade.HSysHzDao.InintUpdteRoom(new THSysHz() { Hotelcode = hotelcode });
             }
             else
             {
-                aa = DataAccessFacade.HSysHzDao.InitGetTable(name);
+                succeeded = DataAccessFacade.HSysHzDao.InitGetTable(name);
             }
-            return aa;
+            return succeeded;
         }
         public bool BackUp()
         {

@@ -81,7 +81,7 @@ namespace MELREVIO.Server.Service.User.Impl
             checkin.GetSameControl(checkinlist[0].TuGest, hotelCode);
             string busines = checkin.Getbusiness(checkInType);
 
-            var ss = checkinlist[0];
+            var firstCheckIn = checkinlist[0];
 
             var successQueuemodel = checkinlist[0].TuOrder;
 
@@ -350,9 +350,9 @@ namespace MELREVIO.Server.Service.User.Impl
             #endregion
 
             #region 插入短信操作。
-            successQueuemodel.RoomCode = ss.TrRoom.RoomCode;
+            successQueuemodel.RoomCode = firstCheckIn.TrRoom.RoomCode;
             ICreateQueueServcie smsserver = SpringContextHolder<ICreateQueueServcie>.GetObject("CreateSmsQueue");
-            smsserver.CreateGuestCheckInQueue(successQueuemodel, ss.TuGest);
+            smsserver.CreateGuestCheckInQueue(successQueuemodel, firstCheckIn.TuGest);
 
             #endregion
 
