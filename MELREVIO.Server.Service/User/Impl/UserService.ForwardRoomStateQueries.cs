@@ -461,7 +461,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     Zaiz = orders.Where(o => o.CheckInTime.Value.Date <= date && o.DueCheckOutTime.Value.Date >= date && o.RoomTypeCode == x.RoomTypeCode && o.Hotelcode == x.HotelCode).Select(o => o.RoomCode).Distinct().Count();
 
                     //维修(屏蔽自由预订，否则可售房数重复计算。)
-                    Wxian = repairs.Where(r => r.StartTime.Value.Date <= date && r.EndTime.Value.Date >= date && r.CopyRoomTypeCode == x.RoomTypeCode && o_fang(r.RoomCode,x.HotelCode)).Select(o => o.RoomCode).Distinct().Count();
+                    Wxian = repairs.Where(r => r.StartTime.Value.Date <= date && r.EndTime.Value.Date >= date && r.CopyRoomTypeCode == x.RoomTypeCode && HasNoStayingOrder(r.RoomCode,x.HotelCode)).Select(o => o.RoomCode).Distinct().Count();
 
                     int roomNum = x.RoomNum;
                     //可售数=总房数-在住数-维修数
