@@ -204,7 +204,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                             });
                                 if (accounts.Count > 0)
                                 {
-                                    var hy = accounts.Where(x => x.BusinessType == "YW-JS-YJ-HYDB" || x.BusinessType == "YW-JS-SK-HYK").GroupBy(g => g.CustomAccNo).Select(m => new bl<string>(m.Key)).ToList();
+                                    var hy = accounts.Where(x => x.BusinessType == "YW-JS-YJ-HYDB" || x.BusinessType == "YW-JS-SK-HYK").GroupBy(g => g.CustomAccNo).Select(m => new MemberAccountGroup<string>(m.Key)).ToList();
 
                                     if (hy.Count > 0)
                                     {
@@ -264,7 +264,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                     });
                             if (tAccounts.Count > 0)
                             {
-                                var hy = tAccounts.Where(x => x.BusinessType == "YW-JS-YJ-HYDB" || x.BusinessType == "YW-JS-SK-HYK").GroupBy(g => g.CustomAccNo).Select(m => new bl<string>(m.Key)).ToList();
+                                var hy = tAccounts.Where(x => x.BusinessType == "YW-JS-YJ-HYDB" || x.BusinessType == "YW-JS-SK-HYK").GroupBy(g => g.CustomAccNo).Select(m => new MemberAccountGroup<string>(m.Key)).ToList();
                                 if (hy.Count > 0)
                                 {
                                     foreach (var item in hy)

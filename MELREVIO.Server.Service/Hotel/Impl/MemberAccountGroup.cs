@@ -3,9 +3,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
     /// <summary>
     /// 按会员账号分组后的一组（结账退房重算会员余额时用）
     /// </summary>
-    internal class bl<T>
+    internal class MemberAccountGroup<T>
     {
-        public bl(T memberAccount)
+        public MemberAccountGroup(T memberAccount)
         {
             this.memberAccount = memberAccount;
         }
