@@ -46,8 +46,7 @@ namespace MsgPush.Contract
         public static List<T> JSONStringToList<T>(this string JsonStr)
         {
             JavaScriptSerializer Serializer = new JavaScriptSerializer();
-            List<T> objList = Serializer.Deserialize<List<T>>(JsonStr);
-            return objList;
+            return Serializer.Deserialize<List<T>>(JsonStr);
         }
 
         private static string GetTimeStamp()

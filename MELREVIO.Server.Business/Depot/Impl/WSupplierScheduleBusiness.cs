@@ -17,8 +17,7 @@ namespace MELREVIO.Server.Business.Depot.Impl
         /// <returns></returns>
         public IList<Hashtable> SearchWSupplierSchedule(TWSupplierSchedule wSupplier)
         {
-            IList<Hashtable> wSupp = DataAccessFacade.WSupplierScheduleDao.SearchWSupplierSchedule(wSupplier);
-            return wSupp;
+            return DataAccessFacade.WSupplierScheduleDao.SearchWSupplierSchedule(wSupplier);
         }
 
         /// <summary>

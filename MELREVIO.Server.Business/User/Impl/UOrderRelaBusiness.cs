@@ -81,8 +81,7 @@ namespace MELREVIO.Server.Business.User.Impl
 
         public bool UpdateUOrderRela(TUOrderRela uOrderRela, string u_qlycode, string hotelcode)
         {
-            var result = DataAccessFacade.UOrderRelaDao.UpdateUOrderRela(uOrderRela);
-            return result;
+            return DataAccessFacade.UOrderRelaDao.UpdateUOrderRela(uOrderRela);
         }
 
         /// <summary>
@@ -95,8 +94,7 @@ namespace MELREVIO.Server.Business.User.Impl
 
         public bool SaveUOrderRela(TUOrderRela uOrderRela, string u_qlycode, string hotelcode)
         {
-            var result = DataAccessFacade.UOrderRelaDao.SaveUOrderRela(uOrderRela);
-            return result;
+            return DataAccessFacade.UOrderRelaDao.SaveUOrderRela(uOrderRela);
         }
 
         /// <summary>
@@ -111,8 +109,7 @@ namespace MELREVIO.Server.Business.User.Impl
         /// </summary>
         public bool UpdateUOrderRela_code(TUOrderRela uOrderRela, string u_qlycode, string hotelcode)
         {
-            var result = DataAccessFacade.UOrderRelaDao.UpdateUOrderRela_code(uOrderRela);
-            return result;
+            return DataAccessFacade.UOrderRelaDao.UpdateUOrderRela_code(uOrderRela);
         }
 
         /// <summary>
@@ -128,8 +125,7 @@ namespace MELREVIO.Server.Business.User.Impl
         /// </summary>
         public bool UpdateUOrderRela_no(TUOrderRela uOrderRela, string u_qlycode, string hotelcode)
         {
-            var result = DataAccessFacade.UOrderRelaDao.UpdateUOrderRela_no(uOrderRela);
-            return result;
+            return DataAccessFacade.UOrderRelaDao.UpdateUOrderRela_no(uOrderRela);
         }
 
         /// <summary>

@@ -70,8 +70,7 @@ namespace MELREVIO.Server.DataAccess.Depot.Impl
         /// <returns>是否成功</returns>
         public long SaveWSale(TWSale wSale)
         {
-            long id = (long)ExecuteInsert("TWSaleMap.InsertTWSale", wSale);
-            return id;
+            return (long)ExecuteInsert("TWSaleMap.InsertTWSale", wSale);
         }
 
     }

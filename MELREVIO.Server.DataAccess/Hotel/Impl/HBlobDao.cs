@@ -42,8 +42,7 @@ namespace MELREVIO.Server.DataAccess.Hotel.Impl
         #region 保存
         public long SaveHBlob(THBlob hBlob)
         {
-            long a = (long)ExecuteInsert("THBlobMap.InsertTHBlob", hBlob);
-            return a;
+            return (long)ExecuteInsert("THBlobMap.InsertTHBlob", hBlob);
         }
         #endregion
     }

@@ -158,8 +158,7 @@ namespace MELREVIO.Server.DataAccess.Hotel.Impl
         /// <returns>返回long</returns>
         public Int64 SaveHUnitAccount(THUnitAccount hUnitAccount)
         {
-            Int64 pk = (Int64)this.ExecuteInsert("THUnitAccountMap.InsertTHUnitAccount", hUnitAccount);
-            return pk;
+            return (Int64)this.ExecuteInsert("THUnitAccountMap.InsertTHUnitAccount", hUnitAccount);
         }
         /// <summary>
         /// 多个条件查询 

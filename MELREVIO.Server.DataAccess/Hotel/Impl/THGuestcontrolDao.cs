@@ -9,8 +9,7 @@ namespace MELREVIO.Server.DataAccess.Hotel.Impl
     {
         public List<THGuestcontrol> SearchGuestcontrol(THGuestcontrol thguest)
         {
-            List<THGuestcontrol> gs = (List<THGuestcontrol>)ExecuteQueryForList<THGuestcontrol>("THGuestControlMap.SelectTHGuestcontrol", thguest);
-            return gs;
+            return (List<THGuestcontrol>)ExecuteQueryForList<THGuestcontrol>("THGuestControlMap.SelectTHGuestcontrol", thguest);
         }
 
         //修改

@@ -56,8 +56,7 @@ namespace MELREVIO.Server.DataAccess.Member.Impl
         }
         public long SaveTMActivities(TMActivities mTMActivities)
         {
-            long result =  (long)ExecuteInsert("TMActivitiesMap.InsertTMActivities", mTMActivities);
-            return result;
+            return (long)ExecuteInsert("TMActivitiesMap.InsertTMActivities", mTMActivities);
         }
     }
 }

@@ -29,8 +29,7 @@ namespace MELREVIO.Server.DataAccess.Member.Impl
         }
         public long SaveTMStoreValueMode(TMStoreValueMode mTMStoreValueMode)
         {
-            long result = (long)ExecuteInsert("TMStoreValueModeMap.InsertTMStoreValueMode", mTMStoreValueMode);
-            return result;
+            return (long)ExecuteInsert("TMStoreValueModeMap.InsertTMStoreValueMode", mTMStoreValueMode);
         }
     }
 }

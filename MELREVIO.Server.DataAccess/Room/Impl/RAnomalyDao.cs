@@ -29,8 +29,7 @@ namespace MELREVIO.Server.DataAccess.Room.Impl
         }
         public long SaveRAnomaly(TRAnomaly rAnomaly)
         {
-            long result = (long)ExecuteInsert("TRAnomalyMap.InsertTRAnomaly", rAnomaly);
-            return result;
+            return (long)ExecuteInsert("TRAnomalyMap.InsertTRAnomaly", rAnomaly);
         }
     }
 }

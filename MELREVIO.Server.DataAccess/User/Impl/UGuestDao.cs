@@ -62,8 +62,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public long SaveUGuest(TUGuest uGuest)
         {
-            long count = (long)ExecuteInsert("TUGuestMap.InsertTUGuest", uGuest);
-            return count;
+            return (long)ExecuteInsert("TUGuestMap.InsertTUGuest", uGuest);
         }
         public IList<TUGuest> SearchUGuestPage(TUGuest uGuest, PageUtil  pageUtil)
         {

@@ -46,8 +46,7 @@ namespace MELREVIO.Server.DataAccess.User.Impl
 
         public long SaveUMember(TUMember uMember)
         {
-            long result = (long)this.ExecuteInsert("TUMemberMap.InsertTUMember", uMember);
-            return result;
+            return (long)this.ExecuteInsert("TUMemberMap.InsertTUMember", uMember);
 
         }
 

@@ -221,8 +221,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
         /// <returns></returns>
         private static DateTime GetLatestFullDayAccountEndTime(List<THAccounts> accountList)
         {
-            var endTime = DateTime.ParseExact(accountList.OrderByDescending(x => x.Id).Where(p => p.Red != 1).FirstOrDefault().BusinessDetail.Split(splitChar)[1].Substring(0, dateTimeLength), dateTimeFormat, CultureInfo.InvariantCulture);
-            return endTime;
+            return DateTime.ParseExact(accountList.OrderByDescending(x => x.Id).Where(p => p.Red != 1).FirstOrDefault().BusinessDetail.Split(splitChar)[1].Substring(0, dateTimeLength), dateTimeFormat, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

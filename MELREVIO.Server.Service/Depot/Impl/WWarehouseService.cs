@@ -1836,8 +1836,7 @@ namespace MELREVIO.Server.Service.Depot.Impl
         {
             try
             {
-                List<TWGoodsUnit> count = BusinessDataAccessFacade.BusinessFacade.WGoodsUnitBusiness.SearchWGoodsUnit(wGoodsUnit);
-                return count;
+                return BusinessDataAccessFacade.BusinessFacade.WGoodsUnitBusiness.SearchWGoodsUnit(wGoodsUnit);
 
             }
             catch (Exception ex)

@@ -247,8 +247,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     String hotelCode = Common.User.GetUser().HotelCode;
                     hAccounts.HotelCode = hotelCode;
                 }
-                bool flag = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);
-                return flag;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(hAccounts);
 
 
             }

@@ -319,8 +319,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 String hotelCode = User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
-                IList<Hashtable> hashtableList = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectAllConsumption(hAccounts);
-                return hashtableList;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectAllConsumption(hAccounts);
             }
             catch (Exception e)
             {

@@ -25,8 +25,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillNoMaintenance.HotelCode = hotelCode;
-                List<THBillNoMaintenance> result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SearchHBillNoMaintenance(hBillNoMaintenance);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SearchHBillNoMaintenance(hBillNoMaintenance);
             }
             catch (Exception ex)
             {
@@ -40,8 +39,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillNoMaintenance.HotelCode = hotelCode;
-                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.QueryHBillNoMaintenance(hBillNoMaintenance);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.QueryHBillNoMaintenance(hBillNoMaintenance);
             }
             catch (Exception ex)
             {
@@ -60,8 +58,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillNoMaintenance.HotelCode = hotelCode;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SaveHBillNoMaintenance(hBillNoMaintenance);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.SaveHBillNoMaintenance(hBillNoMaintenance);
             }
             catch (Exception ex)
             {
@@ -80,8 +77,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillNoMaintenance.HotelCode = hotelCode;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.UpdateHBillNoMaintenance(hBillNoMaintenance);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillNoMaintenanceBusiness.UpdateHBillNoMaintenance(hBillNoMaintenance);
             }
             catch (Exception ex)
             {
@@ -127,8 +123,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillRelated.HotelCode = hotelCode;
-                List<THBillRelated> result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SearchHBillRelated(hBillRelated);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SearchHBillRelated(hBillRelated);
             }
             catch (Exception ex)
             {
@@ -142,8 +137,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillRelated.HotelCode = hotelCode;
-                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.QueryHBillRelated(hBillRelated);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.QueryHBillRelated(hBillRelated);
             }
             catch (Exception ex)
             {
@@ -157,8 +151,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillRelated.HotelCode = hotelCode;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SaveHBillRelated(hBillRelated);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.SaveHBillRelated(hBillRelated);
             }
             catch (Exception ex)
             {
@@ -172,8 +165,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hBillRelated.HotelCode = hotelCode;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.UpdateHBillRelated(hBillRelated);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HBillRelatedBusiness.UpdateHBillRelated(hBillRelated);
             }
             catch (Exception ex)
             {
@@ -214,8 +206,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hPrintHistory.HotelCode = hotelCode;
-                List<THPrintHistory> result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SearchHPrintHistory(hPrintHistory);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SearchHPrintHistory(hPrintHistory);
             }
             catch (Exception ex)
             {
@@ -229,8 +220,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hPrintHistory.HotelCode = hotelCode;
-                IList<Hashtable> result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.QueryHPrintHistory(hPrintHistory);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.QueryHPrintHistory(hPrintHistory);
             }
             catch (Exception ex)
             {
@@ -245,8 +235,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hPrintHistory.HotelCode = hotelCode;
                 hPrintHistory.PrintTime = DateTime.Now;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SaveHPrintHistory(hPrintHistory);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.SaveHPrintHistory(hPrintHistory);
             }
             catch (Exception ex)
             {
@@ -260,8 +249,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 hPrintHistory.HotelCode = hotelCode;
-                bool result = BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.UpdateHPrintHistory(hPrintHistory);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.HPrintHistoryBusiness.UpdateHPrintHistory(hPrintHistory);
             }
             catch (Exception ex)
             {

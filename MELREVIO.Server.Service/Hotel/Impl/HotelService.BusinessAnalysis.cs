@@ -994,8 +994,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
-                float sguarantee = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectGuaranteeMoney(hAccounts);
-                return sguarantee;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectGuaranteeMoney(hAccounts);
             }
             catch (Exception ex)
             {

@@ -270,8 +270,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 hBankAccount.HotelCode = hotelCode;
-                List<THBankAccount> result = BusinessFacade.BankAccountBusiness.SearchHBankAccount(hBankAccount);
-                return result;
+                return BusinessFacade.BankAccountBusiness.SearchHBankAccount(hBankAccount);
             }
             catch (Exception ex)
             {
@@ -528,8 +527,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     string hotelCode = Common.User.GetUser().HotelCode;
                     hDept.HotelCode = hotelCode;
                 }
-                var list = BusinessFacade.HDeptBusiness.SearchHDept(hDept);
-                return list;
+                return BusinessFacade.HDeptBusiness.SearchHDept(hDept);
             }
             catch (Exception ex)
             {

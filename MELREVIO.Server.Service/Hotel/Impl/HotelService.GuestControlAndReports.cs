@@ -401,8 +401,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelcode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 rip.HotelCode = hotelcode;
             }
-            IList<CashFlowDetails> result = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectCashFlowDetails(rip);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectCashFlowDetails(rip);
         }
         #endregion
 
@@ -419,8 +418,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string hotelcode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 rip.HotelCode = hotelcode;
             }
-            IList<CashFlowDetails> result = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectFrontSettlementDetails(rip);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectFrontSettlementDetails(rip);
         }
         #endregion
 
@@ -510,8 +508,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// <returns></returns>
         public IList<SalesStaffPerformance> SelectSalesStaffPerformance(ReportInPutPar rip)
         {
-            IList<SalesStaffPerformance> result = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectSalesStaffPerformance(rip);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectSalesStaffPerformance(rip);
         }
         #endregion
     }

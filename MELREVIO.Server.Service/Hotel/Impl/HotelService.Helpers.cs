@@ -291,8 +291,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 hAccounts.HotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
             }
-            List<System.Collections.Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectInvoicedDetailAccounts(hAccounts);
-            return list;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectInvoicedDetailAccounts(hAccounts);
         }
 
         /// <summary>
@@ -304,8 +303,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 hAccounts.HotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
             }
-            List<System.Collections.Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectInvoicedSummaryAccounts(hAccounts);
-            return list;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectInvoicedSummaryAccounts(hAccounts);
         }
 
         private DateTime GetLatestFullDayAccountEndTime(List<THAccounts> accountList)

@@ -158,8 +158,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THLink> hlinklist = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(hLink);
-                return hlinklist;
+                return BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(hLink);
             }
             catch (Exception e)
             {
@@ -176,8 +175,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THLink> hlinklist = BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(hLink);
-                return hlinklist;
+                return BusinessDataAccessFacade.BusinessFacade.HLinkBusiness.SearchHLink(hLink);
             }
             catch (Exception e)
             {
@@ -348,8 +346,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 HUpdateLogBusiness hb = SpringContextHolder<HUpdateLogBusiness>.GetObject("HUpdateLogBusiness");
-                List<THUpdateLog> hbs = hb.SearchHUpdateLog(hUpdateLog);
-                return hbs;
+                return hb.SearchHUpdateLog(hUpdateLog);
             }
             catch (Exception e)
             {
@@ -522,8 +519,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     hSys.HotelCode = null;
                 }
-                List<THSysConstant> hSyslist = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
-                return hSyslist;
+                return BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
             }
             catch (Exception e)
             {
@@ -535,8 +531,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THSysConstant> hSyslist = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
-                return hSyslist;
+                return BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
             }
             catch (Exception e)
             {
@@ -553,8 +548,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THSysConstant> hSyslist = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
-                return hSyslist;
+                return BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.SearchHSysConstant(hSys);
             }
             catch (Exception e)
             {
@@ -669,8 +663,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 hSys.HotelCode = hotelCode;
-                bool bo = BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.UpdateHSysConstant(hSys);
-                return bo;
+                return BusinessDataAccessFacade.BusinessFacade.HSysConstantBusiness.UpdateHSysConstant(hSys);
             }
             catch (Exception e)
             {
@@ -687,8 +680,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THSysHz> hSyslist = BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.SearchHSysHz(hSys);
-                return hSyslist;
+                return BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.SearchHSysHz(hSys);
             }
             catch (Exception e)
             {
@@ -705,8 +697,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                bool bo = BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.UpdateHSysHz(hSys);
-                return bo;
+                return BusinessDataAccessFacade.BusinessFacade.HSysHzBusiness.UpdateHSysHz(hSys);
             }
             catch (Exception e)
             {
@@ -952,8 +943,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         hAccounts.HotelCode = hotelcode;
                     }
                 }
-                List<THAccounts> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(hAccounts);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(hAccounts);
             }
             catch (Exception e)
             {
@@ -975,8 +965,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     String hotelcode = Common.User.GetUser().HotelCode;
                     hAccounts.HotelCode = hotelcode;
                 }
-                List<THAccounts> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(hAccounts);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SearchHAccounts(hAccounts);
             }
             catch (Exception e)
             {

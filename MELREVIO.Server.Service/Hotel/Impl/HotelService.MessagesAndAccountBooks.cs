@@ -321,26 +321,22 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
             hMessage.HotelCode = hotelCode;
-            var ListMessage = BusinessFacade.HMessageBusiness.SearchHMessage(hMessage);
-            return ListMessage;
+            return BusinessFacade.HMessageBusiness.SearchHMessage(hMessage);
         }
 
         public bool DeleteHMessage(THMessage hMessage)
         {
-            bool isOK = BusinessFacade.HMessageBusiness.DeleteHMessage(hMessage);
-            return isOK;
+            return BusinessFacade.HMessageBusiness.DeleteHMessage(hMessage);
         }
 
         public bool UpdateHMessage(THMessage hMessage)
         {
-            bool isOK = BusinessFacade.HMessageBusiness.UpdateHMessage(hMessage);
-            return isOK;
+            return BusinessFacade.HMessageBusiness.UpdateHMessage(hMessage);
         }
 
         public bool SaveHMessage(THMessage hMessage)
         {
-            bool isOK = BusinessFacade.HMessageBusiness.SaveHMessage(hMessage);
-            return isOK;
+            return BusinessFacade.HMessageBusiness.SaveHMessage(hMessage);
         }
         #endregion
 
@@ -360,21 +356,18 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 }
                 else
                 {
-                    bool isOk = BusinessFacade.HAccountBookBusiness.UpdateHAccountBook(hMessage);
-                    return isOk;
+                    return BusinessFacade.HAccountBookBusiness.UpdateHAccountBook(hMessage);
                 }
             }
             else
             {
-                bool isOk = BusinessFacade.HAccountBookBusiness.UpdateHAccountBook(hMessage);
-                return isOk;
+                return BusinessFacade.HAccountBookBusiness.UpdateHAccountBook(hMessage);
             }
         }
 
         public bool UpdateTHAccountBookNew(THAccountBook hMessage)
         {
-            bool isOk = BusinessFacade.HAccountBookBusiness.UpdateTHAccountBookNew(hMessage);
-            return isOk;
+            return BusinessFacade.HAccountBookBusiness.UpdateTHAccountBookNew(hMessage);
         }
 
         //插入
@@ -389,16 +382,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             }
             else
             {
-                bool isOk = BusinessFacade.HAccountBookBusiness.InsertHAccountBook(hMessage);
-                return isOk;
+                return BusinessFacade.HAccountBookBusiness.InsertHAccountBook(hMessage);
             }
 
         }
 
         public bool DeleteHAccountBook(THAccountBook hMessage)
         {
-            bool isOk = BusinessFacade.HAccountBookBusiness.DeleteHAccountBook(hMessage);
-            return isOk;
+            return BusinessFacade.HAccountBookBusiness.DeleteHAccountBook(hMessage);
         }
 
         public Page<THAccountBook> SearchHAccountBook(THAccountBook hMessage, PageUtil pageUtil)

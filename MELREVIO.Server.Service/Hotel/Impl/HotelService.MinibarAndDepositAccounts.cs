@@ -255,8 +255,7 @@ IHCheckinAnalysisByRoomtypeService, IHCheckinAnalysisbyStandandServive, IHAccoun
                 {
                     hAccounts.HotelCode = Common.User.GetUser().HotelCode;
                 }
-                bool ok = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.UpdateHAccounts(hAccounts);
-                return ok;
+                return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.UpdateHAccounts(hAccounts);
             }
             catch (Exception ex)
             {

@@ -24,8 +24,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             string hotelCode = Common.User.GetUser().HotelCode;
             hModuleConst.HotelCode = hotelCode;
-            List<THModuleConst> hModuleConstList = BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.SearchHModuleConst(hModuleConst);
-            return hModuleConstList;
+            return BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.SearchHModuleConst(hModuleConst);
         }
         catch (Exception err)
         {
@@ -44,8 +43,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             string hotelCode = Common.User.GetUser().HotelCode;
             hModuleConst.HotelCode = hotelCode;
-            IList<Hashtable> hModuleConstHsql = BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.QueryHModuleConst(hModuleConst);
-            return hModuleConstHsql;
+            return BusinessDataAccessFacade.BusinessFacade.HModuleConstBusiness.QueryHModuleConst(hModuleConst);
         }
         catch (Exception err)
         {
@@ -89,8 +87,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         try
         {
             hShift.Hotelcode = Common.User.GetUser().HotelCode;
-            List<THShift> hShiftList = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SelectHShiftByTime(hShift);
-            return hShiftList;
+            return BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.SelectHShiftByTime(hShift);
         }
         catch (Exception err)
         {
@@ -107,8 +104,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         try
         {
             hShift.Hotelcode = Common.User.GetUser().HotelCode;
-            IList<Hashtable> hShiftHsql = BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.QueryHShift(hShift);
-            return hShiftHsql;
+            return BusinessDataAccessFacade.BusinessFacade.HShiftBusiness.QueryHShift(hShift);
         }
         catch (Exception err)
         {

@@ -107,8 +107,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 QuhuhuOrder quhuhu = new QuhuhuOrder();
-                string result = quhuhu.CheckOut(model);
-                return result;
+                return quhuhu.CheckOut(model);
             }
             catch (Exception e)
             {
@@ -394,8 +393,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 THUser user = MELREVIO.Server.Service.Common.User.GetUser();//当前登录用户
                 string hotelCode = user.HotelCode;
                 hashtable.Add("HotelCode", hotelCode);
-                IList<Hashtable> hlist = BusinessDataAccessFacade.BusinessFacade.HEventMainBusiness.QueryTHEventExchInfo(hashtable);
-                return hlist;
+                return BusinessDataAccessFacade.BusinessFacade.HEventMainBusiness.QueryTHEventExchInfo(hashtable);
             }
             catch (Exception e)
             {
@@ -410,8 +408,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 THUser user = MELREVIO.Server.Service.Common.User.GetUser();//当前登录用户
                 string hotelCode = user.HotelCode;
                 hashtable.Add("HotelCode", hotelCode);
-                IList<Hashtable> hlist = BusinessDataAccessFacade.BusinessFacade.HEventMainBusiness.QueryTHEventRoomInfo(hashtable);
-                return hlist;
+                return BusinessDataAccessFacade.BusinessFacade.HEventMainBusiness.QueryTHEventRoomInfo(hashtable);
             }
             catch (Exception e)
             {

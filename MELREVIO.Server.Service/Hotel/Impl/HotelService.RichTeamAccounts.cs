@@ -284,8 +284,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl {
                     sale1.Remark = "冲调数据";
 
                 }
-                string ret = Constants.SUCCESS;
-                return ret;
+                return Constants.SUCCESS;
             }
             catch (Exception e)
             {

@@ -116,8 +116,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     hRolePerm.HotelCode = Common.User.GetUser().HotelCode;
                 }
 
-                List<THRolePerm> list = BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.SearchHRolePerm(hRolePerm);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HRolePermBusiness.SearchHRolePerm(hRolePerm);
             }
             catch (Exception e)
             {
@@ -282,8 +281,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THUserRole> list = BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.SearchHUserRole(hUserRole);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HUserRoleBusiness.SearchHUserRole(hUserRole);
             }
             catch (Exception e)
             {
@@ -439,8 +437,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THPermission> list = BusinessDataAccessFacade.BusinessFacade.HPermissionBusiness.SearchHPermission(hPermission);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HPermissionBusiness.SearchHPermission(hPermission);
             }
             catch (Exception e)
             {
@@ -806,8 +803,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                IList<THHotel> list = BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage<THHotel>(hHotel, "THHotelMap.SelectTHHotelPage", ref pageUtil);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.CommonMBusiness.QueryObjectPage<THHotel>(hHotel, "THHotelMap.SelectTHHotelPage", ref pageUtil);
             }
             catch (Exception e)
             {
@@ -824,8 +820,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THHotel> list = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(hHotel);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(hHotel);
             }
             catch (Exception e)
             {

@@ -78,8 +78,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             {
                 rip.HotelCode = hotelcode;
             }
-            IList<MemberConsumptionRankingDetails> memberrankingdetail = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectUnitDetail(rip);
-            return memberrankingdetail;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectUnitDetail(rip);
         }
         /// <summary>
         /// 整合查询按宾客账号分组账务
@@ -719,8 +718,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// <returns></returns>
         public IList<UnitBillSummary> SelectUnitBillSummary(ReportInPutPar rip)
         {
-            IList<UnitBillSummary> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectUnitBillSummary(rip);
-            return list;
+            return BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SelectUnitBillSummary(rip);
         }
     }
 }

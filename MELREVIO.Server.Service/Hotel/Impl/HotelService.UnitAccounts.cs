@@ -780,8 +780,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 hUnitAccount.HotelCode = hotelCode;
-                bool b = BusinessFacade.HUnitAccountBusiness.UpdateHUnitAccount(hUnitAccount);
-                return b;
+                return BusinessFacade.HUnitAccountBusiness.UpdateHUnitAccount(hUnitAccount);
             }
             catch (Exception ex)
             {
@@ -801,8 +800,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 var user = Common.User.GetUser();
                 var hotelCode = user.HotelCode;
                 hUnitAccount.HotelCode = hotelCode;
-                long b = BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount);
-                return b;
+                return BusinessFacade.HUnitAccountBusiness.SaveHUnitAccount(hUnitAccount);
             }
             catch (Exception ex)
             {
@@ -861,8 +859,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                bool result = BusinessFacade.HXmlUpdownBusiness.DeleteHXmlUpdown(hXmlUpdown);
-                return result;
+                return BusinessFacade.HXmlUpdownBusiness.DeleteHXmlUpdown(hXmlUpdown);
 
             }
             catch (Exception ex)
@@ -876,8 +873,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         {
             try
             {
-                List<THXmlUpdown> xmlList = BusinessFacade.HXmlUpdownBusiness.SearchHXmlUpdown(hXmlUpdown);
-                return xmlList;
+                return BusinessFacade.HXmlUpdownBusiness.SearchHXmlUpdown(hXmlUpdown);
             }
             catch (Exception ex)
             {

@@ -26,8 +26,7 @@ namespace MELREVIO.Server.Service.Market.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mAccrule.HotelCode = hotelCode;
-                List<TMAccrule> list = BusinessDataAccessFacade.BusinessFacade.MAccruleBusiness.SearchMAccrule(mAccrule,null);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.MAccruleBusiness.SearchMAccrule(mAccrule,null);
             }
             catch (Exception ex)
             {
@@ -177,8 +176,7 @@ namespace MELREVIO.Server.Service.Market.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mAccrule.HotelCode = hotelCode;
-                IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.MAccruleBusiness.QueryMAccrule(mAccrule);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.MAccruleBusiness.QueryMAccrule(mAccrule);
             }
             catch (Exception ex)
             {
@@ -200,8 +198,7 @@ namespace MELREVIO.Server.Service.Market.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mPromotionrule.HotelCode = hotelCode;
-                List<TMPromotionrule> list = BusinessDataAccessFacade.BusinessFacade.MPromotionruleBusiness.SearchMPromotionrule(mPromotionrule,null);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.MPromotionruleBusiness.SearchMPromotionrule(mPromotionrule,null);
             }
             catch (Exception ex)
             {

@@ -37,8 +37,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMPromotionLog> tmPromotionLogs = BusinessDataAccessFacade.BusinessFacade.MPromationLogBusiness.SearchMPromotionLog(new TMPromotionLog() { MemberId = mPromotionLog.MemberId });
-                    return tmPromotionLogs;
+                    return BusinessDataAccessFacade.BusinessFacade.MPromationLogBusiness.SearchMPromotionLog(new TMPromotionLog() { MemberId = mPromotionLog.MemberId });
                 }
                 catch (Exception)
                 {
@@ -62,8 +61,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 mPromotionLog.HotelCode = hotelCode;
                 try
                 {
-                    bool flag = BusinessDataAccessFacade.BusinessFacade.MPromationLogBusiness.SaveMPromotionLog(mPromotionLog);
-                    return flag;
+                    return BusinessDataAccessFacade.BusinessFacade.MPromationLogBusiness.SaveMPromotionLog(mPromotionLog);
                 }
                 catch (Exception)
                 {
@@ -84,8 +82,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMChangeCardLog> flag = BusinessDataAccessFacade.BusinessFacade.TmChangeCardLogBusiness.SearchTMChangeCardLog(new TMChangeCardLog() { MemberId = mTmChangeCardLog.MemberId });
-                    return flag;
+                    return BusinessDataAccessFacade.BusinessFacade.TmChangeCardLogBusiness.SearchTMChangeCardLog(new TMChangeCardLog() { MemberId = mTmChangeCardLog.MemberId });
                 }
                 catch (Exception)
                 {
@@ -107,8 +104,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 mTmChangeCardLog.HotelCode = hotelCode;
                 try
                 {
-                    bool flag = BusinessDataAccessFacade.BusinessFacade.TmChangeCardLogBusiness.SaveTMChangeCardLog(mTmChangeCardLog);
-                    return flag;
+                    return BusinessDataAccessFacade.BusinessFacade.TmChangeCardLogBusiness.SaveTMChangeCardLog(mTmChangeCardLog);
                 }
                 catch (Exception)
                 {
@@ -132,8 +128,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 mTMRelationMemberStandard.HotelCode = hotelCode;
                 try
                 {
-                    List<TMRelationMemberStandard> flag = BusinessDataAccessFacade.BusinessFacade.TMRelationMemberStandardBusiness.SearchTMRelationMemberStandard(new TMRelationMemberStandard() { HotelCode = hotelCode, CustomerCode = mTMRelationMemberStandard.CustomerCode });
-                    return flag;
+                    return BusinessDataAccessFacade.BusinessFacade.TMRelationMemberStandardBusiness.SearchTMRelationMemberStandard(new TMRelationMemberStandard() { HotelCode = hotelCode, CustomerCode = mTMRelationMemberStandard.CustomerCode });
                 }
                 catch (Exception)
                 {
@@ -154,8 +149,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mTMRelationMemberStandard.HotelCode = hotelCode;
               
-                bool flag = BusinessDataAccessFacade.BusinessFacade.TMRelationMemberStandardBusiness.SaveTMRelationMemberStandard(mTMRelationMemberStandard);
-                return flag;
+                return BusinessDataAccessFacade.BusinessFacade.TMRelationMemberStandardBusiness.SaveTMRelationMemberStandard(mTMRelationMemberStandard);
             }
             catch (Exception ex)
             {
@@ -171,8 +165,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMPointLog> tmPointLogs = BusinessDataAccessFacade.BusinessFacade.MPointLogBusiness.SearchMPointLog(new TMPointLog() { MemberId = mPointLog.MemberId });
-                    return tmPointLogs;
+                    return BusinessDataAccessFacade.BusinessFacade.MPointLogBusiness.SearchMPointLog(new TMPointLog() { MemberId = mPointLog.MemberId });
                 }
                 catch (Exception)
                 {
@@ -193,8 +186,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mPointLog.HotelCode = hotelCode;
-                bool flag = BusinessDataAccessFacade.BusinessFacade.MPointLogBusiness.SaveMPointLog(mPointLog);
-                return flag;
+                return BusinessDataAccessFacade.BusinessFacade.MPointLogBusiness.SaveMPointLog(mPointLog);
             }
             catch (Exception ex)
             {
@@ -210,8 +202,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMPointExchangeLog> tmPointExchangeLogs = BusinessDataAccessFacade.BusinessFacade.MPointExchangeLogBusiness.SearchMPointExchangeLog(new TMPointExchangeLog() { MemberId = mPointExchangeLog.MemberId });
-                    return tmPointExchangeLogs;
+                    return BusinessDataAccessFacade.BusinessFacade.MPointExchangeLogBusiness.SearchMPointExchangeLog(new TMPointExchangeLog() { MemberId = mPointExchangeLog.MemberId });
                 }
                 catch (Exception)
                 {
@@ -234,8 +225,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 mPointExchangeLog.HotelCode = hotelCode;
                 try
                 {
-                    bool flag = BusinessDataAccessFacade.BusinessFacade.MPointExchangeLogBusiness.SaveMPointExchangeLog(mPointExchangeLog);
-                    return flag;
+                    return BusinessDataAccessFacade.BusinessFacade.MPointExchangeLogBusiness.SaveMPointExchangeLog(mPointExchangeLog);
                 }
                 catch (Exception)
                 {
@@ -853,8 +843,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMStoreValueMode> tmStoreValueModes = BusinessDataAccessFacade.BusinessFacade.TMStoreValueModeBusiness.SearchTMStoreValueMode(new TMStoreValueMode() { ActivitiesId = mTMStoreValueMode.ActivitiesId });
-                    return tmStoreValueModes;
+                    return BusinessDataAccessFacade.BusinessFacade.TMStoreValueModeBusiness.SearchTMStoreValueMode(new TMStoreValueMode() { ActivitiesId = mTMStoreValueMode.ActivitiesId });
                 }
                 catch (Exception)
                 {
@@ -879,8 +868,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mTMAmountPresentRule.HotelCode = hotelCode;
-                List<TMAmountPresentRule> tmStoreValueModes = BusinessDataAccessFacade.BusinessFacade.TMAmountPresentRuleBusiness.SearchTMAmountPresentRule(mTMAmountPresentRule);
-                return tmStoreValueModes;
+                return BusinessDataAccessFacade.BusinessFacade.TMAmountPresentRuleBusiness.SearchTMAmountPresentRule(mTMAmountPresentRule);
             }
             catch (Exception ex)
             {
@@ -899,8 +887,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 mTMActivities.HotelCode = hotelCode;
-                List<TMActivities> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.SearchTMActivities(mTMActivities);
-                return tmActivitiess;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.SearchTMActivities(mTMActivities);
             }
             catch (Exception ex)
             {
@@ -914,8 +901,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                IList<Hashtable> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTMActivities(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode });
-                return tmActivitiess;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTMActivities(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode });
             }
             catch (Exception ex)
             {
@@ -933,8 +919,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                     mTMActivities.HotelCode = Common.User.GetUser().HotelCode;
                 }
 
-                IList<Hashtable> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryEffectiveTMActivities(new TMActivities { HotelCode = mTMActivities.HotelCode, CardTypeId = mTMActivities.CardTypeId, ActivityType = mTMActivities.ActivityType });
-                return tmActivitiess;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryEffectiveTMActivities(new TMActivities { HotelCode = mTMActivities.HotelCode, CardTypeId = mTMActivities.CardTypeId, ActivityType = mTMActivities.ActivityType });
             }
             catch (Exception ex)
             {
@@ -950,8 +935,7 @@ namespace MELREVIO.Server.Service.Member.Impl
                 {
                     mTMActivities.HotelCode = Common.User.GetUser().HotelCode;
                 }
-                IList<Hashtable> tmActivitiess = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTmPointExchangeRule(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode, ActivityType = mTMActivities.ActivityType });
-                return tmActivitiess;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTmPointExchangeRule(new TMActivities { Id = mTMActivities.Id, HotelCode = mTMActivities.HotelCode, ActivityType = mTMActivities.ActivityType });
             }
             catch (Exception ex)
             {
@@ -1070,8 +1054,7 @@ namespace MELREVIO.Server.Service.Member.Impl
             {
                 try
                 {
-                    List<TMPointExchangeRule> tmPointExchangeRules = BusinessDataAccessFacade.BusinessFacade.TMPointExchangeRuleBusiness.SearchTMPointExchangeRule(new TMPointExchangeRule() { ActivitiesId = mTMPointExchangeRule.ActivitiesId });
-                    return tmPointExchangeRules;
+                    return BusinessDataAccessFacade.BusinessFacade.TMPointExchangeRuleBusiness.SearchTMPointExchangeRule(new TMPointExchangeRule() { ActivitiesId = mTMPointExchangeRule.ActivitiesId });
                 }
                 catch (Exception)
                 {
@@ -1126,8 +1109,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                bool flag = BusinessDataAccessFacade.BusinessFacade.TMPointExchangeRuleBusiness.SaveTMPointExchangeRule(mTMPointExchangeRule);
-                return flag;
+                return BusinessDataAccessFacade.BusinessFacade.TMPointExchangeRuleBusiness.SaveTMPointExchangeRule(mTMPointExchangeRule);
             }
             catch (Exception)
             {
@@ -1149,8 +1131,7 @@ namespace MELREVIO.Server.Service.Member.Impl
 
             try
             {
-                IList<Hashtable> tmPointAccrules = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTMPointAccrule(new TMActivities() { Id = mTMActivities.Id, HotelCode = hotelCode, ActivityType = mTMActivities.ActivityType });
-                return tmPointAccrules;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryTMPointAccrule(new TMActivities() { Id = mTMActivities.Id, HotelCode = hotelCode, ActivityType = mTMActivities.ActivityType });
             }
             catch (Exception ex)
             {
@@ -1603,8 +1584,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         {
             try
             {
-                List<TMActivities> list = BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryColsestAct(mTMActivities);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.TMActivitiesBusiness.QueryColsestAct(mTMActivities);
             }
             catch (Exception ex)
             {
@@ -1801,8 +1781,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         /// <returns></returns>
         public IList<MemberConsumptionRanking> QueryMemberConsumptionRanking(ReportInPutPar rip)
         {
-            IList<MemberConsumptionRanking> reduceIntegr = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryMemberConsumptionRanking(rip);
-            return reduceIntegr;
+            return BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryMemberConsumptionRanking(rip);
         }
 
 
@@ -1813,8 +1792,7 @@ namespace MELREVIO.Server.Service.Member.Impl
         /// <returns></returns>
         public IList<MemberConsumptionRankingDetails> QueryMemberConsumptionRankingDetails(ReportInPutPar rip)
         {
-            IList<MemberConsumptionRankingDetails> mcrd = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryMemberConsumptionRankingDetails(rip);
-            return mcrd;
+            return BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryMemberConsumptionRankingDetails(rip);
         }
 
         #endregion

@@ -919,8 +919,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
         {
             var hotelCode = Common.User.GetUser().HotelCode;
             var hotel = Common.User.GetUser().HHotels.Find(x => x.HotelCode == hotelCode);
-            TSInfo info = GetSmsId(hotel);
-            return info;
+            return GetSmsId(hotel);
         }
 
         #endregion

@@ -103,8 +103,7 @@ namespace MELREVIO.Server.Service.Sms.Impl
             try
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
-                bool tag = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.UpdateHHotel(new THHotel { HotelCode = hotelCode, SmsSign = hHotel.SmsSign, Id = hHotel.Id });
-                return tag;
+                return BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.UpdateHHotel(new THHotel { HotelCode = hotelCode, SmsSign = hHotel.SmsSign, Id = hHotel.Id });
             }
             catch (Exception e)
             {

@@ -590,8 +590,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 BreakfastVoucherModel.HotelCode = hotelCode;
-                List<TUBreakfastVoucher> ListBreakfastVoucher = BusinessFacade.UBreakfastVoucherBusiness.SearchBreakfastVoucher(BreakfastVoucherModel);
-                return ListBreakfastVoucher;
+                return BusinessFacade.UBreakfastVoucherBusiness.SearchBreakfastVoucher(BreakfastVoucherModel);
             }
             catch (Exception e)
             {
@@ -636,8 +635,7 @@ namespace MELREVIO.Server.Service.User.Impl
             try
             {
                 BreakfastVoucherModel.HotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
-                bool IsSuccessDelete = BusinessFacade.UBreakfastVoucherBusiness.DeleteBreakfastVoucher(BreakfastVoucherModel);
-                return IsSuccessDelete;
+                return BusinessFacade.UBreakfastVoucherBusiness.DeleteBreakfastVoucher(BreakfastVoucherModel);
             }
             catch (Exception e)
             {
@@ -655,8 +653,7 @@ namespace MELREVIO.Server.Service.User.Impl
             try
             {
                 BreakfastVoucherModel.HotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
-                bool IsSuccessUpdate = BusinessFacade.UBreakfastVoucherBusiness.UpdateBreakfastVoucher(BreakfastVoucherModel);
-                return IsSuccessUpdate;
+                return BusinessFacade.UBreakfastVoucherBusiness.UpdateBreakfastVoucher(BreakfastVoucherModel);
             }
             catch (Exception e)
             {
@@ -680,8 +677,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 List<THShift> shiftlist = BusinessFacade.HShiftBusiness.SearchHShift(shiftModel);
                 BreakfastVoucherModel.ShifNo = shiftlist[0].No;
                 BreakfastVoucherModel.HotelCode = hotelCode;
-                bool SaveBreakfastVoucher = BusinessFacade.UBreakfastVoucherBusiness.SaveBreakfastVoucher(BreakfastVoucherModel);
-                return SaveBreakfastVoucher;
+                return BusinessFacade.UBreakfastVoucherBusiness.SaveBreakfastVoucher(BreakfastVoucherModel);
             }
             catch (Exception e)
             {

@@ -183,8 +183,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     checkInLog.BusinessDetail = businessdatail;
                 }
 
-                var flag = BusinessFacade.UCheckInLogBusiness.SaveUCheckInLog(checkInLog);
-                return flag;
+                return BusinessFacade.UCheckInLogBusiness.SaveUCheckInLog(checkInLog);
             }
             catch
             {
@@ -266,8 +265,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     checkInLog.BusinessDetail = businessdatail;
                 }
 
-                var flag = BusinessFacade.UCheckInLogBusiness.SaveUCheckInLog(checkInLog);
-                return flag;
+                return BusinessFacade.UCheckInLogBusiness.SaveUCheckInLog(checkInLog);
             }
             catch
             {
@@ -374,8 +372,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 inlog.BusinessType = Logtype.GetBusinesstype("订单异动日志", type);
                 inlog.Bigbusinesstype = inlog.BusinessType.Substring(0, 2);
 
-                bool flag = BusinessDataAccessFacade.DataAccessFacade.UCheckInLogDao.SaveUCheckInLog(inlog);
-                return flag;
+                return BusinessDataAccessFacade.DataAccessFacade.UCheckInLogDao.SaveUCheckInLog(inlog);
             }
             catch (Exception e)
             {

@@ -363,8 +363,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelcode = Common.User.GetUser().HotelCode;
                 uCheckInLog.HotelCode = hotelcode;
-                IList<Hashtable> hashtables = BusinessFacade.UCheckInLogBusiness.QueryUCheckInLog(uCheckInLog);
-                return hashtables;
+                return BusinessFacade.UCheckInLogBusiness.QueryUCheckInLog(uCheckInLog);
             }
             catch (Exception e)
             {
@@ -406,8 +405,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                List<TUMember> lst = BusinessFacade.UMemberBusiness.SearchUMember(uMember);
-                return lst;
+                return BusinessFacade.UMemberBusiness.SearchUMember(uMember);
             }
             catch (Exception ex)
             {
@@ -427,8 +425,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelcode = Common.User.GetUser().HotelCode;
                 uMember.HotelCode = hotelcode;
-                IList<Hashtable> lists = BusinessFacade.UMemberBusiness.QueryUMember(uMember);
-                return lists;
+                return BusinessFacade.UMemberBusiness.QueryUMember(uMember);
             }
             catch (Exception ex)
             {

@@ -339,8 +339,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     string glyHotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                     uReserve.Hotelcode = glyHotelCode;
                 }
-                List<TUReserve> list = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(uReserve);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReserve(uReserve);
             }
             catch (Exception e)
             {
@@ -398,8 +397,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 hash.Add("RoomState", "0");
                 hash.Add("CreateTime1", uReserve.CreateTime1);
                 hash.Add("CreateTime2", uReserve.CreateTime2);
-                IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SelectDestineRoomAmount(hash);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SelectDestineRoomAmount(hash);
             }
             catch (Exception e)
             {

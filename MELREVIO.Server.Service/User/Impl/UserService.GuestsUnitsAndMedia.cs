@@ -123,8 +123,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			{
 				string hotelCode = User.GetUser().HotelCode;
 				uMember.HotelCode = hotelCode;
-				IList<Hashtable> hashtbList =BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryTuMembeRecharge(uMember);
-				return hashtbList;
+				return BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.QueryTuMembeRecharge(uMember);
 			}
 			catch (Exception ce)
 			{
@@ -319,8 +318,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			{
 				string hotelCode = User.GetUser().HotelCode;
 				uProtocolUnit.HotelCode = hotelCode;
-                List<TUProtocolUnit> tUProtocolUnits = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(uProtocolUnit);
-				return tUProtocolUnits;
+                return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(uProtocolUnit);
 			}
 			catch (Exception ce)
 			{
@@ -344,8 +342,7 @@ namespace MELREVIO.Server.Service.User.Impl
 					uProtocolUnit.HotelCode = hotelCode;
 				}
 				//结束 
-				List<TUProtocolUnit> tUProtocolUnits = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(uProtocolUnit);
-				return tUProtocolUnits;
+				return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnit(uProtocolUnit);
 			}
 			catch (Exception ce)
 			{
@@ -363,8 +360,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelCode = User.GetUser().HotelCode;
                 uProtocolUnit.HotelCode = hotelCode;
-                List<TUProtocolUnit> tUProtocolUnits = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnitNew(uProtocolUnit);
-                return tUProtocolUnits;
+                return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SearchUProtocolUnitNew(uProtocolUnit);
             }
             catch (Exception ce)
             {
@@ -434,8 +430,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelCode = User.GetUser().HotelCode;
                 uProtocolUnit.HotelCode = hotelCode;
-                IList<Hashtable> tUProtocolUnits = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.QueryUProtocolUnit(uProtocolUnit);
-                return tUProtocolUnits;
+                return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.QueryUProtocolUnit(uProtocolUnit);
             }
             catch (Exception ce)
             {
@@ -460,8 +455,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     uProtocolUnit.HotelCode = hotelCode;
                 }
 				//结束
-				IList<Hashtable> hashtables = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.QueryUProtocolUnitFeat(uProtocolUnit);
-				return hashtables;
+				return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.QueryUProtocolUnitFeat(uProtocolUnit);
 			}
 			catch (Exception ce)
 			{
@@ -480,8 +474,7 @@ namespace MELREVIO.Server.Service.User.Impl
 				string hotelCode = User.GetUser().HotelCode;
 				uProtocolUnit.HotelCode = hotelCode;
                 uProtocolUnit.IsDisable = 0;//默认有效
-				bool flag = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SaveUProtocolUnit(uProtocolUnit);
-				return flag;
+				return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SaveUProtocolUnit(uProtocolUnit);
 			}
 			catch (Exception ce)
 			{
@@ -499,8 +492,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			{
 				string hotelCode = User.GetUser().HotelCode;
 				uProtocolUnit.HotelCode = hotelCode;
-				bool flag = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SaveUProtocolUnit(uProtocolUnit);
-				return flag;
+				return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SaveUProtocolUnit(uProtocolUnit);
 			}
 			catch (Exception ce)
 			{
@@ -691,8 +683,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     hotelCode = User.GetUser().HotelCode; ;
                     uMedi.HotelCode = hotelCode;
                 }
-				List<TUMedi> tUMedis = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.SearchUMedi(uMedi);
-				return tUMedis;
+				return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.SearchUMedi(uMedi);
 			}
 			catch (Exception ce)
 			{
@@ -710,8 +701,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			{
 				string hotelCode = User.GetUser().HotelCode;
 				uMedi.HotelCode = hotelCode;
-				List<TUMedi> tUMedis = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.SelectTUMediNew(uMedi);
-				return tUMedis;
+				return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.SelectTUMediNew(uMedi);
 			}
 			catch (Exception ce)
 			{
@@ -758,8 +748,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     uMedi.HotelCode = hotelCode;
                 }
 				uMedi.IsDisable = 0;
-				IList<Hashtable> hashtable = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMediFeat(uMedi);
-				return hashtable;
+				return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMediFeat(uMedi);
 			}
 			catch (Exception ce)
 			{
@@ -778,8 +767,7 @@ namespace MELREVIO.Server.Service.User.Impl
 				string hotelCode = User.GetUser().HotelCode; ;
 				uMedi.HotelCode = hotelCode;
 				uMedi.IsDisable = 0;
-				IList<Hashtable> hashtable = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMedi(uMedi);
-				return hashtable;
+				return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMedi(uMedi);
 			}
 			catch (Exception ce)
 			{
@@ -798,8 +786,7 @@ namespace MELREVIO.Server.Service.User.Impl
 				string hotelCode = User.GetUser().HotelCode; ;
 				uMedi.HotelCode = hotelCode;
 				uMedi.IsDisable = 0;
-				IList<Hashtable> hashtable = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QuerUMediAccount(uMedi);
-				return hashtable;
+				return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QuerUMediAccount(uMedi);
 			}
 			catch (Exception ce)
 			{

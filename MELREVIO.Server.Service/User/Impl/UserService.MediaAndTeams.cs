@@ -106,8 +106,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
                 uMedi.HotelCode = hotelCode;
                 uMedi.IsDisable = 0;
-                IList<Hashtable> ulist = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryOTAAttcoun(uMedi);
-                return ulist;
+                return BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryOTAAttcoun(uMedi);
             }
             catch (Exception e)
             {
@@ -296,8 +295,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                IList<Hashtable> ulist = BusinessDataAccessFacade.BusinessFacade.UMedRakeBackBusiness.QueryUMedRakeBack(hasTable);
-                return ulist;
+                return BusinessDataAccessFacade.BusinessFacade.UMedRakeBackBusiness.QueryUMedRakeBack(hasTable);
             }
             catch (Exception e)
             {

@@ -208,8 +208,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelcode = Common.User.GetUser().HotelCode;
                 uMemberType.HotelCode = hotelcode;
-                IList<System.Collections.Hashtable> lstResult = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.QueryUMemberType(uMemberType);
-                return lstResult;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.QueryUMemberType(uMemberType);
             }
             catch (Exception e)
             {
@@ -307,8 +306,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                IList<System.Collections.Hashtable> lstResult = BusinessDataAccessFacade.BusinessFacade.URoomPriceBusiness.QueryURoomPrice(uRoomPrice);
-                return lstResult;
+                return BusinessDataAccessFacade.BusinessFacade.URoomPriceBusiness.QueryURoomPrice(uRoomPrice);
             }
             catch (Exception e)
             {
@@ -325,8 +323,7 @@ namespace MELREVIO.Server.Service.User.Impl
             try
             {
 
-                List<TUPayMethod> result = BusinessDataAccessFacade.BusinessFacade.UPayMethodBusiness.SearchUPayMethod(uPayMethod);
-                return result;
+                return BusinessDataAccessFacade.BusinessFacade.UPayMethodBusiness.SearchUPayMethod(uPayMethod);
             }
             catch (Exception e)
             {
@@ -460,8 +457,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelcode = Common.User.GetUser().HotelCode;
                 uOrder.Hotelcode = hotelcode;
-                List<TUOrder> lstResult = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(uOrder);
-                return lstResult;
+                return BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(uOrder);
             }
             catch (Exception e)
             {
@@ -477,8 +473,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                List<TUOrder> lstResult = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(uOrder);
-                return lstResult;
+                return BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(uOrder);
             }
             catch (Exception e)
             {
@@ -492,8 +487,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelcode = Common.User.GetUser().HotelCode;
                 uOrder.Hotelcode = hotelcode;
-                IList<System.Collections.Hashtable> lstResult = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchAllOrderRela(uOrder);
-                return lstResult;
+                return BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchAllOrderRela(uOrder);
             }
             catch (Exception e)
             {

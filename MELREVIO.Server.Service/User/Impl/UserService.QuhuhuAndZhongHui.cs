@@ -130,8 +130,7 @@ namespace MELREVIO.Server.Service.User.Impl
         /// <returns></returns>
         public IList<UnitPerformanceTotal> SelectUnitPerformanceTotal(TUProtocolUnit rip)
         {
-            IList<UnitPerformanceTotal> utp = BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SelectUnitPerformanceTotal(rip);
-            return utp;
+            return BusinessDataAccessFacade.BusinessFacade.UProtocolUnitBusiness.SelectUnitPerformanceTotal(rip);
         }
         /// <summary>
         /// 趣虎虎验证入住

@@ -151,8 +151,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     hotelCode = Common.User.GetUser().HotelCode;
                     uReserve.Hotelcode = hotelCode;
                 }
-                IList<Hashtable> resultDT = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(uReserve, "");
-                return resultDT;
+                return BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(uReserve, "");
             }
             catch (Exception e)
             {
@@ -199,8 +198,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     hotelCode = Common.User.GetUser().HotelCode;
                     uReserveRoom.Hotelcode = hotelCode;
                 }
-                IList<Hashtable> resultDT = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SearchUReserveRoom(uReserveRoom);
-                return resultDT;
+                return BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SearchUReserveRoom(uReserveRoom);
             }
             catch (Exception e)
             {
@@ -219,8 +217,7 @@ namespace MELREVIO.Server.Service.User.Impl
             {
                 string hotelCode = Common.User.GetUser().HotelCode;
                 uReserveRoom.Hotelcode = hotelCode;
-                IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.QueryUReserveRoom(uReserveRoom);
-                return list;
+                return BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.QueryUReserveRoom(uReserveRoom);
             }
             catch (Exception e)
             {

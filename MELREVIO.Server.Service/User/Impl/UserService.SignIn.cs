@@ -166,8 +166,7 @@ namespace MELREVIO.Server.Service.User.Impl
             }
             var user = new THUser();
             user.UserId = name;
-            List<THUser> users = BusinessDataAccessFacade.BusinessFacade.UserBusiness.SearchUser(user);
-            return users;
+            return BusinessDataAccessFacade.BusinessFacade.UserBusiness.SearchUser(user);
         }
 
         /// <summary>
@@ -255,8 +254,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 {
                     uMemberType.HotelCode = Common.User.GetUser().HotelCode;
                 }
-                List<TUMemberType> uMemberTypes = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(uMemberType, null);
-                return uMemberTypes;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(uMemberType, null);
             }
             catch (Exception ex)
             {
@@ -282,8 +280,7 @@ namespace MELREVIO.Server.Service.User.Impl
                 {
                     uMemberType.HotelCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel()).FirstOrDefault().HotelCode;
                 }
-                List<TUMemberType> uMemberTypes = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(uMemberType, null);
-                return uMemberTypes;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SearchUMemberType(uMemberType, null);
             }
             catch (Exception ex)
             {
@@ -300,8 +297,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                List<Hashtable> hashtables = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTUMemberType_qly(hashtable);
-                return hashtables;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTUMemberType_qly(hashtable);
             }
             catch (Exception ex)
             {
@@ -318,8 +314,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                List<Hashtable> hashtables = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTRHourRoomPrice_qly(hashtable);
-                return hashtables;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTRHourRoomPrice_qly(hashtable);
             }
             catch (Exception ex)
             {
@@ -336,8 +331,7 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             try
             {
-                List<Hashtable> hashtables = BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTRSpecialRoomPrice_qly(hashtable);
-                return hashtables;
+                return BusinessDataAccessFacade.BusinessFacade.UMemberTypeBusiness.SelectTRSpecialRoomPrice_qly(hashtable);
             }
             catch (Exception ex)
             {

@@ -439,14 +439,12 @@ namespace MELREVIO.Server.Service.User.Impl
         public List<TUTogether> SearchUTogether(TUTogether uTogether)
         {
 
-            List<TUTogether> lTUTogether = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.SearchUTogether(uTogether);
-            return lTUTogether;
+            return BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.SearchUTogether(uTogether);
         }
 
         public IList<Hashtable> QueryUTogether(TUTogether uTogether)
         {
-            IList<Hashtable> reList = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.QueryUTogether(uTogether);
-            return reList;
+            return BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.QueryUTogether(uTogether);
         }
         /// <summary>
         /// 删除数据
@@ -455,8 +453,7 @@ namespace MELREVIO.Server.Service.User.Impl
         /// <returns></returns>
         public bool DeleteUTogether(TUTogether uTogether)
         {
-            bool result = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.DeleteUTogether(uTogether);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.DeleteUTogether(uTogether);
         }
         /// <summary>
         /// 更新数据
@@ -465,8 +462,7 @@ namespace MELREVIO.Server.Service.User.Impl
         /// <returns></returns>
         public bool UpdateUTogether(TUTogether uTogether)
         {
-            bool result = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.UpdateUTogether(uTogether);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.UpdateUTogether(uTogether);
         }
         /// <summary>
         /// 添加数据
@@ -478,8 +474,7 @@ namespace MELREVIO.Server.Service.User.Impl
             string hotelCode = Common.User.GetUser().HotelCode;
             uTogether.CreateTime = DateTime.Now;
             uTogether.HotelCode = hotelCode;
-            bool result = BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.SaveUTogether(uTogether);
-            return result;
+            return BusinessDataAccessFacade.BusinessFacade.UTogetherBusiness.SaveUTogether(uTogether);
         }
 
         /// <summary>
@@ -545,15 +540,13 @@ namespace MELREVIO.Server.Service.User.Impl
         {
             string hotelCode = Common.User.GetUser().HotelCode;
             uHistoryOrder.Hotelcode = hotelCode;
-            List<TUHistoryOrder> lTUHistoryOrder = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(uHistoryOrder);
-            return lTUHistoryOrder;
+            return BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(uHistoryOrder);
         }
 
         //历史
         public List<TUHistoryOrder> LS_SearchUHistoryOrder(TUHistoryOrder uHistoryOrder)
         {
-            List<TUHistoryOrder> lTUHistoryOrder = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(uHistoryOrder);
-            return lTUHistoryOrder;
+            return BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(uHistoryOrder);
         }
         #endregion
 
@@ -566,8 +559,7 @@ namespace MELREVIO.Server.Service.User.Impl
               
                 string hotelCode = Common.User.GetUser().HotelCode;
                 uProtocolPrice.HotelCode = hotelCode;
-                List<TUProtocolPrice> lTUProtocolPrice = BusinessDataAccessFacade.BusinessFacade.UProtocolPriceBusiness.SearchUProtocolPrice(uProtocolPrice);
-                return lTUProtocolPrice;
+                return BusinessDataAccessFacade.BusinessFacade.UProtocolPriceBusiness.SearchUProtocolPrice(uProtocolPrice);
             }
             catch (Exception e)
             {
