@@ -193,11 +193,11 @@ namespace MELREVIO.Server.Service.Room.Impl
         };
       if (System.IO.File.Exists(Environment.CurrentDirectory + "\\Passengercontrol.Config"))
       {
-        string str1 = MELREVIO.Server.Common.Utils.Utils.Isopen();
-        string str2 = MELREVIO.Server.Common.Utils.Utils.Processtype();
+        string isOpen = MELREVIO.Server.Common.Utils.Utils.Isopen();
+        string processType = MELREVIO.Server.Common.Utils.Utils.Processtype();
         string address = MELREVIO.Server.Common.Utils.Utils.Ipaddress();
         MELREVIO.Server.Common.Passengercontrol passengercontrol = new MELREVIO.Server.Common.Passengercontrol();
-        if (str2.Equals("Feierde"))
+        if (processType.Equals("Feierde"))
         {
           DateTime now = DateTime.Now;
           DateTime dateTime = DateTime.Parse(now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -207,7 +207,7 @@ namespace MELREVIO.Server.Service.Room.Impl
             lastTime = targetRoom.LastTime;
             dateTime = DateTime.Parse(lastTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
           }
-          string str3 = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
+          string lockParameter = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
           {
             RoomCode = targetRoom.RoomCode,
             HotelCode = targetRoom.HotelCode
@@ -216,7 +216,7 @@ namespace MELREVIO.Server.Service.Room.Impl
                    new AddressBook()
                    {
                      roomid = targetRoom.Id,
-                     roomno = str3,
+                     roomno = lockParameter,
                      depdate = new DateTime?(DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))),
                      arrdate = new DateTime?(dateTime),
                      state = targetRoom.RoomStateCode,
@@ -225,9 +225,9 @@ namespace MELREVIO.Server.Service.Room.Impl
                      guestname = tuGuest.Name,
                      mobile = tuGuest.Mobile,
                      sex = tuGuest.Sex.ToString()
-                   }, str1, str2, address);
+                   }, isOpen, processType, address);
         }
-        if (str2.Equals("ZhongYiXing"))
+        if (processType.Equals("ZhongYiXing"))
         {
           DateTime now = DateTime.Now;
           DateTime dateTime = DateTime.Parse(now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -262,7 +262,7 @@ namespace MELREVIO.Server.Service.Room.Impl
             mobile = tuGuest.Mobile,
             sex = tuGuest.Sex.ToString()
           };
-          passengercontrol.ExePassegeControl(addressBook, str1, str2, address);
+          passengercontrol.ExePassegeControl(addressBook, isOpen, processType, address);
         }
       }
       if (System.IO.File.Exists(Environment.CurrentDirectory + "\\RegisterRoom.Config") && MELREVIO.Server.Common.Utils.Utils.IsRoot().Equals("1") && MELREVIO.Server.Common.Utils.Utils.RegistType().Equals("yumu"))
@@ -341,12 +341,12 @@ namespace MELREVIO.Server.Service.Room.Impl
         throw new Exception("换房失败");
       originRoom.RoomStateCode = MELREVIO.Server.Core.Common.Constants.VD;
       originRoom.RoomServiceStateCode = "";
-      string str4 = this.UpdateRRoom(originRoom);
-      if (!str4.Equals(MELREVIO.Server.Core.Common.Constants.SUCCESS))
+      string originResult = this.UpdateRRoom(originRoom);
+      if (!originResult.Equals(MELREVIO.Server.Core.Common.Constants.SUCCESS))
         throw new Exception("更新房态失败");
       targetRoom.RoomStateCode = !(targetRoom.RoomStateCode == MELREVIO.Server.Core.Common.Constants.VD) ? MELREVIO.Server.Core.Common.Constants.OC : MELREVIO.Server.Core.Common.Constants.OD;
-      string str5 = this.UpdateRRoom(targetRoom);
-      if (!str5.Equals(MELREVIO.Server.Core.Common.Constants.SUCCESS))
+      string targetResult = this.UpdateRRoom(targetRoom);
+      if (!targetResult.Equals(MELREVIO.Server.Core.Common.Constants.SUCCESS))
         throw new Exception("更新房态失败");
       if (!string.IsNullOrWhiteSpace(tuGuest.Mobile))
       {
@@ -671,8 +671,8 @@ namespace MELREVIO.Server.Service.Room.Impl
         }
         if (System.IO.File.Exists(Environment.CurrentDirectory + "\\Passengercontrol.Config"))
         {
-          string str1 = MELREVIO.Server.Common.Utils.Utils.Isopen();
-          string str2 = MELREVIO.Server.Common.Utils.Utils.Processtype();
+          string isOpen = MELREVIO.Server.Common.Utils.Utils.Isopen();
+          string processType = MELREVIO.Server.Common.Utils.Utils.Processtype();
           string address = MELREVIO.Server.Common.Utils.Utils.Ipaddress();
           DateTime now = DateTime.Now;
           DateTime dateTime = DateTime.Parse(now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -682,7 +682,7 @@ namespace MELREVIO.Server.Service.Room.Impl
             lastTime = rRoom.LastTime;
             dateTime = DateTime.Parse(lastTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
           }
-          string str3 = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
+          string lockParameter = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
           {
             RoomCode = rRoom.RoomCode,
             HotelCode = rRoom.HotelCode
@@ -691,13 +691,13 @@ namespace MELREVIO.Server.Service.Room.Impl
           passengercontrol.ExePassegeControl(new AddressBook()
                    {
                      roomid = rRoom.Id,
-                     roomno = str3,
+                     roomno = lockParameter,
                      depdate = new DateTime?(DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))),
                      arrdate = new DateTime?(dateTime),
                      state = rRoom.RoomStateCode,
                      HotelCode = rRoom.HotelCode,
                      HotelName = name
-                   }, str1, str2, address);
+                   }, isOpen, processType, address);
         }
       }
       SessionEx.AddRoomListToSeeion(oldRoom.RoomCode);
@@ -1179,16 +1179,16 @@ namespace MELREVIO.Server.Service.Room.Impl
           HotelCode = hotelCode
         };
         List<MELREVIO.Server.Models.Room.TRRoomType> list = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(rRoomType);
-        int num1 = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
+        int orderCount = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new MELREVIO.Server.Models.User.TUOrder()
         {
           RoomTypeCode = rRoomType.RoomTypeCode
         }).Count<MELREVIO.Server.Models.User.TUOrder>();
-        int num2 = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(new MELREVIO.Server.Models.User.TUHistoryOrder()
+        int historyOrderCount = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(new MELREVIO.Server.Models.User.TUHistoryOrder()
         {
           Roomtypecode = rRoomType.RoomTypeCode
         }).Count<MELREVIO.Server.Models.User.TUHistoryOrder>();
-        List<MELREVIO.Server.Models.Room.TRRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(trRoom);
-        if (list1.Count > 0 || num1 > 0 || num2 > 0)
+        List<MELREVIO.Server.Models.Room.TRRoom> rooms = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(trRoom);
+        if (rooms.Count > 0 || orderCount > 0 || historyOrderCount > 0)
           return MELREVIO.Server.Common.Constants.ERROR2;
         string qlyHotelCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel()
         {
@@ -1483,12 +1483,12 @@ namespace MELREVIO.Server.Service.Room.Impl
       string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
       if (string.IsNullOrWhiteSpace(trHourRoom.HotelCode))
         trHourRoom.HotelCode = hotelCode;
-      List<MELREVIO.Server.Models.Room.TRHourRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.SearchRHourRoom(trHourRoom);
-      List<MELREVIO.Server.Models.Room.TRHourRoom> list2;
+      List<MELREVIO.Server.Models.Room.TRHourRoom> hourRooms = BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.SearchRHourRoom(trHourRoom);
+      List<MELREVIO.Server.Models.Room.TRHourRoom> result;
       if (trHourRoom.LimitLogo == "1")
       {
-        list2 = new List<MELREVIO.Server.Models.Room.TRHourRoom>();
-        foreach (MELREVIO.Server.Models.Room.TRHourRoom trHourRoom1 in list1)
+        result = new List<MELREVIO.Server.Models.Room.TRHourRoom>();
+        foreach (MELREVIO.Server.Models.Room.TRHourRoom trHourRoom1 in hourRooms)
         {
           if (trHourRoom1.LimitLogo == "1")
           {
@@ -1504,38 +1504,38 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
+                DateTime limitStart = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trHourRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
                 DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trHourRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
+                DateTime limitEnd = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
                 DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
-                if (dateTime9 >= dateTime5)
+                DateTime timeOfDay = dateTime11.AddMinutes(now.Minute);
+                if (limitEnd >= limitStart)
                 {
-                  if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
+                  if (!(timeOfDay >= limitStart) || !(timeOfDay <= limitEnd))
                     continue;
-                  list2.Add(trHourRoom1);
+                  result.Add(trHourRoom1);
                   continue;
                 }
-                if ((!(dateTime12 >= dateTime5) || !(dateTime12 > dateTime9)) && (!(dateTime12 < dateTime5) || !(dateTime12 <= dateTime9)))
+                if ((!(timeOfDay >= limitStart) || !(timeOfDay > limitEnd)) && (!(timeOfDay < limitStart) || !(timeOfDay <= limitEnd)))
                   continue;
-                list2.Add(trHourRoom1);
+                result.Add(trHourRoom1);
                 continue;
               }
             }
           }
-          list2.Add(trHourRoom1);
+          result.Add(trHourRoom1);
         }
       }
       else
-        list2 = list1;
-      return list2;
+        result = hourRooms;
+      return result;
     }
 
     /// <summary>
@@ -1545,12 +1545,12 @@ namespace MELREVIO.Server.Service.Room.Impl
     /// <returns>返回操作结果</returns>
     public List<MELREVIO.Server.Models.Room.TRHourRoom> LS_SearchRHourRoom(MELREVIO.Server.Models.Room.TRHourRoom trHourRoom)
     {
-      List<MELREVIO.Server.Models.Room.TRHourRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.SearchRHourRoom(trHourRoom);
-      List<MELREVIO.Server.Models.Room.TRHourRoom> list2;
+      List<MELREVIO.Server.Models.Room.TRHourRoom> hourRooms = BusinessDataAccessFacade.BusinessFacade.RHourRoomBusiness.SearchRHourRoom(trHourRoom);
+      List<MELREVIO.Server.Models.Room.TRHourRoom> result;
       if (trHourRoom.LimitLogo == "1")
       {
-        list2 = new List<MELREVIO.Server.Models.Room.TRHourRoom>();
-        foreach (MELREVIO.Server.Models.Room.TRHourRoom trHourRoom1 in list1)
+        result = new List<MELREVIO.Server.Models.Room.TRHourRoom>();
+        foreach (MELREVIO.Server.Models.Room.TRHourRoom trHourRoom1 in hourRooms)
         {
           if (trHourRoom1.LimitLogo == "1")
           {
@@ -1566,38 +1566,38 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trHourRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
+                DateTime limitStart = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trHourRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
                 DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trHourRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
+                DateTime limitEnd = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
                 DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
-                if (dateTime9 >= dateTime5)
+                DateTime timeOfDay = dateTime11.AddMinutes(now.Minute);
+                if (limitEnd >= limitStart)
                 {
-                  if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
+                  if (!(timeOfDay >= limitStart) || !(timeOfDay <= limitEnd))
                     continue;
-                  list2.Add(trHourRoom1);
+                  result.Add(trHourRoom1);
                   continue;
                 }
-                if ((!(dateTime12 >= dateTime5) || !(dateTime12 > dateTime9)) && (!(dateTime12 < dateTime5) || !(dateTime12 <= dateTime9)))
+                if ((!(timeOfDay >= limitStart) || !(timeOfDay > limitEnd)) && (!(timeOfDay < limitStart) || !(timeOfDay <= limitEnd)))
                   continue;
-                list2.Add(trHourRoom1);
+                result.Add(trHourRoom1);
                 continue;
               }
             }
           }
-          list2.Add(trHourRoom1);
+          result.Add(trHourRoom1);
         }
       }
       else
-        list2 = list1;
-      return list2;
+        result = hourRooms;
+      return result;
     }
 
     /// <summary>
@@ -1713,12 +1713,12 @@ namespace MELREVIO.Server.Service.Room.Impl
       }
       else
         trSpecialRoom.HotelCode = rSpecialRoom.HotelCode;
-      List<MELREVIO.Server.Models.Room.TRSpecialRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(trSpecialRoom);
-      List<MELREVIO.Server.Models.Room.TRSpecialRoom> list2;
+      List<MELREVIO.Server.Models.Room.TRSpecialRoom> specialRooms = BusinessDataAccessFacade.BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(trSpecialRoom);
+      List<MELREVIO.Server.Models.Room.TRSpecialRoom> result;
       if (rSpecialRoom.LimitLogo == "1")
       {
-        list2 = new List<MELREVIO.Server.Models.Room.TRSpecialRoom>();
-        foreach (MELREVIO.Server.Models.Room.TRSpecialRoom trSpecialRoom1 in list1)
+        result = new List<MELREVIO.Server.Models.Room.TRSpecialRoom>();
+        foreach (MELREVIO.Server.Models.Room.TRSpecialRoom trSpecialRoom1 in specialRooms)
         {
           if (trSpecialRoom1.LimitLogo == "1")
           {
@@ -1734,38 +1734,38 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
+                DateTime limitStart = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trSpecialRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
                 DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trSpecialRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
+                DateTime limitEnd = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
                 DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
-                if (dateTime9 >= dateTime5)
+                DateTime timeOfDay = dateTime11.AddMinutes(now.Minute);
+                if (limitEnd >= limitStart)
                 {
-                  if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
+                  if (!(timeOfDay >= limitStart) || !(timeOfDay <= limitEnd))
                     continue;
-                  list2.Add(trSpecialRoom1);
+                  result.Add(trSpecialRoom1);
                   continue;
                 }
-                if ((!(dateTime12 >= dateTime5) || !(dateTime12 > dateTime9)) && (!(dateTime12 < dateTime5) || !(dateTime12 <= dateTime9)))
+                if ((!(timeOfDay >= limitStart) || !(timeOfDay > limitEnd)) && (!(timeOfDay < limitStart) || !(timeOfDay <= limitEnd)))
                   continue;
-                list2.Add(trSpecialRoom1);
+                result.Add(trSpecialRoom1);
                 continue;
               }
             }
           }
-          list2.Add(trSpecialRoom1);
+          result.Add(trSpecialRoom1);
         }
       }
       else
-        list2 = list1;
-      return list2;
+        result = specialRooms;
+      return result;
     }
 
     /// <summary>
@@ -1776,12 +1776,12 @@ namespace MELREVIO.Server.Service.Room.Impl
     public List<MELREVIO.Server.Models.Room.TRSpecialRoom> LS_SearchRSpecialRoom(MELREVIO.Server.Models.Room.TRSpecialRoom rSpecialRoom)
     {
       MELREVIO.Server.Models.Room.TRSpecialRoom trSpecialRoom = new MELREVIO.Server.Models.Room.TRSpecialRoom();
-      List<MELREVIO.Server.Models.Room.TRSpecialRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(trSpecialRoom);
-      List<MELREVIO.Server.Models.Room.TRSpecialRoom> list2;
+      List<MELREVIO.Server.Models.Room.TRSpecialRoom> specialRooms = BusinessDataAccessFacade.BusinessFacade.RSpecialRoomBusiness.SearchRSpecialRoom(trSpecialRoom);
+      List<MELREVIO.Server.Models.Room.TRSpecialRoom> result;
       if (rSpecialRoom.LimitLogo == "1")
       {
-        list2 = new List<MELREVIO.Server.Models.Room.TRSpecialRoom>();
-        foreach (MELREVIO.Server.Models.Room.TRSpecialRoom trSpecialRoom1 in list1)
+        result = new List<MELREVIO.Server.Models.Room.TRSpecialRoom>();
+        foreach (MELREVIO.Server.Models.Room.TRSpecialRoom trSpecialRoom1 in specialRooms)
         {
           if (trSpecialRoom1.LimitLogo == "1")
           {
@@ -1797,38 +1797,38 @@ namespace MELREVIO.Server.Service.Room.Impl
                 DateTime dateTime3 = dateTime1.AddHours(dateTime2.Hour);
                 startTime2 = trSpecialRoom1.StartTime;
                 DateTime dateTime4 = startTime2.GetValueOrDefault();
-                DateTime dateTime5 = dateTime3.AddMinutes(dateTime4.Minute);
+                DateTime limitStart = dateTime3.AddMinutes(dateTime4.Minute);
                 DateTime dateTime6 = Convert.ToDateTime("1900-01-01");
                 DateTime? endTime2 = trSpecialRoom1.EndTime;
                 DateTime dateTime7 = endTime2.GetValueOrDefault();
                 DateTime dateTime8 = dateTime6.AddHours(dateTime7.Hour);
                 endTime2 = trSpecialRoom1.EndTime;
-                DateTime dateTime9 = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
+                DateTime limitEnd = dateTime8.AddMinutes(endTime2.GetValueOrDefault().Minute);
                 DateTime dateTime10 = Convert.ToDateTime("1900-01-01");
                 DateTime now = DateTime.Now;
                 DateTime dateTime11 = dateTime10.AddHours(now.Hour);
                 now = DateTime.Now;
-                DateTime dateTime12 = dateTime11.AddMinutes(now.Minute);
-                if (dateTime9 >= dateTime5)
+                DateTime timeOfDay = dateTime11.AddMinutes(now.Minute);
+                if (limitEnd >= limitStart)
                 {
-                  if (!(dateTime12 >= dateTime5) || !(dateTime12 <= dateTime9))
+                  if (!(timeOfDay >= limitStart) || !(timeOfDay <= limitEnd))
                     continue;
-                  list2.Add(trSpecialRoom1);
+                  result.Add(trSpecialRoom1);
                   continue;
                 }
-                if ((!(dateTime12 >= dateTime5) || !(dateTime12 > dateTime9)) && (!(dateTime12 < dateTime5) || !(dateTime12 <= dateTime9)))
+                if ((!(timeOfDay >= limitStart) || !(timeOfDay > limitEnd)) && (!(timeOfDay < limitStart) || !(timeOfDay <= limitEnd)))
                   continue;
-                list2.Add(trSpecialRoom1);
+                result.Add(trSpecialRoom1);
                 continue;
               }
             }
           }
-          list2.Add(trSpecialRoom1);
+          result.Add(trSpecialRoom1);
         }
       }
       else
-        list2 = list1;
-      return list2;
+        result = specialRooms;
+      return result;
     }
 
     /// <summary>
