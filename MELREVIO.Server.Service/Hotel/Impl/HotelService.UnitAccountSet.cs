@@ -24,7 +24,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         public string SaveUnitAccountSet(IList<THUnitAccount> hAccounts, int flag)
         {
             string str = "";
-            string str2 = "";
+            string result = "";
             THUnitAccount account = hAccounts.ToList<THUnitAccount>().FirstOrDefault<THUnitAccount>(item => ((item.BusinessType != null) && item.BusinessType.Equals(Constants.ZJJS)) && ((item.CreateType != null) && (item.CreateType == 1)));
             try
             {
@@ -57,8 +57,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                 if (medi != null)
                                 {
                                     Hashtable hashtable = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMedi(new TUMedi { MediCode = account2.CustomAcc, CustomType = 1, HotelCode = hotelCode }).FirstOrDefault<Hashtable>();
-                                    decimal num2 = ((Convert.ToDecimal(hashtable["yskxj"]) + Convert.ToDecimal(hashtable["yskyhk"])) + Convert.ToDecimal(hashtable["yskzp"])) - Convert.ToDecimal(hashtable["jsysk"]);
-                                    if (((float) num2) < account2.Money.Value)
+                                    decimal mediPrepaid = ((Convert.ToDecimal(hashtable["yskxj"]) + Convert.ToDecimal(hashtable["yskyhk"])) + Convert.ToDecimal(hashtable["yskzp"])) - Convert.ToDecimal(hashtable["jsysk"]);
+                                    if (((float) mediPrepaid) < account2.Money.Value)
                                     {
                                         throw new Exception(medi.MediName + "预收款额度不足！");
                                     }
@@ -78,8 +78,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                     if (unit != null)
                                     {
                                         Hashtable hashtable2 = BusinessDataAccessFacade.BusinessFacade.UMediBusiness.QueryUMedi(new TUMedi { MediCode = account2.CustomAcc, CustomType = 0, HotelCode = hotelCode }).FirstOrDefault<Hashtable>();
-                                        decimal num3 = ((Convert.ToDecimal(hashtable2["yskxj"]) + Convert.ToDecimal(hashtable2["yskyhk"])) + Convert.ToDecimal(hashtable2["yskzp"])) - Convert.ToDecimal(hashtable2["jsysk"]);
-                                        if (((float) num3) < account2.Money.Value)
+                                        decimal unitPrepaid = ((Convert.ToDecimal(hashtable2["yskxj"]) + Convert.ToDecimal(hashtable2["yskyhk"])) + Convert.ToDecimal(hashtable2["yskzp"])) - Convert.ToDecimal(hashtable2["jsysk"]);
+                                        if (((float) unitPrepaid) < account2.Money.Value)
                                         {
                                             throw new Exception(unit.Name + "预收款额度不足！");
                                         }
@@ -195,11 +195,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         }
                         if (flag2)
                         {
-                            str2 = Constants.SUCCESS;
+                            result = Constants.SUCCESS;
                         }
                         else
                         {
-                            str2 = "失败";
+                            result = "失败";
                         }
                     }
                     else
@@ -252,11 +252,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     flag3 = this.UpdateHAccountBook(book3);
                     if (flag3)
                     {
-                        str2 = Constants.SUCCESS;
+                        result = Constants.SUCCESS;
                     }
                     else
                     {
-                        str2 = "失败";
+                        result = "失败";
                     }
                 }
                 else
@@ -269,7 +269,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 this.log.Error("单位中介账务失败：", exception);
                 throw new Exception(exception.Message);
             }
-            return str2;
+            return result;
         }
 
         public string QunarCheckOut(TUOrderRela uOrderRela, TUOrder Order)
@@ -282,11 +282,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 hotelcode = Service.Common.User.GetUser().HotelCode;
             }
 
-            string str2 = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelcode }).First<THHotel>().QlyHotelCode;
+            string qlyHotelCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelcode }).First<THHotel>().QlyHotelCode;
             TUOrderRela entity = new TUOrderRela();
             entity.Hotelcode = hotelcode;
             entity.RelaCode = uOrderRela.RelaCode;
-            string str3 = Constants.ERROR0;
+            string result = Constants.ERROR0;
             if (uOrderRela.GroupMark == "1")
             {
                 entity.InState = "3";
@@ -296,14 +296,14 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     return "不是联房最后一间房间退房";
                 }
                 IList<TUHistoryOrder> aList = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(new TUHistoryOrder { RelaCode = uOrderRela.RelaCode });
-                str3 = this.QunarOrderCheckOut(aList, BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReservePage(new TUReserve { OrderNo = uOrderRela.RelaCode }, null).First<TUReserve>());
+                result = this.QunarOrderCheckOut(aList, BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReservePage(new TUReserve { OrderNo = uOrderRela.RelaCode }, null).First<TUReserve>());
             }
             else
             {
                 IList<TUHistoryOrder> others = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(new TUHistoryOrder { RelaCode = uOrderRela.RelaCode });
-                str3 = this.QunarOrderCheckOut(others, BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReservePage(new TUReserve { OrderNo = uOrderRela.RelaCode }, null).First<TUReserve>());
+                result = this.QunarOrderCheckOut(others, BusinessDataAccessFacade.BusinessFacade.UReserveBusiness.SearchUReservePage(new TUReserve { OrderNo = uOrderRela.RelaCode }, null).First<TUReserve>());
             }
-            if (str3 == Constants.SUCCESS)
+            if (result == Constants.SUCCESS)
             {
                 TUCheckInLog checkInLog = new TUCheckInLog();
 
@@ -336,12 +336,12 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 log2.Name = Order.Name;
                 log2.Price = Order.Price;
                 log2.BusinessType = Logtype.GetBusinesstype("退房日志", "OTA去哪儿退房");
-                log2.BusinessDetail = "退房日志(OTA去哪儿退房/接口调用失败,失败原因：" + str3 + "/房间号:" + Order.RoomNo + "/金额：" + log2.Price + ")";
+                log2.BusinessDetail = "退房日志(OTA去哪儿退房/接口调用失败,失败原因：" + result + "/房间号:" + Order.RoomNo + "/金额：" + log2.Price + ")";
                 log2.Bigbusinesstype = log2.BusinessType.Substring(0, 2);
                 log2.CreateTime = new DateTime?(DateTime.Now);
                 BusinessDataAccessFacade.BusinessFacade.UCheckInLogBusiness.SaveUCheckInLog(log2);
             }
-            return str3;
+            return result;
         }
     }
 }

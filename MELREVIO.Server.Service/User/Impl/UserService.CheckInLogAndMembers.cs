@@ -627,17 +627,17 @@ namespace MELREVIO.Server.Service.User.Impl
                     {
                         throw new Exception(Constants.GETGUESTERROR);
                     }
-                    long num2 = -1;
+                    long guestId = -1;
                     try
                     {
                         //3.保存客户信息
-                        num2 = BusinessFacade.UGuestBusiness.SaveUGuest(tuGuest);
+                        guestId = BusinessFacade.UGuestBusiness.SaveUGuest(tuGuest);
                     }
                     catch (Exception)
                     {
                         throw new Exception(Constants.SAVEGUESTERROR);
                     }
-                    if (num2 > -1)
+                    if (guestId > -1)
                     {
                         //4.查询会员信息
                         var lstUMember = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { CardNo = tuMember.CardNo, HotelCode = tuMember.HotelCode });
@@ -657,18 +657,18 @@ namespace MELREVIO.Server.Service.User.Impl
                         {
                             tuMember.GrantDate = DateTime.Now;
                         }
-                        long num3 = -1;
+                        long memberId = -1;
                         try
                         {
                             //6.保存会员信息
-                            num3 = BusinessFacade.UMemberBusiness.SaveUMember(tuMember, QlyHotelCode, HotelCode);
-                            num = num3;
+                            memberId = BusinessFacade.UMemberBusiness.SaveUMember(tuMember, QlyHotelCode, HotelCode);
+                            num = memberId;
                         }
                         catch (Exception)
                         {
                             throw new Exception(Constants.SAVEMEMBERERROR);
                         }
-                        if (num3 <= -1)
+                        if (memberId <= -1)
                         {
                             throw new Exception(Constants.SAVEMEMBERERROR);
                         }
@@ -707,17 +707,17 @@ namespace MELREVIO.Server.Service.User.Impl
                     {
                         tuMember.GrantDate = DateTime.Now;
                     }
-                    long num3 = -1;
+                    long memberId = -1;
                     try
                     {
-                        num3 = BusinessFacade.UMemberBusiness.SaveUMember(tuMember, QlyHotelCode, HotelCode);
-                        num = num3;
+                        memberId = BusinessFacade.UMemberBusiness.SaveUMember(tuMember, QlyHotelCode, HotelCode);
+                        num = memberId;
                     }
                     catch (Exception)
                     {
                         throw new Exception(Constants.SAVEMEMBERERROR);
                     }
-                    if (num3 <= -1)
+                    if (memberId <= -1)
                     {
                         throw new Exception(Constants.SAVEMEMBERERROR);
                     }
