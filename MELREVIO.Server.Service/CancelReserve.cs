@@ -103,7 +103,7 @@ namespace MELREVIO.Server.Service
                 if (item_reserve.OrderType != "6" && accountList.Count <= 0 && u_yiruzhu.Count == 0
                     && u_yituifang.Count == 0 && item_reserve.OrderType != "7" && item_reserve.State.Equals("0"))
                 {
-                    CanCelDestine(item_reserve, GetHatableToReserveRoom(u_yuding));
+                    CanCelDestine(item_reserve, GetHashtableToReserveRoom(u_yuding));
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace MELREVIO.Server.Service
             }
         }
         //List<Hashtable>转化为List<TUReserveRoom>
-        private List<TUReserveRoom> GetHatableToReserveRoom(IList<Hashtable> U_LIST)
+        private List<TUReserveRoom> GetHashtableToReserveRoom(IList<Hashtable> U_LIST)
         {
             List<TUReserveRoom> reserveroom = new List<TUReserveRoom>();
             foreach (var item in U_LIST)

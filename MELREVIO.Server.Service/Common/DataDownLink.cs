@@ -38,7 +38,7 @@ namespace MELREVIO.Server.Service.Common
                 {
                     XmlNodeList nodes = node.ChildNodes;
                     //预订排房下层驱动
-                    result = RerServerRoom(nodes);
+                    result = ReserveRoom(nodes);
                     if (!Constants.SUCCESS.Equals(result))
                     {
                         return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=" + serialnumber + ">预订排房操作" + result + "</msg>";
@@ -48,7 +48,7 @@ namespace MELREVIO.Server.Service.Common
                 {
                     XmlNodeList nodes = node.ChildNodes;
                     //预订订单下层驱动
-                    result = RerServerOrder(nodes);
+                    result = ReserveOrder(nodes);
                     if (!Constants.SUCCESS.Equals(result))
                     {
                         return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=" + serialnumber + ">预订订单操作" + result + "</msg>";
@@ -65,7 +65,7 @@ namespace MELREVIO.Server.Service.Common
         /// </summary>
         /// <param name="u_nodes"></param>
         /// <returns></returns>
-        private string RerServerRoom(XmlNodeList u_nodes)
+        private string ReserveRoom(XmlNodeList u_nodes)
         {
             string result = string.Empty;
             IUReserveRoomService uURserver = SpringContextHolder<IUReserveRoomService>.GetObject("UserService");
@@ -121,7 +121,7 @@ namespace MELREVIO.Server.Service.Common
         /// </summary>
         /// <param name="u_nodes"></param>
         /// <returns></returns>
-        private string RerServerOrder(XmlNodeList u_nodes)
+        private string ReserveOrder(XmlNodeList u_nodes)
         {
             string result = string.Empty;
             IUReserveService uURserver = SpringContextHolder<IUReserveService>.GetObject("UserService");

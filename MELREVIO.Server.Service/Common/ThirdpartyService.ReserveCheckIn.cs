@@ -449,7 +449,7 @@ namespace MELREVIO.Server.Service.Common
             return result;
         }
 
-        private string GetEnvirementByRoom(TRRoom code)
+        private string GetEnvironmentByRoom(TRRoom code)
         {
             string result = string.Empty;
             if (code.Road == 0 && code.Road != null)

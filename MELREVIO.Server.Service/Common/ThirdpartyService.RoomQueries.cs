@@ -84,10 +84,10 @@ namespace MELREVIO.Server.Service.Common
                     errorMessage += "<outside_line>" + info.OutsideLine + "</outside_line>";
                     errorMessage += "<publish>" + info.Publish + "</publish>";
                     errorMessage += "<toward>" + info.Toward + "</toward>";
-                    errorMessage += "<road>" + this.GetEnvirementByRoom(info) + "</road>";
-                    errorMessage += "<window>" + this.GetEnvirementByRoom(info) + "</window>";
-                    errorMessage += "<quiet>" + this.GetEnvirementByRoom(info) + "</quiet>";
-                    errorMessage += "<smokeless>" + this.GetEnvirementByRoom(info) + "</smokeless>";
+                    errorMessage += "<road>" + this.GetEnvironmentByRoom(info) + "</road>";
+                    errorMessage += "<window>" + this.GetEnvironmentByRoom(info) + "</window>";
+                    errorMessage += "<quiet>" + this.GetEnvironmentByRoom(info) + "</quiet>";
+                    errorMessage += "<smokeless>" + this.GetEnvironmentByRoom(info) + "</smokeless>";
                     errorMessage += "<creater>" + info.Creater + "</creater>";
                     errorMessage += "<create_time>" + info.CreateTime + "</create_time>";
                     errorMessage += "<last_time>" + info.LastTime + "</last_time>";

@@ -214,7 +214,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                         nextTime = order.CheckInTime.Value.AddMinutes((double)normalStandard.FullLength.GetValueOrDefault());
                         break;
                 }
-                var addMin = SetEndTime_Noraml(normalStandard, order.CheckInTime.Value);
+                var addMin = SetEndTime_Normal(normalStandard, order.CheckInTime.Value);
                 order.DueCheckOutTime = addMin;
             }
             else
@@ -234,7 +234,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                         break;
                 }
 
-                var addMin = SetEndTime_Noraml(normalStandard, lastTime);
+                var addMin = SetEndTime_Normal(normalStandard, lastTime);
                 order.DueCheckOutTime = order.DueCheckOutTime.Value.AddHours(addMin.Hour).AddMinutes(addMin.Minute);
             }
             string houseCode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelCode }).First().QlyHotelCode;

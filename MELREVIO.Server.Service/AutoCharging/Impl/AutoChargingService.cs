@@ -95,7 +95,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 //取下单入住时间
                 DateTime currTime = order.CheckInTime.Value;
                 startTime = currTime;//开始时间为下单入住时间
-                endTime = SetEndTime_Noraml(standard, startTime);//结束时间计算
+                endTime = SetEndTime_Normal(standard, startTime);//结束时间计算
                 //统宵计算天数
                 if (currTime < DateTime.Parse(currTime.ToShortDateString() + " " + openTime))
                 {
@@ -111,7 +111,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
             else
             {
                 startTime = GetLatestFullDayAccountEndTime(accountList);    //endTime 清晨计费的房价的结束点
-                endTime = SetEndTime_Noraml(standard, startTime);
+                endTime = SetEndTime_Normal(standard, startTime);
 
                 //将房费写入
                 account.BusinessDetail = GetBusinessDetailString(startTime, endTime);
@@ -148,7 +148,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                     THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
 
                     //计算下次时间
-                    CreateNextJob(order, standard, SetEndTime_Noraml(standard, endTime.AddDays(-1)));
+                    CreateNextJob(order, standard, SetEndTime_Normal(standard, endTime.AddDays(-1)));
 
                     break;
                 case Constants.HOUR_STANDARD:
@@ -187,7 +187,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 case Constants.NORMAL_STANDARD:
                     THStandard standard = BusinessFacade.HStandardBusiness.SearchHStandard(new THStandard() { StandardCode = order.Standard, HotelCode = order.Hotelcode }).FirstOrDefault();
                     //计算下次时间
-                    CreateNextJob(order, standard, SetEndTime_Noraml(standard, endTime.AddDays(-1)));
+                    CreateNextJob(order, standard, SetEndTime_Normal(standard, endTime.AddDays(-1)));
 
                     break;
                 case Constants.HOUR_STANDARD:
@@ -327,7 +327,7 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
         /// <param name="standard"></param>
         /// <param name="startTime"></param>
         /// <returns></returns>
-        private static DateTime SetEndTime_Noraml(THStandard standard,DateTime startTime)
+        private static DateTime SetEndTime_Normal(THStandard standard,DateTime startTime)
         {
             DateTime endTime = new DateTime();
             switch (standard.OutRoomModel)
@@ -445,14 +445,14 @@ namespace MELREVIO.Server.Service.AutoCharging.Impl
                 startTime = order.CheckInTime.Value;
                 //第一天收价格  开房时间
                 nextTime = startTime.AddMinutes((double)normalStandard.DayFullTime.Value);
-                order.DueCheckOutTime = SetEndTime_Noraml(normalStandard, order.CheckInTime.Value);
+                order.DueCheckOutTime = SetEndTime_Normal(normalStandard, order.CheckInTime.Value);
             }
             else
             {
                 startTime = GetLatestFullDayAccountEndTime(accountList);
                 //原价格第一天。价格计算
                 nextTime = startTime.AddMinutes((double)normalStandard.DayFullTime.Value);
-                order.DueCheckOutTime = SetEndTime_Noraml(normalStandard, startTime);
+                order.DueCheckOutTime = SetEndTime_Normal(normalStandard, startTime);
             }
 
             houseCode = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel() { HotelCode = hotelCode }).First().QlyHotelCode;

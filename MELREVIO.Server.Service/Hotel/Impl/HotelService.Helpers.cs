@@ -27,7 +27,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             IHCheckinAnalysisbyStandandServive, IHAccountBookService
     {
        #region "辅助方法模块"
-        private void ThirdMemberAfterRoolBack(string memberAccNo, string orderNo)
+        private void ThirdMemberAfterRollBack(string memberAccNo, string orderNo)
         {
             List<TUMember> mberList = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { AccNo = memberAccNo });
             if (mberList.Count > 0)
@@ -58,7 +58,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 ChangeMemberPoint("bljd" + orderNo + "wz", mberList[0].CardNo, Convert.ToSingle(scoreAbject), BigMemberTypeByIntegal.Type.记录);
             }
         }
-        private void ModifyMediAfterRoolBack(string mediCode, string orderNo)
+        private void ModifyMediAfterRollBack(string mediCode, string orderNo)
         {
             List<THUnitAccount> medilist = BusinessDataAccessFacade.BusinessFacade.HUnitAccountBusiness.SearchHUnitAccount(new THUnitAccount { CustomAcc = mediCode, OrderNo = orderNo, BusinessType = "YW-DWJS-FY" });
             if (medilist.Count > 0)
@@ -141,7 +141,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             return standard;
         }
 
-        private DateTime SetEndTime_Noraml(THStandard standard, DateTime startTime)
+        private DateTime SetEndTime_Normal(THStandard standard, DateTime startTime)
         {
             DateTime endTime = new DateTime();
             switch (standard.OutRoomModel)

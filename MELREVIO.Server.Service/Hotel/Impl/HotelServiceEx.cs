@@ -277,11 +277,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                         //更新会员余额
                                         if (currOrderRelas.InvoicState == "3")
                                         {
-                                            ModifyMemberMoneyAfterRoolBack(order.OrderNo);
+                                            ModifyMemberMoneyAfterRollBack(order.OrderNo);
                                         }
                                         else if (!string.IsNullOrWhiteSpace(order.MediCode))
                                         {
-                                            ModifyMediAfterRoolBack(order.MediCode, order.OrderNo);
+                                            ModifyMediAfterRollBack(order.MediCode, order.OrderNo);
                                         }
                                         break;
                                     case "2":
@@ -415,7 +415,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                         //更新会员余额
                                         if (currOrderRelas.InvoicState == "3")
                                         {
-                                            ModifyMemberMoneyAfterRoolBack(order.OrderNo);
+                                            ModifyMemberMoneyAfterRollBack(order.OrderNo);
                                         }
 
                                         if (IsSetThirdMember())
@@ -432,18 +432,18 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                                                     var memberCard = GetMemCardByBigMember(members[0].CardNo);
                                                     if (memberCard != null)
                                                     {
-                                                        ThirdMemberAfterRoolBack(order.MemberAccNo, order.OrderNo);
+                                                        ThirdMemberAfterRollBack(order.MemberAccNo, order.OrderNo);
                                                     }
                                                 }
                                             }
                                             else if (!string.IsNullOrWhiteSpace(order.MediCode))
                                             {
-                                                ModifyMediAfterRoolBack(order.MediCode, order.OrderNo);
+                                                ModifyMediAfterRollBack(order.MediCode, order.OrderNo);
                                             }
                                         }
                                         else if (!string.IsNullOrWhiteSpace(order.MediCode))
                                         {
-                                            ModifyMediAfterRoolBack(order.MediCode, order.OrderNo);
+                                            ModifyMediAfterRollBack(order.MediCode, order.OrderNo);
                                         }
                                         break;
                                 }
@@ -464,7 +464,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// 撤销退房修改会员金额
         /// </summary>
         /// <param name="orderNo">订单号</param>
-        private void ModifyMemberMoneyAfterRoolBack(string orderNo)
+        private void ModifyMemberMoneyAfterRollBack(string orderNo)
         {
             string hotelCode = MELREVIO.Server.Service.Common.User.GetUser().HotelCode;
 
@@ -630,7 +630,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     {
                         if (!string.IsNullOrWhiteSpace(right.memberAccount))
                         {
-                            ModifyMemberPointAfterRoolBack(right.memberAccount, orderNo);
+                            ModifyMemberPointAfterRollBack(right.memberAccount, orderNo);
                         }
                     }
                 }
@@ -642,7 +642,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
         /// </summary>
         /// <param name="memberAccNo">会员账号</param>
         /// <param name="orderNo">退房单号（撤销退房）</param>
-        private void ModifyMemberPointAfterRoolBack(string memberAccNo, string orderNo)
+        private void ModifyMemberPointAfterRollBack(string memberAccNo, string orderNo)
         {
             var memberlist = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { AccNo = memberAccNo });
             int? totalPoint, remainPoint;

@@ -2378,7 +2378,7 @@ namespace MELREVIO.Server.Service.Room.Impl
         long num = BusinessDataAccessFacade.BusinessFacade.RAnomalyBusiness.SaveRAnomaly(rAnomaly);
         if (num > -1L)
         {
-          this.SaveBusinessAonay(rAnomaly, hotelCode);
+          this.SaveBusinessAnomaly(rAnomaly, hotelCode);
           if (rAnomaly.AnomalyTypeCode.Equals(MELREVIO.Server.Common.Constants.YDHF))
           {
             ICreateQueueServcie objectFrist = SpringContextHolder<ICreateQueueServcie>.GetObject("CreateSmsQueue");
@@ -2445,7 +2445,7 @@ namespace MELREVIO.Server.Service.Room.Impl
           {
             HotelCode = hotelCode
           }).First<THHotel>().QlyHotelCode;
-          this.SaveBusinessAonay(rAnomaly, hotelCode);
+          this.SaveBusinessAnomaly(rAnomaly, hotelCode);
           if (!string.IsNullOrEmpty(qlyHotelCode))
           {
             foreach (MELREVIO.Server.Models.Room.TRAnomaly trAnomaly in list2)
@@ -2824,7 +2824,7 @@ namespace MELREVIO.Server.Service.Room.Impl
       }
     }
 
-    private void SaveBusinessAonay(MELREVIO.Server.Models.Room.TRAnomaly ura, string hotelCode)
+    private void SaveBusinessAnomaly(MELREVIO.Server.Models.Room.TRAnomaly ura, string hotelCode)
     {
       MELREVIO.Server.Models.User.TUCheckInLog tuCheckInLog = new MELREVIO.Server.Models.User.TUCheckInLog()
       {

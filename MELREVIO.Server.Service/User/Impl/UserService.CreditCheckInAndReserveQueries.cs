@@ -183,7 +183,7 @@ namespace MELREVIO.Server.Service.User.Impl
         /// 获取中文渠道
         /// </summary>
         /// <returns></returns>
-        private string GetChanelByChiness(string chanel)
+        private string GetChannelByChinese(string chanel)
         {
             string result = string.Empty;
             switch (chanel)

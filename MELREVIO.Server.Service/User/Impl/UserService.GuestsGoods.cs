@@ -20,7 +20,7 @@ namespace MELREVIO.Server.Service.User.Impl
         IUGuestService, IUTeamService, IUOrderRelaService, IUnitMediService, ICheckInService, IUReserveService, IUReserveRoomService, IUMaleModelService, IUProjectRelaService,
         IUMalePayService, IUTogtherService, IUMedRakeBackService, IUHistoryOrderService, IUProtocolPriceService, ISetLinkService, IUBreakfastVoucherService, IUGuestsGoodsManagementService
     {
-        private string UpdatatuReserveState(TUReserve tureserve, Orderstatus status, List<TUReserveRoom> tureserverooms)
+        private string UpdateTuReserveState(TUReserve tureserve, Orderstatus status, List<TUReserveRoom> tureserverooms)
         {
             string vResult = string.Empty;
             bool state = false;

@@ -320,7 +320,7 @@ namespace MELREVIO.Server.Service.User.Impl
                     BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.SaveHAccounts(tha);
 
                 }
-                standResult = UpdatatuReserveState(tureserve, orderstatus, tureserverooms);
+                standResult = UpdateTuReserveState(tureserve, orderstatus, tureserverooms);
             }
 
             result = ZhonghuiOrderByException.OrdersExceptionMore(orderstatus, orderExamineList);
@@ -400,7 +400,7 @@ namespace MELREVIO.Server.Service.User.Impl
                         checkinnotcie.ZhhotelId = hotel.Zhhotelcode;
                         checkinnotcies.Add(checkinnotcie);
                     }
-                    UpdatatuReserveState(reserve, Orderstatus.InHouse, tureserverooms);
+                    UpdateTuReserveState(reserve, Orderstatus.InHouse, tureserverooms);
                 }
                 else
                 {
