@@ -28,67 +28,67 @@ namespace LockNameSpace
 
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry em in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (em.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    _lockInterfaceCode = em.Value.ToString();
+                    _lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    _lockUnlock = em.Value.ToString();
+                    _lockUnlock = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    _lockCardNum = Convert.ToInt32(em.Value ?? 0);
+                    _lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (em.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    _lockBuild = em.Value.ToString();
+                    _lockBuild = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    _lockFloor = em.Value.ToString();
+                    _lockFloor = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    _lockNum = em.Value.ToString();
+                    _lockNum = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    _lockCom = em.Value.ToString();
+                    _lockCom = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    _lockInfo = em.Value.ToString();
+                    _lockInfo = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    _lockParam1 = em.Value.ToString();
+                    _lockParam1 = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    _lockParam2 = em.Value.ToString();
+                    _lockParam2 = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    _lockParam3 = em.Value.ToString();
+                    _lockParam3 = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    _lockParam4 = em.Value.ToString();
+                    _lockParam4 = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    _lockParam5 = em.Value.ToString();
+                    _lockParam5 = entry.Value.ToString();
                 }
-                else if (em.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    _lockBeginTime = Convert.ToDateTime(em.Value);
+                    _lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (em.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    _lockEndTime = Convert.ToDateTime(em.Value);
+                    _lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

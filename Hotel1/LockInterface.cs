@@ -121,38 +121,38 @@ namespace LockNameSpace
         /// <param name="paramInfo">传入的参数</param>
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry pp in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (pp.Key.Equals("LockInterfaceCode"))
-                { _lockInterfaceCode = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockUnlock"))
-                { _lockUnlock = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockCardNum"))
-                { _lockCardNum = Convert.ToInt32(pp.Value ?? 0); }
-                else if (pp.Key.Equals("LockBuild"))
-                { _lockBuild = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockFloor"))
-                { _lockFloor = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockNum"))
-                { _lockNum = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockCom"))
-                { _lockCom = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockInfo"))
-                { _lockInfo = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockParam1"))
-                { _lockParam1 = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockParam2"))
-                { _lockParam2 = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockParam3"))
-                { _lockParam3 = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockParam4"))
-                { _lockParam4 = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockParam5"))
-                { _lockParam5 = pp.Value.ToString(); }
-                else if (pp.Key.Equals("LockBeginTime"))
-                { _lockBeginTime = Convert.ToDateTime(pp.Value); }
-                else if (pp.Key.Equals("LockEndTime"))
-                { _lockEndTime = Convert.ToDateTime(pp.Value); }
+                if (entry.Key.Equals("LockInterfaceCode"))
+                { _lockInterfaceCode = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockUnlock"))
+                { _lockUnlock = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockCardNum"))
+                { _lockCardNum = Convert.ToInt32(entry.Value ?? 0); }
+                else if (entry.Key.Equals("LockBuild"))
+                { _lockBuild = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockFloor"))
+                { _lockFloor = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockNum"))
+                { _lockNum = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockCom"))
+                { _lockCom = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockInfo"))
+                { _lockInfo = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockParam1"))
+                { _lockParam1 = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockParam2"))
+                { _lockParam2 = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockParam3"))
+                { _lockParam3 = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockParam4"))
+                { _lockParam4 = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockParam5"))
+                { _lockParam5 = entry.Value.ToString(); }
+                else if (entry.Key.Equals("LockBeginTime"))
+                { _lockBeginTime = Convert.ToDateTime(entry.Value); }
+                else if (entry.Key.Equals("LockEndTime"))
+                { _lockEndTime = Convert.ToDateTime(entry.Value); }
             }
         }
         /// <summary>

@@ -71,67 +71,67 @@ namespace LockNameSpace
 
         public void Assignment( Hashtable paramInfo)
         {
-            foreach (DictionaryEntry p in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (p.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    this._lockInterfaceCode = p.Value.ToString();
+                    this._lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    this._lockUnlock = p.Value.ToString();
+                    this._lockUnlock = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    this._lockCardNum = Convert.ToInt32(p.Value ?? 0);
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (p.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    this._lockBuild = p.Value.ToString();
+                    this._lockBuild = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    this._lockFloor = p.Value.ToString();
+                    this._lockFloor = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    this._lockNum = p.Value.ToString();
+                    this._lockNum = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    this._lockCom = p.Value.ToString();
+                    this._lockCom = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    this._lockInfo = p.Value.ToString();
+                    this._lockInfo = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    this._lockParam1 = p.Value.ToString();
+                    this._lockParam1 = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    this._lockParam2 = p.Value.ToString();
+                    this._lockParam2 = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    this._lockParam3 = p.Value.ToString();
+                    this._lockParam3 = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    this._lockParam4 = p.Value.ToString();
+                    this._lockParam4 = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    this._lockParam5 = p.Value.ToString();
+                    this._lockParam5 = entry.Value.ToString();
                 }
-                else if (p.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    this._lockBeginTime = Convert.ToDateTime(p.Value);
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (p.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    this._lockEndTime = Convert.ToDateTime(p.Value);
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

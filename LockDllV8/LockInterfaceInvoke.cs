@@ -105,67 +105,67 @@ namespace LockNameSpace
         /// <param name="paramInfo">传入参数</param>
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry kVal in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (kVal.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    this._lockInterfaceCode = kVal.Value.ToString();
+                    this._lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    this._lockUnlock = kVal.Value.ToString();
+                    this._lockUnlock = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    this._lockCardNum = Convert.ToInt32(kVal.Value ?? 0);
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (kVal.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    this._lockBuild = kVal.Value.ToString();
+                    this._lockBuild = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    this._lockFloor = kVal.Value.ToString();
+                    this._lockFloor = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    this._lockNum = kVal.Value.ToString();
+                    this._lockNum = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    this._lockCom = kVal.Value.ToString();
+                    this._lockCom = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    this._lockInfo = kVal.Value.ToString();
+                    this._lockInfo = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    this._lockParam1 = kVal.Value.ToString();
+                    this._lockParam1 = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    this._lockParam2 = kVal.Value.ToString();
+                    this._lockParam2 = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    this._lockParam3 = kVal.Value.ToString();
+                    this._lockParam3 = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    this._lockParam4 = kVal.Value.ToString();
+                    this._lockParam4 = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    this._lockParam5 = kVal.Value.ToString();
+                    this._lockParam5 = entry.Value.ToString();
                 }
-                else if (kVal.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    this._lockBeginTime = Convert.ToDateTime(kVal.Value);
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (kVal.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    this._lockEndTime = Convert.ToDateTime(kVal.Value);
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

@@ -33,67 +33,67 @@ namespace LockNameSpace
 
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry i in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (i.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    this._lockInterfaceCode = i.Value.ToString();
+                    this._lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    this._lockUnlock = i.Value.ToString();
+                    this._lockUnlock = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    this._lockCardNum = Convert.ToInt32(i.Value ?? 0);
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (i.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    this._lockBuild = i.Value.ToString();
+                    this._lockBuild = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    this._lockFloor = i.Value.ToString();
+                    this._lockFloor = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    this._lockNum = i.Value.ToString();
+                    this._lockNum = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    this._lockCom = i.Value.ToString();
+                    this._lockCom = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    this._lockInfo = i.Value.ToString();
+                    this._lockInfo = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    this._lockParam1 = i.Value.ToString();
+                    this._lockParam1 = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    this._lockParam2 = i.Value.ToString();
+                    this._lockParam2 = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    this._lockParam3 = i.Value.ToString();
+                    this._lockParam3 = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    this._lockParam4 = i.Value.ToString();
+                    this._lockParam4 = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    this._lockParam5 = i.Value.ToString();
+                    this._lockParam5 = entry.Value.ToString();
                 }
-                else if (i.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    this._lockBeginTime = Convert.ToDateTime(i.Value);
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (i.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    this._lockEndTime = Convert.ToDateTime(i.Value);
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

@@ -116,67 +116,67 @@ namespace LockNameSpace
         /// <param name="paramInfo"></param>
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry key in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (key.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    this._lockInterfaceCode = key.Value.ToString();
+                    this._lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    this._lockUnlock = key.Value.ToString();
+                    this._lockUnlock = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    this._lockCardNum = Convert.ToInt32(key.Value ?? 0);
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (key.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    this._lockBuild = key.Value.ToString();
+                    this._lockBuild = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    this._lockFloor = key.Value.ToString();
+                    this._lockFloor = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    this._lockNum = key.Value.ToString();
+                    this._lockNum = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    this._lockCom = key.Value.ToString();
+                    this._lockCom = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    this._lockInfo = key.Value.ToString();
+                    this._lockInfo = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    this._lockParam1 = key.Value.ToString();
+                    this._lockParam1 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    this._lockParam2 = key.Value.ToString();
+                    this._lockParam2 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    this._lockParam3 = key.Value.ToString();
+                    this._lockParam3 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    this._lockParam4 = key.Value.ToString();
+                    this._lockParam4 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    this._lockParam5 = key.Value.ToString();
+                    this._lockParam5 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    this._lockBeginTime = Convert.ToDateTime(key.Value);
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (key.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    this._lockEndTime = Convert.ToDateTime(key.Value);
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

@@ -67,38 +67,38 @@ namespace LockNameSpace
         /// <param name="paramInfo">锁参数</param>
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry di in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (di.Key.Equals("LockInterfaceCode"))
-                    this._lockInterfaceCode = di.Value.ToString();
-                else if (di.Key.Equals("LockUnlock"))
-                    this._lockUnlock = di.Value.ToString();
-                else if (di.Key.Equals("LockCardNum"))
-                    this._lockCardNum = Convert.ToInt32(di.Value ?? 0);
-                else if (di.Key.Equals("LockBuild"))
-                    this._lockBuild = di.Value.ToString();
-                else if (di.Key.Equals("LockFloor"))
-                    this._lockFloor = di.Value.ToString();
-                else if (di.Key.Equals("LockNum"))
-                    this._lockNum = di.Value.ToString();
-                else if (di.Key.Equals("LockCom"))
-                    this._lockCom = di.Value.ToString();
-                else if (di.Key.Equals("LockInfo"))
-                    this._lockInfo = di.Value.ToString();
-                else if (di.Key.Equals("LockParam1"))
-                    this._lockParam1 = di.Value.ToString();
-                else if (di.Key.Equals("LockParam2"))
-                    this._lockParam2 = di.Value.ToString();
-                else if (di.Key.Equals("LockParam3"))
-                    this._lockParam3 = di.Value.ToString();
-                else if (di.Key.Equals("LockParam4"))
-                    this._lockParam4 = di.Value.ToString();
-                else if (di.Key.Equals("LockParam5"))
-                    this._lockParam5 = di.Value.ToString();
-                else if (di.Key.Equals("LockBeginTime"))
-                    this._lockBeginTime = Convert.ToDateTime(di.Value);
-                else if (di.Key.Equals("LockEndTime"))
-                    this._lockEndTime = Convert.ToDateTime(di.Value);
+                if (entry.Key.Equals("LockInterfaceCode"))
+                    this._lockInterfaceCode = entry.Value.ToString();
+                else if (entry.Key.Equals("LockUnlock"))
+                    this._lockUnlock = entry.Value.ToString();
+                else if (entry.Key.Equals("LockCardNum"))
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
+                else if (entry.Key.Equals("LockBuild"))
+                    this._lockBuild = entry.Value.ToString();
+                else if (entry.Key.Equals("LockFloor"))
+                    this._lockFloor = entry.Value.ToString();
+                else if (entry.Key.Equals("LockNum"))
+                    this._lockNum = entry.Value.ToString();
+                else if (entry.Key.Equals("LockCom"))
+                    this._lockCom = entry.Value.ToString();
+                else if (entry.Key.Equals("LockInfo"))
+                    this._lockInfo = entry.Value.ToString();
+                else if (entry.Key.Equals("LockParam1"))
+                    this._lockParam1 = entry.Value.ToString();
+                else if (entry.Key.Equals("LockParam2"))
+                    this._lockParam2 = entry.Value.ToString();
+                else if (entry.Key.Equals("LockParam3"))
+                    this._lockParam3 = entry.Value.ToString();
+                else if (entry.Key.Equals("LockParam4"))
+                    this._lockParam4 = entry.Value.ToString();
+                else if (entry.Key.Equals("LockParam5"))
+                    this._lockParam5 = entry.Value.ToString();
+                else if (entry.Key.Equals("LockBeginTime"))
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
+                else if (entry.Key.Equals("LockEndTime"))
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
 
             }
         }

@@ -55,67 +55,67 @@ namespace LockNameSpace
 
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry tempInfo in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (tempInfo.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    _lockInterfaceCode = tempInfo.Value.ToString();
+                    _lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    _lockUnlock = tempInfo.Value.ToString();
+                    _lockUnlock = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    _lockCardNum = Convert.ToInt32(tempInfo.Value ?? 0);
+                    _lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (tempInfo.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    _lockBuild = tempInfo.Value.ToString();
+                    _lockBuild = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    _lockFloor = tempInfo.Value.ToString();
+                    _lockFloor = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    _lockNum = tempInfo.Value.ToString();
+                    _lockNum = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    _lockCom = tempInfo.Value.ToString();
+                    _lockCom = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    _lockInfo = tempInfo.Value.ToString();
+                    _lockInfo = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    _lockParam1 = tempInfo.Value.ToString();
+                    _lockParam1 = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    _lockParam2 = tempInfo.Value.ToString();
+                    _lockParam2 = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    _lockParam3 = tempInfo.Value.ToString();
+                    _lockParam3 = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    _lockParam4 = tempInfo.Value.ToString();
+                    _lockParam4 = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    _lockParam5 = tempInfo.Value.ToString();
+                    _lockParam5 = entry.Value.ToString();
                 }
-                else if (tempInfo.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    _lockBeginTime = Convert.ToDateTime(tempInfo.Value);
+                    _lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (tempInfo.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    _lockEndTime = Convert.ToDateTime(tempInfo.Value);
+                    _lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

@@ -83,67 +83,67 @@ namespace LockNameSpace
         //赋值
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry key in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (key.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    _lockInterfaceCode = key.Value.ToString();
+                    _lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    _lockUnlock = key.Value.ToString();
+                    _lockUnlock = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    _lockCardNum = Convert.ToInt32(key.Value ?? 0);
+                    _lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (key.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    _lockBuild = key.Value.ToString();
+                    _lockBuild = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    _lockFloor = key.Value.ToString();
+                    _lockFloor = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    _lockNum = key.Value.ToString();
+                    _lockNum = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    _lockCom = key.Value.ToString();
+                    _lockCom = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    _lockInfo = key.Value.ToString();
+                    _lockInfo = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    _lockParam1 = key.Value.ToString();
+                    _lockParam1 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    _lockParam2 = key.Value.ToString();
+                    _lockParam2 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    _lockParam3 = key.Value.ToString();
+                    _lockParam3 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    _lockParam4 = key.Value.ToString();
+                    _lockParam4 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    _lockParam5 = key.Value.ToString();
+                    _lockParam5 = entry.Value.ToString();
                 }
-                else if (key.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    _lockBeginTime = Convert.ToDateTime(key.Value);
+                    _lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (key.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    _lockEndTime = Convert.ToDateTime(key.Value);
+                    _lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }

@@ -82,67 +82,67 @@ namespace LockNameSpace
         /// <param name="paramInfo"></param>
         public void Assignment(Hashtable paramInfo)
         {
-            foreach (DictionaryEntry e in paramInfo)
+            foreach (DictionaryEntry entry in paramInfo)
             {
-                if (e.Key.Equals("LockInterfaceCode"))
+                if (entry.Key.Equals("LockInterfaceCode"))
                 {
-                    this._lockInterfaceCode = e.Value.ToString();
+                    this._lockInterfaceCode = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockUnlock"))
+                else if (entry.Key.Equals("LockUnlock"))
                 {
-                    this._lockUnlock = e.Value.ToString();
+                    this._lockUnlock = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockCardNum"))
+                else if (entry.Key.Equals("LockCardNum"))
                 {
-                    this._lockCardNum = Convert.ToInt32(e.Value ?? 0);
+                    this._lockCardNum = Convert.ToInt32(entry.Value ?? 0);
                 }
-                else if (e.Key.Equals("LockBuild"))
+                else if (entry.Key.Equals("LockBuild"))
                 {
-                    this._lockBuild = e.Value.ToString();
+                    this._lockBuild = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockFloor"))
+                else if (entry.Key.Equals("LockFloor"))
                 {
-                    this._lockFloor = e.Value.ToString();
+                    this._lockFloor = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockNum"))
+                else if (entry.Key.Equals("LockNum"))
                 {
-                    this._lockNum = e.Value.ToString();
+                    this._lockNum = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockCom"))
+                else if (entry.Key.Equals("LockCom"))
                 {
-                    this._lockCom = e.Value.ToString();
+                    this._lockCom = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockInfo"))
+                else if (entry.Key.Equals("LockInfo"))
                 {
-                    this._lockInfo = e.Value.ToString();
+                    this._lockInfo = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockParam1"))
+                else if (entry.Key.Equals("LockParam1"))
                 {
-                    this._lockParam1 = e.Value.ToString();
+                    this._lockParam1 = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockParam2"))
+                else if (entry.Key.Equals("LockParam2"))
                 {
-                    this._lockParam2 = e.Value.ToString();
+                    this._lockParam2 = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockParam3"))
+                else if (entry.Key.Equals("LockParam3"))
                 {
-                    this._lockParam3 = e.Value.ToString();
+                    this._lockParam3 = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockParam4"))
+                else if (entry.Key.Equals("LockParam4"))
                 {
-                    this._lockParam4 = e.Value.ToString();
+                    this._lockParam4 = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockParam5"))
+                else if (entry.Key.Equals("LockParam5"))
                 {
-                    this._lockParam5 = e.Value.ToString();
+                    this._lockParam5 = entry.Value.ToString();
                 }
-                else if (e.Key.Equals("LockBeginTime"))
+                else if (entry.Key.Equals("LockBeginTime"))
                 {
-                    this._lockBeginTime = Convert.ToDateTime(e.Value);
+                    this._lockBeginTime = Convert.ToDateTime(entry.Value);
                 }
-                else if (e.Key.Equals("LockEndTime"))
+                else if (entry.Key.Equals("LockEndTime"))
                 {
-                    this._lockEndTime = Convert.ToDateTime(e.Value);
+                    this._lockEndTime = Convert.ToDateTime(entry.Value);
                 }
             }
         }
