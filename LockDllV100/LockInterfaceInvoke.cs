@@ -196,17 +196,17 @@ namespace LockNameSpace
             Int32 Breakfast = 0;
 
             Int32 Port = Convert.ToInt32(_lockParam1);
-            Int32 Flage;
+            Int32 result;
             //动态连接库传入的参数
             Int32 LockCard = Convert.ToInt32(_lockParam2);
             Int32 Version = Convert.ToInt32(_lockParam3);
             string Server = _lockInfo;
             string LogUser = "DllUser";
 
-            Flage = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
+            result = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
 
             System.Threading.Thread.Sleep(100);
-            if (Flage == 0)
+            if (result == 0)
             {
                 Int32 int32 = LockInterfaceInvoke.ReadKeyCard(Port, StrRoomNo, StrIDNo, StrHolder, StrGate, StrTimeStr, ref CardNo, ref CardStatus, ref Breakfast);
                 if (int32 == 0)
@@ -223,7 +223,7 @@ namespace LockNameSpace
             }
             else
             {
-                return "错误代码:" + Flage.ToString("X");
+                return "错误代码:" + result.ToString("X");
             }
         }
 
@@ -235,7 +235,7 @@ namespace LockNameSpace
         {
             this.Assignment(paramInfo);
             cardData = "";
-            Int32 Flage;
+            Int32 result;
 
             Int32 Port = Convert.ToInt32(_lockParam1);
             Int32 overflag = Convert.ToInt32(_lockParam4);
@@ -251,13 +251,13 @@ namespace LockNameSpace
             string Server = _lockInfo;
             string LogUser = "DllUser";
 
-            Flage = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
+            result = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
 
             System.Threading.Thread.Sleep(100);
-            if (Flage == 0)
+            if (result == 0)
             {
-                Flage = LockInterfaceInvoke.NewKey(Port, RoomNo, "", TimeStr, Holder, IDNo, Breakfast, overflag, ref CardNo);
-                if (Flage==0)
+                result = LockInterfaceInvoke.NewKey(Port, RoomNo, "", TimeStr, Holder, IDNo, Breakfast, overflag, ref CardNo);
+                if (result==0)
                 {
                     cardData = CardNo.ToString();
                     LockInterfaceInvoke.EndSession();
@@ -266,12 +266,12 @@ namespace LockNameSpace
                 else
                 {
                     LockInterfaceInvoke.EndSession();
-                    return "错误代码:" + Flage.ToString("X");
+                    return "错误代码:" + result.ToString("X");
                 }
             }
             else
             {
-               return "错误代码:" + Flage.ToString("X");
+               return "错误代码:" + result.ToString("X");
             }
         }
 
@@ -283,7 +283,7 @@ namespace LockNameSpace
         {
             this.Assignment(paramInfo);
             cardData = "";
-            Int32 Flage;
+            Int32 result;
 
             Int32 Port= Convert.ToInt32(_lockParam1) ;
             //动态连接库传入的参数
@@ -292,10 +292,10 @@ namespace LockNameSpace
             string Server = _lockInfo;
             string LogUser = "DllUser";
 
-            Flage = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
+            result = LockInterfaceInvoke.StartSession_v2(LockCard, Version, Server, LogUser);
 
             System.Threading.Thread.Sleep(100);
-            if (Flage == 0)
+            if (result == 0)
             {
                 Int32 int32 = EraseKeyCard(Port, 0);
                 if (int32 == 0)
@@ -311,7 +311,7 @@ namespace LockNameSpace
             }
             else
             {
-                return "错误代码:" + Flage.ToString("X");
+                return "错误代码:" + result.ToString("X");
             }
         }
 

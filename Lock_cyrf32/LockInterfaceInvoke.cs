@@ -141,9 +141,9 @@ namespace LockNameSpace
         {
             this.Assignment(paramInfo);
             cardData = "";
-            string hotelid = _lockParam2; string cardType = "G"; string cardId = "10"; string Ubnornalopenclose = _lockParam3; string roomcd = _lockNum;
+            string hotelid = _lockParam2; string cardType = "G"; string cardId = "10"; string normalopenclose = _lockParam3; string roomcd = _lockNum;
             string begintime = _lockBeginTime.ToString("yyMMddHHmm"); string endtime = _lockEndTime.ToString("yyMMddHHmm");
-            int result = LockInterfaceInvoke.WriteCard(hotelid, cardType, cardId, Ubnornalopenclose, roomcd, begintime, endtime);
+            int result = LockInterfaceInvoke.WriteCard(hotelid, cardType, cardId, normalopenclose, roomcd, begintime, endtime);
             if (result == 0)
             {
                 return "Success";
@@ -159,8 +159,8 @@ namespace LockNameSpace
             this.Assignment(paramInfo);
             cardData = "";
             string hotelid = _lockParam2; string cardType = "Q"; string cardId = "";
-            string Ubnornalopenclose = ""; string roomcd = ""; string begintime = ""; string endtime = "";
-            int result = LockInterfaceInvoke.WriteCard(hotelid, cardType, cardId, Ubnornalopenclose, roomcd, begintime, endtime);
+            string normalopenclose = ""; string roomcd = ""; string begintime = ""; string endtime = "";
+            int result = LockInterfaceInvoke.WriteCard(hotelid, cardType, cardId, normalopenclose, roomcd, begintime, endtime);
             if (result == 0)
             {
                 return "Success";

@@ -181,16 +181,16 @@ namespace LockNameSpace
                 }
 
                 //梯控
-                int lifitrtn = Write_Guest_Lift(Port, ReaderType, SectorNo, HotelPwd, CardNo, 96, 97, 97, BeginTime, EndTime, LiftData);
-                if (lifitrtn == 0)
+                int liftResult = Write_Guest_Lift(Port, ReaderType, SectorNo, HotelPwd, CardNo, 96, 97, 97, BeginTime, EndTime, LiftData);
+                if (liftResult == 0)
                 {
                     //取电
-                    int reselt1 = Write_Guest_PowerSwitch(Port, ReaderType, PowerSwitch_SectorNo, PowerSwitchPwd, PowerSwitch_CardNo, PowerSwitch_GuestSex, PowerSwitch_DoorId, PowerSwitch_GuestName, Date, EndTime, powerswitchtype, powerswitchsysemid);
-                    if (reselt1 == 0)
+                    int powerSwitchResult = Write_Guest_PowerSwitch(Port, ReaderType, PowerSwitch_SectorNo, PowerSwitchPwd, PowerSwitch_CardNo, PowerSwitch_GuestSex, PowerSwitch_DoorId, PowerSwitch_GuestName, Date, EndTime, powerswitchtype, powerswitchsysemid);
+                    if (powerSwitchResult == 0)
                         return "Success";
-                    return "取电错误码：" + reselt1;
+                    return "取电错误码：" + powerSwitchResult;
                 }
-                return "电梯错误码：" + lifitrtn;
+                return "电梯错误码：" + liftResult;
             }
             return "错误代码：" + strrtn;
         }

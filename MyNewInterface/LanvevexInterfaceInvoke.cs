@@ -8,7 +8,7 @@ namespace LockNameSpace
 {
     public class LockInterfaceInvoke
     {
-        #region Varible
+        #region Variable
         String _lockInterfaceCode;             //系统接口代码
         String _lockUnlock;                    //锁具锁开代码
         int? _lockCardNum;                     //锁具卡序号/Int
@@ -177,7 +177,7 @@ namespace LockNameSpace
             cardData = null;
 
             //* 初始化
-            int mochrono = Convert.ToInt32(this._lockParam2);
+            int software = Convert.ToInt32(this._lockParam2);
             string server = this._lockInfo;
             int comport = Convert.ToInt32(this._lockParam1);
             int encoder = Convert.ToInt32(this._lockParam3);
@@ -193,15 +193,15 @@ namespace LockNameSpace
             }
 
 
-            int tint = Init(mochrono, server, "TestUser", comport, encoder, TMEncoder);
-            if (tint == 0)
+            int ret = Init(software, server, "TestUser", comport, encoder, TMEncoder);
+            if (ret == 0)
             {
                 Reader_Beep(11);
                 return ("Success");
             }
             else
             {
-                return ("错误代码：" + tint.ToString());
+                return ("错误代码：" + ret.ToString());
             }
         }
 
@@ -220,8 +220,8 @@ namespace LockNameSpace
             int st = 0;
 
 
-            int tint = ReadCard(room, gate, stime, guestname, guestid, null, null, ref cardno, ref st);
-            if (tint == 0)
+            int ret = ReadCard(room, gate, stime, guestname, guestid, null, null, ref cardno, ref st);
+            if (ret == 0)
             {
                 Reader_Beep(11);
                 cardData = room.ToString();
@@ -229,7 +229,7 @@ namespace LockNameSpace
             }
             else
             {
-                strMethodReturn = ("错误代码：" + tint.ToString());
+                strMethodReturn = ("错误代码：" + ret.ToString());
             }
             return strMethodReturn;
         }
@@ -262,8 +262,8 @@ namespace LockNameSpace
             string track1 = null;
             string track2 = null;
 
-            int tint = NewKey(room, gate, stime, guestname, guestid, overflag, ref cardno, track1, track2);
-            if (tint == 0)
+            int ret = NewKey(room, gate, stime, guestname, guestid, overflag, ref cardno, track1, track2);
+            if (ret == 0)
             {
                 Reader_Beep(12);
                 cardData = cardno.ToString();
@@ -271,7 +271,7 @@ namespace LockNameSpace
             }
             else
             {
-                strMethodReturn = ("错误代码：" + tint.ToString());
+                strMethodReturn = ("错误代码：" + ret.ToString());
             }
             return strMethodReturn;
         }
@@ -286,15 +286,15 @@ namespace LockNameSpace
             string track1 = null;
             string track2 = null;
 
-            int tint = EraseCard(cardno, track1, track2);
-            if (tint == 0)
+            int ret = EraseCard(cardno, track1, track2);
+            if (ret == 0)
             {
                 Reader_Beep(12);
                 strMethodReturn = ("Success");
             }
             else
             {
-                strMethodReturn = ("错误代码：" + tint.ToString());
+                strMethodReturn = ("错误代码：" + ret.ToString());
             }
             return strMethodReturn;
         }

@@ -22,7 +22,7 @@ namespace LockNameSpace
         private string _lockParam5;
         private DateTime _lockBeginTime;
         private DateTime _lockEndTime;
-        private const int SUCCEEDT = 0;
+        private const int SUCCEEDED = 0;
         [DllImport("LCRFRW_SDK.dll")]
         public extern static int mif_selecom(int com, int baud); //端口，波特率
         [DllImport("LCRFRW_SDK.dll")]
@@ -180,11 +180,11 @@ namespace LockNameSpace
             ret = mif_selecom(com, baud);
             
 
-            if (ret == SUCCEEDT)
+            if (ret == SUCCEEDED)
             {
                  ret = tem_writedoorcard_sdk(BHH, s, i, gs, sdj, i_Com);
                 
-                if (ret == SUCCEEDT)
+                if (ret == SUCCEEDED)
                 {
                     cardData = BHH;
 
@@ -220,11 +220,11 @@ namespace LockNameSpace
             int com = Convert.ToInt32(_lockParam1)-1;
             int ret1,ret2;
             int ret = mif_selecom(com, baud);
-            if (ret == SUCCEEDT)
+            if (ret == SUCCEEDED)
             {
                 ret1 = tem_readdoorcard_sdk(T1, T2);
 
-                if (ret1 == SUCCEEDT)
+                if (ret1 == SUCCEEDED)
                 {
                     cardData = T1.ToString(0, 8);
                     ret2=mif_closecom();
@@ -264,10 +264,10 @@ namespace LockNameSpace
 
             ret = mif_selecom(com, baud);
 
-            if (ret == SUCCEEDT)
+            if (ret == SUCCEEDED)
             {
                 ret = tem_writedoorcard_sdk(BHH, s, i, i_type2, i_type, i_Com);
-                if (ret == SUCCEEDT)
+                if (ret == SUCCEEDED)
                 {
                     ret2 = mif_closecom();
                     return "Success";
