@@ -127,7 +127,7 @@ namespace LockNameSpace
             int Comm;
             Comm = System.Convert.ToInt32(this._lockParam1) - 1;
             int Bound = 9600;
-            cdateTime = _lockBeginTime.ToString("yyMMddHH").ToString();
+            cdateTime = _lockBeginTime.ToString("yyMMddHH");
             //结束时间与起始时间差
             if ((_lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour)).TotalHours <= 63)
             {

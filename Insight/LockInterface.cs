@@ -143,7 +143,7 @@ namespace LockNameSpace
             int m_nLockAP = Convert.ToInt32(_lockParam2);
 
             //开门时间按照开始时间预先写入
-            szKMSJ = _lockBeginTime.ToString("yyMMddHH").ToString();
+            szKMSJ = _lockBeginTime.ToString("yyMMddHH");
 
             int port = Convert.ToInt32(_lockParam1);
 

@@ -162,7 +162,7 @@ namespace LockNameSpace
             Int32 sjdw;         //0小时 1天 2月 3年
             Int32 sjlength;     //有效使用时间
             Int32 gs = Convert.ToInt32(this._lockParam3);
-            LockEndTime = this._lockBeginTime.ToString("yyMMddHH").ToString();
+            LockEndTime = this._lockBeginTime.ToString("yyMMddHH");
             string commresult = openport(Convert.ToInt32(this._lockParam1));
             if (commresult.Equals("Success"))
             {

@@ -320,10 +320,10 @@ namespace LockNameSpace
                     }
             }
 
-            agentId[0] = (byte)(decimal.ToUInt32(Convert.ToUInt32(param1)));
-            agentId[1] = (byte)(decimal.ToUInt32(Convert.ToUInt32(param1)) >> 8);
-            agentId[2] = (byte)(decimal.ToUInt32(Convert.ToUInt32(param1)) >> 16);
-            agentId[3] = (byte)(decimal.ToUInt32(Convert.ToUInt32(param1)) >> 24);
+            agentId[0] = (byte)(Convert.ToUInt32(param1));
+            agentId[1] = (byte)(Convert.ToUInt32(param1) >> 8);
+            agentId[2] = (byte)(Convert.ToUInt32(param1) >> 16);
+            agentId[3] = (byte)(Convert.ToUInt32(param1) >> 24);
 
             if (InteropHelper.DestroyGuestCard(PortName, sector, agentId) != 0)
             {

@@ -289,10 +289,10 @@ namespace LockNameSpace
                     break;
             }
 
-            agentId[0] = (byte)(UInt32)(Convert.ToUInt32(_com));
-            agentId[1] = (byte)(UInt32)(Convert.ToUInt32(_com) >> 8);
-            agentId[2] = (byte)(UInt32)(Convert.ToUInt32(_com) >> 16);
-            agentId[3] = (byte)(UInt32)(Convert.ToUInt32(_com) >> 24);
+            agentId[0] = (byte)(Convert.ToUInt32(_com));
+            agentId[1] = (byte)(Convert.ToUInt32(_com) >> 8);
+            agentId[2] = (byte)(Convert.ToUInt32(_com) >> 16);
+            agentId[3] = (byte)(Convert.ToUInt32(_com) >> 24);
 
 
             if (InteropHelper.DestroyGuestCard(com, agentId) != 0)

@@ -149,7 +149,7 @@ namespace LockNameSpace
             int com = Convert.ToInt32(_lockParam1)-1;
             int ret,ret2;
 
-            string s = DateTime.Now.ToString("yyMMddHH").ToString();
+            string s = DateTime.Now.ToString("yyMMddHH");
 
             TimeSpan ts = _lockEndTime - _lockBeginTime.Date.AddHours(_lockBeginTime.Hour);
             if (ts.TotalHours <= 63)
