@@ -238,8 +238,7 @@ namespace LockNameSpace
                 cardData = myr.Substring(9, 6);
             }
 
-            string strValue = ShowWrInfo(Bak);
-            return strValue;
+            return ShowWrInfo(Bak);
         }
         public string MakeLockCard(Hashtable paramInfo, out string cardData)
         {
@@ -254,16 +253,14 @@ namespace LockNameSpace
             Encoding Sendenv = Encoding.GetEncoding("gb2312");
             Buff = Sendenv.GetBytes(strSend);
             int Bak = st_wrkeycard(cType, Buff);
-            string strValue = ShowWrInfo(Bak);
-            return strValue;
+            return ShowWrInfo(Bak);
         }
         public string ClearLockCard(Hashtable paramInfo, out string cardData)
         {
             Assignment(paramInfo);
             cardData = "";
             int Bak = st_cancelkey(cType, 15);
-            string strValue = ShowWrInfo(Bak);
-            return strValue;
+            return ShowWrInfo(Bak);
         }
         public string DisposeDevice(Hashtable paramInfo, out string cardData)
         {

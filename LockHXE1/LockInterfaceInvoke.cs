@@ -197,8 +197,7 @@ namespace LockNameSpace
             if (nRes == 0)
             {
                 int nErr = HXSDK_OpenPort(nComPort);
-                string strRes = CheckErr(nErr);
-                return strRes;
+                return CheckErr(nErr);
             }
             else
             {
@@ -236,8 +235,7 @@ namespace LockNameSpace
                 timelength = (int)Math.Ceiling((_lockEndTime.Date - _lockBeginTime.Date).TotalDays / 365);
             }
             int nErr = HXSDK_WriteGuestCard(roomno, beginTime, timeunit, timelength, stopflag, scardNo, 1);
-            string strResult = CheckErr(nErr);
-            return strResult;
+            return CheckErr(nErr);
         }
         public string ReadLockCard(Hashtable paramInfo, out string cardData)
         {
@@ -257,8 +255,7 @@ namespace LockNameSpace
                 cardData = sroomNo.ToString();
             }
 
-            string strResult = CheckErr(nErr);
-            return strResult;
+            return CheckErr(nErr);
         }
         public string ClearLockCard(Hashtable paramInfo, out string cardData)
         {
@@ -271,8 +268,7 @@ namespace LockNameSpace
             }
             else
             {
-                string strRes = CheckErr(nErr);
-                return strRes;
+                return CheckErr(nErr);
             }
         }
         public string DisposeDevice(Hashtable paramInfo, out string cardData)
@@ -280,8 +276,7 @@ namespace LockNameSpace
             Assignment(paramInfo);
             cardData = null;
             int nErr = HXSDK_ClosePort();
-            string strRes=CheckErr(nErr);
-            return strRes;
+            return CheckErr(nErr);
         }
     }
 }

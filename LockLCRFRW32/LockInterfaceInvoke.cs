@@ -241,8 +241,7 @@ namespace LockNameSpace
         {
             Assignment(paramInfo);
             cardData = null;
-            string result = "Success";
-            return result;
+            return "Success";
         }
     }
 }
