@@ -109,14 +109,14 @@ namespace LockNameSpace
         {
             string result = null;
             Int32 baud = 9600;
-            Int32 createDev = mif_selecom(port, baud);
-            if (createDev == 0)
+            Int32 openResult = mif_selecom(port, baud);
+            if (openResult == 0)
             {
                 result = "Success";
             }
             else
             {
-                result = "打开端口失败,错误代码" + createDev.ToString();
+                result = "打开端口失败,错误代码" + openResult.ToString();
             }
             return result;
         }
@@ -132,8 +132,8 @@ namespace LockNameSpace
             if (commResult.Equals("Success"))
             {
 
-                Int32 addsuccess = tem_readmsdata1(ka_HAO, date_buf);
-                if (addsuccess == 0)
+                Int32 readResult = tem_readmsdata1(ka_HAO, date_buf);
+                if (readResult == 0)
                 {
                     result = "Success";
                     cardData = ka_HAO.ToString(0, 8);
@@ -141,7 +141,7 @@ namespace LockNameSpace
                 }
                 else
                 {
-                    result = "错误代码" + addsuccess.ToString();
+                    result = "错误代码" + readResult.ToString();
                     mif_closecom();
                 }
                 return result;
@@ -157,12 +157,12 @@ namespace LockNameSpace
             cardData = "";
 
             string BH = this._lockNum;     //组别号码
-            string LockEndTime;     //结束时间
+            string fksj;     //开门时间
             Int32 xh = 50;      //卡序号
             Int32 sjdw;         //0小时 1天 2月 3年
             Int32 sjlength;     //有效使用时间
             Int32 gs = Convert.ToInt32(this._lockParam3);
-            LockEndTime = this._lockBeginTime.ToString("yyMMddHH");
+            fksj = this._lockBeginTime.ToString("yyMMddHH");
             string commresult = openport(Convert.ToInt32(this._lockParam1));
             if (commresult.Equals("Success"))
             {
@@ -188,15 +188,15 @@ namespace LockNameSpace
                     sjlength = (Int32)Math.Ceiling((this._lockEndTime.Date - this._lockBeginTime.Date).TotalDays / 365);
                 }
                 //控制器返回结果
-                Int32 gong_neng = tem_writemsdata1(BH, LockEndTime, xh, sjdw, sjlength, gs);
-                if (gong_neng == 0)
+                Int32 writeResult = tem_writemsdata1(BH, fksj, xh, sjdw, sjlength, gs);
+                if (writeResult == 0)
                 {
                     result = "Success";
                     mif_closecom();
                 }
                 else
                 {
-                    result = "错误代码：" + gong_neng.ToString();
+                    result = "错误代码：" + writeResult.ToString();
                     mif_closecom();
                 }
                 return result;
@@ -220,15 +220,15 @@ namespace LockNameSpace
             string commResult = openport(Convert.ToInt32(this._lockParam1));
             if (commResult.Equals("Success"))
             {
-                Int32 gong_neng = tem_writemsdata1(BH, fksj, xh, sjdw, sjlength, gs);
-                if (gong_neng == 0)
+                Int32 writeResult = tem_writemsdata1(BH, fksj, xh, sjdw, sjlength, gs);
+                if (writeResult == 0)
                 {
                     result = "Success";
                     mif_closecom();
                 }
                 else
                 {
-                    result = "错误代码" + gong_neng.ToString();
+                    result = "错误代码" + writeResult.ToString();
                     mif_closecom();
                 }
                 return result;
