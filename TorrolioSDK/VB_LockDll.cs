@@ -188,11 +188,9 @@ namespace LockNameSpace
         {
             Assignment(paramInfo);
             cardData = null;
-            string purpose = "";
             short locktype = Convert.ToInt16(_lockParam2);
             int ret = TP_Configuration(locktype);
-            purpose = checkErr(ret);
-            return purpose;
+            return checkErr(ret);
         }
 
         /// <summary>
@@ -204,15 +202,13 @@ namespace LockNameSpace
         {
             Assignment(paramInfo);
             carddata = "";
-            string purpose = "";
             StringBuilder ss = new StringBuilder(30);
             StringBuilder room_no = new StringBuilder(30);
             StringBuilder checkin_time = new StringBuilder(30);
             StringBuilder checkout_time = new StringBuilder(30);
             int ret = TP_ReadGuestCard(ss, room_no, checkin_time, checkout_time);
             carddata = room_no.ToString();
-            purpose = checkErr(ret);
-            return purpose;
+            return checkErr(ret);
         }
 
         /// <summary>
@@ -224,14 +220,12 @@ namespace LockNameSpace
         {
             Assignment(paramInfo);
             cardData = "";
-            string purpose = "";
             StringBuilder ss = new StringBuilder(30);//得到的卡号关联
             string roomno = _lockNum;
             string checkin_time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string checkout_time = _lockEndTime.ToString("yyyy-MM-dd HH:mm:ss");
             int ret = TP_MakeGuestCard(ss, roomno, checkin_time, checkout_time, 0);
-            purpose = checkErr(ret);
-            return purpose;
+            return checkErr(ret);
         }
 
         /// <summary>
@@ -243,12 +237,10 @@ namespace LockNameSpace
         {
             Assignment(paramInfo);
             cardData = "";
-            string purpose = "";
             StringBuilder ss = new StringBuilder(30);
             //注销插入卡
             int ret = TP_CancelCard(ss);
-            purpose = checkErr(ret);
-            return purpose;
+            return checkErr(ret);
         }
 
         /// <summary>
