@@ -90,19 +90,18 @@ namespace MemKRF35
         /////////////   写数据到数据卡中  ////////////////////
         public string MakeNewCard(string cardData,string com)
         {
-            string cardData4 = cardData;
             bool OpenDeviceFlag = OpenDevice("");
             if (OpenDeviceFlag)
             {
-                int ret3 = Write(cardData4, 16);
-                if (ret3 > 0)
+                int ret = Write(cardData, 16);
+                if (ret > 0)
                 {
                     CloseDevice();
                     return "Success";
                 }
                 else
                 {
-                    if (ret3 == -5)
+                    if (ret == -5)
                     {
                         CloseDevice();
                         return "写错误";
@@ -110,7 +109,7 @@ namespace MemKRF35
                     else
                     {
                         CloseDevice();
-                        return ErrShow(ret3);
+                        return ErrShow(ret);
                     }
 
                    
