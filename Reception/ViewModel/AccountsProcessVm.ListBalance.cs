@@ -18,7 +18,7 @@ namespace Reception.ViewModel
         /// <param name="accountsList">账项列表</param>
         public AccountStatistics GetSelectedAccoutsBalance(List<Accounts> accountsList)
         {
-            float? into = 0f;
+            float? totalFf = 0f;
 
             //消费合计
             float? totalXf = 0f;
@@ -80,8 +80,8 @@ namespace Reception.ViewModel
                         case "YW-SR-FF-ZD":
                         case "YW-SR-FF-FFZK":
                         case "YW-SR-FF-JCF":
-                            into = into + item._money;
-                            into = (float?)Math.Round((double)(into ?? 0f), 2);
+                            totalFf = totalFf + item._money;
+                            totalFf = (float?)Math.Round((double)(totalFf ?? 0f), 2);
                             break;
                         case "YW-SR-XF-KFB":
                         case "YW-SR-XF-PC":
@@ -223,7 +223,7 @@ namespace Reception.ViewModel
                 }
             }
 
-            var zxf = totalXf + into;
+            var zxf = totalXf + totalFf;
             zxf = (float?)Math.Round((double)(zxf ?? 0f), 2);
             var other = zscg + zsfc + third;
             other = (float?)Math.Round((double)(other ?? 0f), 2);

@@ -8,8 +8,8 @@ namespace Reception.ViewModel
     {
         public AccountStatistics GetSelectedAccoutsBalance()
         {
-            float? ss1 = 0f, ss2 = 0f, ss3 = 0f, ss5 = 0f, ss6 = 0f, ss7 = 0f, ss9 = 0f, ss10 = 0f, ss11 = 0f,
-                ss12 = 0f, ss13 = 0f, ss14 = 0f, ss15 = 0f, ss16 = 0f, ss17 = 0f, ss18 = 0f, ss19 = 0f, ss20 = 0f, ss21 = 0f, ss22 = 0f, ss24 = 0f;
+            float? totalFf = 0f, totalXf = 0f, cysr = 0f, srJxj = 0f, srYhk = 0f, totalYj = 0f, crYsq = 0f, crHydb = 0f, srHykCard = 0f,
+                zsdw = 0f, qtsr = 0f, zszj = 0f, third = 0f, zsgr = 0f, zscg = 0f, zsfr = 0f, zsfc = 0f, djj = 0f, md = 0f, zp = 0f, cz = 0f;
 
             foreach (Accounts ta in SelectedAccountsItems)
             {
@@ -22,7 +22,7 @@ namespace Reception.ViewModel
                         case "YW-SR-FF-ZD":
                         case "YW-SR-FF-FFZK":
                         case "YW-SR-FF-JCF":
-                            ss1 = ss1 + ta._money ?? 0;
+                            totalFf = totalFf + ta._money ?? 0;
                             break;
 
                         case "YW-SR-XF-KFB":
@@ -31,114 +31,114 @@ namespace Reception.ViewModel
                         case "YW-SR-XF-DH":
                         case "YW-SR-XF-KL":
                         case "YW-SR-XF-QT":
-                            ss2 = ss2 + ta._money ?? 0;
+                            totalXf = totalXf + ta._money ?? 0;
                             break;
 
                         case "YW-SR-XF-CY":
-                            ss3 = ss3 + ta._money ?? 0;
-                            ss2 = ss2 + ta._money ?? 0;
+                            cysr = cysr + ta._money ?? 0;
+                            totalXf = totalXf + ta._money ?? 0;
                             break;
 
                         case "YW-JS-TK-XJ":
-                            ss5 = ss5 - ta._money ?? 0;
+                            srJxj = srJxj - ta._money ?? 0;
                             break;
                         case "YW-JS-TK-YHK":
-                            ss6 = ss6 - ta._money ?? 0;
+                            srYhk = srYhk - ta._money ?? 0;
                             break;
 
                         case "YW-JS-YJ-XJ":
-                            ss5 = ss5 + ta._money ?? 0;
-                            ss7 = ss7 + ta._money ?? 0;
+                            srJxj = srJxj + ta._money ?? 0;
+                            totalYj = totalYj + ta._money ?? 0;
                             break;
                         case "YW-JS-YJ-YHK":
-                            ss6 = ss6 + ta._money ?? 0;
-                            ss7 = ss7 + ta._money ?? 0;
+                            srYhk = srYhk + ta._money ?? 0;
+                            totalYj = totalYj + ta._money ?? 0;
                             break;
                         case "YW-JS-YJ-YSQ":
-                            ss9 = ss9 + ta._money ?? 0;
-                            ss7 = ss7 + ta._money ?? 0;
+                            crYsq = crYsq + ta._money ?? 0;
+                            totalYj = totalYj + ta._money ?? 0;
                             break;
                         case "YW-JS-YJ-HYDB":
-                            ss10 = ss10 + ta._money ?? 0;
-                            ss7 = ss7 + ta._money ?? 0;
+                            crHydb = crHydb + ta._money ?? 0;
+                            totalYj = totalYj + ta._money ?? 0;
                             break;
 
                         case "YW-JS-SK-XJ":
-                            ss5 = ss5 + ta._money ?? 0;
+                            srJxj = srJxj + ta._money ?? 0;
                             break;
                         case "YW-JS-SK-YHK":
-                            ss6 = ss6 + ta._money ?? 0;
+                            srYhk = srYhk + ta._money ?? 0;
                             break;
                         case "YW-JS-SK-HYK":
-                            ss11 = ss11 + ta._money ?? 0;
+                            srHykCard = srHykCard + ta._money ?? 0;
                             break;
 
                         case "YW-JS-GZ-DW":
-                            ss12 = ss12 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            zsdw = zsdw + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-ZJ":
-                            ss14 = ss14 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            zszj = zszj + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-GRR":
-                            ss16 = ss16 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            zsgr = zsgr + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-GRC":
-                            ss17 = ss17 + ta._money ?? 0;
+                            zscg = zscg + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-GFR":
-                            ss18 = ss18 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            zsfr = zsfr + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-GFC":
-                            ss19 = ss19 + ta._money ?? 0;
+                            zsfc = zsfc + ta._money ?? 0;
                             break;
                         case "YW-JS-MD":
-                            ss21 = ss21 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            md = md + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-ZP":
-                            ss22 = ss22 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            zp = zp + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-DJJ":
-                            ss20 = ss20 + ta._money ?? 0;
-                            ss13 = ss13 + ta._money ?? 0;
+                            djj = djj + ta._money ?? 0;
+                            qtsr = qtsr + ta._money ?? 0;
                             break;
                         case "YW-JS-GZ-THIRD":
-                            ss15 = ss15 + ta._money ?? 0;
+                            third = third + ta._money ?? 0;
                             break;
                         default:
                             //其他收款
                             if (ta._business_type .StartsWith("YW-JS-SK"))
                             {
-                                ss24 = ss24 + ta._money ?? 0;
-                                ss13 = ss13 + ta._money ?? 0;
+                                cz = cz + ta._money ?? 0;
+                                qtsr = qtsr + ta._money ?? 0;
                             }
                             //退款
                             else if(ta._business_type .StartsWith("YW-JS-TK"))
                             {
-                                ss24 = ss24 - ta._money ?? 0;
-                                ss13 = ss13 - ta._money ?? 0;
+                                cz = cz - ta._money ?? 0;
+                                qtsr = qtsr - ta._money ?? 0;
                             }
                             break;
                     }
                 }
             }
 
-            var ss1_to_ss2 = ss2 + ss1;//应收
-            var ss15_ss17_ss19 = ss17 + ss19 + ss15;
-            var ss5_ss6_ss11_ss13 = ss5 + ss6 + ss11 + ss13;//实收
-            var minustoalermon = ss5_ss6_ss11_ss13 - ss1_to_ss2;
-            var dlp = minustoalermon - ss15_ss17_ss19;
+            var zxf = totalXf + totalFf;//应收
+            var other = zscg + zsfc + third;
+            var zsk = srJxj + srYhk + srHykCard + qtsr;//实收
+            var zskLessZxf = zsk - zxf;
+            var ye = zskLessZxf - other;
             var result = new AccountStatistics
             {
-                Zxf = ss1_to_ss2 == null ? 0 : ss1_to_ss2,//消费
-                Zsk = ss5_ss6_ss11_ss13 == null ? 0 : ss5_ss6_ss11_ss13,//收款
-                Ye = -dlp.Value,
-                OtherReceivables = ss15_ss17_ss19
+                Zxf = zxf == null ? 0 : zxf,//消费
+                Zsk = zsk == null ? 0 : zsk,//收款
+                Ye = -ye.Value,
+                OtherReceivables = other
             };
             return result;
         }
