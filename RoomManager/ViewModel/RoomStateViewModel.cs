@@ -1763,38 +1763,38 @@ namespace RoomManager.ViewModel
             #endregion
 
             #region 客人来源(市场来源)
-            int ls4 = 0; int llhy3 = 0; int dw2 = 0; int zj1 = 0;
-            ls4 = allRoomList.Where(x => x._market_type == Constants.KYSK).Count();//流水
-            llhy3 = allRoomList.Where(x => x._market_type == Constants.KYHY).Count();//会员
-            dw2 = allRoomList.Where(x => x._market_type == Constants.KYDW).Count();//单位
-            zj1 = allRoomList.Where(x => x._market_type == Constants.KYZJ).Count();//中介
+            int sk = 0; int hy = 0; int dw = 0; int zj = 0;
+            sk = allRoomList.Where(x => x._market_type == Constants.KYSK).Count();//流水
+            hy = allRoomList.Where(x => x._market_type == Constants.KYHY).Count();//会员
+            dw = allRoomList.Where(x => x._market_type == Constants.KYDW).Count();//单位
+            zj = allRoomList.Where(x => x._market_type == Constants.KYZJ).Count();//中介
 
             ObservableCollection<ConditionsModel> guestSourceConds = new ObservableCollection<ConditionsModel>();
-            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "FIT", _ConditionTitile = "散客(" + ls4 + ")" });
-            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "MEMBER", _ConditionTitile = "会员(" + llhy3 + ")" });
-            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "UNIT", _ConditionTitile = "单位(" + dw2 + ")" });
-            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "AGENT", _ConditionTitile = "中介(" + zj1 + ")" });
+            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "FIT", _ConditionTitile = "散客(" + sk + ")" });
+            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "MEMBER", _ConditionTitile = "会员(" + hy + ")" });
+            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "UNIT", _ConditionTitile = "单位(" + dw + ")" });
+            guestSourceConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "AGENT", _ConditionTitile = "中介(" + zj + ")" });
 
             Application.Current.Dispatcher.Invoke(new Action(() => { _GuestSourceConditions = guestSourceConds; }));
             #endregion
 
 
             #region 渠道
-            int xyz0 = 0; int qnr1 = 0; int mt2 = 0; int xc3 = 0; int yl5 = 0; int sz6 = 0;
-            xyz0 = allRoomList.Where(x => x._order_type.Contains("信用住")).Count();
-            qnr1 = allRoomList.Where(x => x._order_type.Contains("去哪儿")).Count();
-            mt2 = allRoomList.Where(x => x._order_type.Contains("美团")).Count();
-            xc3 = allRoomList.Where(x => x._order_type.Contains("携程")).Count();
-            sz6 = allRoomList.Where(x => x._order_type.Contains("携程闪住")).Count();
-            yl5 = allRoomList.Where(x => x._order_type.Contains("艺龙")).Count();
+            int xyz = 0; int qnr = 0; int mt = 0; int xc = 0; int yl = 0; int sz = 0;
+            xyz = allRoomList.Where(x => x._order_type.Contains("信用住")).Count();
+            qnr = allRoomList.Where(x => x._order_type.Contains("去哪儿")).Count();
+            mt = allRoomList.Where(x => x._order_type.Contains("美团")).Count();
+            xc = allRoomList.Where(x => x._order_type.Contains("携程")).Count();
+            sz = allRoomList.Where(x => x._order_type.Contains("携程闪住")).Count();
+            yl = allRoomList.Where(x => x._order_type.Contains("艺龙")).Count();
 
             ObservableCollection<ConditionsModel> channelConds = new ObservableCollection<ConditionsModel>();
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "XYZ", _ConditionTitile = "信用住(" + xyz0 + ")" });
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "QNR", _ConditionTitile = "去哪儿(" + qnr1 + ")" });
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "MT", _ConditionTitile = "美团(" + mt2 + ")" });
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "Cript", _ConditionTitile = "携程(" + xc3 + ")" });
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "Elong", _ConditionTitile = "艺龙(" + yl5 + ")" });
-            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "CriptSz", _ConditionTitile = "闪住(" + sz6 + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "XYZ", _ConditionTitile = "信用住(" + xyz + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "QNR", _ConditionTitile = "去哪儿(" + qnr + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "MT", _ConditionTitile = "美团(" + mt + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "Cript", _ConditionTitile = "携程(" + xc + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "Elong", _ConditionTitile = "艺龙(" + yl + ")" });
+            channelConds.Add(new ConditionsModel { _IsChecked = false, _ConditionCode = "CriptSz", _ConditionTitile = "闪住(" + sz + ")" });
 
             Application.Current.Dispatcher.Invoke(new Action(() => { _ChannelConditions = channelConds; }));
             #endregion
