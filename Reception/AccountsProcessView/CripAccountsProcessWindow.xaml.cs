@@ -695,9 +695,9 @@ namespace Reception.AccountsProcessView
             }
 
             var accountList = _vm.SelectedAccountsItems.ToList();
-            var banlnce = _vm.GetSelectedAccoutsBalance();
-            order.Zxf = banlnce.Zxf;
-            order.Zsk = banlnce.Zsk;
+            var balance = _vm.GetSelectedAccoutsBalance();
+            order.Zxf = balance.Zxf;
+            order.Zsk = balance.Zsk;
             accountList.ForEach(item =>
             {
                 BillInfo billInfo = new BillInfo()

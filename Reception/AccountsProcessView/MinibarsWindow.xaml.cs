@@ -56,10 +56,10 @@ namespace Reception.AccountsProcessView
             {
                 _vm = DataContext as MinibarsVm;
             }
-            var selcat = CbGoodType.SelectedItem as WGoodsCategory;
-            if (selcat == null)
+            var selectedCategory = CbGoodType.SelectedItem as WGoodsCategory;
+            if (selectedCategory == null)
                 return;
-            if (_vm != null) _vm.QueryBySelectCategorie(selcat);
+            if (_vm != null) _vm.QueryBySelectCategorie(selectedCategory);
         }
 
         /// <summary>
@@ -130,10 +130,10 @@ namespace Reception.AccountsProcessView
             {
                 _vm = DataContext as MinibarsVm;
             }
-            var selext = DataGrid2.SelectedItem as Accounts;
-            if (selext == null)
+            var selectedAccount = DataGrid2.SelectedItem as Accounts;
+            if (selectedAccount == null)
                 return;
-            if (_vm != null && !_vm.ExcuteQueryStoreNum(selext))
+            if (_vm != null && !_vm.ExcuteQueryStoreNum(selectedAccount))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs {Message = "库存不足！"});
                 return;

@@ -97,16 +97,16 @@ namespace Reception.ViewModel
             uorder._order_type = accOrder._order_type;
             uorder._cancel_auto = accOrder._cancel_auto;
 
-            var hhisordorW = new Model.UserService.TUHistoryOrder();
-            var accouts = HotelConnect.SelectHAccountsYuee(new THAccounts() { _no = accOrder._order_no, _room_no = uorder._room_no });
+            var historyOrder = new Model.UserService.TUHistoryOrder();
+            var accounts = HotelConnect.SelectHAccountsYuee(new THAccounts() { _no = accOrder._order_no, _room_no = uorder._room_no });
 
-            hhisordorW._roomcharge = accouts.Count == 0 ? 0f : accouts.FirstOrDefault().Ff;
-            hhisordorW._other = accouts.Count == 0 ? 0f : accouts.FirstOrDefault().Zxf - accouts.FirstOrDefault().Ff;
+            historyOrder._roomcharge = accounts.Count == 0 ? 0f : accounts.FirstOrDefault().Ff;
+            historyOrder._other = accounts.Count == 0 ? 0f : accounts.FirstOrDefault().Zxf - accounts.FirstOrDefault().Ff;
 
             string response = string.Empty;
             try
             {
-                response = HotelConnect.SaveOut(uOrderRela, uorder, hroom, hhisordorW);
+                response = HotelConnect.SaveOut(uOrderRela, uorder, hroom, historyOrder);
             }
             catch (Exception ex)
             {

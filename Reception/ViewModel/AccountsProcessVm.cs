@@ -192,8 +192,8 @@ namespace Reception.ViewModel
                         if (AccountsOrders.GroupMark == "2")
                         {
                             // 查询订单下的团队独立散客个数                           
-                            var souteCount = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
-                            if (souteCount.Count == 1)
+                            var livingRelas = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
+                            if (livingRelas.Count == 1)
                             {
                                 CheckOutTeam();
                             }

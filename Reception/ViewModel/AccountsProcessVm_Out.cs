@@ -36,21 +36,21 @@ namespace Reception.ViewModel
 
                 var listOrder = new ObservableCollection<TUOrder>();
 
-                var ss=new ObservableCollection<TUOrder>();
+                var liveOrders=new ObservableCollection<TUOrder>();
 
                 foreach (var item in tuorderRela)
                 {
                     TUOrder tuOrder = new TUOrder();
-                    var vas = UserConnect.SearchUOrder(new TUOrder { _order_no = item._order_no });
-                    var ss1 = UserConnect.SearchUHistoryOrder(new TUHistoryOrder { _checkinno = item._order_no });
-                    if (vas.Count > 0)
+                    var orders = UserConnect.SearchUOrder(new TUOrder { _order_no = item._order_no });
+                    var historyOrders = UserConnect.SearchUHistoryOrder(new TUHistoryOrder { _checkinno = item._order_no });
+                    if (orders.Count > 0)
                     {
-                        tuOrder = vas.First();
-                        ss.Add(tuOrder);
+                        tuOrder = orders.First();
+                        liveOrders.Add(tuOrder);
                     }
-                    if (ss1.Count > 0)
+                    if (historyOrders.Count > 0)
                     {
-                        var y = ss1.First();
+                        var y = historyOrders.First();
                         tuOrder._order_no = y._checkinno;
                         tuOrder._room_no = y._roomno;
                         tuOrder._order_source = y._order_source;
@@ -81,15 +81,15 @@ namespace Reception.ViewModel
                     cCW.ShowDialog();
                     //处理农商统
                     HandleNMT(cCW.ResultList);
-                    if (listOrder.First()._order_type=="7" && ss.Count == cCW.ResultList.Count)
+                    if (listOrder.First()._order_type=="7" && liveOrders.Count == cCW.ResultList.Count)
                     {
                         SetFlashCheckin(listOrder);
                     }
                 }
                 else
                 {
-                    var vab = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
-                    if (vab.Count == 1)
+                    var livingRelas = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
+                    if (livingRelas.Count == 1)
                     {
                         if (listOrder.Count > 0)
                         {
@@ -170,13 +170,13 @@ namespace Reception.ViewModel
             }
             else  //DG 全部 ,只有这里有点区别 可能要去incredit订单结账  信用订单结账全额致账
             {
-                var aa = UserConnect.SearchUOrder(new TUOrder { _order_no = AccountsOrders._order_no });
+                var orders = UserConnect.SearchUOrder(new TUOrder { _order_no = AccountsOrders._order_no });
 
-                if (aa.Count > 0)
+                if (orders.Count > 0)
                 {
-                    AccountsOrders._order_type = aa.First()._order_type;
+                    AccountsOrders._order_type = orders.First()._order_type;
 
-                    AccountsOrders._order_source = aa.First()._order_source;
+                    AccountsOrders._order_source = orders.First()._order_source;
                 }
                 if (AccountsOrders.Ye == 0)
                 {
@@ -212,13 +212,13 @@ namespace Reception.ViewModel
                         //处理 信用住订单
                         if (AccountsOrders._order_type == "6")
                         {
-                            SetAliCreditCheckin(aa);
+                            SetAliCreditCheckin(orders);
                         }
                         if (AccountsOrders._order_type == "7")
                         {
 
                             //处理 闪住订单
-                            SetFlashCheckin(aa);
+                            SetFlashCheckin(orders);
                         }
                     }
                     else
@@ -261,14 +261,14 @@ namespace Reception.ViewModel
                 long deposit = AccountsOrders.Sp <= AccountsOrders.Guarantee && AccountsOrders.Sp != null ? (long)((AccountsOrders.Guarantee) * 100) : (long)(AccountsOrders.Sp * 100);
                 if (OrderList.Count>0)
                 {
-                    var hrderx=new Model.UserService.TUOrder
+                    var settleOrder=new Model.UserService.TUOrder
                         { _order_no = OrderList.First()._order_no,
                               _room_no = OrderList.First()._room_no,
                               _order_source = OrderList.First()._order_source,
                               _order_type = OrderList.First()._order_type,
                               _third_order_no = OrderList.First()._third_order_no, 
                         };
-                    var Msg = HotelConnect.CreditCheckInSettle(hrderx, roomPrice, deposit);
+                    var Msg = HotelConnect.CreditCheckInSettle(settleOrder, roomPrice, deposit);
                     string LogMsg = "信用住结账成功";
                     if (Msg != Common.Constants.SUCCESS)
                     {

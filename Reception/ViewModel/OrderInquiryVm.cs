@@ -1289,7 +1289,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
             var zd = htls.Where(x => x._invoic_state == "2").ToList().Count;
             var billTitle = "明细账单";
             string str = null;
-            string sttt = null;
+            string publicPay = null;
             if (th._in_state == "5")
             {
                 TemporaryVM.PrintMXZD_Temporary(ao._order_no);
@@ -1372,7 +1372,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                         THA._rela_code = selectOrders._rela_code;
                     }
                     roomlist = "团队:" + THA._rela_code;
-                    sttt = (th._group_mark == "2")
+                    publicPay = (th._group_mark == "2")
                                ? ServiceConnect.UserConnect.SearchUMaleModel(
                                    new TUMaleModel
                                    {
@@ -1506,7 +1506,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                 OrderProperty = roomlist,
                 ClientName = ao._name,
                 TeamName = ao._name,
-                PublicPay = sttt,
+                PublicPay = publicPay,
                 RoomNo = str,
                 Price = ao._price == null ? "" : ao._price.Value.ToString(),
                 Arrival = ao._check_in_time.ToString(),

@@ -277,11 +277,11 @@ namespace Reception.ViewModel
             if (!string.IsNullOrWhiteSpace(Accounts._custom_acc_no) && Accounts._business_type == "YW-JS-SK-HYK")
             {
                 //判断预订段数据
-                var lls = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = Accounts._no, _hotelcode = Accounts._hotel_code });
-                if (lls.Count > 0)
+                var orderRelas = UserConnect.SearchUOrderRela(new Model.UserService.TUOrderRela { _order_no = Accounts._no, _hotelcode = Accounts._hotel_code });
+                if (orderRelas.Count > 0)
                 {
-                    string rela_code = lls.FirstOrDefault()._rela_code;
-                    string group_mark = lls.FirstOrDefault()._group_mark;
+                    string rela_code = orderRelas.FirstOrDefault()._rela_code;
+                    string group_mark = orderRelas.FirstOrDefault()._group_mark;
                     List<THAccounts> sats = new List<THAccounts>();
                     switch (group_mark)
                     {
@@ -327,7 +327,7 @@ namespace Reception.ViewModel
         /// <param name="tag"></param>
         public bool SaveHandle(string tag)
         {
-            string fff = "15/07/20 14:21-15/07/21 14:01房费";
+            string roomChargeDetailExample = "15/07/20 14:21-15/07/21 14:01房费";
             if ((Accounts._acc_attr.Equals("0")) || (
                 Accounts._id == null ||
                 Accounts._id.Equals("") ||
@@ -338,7 +338,7 @@ namespace Reception.ViewModel
                 Accounts._business_type.Equals(Constants.YYXM_JS_GZ_GFC) ||
                 Accounts._business_type.Equals("YW-JS-GZ-THIRD") ||
                 Accounts._business_type.Equals("YW-JS-SK-JFZF") ||
-                (Accounts._business_type.StartsWith(Constants.YYXM_SR_FF) && Accounts._business_detail.Length >= fff.Length && Accounts._business_detail.Contains('-'))
+                (Accounts._business_type.StartsWith(Constants.YYXM_SR_FF) && Accounts._business_detail.Length >= roomChargeDetailExample.Length && Accounts._business_detail.Contains('-'))
                 ))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "该数据不能冲调" });
@@ -400,8 +400,8 @@ namespace Reception.ViewModel
             if (Accounts._business_type.StartsWith("YW-SR-XF") && IsPart)
             {
                 int num = Convert.ToInt32(AddHAccounts._money);
-                float? temp1 = ((Accounts._money) / (Accounts._num));
-                float? temp2 = temp1 * (num);
+                float? unitPrice = ((Accounts._money) / (Accounts._num));
+                float? temp2 = unitPrice * (num);
                 out_money = temp2;
             }
 
@@ -629,8 +629,8 @@ namespace Reception.ViewModel
             {
                 _acc_no = Accounts._custom_acc_no
             };
-            var rerst = UserConnect.SearchUMember(tumember);
-            if (rerst.Count > 0)
+            var members = UserConnect.SearchUMember(tumember);
+            if (members.Count > 0)
             {
                 float? hyconsumemony = hyzdb;
 
@@ -638,37 +638,37 @@ namespace Reception.ViewModel
                 float? money = hyzsk ?? 0;//结账扣的是储值
                 //先扣事先充值款
                 float? moneyss = hyconsumemony - money;
-                float? needfrezMon = 0;
+                float? needFreezeMoney = 0;
                 if (moneyss < 0 && moneyss != null)
                 {
-                    needfrezMon = moneyss + redMoney;
+                    needFreezeMoney = moneyss + redMoney;
                 }
                 else
                 {
-                    float? freeze = rerst[0]._freeze_money + redMoney;
-                    float frezemone = (float)Math.Round(freeze ?? 0, 2);
-                    float? conmone = rerst[0]._total_money - rerst[0]._total_consume;
-                    float unfrezmone = (float)Math.Round((conmone - frezemone) ?? 0, 2);
+                    float? freeze = members[0]._freeze_money + redMoney;
+                    float freezeMoney = (float)Math.Round(freeze ?? 0, 2);
+                    float? consumeMoney = members[0]._total_money - members[0]._total_consume;
+                    float unfreezeMoney = (float)Math.Round((consumeMoney - freezeMoney) ?? 0, 2);
                     Model.ServiceConnect.UserConnect.UpdateUMember(new Model.UserService.TUMember 
                         { 
-                            _id = rerst[0]._id, 
-                            _freeze_money = frezemone, 
-                            _consume_money = unfrezmone 
+                            _id = members[0]._id, 
+                            _freeze_money = freezeMoney, 
+                            _consume_money = unfreezeMoney 
                         });
                 }
 
                 //再扣后付款,没有就更改可用余额
-                if (needfrezMon > 0 && needfrezMon != null)
+                if (needFreezeMoney > 0 && needFreezeMoney != null)
                 {
-                    float? freeze = rerst[0]._freeze_money + needfrezMon;
-                    float frezemone = (float)Math.Round(freeze ?? 0, 2);
-                    float? conmone = rerst[0]._total_money - rerst[0]._total_consume;
-                    float unfrezmone = (float)Math.Round((conmone - frezemone) ?? 0, 2);
+                    float? freeze = members[0]._freeze_money + needFreezeMoney;
+                    float freezeMoney = (float)Math.Round(freeze ?? 0, 2);
+                    float? consumeMoney = members[0]._total_money - members[0]._total_consume;
+                    float unfreezeMoney = (float)Math.Round((consumeMoney - freezeMoney) ?? 0, 2);
                     Model.ServiceConnect.UserConnect.UpdateUMember(new Model.UserService.TUMember 
                         { 
-                            _id = rerst[0]._id, 
-                            _freeze_money = frezemone, 
-                            _consume_money = unfrezmone 
+                            _id = members[0]._id, 
+                            _freeze_money = freezeMoney, 
+                            _consume_money = unfreezeMoney 
                         });
                 }
                 #endregion
@@ -682,9 +682,9 @@ namespace Reception.ViewModel
             {
                 _acc_no = Accounts._custom_acc_no
             };
-            var rerst = UserConnect.SearchUMember(tumember);
-            var mem = HotelConnect.GetMemCard(rerst[0]._card_no);
-            var entityresult = HotelConnect.ChangeMemberMoney("bljd" + AccountsOrders._order_no + "wz", rerst[0]._card_no, Convert.ToSingle(redMoney));
+            var members = UserConnect.SearchUMember(tumember);
+            var mem = HotelConnect.GetMemCard(members[0]._card_no);
+            var entityresult = HotelConnect.ChangeMemberMoney("bljd" + AccountsOrders._order_no + "wz", members[0]._card_no, Convert.ToSingle(redMoney));
 
             var point = Convert.ToSingle(mem.Point);
 
@@ -692,12 +692,12 @@ namespace Reception.ViewModel
             if (entitydouble >= redMoney)
             {
                 var entitypoinresultok = HotelConnect.ChangeMemberPoint("bljd" + AccountsOrders._order_no + "wz",
-                    rerst[0]._card_no, Convert.ToSingle(-redMoney * 100), BigMemberTypeByIntegalType.退货);
+                    members[0]._card_no, Convert.ToSingle(-redMoney * 100), BigMemberTypeByIntegalType.退货);
             }
             else
             {
                 HotelConnect.ChangeMemberPoint("bljd" + AccountsOrders._order_no + "wz",
-                    rerst[0]._card_no, 0, BigMemberTypeByIntegalType.退货);
+                    members[0]._card_no, 0, BigMemberTypeByIntegalType.退货);
             }
         }
         #endregion
