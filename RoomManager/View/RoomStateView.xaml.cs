@@ -366,8 +366,8 @@ namespace RoomManager.View
             {
                 if (orderMsg._order_type== "携程闪住")
                 {
-                    var wcrip = new CripAccountsProcessWindow(orderMsg.MaxStateModel);
-                    wcrip.ShowDialog();
+                    var cripWindow = new CripAccountsProcessWindow(orderMsg.MaxStateModel);
+                    cripWindow.ShowDialog();
                 }                
                 else
                 {

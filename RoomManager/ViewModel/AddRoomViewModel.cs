@@ -194,8 +194,8 @@ namespace RoomManager.ViewModel
                             CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该房已有预订不能修改房型" });
                             return false;
                         }
-                        var res1=Model.ServiceConnect.UserConnect.SearchUOrder(new TUOrder(){_room_code=RoomCode});
-                        if (res1.Count>0)
+                        var roomOrders=Model.ServiceConnect.UserConnect.SearchUOrder(new TUOrder(){_room_code=RoomCode});
+                        if (roomOrders.Count>0)
                         {
                             CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该房已住人不能修改房型" });
                             return false;
@@ -267,7 +267,7 @@ namespace RoomManager.ViewModel
                     return false;
                     
                 }
-                string errr = string.Empty;
+                string saveError = string.Empty;
                 if (num < 0)
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "结束房号不能小于起始房号" });
@@ -302,7 +302,7 @@ namespace RoomManager.ViewModel
                             errroom = errroom + room._room_no + "、";
                             if (message.Equals(Constants.ERROR2))
                             {
-                                errr = Constants.ERROR2;
+                                saveError = Constants.ERROR2;
                             }
 
                         }
@@ -310,7 +310,7 @@ namespace RoomManager.ViewModel
                 }
                 if (!string.IsNullOrWhiteSpace(errroom))
                 {
-                    if (errr.Equals(Constants.ERROR2))
+                    if (saveError.Equals(Constants.ERROR2))
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = errroom.Remove(errroom.Length - 1, 1) + "房间已存在,其他房间保存成功" });
                         return true;

@@ -578,14 +578,14 @@ namespace RoomManager.ViewModel
         private float? GetUnitRoomPrice(string archivesNo, string roomTypeCode)
         {
             float? rprice = 0;
-            var protcalProice = UserConnect.SearchUProtocolPrice(new TUProtocolPrice
+            var protocolPrice = UserConnect.SearchUProtocolPrice(new TUProtocolPrice
             {
                 _archives_no = archivesNo,
                 _room_type_code = roomTypeCode
             }).FirstOrDefault();
-            if (protcalProice != null)
+            if (protocolPrice != null)
             {
-                rprice = protcalProice._price;
+                rprice = protocolPrice._price;
             }
             else
             {

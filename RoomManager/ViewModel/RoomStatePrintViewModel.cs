@@ -392,11 +392,11 @@ namespace RoomManager.ViewModel
         private void ExecPrint(object o)
         {
             System.Windows.Controls.PrintDialog thePrtDia = new System.Windows.Controls.PrintDialog();
-            var o1 = o as FlowDocument;
-            o1.ColumnWidth = 950;
+            var flowDocument = o as FlowDocument;
+            flowDocument.ColumnWidth = 950;
             if (thePrtDia.ShowDialog() == true)
             {
-                DocumentPaginator document = ((IDocumentPaginatorSource)o1).DocumentPaginator;
+                DocumentPaginator document = ((IDocumentPaginatorSource)flowDocument).DocumentPaginator;
                 thePrtDia.PrintDocument(document, "RoomState");
             }
 

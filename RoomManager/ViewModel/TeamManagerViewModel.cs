@@ -543,10 +543,10 @@ namespace RoomManager.ViewModel
             string pulbicway = maleList.Count > 0 ? maleList.First()._name : null;//付款方
             
             //订单号
-            var oders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
-            if (oders.Count > 0)
+            var orders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
+            if (orders.Count > 0)
             {
-                oders.ToList().ForEach(item =>
+                orders.ToList().ForEach(item =>
                 {
                                                 if ("仅房费".Equals(pulbicway))
                                                 {
@@ -732,10 +732,10 @@ namespace RoomManager.ViewModel
                 .Where(y => y._business_type != "YW-JS-GZ-GFR" && y._business_type != "YW-JS-DJ-YSQ" && y._business_type != "YW-JS-DJ-YHK" && y._business_type != "YW-JS-DJ-XJ").ToList();
             string pulbicway = ServiceConnect.UserConnect.SearchUMaleModel(new TUMaleModel() { _code = tuteam._male_code }).Select(x => x._name).FirstOrDefault();//付款方
             //订单号
-            var oders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
-            if (oders.Count > 0)
+            var orders = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _rela_code = teamBus._uTeam._rela_code });
+            if (orders.Count > 0)
             {
-                oders.ToList().ForEach(item =>
+                orders.ToList().ForEach(item =>
                 {
                     if ("仅房费".Equals(pulbicway))
                     {
