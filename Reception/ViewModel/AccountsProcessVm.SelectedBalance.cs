@@ -133,14 +133,13 @@ namespace Reception.ViewModel
             var zsk = srJxj + srYhk + srHykCard + qtsr;//实收
             var zskLessZxf = zsk - zxf;
             var ye = zskLessZxf - other;
-            var result = new AccountStatistics
+            return new AccountStatistics
             {
                 Zxf = zxf == null ? 0 : zxf,//消费
                 Zsk = zsk == null ? 0 : zsk,//收款
                 Ye = -ye.Value,
                 OtherReceivables = other
             };
-            return result;
         }
 
         public void QueryBySelectOrder(AccountsOrder itemDg)

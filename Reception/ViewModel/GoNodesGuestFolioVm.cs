@@ -424,8 +424,7 @@ namespace Reception.ViewModel
         //数据源
         private List<OrderRelaModel> CreateExportDataSoure()
         {
-            List<OrderRelaModel> list = UserConnect.QueryUOrderRelaAccPage(uOrderRela, null).List.ToList<OrderRelaModel>();
-            return list;
+            return UserConnect.QueryUOrderRelaAccPage(uOrderRela, null).List.ToList<OrderRelaModel>();
         }
         #endregion
     }

@@ -1048,8 +1048,7 @@ namespace Reception.ViewModel
         private List<Model.HotelModels.Accounts> CreateExportDataSoure()
         {
             //查询全部数据
-            var exportDataSource = (HotelConnect.QueryHAccountsPage(uo, null).List).ToList();
-            return exportDataSource;
+            return (HotelConnect.QueryHAccountsPage(uo, null).List).ToList();
         }
         #endregion
     }

@@ -1746,7 +1746,7 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
 
         private Dictionary<string, string> CreateDic()
         {
-            var tempDic = new Dictionary<string, string>
+            return new Dictionary<string, string>
                               {
                                   { "UOrder._check_in_time", "入住" },
                                   { "ShowOutTime", "离店" },
@@ -1761,16 +1761,14 @@ using OrderAccountsModel = Model.UserModels.AccountsOrder;
                                   { "UOrder._third_order_no", "OTA订单号" },
                                   { "Invoicname", "结账状态" }
                               };
-            return tempDic;
         }
 
         private List<OrderQueryModel> CreateExportDataSoure()
         {
             //- 根据选项重新获得查询信息
            var dataPageAll = ServiceConnect.UserConnect.QueryAllTUOrderRelaPage(this.uo, null);
-           var list = dataPageAll.List.ToList();
+           return dataPageAll.List.ToList();
 
-            return list;
         }
         #endregion
     }

@@ -401,8 +401,7 @@ namespace Reception.ViewModel
             {
                 int num = Convert.ToInt32(AddHAccounts._money);
                 float? unitPrice = ((Accounts._money) / (Accounts._num));
-                float? temp2 = unitPrice * (num);
-                out_money = temp2;
+                out_money = unitPrice * (num);
             }
 
             AccountsOrders.Zsk = AccountsOrders.Zsk == null ? 0 : AccountsOrders.Zsk;

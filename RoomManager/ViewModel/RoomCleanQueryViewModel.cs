@@ -174,7 +174,7 @@ namespace RoomManager.ViewModel
             var beginDate = this.BeginDate == null ? null : (DateTime?)this.BeginDate;
             var endDate = this.EndDate == null ? null : (DateTime?)this.EndDate;
 
-            var temp = GetRoomCleanModelList(new TRRoomStateLog()
+            return GetRoomCleanModelList(new TRRoomStateLog()
             {
                 _room_num = roomNo,
                 _room_type = roomType,
@@ -182,7 +182,6 @@ namespace RoomManager.ViewModel
                 _change_time_end = endDate,
                 _clean_person = this.CleanPerson
             }, pUtil);
-            return temp;
         }
 
         private void GetRoomCleanListNew(PageUtil pUtil)
@@ -356,8 +355,7 @@ namespace RoomManager.ViewModel
         {
             this.GetRoomCleanListNew(null);
             ObservableCollection<TRRoomStateLog> allRoomStateLog = this.RoomCleanModelList.List;
-            List<TRRoomStateLog> list = allRoomStateLog.ToList<TRRoomStateLog>();
-            return list;
+            return allRoomStateLog.ToList<TRRoomStateLog>();
         }
         private Dictionary<string, string> CreateDic()
         {

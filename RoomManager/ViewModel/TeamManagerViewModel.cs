@@ -992,7 +992,7 @@ namespace RoomManager.ViewModel
             float? otherReceivables = roundSum(personalTransferAmount + sharedRoomOutAmount, thirdSettlementAmount);
             float? zsk = roundSum(cashsetlAmount + bankacsetlAmount + memsetlAmount, otherSettlementAmount);
             float? balance = roundSum(zsk - zxf, -otherReceivables);
-            AccountStatistics statistics = new AccountStatistics()
+            return new AccountStatistics()
             {
                 Ff = roomFeeAmount,
                 Sp = consumeAmount,
@@ -1004,7 +1004,6 @@ namespace RoomManager.ViewModel
                 Ye = -balance.Value,
                     OtherReceivables = otherReceivables
             };
-            return statistics;
         }
     }
 }
