@@ -27,7 +27,7 @@ namespace Reception.AccountsProcessView
         {
             flag = Flag;
             InitializeComponent();
-            Owner = (System.Windows.Application.Current.MainWindow as System.Windows.Window);//设置父窗体
+            Owner = System.Windows.Application.Current.MainWindow;//设置父窗体
             _vm = new CollectionVM(accountsorder, addHAccounts, accountslist);
             DataContext = _vm;
         }
@@ -43,7 +43,7 @@ namespace Reception.AccountsProcessView
                         StateList = { 4 },
                                              
                     });
-            selectWin.Owner = (System.Windows.Application.Current.MainWindow as System.Windows.Window);
+            selectWin.Owner = System.Windows.Application.Current.MainWindow;
             selectWin.ShowDialog();
             if (selectWin != null)
             {

@@ -36,7 +36,7 @@ namespace Reception.AccountsProcessView
                     _vm.Dispose();
                 }
             });
-            Owner = (ContentControl)Application.Current.MainWindow;
+            Owner = Application.Current.MainWindow;
             _vm = new AccountsProcessVm(_maxModel);
             DataContext = _vm;
 
@@ -218,7 +218,7 @@ namespace Reception.AccountsProcessView
 
             var roomChargeWindow = new RoomChargeWindow(Accountsorder, new ObservableCollection<Accounts>(), "")
             {
-                Owner = (ContentControl)Application.Current.MainWindow
+                Owner = Application.Current.MainWindow
             };
             roomChargeWindow.ShowDialog();
             if (_vm != null && Accountsorder.IsVerifyPassword)

@@ -46,11 +46,11 @@ namespace Reception.AccountsProcessView
             Grid QtskGrids = FindName("QtskGrid") as Grid;
             //线下账目，主
             ObservableCollection<THAccounts> arr_account = HotelConnect.SearchHAccounts(
-                new THAccounts { _class_no = classno, _hotel_code = ((THUser)(Common.User.GetUser()))._hotel_code}
+                new THAccounts { _class_no = classno, _hotel_code = Common.User.GetUser()._hotel_code}
                );
             //现金账目，副
             ObservableCollection<THUnitAccount> arr_unitaccounts = HotelConnect.SearchHUnitAccount(
-                new THUnitAccount {  _class_no = classno, _hotel_code = ((THUser)(Common.User.GetUser()))._hotel_code }
+                new THUnitAccount {  _class_no = classno, _hotel_code = Common.User.GetUser()._hotel_code }
                );
 
             //获取各自的班次账目
@@ -61,7 +61,7 @@ namespace Reception.AccountsProcessView
             creater = creater.Distinct().ToList();
             foreach (String creater_item in creater)
             {
-                String strUser = ((THUser)UserConnect.QueryHUserLogin(new Model.HotelService.THUser { _user_id = creater_item }).FirstOrDefault())._name;
+                String strUser = UserConnect.QueryHUserLogin(new Model.HotelService.THUser { _user_id = creater_item }).FirstOrDefault()._name;
                 realName.Add(strUser);
             }
 

@@ -100,7 +100,7 @@ namespace Reception.Bussiness
             SelectCustomer winCustomer = new SelectCustomer(new GuestState { State = (int)EnumGuestState.LitteleSingle, SelectionMode = System.Windows.Controls.SelectionMode.Single, 
                 StateList = {(int)EnumGuestState.LitteleSingle,(int)EnumGuestState.ScanSingle,(int)EnumGuestState.ReservedScan}
             });
-            winCustomer.Owner = Application.Current.MainWindow as Window;
+            winCustomer.Owner = Application.Current.MainWindow;
             winCustomer.ShowDialog();
            
             if (winCustomer != null && winCustomer._Customer != null)

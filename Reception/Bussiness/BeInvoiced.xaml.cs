@@ -17,7 +17,7 @@ namespace Reception.Bussiness
         public BeInvoiced(OrderRelaModel orderRelaModel)
         {
             InitializeComponent();
-            Owner = (System.Windows.Controls.ContentControl)System.Windows.Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new BeInvoicedVm(orderRelaModel);
             DataContext = _vm;
         }

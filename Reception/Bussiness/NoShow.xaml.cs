@@ -32,7 +32,7 @@ namespace Reception.Bussiness
         public NoShow(DestineManagementBusModel model)
         {
             InitializeComponent();
-            Owner = (System.Windows.Controls.ContentControl)System.Windows.Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new NoShowVM(model);
             DataContext = _vm;
         }

@@ -420,7 +420,7 @@ namespace Reception.ViewModel
                
                     if (!(AccountsOrders.Zxf - AccountsOrders.Zsk <= depositAmount))
                     {
-                        saleFlashCheckOutAmt = (long)depositAmount * 100;
+                        saleFlashCheckOutAmt = depositAmount * 100;
                     }
                     else
                     {

@@ -275,8 +275,8 @@ namespace Reception.ViewModel
                         LogMsg = "信用住结账失败";
                         var model = new TUCheckInLog();
                         model._hotel_code = AccountsOrders._hotelcode;
-                        model._ip = ((Model.HotelService.THUser)Common.User.GetUser())._ip;
-                        model._name = ((Model.HotelService.THUser)Common.User.GetUser())._name;
+                        model._ip = Common.User.GetUser()._ip;
+                        model._name = Common.User.GetUser()._name;
                         model._room_no = AccountsOrders._room_no;
                         model._order_no = AccountsOrders._order_no;
                         model._price = Convert.ToSingle((roomPrice + deposit) / 100.0);
@@ -300,7 +300,7 @@ namespace Reception.ViewModel
                         _num = 1,
                         _class_no = AccountsOrders._in_class_no,
                         _archives_no = AccountsOrders._archives_no,
-                        _creater = ((Model.HotelService.THUser)Common.User.GetUser())._user_id,
+                        _creater = Common.User.GetUser()._user_id,
                         _remark = LogMsg,
                         _payment_method = "ZFFS-AliCreditIn"
                     };

@@ -44,7 +44,7 @@ namespace Reception.ViewModel
         private void Init()
         {
             #region 显示当前的酒店情况
-            THUser user = (THUser)User.GetUser();
+            THUser user = User.GetUser();
             THHotel t = new THHotel()
             {
 

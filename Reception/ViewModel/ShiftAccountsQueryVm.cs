@@ -243,9 +243,9 @@ namespace Reception.ViewModel
                 thUser._project_name = businessType;
                 thUser._classNo = shiftNo;
 
-                if (!string.IsNullOrWhiteSpace(((THUser)(User.GetUser()))._hotel_code))
+                if (!string.IsNullOrWhiteSpace(User.GetUser()._hotel_code))
                 {
-                    thUser._hotel_code = ((THUser)(User.GetUser()))._hotel_code;
+                    thUser._hotel_code = User.GetUser()._hotel_code;
                 }
                 TMemberCardConsumes = MemberConnect.QueryTuMembeCardConsume(thUser, null).List;
             }

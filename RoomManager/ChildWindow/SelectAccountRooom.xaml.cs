@@ -20,7 +20,7 @@ namespace RoomManager.ChildWindow
         RoomStateViewModel u_vm;
         public SelectAccountRooom()
         {
-            Owner = (ContentControl)Application.Current.MainWindow;
+            Owner = Application.Current.MainWindow;
             InitializeComponent();
             init(); ;
             CoomType.Focus();

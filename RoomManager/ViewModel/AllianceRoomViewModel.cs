@@ -325,9 +325,9 @@ namespace RoomManager.ViewModel
                         var _order = UserConnect.SearchUOrder(new TUOrder { _order_no = item }).First();
                          
                         TUCheckInLog log = new TUCheckInLog();
-                        log._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                        log._ip = ((THUser)User.GetUser())._ip;
-                        log._creater = ((THUser)User.GetUser())._name;
+                        log._hotel_code = User.GetUser()._hotel_code;
+                        log._ip = User.GetUser()._ip;
+                        log._creater = User.GetUser()._name;
                         log._name = _order._name;
                         log._room_no = _order._room_no;
                         log._order_no = _order._order_no;

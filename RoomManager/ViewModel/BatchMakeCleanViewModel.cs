@@ -30,7 +30,7 @@ namespace RoomManager.ViewModel
             var currentUser = ((Model.HotelService.THUser)Common.User.GetUser());
             CleanPersonList = UserConnect.QueryHUserLogin(
                  new Model.HotelService.THUser { _forbidden = 0, _hotel_code = currentUser._hotel_code });
-            SelectedCleanPerson = CleanPersonList.FirstOrDefault(x => ((Model.HotelService.THUser)x)._user_id == ((Model.HotelService.THUser)Common.User.GetUser())._user_id);
+            SelectedCleanPerson = CleanPersonList.FirstOrDefault(x => x._user_id == Common.User.GetUser()._user_id);
             RoomList = _roomManageInfoList;
         }
         //清洁人员列表
@@ -78,7 +78,7 @@ namespace RoomManager.ViewModel
                     continue;
                 }
                 var tr = new TRRoom() { _id = x.RoomID, _room_code = x.RoomCode, _room_state_code = stateCode };
-                string result = Model.ServiceConnect.RoomConnect.MakeCleanRoom(tr, (SelectedCleanPerson == null ? "" : ((Model.HotelService.THUser)SelectedCleanPerson)._name));
+                string result = Model.ServiceConnect.RoomConnect.MakeCleanRoom(tr, (SelectedCleanPerson == null ? "" : SelectedCleanPerson._name));
                 if (result.Equals(Common.Constants.SUCCESS))
                 {
                     finishList.Add(x);

@@ -91,7 +91,7 @@ namespace RoomManager.ViewModel
                 //是否预维修计划
                 tr._type = 1;
                 //操作员
-                tr._begin_op = ((Model.HotelService.THUser)Common.User.GetUser())._user_id;
+                tr._begin_op = Common.User.GetUser()._user_id;
                 //如果开始日期是当日，则设置state为3
                 tr._state = RepairBeginDate.Date.CompareTo(System.DateTime.Now.Date) == 0 ? 3 : 0;
                 tr._is_set_dirty = IsSetDirty ? 1 : 0;

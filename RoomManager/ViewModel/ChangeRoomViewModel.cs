@@ -341,7 +341,7 @@ namespace RoomManager.ViewModel
         /// <returns></returns>
         private bool ChangePriceVerify(RoomMaxStateModel ord)
         {
-            THUser user = (THUser)Common.User.GetUser();
+            THUser user = Common.User.GetUser();
 
             var flag = Common.User.VerifyRolePerm(Constants.TSQX0023);
             if (flag == false)
@@ -715,7 +715,7 @@ namespace RoomManager.ViewModel
                             CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = res });
                         }
                     }
-                    string qly_hotel_code = ((THUser)Common.User.GetUser())._qly_hotel_code;
+                    string qly_hotel_code = Common.User.GetUser()._qly_hotel_code;
                     UserConnect.QuhuhuChangeRoom(qly_hotel_code, selectRoom._room_no, roomSource._room_no, _MaxStateModel._order_no, "去呼呼换房操作");
 
                     MessageEx.RefreshRoomStateEx("'" + roomSource._room_code + "','" + selectRoom._room_code + "'");
@@ -736,7 +736,7 @@ namespace RoomManager.ViewModel
                             _oldpriceplan = _OldPricePlan._Plan,
                             _oldprice = Convert.ToString(Price),
                             _newprice = Convert.ToString(_NewPrice),
-                            _employee = ((THUser)Common.User.GetUser())._name,
+                            _employee = Common.User.GetUser()._name,
                             _remark = _SelectRemark,
                             _createtime = DateTime.Now
                         };
@@ -787,7 +787,7 @@ namespace RoomManager.ViewModel
                             }).FirstOrDefault()._room_type_title,
                             CurrentPrice = _NewPrice.ToString("#0.00"),
                             OperationDate = DateTime.Now.ToString(),
-                            Operator = ((THUser)Common.User.GetUser())._name,
+                            Operator = Common.User.GetUser()._name,
                             Reason = _SelectRemark
                         };
                         PrintDocument.CommonPrint.Print("HFD", new List<string>() { anomalyID.ToString() }, false, printModel);

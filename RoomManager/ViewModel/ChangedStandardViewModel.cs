@@ -871,7 +871,7 @@ namespace RoomManager.ViewModel
                     _oldpriceplan = _roomMaxStateModel._standard_name,
                     _oldprice = Convert.ToString(uorder.First()._price),
                     _newprice = Convert.ToString(Price),
-                    _employee = ((THUser)User.GetUser())._name,
+                    _employee = User.GetUser()._name,
                     _remark = uorder.First()._remark,
                     _createtime = DateTime.Now
                 };

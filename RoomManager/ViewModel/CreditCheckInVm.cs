@@ -115,8 +115,8 @@ namespace RoomManager.ViewModel
                     Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = result });
                     TUCheckInLog tuCheckInLog = new TUCheckInLog();
                     tuCheckInLog._hotel_code = this.order._hotelcode;
-                    tuCheckInLog._ip = ((Model.HotelService.THUser)Common.User.GetUser())._ip;
-                    tuCheckInLog._name = ((Model.HotelService.THUser)Common.User.GetUser())._name;
+                    tuCheckInLog._ip = Common.User.GetUser()._ip;
+                    tuCheckInLog._name = Common.User.GetUser()._name;
                     tuCheckInLog._room_no = this.order._room_no;
                     tuCheckInLog._order_no = this.order._order_no;
                     tuCheckInLog._price = this.order._price;
@@ -138,8 +138,8 @@ namespace RoomManager.ViewModel
                     {
                         TUCheckInLog tuCheckInLog = new TUCheckInLog();
                         tuCheckInLog._hotel_code = this.order._hotelcode;
-                        tuCheckInLog._ip = ((Model.HotelService.THUser)Common.User.GetUser())._ip;
-                        tuCheckInLog._name = ((Model.HotelService.THUser)Common.User.GetUser())._name;
+                        tuCheckInLog._ip = Common.User.GetUser()._ip;
+                        tuCheckInLog._name = Common.User.GetUser()._name;
                         tuCheckInLog._room_no = this.order._room_no;
                         tuCheckInLog._order_no = this.order._order_no;
                         tuCheckInLog._price = this.order._price;
@@ -165,8 +165,8 @@ namespace RoomManager.ViewModel
                     {
                         TUCheckInLog tuCheckInLog = new TUCheckInLog();
                         tuCheckInLog._hotel_code = this.order._hotelcode;
-                        tuCheckInLog._ip = ((Model.HotelService.THUser)Common.User.GetUser())._ip;
-                        tuCheckInLog._name = ((Model.HotelService.THUser)Common.User.GetUser())._name;
+                        tuCheckInLog._ip = Common.User.GetUser()._ip;
+                        tuCheckInLog._name = Common.User.GetUser()._name;
                         tuCheckInLog._room_no = this.order._room_no;
                         tuCheckInLog._order_no = this.order._order_no;
                         tuCheckInLog._price = this.order._price;
@@ -196,8 +196,8 @@ namespace RoomManager.ViewModel
                             {
                                 TUCheckInLog tuCheckInLog = new TUCheckInLog();
                                 tuCheckInLog._hotel_code = this.order._hotelcode;
-                                tuCheckInLog._ip = ((Model.HotelService.THUser)Common.User.GetUser())._ip;
-                                tuCheckInLog._name = ((Model.HotelService.THUser)Common.User.GetUser())._name;
+                                tuCheckInLog._ip = Common.User.GetUser()._ip;
+                                tuCheckInLog._name = Common.User.GetUser()._name;
                                 tuCheckInLog._room_no = this.order._room_no;
                                 tuCheckInLog._order_no = this.order._order_no;
                                 tuCheckInLog._price = this.order._price;

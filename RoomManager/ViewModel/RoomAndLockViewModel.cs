@@ -77,14 +77,14 @@ namespace RoomManager.ViewModel
 
                         var bulid = RoomConnect.SearchRBuilding(new TRBuilding { _title=dt.Rows[i]["楼栋"].ToString(),
                                                                                 _parent_code="0",
-                                                                                _hotel_code=((THUser)Common.User.GetUser())._hotel_code});
+                                                                                _hotel_code=Common.User.GetUser()._hotel_code});
                         if (bulid.Count <= 0)
                         {
                             TRBuilding building = new TRBuilding
                             {
                                 _code = WareHouseConnect.GetSerialNo(Common.Constants.RLD),
                                 _title = dt.Rows[i]["楼栋"].ToString(),
-                                _hotel_code = ((THUser)Common.User.GetUser())._hotel_code,
+                                _hotel_code = Common.User.GetUser()._hotel_code,
                                 _isChanged = false,
                                 _isDeleted = false,
                                 _parent_code = "0"
@@ -93,7 +93,7 @@ namespace RoomManager.ViewModel
                             room._building = building._code;
                             var floor = RoomConnect.SearchRBuilding(new TRBuilding {
                                 _title = dt.Rows[i]["楼层"].ToString(),
-                                _hotel_code = ((THUser)Common.User.GetUser())._hotel_code,
+                                _hotel_code = Common.User.GetUser()._hotel_code,
                                 _parent_code = building._code
                             });
 
@@ -103,7 +103,7 @@ namespace RoomManager.ViewModel
                                 {
                                     _code = WareHouseConnect.GetSerialNo(Common.Constants.RLD),
                                     _title = dt.Rows[i]["楼层"].ToString(),
-                                    _hotel_code = ((THUser)Common.User.GetUser())._hotel_code,
+                                    _hotel_code = Common.User.GetUser()._hotel_code,
                                     _isChanged = false,
                                     _isDeleted = false,
                                     _parent_code = building._code
@@ -124,7 +124,7 @@ namespace RoomManager.ViewModel
                             var flo = RoomConnect.SearchRBuilding(new TRBuilding
                             {
                                 _title = dt.Rows[i]["楼层"].ToString(),
-                                _hotel_code = ((THUser)Common.User.GetUser())._hotel_code,
+                                _hotel_code = Common.User.GetUser()._hotel_code,
                                 _parent_code = bulid.First()._code
                             });
                             if (flo.Count <= 0)
@@ -133,7 +133,7 @@ namespace RoomManager.ViewModel
                                 {
                                     _code = WareHouseConnect.GetSerialNo(Common.Constants.RLD),
                                     _title = dt.Rows[i]["楼层"].ToString(),
-                                    _hotel_code = ((THUser)Common.User.GetUser())._hotel_code,
+                                    _hotel_code = Common.User.GetUser()._hotel_code,
                                     _isChanged = false,
                                     _isDeleted = false,
                                     _parent_code = bulid.First()._code
@@ -155,7 +155,7 @@ namespace RoomManager.ViewModel
                         var room_t = RoomConnect.SearchRRoomType(new TRRoomType
                         {
                             _room_type_title = dt.Rows[i]["房型"]==null?"":dt.Rows[i]["房型"].ToString(),
-                            _hotel_code = ((THUser)Common.User.GetUser())._hotel_code
+                            _hotel_code = Common.User.GetUser()._hotel_code
                         });
 
                         if (room_t.Count() > 0)
@@ -169,7 +169,7 @@ namespace RoomManager.ViewModel
                             roomType._agreement_price = 100;
                             roomType._check_in_num = 2;
                             roomType._first_deposit = 100;
-                            roomType._hotel_code = ((THUser)Common.User.GetUser())._hotel_code;
+                            roomType._hotel_code = Common.User.GetUser()._hotel_code;
                             roomType._hours_price = 100;
                             roomType._individual_price = 100;
                             roomType._market_price = 100;
@@ -1150,7 +1150,7 @@ namespace RoomManager.ViewModel
             {
                 _code = "0",
                 _title = HotelConnect.SearchHHotel(new THHotel {
-                    _hotel_code = ((THUser)Common.User.GetUser())._hotel_code
+                    _hotel_code = Common.User.GetUser()._hotel_code
                 }).First()._name,
                 _parent_code = "-1"
             });

@@ -136,8 +136,8 @@ namespace RoomManager.ViewModel
             Int32 index = (Int32)o;
             string roomNo = String.IsNullOrEmpty(this.RoomNoContion) ? null : this.RoomNoContion;
             string roomType = this.RoomTypeConditon == null ? null : this.RoomTypeConditon._room_type_code;
-            var beginDate = this.BeginDate == null ? null : (DateTime?)this.BeginDate;
-            var endDate = this.EndDate == null ? null : (DateTime?)this.EndDate;
+            var beginDate = this.BeginDate == null ? null : this.BeginDate;
+            var endDate = this.EndDate == null ? null : this.EndDate;
 
             var conditon = new TRRoomStateLog()
             {
@@ -171,8 +171,8 @@ namespace RoomManager.ViewModel
         {
             string roomNo = String.IsNullOrEmpty(this.RoomNoContion) ? null : this.RoomNoContion;
             string roomType = this.RoomTypeConditon == null ? null : this.RoomTypeConditon._room_type_code;
-            var beginDate = this.BeginDate == null ? null : (DateTime?)this.BeginDate;
-            var endDate = this.EndDate == null ? null : (DateTime?)this.EndDate;
+            var beginDate = this.BeginDate == null ? null : this.BeginDate;
+            var endDate = this.EndDate == null ? null : this.EndDate;
 
             return GetRoomCleanModelList(new TRRoomStateLog()
             {
@@ -188,8 +188,8 @@ namespace RoomManager.ViewModel
         {
             string roomNo = String.IsNullOrEmpty(this.RoomNoContion) ? null : this.RoomNoContion;
             string roomType = this.RoomTypeConditon == null ? null : this.RoomTypeConditon._room_type_code;
-            var beginDate = this.BeginDate == null ? null : (DateTime?)this.BeginDate;
-            var endDate = this.EndDate == null ? null : (DateTime?)this.EndDate;
+            var beginDate = this.BeginDate == null ? null : this.BeginDate;
+            var endDate = this.EndDate == null ? null : this.EndDate;
 
             GetRoomCleanModelListNew(new TRRoomStateLog()
             {

@@ -895,7 +895,7 @@ namespace RoomManager.ViewModel
                 plan._end_op = Common.User.GetUser()._user_id;
                 plan._end_time = DateTime.Now;
                 RepairResultWnd wnd = new RepairResultWnd(plan, false);
-                wnd.Owner = Application.Current.MainWindow as System.Windows.Controls.ContentControl;
+                wnd.Owner = Application.Current.MainWindow;
                 wnd.ShowDialog();
             }
             else

@@ -196,7 +196,7 @@ namespace RoomManager.ViewModel
                                                     _agreement_price = 100,
                                                     _check_in_num = 2,
                                                     _first_deposit = 100,
-                                                    _hotel_code = ((THUser)User.GetUser())._hotel_code,
+                                                    _hotel_code = User.GetUser()._hotel_code,
                                                     _hours_price = 100,
                                                     _individual_price = 100,
                                                     _market_price = 100,

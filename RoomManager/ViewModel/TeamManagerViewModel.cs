@@ -827,7 +827,7 @@ namespace RoomManager.ViewModel
             gzdyModel.RoomMoney = roommoney.ToString();
             gzdyModel.Deposit = statistics.ExistDeposit.ToString();
             gzdyModel.Invoice = Xjtk.ToString();
-            gzdyModel.GuaMoney = Math.Round(Convert.ToDecimal((object)(statistics.Medi + statistics.Unit)), 2).ToString();
+            gzdyModel.GuaMoney = Math.Round(Convert.ToDecimal(statistics.Medi + statistics.Unit), 2).ToString();
             //其他信息
             gzdyModel.BookTel = hotelInfo._reserve_tel;
             gzdyModel.Address = hotelInfo._address;
