@@ -846,7 +846,7 @@ namespace RoomManager.ViewModel
                 var maccouts = HotelConnect.SearchHAccounts(new THAccounts() { _no = _roomMaxStateModel._order_no, _business_type = "YW-SR-FF-QRZ" });
                 if (maccouts.Count > 0)
                 {
-                    if (uorder.First()._standard_type == 1)
+                    if (uorder.First()._standard_type == (short)OrderStandardType.OrderStandardTypeOne)
                     {
                         if (HourStandard || PreferentialStandard)
                         {

@@ -111,7 +111,7 @@ namespace RoomManager.ViewModel
             }
             foreach (OrderRelaModel u_relate in model._OrderRela)
             {
-                if (u_relate.UOrder._standard_type == 1)
+                if (u_relate.UOrder._standard_type == (short)OrderStandardType.OrderStandardTypeOne)
                 {
                     var r = NormalStandardObc.FirstOrDefault(n => n.StandardCode == model._uTeam._standard);
                     if (r!=null)
@@ -120,7 +120,7 @@ namespace RoomManager.ViewModel
                     }
                   
                 }
-                else if (u_relate.UOrder._standard_type == 2)
+                else if (u_relate.UOrder._standard_type == (short)OrderStandardType.OrderStandardTypeTwo)
                 {
                     var h = HourStandardObc.FirstOrDefault(p => p.StandardCode == model._uTeam._standard);
                     if (h != null)
@@ -129,7 +129,7 @@ namespace RoomManager.ViewModel
                     }
                    
                 }
-                else if (u_relate.UOrder._standard_type == 3)
+                else if (u_relate.UOrder._standard_type == (short)OrderStandardType.OrderStandardTypeThree)
                 {
                     var f = PreferentialStandardObc.FirstOrDefault(h => h.StandardCode == model._uTeam._standard);
                     if (f != null)
