@@ -138,8 +138,8 @@ namespace Reception.ViewModel
                 //团队
                 if (AccountsOrders._name == "团队总账务")
                 {
-                    var tuorderRelax = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
-                    if (tuorderRelax.Count == 1)
+                    var livingRelas = UserConnect.SearchUOrderRela(new TUOrderRela { _rela_code = reCode, _in_state = "3" });
+                    if (livingRelas.Count == 1)
                     {
                         if (AccountsOrders.Ye == 0)
                         {

@@ -138,8 +138,8 @@ namespace Reception.ViewModel
             }
             #endregion
 
-            bool flagreslut = HotelConnect.SaveHAccounts(addaccounts);
-            if (!flagreslut)
+            bool flagresult = HotelConnect.SaveHAccounts(addaccounts);
+            if (!flagresult)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "保存失败" });
                 return false;

@@ -294,22 +294,22 @@ namespace RoomManager.Bussiness
             var temporder = UserConnect.SearchUOrder(new TUOrder() { _order_no = temp });
             if (temporder.Count > 0)
             {
-                string guestsouce = null;
+                string guestSource = null;
                 string guestsoucetype = "4";
                 if (!string.IsNullOrWhiteSpace(temporder.First()._member_acc_no))
                 {
                     guestsoucetype = "1";
-                    guestsouce = temporder.First()._member_acc_no;
+                    guestSource = temporder.First()._member_acc_no;
                 }
                 else if (!string.IsNullOrWhiteSpace(temporder.First()._unit_acc_no))
                 {
                     guestsoucetype = "2";
-                    guestsouce = temporder.First()._unit_acc_no;
+                    guestSource = temporder.First()._unit_acc_no;
                 }
                 else if (!string.IsNullOrWhiteSpace(temporder.First()._medi_code))
                 {
                     guestsoucetype = "3";
-                    guestsouce = temporder.First()._medi_code;
+                    guestSource = temporder.First()._medi_code;
                 }
                 switch (temporder.First()._standard_type)
                 {
@@ -317,13 +317,13 @@ namespace RoomManager.Bussiness
                         switch (guestsoucetype)
                         {
                             case "1":
-                                result = GetMemberPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestsouce);
+                                result = GetMemberPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestSource);
                                 break;
                             case "2":
-                                result = GetUnitPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestsouce);
+                                result = GetUnitPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestSource);
                                 break;
                             case "3":
-                                result = GetMediPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestsouce);
+                                result = GetMediPrice(temporder.First()._room_code, temporder.First()._room_type_code, guestSource);
                                 break;
                             default:
                                 result = GetSkPrice(temporder.First()._room_code, temporder.First()._room_type_code);

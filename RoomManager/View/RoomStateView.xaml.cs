@@ -71,21 +71,21 @@ namespace RoomManager.View
             {
                 tabRw.SelectedIndex = 0;
             }
-            var smalllwidth = _vm.SmallRoomItemWidth;
+            var smallwidth = _vm.SmallRoomItemWidth;
             var smallheight = _vm.SmallRoomItemHeight;
             var roomstatemodel = item.DataContext as RoomMinStateModel;
             double newlarge = (roomstatemodel._state.Equals(Constants.FTBZ1) || roomstatemodel._state.Equals(Constants.FTBZ2) || roomstatemodel._state.Equals(Constants.FTBZ3) || roomstatemodel._state.Equals(Constants.FTBZ4) || roomstatemodel._state.Equals(Constants.FTBZ5) || roomstatemodel._state.Equals(Constants.FTBZ14)) ? 450 : 300;
             double newwidth = (roomstatemodel._state.Equals(Constants.FTBZ1) || roomstatemodel._state.Equals(Constants.FTBZ2) || roomstatemodel._state.Equals(Constants.FTBZ3) || roomstatemodel._state.Equals(Constants.FTBZ4) || roomstatemodel._state.Equals(Constants.FTBZ5) || roomstatemodel._state.Equals(Constants.FTBZ14)) ? 300 : 200;
-            if (item.RestoredWidth == smalllwidth && item.RestoredHeight == smallheight)
+            if (item.RestoredWidth == smallwidth && item.RestoredHeight == smallheight)
             {
                 foreach (var list in _vm.RoomStateList)
                 {
                     for (int i = 0; i < list.RModelList.Count; i++)
                     {
                         var model = list.RModelList[i];
-                        if (model.RestoredWidth != smalllwidth || model.RestoredHeight != smallheight)
+                        if (model.RestoredWidth != smallwidth || model.RestoredHeight != smallheight)
                         {
-                            model.RestoredWidth = smalllwidth;
+                            model.RestoredWidth = smallwidth;
                             model.RestoredHeight = smallheight;
 
                             model.Lived_Visibility = false;          //活入视图隐藏
@@ -124,7 +124,7 @@ namespace RoomManager.View
             }
             else if (item.RestoredWidth == newlarge && item.RestoredHeight == newwidth)
             {
-                item.RestoredWidth = smalllwidth;       //小房间视图宽及高
+                item.RestoredWidth = smallwidth;       //小房间视图宽及高
                 item.RestoredHeight = smallheight;       
                 roomstatemodel.Lived_Visibility = false;            //活入视图隐藏
                 roomstatemodel.Not_Lived_Visibility = false;        //空间视图隐藏

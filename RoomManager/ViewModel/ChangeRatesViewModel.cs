@@ -490,10 +490,10 @@ namespace RoomManager.ViewModel
                 return false;
             }
             var standPrice = GetStandPrice(ord); float standardprice = standPrice != null ? standPrice.Value : 0.0F;
-            decimal vaildPrice = Convert.ToDecimal(standardprice * (user._discount_lower_limit / 10));
-            if (ord._NewPrice < vaildPrice)
+            decimal validPrice = Convert.ToDecimal(standardprice * (user._discount_lower_limit / 10));
+            if (ord._NewPrice < validPrice)
             {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ord._UOrderRela.RoomNumber + "房间价格不能低于" + vaildPrice.ToString() });
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ord._UOrderRela.RoomNumber + "房间价格不能低于" + validPrice.ToString() });
                 return false;
             }
             return true;
@@ -657,10 +657,10 @@ namespace RoomManager.ViewModel
         private float? GetSpecilRoomPrice(string standardCode, string roomTypeCode)
         {
             float? standardPrice = 0.0F;
-            var spcial_room_price = Model.ServiceConnect.RoomConnect.SearchRSpecialRoomPrice(new Model.RoomService.TRSpecialRoomPrice { _plan_code = standardCode, _room_code = roomTypeCode }).FirstOrDefault();
-            if (spcial_room_price != null)
+            var special_room_price = Model.ServiceConnect.RoomConnect.SearchRSpecialRoomPrice(new Model.RoomService.TRSpecialRoomPrice { _plan_code = standardCode, _room_code = roomTypeCode }).FirstOrDefault();
+            if (special_room_price != null)
             {
-                standardPrice = spcial_room_price._full_price;
+                standardPrice = special_room_price._full_price;
             }
             else
             {

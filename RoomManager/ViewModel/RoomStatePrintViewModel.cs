@@ -125,12 +125,12 @@ namespace RoomManager.ViewModel
             if ((buildingList.Count() != 0) || (floorList.Count() != 0) || (roomStateList.Count() != 0))
             {
                 List<TRRoom> BList = new List<TRRoom>();
-                bool isbchick = false;
+                bool isBuildingChecked = false;
                 foreach (var item in buildingList)
                 {
                     if (item._IsChecked)
                     {
-                        isbchick = true;
+                        isBuildingChecked = true;
                         foreach (var t in TRRoomList.Where(r => r._building.Equals(item._ConditionCode)).ToList())
                         {
                             BList.Add(t);
@@ -138,18 +138,18 @@ namespace RoomManager.ViewModel
                     }
                 }
 
-                if (isbchick == false)
+                if (isBuildingChecked == false)
                 {
                     BList = TRRoomList;
                 }
 
                 List<TRRoom> FList = new List<TRRoom>();
-                bool isfchick = false;
+                bool isFloorChecked = false;
                 foreach (var item in floorList)
                 {
                     if (item._IsChecked)
                     {
-                        isfchick = true;
+                        isFloorChecked = true;
                         foreach (var t in TRRoomList.Where(r => Floor2Name( r._floor).Equals(item._ConditionTitile)).ToList())
                         {
                             FList.Add(t);
@@ -157,18 +157,18 @@ namespace RoomManager.ViewModel
                     }
                 }
 
-                if (isfchick == false)
+                if (isFloorChecked == false)
                 {
                     FList = TRRoomList;
                 }
 
                 List<TRRoom> RList = new List<TRRoom>();
-                bool isrchick = false;
+                bool isRoomStateChecked = false;
                 foreach (var item in roomStateList)
                 {
                     if (item._IsChecked)
                     {
-                        isrchick = true;
+                        isRoomStateChecked = true;
                         foreach (var t in TRRoomList.Where(r => r._room_state_code.Equals(item._ConditionCode)).ToList())
                         {
                             RList.Add(t);
@@ -176,7 +176,7 @@ namespace RoomManager.ViewModel
                     }
                 }
 
-                if (isrchick == false)
+                if (isRoomStateChecked == false)
                 {
                     RList = TRRoomList;
                 }

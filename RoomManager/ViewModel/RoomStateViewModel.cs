@@ -381,7 +381,7 @@ namespace RoomManager.ViewModel
 
                         // 刷新ViewModel 的整个房态盘集合
                         RoomMinStateModel roomtemp = new RoomMinStateModel();
-                        bool isContine = false;
+                        bool isContinue = false;
                         foreach (var item in LatestAllRoomStateList)
                         {
                             for (int i = 0; i < item.RModelList.Count; i++)
@@ -418,11 +418,11 @@ namespace RoomManager.ViewModel
                                     }
 
                                    ));
-                                    isContine = true;
+                                    isContinue = true;
                                     break;
                                 }
                             }
-                            if (isContine)
+                            if (isContinue)
                             {
                                 break;
                             }

@@ -686,11 +686,11 @@ namespace RoomManager.ViewModel
             List<BillInfo> midBillInfoList = new List<BillInfo>();//汇总前的账目列表
             List<string> relatedNoList = new List<string>();//流水信息
             THAccounts accounts = new THAccounts();
-            string orderSocuce = null;//订单类型
+            string orderSource = null;//订单类型
             string invoiceName = "汇总账单";//账单名称
             string roomNoList = null;//房号显示列表
             float roommoney = 0;//房费金额
-            int rommcount = 0;//房间数量
+            int roomCount = 0;//房间数量
             float Xjtk = 0;//现金退款金额
                 
             TUTeam tuteam = ServiceConnect.UserConnect.SearchUTeam(new TUTeam() { _rela_code = teamBus._uTeam._rela_code }).FirstOrDefault();
@@ -709,7 +709,7 @@ namespace RoomManager.ViewModel
                         string roomnum = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { _order_no = rela._order_no }).First()._room_no;
 
                         roomNoList = roomNoList + " " + roomnum;
-                        rommcount++;
+                        roomCount++;
                     }
                     else
                     {
@@ -719,7 +719,7 @@ namespace RoomManager.ViewModel
                             {
                                 string roomnum = ServiceConnect.UserConnect.SearchUHistoryOrder(new TUHistoryOrder() { _checkinno = rela._order_no }).First()._roomno;//查历史房间表
                                 roomNoList = roomNoList + " " + roomnum;
-                                rommcount++;
+                                roomCount++;
                             }
 
                         }
@@ -832,8 +832,8 @@ namespace RoomManager.ViewModel
             gzdyModel.BookTel = hotelInfo._reserve_tel;
             gzdyModel.Address = hotelInfo._address;
             gzdyModel.Cashier = user._name;
-            gzdyModel.OrderSocuce = orderSocuce;
-            gzdyModel.RoomCount = rommcount.ToString();//房间数量
+            gzdyModel.OrderSocuce = orderSource;
+            gzdyModel.RoomCount = roomCount.ToString();//房间数量
             gzdyModel.TotalConsumption = zxf.ToString();
             gzdyModel.TotalReceipts = zsk.Value.ToString();
             gzdyModel.RoomNoList = roomNoList;
