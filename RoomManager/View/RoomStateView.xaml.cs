@@ -104,18 +104,18 @@ namespace RoomManager.View
                 if (!(roomstatemodel._state.Equals(Constants.FTBZ1) || roomstatemodel._state.Equals(Constants.FTBZ2) || roomstatemodel._state.Equals(Constants.FTBZ3) || roomstatemodel._state.Equals(Constants.FTBZ4) || roomstatemodel._state.Equals(Constants.FTBZ5) || roomstatemodel._state.Equals(Constants.FTBZ14)))
                 {
                     //空间套打
-                    var bgd = new System.ComponentModel.BackgroundWorker();
-                    bgd.DoWork += OnBackgroundWorkerDoWork2;
-                    bgd.RunWorkerCompleted += OnBackgroundWorker2RunWorkerCompleted;
-                    bgd.RunWorkerAsync(roomstatemodel);
+                    var worker = new System.ComponentModel.BackgroundWorker();
+                    worker.DoWork += OnBackgroundWorkerDoWork2;
+                    worker.RunWorkerCompleted += OnBackgroundWorker2RunWorkerCompleted;
+                    worker.RunWorkerAsync(roomstatemodel);
                     roomstatemodel.Not_Lived_Visibility = true;
                 }
                 else
                 {
-                    var bgd = new System.ComponentModel.BackgroundWorker();
-                    bgd.DoWork += OnBackgroundWorkerDoWork;
-                    bgd.RunWorkerCompleted += OnBackgroundWorkerRunWorkerCompleted;
-                    bgd.RunWorkerAsync(roomstatemodel);
+                    var worker = new System.ComponentModel.BackgroundWorker();
+                    worker.DoWork += OnBackgroundWorkerDoWork;
+                    worker.RunWorkerCompleted += OnBackgroundWorkerRunWorkerCompleted;
+                    worker.RunWorkerAsync(roomstatemodel);
                     roomstatemodel.Lived_Visibility = true; //活入视图显示        
                 }
                 roomstatemodel.MinState_Visibility = false;        //小房间视图隐藏
@@ -991,32 +991,32 @@ namespace RoomManager.View
             var roomMsg = ((button).DataContext) as RoomMinStateModel;
             var date = DateTime.Now.Date;
             var ord = new TUReserve { _in_time1 = date, _state = "0" };
-            var myGrant_ord = UserConnect.SearchUReserve(ord);
-            var myGrant_Rand = new RoomMinStateModel();
-            myGrant_Rand = roomMsg;
+            var todayReserves = UserConnect.SearchUReserve(ord);
+            var grantRoom = new RoomMinStateModel();
+            grantRoom = roomMsg;
             var tempStringRoomCode = roomMsg._room_code;
             var tempStringRomNo = roomMsg._room_no;
-            if (myGrant_ord.Count > 0)
+            if (todayReserves.Count > 0)
             {
-                foreach (var t in myGrant_ord)
+                foreach (var t in todayReserves)
                 {
                     ObservableCollection<ResserveRoomModel> grant_roommodelist = UserConnect.SearchUReserveRoom(new TUReserveRoom
                     {
                         _main_order_no = t._order_no,
                         _state = "0",
-                        _room_code = myGrant_Rand._room_code
+                        _room_code = grantRoom._room_code
                     });
                     if (grant_roommodelist.Count > 0)
                     {
-                        myGrant_Rand._room_code = null;
-                        myGrant_Rand._room_no = null;
+                        grantRoom._room_code = null;
+                        grantRoom._room_no = null;
                         break;
                     }
                 }
             }
-            var destineManagermentOBJ = new DestineManagement.ChildWindow.DestineBussinessWindow(myGrant_Rand);
-            myGrant_Rand._room_code = tempStringRoomCode;
-            myGrant_Rand._room_no = tempStringRomNo;
+            var destineManagermentOBJ = new DestineManagement.ChildWindow.DestineBussinessWindow(grantRoom);
+            grantRoom._room_code = tempStringRoomCode;
+            grantRoom._room_no = tempStringRomNo;
             destineManagermentOBJ.ShowDialog();
             SetNotEditable(editableGrid.Children);
             InitializeMinState(roomMsg);

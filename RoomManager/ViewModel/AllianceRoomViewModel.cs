@@ -229,10 +229,10 @@ namespace RoomManager.ViewModel
                         {
                             foreach (var item in inAllianceOrderNoList)
                             {
-                                var willbe_ur = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = item }).FirstOrDefault();
-                                willbe_ur._rela_code = _relamodel._rela_code;
-                                willbe_ur._group_mark = "1";
-                                var r1 = UserConnect.UpdateUOrderRela(willbe_ur);
+                                var joiningRela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = item }).FirstOrDefault();
+                                joiningRela._rela_code = _relamodel._rela_code;
+                                joiningRela._group_mark = "1";
+                                var r1 = UserConnect.UpdateUOrderRela(joiningRela);
                                 if (!r1.Equals(Constants.SUCCESS))
                                 {
                                     CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "加入联房操作失败！" });
@@ -303,17 +303,17 @@ namespace RoomManager.ViewModel
                 {
                     foreach (var item in outAllianceOrderNoList)
                     {
-                        var willbe_ur = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = item }).FirstOrDefault();
-                        willbe_ur._rela_code = SerialNoConnect.GetSerialNo(Constants.DDGX);
-                        willbe_ur._group_mark = null;
-                        var r1 = UserConnect.UpdateUOrderRela(willbe_ur);
+                        var joiningRela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = item }).FirstOrDefault();
+                        joiningRela._rela_code = SerialNoConnect.GetSerialNo(Constants.DDGX);
+                        joiningRela._group_mark = null;
+                        var r1 = UserConnect.UpdateUOrderRela(joiningRela);
                         if (!r1.Equals(Constants.SUCCESS))
                         {
                             CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "退出联房操作失败！" });
                             return false;
                         }
 
-                        var uorder = UserConnect.SearchUOrder(new TUOrder { _rela_code = willbe_ur._rela_code });
+                        var uorder = UserConnect.SearchUOrder(new TUOrder { _rela_code = joiningRela._rela_code });
                         foreach (var u in uorder)
                         {
                             MessageEx.RefreshRoomStateEx(u._room_code);

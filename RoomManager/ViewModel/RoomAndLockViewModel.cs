@@ -75,10 +75,10 @@ namespace RoomManager.ViewModel
 
                         //房间类型和楼栋参照  新增楼栋数据
 
-                        var bulid = RoomConnect.SearchRBuilding(new TRBuilding { _title=dt.Rows[i]["楼栋"].ToString(),
+                        var buildings = RoomConnect.SearchRBuilding(new TRBuilding { _title=dt.Rows[i]["楼栋"].ToString(),
                                                                                 _parent_code="0",
                                                                                 _hotel_code=Common.User.GetUser()._hotel_code});
-                        if (bulid.Count <= 0)
+                        if (buildings.Count <= 0)
                         {
                             TRBuilding building = new TRBuilding
                             {
@@ -119,13 +119,13 @@ namespace RoomManager.ViewModel
                         else
                         {
                            
-                            room._building = bulid.First()._code;
+                            room._building = buildings.First()._code;
 
                             var flo = RoomConnect.SearchRBuilding(new TRBuilding
                             {
                                 _title = dt.Rows[i]["楼层"].ToString(),
                                 _hotel_code = Common.User.GetUser()._hotel_code,
-                                _parent_code = bulid.First()._code
+                                _parent_code = buildings.First()._code
                             });
                             if (flo.Count <= 0)
                             {
@@ -136,7 +136,7 @@ namespace RoomManager.ViewModel
                                     _hotel_code = Common.User.GetUser()._hotel_code,
                                     _isChanged = false,
                                     _isDeleted = false,
-                                    _parent_code = bulid.First()._code
+                                    _parent_code = buildings.First()._code
                                 };
                                 RoomConnect.UpdateorAddRBuilding(floo);
                                 room._floor = floo._code;
@@ -686,28 +686,28 @@ namespace RoomManager.ViewModel
 
         #region 处理 
 
-        public void AddTreeViewItemHandle(BuildingCategory bulid)
+        public void AddTreeViewItemHandle(BuildingCategory buildings)
         {
-            if (bulid == null)
+            if (buildings == null)
             {
                 return;
             }
             BuildingCategory bg = new BuildingCategory
             {
-                _parent_code = bulid._code
+                _parent_code = buildings._code
             };
-            bulid.TrBuildingCategorys.Insert(0, bg);
+            buildings.TrBuildingCategorys.Insert(0, bg);
 
             bg.IsAddFlag = true;
             bg.IsVisibility = true;
             bg.IsSelected = true;
         }
 
-        public void DeleteTreeViewItemHandle(BuildingCategory bulid)
+        public void DeleteTreeViewItemHandle(BuildingCategory buildings)
         {
             if (UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) == true)
             {
-                if (bulid == null)
+                if (buildings == null)
                 {
                     return;
                 }
@@ -717,32 +717,32 @@ namespace RoomManager.ViewModel
                     CustomShowMessage.ShowMessageEventHandler ShowMessageHandler = CustomShowMessage.ShowMessage;
                     EventHandlerArgs showMsg = new EventHandlerArgs()
                     {
-                        Message = "存在正在编辑或新增的" + ((bulid._parent_code.Equals("0"))
+                        Message = "存在正在编辑或新增的" + ((buildings._parent_code.Equals("0"))
                         ? "楼栋" : "楼层")
                     };
                     ShowMessageHandler(null, showMsg);
                     return;
                 }
-                if (bulid._id == null)
+                if (buildings._id == null)
                 {
                     CustomShowMessage.ShowMessageEventHandler ShowMessageHandler = CustomShowMessage.ShowMessage;
                     EventHandlerArgs showMsg = new EventHandlerArgs()
                     {
-                        Message = "该" + ((bulid._parent_code.Equals("0")) ? "楼栋" : "楼层") + "不存在"
+                        Message = "该" + ((buildings._parent_code.Equals("0")) ? "楼栋" : "楼层") + "不存在"
                     };
                     ShowMessageHandler(null, showMsg);
                 }
 
 
-                BuildingCategory TreeNode = FindDownward(outputList, bulid._parent_code);
+                BuildingCategory TreeNode = FindDownward(outputList, buildings._parent_code);
                 if (!string.IsNullOrEmpty(TreeNode._code) || !string.IsNullOrEmpty(TreeNode._title))
                 {
                     TRBuilding build = new TRBuilding
                     {
-                        _title = bulid._title,
-                        _code = bulid._code,
-                        _id = bulid._id,
-                        _parent_code = bulid._parent_code,
+                        _title = buildings._title,
+                        _code = buildings._code,
+                        _id = buildings._id,
+                        _parent_code = buildings._parent_code,
                         _isChanged = true,
                         _isDeleted = false
                     };
@@ -750,7 +750,7 @@ namespace RoomManager.ViewModel
 
                     if (ret.Equals(Constants.SUCCESS))
                     {
-                        TreeNode.TrBuildingCategorys.Remove(bulid);
+                        TreeNode.TrBuildingCategorys.Remove(buildings);
 
                     }
                     else if (ret.Equals(Constants.ERROR2))
@@ -758,7 +758,7 @@ namespace RoomManager.ViewModel
                         CustomShowMessage.ShowMessageEventHandler ShowMessageHandler = CustomShowMessage.ShowMessage;
                         EventHandlerArgs showMsg = new EventHandlerArgs()
                         {
-                            Message = "该" + ((bulid._parent_code.Equals("0")) ? "楼栋" : "楼层") + "下有房间存在"
+                            Message = "该" + ((buildings._parent_code.Equals("0")) ? "楼栋" : "楼层") + "下有房间存在"
                         };
                         ShowMessageHandler(null, showMsg);
                     }
