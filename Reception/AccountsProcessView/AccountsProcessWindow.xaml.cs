@@ -83,7 +83,7 @@ namespace Reception.AccountsProcessView
             {
                 Accountsorder = _vm.AccountsOrders;
             }
-            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccoutsBalance(_vm.SelectedAccountsItems.ToList()).Ye;
+            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccountsBalance(_vm.SelectedAccountsItems.ToList()).Ye;
         }
 
         /// <summary>打开账务子窗口，保存后刷新</summary>

@@ -146,7 +146,7 @@ namespace Reception.AccountsProcessView
             {
                 Accountsorder = _vm.AccountsOrders;
             }
-            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccoutsBalance(_vm.SelectedAccountsItems.ToList()).Ye;
+            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccountsBalance(_vm.SelectedAccountsItems.ToList()).Ye;
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace Reception.AccountsProcessView
                     break;
             }
             var accList = _vm.SelectedAccountsItems.ToList();
-            var balance = _vm.GetSelectedAccoutsBalance(accList);
+            var balance = _vm.GetSelectedAccountsBalance(accList);
             ao.Zxf = balance.Zxf;
             ao.Zsk = balance.Zsk;
             accList.ForEach(a =>

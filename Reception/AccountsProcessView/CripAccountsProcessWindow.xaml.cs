@@ -212,7 +212,7 @@ namespace Reception.AccountsProcessView
                 Accountsorder = _vm.AccountsOrders;
             }
 
-            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccoutsBalance().Ye;
+            Accountsorder.SelectedAccountsBlance = _vm.GetSelectedAccountsBalance().Ye;
 
           
         }
@@ -695,7 +695,7 @@ namespace Reception.AccountsProcessView
             }
 
             var accountList = _vm.SelectedAccountsItems.ToList();
-            var balance = _vm.GetSelectedAccoutsBalance();
+            var balance = _vm.GetSelectedAccountsBalance();
             order.Zxf = balance.Zxf;
             order.Zsk = balance.Zsk;
             accountList.ForEach(item =>

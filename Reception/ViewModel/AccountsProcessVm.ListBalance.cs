@@ -16,7 +16,7 @@ namespace Reception.ViewModel
         /// 获取选中账项的余额
         /// </summary>
         /// <param name="accountsList">账项列表</param>
-        public AccountStatistics GetSelectedAccoutsBalance(List<Accounts> accountsList)
+        public AccountStatistics GetSelectedAccountsBalance(List<Accounts> accountsList)
         {
             float? totalFf = 0f;
 

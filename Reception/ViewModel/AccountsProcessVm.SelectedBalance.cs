@@ -6,7 +6,7 @@ namespace Reception.ViewModel
 {
     public partial class AccountsProcessVm : BaseViewModel
     {
-        public AccountStatistics GetSelectedAccoutsBalance()
+        public AccountStatistics GetSelectedAccountsBalance()
         {
             float? totalFf = 0f, totalXf = 0f, cysr = 0f, srJxj = 0f, srYhk = 0f, totalYj = 0f, crYsq = 0f, crHydb = 0f, srHykCard = 0f,
                 zsdw = 0f, qtsr = 0f, zszj = 0f, third = 0f, zsgr = 0f, zscg = 0f, zsfr = 0f, zsfc = 0f, djj = 0f, md = 0f, zp = 0f, cz = 0f;

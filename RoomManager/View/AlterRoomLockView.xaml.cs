@@ -11,12 +11,12 @@ namespace RoomManager.View
     /// </summary>
     public partial class AlterRoomLockView : RadWindow
     {
-        AtllterRoomLockViewModel viewmodel;
+        AlterRoomLockViewModel viewmodel;
         public AlterRoomLockView(RoomModel rm)
         {
             InitializeComponent();
             this.Owner = Application.Current.MainWindow;
-            viewmodel = new AtllterRoomLockViewModel(rm);
+            viewmodel = new AlterRoomLockViewModel(rm);
             this.DataContext = viewmodel;
         }
             /// <summary>
@@ -36,7 +36,7 @@ namespace RoomManager.View
         /// <param name="e"></param>
         private void Btn_Save_Click(object sender, RoutedEventArgs e)
         {
-            viewmodel = this.DataContext as AtllterRoomLockViewModel;
+            viewmodel = this.DataContext as AlterRoomLockViewModel;
             if (viewmodel.save())
             {
                 this.Close();

@@ -1130,7 +1130,7 @@ namespace RoomManager.View
 
         private void CommandBinding_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            var eventPriceView = new SelectAccountRooom();
+            var eventPriceView = new SelectAccountRoom();
             eventPriceView.ShowDialog();
         }
 

@@ -1167,7 +1167,7 @@ namespace RoomManager.View
         /// <param name="e"></param>
         private void CommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            var selectorAccount = new SelectAccountRooom();
+            var selectorAccount = new SelectAccountRoom();
             selectorAccount.ShowDialog();
         }
 

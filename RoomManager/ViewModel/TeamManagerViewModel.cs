@@ -760,7 +760,7 @@ namespace RoomManager.ViewModel
             {
                 accountList.AddRange(ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts() { _no = item._order_no }, "#").List.ToList());
             });
-            AccountStatistics statistics = GetSelectedAccoutsBalance(accountList);
+            AccountStatistics statistics = GetSelectedAccountsBalance(accountList);
             float? zxf = statistics.Zxf;
             float? zsk = statistics.Zsk;
             string businessname = null;//业务项目
@@ -846,7 +846,7 @@ namespace RoomManager.ViewModel
         /// </summary>
         /// <param name="accountsList"></param>
         /// <returns></returns>
-        public static AccountStatistics GetSelectedAccoutsBalance(List<Accounts> accountsList)
+        public static AccountStatistics GetSelectedAccountsBalance(List<Accounts> accountsList)
         {
             //累加并保留两位小数,结果为空时记为0
             Func<float?, float?, float?> roundSum = (total, money) => (float)Math.Round((double)((total + money) ?? 0f), 2);

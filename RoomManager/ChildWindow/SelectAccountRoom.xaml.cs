@@ -15,10 +15,10 @@ using Model.UserService;
 
 namespace RoomManager.ChildWindow
 {
-    public partial class SelectAccountRooom : RadWindow
+    public partial class SelectAccountRoom : RadWindow
     {
         RoomStateViewModel u_vm;
-        public SelectAccountRooom()
+        public SelectAccountRoom()
         {
             Owner = Application.Current.MainWindow;
             InitializeComponent();
@@ -86,7 +86,7 @@ namespace RoomManager.ChildWindow
             }
         }       
         public TRRoom[] u_list;
-        public SelectAccountRooomViewModel _vm;
+        public SelectAccountRoomViewModel _vm;
 
         #region 加载数据
         private void CoomType_TextChanged(object sender, TextChangedEventArgs e)

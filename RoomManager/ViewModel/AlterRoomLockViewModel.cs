@@ -8,13 +8,13 @@ using Common.Event;
 using RoomManager.Bussiness;
 namespace RoomManager.ViewModel
 {
-    internal class AtllterRoomLockViewModel : Common.ViewModelBase.BaseViewModel, INotifyPropertyChanged
+    internal class AlterRoomLockViewModel : Common.ViewModelBase.BaseViewModel, INotifyPropertyChanged
     {
         /// <summary>
         /// 构造方法
         /// </summary>
         /// <param name="_room"></param>
-        public AtllterRoomLockViewModel(RoomModel _room)
+        public AlterRoomLockViewModel(RoomModel _room)
         {
             DoorLockBuild = _room.Room._door_lock_build;
             DoorLockFloor = _room.Room._door_lock_floor;

@@ -7,9 +7,9 @@ using Common.ViewModelBase;
 
 namespace RoomManager.ViewModel
 {
-    public class SelectAccountRooomViewModel : BaseViewModel, System.ComponentModel.INotifyPropertyChanged
+    public class SelectAccountRoomViewModel : BaseViewModel, System.ComponentModel.INotifyPropertyChanged
     {
-        public SelectAccountRooomViewModel()
+        public SelectAccountRoomViewModel()
         {
             init();
         }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace RoomManager.ViewModel
 {
-    public class JionTeamViewModel : BaseViewModel
+    public class JoinTeamViewModel : BaseViewModel
     {
         RoomMaxStateModel _maxStateModel;
         public void Init(RoomMaxStateModel maxStateModel)
