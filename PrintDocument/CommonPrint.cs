@@ -734,9 +734,9 @@ namespace PrintDocument
                 }
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
                                                                                    //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     printModel.BillInfoList.ForEach(b =>
@@ -803,9 +803,9 @@ namespace PrintDocument
                 printModel.SoftOpeningSourceA4 = null;
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
                                                                                    //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     printModel.BillInfoList.ForEach(b =>
@@ -873,9 +873,9 @@ namespace PrintDocument
                 model.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
             //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     model.ConsumeList.ForEach(b =>
@@ -936,9 +936,9 @@ namespace PrintDocument
                 model.SoftOpeningSourceA4 = null;
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
             //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     model.ConsumeList.ForEach(b =>
@@ -999,9 +999,9 @@ namespace PrintDocument
                 printModel1.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
             //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     printModel1.ConsumeList.ForEach(b =>
@@ -1062,9 +1062,9 @@ namespace PrintDocument
                 printModel1.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
             }
 
-            string detailTyle = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
+            string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
             //明细账单打印格式: 76/76_R/A4 1/2(A5)/A4 1/3
-            switch (detailTyle)
+            switch (detailType)
             {
                 case "76":
                     printModel1.ConsumeList.ForEach(b =>
