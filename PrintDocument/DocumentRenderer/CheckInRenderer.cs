@@ -22,7 +22,7 @@ namespace PrintDocument.DocumentRenderer
 
             int limitLength = 300;
             int len = 0;
-            string seviceGuidesTemp = null;
+            string serviceGuidesTemp = null;
             string result = null;
             string sizeType = Common.LocalConfigProperties.GetLocalSettingListType();
 
@@ -37,11 +37,11 @@ namespace PrintDocument.DocumentRenderer
                     foreach (string temp in checkInMod.ServiceGuides)
                     {
                         len += temp.Length;
-                        seviceGuidesTemp += temp;
-                        result = seviceGuidesTemp;
+                        serviceGuidesTemp += temp;
+                        result = serviceGuidesTemp;
                         if (len > limitLength)
                         {
-                            result = seviceGuidesTemp.Substring(0, limitLength);
+                            result = serviceGuidesTemp.Substring(0, limitLength);
                         }
                     }
                     Paragraph serviceGuidePara = new Paragraph(new Run(result));

@@ -22,7 +22,7 @@ namespace PrintDocument.DocumentRenderer
             Section sc = doc.FindName("seviceGuides") as Section;
             int limitLength = 250;
             int len = 0;
-            string seviceGuidesTemp = null;
+            string serviceGuidesTemp = null;
             string result = null;
             string sizeType = Common.LocalConfigProperties.GetLocalSettingListType();
             #endregion
@@ -36,11 +36,11 @@ namespace PrintDocument.DocumentRenderer
                     foreach (string temp in checkInMod.ServiceGuides)
                     {
                         len += temp.Length;
-                        seviceGuidesTemp += temp;
-                        result = seviceGuidesTemp;
+                        serviceGuidesTemp += temp;
+                        result = serviceGuidesTemp;
                         if (len > limitLength)
                         {
-                            result = seviceGuidesTemp.Substring(0, limitLength);
+                            result = serviceGuidesTemp.Substring(0, limitLength);
                         }
                     }
                     Paragraph serviceGuidePara = new Paragraph(new Run(result));
