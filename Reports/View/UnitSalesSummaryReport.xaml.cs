@@ -51,12 +51,12 @@ namespace Reports.View
             DateTime bd = new DateTime();
             DateTime ed = new DateTime();
             int unitNum = 0;
-            float i = 0;
-            float j = 0;
-            float k = 0;
-            float l = 0;
-            float m = 0;
-            float n = 0;
+            float nightsTotal = 0;
+            float roomFeeTotal = 0;
+            float otherFeeTotal = 0;
+            float diningTotal = 0;
+            float leisureTotal = 0;
+            float allTotal = 0;
             this.Dispatcher.Invoke(new Action(() =>
             {
                 if (!this.BeginDate.SelectedDate.HasValue || !this.EndDate.SelectedDate.HasValue)
@@ -91,40 +91,40 @@ namespace Reports.View
                     unitNum += UnitSalesDetailRptModelk.UnitNum;
                     UnitSalesDetailRptModelk.UnitTotal = unitNum;
 
-                    float a = 0;
-                    float b = 0;
-                    float c = 0;
-                    float d = 0;
-                    float e = 0;
-                    float f = 0;
+                    float nights = 0;
+                    float roomFee = 0;
+                    float otherFee = 0;
+                    float dining = 0;
+                    float entertainment = 0;
+                    float total = 0;
                     for (int h = 0; h < temp.Count; h++)
                     {
-                        a += Convert.ToSingle(temp[h].Nights);
-                        b += Convert.ToSingle(temp[h].RoomFee);
-                        c += Convert.ToSingle(temp[h].Other);
-                        d += Convert.ToSingle(temp[h].CanYing);
-                        e += Convert.ToSingle(temp[h].Yule);
-                        f += Convert.ToSingle(temp[h].RoomFee) + Convert.ToSingle(temp[h].Other) + Convert.ToSingle(temp[h].CanYing) + Convert.ToSingle(temp[h].Yule);
+                        nights += Convert.ToSingle(temp[h].Nights);
+                        roomFee += Convert.ToSingle(temp[h].RoomFee);
+                        otherFee += Convert.ToSingle(temp[h].Other);
+                        dining += Convert.ToSingle(temp[h].CanYing);
+                        entertainment += Convert.ToSingle(temp[h].Yule);
+                        total += Convert.ToSingle(temp[h].RoomFee) + Convert.ToSingle(temp[h].Other) + Convert.ToSingle(temp[h].CanYing) + Convert.ToSingle(temp[h].Yule);
                     }
-                    UnitSalesDetailRptModelk.Nights = a;
-                    UnitSalesDetailRptModelk.RoomFee = b;
-                    UnitSalesDetailRptModelk.OtherFee = c;
-                    UnitSalesDetailRptModelk.Dining = d;
-                    UnitSalesDetailRptModelk.Entertainment = e;
-                    UnitSalesDetailRptModelk.Total = f;
+                    UnitSalesDetailRptModelk.Nights = nights;
+                    UnitSalesDetailRptModelk.RoomFee = roomFee;
+                    UnitSalesDetailRptModelk.OtherFee = otherFee;
+                    UnitSalesDetailRptModelk.Dining = dining;
+                    UnitSalesDetailRptModelk.Entertainment = entertainment;
+                    UnitSalesDetailRptModelk.Total = total;
                     //合计
-                    i += UnitSalesDetailRptModelk.Nights;
-                    j += UnitSalesDetailRptModelk.RoomFee;
-                    k += UnitSalesDetailRptModelk.OtherFee;
-                    l += UnitSalesDetailRptModelk.Dining;
-                    m += UnitSalesDetailRptModelk.Entertainment;
-                    n += UnitSalesDetailRptModelk.Total;
-                    UnitSalesDetailRptModelk.NightsTotal = i;
-                    UnitSalesDetailRptModelk.RoomFeeTotal = j;
-                    UnitSalesDetailRptModelk.OtherFeeTotal = k;
-                    UnitSalesDetailRptModelk.DiningTotal = l;
-                    UnitSalesDetailRptModelk.LeisureTotal = m;
-                    UnitSalesDetailRptModelk.AllTotal = n;
+                    nightsTotal += UnitSalesDetailRptModelk.Nights;
+                    roomFeeTotal += UnitSalesDetailRptModelk.RoomFee;
+                    otherFeeTotal += UnitSalesDetailRptModelk.OtherFee;
+                    diningTotal += UnitSalesDetailRptModelk.Dining;
+                    leisureTotal += UnitSalesDetailRptModelk.Entertainment;
+                    allTotal += UnitSalesDetailRptModelk.Total;
+                    UnitSalesDetailRptModelk.NightsTotal = nightsTotal;
+                    UnitSalesDetailRptModelk.RoomFeeTotal = roomFeeTotal;
+                    UnitSalesDetailRptModelk.OtherFeeTotal = otherFeeTotal;
+                    UnitSalesDetailRptModelk.DiningTotal = diningTotal;
+                    UnitSalesDetailRptModelk.LeisureTotal = leisureTotal;
+                    UnitSalesDetailRptModelk.AllTotal = allTotal;
                     spList.Add(UnitSalesDetailRptModelk);
                 }
                 else if (unitTemp.Count != 0)
@@ -142,12 +142,12 @@ namespace Reports.View
                     UnitSalesDetailRptModelk.Dining = 0;
                     UnitSalesDetailRptModelk.Entertainment = 0;
                     UnitSalesDetailRptModelk.Total = 0;
-                    UnitSalesDetailRptModelk.AllTotal = n;
-                    UnitSalesDetailRptModelk.NightsTotal = i;
-                    UnitSalesDetailRptModelk.RoomFeeTotal = j;
-                    UnitSalesDetailRptModelk.OtherFeeTotal = k;
-                    UnitSalesDetailRptModelk.DiningTotal = l;
-                    UnitSalesDetailRptModelk.LeisureTotal = m;
+                    UnitSalesDetailRptModelk.AllTotal = allTotal;
+                    UnitSalesDetailRptModelk.NightsTotal = nightsTotal;
+                    UnitSalesDetailRptModelk.RoomFeeTotal = roomFeeTotal;
+                    UnitSalesDetailRptModelk.OtherFeeTotal = otherFeeTotal;
+                    UnitSalesDetailRptModelk.DiningTotal = diningTotal;
+                    UnitSalesDetailRptModelk.LeisureTotal = leisureTotal;
                     spList.Add(UnitSalesDetailRptModelk);
                 }
             }
