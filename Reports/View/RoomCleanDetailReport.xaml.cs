@@ -27,7 +27,7 @@ namespace Reports.View
         private PageDocument document;
         private DateTime _bd, _ed;
         string hotelName = string.Empty;
-        private string cleanPeason;
+        private string cleanPerson;
         public RoomCleanDetailReport()
         {
             InitializeComponent();
@@ -49,7 +49,7 @@ namespace Reports.View
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedValue);
                 _ed = Convert.ToDateTime(EndDate.SelectedValue);
-                cleanPeason = Cleaner.Text.Trim();
+                cleanPerson = Cleaner.Text.Trim();
             }));
             if (args.DataSourceName == "DataSource1")
             {
@@ -73,7 +73,7 @@ namespace Reports.View
                 _new_state2 = "OC",
                 _old_state1 = "OD",
                 _old_state2 = "VD",
-                _clean_person = cleanPeason,
+                _clean_person = cleanPerson,
                 _hotel_code = CommonEnums.ReportHotelCode
             }, null);
             return  list.List;
