@@ -18,14 +18,14 @@ namespace GrapeCity.ActiveReports.Document
         /// 导出Excel
         /// </summary>
         /// <param name="document"></param>
-        /// <param name="exprtoutName">导出的Excel名称</param>
-        public static void ExprtOut(this PageDocument document, string exprtoutName)
+        /// <param name="exportName">导出的Excel名称</param>
+        public static void ExprtOut(this PageDocument document, string exportName)
         {
             try
             {
                 forms.SaveFileDialog saveFileDialog = new forms.SaveFileDialog();
                 saveFileDialog.Filter = "*.xls|.xls";
-                saveFileDialog.FileName = exprtoutName;
+                saveFileDialog.FileName = exportName;
                 if (saveFileDialog.ShowDialog() == forms.DialogResult.OK)
                 {
                     ExcelRenderingExtensionSettings ConvertExcelSetting = new ExcelRenderingExtensionSettings();
@@ -51,8 +51,8 @@ namespace GrapeCity.ActiveReports.Document
         /// <param name="reportviewer"></param>
         /// <param name="reportPathName"></param>
         /// <param name="OnLocateDataSource">事件</param>
-        /// <param name="pargram"></param>
-        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram)
+        /// <param name="parameter"></param>
+        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string parameter)
         {
             try
             {
@@ -63,10 +63,10 @@ namespace GrapeCity.ActiveReports.Document
                 PageDocument document = new PageDocument(report);
                 document.LocateDataSource += OnLocateDataSource;
                 //添加报表传入参数
-                if (!string.IsNullOrEmpty(pargram))
+                if (!string.IsNullOrEmpty(parameter))
                 {
                     report.Report.ReportParameters[0].DefaultValue.Values.Clear();
-                    report.Report.ReportParameters[0].DefaultValue.Values.Add(pargram);
+                    report.Report.ReportParameters[0].DefaultValue.Values.Add(parameter);
                 }
                 reportviewer.LoadDocument(document);
                 return document;
@@ -84,12 +84,12 @@ namespace GrapeCity.ActiveReports.Document
         /// <param name="reportviewer"></param>
         /// <param name="reportPathName"></param>
         /// <param name="OnLocateDataSource">事件</param>
-        /// <param name="pargram"></param>
-        /// <param name="pargram1"></param>
-        /// <param name="pargram2"></param>
-        /// <param name="pargram3"></param>
-        /// <param name="pargram4"></param>
-        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string pargram, string pargram1, string pargram2, string pargram3, string pargram4)
+        /// <param name="parameter"></param>
+        /// <param name="parameter1"></param>
+        /// <param name="parameter2"></param>
+        /// <param name="parameter3"></param>
+        /// <param name="parameter4"></param>
+        public static PageDocument DisplayReport(this Viewer.Wpf.Viewer reportviewer, string reportPathName, LocateDataSourceEventHandler OnLocateDataSource, string parameter, string parameter1, string parameter2, string parameter3, string parameter4)
         {
             try
             {
@@ -100,14 +100,14 @@ namespace GrapeCity.ActiveReports.Document
                 PageDocument document = new PageDocument(report);
                 document.LocateDataSource += OnLocateDataSource;
                 //添加报表传入参数
-                if (!string.IsNullOrEmpty(pargram))
+                if (!string.IsNullOrEmpty(parameter))
                 {
                     report.Report.ReportParameters[0].DefaultValue.Values.Clear();
-                    report.Report.ReportParameters[0].DefaultValue.Values.Add(pargram);
-                    report.Report.ReportParameters[1].DefaultValue.Values.Add(pargram1);
-                    report.Report.ReportParameters[2].DefaultValue.Values.Add(pargram2);
-                    report.Report.ReportParameters[3].DefaultValue.Values.Add(pargram3);
-                    report.Report.ReportParameters[4].DefaultValue.Values.Add(pargram4);
+                    report.Report.ReportParameters[0].DefaultValue.Values.Add(parameter);
+                    report.Report.ReportParameters[1].DefaultValue.Values.Add(parameter1);
+                    report.Report.ReportParameters[2].DefaultValue.Values.Add(parameter2);
+                    report.Report.ReportParameters[3].DefaultValue.Values.Add(parameter3);
+                    report.Report.ReportParameters[4].DefaultValue.Values.Add(parameter4);
                 }
                 reportviewer.LoadDocument(document);
                 return document;
