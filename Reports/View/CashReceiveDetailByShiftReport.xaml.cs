@@ -73,8 +73,8 @@ namespace Reports.View
         /*搜索账单信息*/
         object load_data_set2()
         {
-            List<Model.HotelModels.Accounts> _ss = new List<Model.HotelModels.Accounts>();
-            _ss = Model.ServiceConnect.HotelConnect.QueryHAccountsPage(new THAccounts()
+            List<Model.HotelModels.Accounts> accounts = new List<Model.HotelModels.Accounts>();
+            accounts = Model.ServiceConnect.HotelConnect.QueryHAccountsPage(new THAccounts()
             {
                 _hotel_code = CommonEnums.ReportHotelCode,
                 _class_no = classNo,
@@ -92,14 +92,14 @@ namespace Reports.View
                 a._money = _hua._money;
                 a._business_detail = _hua._business_detail;
                 a._consume_time = _hua._time;
-                _ss.Add(a);
+                accounts.Add(a);
                 a = new Model.HotelModels.Accounts();
             }
-            if (_ss.Count()==0)
+            if (accounts.Count()==0)
             {
-                _ss.Add(a);
+                accounts.Add(a);
             }
-            return _ss.OrderBy(cc => cc._business_type).ToList();
+            return accounts.OrderBy(cc => cc._business_type).ToList();
         }
         #region 初始化
         public void init()
