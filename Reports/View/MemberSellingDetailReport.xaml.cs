@@ -194,11 +194,11 @@ namespace Reports.View
 
             foreach (var man in users)
             {
-                var tempmm = memberList.Where(x => x._salesman == man._user_id).ToList();
-                if (tempmm != null)
+                var salesmanMembers = memberList.Where(x => x._salesman == man._user_id).ToList();
+                if (salesmanMembers != null)
                 {
-                    tempmm.ForEach(y => y._salesman = man._name);
-                    memberTemp.AddRange(tempmm);
+                    salesmanMembers.ForEach(y => y._salesman = man._name);
+                    memberTemp.AddRange(salesmanMembers);
                 }
             }
 
