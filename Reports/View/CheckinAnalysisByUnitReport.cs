@@ -88,8 +88,6 @@ namespace Reports.View
                 _consume_time2 = endDate
             });
 
-            var ss = roomallcount.ToList();
-
             var query = GetAnalysisByGuestAccounts(roomallcount);
             var rptlst = query.ToList().Where(x => x._invoic_state != "2").ToList();     //不含钟点房账目
 
