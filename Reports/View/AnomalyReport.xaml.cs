@@ -112,8 +112,7 @@ namespace Reports.View
         private string AnomalyTypeCode2Name(string p)
         {
             var match = AnomalyTypeList.FirstOrDefault(x => x._code.Trim().ToString() == (p ?? string.Empty).Trim());
-            var res = match == null ? p : match._name;
-            return res;
+            return match == null ? p : match._name;
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)

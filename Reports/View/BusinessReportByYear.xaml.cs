@@ -121,9 +121,7 @@ namespace Reports.View
         {
             DateTime startTime = DateTime.Parse(selectYear + "-01-01");
 
-            List<THBusiness> list = HotelConnect.QuerySumBusinessForYear(new THBusiness() { _hotel_code = CommonEnums.ReportHotelCode, _business_date = startTime });
-
-            return list;
+            return HotelConnect.QuerySumBusinessForYear(new THBusiness() { _hotel_code = CommonEnums.ReportHotelCode, _business_date = startTime });
         }
 
         private object GetDateData()

@@ -72,9 +72,7 @@ namespace Reports.View
 
         private object load_data()
         {
-            CashFlowDetails[] d = HotelConnect.SelectCashFlowDetails(PAR);
-
-            return d;
+            return HotelConnect.SelectCashFlowDetails(PAR);
         }
         private object GetDateData()
         {

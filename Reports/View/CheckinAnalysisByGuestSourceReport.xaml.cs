@@ -73,9 +73,7 @@ namespace Reports.View
                    queryDate = Date.SelectedValue.Value;
             }));
 
-            var res = HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = queryDate,HotelCode = global::Common.CommonEnums.ReportHotelCode });
-
-           return res;
+            return HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = queryDate,HotelCode = global::Common.CommonEnums.ReportHotelCode });
        }
 
        private void RadButton_Click(object sender, RoutedEventArgs e)

@@ -84,8 +84,7 @@ namespace Reports.View
             {
                 if (SelectDates.SelectedDate != null) selectedDateValue = (DateTime)SelectDates.SelectedDate;
             }));
-            List<THCheckinAnalysisByRoomtype> list = HotelConnect.SearchHCheckinAnalysisByRoomtype(new THCheckinAnalysisByRoomtype() { BusinessDate = selectedDateValue, HotelCode = CommonEnums.ReportHotelCode }).ToList();
-            return list;
+            return HotelConnect.SearchHCheckinAnalysisByRoomtype(new THCheckinAnalysisByRoomtype() { BusinessDate = selectedDateValue, HotelCode = CommonEnums.ReportHotelCode }).ToList();
         }
         /// <summary>
         /// 导出点击事件

@@ -225,8 +225,7 @@ namespace Reports.View
 
         object load_data()
         {
-            object p = u_list;
-            return p;
+            return u_list;
 
         }
 

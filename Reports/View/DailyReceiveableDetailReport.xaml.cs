@@ -148,8 +148,7 @@ namespace Reports.View
         //主表数据
         private object load_data()
         {
-            List<DailyReceiveableDetailRptModel> list = u_models;
-            return list;
+            return u_models;
         }
 
         //头表数据统计日期时间段
@@ -184,8 +183,7 @@ namespace Reports.View
         public THSysConstant GetBusinessTime(THSysConstant sys)
         {
             ObservableCollection<THSysConstant> sysConsU = HotelConnect.SearchHSysConstant(sys);
-            THSysConstant sysCons = sysConsU.FirstOrDefault();
-            return sysCons;
+            return sysConsU.FirstOrDefault();
         }
 
         //导出报表

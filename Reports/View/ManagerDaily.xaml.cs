@@ -206,8 +206,7 @@ namespace Reports.View
                 BusinessDate = selectedDateValue,
                 HotelCode = CommonEnums.ReportHotelCode
             });
-            var result = from THCheckinAnalysisByGuest cc in CheckInGuestList orderby cc.Id select cc;
-            return result;
+            return from THCheckinAnalysisByGuest cc in CheckInGuestList orderby cc.Id select cc;
         }
         public object GetCheckInRoomTypeData()
         {

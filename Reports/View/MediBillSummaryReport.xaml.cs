@@ -68,8 +68,7 @@ namespace Reports.View
         /// <returns></returns>
         private object load_data()
         {
-            UnitBillSummary[] dta = HotelConnect.SelectMediBillSummary(PAR);
-            return dta;
+            return HotelConnect.SelectMediBillSummary(PAR);
         }
 
         private object GetDateData()

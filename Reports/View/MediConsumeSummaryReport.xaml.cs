@@ -65,8 +65,7 @@ namespace Reports.View
         }
         private object load_data()
         {
-            var data = HotelConnect.SelectMediConsumeSummary(PAR);
-            return data;
+            return HotelConnect.SelectMediConsumeSummary(PAR);
         }
 
         private object GetDateData()

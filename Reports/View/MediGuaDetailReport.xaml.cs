@@ -98,8 +98,7 @@ namespace Reports.View
             {
                 par.CustomAcc = UnitName.Text;
             }));
-            UnitResultPara[] d = HotelConnect.SelectMediGuaDetail(this.par);
-            return d;
+            return HotelConnect.SelectMediGuaDetail(this.par);
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)

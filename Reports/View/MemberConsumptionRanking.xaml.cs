@@ -91,8 +91,7 @@ namespace Reports.View
         public List<Model.MemberService.MemberConsumptionRanking> SearchReportData()
         {
             var arrHt = MemberConnect.QueryMemberConsumptionRanking(PAR);
-            var retSu = arrHt.ToList();
-            return retSu;
+            return arrHt.ToList();
         }
 
         public List<Model.MemberService.MemberConsumptionRankingDetails> SearchReportDataDetails()
@@ -101,8 +100,7 @@ namespace Reports.View
             par.MemberArchivesNo = MEMBERARCHIVESNO;
             par.BusinessType = GetBusinessType(TYPEMONEY);
             var arrHt = MemberConnect.QueryMemberConsumptionRankingDetails(par);
-            var retSu = arrHt.ToList();
-            return retSu;
+            return arrHt.ToList();
         }
 
         private string GetBusinessType(string TYPEMONEY)

@@ -57,8 +57,7 @@ namespace Reports.View
 
         private object load_data()
         {
-            var data = HotelConnect.SelectMemberSettlementMonthReport(PAR);
-            return data;
+            return HotelConnect.SelectMemberSettlementMonthReport(PAR);
         }
 
         private object GetDateData()

@@ -95,9 +95,7 @@ namespace Reports.View
 
         private object load_data()
         {
-            SalesStaffPerformance[] d = HotelConnect.SelectSalesStaffPerformance(PAR);
-
-            return d;
+            return HotelConnect.SelectSalesStaffPerformance(PAR);
         }
         private object GetDateData()
         {

@@ -54,9 +54,7 @@ namespace Reports.View
          
         private object load_data()
         {
-            UnitBillSummary[] d = HotelConnect.SelectUnitBillSummary(PAR);
-           
-            return d;
+            return HotelConnect.SelectUnitBillSummary(PAR);
         }
         private object GetDateData()
         {

@@ -66,8 +66,7 @@ namespace Reports.View
 
         private object load_data()
         {
-            var data = HotelConnect.SelectUnitConsumeSummary(PAR);
-            return data;
+            return HotelConnect.SelectUnitConsumeSummary(PAR);
         }
 
         private object GetDateData()

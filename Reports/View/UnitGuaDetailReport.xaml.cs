@@ -99,8 +99,7 @@ namespace Reports.View
             {
                 par.CustomAcc = UnitName.Text;
             }));
-            var result = HotelConnect.SelectUnitGuaDetail(par);
-            return result;
+            return HotelConnect.SelectUnitGuaDetail(par);
         }
 
 

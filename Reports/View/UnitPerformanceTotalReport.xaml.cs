@@ -121,8 +121,7 @@ namespace Reports.View
         /// <returns></returns>
         private object load_data()
         {
-            var results = UserConnect.SelectUnitPerformanceTotal(par);
-            return results;
+            return UserConnect.SelectUnitPerformanceTotal(par);
         }
         /// <summary>
         /// 加载二级报表
