@@ -137,8 +137,7 @@ namespace PrintDocument.GetPrintModel
 
         public DepositPrintModel GetPrintModel(Accounts acc)
         {
-            DepositPrintModel dep = new DepositPrintModel();
-            return dep;
+            return new DepositPrintModel();
         }
     }
 }
