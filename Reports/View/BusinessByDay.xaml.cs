@@ -50,13 +50,13 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         /// <summary>
         /// 点击Button预览
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             ReportViewer.LoadDocument(document);
@@ -239,12 +239,12 @@ namespace Reports.View
         public void init()
         {
             SelectDates.SelectedDate = DateTime.Now.AddDays(-1);
-            Load_Reprot();
+            Load_Report();
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {          
-            Load_Reprot();                               
+            Load_Report();                               
         }
 
         private void ReportViewer_HyperLink(object sender, GrapeCity.ActiveReports.Viewer.Win.HyperLinkEventArgs e)

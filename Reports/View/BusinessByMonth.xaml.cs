@@ -51,10 +51,10 @@ namespace Reports.View
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             ReportViewer.LoadDocument(document);
@@ -297,7 +297,7 @@ namespace Reports.View
             }
             this.ComBoxByYear.Items.Insert(0, new ComboBoxItem() { Text = DateTime.Now.Year.ToString(), Value = 0 });
             this.ComBoxByYear.SelectedIndex = 0;
-            Load_Reprot();
+            Load_Report();
         }
 
         //报表内链接

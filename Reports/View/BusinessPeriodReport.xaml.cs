@@ -55,10 +55,10 @@ namespace Reports.View
 
         private void RadButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-           Load_Reprot();
+           Load_Report();
         }
 
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             ReportViewer.LoadDocument(document);
@@ -304,7 +304,7 @@ namespace Reports.View
         {
             BeginDate.SelectedDate = DateTime.Now.Date.AddDays(-1);
             EndDate.SelectedDate = DateTime.Now.Date;
-            Load_Reprot();
+            Load_Report();
         }
 
         private void ReportViewer_HyperLink(object sender, HyperLinkEventArgs e)

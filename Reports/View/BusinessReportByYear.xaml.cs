@@ -62,7 +62,7 @@ namespace Reports.View
 
             ComBoxByYear.SelectedIndex = 0;
 
-            Load_Reprot();
+            Load_Report();
         }
         /// <summary>
         /// 查询按键
@@ -71,12 +71,12 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         /// <summary>
         /// 加载报表
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             ReportViewer.LoadDocument(document);

@@ -36,7 +36,7 @@ namespace Reports.View
             document = new GrapeCity.ActiveReports.Document.PageDocument(report);
             document.LocateDataSource += OnLocateDataSource;
             hotelName = HotelConnect.SearchHHotel(new THHotel { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
-            Load_Reprot();
+            Load_Report();
         }
 
         #region【事件】
@@ -47,7 +47,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         #endregion
 
@@ -55,7 +55,7 @@ namespace Reports.View
         /// <summary>
         /// 加载报表数据
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             this.report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             this.ReportViewer.LoadDocument(this.document);

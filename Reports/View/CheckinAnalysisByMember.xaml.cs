@@ -38,13 +38,13 @@ namespace Reports.View
 			document = new GrapeCity.ActiveReports.Document.PageDocument( report );
 			document.LocateDataSource += new LocateDataSourceEventHandler( OnLocateDataSource );
 			hotelName = HotelConnect.SearchHHotel(new THHotel { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
-            Load_Reprot();
+            Load_Report();
 		}
 		private void RadButton_Click(object sender, RoutedEventArgs e)
 		{
-			Load_Reprot();
+			Load_Report();
 		}
-        void Load_Reprot()
+        void Load_Report()
         {
 			this.report.Report.ReportParameters[0].DefaultValue.Values.Add (hotelName);//酒店名称
 			ReportViewer.LoadDocument ( document );
@@ -279,7 +279,7 @@ namespace Reports.View
 		}
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
 		{
-			Load_Reprot();
+			Load_Report();
 		}
 
 		private void Export_Button_Click(object sender, RoutedEventArgs e) {

@@ -34,7 +34,7 @@ namespace Reports.View
             report = new PageReport(new System.IO.FileInfo(this.CurrentFileLocation + "CheckinAnalysisByRoomtypeRpt.rdlx"));
             document = new PageDocument(report);
             document.LocateDataSource += new LocateDataSourceEventHandler(OnLocateDataSource);
-            Load_Reprot();
+            Load_Report();
         }
 
         /// <summary>
@@ -44,12 +44,12 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         /// <summary>
         /// 调用查询方法
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             string hotelName = string.Empty;
             string hotel_code = global::Common.User.GetHotel()._hotel_code;

@@ -42,15 +42,15 @@ namespace Reports.View
             document.LocateDataSource += OnLocateDataSource;
             //酒店信息
             hotelName = Model.ServiceConnect.HotelConnect.SearchHHotel(new Model.HotelService.THHotel { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
-            Load_Reprot();
+            Load_Report();
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
             ReportViewer.LoadDocument(document);

@@ -68,18 +68,18 @@ namespace Reports.View
                 Value = 0
             });
             this.salesman.SelectedIndex = 0;
-            Load_Reprot();
+            Load_Report();
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         /// <summary>
         /// 加载报表
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);

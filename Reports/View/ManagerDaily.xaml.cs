@@ -41,7 +41,7 @@ namespace Reports.View
             report = new PageReport(new System.IO.FileInfo(this.CurrentFileLocation + "ManagerDailyRpt.rdlx"));
             document = new PageDocument(report);
             document.LocateDataSource += OnLocateDataSource;
-            Load_Reprot();
+            Load_Report();
         }
 
 
@@ -52,9 +52,9 @@ namespace Reports.View
         /// </summary>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
-        private void Load_Reprot()
+        private void Load_Report()
         {
             string name = string.Empty;
             string hotelcode = User.GetHotel()._hotel_code;

@@ -40,7 +40,7 @@ namespace Reports.View
             document = new PageDocument(report);
             document.LocateDataSource += OnLocateDataSource;
             hotelName = Model.ServiceConnect.HotelConnect.SearchHHotel(new Model.HotelService.THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode }).First()._name;
-            Load_Reprot();
+            Load_Report();
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace Reports.View
         /// <summary>
         /// 加载数据信息
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
@@ -244,7 +244,7 @@ namespace Reports.View
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         /// <summary>

@@ -40,9 +40,9 @@ namespace Reports.View
             hotelName = HotelConnect.SearchHHotel(new THHotel() { _hotel_code = global::Common.CommonEnums.ReportHotelCode })[0]._name; ;
             BeginDate.DateTimeText = par.StartTime.ToString();
             EndDate.DateTimeText = par.EndTime.ToString();
-             Load_Reprot();
+             Load_Report();
         }
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
@@ -51,7 +51,7 @@ namespace Reports.View
         }
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         private void OnLocateDataSource(object sender, LocateDataSourceEventArgs args)
@@ -103,7 +103,7 @@ namespace Reports.View
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -44,12 +44,12 @@ namespace Reports.View
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         private void OnLocateDataSource(object sender, LocateDataSourceEventArgs args)
         {
@@ -78,7 +78,7 @@ namespace Reports.View
             }
         }
 
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);

@@ -47,9 +47,9 @@ namespace Reports.View
             hotelName = HotelConnect.SearchHHotel(new THHotel { _hotel_code = CommonEnums.ReportHotelCode }).First()._name;
             BeginDate.DateTimeText = par.StartTime.ToString();
             EndDate.DateTimeText = par.EndTime.ToString();
-            Load_Reprot();
+            Load_Report();
         }
-        private void Load_Reprot()
+        private void Load_Report()
         {
             this.report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             this.report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
@@ -128,7 +128,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         /// <summary>
         /// 导出按钮

@@ -67,9 +67,9 @@ namespace Reports.View
         #region 数据源
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
-        private void Load_Reprot()
+        private void Load_Report()
         {
             this.report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             this.report.Report.ReportParameters[0].DefaultValue.Values.Add(hotelName);
@@ -135,7 +135,7 @@ namespace Reports.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         #endregion
 

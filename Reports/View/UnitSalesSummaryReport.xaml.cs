@@ -40,7 +40,7 @@ namespace Reports.View
             document = new PageDocument(report);
             document.LocateDataSource += new LocateDataSourceEventHandler(OnLocateDataSource);
             hotelName = HotelConnect.SearchHHotel(new THHotel { _hotel_code=CommonEnums.ReportHotelCode }).First()._name;
-            Load_Reprot();
+            Load_Report();
         }
         /// <summary>
         /// 查询报表数据
@@ -156,7 +156,7 @@ namespace Reports.View
         /// <summary>
         /// 加载查询数据
         /// </summary>
-        private void Load_Reprot()
+        private void Load_Report()
         {
             report.Report.ReportParameters[0].DefaultValue.Values.Clear();
             report.Report.ReportParameters[0].DefaultValue.Values.Add((ExpressionInfo)hotelName);
@@ -222,7 +222,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            Load_Reprot();
+            Load_Report();
         }
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
