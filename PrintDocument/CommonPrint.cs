@@ -987,7 +987,7 @@ namespace PrintDocument
         private static void PrintHZZD(PrintDocument.DocumentRenderer.SummarizingRenderer renderer, List<string> relatedNoList, object printModel, bool isSecondPrint, string printOptions)
         {
             //打印接口参数
-            TeamSummarizingPrintModel printModel1 = printModel as TeamSummarizingPrintModel;
+            TeamSummarizingPrintModel model = printModel as TeamSummarizingPrintModel;
 
             //A4自定义打印：超板节点控制
             string flag = HotelConnect.SearchHSysConstant(new THSysConstant()
@@ -996,7 +996,7 @@ namespace PrintDocument
             }).FirstOrDefault()._first_value;
             if (flag == "1")   //打印原始模板 将自定义图片设置为null
             {
-                printModel1.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
+                model.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
             }
 
             string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
@@ -1004,31 +1004,31 @@ namespace PrintDocument
             switch (detailType)
             {
                 case "76":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76";
                     });
                     break;
                 case "76_L":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76_L";
                     });
                     break;
                 case "76_R":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76_R";
                     });
                     break;
                 case "A4 1/2":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "HalfA4";
                     });
                     break;
                 case "A4 1/3":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "One_ThirdA4";
                     });
@@ -1036,7 +1036,7 @@ namespace PrintDocument
             }
 
             #region 特殊打印情况下单据名称（修改为指定名称）
-            PrintSetting(printModel1, renderer, relatedNoList, Constants.HZZDTIP, "HZZD", $"SummarizingDoc", isSecondPrint, printModel1.InvoiceNo);
+            PrintSetting(model, renderer, relatedNoList, Constants.HZZDTIP, "HZZD", $"SummarizingDoc", isSecondPrint, model.InvoiceNo);
             #endregion
         }
 
@@ -1050,7 +1050,7 @@ namespace PrintDocument
         private static void PrintZHZD(PrintDocument.DocumentRenderer.SummarizingRenderer renderer, List<string> relatedNoList, object printModel, bool isSecondPrint, string printOptions)
         {
             //打印接口参数
-            TeamSummarizingPrintModel printModel1 = printModel as TeamSummarizingPrintModel;
+            TeamSummarizingPrintModel model = printModel as TeamSummarizingPrintModel;
 
             //A4自定义打印：超板节点控制
             string flag = HotelConnect.SearchHSysConstant(new THSysConstant()
@@ -1059,7 +1059,7 @@ namespace PrintDocument
             }).FirstOrDefault()._first_value;
             if (flag == "1")   //打印原始模板 将自定义图片设置为null
             {
-                printModel1.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
+                model.SoftOpeningSourceA4 = null;  //提前设置空业余进行传参
             }
 
             string detailType = LocalConfigProperties.GetLocalSettingListType();   //明细账单打印格式
@@ -1067,31 +1067,31 @@ namespace PrintDocument
             switch (detailType)
             {
                 case "76":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76";
                     });
                     break;
                 case "76_L":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76_L";
                     });
                     break;
                 case "76_R":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "76_R";
                     });
                     break;
                 case "A4 1/2":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "HalfA4";
                     });
                     break;
                 case "A4 1/3":
-                    printModel1.ConsumeList.ForEach(b =>
+                    model.ConsumeList.ForEach(b =>
                     {
                         b.PrintFormat = "One_ThirdA4";
                     });
@@ -1099,7 +1099,7 @@ namespace PrintDocument
             }
 
             #region 特殊打印情况下单据名称（修改为指定名称）
-            PrintSetting(printModel1, renderer, relatedNoList, Constants.ZHZDTIP, "ZHZD", $"SummaryByBusinessDoc", isSecondPrint, printModel1.InvoiceNo);
+            PrintSetting(model, renderer, relatedNoList, Constants.ZHZDTIP, "ZHZD", $"SummaryByBusinessDoc", isSecondPrint, model.InvoiceNo);
             #endregion
         }
 
