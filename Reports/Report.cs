@@ -51,14 +51,14 @@ namespace Reports
         /// <summary>
         /// 导出Excel
         /// </summary>
-        /// <param name="exprtoutName">导出的Excel名称</param>
-        public void ExprtOut(string exprtoutName)
+        /// <param name="exportName">导出的Excel名称</param>
+        public void ExportOut(string exportName)
         {
             try
             {
                 forms.SaveFileDialog saveFileDialog = new forms.SaveFileDialog();
                 saveFileDialog.Filter = "*.xls|.xls";
-                saveFileDialog.FileName = exprtoutName;
+                saveFileDialog.FileName = exportName;
                 if (saveFileDialog.ShowDialog() == forms.DialogResult.OK)
                 {
                     ExcelRenderingExtensionSettings ConvertExcelSetting = new ExcelRenderingExtensionSettings();

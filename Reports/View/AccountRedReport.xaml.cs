@@ -33,7 +33,7 @@ namespace Reports.View
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut( "冲调报表");
+            document.ExportOut( "冲调报表");
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)

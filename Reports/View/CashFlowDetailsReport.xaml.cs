@@ -87,7 +87,7 @@ namespace Reports.View
         #region 导出
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("现金流明细表");
+            crp.ExportOut("现金流明细表");
         }
 
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -142,7 +142,7 @@ namespace Reports.View
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("交班明细表(已结-按项目)");
+            document.ExportOut("交班明细表(已结-按项目)");
         }
     }
 }

@@ -299,7 +299,7 @@ namespace Reports.View
         /// </summary>
         private void Export_Button_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            document.ExprtOut("前台业绩明细");
+            document.ExportOut("前台业绩明细");
         }
     }
 }

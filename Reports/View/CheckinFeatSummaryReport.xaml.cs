@@ -234,7 +234,7 @@ namespace Reports.View
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            this.document.ExprtOut("前台业绩汇总");
+            this.document.ExportOut("前台业绩汇总");
         }
 
  

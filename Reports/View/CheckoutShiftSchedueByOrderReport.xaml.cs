@@ -127,7 +127,7 @@ namespace Reports.View
         /// </summary>
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("交班明细表(发生-按订单)");
+            document.ExportOut("交班明细表(发生-按订单)");
         }
     }
 }

@@ -189,7 +189,7 @@ namespace Reports.View
         //导出报表
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("应收日报明细");
+            document.ExportOut("应收日报明细");
         }
     }
 }

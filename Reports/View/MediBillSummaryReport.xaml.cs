@@ -91,7 +91,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("中介挂账汇总表");
+            crp.ExportOut("中介挂账汇总表");
         }
 
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -80,7 +80,7 @@ namespace Reports.View
         }
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("中介消费汇总表");
+            crp.ExportOut("中介消费汇总表");
         }
         private void BeginDate_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {

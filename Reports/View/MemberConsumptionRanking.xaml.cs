@@ -157,7 +157,7 @@ namespace Reports.View
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("会员消费排行表");
+            crp.ExportOut("会员消费排行表");
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Reports.View
         }
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-             crp.ExprtOut("会员结算月报");
+             crp.ExportOut("会员结算月报");
         }
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

@@ -150,7 +150,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            DocumentExtension.ExprtOut(document, "交班明细表(发生-按项目)");//导出文本标题
+            DocumentExtension.ExportOut(document, "交班明细表(发生-按项目)");//导出文本标题
         }
         #endregion
 

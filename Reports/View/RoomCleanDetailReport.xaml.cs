@@ -95,7 +95,7 @@ namespace Reports.View
         }
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("房扫业绩明细表");
+            document.ExportOut("房扫业绩明细表");
         }
         #endregion
     }

@@ -112,7 +112,7 @@ namespace Reports.View
         //导出报表
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("房扫业绩汇总表");
+            document.ExportOut("房扫业绩汇总表");
         }
 
     }

@@ -109,7 +109,7 @@ namespace Reports.View
         #region 导出
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("销售员业绩汇总表");
+            crp.ExportOut("销售员业绩汇总表");
         }
 
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -128,7 +128,7 @@ namespace Reports.View
         //导出报表
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            document.ExprtOut("交班明细表(已结-按订单)");
+            document.ExportOut("交班明细表(已结-按订单)");
         }
 
 

@@ -69,7 +69,7 @@ namespace Reports.View
          #region 导出
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         { 
-            crp.ExprtOut("单位挂账汇总表");
+            crp.ExportOut("单位挂账汇总表");
         }
 
         private void BeginDate_SelectionChanged(object sender, SelectionChangedEventArgs e)

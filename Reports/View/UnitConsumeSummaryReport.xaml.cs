@@ -81,7 +81,7 @@ namespace Reports.View
         }
         private void Export_Button_Click(object sender, RoutedEventArgs e)
         {
-            crp.ExprtOut("单位消费汇总表");
+            crp.ExportOut("单位消费汇总表");
         }
         private void BeginDate_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {

@@ -19,7 +19,7 @@ namespace GrapeCity.ActiveReports.Document
         /// </summary>
         /// <param name="document"></param>
         /// <param name="exportName">导出的Excel名称</param>
-        public static void ExprtOut(this PageDocument document, string exportName)
+        public static void ExportOut(this PageDocument document, string exportName)
         {
             try
             {
