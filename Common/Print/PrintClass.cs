@@ -261,7 +261,7 @@ namespace Common.Print
 
                                 if (sizeF.Width >= Convert.ToDouble(child_child.Attributes["Width"].Value))
                                 {
-                                    int lengh = 0;
+                                    int start = 0;
                                     //单行文字数量
                                     int count = Convert.ToInt32(Convert.ToDouble(child_child.Attributes["Width"].Value) / 13);
                                     //文字字符长换行数量
@@ -272,20 +272,20 @@ namespace Common.Print
                                         defheigth += padding;
                                         if (j != 0)
                                         {
-                                            lengh += count;
+                                            start += count;
                                             p1.Y = p1.Y + padding;
                                         }
                                         string valueNew = string.Empty;
                                         //如果不是最后一行
                                         if (j != length)
                                         {
-                                            valueNew = value.ToString().Substring(lengh, count);
+                                            valueNew = value.ToString().Substring(start, count);
                                         }
                                         else
                                         {
                                             if (value.ToString().Length - (length * count) != 0)
                                             {
-                                                valueNew = value.ToString().Substring(lengh, Convert.ToInt32(value.ToString().Length - (length * count)));
+                                                valueNew = value.ToString().Substring(start, Convert.ToInt32(value.ToString().Length - (length * count)));
                                             }
                                         }
                                         if (!string.IsNullOrWhiteSpace(valueNew))

@@ -41,16 +41,16 @@ namespace Common.Utils
             {
                 try
                 {
-                    var xxx = typeFrom.GetProperty(property.Name).GetValue(objFrom, null);
-                    var xxx1 = typeTo.GetProperty(property.Name).GetValue(objTo, null);
-                    if (xxx1 != null && typeFrom.GetProperty(property.Name).PropertyType.IsClass && !typeFrom.GetProperty(property.Name).PropertyType.IsPrimitive && !(xxx is string))
+                    var valueFrom = typeFrom.GetProperty(property.Name).GetValue(objFrom, null);
+                    var valueTo = typeTo.GetProperty(property.Name).GetValue(objTo, null);
+                    if (valueTo != null && typeFrom.GetProperty(property.Name).PropertyType.IsClass && !typeFrom.GetProperty(property.Name).PropertyType.IsPrimitive && !(valueFrom is string))
                     {
-                        CopyPropertiesValue(xxx, xxx1);
+                        CopyPropertiesValue(valueFrom, valueTo);
                     }
                     else
                     {
-                        if (xxx != null && xxx.Equals(xxx1)) continue;
-                        typeTo.GetProperty(property.Name).SetValue(objTo, xxx, null);
+                        if (valueFrom != null && valueFrom.Equals(valueTo)) continue;
+                        typeTo.GetProperty(property.Name).SetValue(objTo, valueFrom, null);
                     }
                 }
                 catch (Exception ex)
