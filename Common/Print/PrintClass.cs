@@ -153,7 +153,7 @@ namespace Common.Print
             var loopstart = Element.SelectSingleNode("LoopStart");
             System.Windows.Rect rect = new System.Windows.Rect();
             if (loopstart != null)
-                rect = new System.Windows.Rect((int)Convert.ToInt32(loopstart.Attributes["X"].Value), (int)Convert.ToInt32(loopstart.Attributes["Y"].Value), Convert.ToDouble(loopstart.Attributes["Width"].Value), Convert.ToDouble(loopstart.Attributes["Height"].Value));
+                rect = new System.Windows.Rect(Convert.ToInt32(loopstart.Attributes["X"].Value), Convert.ToInt32(loopstart.Attributes["Y"].Value), Convert.ToDouble(loopstart.Attributes["Width"].Value), Convert.ToDouble(loopstart.Attributes["Height"].Value));
             //重新定位的Y值
             Point point = new Point(0, 0);
             if (loopstart != null)
