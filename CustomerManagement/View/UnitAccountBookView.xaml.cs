@@ -76,26 +76,26 @@ namespace CustomerManagement.View
             {
                 Hyperlink _hl = e.OriginalSource as Hyperlink;
                 HyperlinkButton _hButton = _hl.Parent as HyperlinkButton;
-                GridViewRow _gvow = _hButton.ParentOfType<GridViewRow>();
-                _accBook = (THAccountBook)_gvow.DataContext;
-                _gvow.IsSelected = true;
-                GridViewCell _gvc = _hButton.ParentOfType<GridViewCell>();
-                _gvc.IsCurrent = true;
+                GridViewRow _row = _hButton.ParentOfType<GridViewRow>();
+                _accBook = (THAccountBook)_row.DataContext;
+                _row.IsSelected = true;
+                GridViewCell _cell = _hButton.ParentOfType<GridViewCell>();
+                _cell.IsCurrent = true;
             }
             else if (e.OriginalSource is RadButton)
             {
                  RadButton _rb = e.OriginalSource as RadButton;
-                 GridViewRow _gvow = _rb.ParentOfType<GridViewRow>();
-                 _gvow.IsSelected = true;
+                 GridViewRow _row = _rb.ParentOfType<GridViewRow>();
+                 _row.IsSelected = true;
                  return;
             }
 
 
             //金额hyperlink
-            Telerik.Windows.Controls.GridViewColumn gvdc = (sender as RadGridView).CurrentColumn;
-            object sss = gvdc.Header;
+            Telerik.Windows.Controls.GridViewColumn column = (sender as RadGridView).CurrentColumn;
+            object header = column.Header;
             UnitInPara _para = new UnitInPara();
-            if ("挂账金额".Equals(sss))
+            if ("挂账金额".Equals(header))
             {
                 _para.AccountBookCode = _accBook.AccountBookCode;
                 _para.BusinessType = "YW-JS-GZ-DW";
@@ -104,7 +104,7 @@ namespace CustomerManagement.View
                 AccountWindow accWin = new AccountWindow(_resList);
                 accWin.ShowDialog();
             }
-            else if ("结算金额".Equals(sss))
+            else if ("结算金额".Equals(header))
             {
                 ObservableCollection<UnitResultPara> _resList1 = HotelConnect.SelectUnitSettleAccountList(new UnitInPara
                 {
