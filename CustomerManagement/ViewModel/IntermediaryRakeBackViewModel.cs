@@ -471,17 +471,17 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         private void ExportData()
         {
-            ExportToExcelByNPOI<MedRakeBackModel, List<MedRakeBackModel>> eee = new ExportToExcelByNPOI<MedRakeBackModel, List<MedRakeBackModel>>();
-            bool sfs = eee.SetSavePath("中介返佣");
-            if (sfs)
+            ExportToExcelByNPOI<MedRakeBackModel, List<MedRakeBackModel>> exporter = new ExportToExcelByNPOI<MedRakeBackModel, List<MedRakeBackModel>>();
+            bool pathChosen = exporter.SetSavePath("中介返佣");
+            if (pathChosen)
             {
 
                 //==============导出的数据=============
-                eee.dataToExport = CreateExportDataSoure();
+                exporter.dataToExport = CreateExportDataSoure();
                 //===============自定义格式数据=======
-                eee.customExportData = CreateDic();
+                exporter.customExportData = CreateDic();
                 //==============数据转换格式================
-                eee.GenerateExcel(DataTransformFunc);
+                exporter.GenerateExcel(DataTransformFunc);
             }
         }
 
@@ -510,8 +510,7 @@ namespace CustomerManagement.ViewModel
         /// <returns></returns>
         private List<MedRakeBackModel> CreateExportDataSoure()
         {
-            List<MedRakeBackModel> ssss = ServiceConnect.UserConnect.QueryUMedRakeBackPage(dic, null).List.ToList<MedRakeBackModel>();
-            return ssss;
+            return ServiceConnect.UserConnect.QueryUMedRakeBackPage(dic, null).List.ToList<MedRakeBackModel>();
         }
 
         /// <summary>
