@@ -130,12 +130,12 @@ namespace DestineManagement.ChildWindow
 
         private void Days_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            var numric = sender as RadNumericUpDown;
+            var numericUpDown = sender as RadNumericUpDown;
             var inDate = StandardInTime.SelectedValue;
             var outDate = StandardOutTime;
-            if (numric != null)
+            if (numericUpDown != null)
             {
-                double? day = numric.Value;
+                double? day = numericUpDown.Value;
                 if (day != null)
                 {
                     if (inDate != null) outDate.SelectedValue = inDate.Value.AddDays(day.Value);
@@ -217,9 +217,9 @@ namespace DestineManagement.ChildWindow
             
             if (selectroomlist != null && selectroomlist.Count > 0)
             {
-                var rdrl = RoomConnect.SearchRRoomType(new TRRoomType());
+                var roomTypes = RoomConnect.SearchRRoomType(new TRRoomType());
                 ObservableCollection<TRRoomType> _rrtroomtypelist = new ObservableCollection<TRRoomType>();
-                foreach (TRRoomType r in rdrl)
+                foreach (TRRoomType r in roomTypes)
                 {
                     _rrtroomtypelist.Add(r);
                 }
@@ -230,8 +230,8 @@ namespace DestineManagement.ChildWindow
                 item._SelectStandard = _vm.CheckInStandardObc.FirstOrDefault();
                 float? reserveprice = item._ReserveRoom._price;
                 int reserveamount = (int)item._ReserveRoom._amount;
-                var ruslt = _distineroomlist.Where(p => p._RoomNumber == selectroomlist[0].Room._room_no);
-                if (selectroomlist.Count >= reserveamount && ruslt.Count() <= 0)
+                var result = _distineroomlist.Where(p => p._RoomNumber == selectroomlist[0].Room._room_no);
+                if (selectroomlist.Count >= reserveamount && result.Count() <= 0)
                 {
                     item._RoomNumber = selectroomlist[0].Room._room_no;
                     item.IsAmount = false;

@@ -347,7 +347,7 @@ namespace DestineManagement.ChildWindow
                 item._ReserveRoom._roomtype_code = selectroomlist[0].TRoomType._room_type_code;
                 item._SelectStandard = _vm.CheckInStandardObc.FirstOrDefault();
                 //项目添加价格
-                var pirce = item._ReserveRoom._price;
+                var price = item._ReserveRoom._price;
                 var count = item._ReserveRoom._amount.Value;
 
 
@@ -387,8 +387,8 @@ namespace DestineManagement.ChildWindow
                         selectmodel._RoomNumber = selectroomlist[i].Room._room_no;
                         selectmodel.IsAmount = false;
                         selectmodel._ReserveRoom._room_code = selectroomlist[i].Room._room_code;
-                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? pirce;
-                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? pirce;
+                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? price;
+                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? price;
                         selectmodel._ReserveRoom._roomtype_code = selectroomlist[i].TRoomType._room_type_code;
                         selectmodel._ReserveRoom._amount = 1;
                         _distineroomlist.Add(selectmodel);
@@ -414,8 +414,8 @@ namespace DestineManagement.ChildWindow
                         selectmodel._SelectStandard.StandardName = item._SelectStandard.StandardName;
                         selectmodel._SelectStandard.RoomCode = item._SelectStandard.RoomCode;
                         selectmodel._SelectHousePlan = item._SelectHousePlan;
-                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? pirce;
-                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? pirce;
+                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? price;
+                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? price;
 
 
                         if (i < selectroomlist.Count)
@@ -470,13 +470,13 @@ namespace DestineManagement.ChildWindow
                         selectmodel._SelectStandard.StandardName = item._SelectStandard.StandardName;
                         selectmodel._SelectStandard.RoomCode = item._SelectStandard.RoomCode;
                         selectmodel._SelectHousePlan = item._SelectHousePlan;
-                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? pirce;
+                        selectmodel._SelectStandard.FullPrice = item._SelectStandard.FullPrice ?? price;
                         selectmodel._RoomNumber = selectroomlist[i].Room._room_no;
                         selectmodel.IsAmount = false;
                         selectmodel._ReserveRoom._room_code = selectroomlist[i].Room._room_code;
                         selectmodel._ReserveRoom._roomtype_code = selectroomlist[i].TRoomType._room_type_code;
                         selectmodel._ReserveRoom._amount = 1;
-                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? pirce;
+                        selectmodel._ReserveRoom._price = item._SelectStandard.FullPrice ?? price;
                         var distinct = _distineroomlist.Where(p => p._RoomNumber == selectmodel._RoomNumber);
 
 

@@ -29,16 +29,16 @@ namespace DestineManagement.ViewModel
         /// <returns></returns>
         public bool Confirm(DestineManagementBusModel model)
         {
-            string confrim = UserConnect.ConfirmUReserve(model._Reserve);
+            string confirmResult = UserConnect.ConfirmUReserve(model._Reserve);
 
-            if (confrim == Constants.SUCCESS)
+            if (confirmResult == Constants.SUCCESS)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "确认订单成功" });
                 return true;
             }
             else
             {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "确认订单失败：" + confrim });
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "确认订单失败：" + confirmResult });
                 return false;
             }
         }

@@ -769,10 +769,10 @@ namespace DestineManagement.ViewModel
                         }
                         else
                         {
-                            var evetn = commEventMain.GetEventMain(item._ReserveRoom._activity_code);//获取活动集合
-                            if (evetn != null)
+                            var eventMain = commEventMain.GetEventMain(item._ReserveRoom._activity_code);//获取活动集合
+                            if (eventMain != null)
                             {
-                                EventRoomPriceType et = new EventRoomPriceType(evetn, item._ReserveRoom._roomtype_code);
+                                EventRoomPriceType et = new EventRoomPriceType(eventMain, item._ReserveRoom._roomtype_code);
                                 item.EventRoomPriceTypeList.Add(et);
                                 item.SelectActivitytype = et;
                             }
@@ -1308,7 +1308,7 @@ namespace DestineManagement.ViewModel
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "预抵时间超过一天不允许选房！" });
                 return;
             }
-            SelectRoomPar rooomPar = new SelectRoomPar() //预定过来的排房
+            SelectRoomPar roomPar = new SelectRoomPar() //预定过来的排房
             {
                 SelectBoxType = true,
                 IsBook = true,
@@ -1319,14 +1319,14 @@ namespace DestineManagement.ViewModel
             };
             if (_uReserve._order_source == "0" || _uReserve._order_source == null)
             {
-                rooomPar.Roomtype_code = item._SelectrRoomType._room_type_code;
+                roomPar.Roomtype_code = item._SelectrRoomType._room_type_code;
             }
             else
             {
-                rooomPar.Roomtype_code = null;
-                rooomPar.SelectBoxType = false;
+                roomPar.Roomtype_code = null;
+                roomPar.SelectBoxType = false;
             }
-            CheckIn.ChildWindow.SelectRoom reservewindow = new CheckIn.ChildWindow.SelectRoom(rooomPar); //选房
+            CheckIn.ChildWindow.SelectRoom reservewindow = new CheckIn.ChildWindow.SelectRoom(roomPar); //选房
             (reservewindow.DataContext as CheckIn.ViewModel.SelectRoomViewModel).NeedCount = _distineroomlist.Count;
             reservewindow.Owner = Application.Current.MainWindow;
             reservewindow.ShowDialog();
@@ -1341,9 +1341,9 @@ namespace DestineManagement.ViewModel
             }
             if (selectroomlist != null && selectroomlist.Count > 0)
             {
-                int slcnbr = selectroomlist.Count;
+                int selectedCount = selectroomlist.Count;
                 int destbr = _distineroomlist.Count;
-                int ic = destbr - slcnbr;
+                int ic = destbr - selectedCount;
                 if (ic >= 0)
                 {
                     for (int i = 0; i < selectroomlist.Count; i++)
@@ -1596,11 +1596,11 @@ namespace DestineManagement.ViewModel
             foreach (ResserveRoomModel room in SelectDestineRoomLists)
             {
                 List<TRRoom> roomnumberlist = tRRoom.ToList().Where(x => x._room_type_code == room._SelectrRoomType._room_type_code).ToList();
-                string temroomnum = "";
+                string roomNo = "";
                 foreach (TRRoom item in roomnumberlist)//选择出的一个房型的所有房间
                 {
-                    temroomnum = item._room_no.Replace("(预离)", "");
-                    string s = roomnumberslist.Find(x => x == temroomnum);
+                    roomNo = item._room_no.Replace("(预离)", "");
+                    string s = roomnumberslist.Find(x => x == roomNo);
                     if (s == null)
                     {
                         room._RoomNumber = item._room_no.Replace("(预离)", "");
@@ -2223,14 +2223,14 @@ namespace DestineManagement.ViewModel
                 {
                     return;
                 }
-                IEnumerable<ResserveRoomModel> enurc = _StandardDestineRoomList.Where(x => x._SelectrRoomType._room_type_code == drs.Trroomtype._room_type_code);//右侧房间数量
-                int changedcout = 0;
+                IEnumerable<ResserveRoomModel> rightRooms = _StandardDestineRoomList.Where(x => x._SelectrRoomType._room_type_code == drs.Trroomtype._room_type_code);//右侧房间数量
+                int changedCount = 0;
                 if (isRightDel == false)
                 {
-                    changedcout = drs.Makeroomnum - enurc.Count();//变更差值
-                    if (changedcout > 0)
+                    changedCount = drs.Makeroomnum - rightRooms.Count();//变更差值
+                    if (changedCount > 0)
                     {
-                        for (int i = 0; i < changedcout; i++)
+                        for (int i = 0; i < changedCount; i++)
                         {
                             ResserveRoomModel reserveRoomModel = new ResserveRoomModel();
                             reserveRoomModel._RoomTypeTitle = drs.Roomtype;
@@ -2242,16 +2242,16 @@ namespace DestineManagement.ViewModel
                             _StandardDestineRoomList.Add(reserveRoomModel);
                         }
                     }
-                    else if (changedcout < 0)
+                    else if (changedCount < 0)
                     {
-                        for (int j = 0; j < -changedcout; j++)
+                        for (int j = 0; j < -changedCount; j++)
                         {
-                            SelectDestineRoomLists = new ObservableCollection<ResserveRoomModel>() { enurc.LastOrDefault() };
+                            SelectDestineRoomLists = new ObservableCollection<ResserveRoomModel>() { rightRooms.LastOrDefault() };
                             DeleteStandarRoom(SelectDestineRoomLists);
                         }
                     }
                 }
-                this.DestinRoomLeft[0].Makeroomnum += changedcout; //总房间数量计算赋值
+                this.DestinRoomLeft[0].Makeroomnum += changedCount; //总房间数量计算赋值
             }
             isRightDel = false;
         }

@@ -89,8 +89,8 @@ namespace DestineManagement.ViewModel
         /// </summary>
         /// <param name="intime"></param>
         /// <param name="state"></param>
-        /// <param name="mothod"></param>
-        public void SelectReseveOrderList(ReserveIntime intime, ReserveState state, ReserveMethod mothod, bool ishighseach, int pageindex, int pagesize)
+        /// <param name="method"></param>
+        public void SelectReseveOrderList(ReserveIntime intime, ReserveState state, ReserveMethod method, bool ishighseach, int pageindex, int pagesize)
         {
             IsBusy = true;
             var loaddata = new AsyncLoadData();
@@ -99,7 +99,7 @@ namespace DestineManagement.ViewModel
                 _flag = false;
                 _selectintime = intime;
                 _selectstate = state;
-                _selectmethod = mothod;
+                _selectmethod = method;
 
                 Hashtable u_hastable = Times(intime);
                 DateTime start = Convert.ToDateTime(u_hastable["start"]);
@@ -112,7 +112,7 @@ namespace DestineManagement.ViewModel
                     _in_time1 = end,
 
                 };
-                Hashtable u_hastable_type = GetReserveType(mothod, string.Empty);
+                Hashtable u_hastable_type = GetReserveType(method, string.Empty);
                 string ordersource = u_hastable_type["ordersource"] != null ? u_hastable_type["ordersource"].ToString() : null;
                 string ordertype = u_hastable_type["ordertype"] != null ? u_hastable_type["ordertype"].ToString() : null;
                 string order_state = GetReserveState(state);
@@ -160,7 +160,7 @@ namespace DestineManagement.ViewModel
                       }, ref dics);
                 ObservableCollection<DestineManagementBusModel> temp = Page.List;
                 ReserveBusList.Clear();
-                ObservableCollection<DestineManagementBusModel> obb = new ObservableCollection<DestineManagementBusModel>();
+                ObservableCollection<DestineManagementBusModel> busList = new ObservableCollection<DestineManagementBusModel>();
                 foreach (DestineManagementBusModel item in temp)
                 {
                     DestineManagementBusModel p = new DestineManagementBusModel();
@@ -188,11 +188,11 @@ namespace DestineManagement.ViewModel
                     Buttonconstraint(p);
 
 
-                    obb.Add(p);
+                    busList.Add(p);
 
                 }
 
-                ReserveBusList = obb;
+                ReserveBusList = busList;
             }, () =>
             {
                 IsBusy = false;

@@ -1635,10 +1635,10 @@ namespace DestineManagement.ViewModel
                     ObservableCollection<TUMemberType> memberType = UserConnect.SearchUMemberType(new TUMemberType { _type_code = SelectCustomer.MemberType });
                     if (memberType.Count>0)
                     {
-                        ObservableCollection<TURoomPrice> urooprice = UserConnect.QueryURoomPrice(new TURoomPrice { _type_code = SelectCustomer.MemberType, _roomtype_code = roomtypecode });
-                        if (urooprice.Any())
+                        ObservableCollection<TURoomPrice> roomPrices = UserConnect.QueryURoomPrice(new TURoomPrice { _type_code = SelectCustomer.MemberType, _roomtype_code = roomtypecode });
+                        if (roomPrices.Any())
                         {
-                            price = urooprice[0]._discount_price;
+                            price = roomPrices[0]._discount_price;
                         }
                         //否则按会员价取值
                         else

@@ -540,11 +540,11 @@ namespace DestineManagement.ViewModel
                 {
                     _roomtypes = new System.Collections.ObjectModel.ObservableCollection<TRRoomType>();
                     Model.RoomService.TRRoomType[] arrayroomtype = RoomConnect.SearchRRoomType(new Model.RoomService.TRRoomType());
-                    Model.RoomService.TRRoomType newrommtype;
+                    Model.RoomService.TRRoomType newRoomType;
                     foreach (Model.RoomService.TRRoomType item in arrayroomtype)
                     {
-                        newrommtype = Model.ResolveHashTable.ConvertModel(item, new Model.RoomService.TRRoomType()) as Model.RoomService.TRRoomType;
-                        _roomtypes.Add(newrommtype);
+                        newRoomType = Model.ResolveHashTable.ConvertModel(item, new Model.RoomService.TRRoomType()) as Model.RoomService.TRRoomType;
+                        _roomtypes.Add(newRoomType);
                     }
                 }
                 return _roomtypes;

@@ -202,15 +202,15 @@ namespace DestineManagement.ViewModel
        
         private ObservableCollection<TRRoomType> GetRoomTypeList()
         {
-            ObservableCollection<TRRoomType> romTypeList = new ObservableCollection<TRRoomType>();
-            romTypeList.Add(new TRRoomType() { _room_type_title = "所有房间" });
-            romTypeList.Add(new TRRoomType() { _room_type_title = "所有房型" });
+            ObservableCollection<TRRoomType> roomTypeList = new ObservableCollection<TRRoomType>();
+            roomTypeList.Add(new TRRoomType() { _room_type_title = "所有房间" });
+            roomTypeList.Add(new TRRoomType() { _room_type_title = "所有房型" });
             TRRoomType[] array = RoomConnect.SearchRRoomType(new TRRoomType());
             foreach(TRRoomType item in array)
             {
-                romTypeList.Add(item);
+                roomTypeList.Add(item);
             }
-            return romTypeList;
+            return roomTypeList;
         }
 
         public void Refresh()
