@@ -319,8 +319,8 @@ namespace DepotManagement.ViewModels
             {
                 category._cate_title = SelectCategorie._cate_title;
             }
-            var catetores = WareHouseConnect.SearchWGoodsCategory1(category);
-            if (catetores.Length == 0)
+            var categories = WareHouseConnect.SearchWGoodsCategory1(category);
+            if (categories.Length == 0)
             {
                 string strtitle = pinYin.Convert(category._cate_title, false);
                 category._cate_code = WareHouseConnect.GetSerialNo(Constants.WFL);
@@ -336,8 +336,8 @@ namespace DepotManagement.ViewModels
             }
             else
             {
-                var catetore = catetores.FirstOrDefault();
-                category._cate_code = catetore._cate_code;
+                var firstCategory = categories.FirstOrDefault();
+                category._cate_code = firstCategory._cate_code;
             }
             if (SelectUnit == null || string.IsNullOrEmpty(SelectUnit._unit_title))
             {

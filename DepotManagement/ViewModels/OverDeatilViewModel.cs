@@ -266,9 +266,9 @@ namespace DepotManagement.ViewModels
 
         private void ExcuteAddRowCommand(object obj)
         {
-            var goodx=new LossOverDetailClient(){_voucher_code = this.LossOverClient._voucher_code};
-            goodx.PropertyChanged += this.twGoods_PropertyChanged;
-            LossOverDetailList.Add(goodx);
+            var detail=new LossOverDetailClient(){_voucher_code = this.LossOverClient._voucher_code};
+            detail.PropertyChanged += this.twGoods_PropertyChanged;
+            LossOverDetailList.Add(detail);
         }
         /// <summary>
         /// 选择物品
@@ -277,10 +277,10 @@ namespace DepotManagement.ViewModels
         public void SelectWoods(object wtList)
         {
             var goods=new LossOverDetailClient(){_num = 0};
-            var tGoodstem = (TWGoods)(wtList as WGoods);
-            CuttentGoods.GoodsName =tGoodstem._goods_title;
-            CuttentGoods._goods_code = tGoodstem._goods_code;
-            CuttentGoods._in_price = tGoodstem._ref_price;
+            var selectedGoods = (TWGoods)(wtList as WGoods);
+            CuttentGoods.GoodsName =selectedGoods._goods_title;
+            CuttentGoods._goods_code = selectedGoods._goods_code;
+            CuttentGoods._in_price = selectedGoods._ref_price;
             CuttentGoods._voucher_code = this.LossOverClient._voucher_code;
             CuttentGoods._num = 1;
             ComBoxIsEnable = false;
@@ -343,9 +343,9 @@ namespace DepotManagement.ViewModels
 
         private void ExcuteCopyCommand(LossOverDetailClient obj)
         {
-            var goodx = new LossOverDetailClient() {GoodsName = ""};
-            goodx.PropertyChanged += this.twGoods_PropertyChanged;
-            LossOverDetailList.Add(goodx);
+            var detail = new LossOverDetailClient() {GoodsName = ""};
+            detail.PropertyChanged += this.twGoods_PropertyChanged;
+            LossOverDetailList.Add(detail);
         }
 
         void ExcuteDDelCommand(LossOverDetailClient obj)
@@ -362,9 +362,9 @@ namespace DepotManagement.ViewModels
             else
             {
                 LossOverDetailList.Remove(obj);
-                var goodx = new LossOverDetailClient() { GoodsName = "" };
-                goodx.PropertyChanged += this.twGoods_PropertyChanged;
-                LossOverDetailList.Add(goodx);
+                var detail = new LossOverDetailClient() { GoodsName = "" };
+                detail.PropertyChanged += this.twGoods_PropertyChanged;
+                LossOverDetailList.Add(detail);
                 this.ErrorTip = "!已是最后一行";
             }
         }

@@ -269,20 +269,20 @@ namespace DepotManagement.ViewModels
         /// <summary>
         /// 选择类别查询下级物品类别和物品
         /// </summary>
-        /// <param name="_wgoddscategory"></param>
-        public void QueryWGoodsBySelectCategory(WGoodsCategory _wgoddscategory)
+        /// <param name="_wgoodscategory"></param>
+        public void QueryWGoodsBySelectCategory(WGoodsCategory _wgoodscategory)
         {
-            if (_wgoddscategory == null)
+            if (_wgoodscategory == null)
             { return; }
             GoodsesList = new ObservableCollection<WGoods>();
             TWGoods tWGoods;
-            if (_wgoddscategory._parent_cate_code == "-1")
+            if (_wgoodscategory._parent_cate_code == "-1")
             {
                 tWGoods = new TWGoods();
             }
             else
             {
-                tWGoods = new TWGoods { _cate_code = _wgoddscategory._cate_code };
+                tWGoods = new TWGoods { _cate_code = _wgoodscategory._cate_code };
             }
             try
             {
@@ -316,8 +316,8 @@ namespace DepotManagement.ViewModels
             }
             else
             {
-                TWGoodsCategory tWGootsCategroy = new TWGoodsCategory { _cate_code = wgoodscategory._cate_code };
-                ObservableCollection<WGoodsCategory> lists = WareHouseConnect.SearchWGoodsCategory(tWGootsCategroy);
+                TWGoodsCategory tWGoodsCategory = new TWGoodsCategory { _cate_code = wgoodscategory._cate_code };
+                ObservableCollection<WGoodsCategory> lists = WareHouseConnect.SearchWGoodsCategory(tWGoodsCategory);
                 foreach (WGoodsCategory source in lists)
                 {
                     wgoodscategory._cate_title = source._cate_title;
@@ -398,7 +398,7 @@ namespace DepotManagement.ViewModels
             WGoodsCategory parentgoodcategory = FindDownward(outputList, wgoods._parent_cate_code);
             if (!(string.IsNullOrEmpty(parentgoodcategory._cate_code) && string.IsNullOrEmpty(parentgoodcategory._cate_title)))
             {
-                TWGoodsCategory tWGootsCategroy = new TWGoodsCategory
+                TWGoodsCategory tWGoodsCategory = new TWGoodsCategory
                 {
                     _cate_title = wgoods._cate_title,
                     _cate_code = wgoods._cate_code,
@@ -406,7 +406,7 @@ namespace DepotManagement.ViewModels
                     _isChanged = true,
                     _isDeleted = false
                 };
-                var returninfo= WareHouseConnect.DeleteWGoodsCategory(tWGootsCategroy);
+                var returninfo= WareHouseConnect.DeleteWGoodsCategory(tWGoodsCategory);
                 if (returninfo.Equals(Constants.SUCCESS))
                 {
                     parentgoodcategory.TwGoodsCategories.Remove(wgoods);
@@ -461,10 +461,10 @@ namespace DepotManagement.ViewModels
             var getpinyin = new GetPingyin();
 
             WGoodsCategory parentgoodscategory = FindDownward(outputList, wgoods._parent_cate_code);
-            TWGoodsCategory tWGootsCategroy;
+            TWGoodsCategory tWGoodsCategory;
             if (wgoods.IsAddFlag)
             {
-                tWGootsCategroy = new TWGoodsCategory
+                tWGoodsCategory = new TWGoodsCategory
                 {
                     _cate_code = WareHouseConnect.GetSerialNo(Constants.WFL),
                     _cate_title = wgoods._cate_title,
@@ -478,7 +478,7 @@ namespace DepotManagement.ViewModels
             }
             else
             {
-                tWGootsCategroy = new TWGoodsCategory
+                tWGoodsCategory = new TWGoodsCategory
                 {
                     _cate_title = wgoods._cate_title,
                     _first_letter = !string.IsNullOrEmpty(wgoods._cate_title) ? getpinyin.Convert(wgoods._cate_title, false) : string.Empty,
@@ -487,7 +487,7 @@ namespace DepotManagement.ViewModels
                     _isDeleted = false
                 };
             }
-            var returninfo = WareHouseConnect.UpdateorAddWGoodsCategory(tWGootsCategroy);
+            var returninfo = WareHouseConnect.UpdateorAddWGoodsCategory(tWGoodsCategory);
             if (returninfo.Equals(Constants.ERROR0))
             {
                 CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
@@ -506,7 +506,7 @@ namespace DepotManagement.ViewModels
                 if (wgoods.IsAddFlag)
                 {
                     var queryCategory =
-                        new TWGoodsCategory { _cate_code = tWGootsCategroy._cate_code };
+                        new TWGoodsCategory { _cate_code = tWGoodsCategory._cate_code };
                     ObservableCollection<WGoodsCategory> lists = WareHouseConnect.SearchWGoodsCategory(queryCategory);
                     wgoods._id = lists.First()._id;
                     wgoods._cate_code = lists.First()._cate_code;
@@ -533,8 +533,8 @@ namespace DepotManagement.ViewModels
             }
             else
             {
-                TWGoodsCategory tWGootsCategroy = new TWGoodsCategory { _cate_code = wgoods._cate_code };
-                ObservableCollection<WGoodsCategory> lists = WareHouseConnect.SearchWGoodsCategory(tWGootsCategroy);
+                TWGoodsCategory tWGoodsCategory = new TWGoodsCategory { _cate_code = wgoods._cate_code };
+                ObservableCollection<WGoodsCategory> lists = WareHouseConnect.SearchWGoodsCategory(tWGoodsCategory);
                 foreach (WGoodsCategory source in lists)
                 {
                     wgoods._cate_title = source._cate_title;
@@ -854,12 +854,12 @@ namespace DepotManagement.ViewModels
                             tWGoodsInDetail._in_code = tempgoodsincode;
                             tWGoodsInDetail._goods_num = dataTable.Rows[i]["数量"] is DBNull ? 0 : Convert.ToDouble(dataTable.Rows[i]["数量"]);
 
-                            float? temprice = dataTable.Rows[i]["参考价"] is DBNull
+                            float? refPrice = dataTable.Rows[i]["参考价"] is DBNull
                                 ? 0
                                 : Convert.ToSingle(
                                     dataTable.Rows[i]["参考价"]);
                             tWGoodsInDetail_s[0] = tWGoodsInDetail;
-                            var unitaccount = new TWUnitAccount { _price = temprice };
+                            var unitaccount = new TWUnitAccount { _price = refPrice };
                             try
                             {
                                 var temp = WareHouseConnect.SaveWGoods_in(wgoods, tgoodsin, tWGoodsInDetail_s,
