@@ -21,11 +21,11 @@ namespace CustomerManagement.Bussiness
             set { rebateTitle = value; RaisePropertyChanged("_RebateTitle"); }
         }
 
-        private string rebateDetial;
+        private string rebateDetail;
         public string _RebateDetial
         {
-            get { return rebateDetial; }
-            set { rebateDetial = value; RaisePropertyChanged("_RebateDetial"); }
+            get { return rebateDetail; }
+            set { rebateDetail = value; RaisePropertyChanged("_RebateDetial"); }
         }
 
         /// <summary>刷卡/支票等的凭证号（结算时记入单位账的卡号）</summary>

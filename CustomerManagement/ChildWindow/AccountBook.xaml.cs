@@ -24,9 +24,9 @@ namespace CustomerManagement.ChildWindow
             _vm = new AccountBookVM(info);
             this.DataContext = _vm;
 
-            Messenger.Default.Register<string>(this, (paraSring) =>
+            Messenger.Default.Register<string>(this, (message) =>
             {
-                if (paraSring == "CloseAccountBook")
+                if (message == "CloseAccountBook")
                 {
                     this.Close();
                 }

@@ -31,13 +31,13 @@ namespace CustomerManagement.ChildWindow
         private void ck_ckroom_Click(object sender, RoutedEventArgs e)
         {
             CheckBox cbox = sender as CheckBox;
-            AClearingModel anmodel = cbox.DataContext as AClearingModel;
-            if (anmodel!=null)
+            AClearingModel clearingModel = cbox.DataContext as AClearingModel;
+            if (clearingModel!=null)
             {
-                if (anmodel._IsChecked)
+                if (clearingModel._IsChecked)
                 {
                     _vm._AccountCount += 1;
-                    _vm._AccountSum = _vm._AccountSum + Convert.ToDecimal(anmodel._UnitAccount._money); 
+                    _vm._AccountSum = _vm._AccountSum + Convert.ToDecimal(clearingModel._UnitAccount._money); 
 
                     //此处主要判断打完对钩后时候要把全选勾上
                     int no = _vm._UnitAccountList.Where(o => o._IsChecked == false).Count();
@@ -49,7 +49,7 @@ namespace CustomerManagement.ChildWindow
                 else
                 {
                     _vm._AccountCount -= 1;
-                    _vm._AccountSum = _vm._AccountSum - Convert.ToDecimal(anmodel._UnitAccount._money);
+                    _vm._AccountSum = _vm._AccountSum - Convert.ToDecimal(clearingModel._UnitAccount._money);
 
                     //此处主要判断取消对钩后时候要把全选取消
                     int no = _vm._UnitAccountList.Where(o => o._IsChecked == false).Count();
@@ -148,8 +148,8 @@ namespace CustomerManagement.ChildWindow
         {
             _vm = this.DataContext as AccountClearingViewModel;
 
-            var btnRemov = sender as RadButton;
-            ReceivablesModel receModel = btnRemov.DataContext as ReceivablesModel;
+            var btnRemove = sender as RadButton;
+            ReceivablesModel receModel = btnRemove.DataContext as ReceivablesModel;
             _vm._ReceivablesList.Remove(receModel);
         }
 

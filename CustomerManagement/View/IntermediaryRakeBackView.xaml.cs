@@ -74,8 +74,8 @@ namespace CustomerManagement.View
         private void Btn_BatchAudit_Click(object sender, RoutedEventArgs e)
         {
             _vm = this.DataContext as IntermediaryRakeBackViewModel;
-            var cheked = _vm._MedRakeBackList.Where(o => o._IsChecked == true);
-            _vm.BatchAuditUpdate(cheked);
+            var checkedItems = _vm._MedRakeBackList.Where(o => o._IsChecked == true);
+            _vm.BatchAuditUpdate(checkedItems);
         }
         private void RadList_RakeBackDateList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

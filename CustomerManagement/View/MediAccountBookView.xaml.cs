@@ -103,8 +103,8 @@ namespace CustomerManagement.View
                 paraInPara.BusinessType = "YW-JS-GZ-ZJ";
                 paraInPara.HotelCode = AccBook.HotelCode;
                 List<UnitResultPara> list = HotelConnect.SelectUnitSettleAccountList(paraInPara).ToList();
-                AccountWindow accwidow = new AccountWindow(list);
-                accwidow.ShowDialog();
+                AccountWindow accWindow = new AccountWindow(list);
+                accWindow.ShowDialog();
                 return;
             }
             if ("结算金额".Equals(pclistHeaderStr))
@@ -112,8 +112,8 @@ namespace CustomerManagement.View
                 var list1 = HotelConnect.SelectUnitSettleAccountList(new UnitInPara { HotelCode = AccBook.HotelCode, AccountBookCode = AccBook.AccountBookCode, BusinessType = "YW-DWJS-" });
                 var list2 = HotelConnect.SelectUnitSettleAccountList(new UnitInPara { HotelCode = AccBook.HotelCode, AccountBookCode = AccBook.AccountBookCode, BusinessType = "YW-JS-ZDY" });
                 List<UnitResultPara> list = list1.Union(list2).ToList();
-                AccountWindow accwidow = new AccountWindow(list);
-                accwidow.ShowDialog();
+                AccountWindow accWindow = new AccountWindow(list);
+                accWindow.ShowDialog();
             }
         }
 

@@ -227,12 +227,12 @@ namespace CustomerManagement.ViewModel
 
         private void ExecRemove(object o)
         {
-            var unitResulPara = (UnitResultPara) o;
+            var unitResultPara = (UnitResultPara) o;
           
-            SelectedUnSettlementAccountList.Remove(unitResulPara);
-            if (!SelectedUnSettlementNewAccountList.Remove(unitResulPara) && _thAccountBook != null)
+            SelectedUnSettlementAccountList.Remove(unitResultPara);
+            if (!SelectedUnSettlementNewAccountList.Remove(unitResultPara) && _thAccountBook != null)
             {
-                RemoveAccList.Add(unitResulPara);
+                RemoveAccList.Add(unitResultPara);
             }
             Money = SelectedUnSettlementAccountList.Sum(b => b.Money).ToString();
             Count = SelectedUnSettlementAccountList.Count.ToString();

@@ -246,10 +246,10 @@ namespace CustomerManagement.ViewModel
             #endregion
 
             var ll = new List<string>();
-            var strarrry = result.Split(',');
-            for (var i = 1; i < strarrry.Length; i++)
+            var parts = result.Split(',');
+            for (var i = 1; i < parts.Length; i++)
             {
-                ll.Add(strarrry[i]);
+                ll.Add(parts[i]);
             }
 
             //预收款打印

@@ -27,32 +27,32 @@ namespace CustomerManagement.ViewModel
         /// <param name="type">账务类型</param>
         public GuaAccountVM(string unitname, int type)
         {
-            string archicesno = null;
+            string archivesNo = null;
             if (type == 1)
             {
-                archicesno = UserConnect.SearchUProtocolUnitNew(new TUProtocolUnit { _hotel_code = User.GetHotel()._hotel_code, _name = unitname }).Single()._archives_no;
+                archivesNo = UserConnect.SearchUProtocolUnitNew(new TUProtocolUnit { _hotel_code = User.GetHotel()._hotel_code, _name = unitname }).Single()._archives_no;
             }
             else if (type == 0)
             {
-                archicesno = UserConnect.SearchUMediNew(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = unitname }).Single()._medi_code;
+                archivesNo = UserConnect.SearchUMediNew(new TUMedi { _hotel_code = User.GetHotel()._hotel_code, _medi_name = unitname }).Single()._medi_code;
             }
-            SearchData(archicesno, null, null);
+            SearchData(archivesNo, null, null);
         }
 
         /// <summary>
         /// 查询
         /// </summary>
-        public void SearchData(string archicesno, DateTime? btime, DateTime? endtime)
+        public void SearchData(string archivesNo, DateTime? btime, DateTime? endtime)
         {
             UnitInPara para = new UnitInPara();
             para.HotelCode = User.GetHotel()._hotel_code;
             para.StartTime = btime;
             para.EndTime = endtime;
-            para.CustomAcc = archicesno;
+            para.CustomAcc = archivesNo;
             GuaAccountList = HotelConnect.SelectUnitUnSettleAccountList(para);
             foreach (UnitResultPara t in GuaAccountList)
             {
-                t.CustomAcc = archicesno;
+                t.CustomAcc = archivesNo;
                 //如果关联单号不为空
                 if (t.RelatedOrderNo != null)
                 {

@@ -118,7 +118,7 @@ namespace CustomerManagement.ViewModel
         /// <summary>
         /// 当前选中项
         /// </summary>
-        private MediaryModel _umediaryitme;
+        private MediaryModel _umediaryitem;
 
         /// <summary>
         /// 账户规则列表
@@ -215,10 +215,10 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         public MediaryModel _uMediaryItem
         {
-            get { return _umediaryitme; }
+            get { return _umediaryitem; }
             set
             {
-                _umediaryitme = value;
+                _umediaryitem = value;
 
 
                 this.RaisePropertyChanged("_uMediaryItem");

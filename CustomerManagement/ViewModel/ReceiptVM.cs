@@ -170,10 +170,10 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         private void GetYskYue()
         {
-            var selecteRlt = new UnitAccountModel();
+            var selectedResult = new UnitAccountModel();
             if (_unitAccount._custom_type == (short) CustomerType.Group)
             {
-                selecteRlt =
+                selectedResult =
                     UserConnect.QueryUMedi(new TUMedi()
                     {
                         _medi_code = _unitAccount._archives_no,
@@ -182,14 +182,14 @@ namespace CustomerManagement.ViewModel
             }
             else if (_unitAccount._custom_type == (short) CustomerType.Person)
             {
-                selecteRlt = UserConnect.QueryUMedi(new TUMedi()
+                selectedResult = UserConnect.QueryUMedi(new TUMedi()
                     {_medi_code = _unitAccount._medi_code, _custom_type = (short) CustomerType.Person}).FirstOrDefault();
             }
 
-            if (selecteRlt != null)
+            if (selectedResult != null)
             {
-                YskYue = (float) selecteRlt._yskye;
-                ye = (float)selecteRlt._yskye;
+                YskYue = (float) selectedResult._yskye;
+                ye = (float)selectedResult._yskye;
             }
         }
         /// <summary>

@@ -55,7 +55,7 @@ namespace CustomerManagement.ViewModel
         private ObservableCollection<MediaryModel> protocolunitlist = null;//单位列表
         private MediaryModel protocolunititem = null;//单位对象
         private ObservableCollection<MediaryModel> _umediarylist = null;//单位联系人列表
-        private MediaryModel _umediaryitme = null;//单位联系人对象
+        private MediaryModel _umediaryitem = null;//单位联系人对象
 
         private ObservableCollection<TRRoomType> rroomtypelist = null;//房型列表
 
@@ -305,11 +305,11 @@ namespace CustomerManagement.ViewModel
         {
             get
             {
-                return this._umediaryitme;
+                return this._umediaryitem;
             }
             set
             {
-                _umediaryitme = value;
+                _umediaryitem = value;
                 RaisePropertyChanged("_uMediaryItem");
             }
         }
