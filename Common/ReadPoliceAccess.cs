@@ -50,12 +50,12 @@ namespace Common
             DataSet dateSet = new DataSet();
             try
             {
-                string datoNowFrom = DateTime.Now.ToString("yyyy/MM/dd");
+                string fromDate = DateTime.Now.ToString("yyyy/MM/dd");
 
-                string accessConnnectionString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=\\\\{0}\\{1};Jet OLEDB:Database Password={2}", security.Ip, security.FilePath, security.AccessPassWord);
-                var _conDbNew = new ConnDbForAcccess(accessConnnectionString);
+                string accessConnectionString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=\\\\{0}\\{1};Jet OLEDB:Database Password={2}", security.Ip, security.FilePath, security.AccessPassWord);
+                var _conDbNew = new ConnDbForAcccess(accessConnectionString);
                 string safeRoomNo = (roomno ?? "").Replace("'", "''");
-                dateSet = _conDbNew.ReturnDataSet("Select * from jb_tab where  fh = '" + safeRoomNo + "' and  rzsj >= #" + datoNowFrom + "# order by rzsj desc ");
+                dateSet = _conDbNew.ReturnDataSet("Select * from jb_tab where  fh = '" + safeRoomNo + "' and  rzsj >= #" + fromDate + "# order by rzsj desc ");
             }
             catch (Exception e)
             {

@@ -217,7 +217,7 @@ namespace Common.Print
                     {
                         point1.Y = 20;
                     }
-                    int defheigth = 0;
+                    int wrappedHeight = 0;
                     foreach (XmlNode child_child in child.ChildNodes)
                     {
                         if (child_child.Name.Equals("Constant"))
@@ -269,7 +269,7 @@ namespace Common.Print
                                     Point p1=new Point(Convert.ToInt32(child_child.Attributes["X"].Value),point1.Y);
                                     for (int j = 0; j <= length; j++)
                                     {
-                                        defheigth += padding;
+                                        wrappedHeight += padding;
                                         if (j != 0)
                                         {
                                             start += count;
@@ -301,11 +301,11 @@ namespace Common.Print
                                 }
                             }
                         }
-                        if (defheigth != 0)
+                        if (wrappedHeight != 0)
                         {
-                            point1.Y =point1.Y + defheigth - padding;
-                            newpoint.Y = newpoint.Y + defheigth - padding;
-                            defheigth = 0;
+                            point1.Y =point1.Y + wrappedHeight - padding;
+                            newpoint.Y = newpoint.Y + wrappedHeight - padding;
+                            wrappedHeight = 0;
                         }
                     }
                 }

@@ -9,10 +9,10 @@ namespace Common.Utils
         {
             using (Stream stream = new MemoryStream())
             {
-                BinaryFormatter fomatter = new BinaryFormatter();
-                fomatter.Serialize(stream, obj);
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(stream, obj);
                 stream.Position = 0;
-                return (T)fomatter.Deserialize(stream);
+                return (T)formatter.Deserialize(stream);
             }
         }
     }

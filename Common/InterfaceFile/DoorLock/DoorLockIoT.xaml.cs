@@ -28,10 +28,10 @@ namespace Common.InterfaceFile.DoorLock
             InitializeComponent();
             this.Owner = (Application.Current.MainWindow);
             DoorLockInfo = doorLock;
-             var roooms = Model.ServiceConnect.RoomConnect.SearchRRoom(new Model.RoomService.TRRoom { _room_code = doorLock.TrRoom._room_code });
-            if (roooms!=null&&roooms.Any())
+             var rooms = Model.ServiceConnect.RoomConnect.SearchRRoom(new Model.RoomService.TRRoom { _room_code = doorLock.TrRoom._room_code });
+            if (rooms!=null&&rooms.Any())
             {
-                DoorLockInfo.TrRoom = roooms.FirstOrDefault();
+                DoorLockInfo.TrRoom = rooms.FirstOrDefault();
             }
             lockerParamInfo = new Hashtable();
             lockerParamInfo.Add("LockInterfaceCode", DoorLockInfo.TrRoom._interface_code == null ? "" : DoorLockInfo.TrRoom._interface_code);
