@@ -38,7 +38,7 @@ namespace CustomerManagement.ViewModel
             StateList.Add(new OrderInquiryType() { OrderType = "未结" });
             StateList.Add(new OrderInquiryType() { OrderType = "已结" });
             SelectedState = StateList.FirstOrDefault(x => x.OrderType == "未结");
-            QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+            QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
         }
         /// <summary>
         /// 账套查询参数
@@ -118,7 +118,7 @@ namespace CustomerManagement.ViewModel
         {
             AddAccountBookWindow f = new AddAccountBookWindow(0);
             f.ShowDialog();
-            QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+            QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
         }
         #endregion
         #region [编辑]
@@ -131,7 +131,7 @@ namespace CustomerManagement.ViewModel
         {
             AddAccountBookWindow f = new AddAccountBookWindow(SelectAccSetManageItem,0);
             f.ShowDialog();
-            QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+            QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
         }
         private bool CanExecEdit(object o)
         {
@@ -149,7 +149,7 @@ namespace CustomerManagement.ViewModel
             if (!User.VerifyRolePerm(Constants.TSQX0054))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "该用户没有撤销账套结账的权限！" });
-                QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+                QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
                 return;
             }
             if (SelectAccSetManageItem.ArchivesNo == null)
@@ -168,7 +168,7 @@ namespace CustomerManagement.ViewModel
             if (!save_flag)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "撤销结账失败！" });
-                QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+                QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
                 return;
             }
 
@@ -190,7 +190,7 @@ namespace CustomerManagement.ViewModel
                 para._create_time = DateTime.Now;
                 UserConnect.SaveUCheckInLog(para); ;
             }
-            QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+            QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
         }
         private bool CanExecUndo(object o)
         {
@@ -225,7 +225,7 @@ namespace CustomerManagement.ViewModel
                 AccountClearing accountWindow = new AccountClearing(unitAccountModel, SelectAccSetManageItem);
                 accountWindow.ShowDialog();
             }
-            QuerySelect(SelectedState, string.Empty, string.Empty, 1, 20);
+            QuerySelect(SelectedState, string.Empty, string.Empty, Constants.PageIndex, Constants.Pagesize);
         }
         private bool CanExecInvoice(object o)
         {

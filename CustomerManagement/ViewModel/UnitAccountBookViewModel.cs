@@ -52,7 +52,7 @@ namespace CustomerManagement.ViewModel
             StateList.Add(new OrderInquiryType { OrderType = "已结" });
             SelectedState = StateList.FirstOrDefault(x => x.OrderType == "未结");
 
-            QuerySelect(this.SelectedState, "", "", 1, 20);
+            QuerySelect(this.SelectedState, "", "", Constants.PageIndex, Constants.Pagesize);
         }
 
 
@@ -128,7 +128,7 @@ namespace CustomerManagement.ViewModel
         {
             AddAccountBookWindow winAdd = new AddAccountBookWindow(1);
             winAdd.ShowDialog();
-            QuerySelect(this.SelectedState, "", "", 1, 20);
+            QuerySelect(this.SelectedState, "", "", Constants.PageIndex, Constants.Pagesize);
         }
 
         #endregion
@@ -146,7 +146,7 @@ namespace CustomerManagement.ViewModel
             // 1、账套编辑窗口
             AddAccountBookWindow winAdd = new AddAccountBookWindow(this.SelectAccSetManageItem, 1);
             winAdd.ShowDialog();
-            QuerySelect(this.SelectedState, "", "", 1, 20);
+            QuerySelect(this.SelectedState, "", "", Constants.PageIndex, Constants.Pagesize);
         }
         private bool CanExecEdit(object o)
         {
@@ -213,7 +213,7 @@ namespace CustomerManagement.ViewModel
                 }
             }
 
-            QuerySelect(this.SelectedState, "", "", 1, 20);
+            QuerySelect(this.SelectedState, "", "", Constants.PageIndex, Constants.Pagesize);
         }
         #endregion
         #region 单位结账
@@ -235,7 +235,7 @@ namespace CustomerManagement.ViewModel
             unitAccModel._custom_type = 0;
             AccountClearing winAdd = new AccountClearing(unitAccModel, this.SelectAccSetManageItem);
             winAdd.ShowDialog();
-            QuerySelect(this.SelectedState, "", "", 1, 20);
+            QuerySelect(this.SelectedState, "", "", Constants.PageIndex, Constants.Pagesize);
         }
         private bool CanExecInvoice(object o)
         {
