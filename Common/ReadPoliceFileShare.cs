@@ -262,8 +262,7 @@ namespace Common
         {
             try
             {
-                string[] lineArray = System.IO.File.ReadAllLines(path, Encoding.UTF8);
-                return lineArray;
+                return System.IO.File.ReadAllLines(path, Encoding.UTF8);
             }
             catch (Exception ex)
             {

@@ -573,8 +573,7 @@ namespace CustomerManagement.ViewModel
         private List<THUnitAccount> CreateExportDataSoure()
         {
             ReceivablesModel = HotelConnect.SearchMediAccountByMediNamePage(_thUnitAccout, null);
-            var result = ReceivablesModel.List.ToList();
-            return result;
+            return ReceivablesModel.List.ToList();
         }
         #endregion
         #endregion

@@ -526,9 +526,7 @@ namespace CustomerManagement.ViewModel
         private List<UnitAccountQueryModel> CreateExportDataSoure()
         {
             var searchresult = HotelConnect.QueryHUnitAccountPageForUnit(paramDic, null);
-            var list = searchresult.List.ToList();
-
-            return list;
+            return searchresult.List.ToList();
         }
     }
 }

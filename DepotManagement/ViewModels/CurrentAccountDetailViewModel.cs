@@ -413,9 +413,7 @@ namespace DepotManagement.ViewModels
                 list.Add(unitAccount);
             }
 
-            List<TWUnitAccount> res = list.ToList();
-
-            return res;
+            return list.ToList();
         }
         #endregion
 
