@@ -170,7 +170,7 @@ namespace Common.CommonViewModel
                 {
                     _meditypelist = new ObservableCollection<THSysConstant>();
                     _meditypelist =
-                        HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "MEDI", _hotel_code = ((THUser)User.GetUser())._hotel_code });
+                        HotelConnect.SearchHSysConstant(new THSysConstant() { _type = "MEDI", _hotel_code = User.GetUser()._hotel_code });
                 }
                 return _meditypelist;
             }

@@ -31,7 +31,7 @@ namespace Common.Print
         {
             Dic.Add("_print_time", DateTime.Now.ToString("yyyy-MM-dd HH:mm"));
             Dic.Add("_hotel_name", User.GetHotel()._name);
-            Dic.Add("_employee", ((THUser)User.GetUser())._name);
+            Dic.Add("_employee", User.GetUser()._name);
             Dic.Add("know", GetKnow());
             Dic.Add("_hotel_tel", User.GetHotel()._tel);
             Dic.Add("_hotel_address", User.GetHotel()._address);

@@ -145,7 +145,7 @@ namespace Common.Print
         {
             Dic.Add("dateNow", DateTime.Now.ToString("yyyy-MM-dd HH:mm"));
             Dic.Add("hotelName",User.GetHotel()._name);
-            Dic.Add("OpName", ((THUser)User.GetUser())._name);
+            Dic.Add("OpName", User.GetUser()._name);
             Dic.Add("know", User.GetHotel()._web_addr);
             XmlDocument doc = new XmlDocument();
             doc.Load(Path);

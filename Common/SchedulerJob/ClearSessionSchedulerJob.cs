@@ -10,7 +10,7 @@ namespace Common.SchedulerJob
             try
             {
                 long time = Common.Utils.Utils.GetTimeSpan();
-                long sessionInvalidTime = ((Model.HotelService.THUser)User.GetUser())._sessionInvalidTime.GetValueOrDefault();
+                long sessionInvalidTime = User.GetUser()._sessionInvalidTime.GetValueOrDefault();
                 
                 if (sessionInvalidTime <= 0)
                 {
@@ -22,7 +22,7 @@ namespace Common.SchedulerJob
                     if (Common.Event.CustomShowMessage.IsLoginOpen == "false")
                     {
                         Common.Event.CustomShowMessage.LoginHandle(
-                        ((Model.HotelService.THUser)User.GetUser())._user_id);
+                        User.GetUser()._user_id);
                     }
                 }
             }

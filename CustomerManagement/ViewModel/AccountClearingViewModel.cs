@@ -73,9 +73,9 @@ namespace CustomerManagement.ViewModel
                 _business_type = _UnitAccount._custom_type == 0 ? "YW-JS-GZ-DW" : "YW-JS-GZ-ZJ",
                 _is_settle = 0,
             };
-            if (!string.IsNullOrEmpty(((THUser)User.GetUser())._hotel_code))
+            if (!string.IsNullOrEmpty(User.GetUser()._hotel_code))
             {
-                selConditon._hotel_code = ((THUser)User.GetUser())._hotel_code;
+                selConditon._hotel_code = User.GetUser()._hotel_code;
             }
             ObservableCollection<AClearingModel> dataList = HotelConnect.SelectUnitAccount(selConditon);
             foreach (var item in dataList)
@@ -154,7 +154,7 @@ namespace CustomerManagement.ViewModel
                         _business_type = r._Rebate._RebateCode,
                         _business_detail = r._Rebate._RebateDetial,
                         _money = (float?)r._Money,
-                        _creater = ((THUser)User.GetUser())._user_id,
+                        _creater = User.GetUser()._user_id,
                         _card_no = r._Rebate.RebateThirdCardID,
                         _remark = r._Rebate.Remark,
                         _class_no = HotelConnect.SearchHShiftNo()
@@ -172,7 +172,7 @@ namespace CustomerManagement.ViewModel
                                 ? "中介账务结算-会员卡收款"
                                 : _UnitAccount._custom_type == 0 ? "单位账务结算-会员卡收款" : "账务结算-会员卡收款",
                             _money = (float?)r._Money,
-                            _creater = ((THUser)User.GetUser())._user_id,
+                            _creater = User.GetUser()._user_id,
                             _card_no = r._CardNo,
                             _remark = r._Rebate.Remark,
                             _class_no = HotelConnect.SearchHShiftNo()
@@ -279,7 +279,7 @@ namespace CustomerManagement.ViewModel
                     {
                         settlementPrintModel.PreReceivableSurplus = _UnitAccount._yskye.ToString();
                     }
-                    settlementPrintModel.Cashier = ((THUser)User.GetUser())._name;
+                    settlementPrintModel.Cashier = User.GetUser()._name;
                     //打印
                     if (_UnitAccount._custom_type == 0)//单位
                     {

@@ -128,7 +128,7 @@ namespace CustomerManagement.ViewModel
                 thAccountBook.ArchivesNo = SelectedUnSettlementAccountList.First().CustomAcc;
                 thAccountBook.GuaMoeny = Convert.ToSingle(Money);
                 thAccountBook.HotelCode = User.GetHotel()._hotel_code;
-                thAccountBook.Creater = ((THUser)User.GetUser())._user_id;
+                thAccountBook.Creater = User.GetUser()._user_id;
                 thAccountBook.CreateTime = DateTime.Now;
                 thAccountBook.CustomeType = _type;
                 thAccountBook.State = "0";

@@ -100,7 +100,7 @@ namespace CustomerManagement.ViewModel
             }
 
             ThUserObc =
-                WareHouseConnect.SearchHUser(new THUser() { _salesman = 1,_hotel_code = (Common.User.GetUser() as THUser)._hotel_code});
+                WareHouseConnect.SearchHUser(new THUser() { _salesman = 1,_hotel_code = Common.User.GetUser()._hotel_code});
 
             if (_uMedi._id != null&&ThUserObc.Count>0)
             {
@@ -307,7 +307,7 @@ namespace CustomerManagement.ViewModel
                 _uMedi._secrecy = 0;
             }
 
-            _uMedi._creater = Convert.ToString((User.GetUser() as THUser)._id);
+            _uMedi._creater = Convert.ToString(User.GetUser()._id);
             _uMedi._create_time = DateTime.Now;
 
 

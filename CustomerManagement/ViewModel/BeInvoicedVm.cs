@@ -92,7 +92,7 @@ namespace CustomerManagement.ViewModel
                         _invoice_type = "单位结算",
                         _invoice_amount = InvoiceAmount,
                         _invoice_tax = InvoiceTax,
-                        _invoice_operator = ((THUser)Common.User.GetUser())._name,
+                        _invoice_operator = Common.User.GetUser()._name,
                         _invoice_datetime = DateTime.Now,
                         _invoice_remark = InvoiceRemark
                     });

@@ -177,7 +177,7 @@ namespace CustomerManagement.ViewModel
                 _custom_type = _UnitAccount._custom_type,
                 _time = DateTime.Now,
                 _money = (float)_Money.Value,
-                _creater = ((THUser)User.GetUser())._name,
+                _creater = User.GetUser()._name,
                 _remark = _Remark
             };
             if (!string.IsNullOrWhiteSpace(_UnitAccount._archives_no))
@@ -304,7 +304,7 @@ namespace CustomerManagement.ViewModel
             }
             pre.PreReceivableSurplus = (_UnitAccount._yskye + _Money).ToString();
 
-            pre.Cashier = ((THUser)User.GetUser())._name;
+            pre.Cashier = User.GetUser()._name;
 
             if (_UnitAccount._custom_type == 0)
             {

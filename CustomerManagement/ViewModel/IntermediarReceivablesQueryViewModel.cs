@@ -186,8 +186,8 @@ namespace CustomerManagement.ViewModel
             {
                 _thUnitAccout = new THUnitAccount();
                 _thUnitAccout._custom_type = 1;
-                if (!string.IsNullOrEmpty(((THUser)(Common.User.GetUser()))._hotel_code))
-                    _thUnitAccout._hotel_code = ((THUser)(Common.User.GetUser()))._hotel_code;
+                if (!string.IsNullOrEmpty(Common.User.GetUser()._hotel_code))
+                    _thUnitAccout._hotel_code = Common.User.GetUser()._hotel_code;
                 DateTime? beginDate = BeginDate == null ? default(DateTime?) : BeginDate;
                 DateTime? endDate = EndDate == null ? default(DateTime?) : EndDate;
                 if (beginDate != null && endDate != null)

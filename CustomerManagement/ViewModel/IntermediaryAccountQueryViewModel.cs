@@ -382,9 +382,9 @@ namespace CustomerManagement.ViewModel
                     paramDic.Remove("EndCreateTime");
                     paramDic.Add("EndCreateTime", EndDateTime.Value);
                 }
-                if (!string.IsNullOrWhiteSpace(((THUser)User.GetUser())._hotel_code))
+                if (!string.IsNullOrWhiteSpace(User.GetUser()._hotel_code))
                 {
-                    paramDic.Add("HotelCode", ((THUser)User.GetUser())._hotel_code);
+                    paramDic.Add("HotelCode", User.GetUser()._hotel_code);
                 }
 
                 Page = HotelConnect.QueryHUnitAccountPageForUnit(paramDic,

@@ -409,7 +409,7 @@ namespace CustomerManagement.ViewModel
                 {
                     dic.Add("OrderName", _OrderName);
                 }
-                dic.Add("HotelCode", ((THUser)User.GetUser())._hotel_code);
+                dic.Add("HotelCode", User.GetUser()._hotel_code);
                 Page = ServiceConnect.UserConnect.QueryUMedRakeBackPage(dic, new PageUtil() { _pageIndex = pageindex, _pagesize = pagesize });
                 foreach (var item in Page.List)
                 {

@@ -180,10 +180,10 @@ namespace CustomerManagement.ViewModel
             else
             {
                 TUCheckInLog para = new TUCheckInLog();
-                para._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                para._ip = ((THUser)User.GetUser())._ip;
+                para._hotel_code = User.GetUser()._hotel_code;
+                para._ip = User.GetUser()._ip;
                 para._name = master.AccountBookName;
-                para._creater = ((THUser)User.GetUser())._name;
+                para._creater = User.GetUser()._name;
                 para._business_type = "Y6-4";
                 para._business_detail = "其它日志(账套撤销结账成功:/账套名:" + master.AccountBookName + "/操作员：" + para._creater + "/操作时间：" + DateTime.Now + ")";
                 para._bigbusiness_type = "Y6";

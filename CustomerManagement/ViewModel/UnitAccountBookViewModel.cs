@@ -200,10 +200,10 @@ namespace CustomerManagement.ViewModel
                     {
                         // 添加操作日志（撤销结账）
                         TUCheckInLog checkInLog = new TUCheckInLog();
-                        checkInLog._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                        checkInLog._ip = ((THUser)User.GetUser())._ip;
+                        checkInLog._hotel_code = User.GetUser()._hotel_code;
+                        checkInLog._ip = User.GetUser()._ip;
                         checkInLog._name = book.AccountBookName;
-                        checkInLog._creater = ((THUser)User.GetUser())._name;
+                        checkInLog._creater = User.GetUser()._name;
                         checkInLog._business_type = "Y6-4";//撤销结账
                         checkInLog._business_detail = "其它日志(账套撤销结账成功:/账套名:" + book.AccountBookName + "/操作员：" + checkInLog._name + "/操作时间：" + DateTime.Now + ")";
                         checkInLog._bigbusiness_type = "Y6";

@@ -161,7 +161,7 @@ namespace CustomerManagement.ViewModel
                         }
                         uProtocolUnit._is_disable = _is_disable == 0 ? (short)1 : (Int16)0;
                         uProtocolUnit._archives_no = Model.WareHouseConnect.GetSerialNo(Constants.UNIT);
-                        uProtocolUnit._creater = ((THUser)User.GetUser())._user_id;
+                        uProtocolUnit._creater = User.GetUser()._user_id;
                         try
                         {
                             string result = UserConnect.UpdateorAddUProtocolUnit(uProtocolUnit, null);

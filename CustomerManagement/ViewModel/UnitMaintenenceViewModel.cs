@@ -55,7 +55,7 @@ namespace CustomerManagement.ViewModel
             ObservableCollection<THStandard> standarList = HotelConnect.SearchHStandard(new THStandard { _standard_code = _Unit._standard });
             if (standarList.Count > 0)
                 _SelectStandard = AllStandardObc.FirstOrDefault(x => x._id == standarList[0]._id);
-            ThUserObc = WareHouseConnect.SearchHUser(new THUser { _salesman = 1, _hotel_code = ((THUser)User.GetUser())._hotel_code });
+            ThUserObc = WareHouseConnect.SearchHUser(new THUser { _salesman = 1, _hotel_code = User.GetUser()._hotel_code });
             if (_Unit._id != null&&ThUserObc.Count>0)
             {
                 ThUser = ThUserObc.FirstOrDefault(x => x._user_id == _Unit._user_id);
@@ -316,7 +316,7 @@ namespace CustomerManagement.ViewModel
             {
                 _Unit._user_id = ThUser._user_id;
             }
-            _Unit._creater = ((THUser)User.GetUser())._user_id;
+            _Unit._creater = User.GetUser()._user_id;
 
             List<TUProtocolPrice> unitProtocolPriceList = new List<TUProtocolPrice>();
             foreach (RoomPriceModel model in UnitRoomPriceModelList)

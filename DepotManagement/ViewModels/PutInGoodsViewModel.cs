@@ -158,7 +158,7 @@ namespace DepotManagement.ViewModels
                 _in_money = InMoney(rows, Rebate),
                 _supplier_code = SelectTwSuppliers._supplier_code,
                 _warehouse_code = SelectTwWarehouse._warehouse_code,
-                _creater = ((Model.HotelService.THUser)User.GetUser())._user_id
+                _creater = User.GetUser()._user_id
             };
             var details = rows.Select(r => new TWGoodsInDetail
             {

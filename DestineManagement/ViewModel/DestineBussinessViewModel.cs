@@ -858,7 +858,7 @@ namespace DestineManagement.ViewModel
             }
 
             RoomPriceModelNew oldPrice = commEventMain.GetRoomPrice(item._ReserveRoom._roomtype_code, CheckInType, SelectCustomer.CustomerType, customertypecode, SelectCheckInStandard.StandardCode,
-                    item.SelectActivitytype.Event_code, ((THUser)Common.User.GetUser())._hotel_code);
+                    item.SelectActivitytype.Event_code, Common.User.GetUser()._hotel_code);
             item._ReserveRoom._price = (float)oldPrice.RoomPrice;
         }
 
@@ -1205,7 +1205,7 @@ namespace DestineManagement.ViewModel
         /// <param name="minmodel">空房对象</param>
         public DestineBussinessViewModel(RoomMinStateModel _minmodel)
         {
-            HOTELCODE = ((THUser)Common.User.GetUser())._hotel_code;
+            HOTELCODE = Common.User.GetUser()._hotel_code;
             DateTime datetimenow = DateTime.Now;
             GetRoooms(datetimenow, datetimenow.AddDays(1),null);
             TUReserveRoom reserveRoom = new TUReserveRoom()//创建一个房间对象
@@ -1922,7 +1922,7 @@ namespace DestineManagement.ViewModel
                 ww.OrderNo = model._order_no;
                 ww.ServiceGuides = HotelConnect.SearchHSysConstant(new THSysConstant() { _code = Constants.PRINTKNOW }).FirstOrDefault()._first_value.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).ToList();
 
-                ww.Cashier = ((THUser)Common.User.GetUser())._name;
+                ww.Cashier = Common.User.GetUser()._name;
                 ww.Name = model._name;
 
                 ww.Tel = model._mobile;
@@ -1943,7 +1943,7 @@ namespace DestineManagement.ViewModel
                 ww.RoomInfoList = roomlist;
 
 
-                if (string.IsNullOrEmpty(((THUser)Common.User.GetUser())._hotel_code))
+                if (string.IsNullOrEmpty(Common.User.GetUser()._hotel_code))
                 {
                     CommonPrint.Print("YDD", new List<string>() { model._order_no }, false, ww, "0", 1);
                 }
@@ -2061,7 +2061,7 @@ namespace DestineManagement.ViewModel
                 float? lowtprice = 0;
 
                 RoomPriceModelNew oldPrice = commEventMain.GetRoomPrice(SelectDestineRoomLists[0]._ReserveRoom._roomtype_code, CheckInType, SelectCustomer.CustomerType, SelectCustomer.CustomerCode, SelectCheckInStandard.StandardCode,
-                        SelectDestineRoomLists[0].SelectActivitytype.Event_code, ((THUser)Common.User.GetUser())._hotel_code);
+                        SelectDestineRoomLists[0].SelectActivitytype.Event_code, Common.User.GetUser()._hotel_code);
                 lowtprice = (float)oldPrice.RoomPrice;
                 decimal lowprice = System.Convert.ToDecimal(lowtprice * (((THUser)huser)._discount_lower_limit / (float)10));
 

@@ -59,7 +59,7 @@ namespace DestineManagement.ViewModel
             if (string.IsNullOrWhiteSpace(Hotel._hotel_code))
             {
                 THHotel search = new THHotel();
-                string hotelcode = (Common.User.GetUser() as THUser)._hotel_code;
+                string hotelcode = Common.User.GetUser()._hotel_code;
                 if (!string.IsNullOrWhiteSpace(hotelcode))
                 {
                     search._hotel_code = hotelcode;

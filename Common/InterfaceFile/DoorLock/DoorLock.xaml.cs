@@ -336,9 +336,9 @@ namespace Common.InterfaceFile.DoorLock
                                 RoomNo.Text = rooms.FirstOrDefault()._room_no;
                             }
                             var log = new TUCheckInLog();
-                            log._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                            log._ip = ((THUser)User.GetUser())._ip;
-                            log._name = ((THUser)User.GetUser())._name;
+                            log._hotel_code = User.GetUser()._hotel_code;
+                            log._ip = User.GetUser()._ip;
+                            log._name = User.GetUser()._name;
                             log._room_no = rooms.Any() ? rooms.FirstOrDefault()._room_no : null;
                             log._business_type = "Y6-4";
                             log._business_detail = "其它日志(制房卡成功:" + "/房间号:" + log._room_no + "/操作时间：" + DateTime.Now + ")";
@@ -419,9 +419,9 @@ namespace Common.InterfaceFile.DoorLock
                                 log._business_detail = "门锁日志(预定提前发卡成功:" + "/房间号:" + log._room_no + "房间制卡数:" + DoorLockInfo.TrRoom._card_num + "/操作时间：" + DateTime.Now + ")";
                             }
 
-                            log._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                            log._ip = ((THUser)User.GetUser())._ip;
-                            log._creater = ((THUser)User.GetUser())._name;
+                            log._hotel_code = User.GetUser()._hotel_code;
+                            log._ip = User.GetUser()._ip;
+                            log._creater = User.GetUser()._name;
                             log._bigbusiness_type = "Y9";
                             log._create_time = DateTime.Now;
                             UserConnect.SaveUCheckInLog(log);
@@ -457,9 +457,9 @@ namespace Common.InterfaceFile.DoorLock
                                 RoomNo.Text = rooms.FirstOrDefault()._room_no;
                             }
                             var log = new TUCheckInLog();
-                            log._hotel_code = rooms.Any() ? rooms.FirstOrDefault()._hotel_code : ((THUser)User.GetUser())._hotel_code;
-                            log._ip = ((THUser)User.GetUser())._ip;
-                            log._creater = ((THUser)User.GetUser())._name;
+                            log._hotel_code = rooms.Any() ? rooms.FirstOrDefault()._hotel_code : User.GetUser()._hotel_code;
+                            log._ip = User.GetUser()._ip;
+                            log._creater = User.GetUser()._name;
                             log._room_no = rooms.Any() ? rooms.FirstOrDefault()._room_no : null;
                             log._business_type = "Y9-1";
                             log._business_detail = "门锁日志(清房卡成功:" + "/房间号:" + log._room_no + "/操作时间：" + DateTime.Now + ")";
@@ -510,9 +510,9 @@ namespace Common.InterfaceFile.DoorLock
                                 });
                             }
                             var log = new TUCheckInLog();
-                            log._hotel_code = ((THUser)User.GetUser())._hotel_code;
-                            log._ip = ((THUser)User.GetUser())._ip;
-                            log._creater = ((THUser)User.GetUser())._name;
+                            log._hotel_code = User.GetUser()._hotel_code;
+                            log._ip = User.GetUser()._ip;
+                            log._creater = User.GetUser()._name;
                             log._room_no = DoorLockInfo.TrRoom._room_no;
                             log._business_type = "Y9-1";
                             log._business_detail = "其它日志(清房卡成功:" + "/房间号:" + log._room_no + "/操作时间：" + DateTime.Now + ")";
