@@ -40,7 +40,7 @@ namespace Common.Control
             "Culture",
             typeof(CultureInfo),
             typeof(FieldTextBox),
-            new FrameworkPropertyMetadata((object)CultureInfo.CurrentUICulture, OnCultureChanged));
+            new FrameworkPropertyMetadata(CultureInfo.CurrentUICulture, OnCultureChanged));
         private static void OnCultureChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ((FieldTextBox)d).OnCultureChanged(e);

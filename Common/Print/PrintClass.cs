@@ -178,7 +178,7 @@ namespace Common.Print
                             val = Convert.ToString(Dic[key]);
                         }
                     }
-                    Font font = new Font("宋体", (float)Convert.ToInt32(child.Attributes["FontSize"].Value), child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
+                    Font font = new Font("宋体", Convert.ToInt32(child.Attributes["FontSize"].Value), child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
                     Brush brush = new SolidBrush(Color.Black);
                     Point point1 = new Point(Convert.ToInt32(child.Attributes["X"].Value), Convert.ToInt32(child.Attributes["Y"].Value));
                     if (point.Y != 0)
@@ -198,7 +198,7 @@ namespace Common.Print
                         if(sizeF.Width>=Convert.ToDouble(child.Attributes["Width"].Value))
                         {
 
-                            var rect1 = new RectangleF((int)point1.X, (int)point1.Y, (int)Convert.ToDouble(child.Attributes["Width"].Value), 0);
+                            var rect1 = new RectangleF(point1.X, point1.Y, (int)Convert.ToDouble(child.Attributes["Width"].Value), 0);
                             ev.Graphics.DrawString(val, font, brush, rect1);
                         }
                         else
@@ -222,7 +222,7 @@ namespace Common.Print
                     {
                         if (child_child.Name.Equals("Constant"))
                         {
-                            Font font = new Font("宋体", (float)Convert.ToInt32(child_child.Attributes["FontSize"].Value), child_child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
+                            Font font = new Font("宋体", Convert.ToInt32(child_child.Attributes["FontSize"].Value), child_child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
                             Point child_child_point = new Point(Convert.ToInt32(child_child.Attributes["X"].Value), point1.Y);
                             ev.Graphics.DrawString(child_child.Attributes["Value"].Value, font, brush1, child_child_point);
                         }
@@ -253,7 +253,7 @@ namespace Common.Print
                             if (child_child.Name.Equals("Variable"))
                             {
                                 point1.X = Convert.ToInt32(child_child.Attributes["X"].Value);
-                                Font font = new Font("宋体", (float)Convert.ToInt32(child_child.Attributes["FontSize"].Value), child_child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
+                                Font font = new Font("宋体", Convert.ToInt32(child_child.Attributes["FontSize"].Value), child_child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
 
                                 PropertyInfo p = List[i].GetType().GetProperties().FirstOrDefault(l => l.Name == child_child.Attributes["Value"].Value);
                                 object value = p.GetValue(List[i], null);

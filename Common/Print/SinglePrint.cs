@@ -175,7 +175,7 @@ namespace Common.Print
                             val = Dic[key];
                         }
                     }
-                    Font font = new Font("宋体", (float)Convert.ToInt32(child.Attributes["FontSize"].Value), child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
+                    Font font = new Font("宋体", Convert.ToInt32(child.Attributes["FontSize"].Value), child.Attributes["Bold"].Value.Equals("0") ? FontStyle.Regular : FontStyle.Bold);
                     Brush brush = new SolidBrush(Color.Black);
                     Point point1 = new Point(Convert.ToInt32(child.Attributes["X"].Value), Convert.ToInt32(child.Attributes["Y"].Value));
                     if (point.Y != 0)

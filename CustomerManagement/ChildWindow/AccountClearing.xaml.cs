@@ -23,7 +23,7 @@ namespace CustomerManagement.ChildWindow
             InitializeComponent();          
 
             //确定窗口父级
-            Owner = (ContentControl)System.Windows.Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
 
             _vm = new AccountClearingVM(unitaccount, accountbook);
             this.DataContext = _vm;

@@ -22,7 +22,7 @@ namespace CustomerManagement.ChildWindow
             InitializeComponent();
 
             //确定窗口父级
-            Owner = (ContentControl)System.Windows.Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
 
             _vm = new AccountClearingViewModel(unitaccount);
             this.DataContext = _vm;

@@ -19,7 +19,7 @@ namespace CustomerManagement.ChildWindow
             InitializeComponent();
 
             //确定窗口父级
-            Owner = (ContentControl)System.Windows.Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
 
             //初始化视图
             _vm = new AccountWindowVM(para);

@@ -164,7 +164,7 @@ namespace CustomerManagement.ViewModel
                     {
                         THUnitAccount hyk = new THUnitAccount
                         {
-                            _custom_type = (short)2,
+                            _custom_type = 2,
                             _custom_acc = r._AccNo,
                             _order_no = _UnitAccount._order_no,
                             _business_type = Constants.YYXM_JS_SK_HYK,

@@ -78,7 +78,7 @@ namespace CustomerManagement.ViewModel
             {
                 return;
             }
-            var query = new THUnitAccount { _custom_acc = _currentUnit._archives_no, _custom_type = (short?)_currentUnit._custom_type };
+            var query = new THUnitAccount { _custom_acc = _currentUnit._archives_no, _custom_type = _currentUnit._custom_type };
             if (_tabIndex == 0)
             {
                 query._is_settle = 0;

@@ -465,7 +465,7 @@ namespace DepotManagement.ViewModels
                     var allotDetailClient = allotDetail;
                     float goodsNum = Convert.ToSingle(allotDetail._goods_num);
                     var inPrice = allotDetail._in_price;
-                    allotDetailClient.TotalMoney = inPrice == null ? (float?)null : goodsNum * inPrice.GetValueOrDefault();
+                    allotDetailClient.TotalMoney = inPrice == null ? null : goodsNum * inPrice.GetValueOrDefault();
                     break;
             }
         }

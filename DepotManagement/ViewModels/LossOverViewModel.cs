@@ -194,7 +194,7 @@ namespace DepotManagement.ViewModels
 
         private void AddOver()
         {
-            var service = new OverDetail { Owner = (Window)Application.Current.MainWindow };
+            var service = new OverDetail { Owner = Application.Current.MainWindow };
             service.ShowDialog();
             ExcuteSearchCommand();
         }
@@ -209,7 +209,7 @@ namespace DepotManagement.ViewModels
 
         private void AddLossOver()
         {
-            var service = new LossOverDetail { Owner = (Window)Application.Current.MainWindow };
+            var service = new LossOverDetail { Owner = Application.Current.MainWindow };
             service.ShowDialog();
             ExcuteSearchCommand();
         }

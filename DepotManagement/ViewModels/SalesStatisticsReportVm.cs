@@ -130,8 +130,8 @@ namespace DepotManagement.ViewModels
                 WSaleList.Clear();
                 TWSale k = new TWSale();
                 k._warehouse_code = SelectTwWarehouse != null ? SelectTwWarehouse._warehouse_code : null;
-                k._where_begintime = BeginDate == null ? (DateTime?)null : BeginDate.Value.Date;
-                k._where_endtime = EndDate == null ? (DateTime?)null : EndDate.Value.Date.AddDays(1);
+                k._where_begintime = BeginDate == null ? null : BeginDate.Value.Date;
+                k._where_endtime = EndDate == null ? null : EndDate.Value.Date.AddDays(1);
 
                 WSaleList = WareHouseConnect.SearchWSale(k);
                 sale = k;

@@ -103,7 +103,7 @@ namespace DepotManagement.ViewModels
         private void ExcuteEditCommand(TWSupplier obj)
         {
 
-            TWSupplier model = obj as TWSupplier;
+            TWSupplier model = obj;
             DepotManagement.ChildWindow.AddSupplier view = new ChildWindow.AddSupplier(model);
             view.Header = "修改供应商";
             view.Owner = System.Windows.Application.Current.MainWindow;
@@ -122,7 +122,7 @@ namespace DepotManagement.ViewModels
         }
         private void ExcuteStopCommand(TWSupplier obj)
         {
-            AddSupplier = obj as TWSupplier;
+            AddSupplier = obj;
             TWSupplier sup = new TWSupplier();
             sup._id = AddSupplier._id;
             if (AddSupplier._stop==1)

@@ -27,7 +27,7 @@ namespace DestineManagement.ChildWindow
         public DestineBussinessWindow(Model.UserModels.DestineManagementBusModel dmb, string hotelcode)
         {
             InitializeComponent();
-            Owner = (ContentControl) Application.Current.MainWindow;
+            Owner = Application.Current.MainWindow;
             _vm = new ViewModel.DestineBussinessViewModel(dmb, hotelcode);
             DataContext = _vm;
             //补充小时房、会议房
@@ -51,7 +51,7 @@ namespace DestineManagement.ChildWindow
         public DestineBussinessWindow(Model.RoomMinStateModel u_model)
         {
             InitializeComponent();
-            Owner = (ContentControl) Application.Current.MainWindow;
+            Owner = Application.Current.MainWindow;
             _vm = new ViewModel.DestineBussinessViewModel(u_model);
             DataContext = _vm;
 

@@ -31,7 +31,7 @@ namespace DestineManagement.ChildWindow
         public DestineWindow(Model.UserModels.DestineManagementBusModel _destinebusmodel)
         {
             InitializeComponent();
-            Owner = Application.Current.MainWindow as Window;
+            Owner = Application.Current.MainWindow;
             LocalizationManager.Manager = new LocalizationManager()
               {
                   ResourceManager = Properties.GridViewResources.ResourceManager
@@ -75,7 +75,7 @@ namespace DestineManagement.ChildWindow
             StandardInTime.DisplayDateStart = DateTime.Now;
             StandardKeepTime.DisplayDateStart = DateTime.Now;
             StandardOutTime.DisplayDateStart = DateTime.Now;
-            Owner = Application.Current.MainWindow as Window;
+            Owner = Application.Current.MainWindow;
             if (User.VerifyRolePerm(Constants.TSQX0051))
             {
                 Btn_FastMakeCard.IsEnabled = true;
@@ -97,7 +97,7 @@ namespace DestineManagement.ChildWindow
             StandardInTime.DisplayDateStart = DateTime.Now;
             StandardKeepTime.DisplayDateStart = DateTime.Now;
             StandardOutTime.DisplayDateStart = DateTime.Now;
-            Owner = Application.Current.MainWindow as Window;
+            Owner = Application.Current.MainWindow;
             if (User.VerifyRolePerm(Constants.TSQX0051))
             {
                 Btn_FastMakeCard.IsEnabled = true;

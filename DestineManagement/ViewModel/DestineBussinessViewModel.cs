@@ -1005,7 +1005,7 @@ namespace DestineManagement.ViewModel
                 CheckInStandard checkInStandard = new CheckInStandard();
                 checkInStandard.StandardCode = c._standard_code;
                 checkInStandard.StandardName = c._standard_name;
-                checkInStandard.TimeLength = c._day_full_time == null ? null : (float?)c._day_full_time;
+                checkInStandard.TimeLength = c._day_full_time == null ? null : c._day_full_time;
                 switch (CheckInType)
                 {
                     default:
@@ -2047,7 +2047,7 @@ namespace DestineManagement.ViewModel
             }
             if (User.VerifyRolePerm(Constants.TSQX0023))
             {
-                ChangeRoomPrice win = new ChangeRoomPrice((decimal)0);
+                ChangeRoomPrice win = new ChangeRoomPrice(0);
                 win.Owner = Application.Current.MainWindow;
                 win.ShowDialog();
                 PriceVM vm = win.DataContext as PriceVM;
@@ -2063,7 +2063,7 @@ namespace DestineManagement.ViewModel
                 RoomPriceModelNew oldPrice = commEventMain.GetRoomPrice(SelectDestineRoomLists[0]._ReserveRoom._roomtype_code, CheckInType, SelectCustomer.CustomerType, SelectCustomer.CustomerCode, SelectCheckInStandard.StandardCode,
                         SelectDestineRoomLists[0].SelectActivitytype.Event_code, Common.User.GetUser()._hotel_code);
                 lowtprice = (float)oldPrice.RoomPrice;
-                decimal lowprice = System.Convert.ToDecimal(lowtprice * (((THUser)huser)._discount_lower_limit / (float)10));
+                decimal lowprice = System.Convert.ToDecimal(lowtprice * (huser._discount_lower_limit / 10));
 
                 if (flag == 1)
                 {

@@ -628,7 +628,7 @@ namespace DestineManagement.ViewModel
             item._SelectCustomer.CustormerName = ReserveRoom.CustormerName;
             item._SelectCustomer.CustomerCode = ReserveRoom.CustomerCode;
             item.CheckInStandardObc.Clear();
-            foreach (Dictionary<object, object> role in (Dictionary<object, object>[])ReserveRoom.StandRoomlist)
+            foreach (Dictionary<object, object> role in ReserveRoom.StandRoomlist)
             {
                 if (role["method"].ToString() == Constants.RZBZLX1)
                 {
@@ -1393,7 +1393,7 @@ namespace DestineManagement.ViewModel
             {
                 num = 7;
             }
-            result = now.AddDays((double)(7 - num));
+            result = now.AddDays(7 - num);
             return result;
         }
 
@@ -1410,7 +1410,7 @@ namespace DestineManagement.ViewModel
             {
                 num = 7;
             }
-            result = now.AddDays((double)(1 - num));
+            result = now.AddDays(1 - num);
             return result;
         }
 

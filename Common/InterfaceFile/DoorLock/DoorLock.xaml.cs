@@ -32,7 +32,7 @@ namespace Common.InterfaceFile.DoorLock
         public DoorLock(DoorLockModel doorLock, int flag = 0)
         {
             InitializeComponent();
-            Owner = (ContentControl)Application.Current.MainWindow;
+            Owner = Application.Current.MainWindow;
             DoorLockInfo = doorLock;
             var TrRooms = RoomConnect.SearchRRoom(new Model.RoomService.TRRoom
             {
