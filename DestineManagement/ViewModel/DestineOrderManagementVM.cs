@@ -182,8 +182,8 @@ namespace DestineManagement.ViewModel
                     p._ReserveRoomList = reserveroom;
 
                     p.Reservation = item.Reservation;
-                    int u_hastable_count = p._ReserveRoomList.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
-                    p._StrDestineRoomCount = u_hastable_count.ToString() + "/" + u_totalcount.ToString();
+                    int assignedCount = p._ReserveRoomList.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
+                    p._StrDestineRoomCount = assignedCount.ToString() + "/" + u_totalcount.ToString();
 
                     Buttonconstraint(p);
 
@@ -525,20 +525,20 @@ namespace DestineManagement.ViewModel
             if (item._Reserve._standard_type.Equals("1"))
             {//普通房价计划
                 item.NormalStandard = true;
-                var u_hastable1 = HotelConnect.SearchHStandard(new THStandard() { _standard_code = item._Reserve._standard });
-                if (u_hastable1.Any())
+                var standards = HotelConnect.SearchHStandard(new THStandard() { _standard_code = item._Reserve._standard });
+                if (standards.Any())
                 {
-                    item._SelectStandard.StandardCode = u_hastable1.First()._standard_code;
-                    item._SelectStandard.StandardName = u_hastable1.First()._standard_name;
+                    item._SelectStandard.StandardCode = standards.First()._standard_code;
+                    item._SelectStandard.StandardName = standards.First()._standard_name;
                 }
                 item.CheckInStandardObc.Clear();
-                foreach (THStandard u_hastable in u_hastable1)
+                foreach (THStandard standard in standards)
                 {
                     CheckInStandard checkInStandard = new CheckInStandard()
                     {
-                        StandardCode = u_hastable._standard_code,
-                        StandardName = u_hastable._standard_name,
-                        OutTime = u_hastable._out_time
+                        StandardCode = standard._standard_code,
+                        StandardName = standard._standard_name,
+                        OutTime = standard._out_time
                     };
                     item.CheckInStandardObc.Add(checkInStandard);
                 }
@@ -546,21 +546,21 @@ namespace DestineManagement.ViewModel
             else if (item._Reserve._standard_type.Equals("2"))
             {//钟点房价计划
                 item.HourStandard = true;
-                var u_hastable2 = RoomConnect.SearchRSpecialRoom(new TRSpecialRoom() { _plan_code = item._Reserve._standard });
+                var specialRooms = RoomConnect.SearchRSpecialRoom(new TRSpecialRoom() { _plan_code = item._Reserve._standard });
 
-                if (u_hastable2.Any())
+                if (specialRooms.Any())
                 {
-                    item._SelectStandard.StandardCode = u_hastable2.First()._plan_code;
-                    item._SelectStandard.StandardName = u_hastable2.First()._planname;
+                    item._SelectStandard.StandardCode = specialRooms.First()._plan_code;
+                    item._SelectStandard.StandardName = specialRooms.First()._planname;
                 }
                 item.CheckInStandardObc.Clear();
-                foreach (TRSpecialRoom u_hastable in u_hastable2)
+                foreach (TRSpecialRoom specialRoom in specialRooms)
                 {
                     CheckInStandard checkInStandard = new CheckInStandard()
                     {
-                        StandardCode = u_hastable._plan_code,
-                        StandardName = u_hastable._planname,
-                        OutTime = u_hastable._out_time
+                        StandardCode = specialRoom._plan_code,
+                        StandardName = specialRoom._planname,
+                        OutTime = specialRoom._out_time
                     };
                     item.CheckInStandardObc.Add(checkInStandard);
                 }
@@ -568,21 +568,21 @@ namespace DestineManagement.ViewModel
             else if (item._Reserve._standard_type.Equals("3"))
             {//促销房价
                 item.PreferentialStandard = true;
-                var u_hastable3 = RoomConnect.SearchRHourRoom(new TRHourRoom() { _z_code = item._Reserve._standard });
+                var hourRooms = RoomConnect.SearchRHourRoom(new TRHourRoom() { _z_code = item._Reserve._standard });
 
-                if (u_hastable3.Any())
+                if (hourRooms.Any())
                 {
-                    item._SelectStandard.StandardCode = u_hastable3.First()._z_code;
-                    item._SelectStandard.StandardName = u_hastable3.First()._z_name;
+                    item._SelectStandard.StandardCode = hourRooms.First()._z_code;
+                    item._SelectStandard.StandardName = hourRooms.First()._z_name;
                 }
                 item.CheckInStandardObc.Clear();
-                foreach (TRHourRoom u_hastable in u_hastable3)
+                foreach (TRHourRoom hourRoom in hourRooms)
                 {
                     CheckInStandard checkInStandard = new CheckInStandard()
                     {
-                        StandardCode = u_hastable._z_code,
-                        StandardName = u_hastable._z_name,
-                        OutTime = u_hastable._end_time
+                        StandardCode = hourRoom._z_code,
+                        StandardName = hourRoom._z_name,
+                        OutTime = hourRoom._end_time
                     };
                     item.CheckInStandardObc.Add(checkInStandard);
                 }
@@ -796,12 +796,12 @@ namespace DestineManagement.ViewModel
             try
             {
                 bool isBool = false;
-                TUReserve u_hastable8 = new TUReserve()
+                TUReserve reserveQuery = new TUReserve()
                 {
                     _order_no = model._Reserve._order_no,
                     _state = "1",
                 };
-                if (UserConnect.SearchUReserve(u_hastable8).Count() > 0)
+                if (UserConnect.SearchUReserve(reserveQuery).Count() > 0)
                 {
                     isBool = true;
                 }
@@ -1908,15 +1908,15 @@ namespace DestineManagement.ViewModel
                     model = all.List[i];
                     
                     int u_totalcount = 0;
-                    int u_hastable_count = 0;
+                    int assignedCount = 0;
                     
                     var reserveroom = UserConnect.SearchUReserveRoom(new ReserveRoom()
                     {
                         _main_order_no=model._Reserve._order_no
                     });
                     u_totalcount = reserveroom.Count();
-                    u_hastable_count = reserveroom.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
-                    p._StrDestineRoomCount = u_hastable_count.ToString() + "/" + u_totalcount.ToString();
+                    assignedCount = reserveroom.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
+                    p._StrDestineRoomCount = assignedCount.ToString() + "/" + u_totalcount.ToString();
                     model._StrDestineRoomCount = p._StrDestineRoomCount;
                     exportDataSoure.Add(model);
                 }
@@ -1931,14 +1931,14 @@ namespace DestineManagement.ViewModel
                     DestineManagementBusModel p = new DestineManagementBusModel();
                     model = temp.List[i];
                     int u_totalcount = 0;
-                    int u_hastable_count = 0;
+                    int assignedCount = 0;
                     var reserveroom = UserConnect.SearchUReserveRoom(new ReserveRoom()
                     {
                         _main_order_no = model._Reserve._order_no
                     });
                     u_totalcount = reserveroom.Count();
-                    u_hastable_count = reserveroom.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
-                    p._StrDestineRoomCount = u_hastable_count.ToString() + "/" + u_totalcount.ToString();
+                    assignedCount = reserveroom.Where(p1 => !string.IsNullOrEmpty(p1._ReserveRoom._room_code)).Count();
+                    p._StrDestineRoomCount = assignedCount.ToString() + "/" + u_totalcount.ToString();
                     model._StrDestineRoomCount = p._StrDestineRoomCount;
                     exportDataSoure.Add(model);
                 }
