@@ -114,7 +114,7 @@ namespace CustomerManagement.ViewModel
         /// <summary>
         ///结算项对象
         /// </summary>
-        ReceivablesModel receaivblesitem;
+        ReceivablesModel receivablesItem;
 
         /// <summary>
         /// 单位、中介
@@ -712,27 +712,27 @@ namespace CustomerManagement.ViewModel
         {
             get
             {
-                if (receaivblesitem != null)
+                if (receivablesItem != null)
                 {
                     #region 冲调账务
 
-                    UnitAccounts._id = receaivblesitem.UnitAccount._id;
-                    UnitAccounts._acc_attr = receaivblesitem.UnitAccount._acc_attr;
-                    UnitAccounts._business_type = receaivblesitem._Rebate._RebateCode;
-                    UnitAccounts._business_detail = receaivblesitem._Rebate._RebateDetial;
-                    UnitAccounts._money = (float)receaivblesitem._Money;
-                    UnitAccounts._create_time = receaivblesitem.UnitAccount._settle_time;
-                    UnitAccounts.BusinessName =receaivblesitem._Rebate._RebateTitle;
-                    UnitAccounts._archives_no = receaivblesitem._CardNo;
-                    UnitAccountsorder._id = receaivblesitem.UnitAccount._id;
+                    UnitAccounts._id = receivablesItem.UnitAccount._id;
+                    UnitAccounts._acc_attr = receivablesItem.UnitAccount._acc_attr;
+                    UnitAccounts._business_type = receivablesItem._Rebate._RebateCode;
+                    UnitAccounts._business_detail = receivablesItem._Rebate._RebateDetial;
+                    UnitAccounts._money = (float)receivablesItem._Money;
+                    UnitAccounts._create_time = receivablesItem.UnitAccount._settle_time;
+                    UnitAccounts.BusinessName =receivablesItem._Rebate._RebateTitle;
+                    UnitAccounts._archives_no = receivablesItem._CardNo;
+                    UnitAccountsorder._id = receivablesItem.UnitAccount._id;
 
                     #endregion
                 }
-                return receaivblesitem;
+                return receivablesItem;
             }
             set
             {
-                receaivblesitem = value;
+                receivablesItem = value;
                 RaisePropertyChanged("_ReceivablesItem");
             }
         }

@@ -41,7 +41,7 @@ namespace CustomerManagement.ViewModel
         //ReceivablesModel
         private ObservableCollection<ReceivablesModel> receivableslist = new ObservableCollection<ReceivablesModel>();
         //选择了的ReceivablesModel
-        private ReceivablesModel receaivblesitem = null;
+        private ReceivablesModel receivablesItem = null;
 
         public AccountClearingViewModel(UnitAccountModel unitaccount)
         {
@@ -67,7 +67,7 @@ namespace CustomerManagement.ViewModel
             _AccountCount = 0;
             _AccountSum = 0;
             _Mean = 0;
-            THUnitAccount selConditon = new THUnitAccount()
+            THUnitAccount selCondition = new THUnitAccount()
             {
                 _custom_acc = CustomAcc,
                 _business_type = _UnitAccount._custom_type == 0 ? "YW-JS-GZ-DW" : "YW-JS-GZ-ZJ",
@@ -75,9 +75,9 @@ namespace CustomerManagement.ViewModel
             };
             if (!string.IsNullOrEmpty(User.GetUser()._hotel_code))
             {
-                selConditon._hotel_code = User.GetUser()._hotel_code;
+                selCondition._hotel_code = User.GetUser()._hotel_code;
             }
-            ObservableCollection<AClearingModel> dataList = HotelConnect.SelectUnitAccount(selConditon);
+            ObservableCollection<AClearingModel> dataList = HotelConnect.SelectUnitAccount(selCondition);
             foreach (var item in dataList)
             {
                 AClearingModel model = new AClearingModel()
@@ -460,11 +460,11 @@ namespace CustomerManagement.ViewModel
         {
             get
             {
-                return receaivblesitem;
+                return receivablesItem;
             }
             set
             {
-                receaivblesitem = value;
+                receivablesItem = value;
                 RaisePropertyChanged("_ReceivablesItem");
             }
         }

@@ -17,7 +17,7 @@ namespace CustomerManagement.ViewModel
     public class IntermediarReceivablesQueryViewModel : Common.ViewModelBase.BaseViewModel
     {
         #region 全局变量
-        THUnitAccount _thUnitAccout;
+        THUnitAccount _thUnitAccount;
 
         private string _selectedCostDate;
         public string SelectedCostDate
@@ -184,10 +184,10 @@ namespace CustomerManagement.ViewModel
             AsyncLoadData async = new AsyncLoadData();
             async.LoadData(() =>
             {
-                _thUnitAccout = new THUnitAccount();
-                _thUnitAccout._custom_type = 1;
+                _thUnitAccount = new THUnitAccount();
+                _thUnitAccount._custom_type = 1;
                 if (!string.IsNullOrEmpty(Common.User.GetUser()._hotel_code))
-                    _thUnitAccout._hotel_code = Common.User.GetUser()._hotel_code;
+                    _thUnitAccount._hotel_code = Common.User.GetUser()._hotel_code;
                 DateTime? beginDate = BeginDate == null ? default(DateTime?) : BeginDate;
                 DateTime? endDate = EndDate == null ? default(DateTime?) : EndDate;
                 if (beginDate != null && endDate != null)
@@ -207,40 +207,40 @@ namespace CustomerManagement.ViewModel
                         case "全部":
                             break;
                         case "昨天":
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-1);
-                            _thUnitAccout._time_end = DateTime.Now.Date;
+                            _thUnitAccount._time_begin = DateTime.Now.Date.AddDays(-1);
+                            _thUnitAccount._time_end = DateTime.Now.Date;
                             break;
                         case "今日":
-                            _thUnitAccout._time_begin = DateTime.Now.Date;
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(1);
+                            _thUnitAccount._time_begin = DateTime.Now.Date;
+                            _thUnitAccount._time_end = DateTime.Now.Date.AddDays(1);
                             break;
                         case "上周":
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-7 - (int)DateTime.Now.DayOfWeek);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+                            _thUnitAccount._time_begin = DateTime.Now.Date.AddDays(-7 - (int)DateTime.Now.DayOfWeek);
+                            _thUnitAccount._time_end = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
                             break;
                         case "本周":
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek);
+                            _thUnitAccount._time_begin = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+                            _thUnitAccount._time_end = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek);
                             break;
                         case "上月":
-                            int lastMothDay = -1;
+                            int lastMonthDay = -1;
                             if (DateTime.Now.Month == 1)
-                                lastMothDay = DateTime.DaysInMonth(DateTime.Now.Year - 1, 12);
+                                lastMonthDay = DateTime.DaysInMonth(DateTime.Now.Year - 1, 12);
                             else
-                                lastMothDay = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month - 1);
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-lastMothDay - DateTime.Now.Day + 1);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
+                                lastMonthDay = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month - 1);
+                            _thUnitAccount._time_begin = DateTime.Now.Date.AddDays(-lastMonthDay - DateTime.Now.Day + 1);
+                            _thUnitAccount._time_end = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
                             break;
                         case "本月":
-                            _thUnitAccout._time_begin = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
-                            _thUnitAccout._time_end = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day + 1);
+                            _thUnitAccount._time_begin = DateTime.Now.Date.AddDays(-DateTime.Now.Day + 1);
+                            _thUnitAccount._time_end = DateTime.Now.Date.AddDays(DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - DateTime.Now.Day + 1);
                             break;
                     }
                 }
                 else
                 {
-                    _thUnitAccout._time_begin = beginDate;
-                    _thUnitAccout._time_end = endDate;
+                    _thUnitAccount._time_begin = beginDate;
+                    _thUnitAccount._time_end = endDate;
                 }
 
                 switch (SelectedReceivablesType)
@@ -249,38 +249,38 @@ namespace CustomerManagement.ViewModel
                         switch (SelectedPaymentType)
                         {
                             case "全部":
-                                _thUnitAccout._receivables_type = "全部";
-                                _thUnitAccout._payment_type = "全部";
+                                _thUnitAccount._receivables_type = "全部";
+                                _thUnitAccount._payment_type = "全部";
                                 break;
                             case "现金":
-                                _thUnitAccout._receivables_type = "现金";
-                                _thUnitAccout._payment_type = "现金";
+                                _thUnitAccount._receivables_type = "现金";
+                                _thUnitAccount._payment_type = "现金";
                                 break;
                             case "银行卡":
-                                _thUnitAccout._receivables_type = "银行卡";
-                                _thUnitAccout._payment_type = "银行卡";
+                                _thUnitAccount._receivables_type = "银行卡";
+                                _thUnitAccount._payment_type = "银行卡";
                                 break;
                             case "会员卡":
-                                _thUnitAccout._payment_type = "会员卡";
+                                _thUnitAccount._payment_type = "会员卡";
                                 break;
                             case "支票":
-                                _thUnitAccout._receivables_type = "支票";
-                                _thUnitAccout._payment_type = "支票";
+                                _thUnitAccount._receivables_type = "支票";
+                                _thUnitAccount._payment_type = "支票";
                                 break;
                             case "预收款":
-                                _thUnitAccout._payment_type = "预收款";
+                                _thUnitAccount._payment_type = "预收款";
                                 break;
                             case "佣金":
-                                _thUnitAccout._payment_type = "佣金";
+                                _thUnitAccount._payment_type = "佣金";
                                 break;
                             case "微信":
-                                _thUnitAccout._payment_type = "微信";
+                                _thUnitAccount._payment_type = "微信";
                                 break;
                             case "支付宝":
-                                _thUnitAccout._payment_type = "支付宝";
+                                _thUnitAccount._payment_type = "支付宝";
                                 break;
                             case "自定义":
-                                _thUnitAccout._payment_type = "自定义";
+                                _thUnitAccount._payment_type = "自定义";
                                 break;
                         }
                         break;
@@ -288,34 +288,34 @@ namespace CustomerManagement.ViewModel
                         switch (SelectedPaymentType)
                         {
                             case "全部":
-                                _thUnitAccout._payment_type = "结算全部";
+                                _thUnitAccount._payment_type = "结算全部";
                                 break;
                             case "现金":
-                                _thUnitAccout._payment_type = "结算现金";
+                                _thUnitAccount._payment_type = "结算现金";
                                 break;
                             case "银行卡":
-                                _thUnitAccout._payment_type = "结算银行卡";
+                                _thUnitAccount._payment_type = "结算银行卡";
                                 break;
                             case "支票":
-                                _thUnitAccout._payment_type = "结算支票";
+                                _thUnitAccount._payment_type = "结算支票";
                                 break;
                             case "会员卡":
-                                _thUnitAccout._payment_type = "会员卡";
+                                _thUnitAccount._payment_type = "会员卡";
                                 break;
                             case "预收款":
-                                _thUnitAccout._payment_type = "预收款";
+                                _thUnitAccount._payment_type = "预收款";
                                 break;
                             case "佣金":
-                                _thUnitAccout._payment_type = "佣金";
+                                _thUnitAccount._payment_type = "佣金";
                                 break;
                             case "微信":
-                                _thUnitAccout._payment_type = "微信";
+                                _thUnitAccount._payment_type = "微信";
                                 break;
                             case "支付宝":
-                                _thUnitAccout._payment_type = "支付宝";
+                                _thUnitAccount._payment_type = "支付宝";
                                 break;
                             case "自定义":
-                                _thUnitAccout._payment_type = "自定义";
+                                _thUnitAccount._payment_type = "自定义";
                                 break;
                         }
                         break;
@@ -323,27 +323,27 @@ namespace CustomerManagement.ViewModel
                         switch (SelectedPaymentType)
                         {
                             case "全部":
-                                _thUnitAccout._receivables_type = "全部";
-                                _thUnitAccout._payment_type = "预收款全部";
+                                _thUnitAccount._receivables_type = "全部";
+                                _thUnitAccount._payment_type = "预收款全部";
                                 break;
                             case "现金":
-                                _thUnitAccout._receivables_type = "现金";
-                                _thUnitAccout._payment_type = "预收款全部";
+                                _thUnitAccount._receivables_type = "现金";
+                                _thUnitAccount._payment_type = "预收款全部";
                                 break;
                             case "银行卡":
-                                _thUnitAccout._receivables_type = "银行卡";
-                                _thUnitAccout._payment_type = "预收款全部";
+                                _thUnitAccount._receivables_type = "银行卡";
+                                _thUnitAccount._payment_type = "预收款全部";
                                 break;
                             case "支票":
-                                _thUnitAccout._receivables_type = "支票";
-                                _thUnitAccout._payment_type = "预收款全部";
+                                _thUnitAccount._receivables_type = "支票";
+                                _thUnitAccount._payment_type = "预收款全部";
                                 break;
                         }
                         break;
                 }
-                _thUnitAccout._custom_acc = BillIntermediaryCondition == null ? null : BillIntermediaryCondition._medi_code;
+                _thUnitAccount._custom_acc = BillIntermediaryCondition == null ? null : BillIntermediaryCondition._medi_code;
                 //查询收款信息
-                ReceivablesModel = HotelConnect.SearchMediAccountByMediNamePage(_thUnitAccout, pageUtil);
+                ReceivablesModel = HotelConnect.SearchMediAccountByMediNamePage(_thUnitAccount, pageUtil);
                 #endregion
 
             }, () =>
@@ -572,7 +572,7 @@ namespace CustomerManagement.ViewModel
         /// <returns></returns>
         private List<THUnitAccount> CreateExportDataSoure()
         {
-            ReceivablesModel = HotelConnect.SearchMediAccountByMediNamePage(_thUnitAccout, null);
+            ReceivablesModel = HotelConnect.SearchMediAccountByMediNamePage(_thUnitAccount, null);
             return ReceivablesModel.List.ToList();
         }
         #endregion

@@ -291,29 +291,29 @@ namespace CustomerManagement.ViewModel
             }
         }
         //收款选中对象
-        ReceivablesModel receaivblesitem;
+        ReceivablesModel receivablesItem;
         public ReceivablesModel _ReceivablesItem
         {
             get
             {
-                if (receaivblesitem != null)
+                if (receivablesItem != null)
                 {
-                    UnitAccounts._id = receaivblesitem.UnitAccount._id;
-                    UnitAccounts._acc_attr = receaivblesitem.UnitAccount._acc_attr;
-                    UnitAccounts._business_type = receaivblesitem._Rebate._RebateCode;
-                    UnitAccounts._business_detail = receaivblesitem._Rebate._RebateDetial;
-                    UnitAccounts._money = (float)receaivblesitem._Money;
-                    UnitAccounts._create_time = receaivblesitem.UnitAccount._settle_time;
-                    UnitAccounts.BusinessName = receaivblesitem._Rebate._RebateTitle;
+                    UnitAccounts._id = receivablesItem.UnitAccount._id;
+                    UnitAccounts._acc_attr = receivablesItem.UnitAccount._acc_attr;
+                    UnitAccounts._business_type = receivablesItem._Rebate._RebateCode;
+                    UnitAccounts._business_detail = receivablesItem._Rebate._RebateDetial;
+                    UnitAccounts._money = (float)receivablesItem._Money;
+                    UnitAccounts._create_time = receivablesItem.UnitAccount._settle_time;
+                    UnitAccounts.BusinessName = receivablesItem._Rebate._RebateTitle;
 
                     //单位
-                    UnitAccountsorder._id = receaivblesitem.UnitAccount._id;
+                    UnitAccountsorder._id = receivablesItem.UnitAccount._id;
                 }
-                return receaivblesitem;
+                return receivablesItem;
             }
             set
             {
-                receaivblesitem = value;
+                receivablesItem = value;
                 this.RaisePropertyChanged("_ReceivablesItem");
             }
         }
