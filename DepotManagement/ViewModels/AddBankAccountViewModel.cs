@@ -152,7 +152,7 @@ namespace DepotManagement.ViewModels
                                     _state = string.IsNullOrWhiteSpace(ThBankAccount._bank_code) ? 1 : ThBankAccount._state,
                                     _bank_code=Code
                                 };
-            TWUnitAccount tWun = new TWUnitAccount()
+            TWUnitAccount unitAccount = new TWUnitAccount()
                                {
                                    _code=Code,
                                    _price = Price,
@@ -169,7 +169,7 @@ namespace DepotManagement.ViewModels
             {
                 thbank._is_cash_account = 0;
             }
-            string sta = WareHouseConnect.UpdateAndSaveHBankAccount(thbank, tWun);
+            string sta = WareHouseConnect.UpdateAndSaveHBankAccount(thbank, unitAccount);
             if (sta == "1")
             {
                 ErrorTip = "";

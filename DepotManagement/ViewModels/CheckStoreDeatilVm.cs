@@ -71,10 +71,10 @@ namespace DepotManagement.ViewModels
         /// </summary>
         private void GetWarehouse()
         {
-           var twwhouse = new TWWarehouse();
+           var warehouseQuery = new TWWarehouse();
            try
             {
-                TwWarehouses = WareHouseConnect.SearchWWarehouse(twwhouse, "1");
+                TwWarehouses = WareHouseConnect.SearchWWarehouse(warehouseQuery, "1");
                 if (!string.IsNullOrEmpty(twGoodsStore._warehouse_code))
                 {
                     SelectTwWarehouse = TwWarehouses.First(a => a._warehouse_code == twGoodsStore._warehouse_code);

@@ -407,7 +407,7 @@ namespace DepotManagement.ViewModels
 
             var warList = new TWLossOverflowDetail[wList.Count];
             wList.CopyTo(warList);
-            var warehous = new TWLossOverflow()
+            var lossOverflow = new TWLossOverflow()
             {
                 _hotel_code = this.LossOverClient._hotel_code,
                 _id = this.LossOverClient._id,
@@ -423,7 +423,7 @@ namespace DepotManagement.ViewModels
 
             try
             {
-                var bol = WareHouseConnect.SaveWLossOverflow(warehous , warList);
+                var bol = WareHouseConnect.SaveWLossOverflow(lossOverflow , warList);
                 if (bol)
                 {
                     CustomShowMessage.ShowMessage(null,new EventHandlerArgs(){Message = Constants.SUCCESS});
