@@ -283,14 +283,14 @@ namespace DestineManagement.ViewModel
                 this.RaisePropertyChanged("_DeleteStandardDestineRoomList");
             }
         }
-        ResserveRoomModel _selectstandardestineitem;
+        ResserveRoomModel _selectstandarddestineitem;
         /// <summary>
         /// 按照标准入住角色选择
         /// </summary>
         public ResserveRoomModel _SelectStandardDestineItem
         {
-            get { return _selectstandardestineitem; }
-            set { _selectstandardestineitem = value; this.RaisePropertyChanged("_SelectStandardDestineItem"); }
+            get { return _selectstandarddestineitem; }
+            set { _selectstandarddestineitem = value; this.RaisePropertyChanged("_SelectStandardDestineItem"); }
         }
 
         #endregion
@@ -1034,19 +1034,19 @@ namespace DestineManagement.ViewModel
                         System.DateTime? outtime = c._out_time;
                         DateTime time = System.DateTime.Now;
 
-                        string shortou = string.Empty;
-                        string shortin = string.Empty;
+                        string shortOutTime = string.Empty;
+                        string shortInTime = string.Empty;
                         if (outtime.HasValue)
                         {
-                            shortou = outtime.Value.ToShortTimeString(); //取出稿期的时分秒，然后用当天的年月日拼接
-                            shortin = time.ToShortTimeString();
-                            if (DateTime.Compare(Convert.ToDateTime(shortin), Convert.ToDateTime(shortou)) < 0)
+                            shortOutTime = outtime.Value.ToShortTimeString(); //取出稿期的时分秒，然后用当天的年月日拼接
+                            shortInTime = time.ToShortTimeString();
+                            if (DateTime.Compare(Convert.ToDateTime(shortInTime), Convert.ToDateTime(shortOutTime)) < 0)
                             {
-                                checkInStandard.OutTime = Convert.ToDateTime(_uReserve._in_time.Value.ToShortDateString() + " " + shortou);//如果预抵时间在此时间的之前
+                                checkInStandard.OutTime = Convert.ToDateTime(_uReserve._in_time.Value.ToShortDateString() + " " + shortOutTime);//如果预抵时间在此时间的之前
                             }
                             else
                             {
-                                checkInStandard.OutTime = Convert.ToDateTime(_uReserve._in_time.Value.AddDays(1).ToShortDateString() + " " + shortou);//如果预抵时间在此时间的之后
+                                checkInStandard.OutTime = Convert.ToDateTime(_uReserve._in_time.Value.AddDays(1).ToShortDateString() + " " + shortOutTime);//如果预抵时间在此时间的之后
                             }
                         }
                         else
@@ -1137,8 +1137,8 @@ namespace DestineManagement.ViewModel
                             if (protocolUnit != null)
                             {
 
-                                ObservableCollection<Model.UserService.TUProtocolUnit> _protocollektroomlist = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = protocolUnit._archives_no });
-                                foreach (TUProtocolUnit units in _protocollektroomlist)
+                                ObservableCollection<Model.UserService.TUProtocolUnit> protocolUnits = UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = protocolUnit._archives_no });
+                                foreach (TUProtocolUnit units in protocolUnits)
                                 {
                                     SelectCustomer.CustomerType = "2";
                                     SelectCustomer.CustomerCode = units._archives_no;
@@ -1342,8 +1342,8 @@ namespace DestineManagement.ViewModel
             if (selectroomlist != null && selectroomlist.Count > 0)
             {
                 int selectedCount = selectroomlist.Count;
-                int destbr = _distineroomlist.Count;
-                int ic = destbr - selectedCount;
+                int destineCount = _distineroomlist.Count;
+                int ic = destineCount - selectedCount;
                 if (ic >= 0)
                 {
                     for (int i = 0; i < selectroomlist.Count; i++)
@@ -1374,7 +1374,7 @@ namespace DestineManagement.ViewModel
                                 return;
                             }
                             int inew = -ic;
-                            int irr = destbr - 1;
+                            int irr = destineCount - 1;
                             for (int i = inew; i > 0; i--)
                             {
                                 irr = irr + 1;

@@ -1995,9 +1995,9 @@ namespace DestineManagement.ViewModel
                 case 1:
                     #region  日志操作
                     ObservableCollection<TUCheckInLog> checklog = new ObservableCollection<TUCheckInLog>();
-                    TUCheckInLog chelog = new TUCheckInLog();
-                    chelog._order_no = itemOrderRela._Reserve._order_no;
-                    var result1 = UserConnect.SearchUCheckInLog(chelog, null);
+                    TUCheckInLog checkInLog = new TUCheckInLog();
+                    checkInLog._order_no = itemOrderRela._Reserve._order_no;
+                    var result1 = UserConnect.SearchUCheckInLog(checkInLog, null);
                     foreach (var item in result1.List)
                     {
                         TUCheckInLog temp = new TUCheckInLog();
