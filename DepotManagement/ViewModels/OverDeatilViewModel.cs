@@ -294,8 +294,8 @@ namespace DepotManagement.ViewModels
             {
                 return;
             }
-            var gid= sender as LossOverDetailClient;
-            if (string.IsNullOrEmpty(gid.GoodsName))
+            var goodInfo= sender as LossOverDetailClient;
+            if (string.IsNullOrEmpty(goodInfo.GoodsName))
             {
                 this.IsOpenPop = false; 
             }
@@ -310,7 +310,7 @@ namespace DepotManagement.ViewModels
                             IsSave = true;
                             return;
                         }
-                        var twgoods = new TWGoods { _spell = gid.GoodsName };
+                        var twgoods = new TWGoods { _spell = goodInfo.GoodsName };
                         if (!string.IsNullOrWhiteSpace(SelectTwWarehouse._warehouse_code))
                         {
                             twgoods._warehouse_Code = SelectTwWarehouse._warehouse_code;
@@ -326,7 +326,7 @@ namespace DepotManagement.ViewModels
                     }
                     break;
                 case "_num":
-                    gid.TotalMoney = Convert.ToSingle(gid._num) * gid._in_price;
+                    goodInfo.TotalMoney = Convert.ToSingle(goodInfo._num) * goodInfo._in_price;
                     break;
             }
         }
@@ -423,8 +423,8 @@ namespace DepotManagement.ViewModels
 
             try
             {
-                var bol = WareHouseConnect.SaveWLossOverflow(lossOverflow , warList);
-                if (bol)
+                var saved = WareHouseConnect.SaveWLossOverflow(lossOverflow , warList);
+                if (saved)
                 {
                     CustomShowMessage.ShowMessage(null,new EventHandlerArgs(){Message = Constants.SUCCESS});
                         Messenger.Default.Send<string, OverDetail>("CloseOverDetail");
