@@ -99,18 +99,18 @@ namespace Backstage.ViewModel
             }
             try
             {
-                THDept tfHx = new THDept();
+                THDept dept = new THDept();
 
                 if (IsLink)
                 {
-                    tfHx._is_group_dept = 1;
+                    dept._is_group_dept = 1;
                 }
                 else
                 {
-                    tfHx._is_group_dept = 0;
+                    dept._is_group_dept = 0;
                 }
 
-                DeptsList = Model.WareHouseConnect.SearchHDept(tfHx);
+                DeptsList = Model.WareHouseConnect.SearchHDept(dept);
             }
             catch (Exception exp)
             {
@@ -138,7 +138,7 @@ namespace Backstage.ViewModel
 
                 UsersList = Model.WareHouseConnect.QueryHUser(thUser);
 
-                var tf2 = Model.WareHouseConnect.SearchHUserRole(new THUserRole());
+                var userRoles = Model.WareHouseConnect.SearchHUserRole(new THUserRole());
                 var roleList = Model.WareHouseConnect.SearchHRole(new THRole());
 
                 var hotelList = Model.ServiceConnect.HotelConnect.SearchHHotelList(new THHotel());
@@ -155,7 +155,7 @@ namespace Backstage.ViewModel
                     }
                     string userRoleName = string.Empty;
                     string roleName = string.Empty;
-                    var rolelist = tf2.Where(x => x._user_id == item._user_id).ToList();
+                    var rolelist = userRoles.Where(x => x._user_id == item._user_id).ToList();
                     rolelist.ForEach(x =>
                     {
                         HRole str = roleList.Where(y => y._role_code == x._role_code).SingleOrDefault();
@@ -207,10 +207,10 @@ namespace Backstage.ViewModel
             }
 
             PermissionsList = new ObservableCollection<HPermission>();
-            THPermission tfh_p = new THPermission();
+            THPermission permissionQuery = new THPermission();
             try
             {
-                PermissionsList = Model.WareHouseConnect.SearchHPermission(tfh_p);
+                PermissionsList = Model.WareHouseConnect.SearchHPermission(permissionQuery);
 
             }
             catch (Exception exp)
@@ -438,7 +438,7 @@ namespace Backstage.ViewModel
             {
                 UsersList = Model.WareHouseConnect.QueryHUser(thUser);
 
-                var tf2 = Model.WareHouseConnect.SearchHUserRole(new THUserRole());
+                var userRoles = Model.WareHouseConnect.SearchHUserRole(new THUserRole());
                 var roleList = Model.WareHouseConnect.SearchHRole(new THRole());
 
                 var hotelList = Model.ServiceConnect.HotelConnect.SearchHHotelList(new THHotel());
@@ -455,7 +455,7 @@ namespace Backstage.ViewModel
                     }
                     string userRoleName = string.Empty;
                     string roleName = string.Empty;
-                    var rolelist = tf2.Where(x => x._user_id == item._user_id).ToList();
+                    var rolelist = userRoles.Where(x => x._user_id == item._user_id).ToList();
                     rolelist.ForEach(x =>
                     {
                         HRole str = roleList.Where(y => y._role_code == x._role_code).SingleOrDefault();
@@ -765,9 +765,9 @@ namespace Backstage.ViewModel
             }
             else
             {
-                THDept tfHx = new THDept() { _dept_code = node._dept_code };
-                var u = Model.WareHouseConnect.SearchHDept(tfHx);
-                foreach (var item in u)
+                THDept dept = new THDept() { _dept_code = node._dept_code };
+                var depts = Model.WareHouseConnect.SearchHDept(dept);
+                foreach (var item in depts)
                 {
                     node._dept_name = item._dept_name;
                 }
@@ -795,7 +795,7 @@ namespace Backstage.ViewModel
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "不能新增超级管理员" });
                     return;
                 }
-                THRole ustss = new THRole
+                THRole role = new THRole
                 {
                     _role_name = ManualRole,
                     _creater = ((THUser)User.GetUser())._user_id,
@@ -803,13 +803,13 @@ namespace Backstage.ViewModel
                 };
                 if (IsLink)
                 {
-                    ustss._is_link_role = 1;
+                    role._is_link_role = 1;
                 }
                 else
                 {
-                    ustss._is_link_role = 0;
+                    role._is_link_role = 0;
                 }
-                string str = Model.WareHouseConnect.UpdateorAddHRole(ustss);
+                string str = Model.WareHouseConnect.UpdateorAddHRole(role);
                 if (str.Equals(Constants.ERROR0))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "添加失败" });
@@ -838,9 +838,9 @@ namespace Backstage.ViewModel
                         }
                         RolesList = Model.WareHouseConnect.SearchHRole(tf_h);
 
-                        var h = new HRole { _role_code = ustss._role_code };
+                        var h = new HRole { _role_code = role._role_code };
                         QueryTab2BySelectList(h, _selectTab2Index);
-                        _selectData = ustss._role_code;
+                        _selectData = role._role_code;
                     }
                     catch (Exception exp)
                     {
@@ -869,16 +869,16 @@ namespace Backstage.ViewModel
             ShRole.IsVisibility = true;
             if (ShRole.IsEditFlag)
             {
-                var ustss = new THRole { _id = ShRole._id, _role_code = ShRole._role_code, _role_name = ShRole._role_name };
+                var role = new THRole { _id = ShRole._id, _role_code = ShRole._role_code, _role_name = ShRole._role_name };
                 if (IsLink)
                 {
-                    ustss._is_link_role = 1;
+                    role._is_link_role = 1;
                 }
                 else
                 {
-                    ustss._is_link_role = 0;
+                    role._is_link_role = 0;
                 }
-                string str = Model.WareHouseConnect.UpdateorAddHRole(ustss);
+                string str = Model.WareHouseConnect.UpdateorAddHRole(role);
                 if (str.Equals(Constants.ERROR0))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保存失败" });
@@ -965,8 +965,8 @@ namespace Backstage.ViewModel
 
             if (MessageBox.Show("确认删除【" + AddRoles._role_name + "】此角色？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
-                var ustss = new THRole { _id = AddRoles._id, _role_code = AddRoles._role_code };
-                string str = Model.WareHouseConnect.DeleteHRole(ustss);
+                var role = new THRole { _id = AddRoles._id, _role_code = AddRoles._role_code };
+                string str = Model.WareHouseConnect.DeleteHRole(role);
                 if (str.Equals(Constants.ERROR0))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "删除失败" });
@@ -980,10 +980,10 @@ namespace Backstage.ViewModel
 
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "删除成功" });
                     RolesList.Clear();
-                    ustss = new THRole();
+                    role = new THRole();
                     try
                     {
-                        RolesList = Model.WareHouseConnect.SearchHRole(ustss);
+                        RolesList = Model.WareHouseConnect.SearchHRole(role);
                         if (RolesList != null && RolesList.Count > 0)
                         {
                             QueryTab2BySelectList(RolesList.FirstOrDefault(), _selectTab2Index);
@@ -1080,18 +1080,18 @@ namespace Backstage.ViewModel
 
             if (!string.IsNullOrEmpty(result._dept_code) || !string.IsNullOrEmpty(result._dept_name))
             {
-                THDept tfHx = new THDept { _dept_name = hdepts._dept_name, _dept_code = hdepts._dept_code, _id = hdepts._id, _isChanged = true, _isDeleted = false };
+                THDept dept = new THDept { _dept_name = hdepts._dept_name, _dept_code = hdepts._dept_code, _id = hdepts._id, _isChanged = true, _isDeleted = false };
 
                 if (IsLink)
                 {
-                    tfHx._is_group_dept = 1;
+                    dept._is_group_dept = 1;
                 }
                 else
                 {
-                    tfHx._is_group_dept = 0;
+                    dept._is_group_dept = 0;
                 }
 
-                string str = Model.WareHouseConnect.DeleteHDept(tfHx);
+                string str = Model.WareHouseConnect.DeleteHDept(dept);
 
                 if (str.Equals(Constants.SUCCESS))
                 {
@@ -1133,10 +1133,10 @@ namespace Backstage.ViewModel
 
             HDepts result = FindDownward(outputList, hdept._parent_id);
 
-            THDept tf;
+            THDept dept;
             if (hdept.IsAddFlag)
             {
-                tf = new THDept
+                dept = new THDept
                 {
                     _dept_code = WareHouseConnect.GetSerialNo(Constants.HBM),
                     _dept_name = hdept._dept_name,
@@ -1148,7 +1148,7 @@ namespace Backstage.ViewModel
             }
             else
             {
-                tf = new THDept
+                dept = new THDept
                 {
                     _dept_name = hdept._dept_name,
                     _id = hdept._id,
@@ -1158,14 +1158,14 @@ namespace Backstage.ViewModel
             }
             if (IsLink)
             {
-                tf._is_group_dept = 1;
+                dept._is_group_dept = 1;
             }
             else
             {
-                tf._is_group_dept = 0;
+                dept._is_group_dept = 0;
             }
 
-            string str = Model.WareHouseConnect.UpdateorAddHDept(tf);
+            string str = Model.WareHouseConnect.UpdateorAddHDept(dept);
             if (str.Equals(Constants.ERROR0))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.ERROR0 });
@@ -1182,20 +1182,20 @@ namespace Backstage.ViewModel
 
                 if (hdept.IsAddFlag)
                 {
-                    var t4 = new THDept { _dept_code = tf._dept_code };
+                    var deptQuery = new THDept { _dept_code = dept._dept_code };
 
                     if (IsLink)
                     {
-                        t4._is_group_dept = 1;
+                        deptQuery._is_group_dept = 1;
                     }
                     else
                     {
-                        t4._is_group_dept = 0;
+                        deptQuery._is_group_dept = 0;
                     }
 
-                    var tfh = Model.WareHouseConnect.SearchHDept(t4);
-                    hdept._id = tfh.First()._id;
-                    hdept._dept_code = tfh.First()._dept_code;
+                    var savedDepts = Model.WareHouseConnect.SearchHDept(deptQuery);
+                    hdept._id = savedDepts.First()._id;
+                    hdept._dept_code = savedDepts.First()._dept_code;
                 }
                 hdept.IsAddFlag = false;
             }
@@ -1216,9 +1216,9 @@ namespace Backstage.ViewModel
             else
             {
 
-                THDept tfHx = new THDept() { _dept_code = wgoods._dept_code };
-                var u = Model.WareHouseConnect.SearchHDept(tfHx);
-                foreach (var item in u)
+                THDept dept = new THDept() { _dept_code = wgoods._dept_code };
+                var depts = Model.WareHouseConnect.SearchHDept(dept);
+                foreach (var item in depts)
                 {
                     wgoods._dept_name = item._dept_name;
                 }
