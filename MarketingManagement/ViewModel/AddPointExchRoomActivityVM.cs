@@ -358,10 +358,10 @@ namespace MarketingManagement.ViewModel
                 EventMain.htEventTarget = EventTargetList.ToArray();
                 
                 List<THEventPointExchRoom> EventPointExchRoomList = new List<THEventPointExchRoom>();
-                var ooo = EventMain.htEventPointExchRoom[0];
-                ooo._need_points = NeedPoints;
-                ooo._room_type_code = SelectedExchRoomType._room_type_code;
-                EventPointExchRoomList.Add(ooo);
+                var pointExchRoom = EventMain.htEventPointExchRoom[0];
+                pointExchRoom._need_points = NeedPoints;
+                pointExchRoom._room_type_code = SelectedExchRoomType._room_type_code;
+                EventPointExchRoomList.Add(pointExchRoom);
                 EventMain.htEventPointExchRoom = EventPointExchRoomList.ToArray();
 
             }
@@ -437,8 +437,8 @@ namespace MarketingManagement.ViewModel
 
         private short? ComputeValidDays(bool Monday, bool Tuesday, bool Wednesday,bool Thursday, bool Friday, bool Saturday, bool Sunday)
         {
-            string crankCft = StrWeek(Monday) + StrWeek(Tuesday) + StrWeek(Wednesday) + StrWeek(Thursday) + StrWeek(Friday) + StrWeek(Saturday) + StrWeek(Sunday);
-            return (short)Convert.ToByte(crankCft, 2); 
+            string week = StrWeek(Monday) + StrWeek(Tuesday) + StrWeek(Wednesday) + StrWeek(Thursday) + StrWeek(Friday) + StrWeek(Saturday) + StrWeek(Sunday);
+            return Convert.ToByte(week, 2); 
         }
         private string StrWeek(bool week)
         {

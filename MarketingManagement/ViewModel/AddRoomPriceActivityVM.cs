@@ -81,13 +81,13 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = uMemberType.Where(x => x._type_code == item._target_code).Select(x => x._type_name).FirstOrDefault();
+                    string customerName = uMemberType.Where(x => x._type_code == item._target_code).Select(x => x._type_name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,
                         CustomerType = ((short)item._target_type).ToString(),
                         CustomerCode = item._target_code,
-                        CustormerName = custormerName
+                        CustormerName = customerName
                     });
                 }
             }
@@ -97,13 +97,13 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = uprotocolUnitArray.Where(x => x._archives_no == item._target_code).Select(x => x._name).FirstOrDefault();
+                    string customerName = uprotocolUnitArray.Where(x => x._archives_no == item._target_code).Select(x => x._name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,
                         CustomerType = ((short)item._target_type).ToString(),
                         CustomerCode = item._target_code,
-                        CustormerName = custormerName
+                        CustormerName = customerName
                     });
                 }
             }
@@ -113,13 +113,13 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget item in EventMain.htEventTarget)
                 {
-                    string custormerName = umediArray.Where(x => x._medi_code == item._target_code).Select(x => x._medi_name).FirstOrDefault();
+                    string customerName = umediArray.Where(x => x._medi_code == item._target_code).Select(x => x._medi_name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel()
                     {
                         Id = item._id,
                         CustomerType = ((short)item._target_type).ToString(),
                         CustomerCode = item._target_code,
-                        CustormerName = custormerName
+                        CustormerName = customerName
                     });
                 }
             }
@@ -736,8 +736,7 @@ namespace MarketingManagement.ViewModel
             ///传进来的参数用Byte类型来保存
 
             string week = StrWeek(Monday) + StrWeek(Tuesday) + StrWeek(Wednesday) + StrWeek(Thursday) + StrWeek(Friday) + StrWeek(Saturday) + StrWeek(Sunday);
-            short newWeek = Convert.ToByte(week, 2);
-            return newWeek;
+            return Convert.ToByte(week, 2);
         }
 
         /// <summary>
