@@ -188,18 +188,18 @@ namespace GuestInformation.ViewModel
                         }
                         break;
                     case "2":
-                        TRHourRoom hourro = hroom.FirstOrDefault(x => x._z_code == his._standard);
-                        if (hourro != null)
+                        TRHourRoom hourRoom = hroom.FirstOrDefault(x => x._z_code == his._standard);
+                        if (hourRoom != null)
                         {
-                            string hourname = hourro._z_name;
+                            string hourname = hourRoom._z_name;
                             his._standard = hourname;
                         }
                         break;
                     case "3":
-                        TRSpecialRoom spcialro = sroom.FirstOrDefault(x => x._plan_code == his._standard);
-                        if (spcialro != null)
+                        TRSpecialRoom specialRoom = sroom.FirstOrDefault(x => x._plan_code == his._standard);
+                        if (specialRoom != null)
                         {
-                            string specialname = spcialro._planname;
+                            string specialname = specialRoom._planname;
                             his._standard = specialname;
                         }
                         break;

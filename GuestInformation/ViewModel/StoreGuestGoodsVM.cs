@@ -54,7 +54,7 @@ namespace GuestInformation.ViewModel
             var storageTime = DateTime.Now;
             var user = Common.User.GetUser();
             string hotelCode = user._hotel_code;
-            string preator = user._user_id;
+            string storeOperator = user._user_id;
 
             if (Valuable)
             {
@@ -101,7 +101,7 @@ namespace GuestInformation.ViewModel
             _goods._remark = Remarks;
             _goods._hotel_code = hotelCode;
             _goods._storage_time = storageTime;
-            _goods._store_operator = preator;
+            _goods._store_operator = storeOperator;
             _goods._receive_time = null;
             _goods._receive_operator = null;
             _goods._is_receive = 0;
