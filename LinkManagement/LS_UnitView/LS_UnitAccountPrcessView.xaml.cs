@@ -27,11 +27,11 @@ namespace LinkManagement.LS_UnitView
         private void RadTabControl_SelectionChanged(object sender, Telerik.Windows.Controls.RadSelectionChangedEventArgs e)
         {
             this._vm = this.DataContext as UnitAccountPrcessViewModel;
-            var seco = sender as RadTabControl;
-            UnitAccountModel SelectedItem = seco.DataContext as UnitAccountModel;
+            var tabControl = sender as RadTabControl;
+            UnitAccountModel SelectedItem = tabControl.DataContext as UnitAccountModel;
             this._vm.pageIndex = Common.Constants.PageIndex;
             SelectedItem._custom_type = (short)CustomType.单位;
-            _vm.RefreshItem(SelectedItem, seco.SelectedIndex);
+            _vm.RefreshItem(SelectedItem, tabControl.SelectedIndex);
         }
         private void Beforehand_Click(object sender, RoutedEventArgs e)
         {

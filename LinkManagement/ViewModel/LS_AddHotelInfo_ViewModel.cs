@@ -150,8 +150,8 @@ namespace LinkManagement.ViewModel
 
             if (!IsImageSizeMissing(HotelLogo))
             {
-                CustomShowMessage.ShowMessageEventHandler handlerr = CustomShowMessage.ShowMessage;
-                handlerr(null, new EventHandlerArgs { Message = "酒店标志图片太大建议为50kb以内" });
+                CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
+                handler(null, new EventHandlerArgs { Message = "酒店标志图片太大建议为50kb以内" });
                 return;
             }
 
