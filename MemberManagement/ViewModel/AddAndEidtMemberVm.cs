@@ -209,8 +209,8 @@ namespace MemberManagement.ViewModel
                 }
                 MemberAndGuest.TuMember._password = pwd;
                 MemberAndGuest.TuMember._name = MemberAndGuest.TuGuest._name;
-                var resutlt = UserConnect.SaveUMemberAndUGuest(MemberAndGuest.TuMember, MemberAndGuest.TuGuest);
-                if (resutlt > -1)
+                var result = UserConnect.SaveUMemberAndUGuest(MemberAndGuest.TuMember, MemberAndGuest.TuGuest);
+                if (result > -1)
                 {
                     //打印会员登记单
                     var thuser = (THUser)User.GetUser();
@@ -236,7 +236,7 @@ namespace MemberManagement.ViewModel
                             Operator = thuser._user_id,
                             RegistrationDate = time
                         };
-                    CommonPrint.Print("HYDJD", new List<string> { resutlt.ToString() }, false, printModel);
+                    CommonPrint.Print("HYDJD", new List<string> { result.ToString() }, false, printModel);
                     return true;
                 }
                 else

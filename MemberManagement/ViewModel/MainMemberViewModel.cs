@@ -884,27 +884,27 @@ namespace MemberManagement.ViewModel
         /// <returns></returns>
         private Dictionary<string, string> CreateDic()
         {
-            var pirs = new Dictionary<string, string>();
-            pirs.Add("TuMember._card_no", "卡号");
-            pirs.Add("TuGuest._name", "姓名");
-            pirs.Add("HotelName", "发卡酒店");
-            pirs.Add("TuMemberType._type_name", "卡类型");
-            pirs.Add("TuMember._tel", "手机号");
-            pirs.Add("TuMember._total_recharge", "充值金额");
-            pirs.Add("TuMember._present", "赠送金额");
-            pirs.Add("TuMember._total_money", "充值赠送合计");
-            pirs.Add("TuMember._freeze_money", "冻结金额");
-            pirs.Add("TuMember._consume_money", "可用余额");
-            pirs.Add("TuMember._total_consume", "消费合计");
-            pirs.Add("TuMember._total_score", "累计积分");
-            pirs.Add("TuMember._total_exchange", "已兑换积分");
-            pirs.Add("TuMember._remain_point", "剩余积分");
-            pirs.Add("SaleMan", "销售员");
-            pirs.Add("TuMember._member_state", "卡状态");
-            pirs.Add("TuMember._grant_date", "发卡日期");
-            pirs.Add("TuGuest._cert_no", "证件号");
-            pirs.Add("TuMember._invalid_date", "失效日期");
-            return pirs;
+            var columnNames = new Dictionary<string, string>();
+            columnNames.Add("TuMember._card_no", "卡号");
+            columnNames.Add("TuGuest._name", "姓名");
+            columnNames.Add("HotelName", "发卡酒店");
+            columnNames.Add("TuMemberType._type_name", "卡类型");
+            columnNames.Add("TuMember._tel", "手机号");
+            columnNames.Add("TuMember._total_recharge", "充值金额");
+            columnNames.Add("TuMember._present", "赠送金额");
+            columnNames.Add("TuMember._total_money", "充值赠送合计");
+            columnNames.Add("TuMember._freeze_money", "冻结金额");
+            columnNames.Add("TuMember._consume_money", "可用余额");
+            columnNames.Add("TuMember._total_consume", "消费合计");
+            columnNames.Add("TuMember._total_score", "累计积分");
+            columnNames.Add("TuMember._total_exchange", "已兑换积分");
+            columnNames.Add("TuMember._remain_point", "剩余积分");
+            columnNames.Add("SaleMan", "销售员");
+            columnNames.Add("TuMember._member_state", "卡状态");
+            columnNames.Add("TuMember._grant_date", "发卡日期");
+            columnNames.Add("TuGuest._cert_no", "证件号");
+            columnNames.Add("TuMember._invalid_date", "失效日期");
+            return columnNames;
         }
 
         /// <summary>

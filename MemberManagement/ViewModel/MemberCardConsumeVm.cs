@@ -102,28 +102,28 @@ namespace MemberManagement.ViewModel
                 string dateTime = DateTime.Now.ToString();
                 string orderno = obj._order_no;
                 List<long> idList=new List<long>();
-                ObservableCollection<THUnitAccount> resulC = HotelConnect.SearchHUnitAccount(new THUnitAccount() { _order_no = orderno });
-                string rechargeMone="0";
-                string sendSing="0";
+                ObservableCollection<THUnitAccount> unitAccounts = HotelConnect.SearchHUnitAccount(new THUnitAccount() { _order_no = orderno });
+                string rechargeMoney="0";
+                string giftMoney="0";
                 string overage = "0";
                 long rechargeId=0;
                 long SendId=0;
                 string paymode=null;
-                if (resulC.Count>0) {
-                    float? start=resulC.Where(x=>x._business_type=="YW-CZ-SR-XJ"||
+                if (unitAccounts.Count>0) {
+                    float? start=unitAccounts.Where(x=>x._business_type=="YW-CZ-SR-XJ"||
                     x._business_type=="YW-CZ-SR-YHK"
                     ).Select(x=>x._money).FirstOrDefault() ?? 0;
-                    rechargeMone = start.ToString();//充值金额
-                    sendSing = resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._money.ToString() : "0";//赠送金额
-                    rechargeId = resulC.Where(x => x._business_type == "YW-CZ-SR-XJ" || x._business_type == "YW-CZ-SR-YHK").Select(x => x._id).FirstOrDefault() ?? -1;
-                    SendId = resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? resulC.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._id.Value : -1;//赠送id
+                    rechargeMoney = start.ToString();//充值金额
+                    giftMoney = unitAccounts.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? unitAccounts.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._money.ToString() : "0";//赠送金额
+                    rechargeId = unitAccounts.Where(x => x._business_type == "YW-CZ-SR-XJ" || x._business_type == "YW-CZ-SR-YHK").Select(x => x._id).FirstOrDefault() ?? -1;
+                    SendId = unitAccounts.Where(x => x._business_type == "YW-CZ-SR-ZS").Count() > 0 ? unitAccounts.Where(x => x._business_type == "YW-CZ-SR-ZS").FirstOrDefault()._id.Value : -1;//赠送id
                     idList.Add(rechargeId);
                     idList.Add(SendId);
-                    if (resulC[0]._business_type == "YW-CZ-SR-XJ") {
+                    if (unitAccounts[0]._business_type == "YW-CZ-SR-XJ") {
                         paymode = "现金充值";
                     }
                    
-                    else if (resulC[0]._business_type == "YW-CZ-SR-YHK") {
+                    else if (unitAccounts[0]._business_type == "YW-CZ-SR-YHK") {
                         paymode = "银行卡充值";
                     }
                 }
@@ -143,8 +143,8 @@ namespace MemberManagement.ViewModel
                     QRSource76 = CommonFun.GetHotelQR(),
                     CardID=obj._card_no,//卡号
                     Name=obj._member_name,//姓名
-                    RechargeAmount=rechargeMone,//充值金额
-                    GiveAmount=sendSing,//赠送金额
+                    RechargeAmount=rechargeMoney,//充值金额
+                    GiveAmount=giftMoney,//赠送金额
                     Balance=overage,//账户余额
                     Cashier=user._name,//收银员
                     RechargeTime=obj._consume_time.ToString(),//充值时间
@@ -613,8 +613,7 @@ namespace MemberManagement.ViewModel
 
         private List<TMemberCardConsume> CreateExportDataSoure()
         {
-            var result = MemberConnect.QueryTuMembeCardConsume(tuMember, null).List.ToList();
-            return result;
+            return MemberConnect.QueryTuMembeCardConsume(tuMember, null).List.ToList();
         }
         #endregion
     }

@@ -106,16 +106,16 @@ namespace MemberManagement.ViewModel {
           td.IsBackground = true;
           td.Name = "会员读卡充值线程";
           td.Start();
-          currentThrend.Add(td);
+          currentThreads.Add(td);
         });
       }
     }
 
     public void CloseThread(string name) {
-      Thread td = currentThrend.Find(b => b.Name == name);
+      Thread td = currentThreads.Find(b => b.Name == name);
       if (td != null) {
         td.Abort();
-        currentThrend.Remove(td);
+        currentThreads.Remove(td);
       }
     }
 
@@ -191,7 +191,7 @@ namespace MemberManagement.ViewModel {
         if (RechargeMoney < 0 && !User.VerifyAuthority(Constants.TSQX0030)) {
           return false;
         }
-        var rehargeNo = UserConnect.SaveRecharge(MemberAndGuest.TuMember, RechargeMoney, GiftMoney, IsMoneyOrCard);
+        var rechargeNos = UserConnect.SaveRecharge(MemberAndGuest.TuMember, RechargeMoney, GiftMoney, IsMoneyOrCard);
         var user = User.GetUser();
         var hotel = User.GetHotel();
         string time = DateTime.Now.ToString();
@@ -220,7 +220,7 @@ namespace MemberManagement.ViewModel {
           PayName = payname
         };
         List<string> relatedNoList = new List<string>();
-        rehargeNo.ForEach(r => {
+        rechargeNos.ForEach(r => {
           relatedNoList.Add(r.ToString());
         });
         PrintDocument.CommonPrint.Print("HYCZD", relatedNoList, false, vp, "0");
@@ -345,7 +345,7 @@ namespace MemberManagement.ViewModel {
       }
     }
     #endregion
-    private static List<Thread> currentThrend = new List<Thread>();
+    private static List<Thread> currentThreads = new List<Thread>();
 
   }
 }
