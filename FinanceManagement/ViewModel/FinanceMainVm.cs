@@ -33,9 +33,9 @@ namespace FinanceManagement.ViewModel
         public void DataRefresh()
         {
             //系统参数，关联交班相关参数
-            var sysConsotant = Model.ServiceConnect.HotelConnect.SearchHSysConstant(new Model.HotelService.THSysConstant()).ToList();
-            JbMS = sysConsotant.Where(x => x._code == "C_MS").First()._first_value;//交班模式，现金、应收还是实收交班
-            HBusinessData.THTime = sysConsotant.Where(x => x._code == "T_HTIME").First()._first_value;//交班时间
+            var sysConstants = Model.ServiceConnect.HotelConnect.SearchHSysConstant(new Model.HotelService.THSysConstant()).ToList();
+            JbMS = sysConstants.Where(x => x._code == "C_MS").First()._first_value;//交班模式，现金、应收还是实收交班
+            HBusinessData.THTime = sysConstants.Where(x => x._code == "T_HTIME").First()._first_value;//交班时间
             HBusinessData.CMS = GetCMS(JbMS);//得到交班模式，在统计交班金额用到
             GetBusinessData();
             GetJbData(HBusinessData.THTime);
