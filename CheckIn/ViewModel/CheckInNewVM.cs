@@ -2815,7 +2815,7 @@ namespace CheckIn.ViewModel
                     _market_type = this.GuestSource,
                     _unit_acc_no = Constants.KYDW.Equals(this.GuestSource) || Constants.KYZJ.Equals(this.GuestSource) ? this.SelectedCustomer.CustomerCode : string.Empty,
                     _isgroup = 1,
-                    _standard_type = this.CheckInType == 4 ? "1" : this.CheckInType.ToString(),
+                    _standard_type = this.CheckInType == CheckInTypeTime.TIME ? "1" : this.CheckInType.ToString(),
                     _standard = this.SelectedCheckInStandard.StandardCode
                 };
                 if (this.IsDestineCheckIn == false)
