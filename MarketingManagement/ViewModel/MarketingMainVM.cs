@@ -53,7 +53,7 @@ namespace MarketingManagement.ViewModel
         {
             _MarketingList.Clear();           
             //营销活动
-            THEventMain marketmp = new THEventMain();//活动内容
+            THEventMain eventQuery = new THEventMain();//活动内容
             PageUtil pageutil = new PageUtil() // 活动分页
             {
                 _pageIndex = Constants.PageIndex,
@@ -61,12 +61,12 @@ namespace MarketingManagement.ViewModel
             };        
             DateTime beginTime = DateTime.Now.Date;
             DateTime endTime = DateTime.Now.AddDays(1).Date.AddSeconds(-1);
-            marketmp._id = -4; //类别为营销活动
-            marketmp._start_date = beginTime;
-            marketmp._end_date = beginTime;
-            marketmp._is_enable = 1;//表示活动还未结束          
-            ObservableCollection<THEventMain> marketmps= HotelConnect.SearchTHEventMainByEventPointPage(marketmp, ref pageutil);
-            marketmps.ToList().ForEach(x =>
+            eventQuery._id = -4; //类别为营销活动
+            eventQuery._start_date = beginTime;
+            eventQuery._end_date = beginTime;
+            eventQuery._is_enable = 1;//表示活动还未结束          
+            ObservableCollection<THEventMain> events= HotelConnect.SearchTHEventMainByEventPointPage(eventQuery, ref pageutil);
+            events.ToList().ForEach(x =>
             {                
                 _MarketingList.Add(new MarketingActivityModel() { YXName = x._event_name});
             });  
@@ -123,10 +123,10 @@ namespace MarketingManagement.ViewModel
         /// </summary>
         private void GetJbData(DateTime? BeginTime, DateTime? EndTime)
         {          
-            THAccounts accountmp = new THAccounts();
-            accountmp._consume_time = BeginTime;
-            accountmp._consume_time2= EndTime;
-            Dictionary<object, object>[] ListAccounts = HotelConnect.SelectAllConsumption(accountmp);
+            THAccounts accountQuery = new THAccounts();
+            accountQuery._consume_time = BeginTime;
+            accountQuery._consume_time2= EndTime;
+            Dictionary<object, object>[] ListAccounts = HotelConnect.SelectAllConsumption(accountQuery);
             HBusinessData.SKConsum = 0;
             HBusinessData.HYConsum = 0;
             HBusinessData.DWConsum = 0;

@@ -17,7 +17,7 @@ namespace MarketingManagement.ViewModel
 {
     public class PointsExchRoomsEventVM : BaseViewModel
     {
-        THEventMain them = new THEventMain();
+        THEventMain eventQuery = new THEventMain();
 
         #region
         /// <summary>
@@ -76,25 +76,25 @@ namespace MarketingManagement.ViewModel
             switch (SelectedEventState)
             {
                 case "当前生效":
-                    them._id = -4;
-                    them._start_date = start_date;
-                    them._end_date = start_date;
+                    eventQuery._id = -4;
+                    eventQuery._start_date = start_date;
+                    eventQuery._end_date = start_date;
                     break;
                 case "未过期":
-                    them._id = -2;
-                    them._start_date = start_date;
+                    eventQuery._id = -2;
+                    eventQuery._start_date = start_date;
                     break;
                 case "已过期":
-                    them._id = -3;
-                    them._end_date = start_date;
+                    eventQuery._id = -3;
+                    eventQuery._end_date = start_date;
                     break;
                 default:
-                    them._id = null;
-                    them._start_date = null;
-                    them._end_date = null;
+                    eventQuery._id = null;
+                    eventQuery._start_date = null;
+                    eventQuery._end_date = null;
                     break;
             }
-            GetEventList(them, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
+            GetEventList(eventQuery, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
         }
         /// <summary>
         /// 判断是否可以执行
@@ -142,16 +142,16 @@ namespace MarketingManagement.ViewModel
             switch (SelectedEventEnable)
             {
                 case "启用":
-                    them._is_enable = 1;
+                    eventQuery._is_enable = 1;
                     break;
                 case "禁用":
-                    them._is_enable = 0;
+                    eventQuery._is_enable = 0;
                     break;
                 default:
-                    them._is_enable = null;
+                    eventQuery._is_enable = null;
                     break;
             }
-            GetEventList(them, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
+            GetEventList(eventQuery, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
         }
         private bool CanExecSelectedEventEnable()
         {
@@ -209,7 +209,7 @@ namespace MarketingManagement.ViewModel
         private void ExecPageChanged(object o)
         {
             var index = (int)o;
-            GetEventList(them, new PageUtil { _pageIndex = index, _pagesize = Constants.Pagesize });
+            GetEventList(eventQuery, new PageUtil { _pageIndex = index, _pagesize = Constants.Pagesize });
         }
         private bool CanExecPageChanged(object o)
         {
@@ -230,7 +230,7 @@ namespace MarketingManagement.ViewModel
             AddPointExchRoomActivity addPointExchRoomActivity = new AddPointExchRoomActivity(model);
             addPointExchRoomActivity.Owner = Application.Current.MainWindow;
             addPointExchRoomActivity.ShowDialog();
-            GetEventList(them, Page);
+            GetEventList(eventQuery, Page);
         }
         private bool CanExecEditCommand(object obj)
         {
@@ -258,7 +258,7 @@ namespace MarketingManagement.ViewModel
                 obj.EventMain._is_enable = 0;
             }
             HotelConnect.SaveTHEventMainByEventPoint(obj.EventMain);
-            GetEventList(them, Page);
+            GetEventList(eventQuery, Page);
         }
         #endregion
         #region 添加命令
@@ -276,7 +276,7 @@ namespace MarketingManagement.ViewModel
             AddPointExchRoomActivity addPointExchRoomActivity = new AddPointExchRoomActivity();
             addPointExchRoomActivity.Owner = Application.Current.MainWindow;
             addPointExchRoomActivity.ShowDialog();
-            GetEventList(them, Page);
+            GetEventList(eventQuery, Page);
         }
         #endregion
         #region 查询命令
@@ -290,11 +290,11 @@ namespace MarketingManagement.ViewModel
         }
         private void SearchCom()
         {
-            them._id = -1;
-            them._start_date = BeginTime == null ? Convert.ToDateTime("1753-01-01") : BeginTime;
-            them._end_date = EndTime == null ? Convert.ToDateTime("9999-12-31") : EndTime;
-            them._event_name = EventName;
-            GetEventList(them, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
+            eventQuery._id = -1;
+            eventQuery._start_date = BeginTime == null ? Convert.ToDateTime("1753-01-01") : BeginTime;
+            eventQuery._end_date = EndTime == null ? Convert.ToDateTime("9999-12-31") : EndTime;
+            eventQuery._event_name = EventName;
+            GetEventList(eventQuery, new PageUtil { _pageIndex = Constants.PageIndex, _pagesize = Constants.Pagesize });
         }
         #endregion
 
