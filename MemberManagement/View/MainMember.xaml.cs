@@ -278,9 +278,9 @@ namespace MemberManagement.View
             {
                 return;
             }
-            var memand=listReissue[0];
+            var memberAndGuest=listReissue[0];
             var reissueCardWindow = new ReissueCard();
-            reissueCardWindow.Init(memand);
+            reissueCardWindow.Init(memberAndGuest);
             reissueCardWindow.Owner = Application.Current.MainWindow;
             reissueCardWindow.ShowDialog();
         }
@@ -318,9 +318,9 @@ namespace MemberManagement.View
             }
             if (listChangePwd[0].TuMember._member_state == 1)
             {
-                var memandChangePwd = listChangePwd[0];
+                var memberAndGuest = listChangePwd[0];
                 var changPassWord = new ChangPassWord();
-                changPassWord.Init(memandChangePwd);
+                changPassWord.Init(memberAndGuest);
                 changPassWord.Owner = Application.Current.MainWindow;
                 changPassWord.ShowDialog();
             }

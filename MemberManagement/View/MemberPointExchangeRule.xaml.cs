@@ -29,8 +29,8 @@ namespace MemberManagement.View
 
         private void BtnAdd_Click(object sender, RoutedEventArgs e)
         {
-            AddAndEditPointExchangActivity ai = new AddAndEditPointExchangActivity(new MemberPointExchangeModel());
-            ai.ShowDialog();
+            AddAndEditPointExchangActivity addWindow = new AddAndEditPointExchangActivity(new MemberPointExchangeModel());
+            addWindow.ShowDialog();
             if (_Vm == null)
                 _Vm = this.DataContext as MemberPointExchangeRuleVm;
             _Vm.Refresh();
@@ -47,8 +47,8 @@ namespace MemberManagement.View
             var mp = btn.DataContext as MemberPointExchangeModel;
             if (mp == null)
                 return;
-            AddAndEditPointExchangActivity ei = new AddAndEditPointExchangActivity(mp);
-            ei.ShowDialog();       
+            AddAndEditPointExchangActivity editWindow = new AddAndEditPointExchangActivity(mp);
+            editWindow.ShowDialog();       
         }
         #endregion
     }

@@ -181,21 +181,21 @@ namespace MemberManagement.ViewModel
             try
             {
                 tuMember.ThUnitAccountObc.Clear();
-                var thunt = ServiceConnect.HotelConnect.LS_SearchHUnitAccount(new THUnitAccount()
+                var unitAccounts = ServiceConnect.HotelConnect.LS_SearchHUnitAccount(new THUnitAccount()
                 {
                     _custom_acc = tuMember.TuMember._acc_no,
                     _custom_type = (short)CustomType.VIP,
                     _business_type = "YW-CZ" //充值
                 });
-                var tht = ServiceConnect.HotelConnect.SearchHHotelList(new THHotel());
-                var hu = Model.WareHouseConnect.SearchHUser(new THUser());
+                var hotels = ServiceConnect.HotelConnect.SearchHHotelList(new THHotel());
+                var users = Model.WareHouseConnect.SearchHUser(new THUser());
 
                 ObservableCollection<THUnitAccount> thUnitAccountObc = new ObservableCollection<THUnitAccount>();
-                foreach (var item in thunt)
+                foreach (var item in unitAccounts)
                 {
-                    var hotel = tht.FirstOrDefault(X => X._hotel_code == item._hotel_code);
+                    var hotel = hotels.FirstOrDefault(X => X._hotel_code == item._hotel_code);
                     item._hotel_name = hotel == null ? "" : hotel._name;
-                    var creater = hu.FirstOrDefault(X => X._user_id == item._creater);
+                    var creater = users.FirstOrDefault(X => X._user_id == item._creater);
                     if (creater != null)
                     {
                         item._creater = creater._name;

@@ -163,14 +163,14 @@ namespace MemberManagement.ViewModel
         }
         #endregion
         public void UndoCharge(TMemberCardConsume obj) {
-            ObservableCollection<TUMember> memberRe = UserConnect.SearchUMember(new TUMember() { _card_no = obj._card_no });
-            if (memberRe.Count>0) {
-                float? consumeMoney = memberRe.First()._consume_money;
+            ObservableCollection<TUMember> members = UserConnect.SearchUMember(new TUMember() { _card_no = obj._card_no });
+            if (members.Count>0) {
+                float? consumeMoney = members.First()._consume_money;
                 double currentCharge = 0;
-                List<THUnitAccount> hunitRe = HotelConnect.SearchHUnitAccount(new THUnitAccount() { _order_no = obj._order_no }).ToList();
-                if (hunitRe.Count > 0)
+                List<THUnitAccount> unitAccounts = HotelConnect.SearchHUnitAccount(new THUnitAccount() { _order_no = obj._order_no }).ToList();
+                if (unitAccounts.Count > 0)
                 {
-                    hunitRe.ForEach(x =>
+                    unitAccounts.ForEach(x =>
                     {
                         currentCharge += (double)(x._money > 0 ? x._money : 0);
                     });

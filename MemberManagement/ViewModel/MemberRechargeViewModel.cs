@@ -126,23 +126,23 @@ namespace MemberManagement.ViewModel {
     /// </summary>
     /// <returns></returns>
     public bool GetMemberByCardNo() {
-      ObservableCollection<TUMember> tumbrlist = UserConnect.SearchUMember(new TUMember {
+      ObservableCollection<TUMember> members = UserConnect.SearchUMember(new TUMember {
         _card_no = MemberAndGuest.TuMember._card_no
       });
-      if (tumbrlist.Count >= 2 && !string.IsNullOrEmpty(MemberAndGuest.TuMember._card_no)) {
+      if (members.Count >= 2 && !string.IsNullOrEmpty(MemberAndGuest.TuMember._card_no)) {
         CustomShowMessage.ShowMessage(null, new EventHandlerArgs {
           Message = Constants.ISEXISTCARDNO
         });
         return false;
-      } else if (tumbrlist.Count == 1 && !string.IsNullOrEmpty(MemberAndGuest.TuMember._card_no)) {
-        if (tumbrlist[0]._member_state != 1 || tumbrlist[0]._member_state == null) {
+      } else if (members.Count == 1 && !string.IsNullOrEmpty(MemberAndGuest.TuMember._card_no)) {
+        if (members[0]._member_state != 1 || members[0]._member_state == null) {
           CustomShowMessage.ShowMessage(null, new EventHandlerArgs {
             Message = Constants.ISVAILD
           });
           return false;
         }
         ObservableCollection<MemberAndGuest> mgList = UserConnect.QueryUMemberAndGuest(new TUMember {
-          _id = tumbrlist[0]._id
+          _id = members[0]._id
         });
         MemberAndGuest = mgList[0];
         return true;

@@ -117,10 +117,10 @@ namespace MemberManagement.ViewModel
                     {"TargetCode",this.MemAndGuest.TuMember._member_type}
                 };
             List<Dictionary<object, object>> list = HotelConnect.QueryTHEventExchInfo(objList).ToList();
-            var x1 = list.Where(x => ((BeginTime.Value.Date < Convert.ToDateTime(x["start_date"]).Date) ||
+            var invalidEvents = list.Where(x => ((BeginTime.Value.Date < Convert.ToDateTime(x["start_date"]).Date) ||
                                      (Convert.ToDateTime(x["end_date"]).Date < BeginTime.Value.Date) ||
                                      (IsOne(Convert.ToInt32(x["valid_days"]), 8 - week).Equals(false)))).ToList();
-            foreach (Dictionary<object, object> item in x1)
+            foreach (Dictionary<object, object> item in invalidEvents)
             {
                 list.Remove(item);
             }
