@@ -58,8 +58,8 @@ namespace LinkManagement.ChildWindow
             {
                 string fileName = dlg.FileName;
                 //设置我们选择的图片到img控件里；
-                BitmapImage bi = new BitmapImage(new Uri(fileName));
-                this.hotelLogo.Source = bi;
+                BitmapImage bitmap = new BitmapImage(new Uri(fileName));
+                this.hotelLogo.Source = bitmap;
 
                 if (!string.IsNullOrWhiteSpace(fileName))
                 {
@@ -102,8 +102,8 @@ namespace LinkManagement.ChildWindow
             {
                 string fileName = dlg.FileName;
                 //设置我们选择的图片到img控件里；
-                BitmapImage bi = new BitmapImage(new Uri(fileName));
-                this.BarCodeLogo.Source = bi;
+                BitmapImage bitmap = new BitmapImage(new Uri(fileName));
+                this.BarCodeLogo.Source = bitmap;
 
                 if (!string.IsNullOrWhiteSpace(fileName))
                 {

@@ -115,13 +115,13 @@ namespace LinkManagement.LS_VipView
             }
             RadButton button = sender as RadButton;
 
-            TMemberCardConsume tme = button.DataContext as TMemberCardConsume;
-            if (tme == null)
+            TMemberCardConsume cardConsume = button.DataContext as TMemberCardConsume;
+            if (cardConsume == null)
             {
                 return;
             }
 
-            _memberCardConsumeVm.UndoCharge(tme);
+            _memberCardConsumeVm.UndoCharge(cardConsume);
         }
 
         private void BtnBeInvoiced_Click(object sender, RoutedEventArgs e)

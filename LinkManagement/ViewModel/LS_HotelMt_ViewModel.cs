@@ -148,9 +148,9 @@ namespace LinkManagement.ViewModel
         #region 客户分页刷新
         public void Refresh(int pageindex, int pagesize)
         {
-            PageUtil pu = new PageUtil() { _pageIndex = pageindex, _pagesize = pagesize };
+            PageUtil pageUtil = new PageUtil() { _pageIndex = pageindex, _pagesize = pagesize };
 
-            var tumemberlist = UserConnect.QueryUMemberList(new TUMember(), pu);
+            var tumemberlist = UserConnect.QueryUMemberList(new TUMember(), pageUtil);
 
             Page = tumemberlist;
         }

@@ -84,13 +84,13 @@ namespace DestineManagement.ViewModel
                     date = DateTime.Now;
                 }
 
-                TRRoomType rt = new TRRoomType() { _room_type_title = "所有房型" };
+                TRRoomType roomType = new TRRoomType() { _room_type_title = "所有房型" };
                 string hotelCode = "";
                 if (Hotel != null)
                 {
                     hotelCode = Hotel._hotel_code;
                 }
-                var ret = UserConnect.GetLinkForwardRoomStateData(date, rt, hotelCode);
+                var ret = UserConnect.GetLinkForwardRoomStateData(date, roomType, hotelCode);
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     this._FwWardRooms.Clear();
