@@ -143,38 +143,38 @@ namespace Backstage.ViewModel
         }
         private void HtInint()
         {
-                MaleControlByVesersiontype mcbv = User.VerifyByVersiontype(((Model.HotelService.THUser)Common.User.GetUser())._hHotels[0]._version_type);//验证基础权限
+                MaleControlByVesersiontype versionMenus = User.VerifyByVersiontype(((Model.HotelService.THUser)Common.User.GetUser())._hHotels[0]._version_type);//验证基础权限
 
-                if (!mcbv.JdMenuItems)
+                if (!versionMenus.JdMenuItems)
                 {
                     _Jd = false;
                 }
 
-                if (!mcbv.FjMenuItems)
+                if (!versionMenus.FjMenuItems)
                 {
                     _Fj = false;
                 }
 
-                if (!mcbv.QyMenuItems)
+                if (!versionMenus.QyMenuItems)
                 {
                     _Bz = false;
                 }
 
-                if (!mcbv.HyMenuItems)
+                if (!versionMenus.HyMenuItems)
                 {
                     _Hy = false;
                 }
 
-                if (!mcbv.DwMenuItems)
+                if (!versionMenus.DwMenuItems)
                 {
                     _Dw = false;
                 }
 
-                if (!mcbv.ZjMenuItems)
+                if (!versionMenus.ZjMenuItems)
                 {
                     _Zj = false;
                 }
-                if (!mcbv.ZffsChildItems)
+                if (!versionMenus.ZffsChildItems)
                 {
                     _Zffs = false;
                 }
