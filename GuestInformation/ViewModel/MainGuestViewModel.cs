@@ -513,9 +513,7 @@ namespace GuestInformation.ViewModel
             {
                 for (int i = 0; i < Page.List.Count(); i++)
                 {
-                    var aData = new TUGuest();
-                    aData = Page.List[i];
-                    dataSource.Add(aData);
+                    dataSource.Add(Page.List[i]);
                 }
             }
             else
