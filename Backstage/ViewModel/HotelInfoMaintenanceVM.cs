@@ -90,7 +90,7 @@ namespace Backstage.ViewModel
                 _client_num = AddHotel._client_num,
             };
 
-            if (!IsImageSizeMissing(this.HotelLogo))
+            if (!IsImageSizeAllowed(this.HotelLogo))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs
                 {
@@ -232,7 +232,7 @@ namespace Backstage.ViewModel
         /// </summary>
         /// <param name="imagebytes"></param>
         /// <returns>太大返回false</returns>
-        static bool IsImageSizeMissing(byte[] imagebytes)
+        static bool IsImageSizeAllowed(byte[] imagebytes)
         {
             bool flag = true;
             if (imagebytes != null)

@@ -148,7 +148,7 @@ namespace LinkManagement.ViewModel
                 _barcode_logo=BarCodeLogo
             };
 
-            if (!IsImageSizeMissing(HotelLogo))
+            if (!IsImageSizeAllowed(HotelLogo))
             {
                 CustomShowMessage.ShowMessageEventHandler handler = CustomShowMessage.ShowMessage;
                 handler(null, new EventHandlerArgs { Message = "酒店标志图片太大建议为50kb以内" });
@@ -318,7 +318,7 @@ namespace LinkManagement.ViewModel
         /// </summary>
         /// <param name="imagebytes"></param>
         /// <returns></returns>
-        private static bool IsImageSizeMissing(byte[] imagebytes)
+        private static bool IsImageSizeAllowed(byte[] imagebytes)
         {
             bool flag = true;
             if (imagebytes!=null)
