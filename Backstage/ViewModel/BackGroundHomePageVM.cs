@@ -29,7 +29,7 @@ namespace Backstage.ViewModel
         public BackGroundHomePageVM()
         {
             DisPlayName = "后台首页";
-            HtInint();
+            HtInit();
                 
         }
 
@@ -141,7 +141,7 @@ namespace Backstage.ViewModel
                 this.RaisePropertyChanged("Zffs");
             }
         }
-        private void HtInint()
+        private void HtInit()
         {
                 MaleControlByVesersiontype versionMenus = User.VerifyByVersiontype(((Model.HotelService.THUser)Common.User.GetUser())._hHotels[0]._version_type);//验证基础权限
 

@@ -48,13 +48,13 @@ namespace Backstage.ViewModel
                     if (absmodethoe)
                     {
                         ContentName = "正在完全数据初始化中......";
-                        AllInintData();
+                        AllInitData();
                         ContentName = "数据完全初始化成功！";
                     }
                     else
                     {
                         ContentName = "正在营业数据初始化中......";
-                        BussinessInintData();
+                        BusinessInitData();
                         ContentName = "营业数据初始化成功！";
                     }
                 }
@@ -76,7 +76,7 @@ namespace Backstage.ViewModel
         public void Refresh()
         {
         }
-        private void AllInintData()
+        private void AllInitData()
         {
 
             foreach (Dictionary<object, object> d in UserTableslist)
@@ -161,7 +161,7 @@ namespace Backstage.ViewModel
             }
             _conClient.Close();
         }
-        private void BussinessInintData()
+        private void BusinessInitData()
         {
 
             foreach (Dictionary<object, object> d in UserTableslist)
@@ -273,7 +273,7 @@ namespace Backstage.ViewModel
 
             }
         }
-        private void CkInintDatas()
+        private void CkInitDatas()
         {
 
             foreach (Dictionary<object, object> d in UserTableslist)
@@ -431,7 +431,7 @@ namespace Backstage.ViewModel
                 if (!succ)
                 {
                         ContentName = "正在仓库初始化中......";
-                        CkInintDatas();
+                        CkInitDatas();
                         ContentName = "仓库数据初始化成功！";
                 }
             }

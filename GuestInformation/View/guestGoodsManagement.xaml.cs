@@ -26,7 +26,7 @@ namespace GuestInformation.View
         }
 
         //重新查询
-        private void Renovate()
+        private void QueryAgain()
         {
             if(_vm==null)
             {
@@ -47,7 +47,7 @@ namespace GuestInformation.View
         {
             var popup = new StoreGuestGoods { Owner = Application.Current.MainWindow };
             popup.ShowDialog();
-            Renovate();
+            QueryAgain();
         }
 
         //根据类型进行筛选
@@ -127,7 +127,7 @@ namespace GuestInformation.View
                 item._receive_time = receiveTime;
                 item._receive_operator = User.GetUser()._user_id;
                 UserConnect.UpdateUGuestsGoods(new TUGuestsGoodsManagement(), item);
-                Renovate();
+                QueryAgain();
             }
         }
 
