@@ -29,7 +29,7 @@ namespace LinkManagement.ViewModel
         /// <summary>
         /// 当前页面标签
         /// </summary>
-        private Int32 _par;
+        private Int32 _parentTab;
 
         /// <summary>
         /// 更新命令
@@ -101,9 +101,9 @@ namespace LinkManagement.ViewModel
 
         private void ExcuteFifter(String parameter)
         {
-            if (int.TryParse(parameter, out _par))
+            if (int.TryParse(parameter, out _parentTab))
             {
-                if (_par == 0)
+                if (_parentTab == 0)
                 {
                     this.ThSysConstantsCollection.Clear();
                     
@@ -135,10 +135,10 @@ namespace LinkManagement.ViewModel
         {
             this.ThSysConstantsCollection.Clear();
             var thSysConstants = HotelConnect.LS_SearchHSysConstant(
-                _par==0?new THSysConstant { _isLink = 1 }:
+                _parentTab==0?new THSysConstant { _isLink = 1 }:
                 new THSysConstant
                 {
-                    _parent_tab = _par.ToString(),_isLink = 1
+                    _parent_tab = _parentTab.ToString(),_isLink = 1
                 });
             this.ThSysConstantsCollection = thSysConstants;
             this.ConvertTemplate(ThSysConstantsCollection);

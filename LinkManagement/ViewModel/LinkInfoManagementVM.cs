@@ -24,7 +24,7 @@ namespace LinkManagement.ViewModel
         /// <summary>
         /// 默认图片
         /// </summary>
-        private byte[] logimg;
+        private byte[] logoBytes;
         private BitmapImage _logImage;
         /// <summary>
         /// 图片
@@ -51,11 +51,11 @@ namespace LinkManagement.ViewModel
             LinkInfo = HotelConnect.SearchHLink(new THLink {_link_code = ((THUser)User.GetUser())._link_code}).FirstOrDefault();
             if (LinkInfo!=null)
             {
-                logimg = HotelConnect.SearchLinkLogo("t_h_link", LinkInfo._id);
+                logoBytes = HotelConnect.SearchLinkLogo("t_h_link", LinkInfo._id);
 
-                if (logimg != null)
+                if (logoBytes != null)
                 {
-                    LogImage = ByteArrayToBitmapImage(logimg);
+                    LogImage = ByteArrayToBitmapImage(logoBytes);
                 }
 
             }
@@ -125,7 +125,7 @@ namespace LinkManagement.ViewModel
                         string fileName = openFileDialog.FileName;
                         BitmapImage img = new BitmapImage(new Uri(fileName));
                         LogImage = img;
-                        logimg = File.ReadAllBytes(fileName);
+                        logoBytes = File.ReadAllBytes(fileName);
 
 
                     }
@@ -145,7 +145,7 @@ namespace LinkManagement.ViewModel
                 return new DelegateCommand(() =>
                 {
                     LogImage = null;
-                    logimg = null;
+                    logoBytes = null;
 
 
                 });
@@ -166,7 +166,7 @@ namespace LinkManagement.ViewModel
                     EventHandlerArgs e=new EventHandlerArgs();
                         e.Message="成功";
                         handler(null,e);
-                    HotelConnect.UpdateLinkLogo("t_h_link",LinkInfo._id,logimg);
+                    HotelConnect.UpdateLinkLogo("t_h_link",LinkInfo._id,logoBytes);
                 }
             }else
              {

@@ -40,15 +40,15 @@ namespace MemberManagement.ViewModel
             set { _OfInvoicedAmount = value; RaisePropertyChanged("OfInvoicedAmount"); }
         }
 
-        private ObservableCollection<THInvoiceRecords> _invoiceReordsList;
+        private ObservableCollection<THInvoiceRecords> _invoiceRecordsList;
 
         /// <summary>
         /// 发票记录列表
         /// </summary>
         public ObservableCollection<THInvoiceRecords> InvoiceRecordsList
         {
-            get { if (_invoiceReordsList == null) { _invoiceReordsList = new ObservableCollection<THInvoiceRecords>(); } return _invoiceReordsList; }
-            set { _invoiceReordsList = value; RaisePropertyChanged("InvoiceRecordsList"); }
+            get { if (_invoiceRecordsList == null) { _invoiceRecordsList = new ObservableCollection<THInvoiceRecords>(); } return _invoiceRecordsList; }
+            set { _invoiceRecordsList = value; RaisePropertyChanged("InvoiceRecordsList"); }
         }
 
         private TMemberCardConsume _SelectedMemberCardConsume;
