@@ -928,13 +928,12 @@ namespace MemberManagement.ViewModel
                 p = ServiceConnect.UserConnect.QueryUMemberList(TuMember, new PageUtil { _pageIndex = pageIndex++, _pagesize = Constants.Pagesize });
                 for (int i = 0; i < p.List.Count(); i++)
                 {
-                    MemberAndGuest temp = new MemberAndGuest();
-                    temp = p.List.ElementAt(i);
-                    temp.MemberTypeObc = TuMemberTypeObc;
-                    temp.TuMemberType = temp.MemberTypeObc.FirstOrDefault((X) => X._type_code == temp.TuMember._member_type);
-                    THUser saleMan = ThUserObc.FirstOrDefault(x => x._user_id == temp.TuMember._salesman);
-                    temp.SaleMan = saleMan == null ? "" : saleMan._name;
-                    dataSource.Add(temp);
+                    MemberAndGuest member = p.List.ElementAt(i);
+                    member.MemberTypeObc = TuMemberTypeObc;
+                    member.TuMemberType = member.MemberTypeObc.FirstOrDefault((X) => X._type_code == member.TuMember._member_type);
+                    THUser saleMan = ThUserObc.FirstOrDefault(x => x._user_id == member.TuMember._salesman);
+                    member.SaleMan = saleMan == null ? "" : saleMan._name;
+                    dataSource.Add(member);
                 }
                 } while (Constants.Pagesize > 0 && p.List.Count() >= Constants.Pagesize);
             }
