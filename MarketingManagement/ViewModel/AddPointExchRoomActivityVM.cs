@@ -54,7 +54,7 @@ namespace MarketingManagement.ViewModel
             NeedPoints = EventMain.htEventPointExchRoom[0]._need_points.Value;
 
             EventTarget = EventMain.htEventTarget[0]._target_type.Value;
-            if (EventTarget == 1)
+            if (EventTarget == (int)EventTargetEnum.指定会员)
             {
                 var role = UserConnect.SearchUMemberType(new TUMemberType());
                 SelectedCustomVisibility = Visibility.Visible;
@@ -113,7 +113,7 @@ namespace MarketingManagement.ViewModel
         {
             isEdit = false;
             IsEventEnable = true;
-            EventTarget = 4;
+            EventTarget = (int)EventTargetEnum.全部会员;
             SelectedCustomVisibility = Visibility.Collapsed;
             var resultTRRoomType = RoomConnect.SearchRRoomType(new TRRoomType());
             if (resultTRRoomType != null)
@@ -239,7 +239,7 @@ namespace MarketingManagement.ViewModel
         }
         private void ExecSelectEventTarget()
         {
-            if (EventTarget == 4)
+            if (EventTarget == (int)EventTargetEnum.全部会员)
             {
                 SelectedCustomVisibility = Visibility.Collapsed;
             }
@@ -286,7 +286,7 @@ namespace MarketingManagement.ViewModel
             {
                 //目标
                 List<THEventTarget> EventTargetList = new List<THEventTarget>();
-                if (EventTarget == 4)
+                if (EventTarget == (int)EventTargetEnum.全部会员)
                 {
                     EventTargetList.Add(new THEventTarget()
                     {
@@ -321,7 +321,7 @@ namespace MarketingManagement.ViewModel
             {
                 //目标
                 List<THEventTarget> EventTargetList = new List<THEventTarget>();
-                if (EventTarget == 4)
+                if (EventTarget == (int)EventTargetEnum.全部会员)
                 {
                     if (EventMain.htEventTarget[0]._target_type == 4)
                     {
@@ -526,7 +526,7 @@ namespace MarketingManagement.ViewModel
             win.Owner = Application.Current.MainWindow;
             win.ShowDialog();
 
-            if (win != null && EventTarget == 1 && win._Customer != null)
+            if (win != null && EventTarget == (int)EventTargetEnum.指定会员 && win._Customer != null)
             {
                 foreach (var item in win._Customer)
                 {

@@ -29,7 +29,7 @@ namespace MarketingManagement.ViewModel
 
         public AddRoomPriceActivityVM()
         {
-            EventTarget = 7;
+            EventTarget = (int)EventTargetEnum.全部客户;
             Checkintype = 1;
             SelectedCustomVisibility = Visibility.Collapsed;
             Init();
@@ -45,7 +45,7 @@ namespace MarketingManagement.ViewModel
         {
             isEdit = false;
             IsEventEnable = true;
-            EventTarget = 4;
+            EventTarget = (int)EventTargetEnum.全部会员;
             //默认不显示客户
             SelectedCustomVisibility = Visibility.Collapsed;
             TRRoomType[] RoomTypeArray = Model.ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType());
@@ -75,7 +75,7 @@ namespace MarketingManagement.ViewModel
 
             //活动对象
             EventTarget = (int)EventMain.htEventTarget[0]._target_type;
-            if (EventTarget == 1)
+            if (EventTarget == (int)EventTargetEnum.指定会员)
             {
                 ObservableCollection<TUMemberType> uMemberType = Model.ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType());
                 SelectedCustomVisibility = Visibility.Visible;
@@ -91,7 +91,7 @@ namespace MarketingManagement.ViewModel
                     });
                 }
             }
-            else if (EventTarget == 2)
+            else if (EventTarget == (int)EventTargetEnum.指定单位)
             {
                 ObservableCollection<TUProtocolUnit> uprotocolUnitArray = Model.ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit());
                 SelectedCustomVisibility = Visibility.Visible;
@@ -107,7 +107,7 @@ namespace MarketingManagement.ViewModel
                     });
                 }
             }
-            else if (EventTarget == 3)
+            else if (EventTarget == (int)EventTargetEnum.指定中介)
             {
                 ObservableCollection<TUMedi> umediArray = Model.ServiceConnect.UserConnect.SearchUMedi(new TUMedi());
                 SelectedCustomVisibility = Visibility.Visible;
@@ -557,7 +557,7 @@ namespace MarketingManagement.ViewModel
                 //两种情况 活动对象为空时只有房型 发房间
                 List<THEventTarget> thEventTargetList = new List<THEventTarget>();
 
-                if (EventTarget == 4 || EventTarget == 5 || EventTarget == 6 || EventTarget == 7)
+                if (EventTarget == (int)EventTargetEnum.全部会员 || EventTarget == (int)EventTargetEnum.全部单位 || EventTarget == (int)EventTargetEnum.全部中介 || EventTarget == (int)EventTargetEnum.全部客户)
                 {
                     thEventTargetList.Add(new THEventTarget()
                     {
@@ -601,7 +601,7 @@ namespace MarketingManagement.ViewModel
             {
                 List<THEventTarget> thEventTargetList = new List<THEventTarget>();
 
-                if (EventTarget == 4 || EventTarget == 5 || EventTarget == 6 || EventTarget == 7)
+                if (EventTarget == (int)EventTargetEnum.全部会员 || EventTarget == (int)EventTargetEnum.全部单位 || EventTarget == (int)EventTargetEnum.全部中介 || EventTarget == (int)EventTargetEnum.全部客户)
                 {
                     if (EventMain.htEventTarget[0]._target_type == EventTarget)
                     {
@@ -877,7 +877,7 @@ namespace MarketingManagement.ViewModel
 
         private void ExecSelectEventTarget()
         {
-            if (EventTarget == 1 || EventTarget == 2 || EventTarget == 3)
+            if (EventTarget == (int)EventTargetEnum.指定会员 || EventTarget == (int)EventTargetEnum.指定单位 || EventTarget == (int)EventTargetEnum.指定中介)
             {
                 SelectedCustomVisibility = Visibility.Visible;
                 //改变活动对象时清除集合
