@@ -34,7 +34,7 @@ namespace MarketingManagement.MarketingModel
     /// <summary>
     /// 活动启用状态
     /// </summary>
-    internal enum EventEnbaleEnum
+    internal enum EventEnableEnum
     {
         全部=0,
         启用=1,

@@ -27,8 +27,8 @@ namespace MarketingManagement.ViewModel
         {
             Enum.GetNames(typeof(EventStateEnum)).ToList().ForEach(x => { EventState.Add(x); });
             SelectedEventState = EventState.FirstOrDefault(x => x == EventStateEnum.当前生效.ToString());
-            Enum.GetNames(typeof(EventEnbaleEnum)).ToList().ForEach(x => { EventEnable.Add(x); });
-            SelectedEventEnable = EventEnable.FirstOrDefault(x => x == EventEnbaleEnum.全部.ToString());
+            Enum.GetNames(typeof(EventEnableEnum)).ToList().ForEach(x => { EventEnable.Add(x); });
+            SelectedEventEnable = EventEnable.FirstOrDefault(x => x == EventEnableEnum.全部.ToString());
         }
         #endregion
         #region 查询状态
