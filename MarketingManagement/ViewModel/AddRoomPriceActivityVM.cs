@@ -30,7 +30,7 @@ namespace MarketingManagement.ViewModel
         public AddRoomPriceActivityVM()
         {
             EventTarget = (int)EventTargetEnum.全部客户;
-            Checkintype = 1;
+            Checkintype = (int)CheckInTypeEnums.全天房;
             SelectedCustomVisibility = Visibility.Collapsed;
             Init();
         }
