@@ -7,6 +7,7 @@ using MELREVIO.Server.DataAccess.Depot.Impl;
 using MELREVIO.Server.DataAccess.Market;
 using MELREVIO.Server.DataAccess.Hotel;
 using MELREVIO.Server.DataAccess.Market.Impl;
+using MELREVIO.Server.Dao.Hotel;
 using MELREVIO.Server.DataAccess.Member;
 using MELREVIO.Server.DataAccess.Member.Impl;
 using MELREVIO.Server.DataAccess.Hotel.Impl;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
 
-namespace MELREVIO.Server.DataAccess.Hotel
+namespace MELREVIO.Server.Dao.Hotel
 {
     /// <summary>
     /// IHSettlement

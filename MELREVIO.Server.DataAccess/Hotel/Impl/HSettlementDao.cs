@@ -6,6 +6,7 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Core.Common.Utils;
 using MELREVIO.Server.DataAccess.Hotel;
+using MELREVIO.Server.Dao.Hotel;
 
 namespace MELREVIO.Server.DataAccess.Hotel.Impl
 {
