@@ -558,5 +558,52 @@ namespace Hotel.Tests
             }
             Assert.Single(list);
         }
+
+        // the 订单 rows of 交班账务查询 (ShiftAccountsQueryVm.QueryBybusiness for 本班), read off the wire
+        static PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj OrderRows(THAccounts uo, PageUtil pageUtil)
+        {
+            string shift = HotelConnect.SearchHShiftNo();
+            uo._class_no = shift;
+            uo._no_for_team = shift;
+            return ServiceChannel.Call<IHAccounts, PageOfArrayOfKeyValueOfanyTypeanyTypeuHEDJ7Dj>("HotelService", c => c.QueryHAccountsByOrderPage(uo, pageUtil));
+        }
+
+        // with a guest's name typed, one row a page: page 1 holds that guest's stay, counted alone, though other stays of the shift come before it
+        [Fact]
+        public void ShiftAccountsByOrderPagesTheNamedGuestsStaysOnly()
+        {
+            TRRoom first = RoomTests.NewRoom(), second = RoomTests.NewRoom();
+            PostHalfDayFee(CheckInTests.CheckIn(first, 268), first, 134);
+            string orderNo = CheckInTests.CheckIn(second, 268);
+            PostHalfDayFee(orderNo, second, 134);
+
+            var page = OrderRows(new THAccounts { _name = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single()._name }, new PageUtil { _pageIndex = 1, _pagesize = 1 });
+            Assert.Equal(orderNo, page.List.Single()["no"]);
+            Assert.Equal(1, page.PageUtil._totalCount);
+        }
+
+        // a 反结账 (FCheckOutVM.SaveHandle) of a stay that was then taken back in house (撤销退房) and joined to another room is left alone in its
+        // relation: the shift's 订单 rows still list it
+        [Fact]
+        public void ShiftAccountsByOrderListsAReversalLeftAloneInItsRelation()
+        {
+            TRRoom room = RoomTests.NewRoom(), other = RoomTests.NewRoom();
+            string orderNo = CheckInAndFirstNight(room);
+            CollectCash(orderNo, room, 268);
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", CheckOut(rela._rela_code, rela._group_mark, orderNo, room));
+            var history = UserConnect.SearchUHistoryOrder(new TUHistoryOrder { _checkinno = orderNo }).Single();
+            var cash = new THAccounts { _no = orderNo, _room_no = room._room_no, _money = 10, _num = 1, _business_type = Constants.YYXM_JS_SK_XJ, _business_detail = "现金收款", _payment_method = Constants.ZFFS_XJ, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin" };
+            Assert.StartsWith(Constants.SUCCESS, HotelConnect.SaveFCheckOut(new[] { cash }, rela._rela_code, history, orderNo));
+            string reversal = UserConnect.SearchUOrderRela(new TUOrderRela { _related_order_no = orderNo }).Single()._order_no;
+
+            var row = UserConnect.QueryUOrderRelaPage(new TUOrderRela { _order_no = orderNo }).List.Single();
+            var back = (TUOrder)row.UOrder;
+            back._hotelcode = row._hotelcode;
+            Assert.True(HotelConnect.RoolBackCheckOutService(row._rela_code, back, row._group_mark));
+            JoinRooms(CheckInTests.CheckIn(other, 268), orderNo);
+
+            Assert.Contains(OrderRows(new THAccounts(), null).List, r => reversal.Equals(r["no"]));
+        }
     }
 }

@@ -99,7 +99,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 Page<Hashtable> page = new Page<Hashtable>();
                 string hotelCode = Common.User.GetUser().HotelCode;
                 hAccounts.HotelCode = hotelCode;
-                IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccountsByOrder(hAccounts, pageUtil);
+                //按客人名称筛选时取全部订单，筛选后再分页
+                IList<Hashtable> list = BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccountsByOrder(hAccounts, string.IsNullOrEmpty(hAccounts.Name) ? pageUtil : null);
                 if (null != pageUtil)
                     pageUtil.setTotalCount(BusinessDataAccessFacade.BusinessFacade.HAccountsBusiness.QueryHAccountsByOrder(hAccounts, null).Count);
 
@@ -128,9 +129,9 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                     if (invoicState == "2")//借挂房，要找到原单信息
                     {
                         var rela = BusinessDataAccessFacade.BusinessFacade.UOrderRelaBusiness.SearchUOrderRela(new TUOrderRela { RelaCode = relaCode });
+                        rela.RemoveAll(x => x.OrderNo == orderNo);//剔除当前单号
                         if (rela.Count > 0)
                         {
-                            rela.RemoveAll(x => x.OrderNo == orderNo);//剔除当前单号
                             var historys = BusinessDataAccessFacade.BusinessFacade.UHistoryOrderBusiness.SearchUHistoryOrder(new TUHistoryOrder { CheckInno = rela.First().OrderNo });
                             if (historys.Count > 0)
                             {
@@ -223,6 +224,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
 
                     hlist = list.Where(x => x["name"].ToString().Contains(nameCondition)).ToList();
+                    if (null != pageUtil)
+                    {
+                        pageUtil.setTotalCount(hlist.Count);
+                        hlist = hlist.Skip(pageUtil.getStartRow(pageUtil.PageIndex)).Take(pageUtil.Pagesize).ToList();
+                    }
                     page.List = hlist;
                 }
 
