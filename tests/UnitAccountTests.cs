@@ -526,5 +526,22 @@ namespace Hotel.Tests
             }
             Assert.Equal(new[] { 1, 0 }, counts);
         }
+
+        // AccountClearingVM.Save with 收款 and then 预收款 beyond the unit's prepayment: refused, and neither the book nor the cash line is kept
+        [Fact]
+        public void SettlementRefusedForShortPrepaymentKeepsNothing()
+        {
+            string archivesNo = Model.WareHouseConnect.GetSerialNo("UNIT");
+            Assert.Equal("成功", UserConnect.UpdateorAddUProtocolUnit(new TUProtocolUnit { _archives_no = archivesNo, _name = "预收不足单位" + archivesNo, _balance = 0 }));
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 500, _business_type = "YW-DWYSK-XJ", _business_detail = "预收款-现金" }));
+            Assert.StartsWith("成功,", HotelConnect.UpdateorAddHUnitAccount(new THUnitAccount { _custom_type = 0, _custom_acc = archivesNo, _time = DateTime.Now, _money = 900, _business_type = "YW-JS-GZ-DW", _business_detail = "挂账-单位", _is_settle = 0 }));
+            var pending = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-JS-GZ-DW", _is_settle = 0, _hotel_code = "H0001" }).Select(a => a._UnitAccount).ToList();
+            var cash = new THUnitAccount { _custom_acc = archivesNo, _custom_type = 0, _business_type = "YW-DWJS-SK-XJ", _business_detail = "单位结算-现金", _money = 300, _is_settle = 1, _creater = "admin", _class_no = HotelConnect.SearchHShiftNo() };
+            var prepaid = new THUnitAccount { _custom_acc = archivesNo, _custom_type = 0, _business_type = "YW-DWJS-YSK", _business_detail = "单位结算-预收款", _money = 600, _is_settle = 1, _creater = "admin", _class_no = cash._class_no };
+
+            Assert.Contains("预收款额度不足", Assert.ThrowsAny<System.ServiceModel.FaultException>(() => HotelConnect.AccountsClear(pending, new List<THUnitAccount> { cash, prepaid })).Message);
+            Assert.Empty(HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, null).List);
+            Assert.Empty(HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-DWJS-SK-XJ", _hotel_code = "H0001" }));
+        }
     }
 }

@@ -11,6 +11,7 @@ using MELREVIO.Server.Business;
 using System.Collections;
 using System.Data.SqlClient;
 using System;
+using System.Transactions;
 namespace MELREVIO.Server.Service.Hotel.Impl
 {
     public partial class HotelService
@@ -66,6 +67,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 }
 
 
+                using (TransactionScope scope = new TransactionScope())
+                {
                 bool resultSavaAccountBook = this.InsertHAccountBook(accountBook);
                 if (!resultSavaAccountBook)
                 {
@@ -154,6 +157,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
 
                 result = Constants.SUCCESS + "！结算方式Id," + string.Join(",", resultList.ToArray());
+                scope.Complete();
+                }
             }
             catch (Exception ex)
             {
@@ -170,6 +175,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 string accountbookCode = string.Empty;
                 DateTime time = DateTime.Now;
 
+                using (TransactionScope scope = new TransactionScope())
+                {
                 foreach (THUnitAccount unitaccount in settlementAccountsList)
                 {
                     if (unitaccount.BusinessType.Equals("YW-DWJS-YSK"))
@@ -244,6 +251,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
 
                 result = Constants.SUCCESS;
+                scope.Complete();
+                }
             }
             catch (Exception ex)
             {
