@@ -185,6 +185,11 @@ namespace CustomerManagement.ViewModel
                 selectedResult = UserConnect.QueryUMedi(new TUMedi()
                     {_medi_code = _unitAccount._medi_code, _custom_type = (short) CustomerType.Person}).FirstOrDefault();
             }
+            else if (_unitAccount._custom_type == (short) CustomerType.Department)
+            {
+                selectedResult = UserConnect.QueryUMedi(new TUMedi()
+                    {_medi_code = _unitAccount._archives_no, _custom_type = (short) CustomerType.Department}).FirstOrDefault();
+            }
 
             if (selectedResult != null)
             {
