@@ -268,7 +268,34 @@ namespace Reception.ViewModel
             }
             accountsList.Where(x => x._business_type != "YW-JS-GZ-GFC").Where(y => y._business_type != "YW-JS-GZ-GFR")
               .ToList()
-              .ForEach(new OrderInfoProcess { }.SetAccountsInfoByBusinessType);
+              .ForEach(x =>
+              {
+                  new OrderInfoProcess { }.SetAccountsInfoByBusinessType(x);
+                  if (x._business_type.Contains("YW-SR"))
+                  {
+                      xf += x._money.Value;
+                  }
+                  if (x._business_type.Contains("YW-JS") && !"YW-JS-YJ-HYDB".Equals(x._business_type) && !"YW-JS-YJ-YSQ".Equals(x._business_type)
+                      && !"YW-JS-GZ-THIRD".Equals(x._business_type) && !"YW-JS-GZ-GRC".Equals(x._business_type))
+                  {
+                      sk += x._money.Value;
+                  }
+                  if (x._business_type.Contains("YW-JS-TK"))
+                  {
+                      sk -= x._money.Value * 2;
+                  }
+                  billInfoList.Add(new BillInfo
+                  {
+                      BusinessDetails = x._business_detail,
+                      BusinessItem = x.BusinessName,
+                      Count = x._num.ToString(),
+                      Money = x._money.ToString(),
+                      Operator = x._creater,
+                      RoomNo = x._room_no,
+                      Time = x._consume_time.Value.ToString()
+                  });
+                  relatedNoList.Add(x._id.ToString());
+              });
             if (ao.GroupMark == "1")//联房
             {
                 ao._order_no = _orderNoBackUp;
