@@ -279,5 +279,36 @@ namespace Hotel.Tests
             var after = UserConnect.SearchUMember(new TUMember { _id = card._id }).Single();
             Assert.Equal(new float?[] { 150, 150 }, new[] { after._overage, after._total_recharge });
         }
+
+        // 积分券 in the other-payment window (OtherVM) on a stay checked out meanwhile: the posting is refused, so the points taken off
+        // the member's card on the member platform go back to it
+        [Fact]
+        public void PointsPaymentRefusedByTheAccountsGivesThePointsBack()
+        {
+            var room = RoomTests.NewRoom();
+            string orderNo = AccountTests.CheckInAndFirstNight(room);
+            AccountTests.CollectCash(orderNo, room, 268);
+            var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = order._name, _price = order._price, _check_in_time = order._check_in_time, _due_check_out_time = order._due_check_out_time, _standard = order._standard },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 });
+            string cardNo = RoomTests.Unique("JF"), store = Environment.GetEnvironmentVariable("BIGMEMBER_STORE");
+            System.IO.File.AppendAllText(string.IsNullOrEmpty(store) ? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bigmember.cards") : store, "\n" + cardNo + "\t0\t10000\n");
+            var other = new Reception.ViewModel.OtherVM(new Model.UserModels.AccountsOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, CardNo = cardNo, RemainPoint = 100, Zxf = 268 },
+                null, new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>()) { IsCheck = false, IsIntegrafailure = true };
+            other.AddHAccounts._money = 50;
+            var show = Common.Event.CustomShowMessage.ShowMessage;
+            Common.Event.CustomShowMessage.ShowMessage = (sender, e) => { };
+            try
+            {
+                Assert.False(other.SaveHandle(""));
+            }
+            finally
+            {
+                Common.Event.CustomShowMessage.ShowMessage = show;
+            }
+            Assert.Equal("10000", HotelConnect.GetMemCard(cardNo).Point);
+        }
     }
 }

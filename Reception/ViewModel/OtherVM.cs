@@ -186,7 +186,15 @@ namespace Reception.ViewModel
                     _archives_no = AccountsOrders._archives_no,
                     _num = 1
                 };
-                string result = HotelConnect.OtherHAccounts(tHAccounts);
+                string result;
+                try
+                {
+                    result = HotelConnect.OtherHAccounts(tHAccounts);
+                }
+                catch (Exception ex)
+                {
+                    result = ex.Message;
+                }
 
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result });
                 if (result.Equals(Constants.SUCCESS))
@@ -196,6 +204,10 @@ namespace Reception.ViewModel
                 }
                 else
                 {
+                    if (IsIntegrafailure)
+                    {
+                        HotelConnect.ChangeMemberPoint(AccountsOrders._order_no, AccountsOrders.CardNo, Convert.ToSingle(AddHAccounts._money * 100), BigMemberTypeByIntegalType.退货);
+                    }
                     AccountsOrders.Zsk = AccountsOrders.Zsk - AddHAccounts._money;
                     AccountsOrders.Qtsk = AccountsOrders.Qtsk - AddHAccounts._money;
                     AccountsOrders.Ye = (float)Math.Round((float)AccountsOrders.Zsk - (float)AccountsOrders.Zxf - (AccountsOrders.Totalys ?? 0),2);
