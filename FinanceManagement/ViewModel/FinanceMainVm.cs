@@ -22,10 +22,7 @@ namespace FinanceManagement.ViewModel
 
         private void OnBackgroundWorkerDoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            System.Windows.Application.Current.Dispatcher.Invoke((System.Action)(() =>
-                {
-                   DataRefresh();
-                }));
+            DataRefresh();
         }
         /// <summary>
         /// 数据刷新
@@ -116,7 +113,10 @@ namespace FinanceManagement.ViewModel
                 HBusinessData.AveRoomCharge = 0;//平均房价
                 HBusinessData.AverageYield = 0;//平均收益
             }
-            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string, View.FinanceMain>("LoadData");
+            System.Windows.Application.Current.Dispatcher.Invoke((System.Action)(() =>
+                {
+                   GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string, View.FinanceMain>("LoadData");
+                }));
         }
         #endregion
 
