@@ -167,6 +167,22 @@ namespace Hotel.Tests
             Assert.Empty(vm.GuestInfoObc);
         }
 
+        // 在住客人 (GuestInfoVM) with a guest's name typed in the search box while more guests are in house than a page of 20:
+        // the guest checked in before the other 20 is found, and the pages count only the match
+        [Fact]
+        public void InHouseGuestsSearchFindsAGuestBeyondTheFirstPage()
+        {
+            string orderNo = CheckInTests.CheckIn(RoomTests.NewRoom(), 268);
+            Thread.Sleep(1100);
+            for (int i = 0; i < 20; i++)
+                CheckInTests.CheckIn(RoomTests.NewRoom(), 268);
+
+            var vm = new GuestInfoVM("在住客人", new Model.HotelService.PageUtil { _pagesize = 20, _pageIndex = 1 });
+            vm.SearchText = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single()._name;
+            Assert.Equal(new[] { orderNo }, vm.GuestList.Select(g => g._order_no));
+            Assert.Equal(1, vm.Page.PageUtil._totalCount);
+        }
+
         // MoreGuestInfoViewModel.UpdateGuestInfo for a stay, its guest typed with the name and ID of a guest on file but no archive
         // number: the stay takes the filed guest
         [Fact]

@@ -64,6 +64,7 @@ namespace GuestInformation.ViewModel
                     _where_outtime2 = now
                 };
             }
+            tUOrderRela._name = string.IsNullOrEmpty(SearchText) ? null : SearchText;
             DataPage<OrderRelaModel> ts = UserConnect.QueryUOrderRelaPage(tUOrderRela, pageUtil);
             List<OrderRelaModel> orderRelaModels = ts.List.ToList();
             if (type == "在住客人")
