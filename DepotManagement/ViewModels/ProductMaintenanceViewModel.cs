@@ -824,7 +824,7 @@ namespace DepotManagement.ViewModels
                                 {
                                     _parent_code = "'YW-SR-XF'",
                                     _name = dataTable.Rows[i]["销售点"].ToString()
-                                }).First()._code;
+                                }).FirstOrDefault()?._code;
 
                             wgoods._sale_size = tempsettlecode;
                             wgoods._sale_byzero = 0;
