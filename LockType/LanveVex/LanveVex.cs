@@ -73,7 +73,7 @@ namespace LockType.LanveVex
         [DllImport(@"C:\jtelockdll\MainDll.DLL", EntryPoint = "NewKey", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int NewKey(string room, string gate, string stime,
             string guestname, string guestid, string lift, int overflag, int Breakfast,
-            int cardno, string track1, string track2);
+            ref int cardno, string track1, string track2);
 
         //读卡
         [DllImport(@"C:\jtelockdll\MainDll.DLL", EntryPoint = "ReadCard", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -266,7 +266,7 @@ namespace LockType.LanveVex
             int ncardnum = 0;
             int ret = NewKey(roomno, gate, stime,
                 null, null, lift, cardnum, 0,
-                ncardnum, track1, track2);
+                ref ncardnum, track1, track2);
             if (ret == 0)
             {
                 Reader_Beep(12);
