@@ -1128,7 +1128,7 @@ namespace RoomManager.View
             InitializeMinState(roomMsg);
         }
 
-        private void CommandBinding_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CommandBinding_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             var eventPriceView = new SelectAccountRoom();
             eventPriceView.ShowDialog();

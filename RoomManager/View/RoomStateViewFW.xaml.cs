@@ -1165,7 +1165,7 @@ namespace RoomManager.View
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        private void CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             var selectorAccount = new SelectAccountRoom();
             selectorAccount.ShowDialog();
