@@ -180,7 +180,7 @@ namespace RoomManager.ViewModel
                         }
                         
                         room._tel_ext =dt.Rows[i]["电话分机"]==null?"":dt.Rows[i]["电话分机"].ToString(); //分机
-                        room._tel_ext =dt.Rows[i]["电话外线"]==null?"":dt.Rows[i]["电话外线"].ToString(); //外线
+                        room._outside_line =dt.Rows[i]["电话外线"]==null?"":dt.Rows[i]["电话外线"].ToString(); //外线
                         room._toward = dt.Rows[i]["朝向"]==null?"":dt.Rows[i]["朝向"].ToString(); //朝向
                         
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否无烟房"].ToString()))
@@ -479,7 +479,7 @@ namespace RoomManager.ViewModel
                 _door_lock_num = rm.Room._door_lock_num,
                 _guest_num = rm.Room._guest_num,
                 _card_num = rm.Room._card_num,
-                _reverse_open = rm.Room._reverse_open==null ? (short)0:(short)1,
+                _reverse_open = rm.Room._reverse_open ?? (short)0,
                 _lock_parameterf = rm.Room._lock_parameterf,
                 _lock_parametero = rm.Room._lock_parametero,
                 _lock_parameters = rm.Room._lock_parameters,
