@@ -197,6 +197,19 @@ namespace Hotel.Tests
             Assert.Equal("301", cardData);
         }
 
+        // LocksAdel's card made on the device hands back the card number the device gave it
+        [Fact]
+        public void LanveVexCardHandsBackTheDevicesCardNumber()
+        {
+            var card = (Hashtable)Card("301")[0];
+            string cardData;
+            var adel = new LanveVex();
+            Assert.Equal("Success", adel.InitDevice(card, out cardData));
+            Assert.Equal("Success", adel.MakeLockCard(card, out cardData));
+            var made = File.ReadAllLines(Environment.GetEnvironmentVariable("LOCKDEVICE_CARD") ?? "/tmp/lockdevice.card");
+            Assert.Equal(made[9], cardData);
+        }
+
         static object[] Card(string lockNum)
         {
             var now = DateTime.Now;

@@ -63,4 +63,34 @@ namespace Hotel.Tests
             Assert.Equal(shared, vm.HousePlanObc);
         }
     }
+
+    [Collection("Server")]
+    public class RoomManagerImportTests
+    {
+        public RoomManagerImportTests(ServerFixture server)
+        {
+        }
+
+        // 房间导入（RoomAndLockViewModel.ImportExcelToRoom）：一行的电话分机、电话外线各存其位
+        [Fact]
+        public void ImportedRoomKeepsExtensionAndOutsideLine()
+        {
+            string roomNo = RoomTests.Unique("5");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), roomNo + ".xls");
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = book.CreateSheet("房间");
+            string[][] rows = { new[] { "楼栋", "楼层", "房号", "房型", "电话分机", "电话外线", "朝向", "是否无烟房", "是否靠马路", "是否有窗", "是否发布" },
+                                new[] { "主楼", "3层", roomNo, "标准间", "8301", "01088886666", "南", "1", "0", "1", "1" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
+            using (var stream = System.IO.File.Create(file))
+                book.Write(stream);
+
+            var vm = (RoomAndLockViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RoomAndLockViewModel));
+            Assert.True(vm.ImportExcelToRoom(file));
+            var room = Model.ServiceConnect.RoomConnect.SearchRRoom(new Model.RoomService.TRRoom { _room_no = roomNo }).Single();
+            Assert.Equal(new[] { "8301", "01088886666" }, new[] { room._tel_ext, room._outside_line });
+        }
+    }
 }
