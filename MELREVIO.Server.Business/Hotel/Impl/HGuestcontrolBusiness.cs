@@ -9,23 +9,23 @@ namespace MELREVIO.Server.Business.Hotel.Impl
 	{
         public List<THGuestcontrol> SearchGuestcontrol(THGuestcontrol thguest)
         {
-            return BusinessFacade.HGuestcontrolBusiness.SearchGuestcontrol(thguest);
+            return DataAccessFacade.HGuestcontroDao.SearchGuestcontrol(thguest);
         }
 
         public bool UpdateGuestcontrol(THGuestcontrol thguestcontrol)
         {
 
-            return BusinessFacade.HGuestcontrolBusiness.UpdateGuestcontrol(thguestcontrol);
+            return DataAccessFacade.HGuestcontroDao.UpdateGuestcontrol(thguestcontrol);
         }
 
         public bool InsertGuestcontrol(THGuestcontrol thguestcontrol)
         {
-            return BusinessFacade.HGuestcontrolBusiness.InsertGuestcontrol(thguestcontrol);
+            return DataAccessFacade.HGuestcontroDao.InsertGuestcontrol(thguestcontrol);
         }
 
         public bool DeleteGuestcontrol(THGuestcontrol thguestcontrol)
         {
-            return BusinessFacade.HGuestcontrolBusiness.DeleteGuestcontrol(thguestcontrol);
+            return DataAccessFacade.HGuestcontroDao.DeleteGuestcontrol(thguestcontrol);
         }
 	}
 }
