@@ -81,6 +81,16 @@ namespace Hotel.Tests
             Assert.Contains("<result>1</result>", Cancel("NOORDER" + DateTime.Now.Ticks));
         }
 
+        // a room whose remark holds an ampersand is still read from the partner's room-state reply
+        [Fact]
+        public void RoomStateReplyCarriesARemarkWithAnAmpersand()
+        {
+            var room = RoomTests.NewRoom();
+            Assert.Equal(Constants.SUCCESS, RoomConnect.UpdateorAddRRoom(new Model.RoomService.TRRoom { _id = room._id, _room_code = room._room_code, _remark = "海景&阳台" }));
+            string answer = Partner.GetStateByRoom("<Context><SUVERL><hotel_code>H0001</hotel_code><room_no>" + room._room_no + "</room_no><building>B01</building><floor>F03</floor>" + Key + "</SUVERL></Context>");
+            Assert.Equal("海景&阳台", System.Xml.Linq.XDocument.Parse(answer).Descendants("remark").Single().Value);
+        }
+
         [Fact]
         public void ChannelReservationArrivingAfternoonAndLeavingNextNoonCountsOneNight()
         {

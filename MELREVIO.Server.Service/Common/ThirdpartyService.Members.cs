@@ -174,7 +174,7 @@ namespace MELREVIO.Server.Service.Common
                     {
                         str = str + ("<SUVERL>");
                         str = str + ("<type_code>" + utype.TypeCode + "</type_code>");
-                        str = str + ("<type_name>" + utype.TypeName + "</type_name>");
+                        str = str + ("<type_name>" + XmlEscapeMemberValue(utype.TypeName) + "</type_name>");
                         str = str + ("<level>" + utype.Level + "</level>");
                         str = str + ("<recharge>" + utype.Recharge + "</recharge>");
                         str = str + ("<card_cost>" + utype.CardCost + "</card_cost>");
@@ -182,7 +182,7 @@ namespace MELREVIO.Server.Service.Common
                         str = str + ("<overdraw>" + utype.Overdraw + "</overdraw>");
                         str = str + ("<integral>" + utype.Integral + "</integral>");
                         str = str + ("<out_time>" + utype.OutTime + "</out_time>");
-                        str = str + ("<remark>" + utype.Remark + "</remark>");
+                        str = str + ("<remark>" + XmlEscapeMemberValue(utype.Remark) + "</remark>");
                         str = str + ("<hotel_code>" + utype.HotelCode + "</hotel_code>");
                         str = str + ("<accrule_code>" + utype.AccruleCode + "</accrule_code>");
                         str = str + ("<checkin_standard>" + utype.CheckinStandard + "</checkin_standard>");
