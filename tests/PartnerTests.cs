@@ -92,6 +92,20 @@ namespace Hotel.Tests
             Assert.Contains("<medi_code>" + mediCode + "</medi_code>", partner.GetUnitAccount(Suverl("CustomType=1", "MediCode=" + mediCode, "UnitName=", "TypeCode=")));
         }
 
+        // a partner's points activity (by hotel amount) keeps the points each step awards
+        [Fact]
+        public void PartnersPointsActivityKeepsItsPoints()
+        {
+            Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
+            string name = RoomTests.Unique("积分活动");
+            string answer = Channel<IThirdpartyService>("ThirdpartyService").SetActive(Suverl("accruletype=3", "daymoney=100", "point=5", "hotel_code=H0001", "accrulename=活动积分", "cardid=" + RoomTests.Unique("9"),
+                "activities_name=" + name, "begin_time=" + DateTime.Today.ToString("yyyy-MM-dd"), "end_time=" + DateTime.Today.AddMonths(1).ToString("yyyy-MM-dd"), "operator=admin"));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+            var rule = ServiceChannel.Call<Model.MemberService.ITMActivitiesService, System.Collections.Generic.Dictionary<object, object>[]>("MemberService",
+                c => c.QueryTMPointAccrule(new Model.MemberService.TMActivities { _activity_type = 3 })).Single(r => name.Equals(r["activities_name"]));
+            Assert.Equal(5f, Convert.ToSingle(rule["point"]));
+        }
+
         [Fact]
         public void PartnersConsumptionBatchWithAWrongPasswordChargesNoCard()
         {

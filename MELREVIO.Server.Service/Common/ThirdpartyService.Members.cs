@@ -397,7 +397,7 @@ namespace MELREVIO.Server.Service.Common
                 }
 
                 ITMActivitiesService service = SpringContextHolder<ITMActivitiesService>.GetObject("MemberService");
-                var savePointActivivies = service.SavePointActivivies(new TMAccrule { HotelCode = hotel_code, Accrulename = accrulename, Accruletype = accruletype, Daymoney = double.Parse(daymoney) }, new TMActivities
+                var savePointActivivies = service.SavePointActivivies(new TMAccrule { HotelCode = hotel_code, Accrulename = accrulename, Accruletype = accruletype, Daymoney = double.Parse(daymoney), Point = float.Parse(point) }, new TMActivities
                 {
                     HotelCode = hotel_code,
                     Operator = operatorr,
@@ -491,7 +491,7 @@ namespace MELREVIO.Server.Service.Common
 
 
                 ITMActivitiesService service = SpringContextHolder<ITMActivitiesService>.GetObject("MemberService");
-                var res = service.SavePointExchangeRuleActivivies(new TMPointExchangeRule { }, new TMActivities { HotelCode = hotel_code, BeginTime = DateTime.Parse(beginTime), EndTime = DateTime.Parse(endTime) });
+                var res = service.SavePointExchangeRuleActivivies(new TMPointExchangeRule { NeedPoint = int.Parse(needpoint), ExchangeType = int.Parse(exchagetype), GiftVoucher = giftVoucher, VoucherMoney = string.IsNullOrEmpty(voucherMoney) ? (float?)null : float.Parse(voucherMoney) }, new TMActivities { HotelCode = hotel_code, BeginTime = DateTime.Parse(beginTime), EndTime = DateTime.Parse(endTime), ActivitiesName = activities_name, CardTypeId = long.Parse(cardId), Operator = operatorr });
 
                 if (Constants.SUCCESS.Equals(res))
                 {
