@@ -134,8 +134,8 @@ namespace MELREVIO.Server.Service.Common
                 {
                     sResult = sResult + "<SUVERL>";
                     sResult = sResult + "<hotel_code>" + item.HotelCode.ToString() + "</hotel_code>";
-                    sResult = sResult + "<Name>" + System.Security.SecurityElement.Escape(item.Name.ToString()) + "</Name>";
-                    sResult = sResult + "<address>" + System.Security.SecurityElement.Escape(item.Address) + "</address>";
+                    sResult = sResult + "<Name>" + XmlEscapeMemberValue(item.Name.ToString()) + "</Name>";
+                    sResult = sResult + "<address>" + XmlEscapeMemberValue(item.Address) + "</address>";
                     sResult = sResult + "<tel>" + item.Tel.ToString() + "</tel>";
                     sResult = sResult + "</SUVERL>";
                 }
@@ -177,7 +177,7 @@ namespace MELREVIO.Server.Service.Common
                     {
                         sResult = sResult + "<SUVERL>";
                         sResult = sResult + "<Standart_code>" + item.StandardCode + "</Standart_code>";
-                        sResult = sResult + "<Standart_name>" + System.Security.SecurityElement.Escape(item.StandardName) + "</Standart_name>";
+                        sResult = sResult + "<Standart_name>" + XmlEscapeMemberValue(item.StandardName) + "</Standart_name>";
                         sResult = sResult + "</SUVERL>";
                     }
                     sResult = sResult + "</Body></Context>";
