@@ -64,8 +64,7 @@ namespace GuestInformation.ViewModel
                     _where_outtime2 = now
                 };
             }
-            tUOrderRela._name = string.IsNullOrEmpty(SearchText) ? null : SearchText;
-            DataPage<OrderRelaModel> ts = UserConnect.QueryUOrderRelaPage(tUOrderRela, pageUtil);
+            DataPage<OrderRelaModel> ts = UserConnect.QueryUOrderRelaPage(tUOrderRela, string.IsNullOrEmpty(SearchText) ? pageUtil : null);//有搜索条件时取全部再筛选
             List<OrderRelaModel> orderRelaModels = ts.List.ToList();
             if (type == "在住客人")
             {
@@ -79,6 +78,7 @@ namespace GuestInformation.ViewModel
             if (SearchText != "" && SearchText != null)
             {
                 orderRelaModels = orderRelaModels.Where(x => x._order_no.Contains(SearchText) || x.UOrder._room_no.Contains(SearchText) || x.UOrder._name.Contains(SearchText)).ToList();
+                ts.PageUtil._totalCount = orderRelaModels.Count;
             }
             TUOrder tuOrder;
             foreach (OrderRelaModel item in orderRelaModels)
