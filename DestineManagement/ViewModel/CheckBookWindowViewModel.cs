@@ -163,7 +163,7 @@ namespace DestineManagement.ViewModel
             }
             else if (item._Reserve._standard_type.Equals("3"))//按钟点特价标准
             {
-                item.HourStandard = true;
+                item.PreferentialStandard = true;
                 ObservableCollection<TRSpecialRoom> specialList = RoomConnect.SearchRSpecialRoom(new TRSpecialRoom { _plan_code = item._Reserve._standard });
                 if (specialList.Any())
                 {
@@ -180,7 +180,7 @@ namespace DestineManagement.ViewModel
             }
             else if (item._Reserve._standard_type.Equals("2"))//按优惠标准
             {
-                item.PreferentialStandard = true;
+                item.HourStandard = true;
                 ObservableCollection<TRHourRoom> hourList = RoomConnect.SearchRHourRoom(new TRHourRoom { _z_code = item._Reserve._standard });
                 if (hourList.Any())
                 {
