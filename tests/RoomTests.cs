@@ -348,6 +348,40 @@ namespace Hotel.Tests
         }
 
         [Fact]
+        public void ChangeRoomRefusedForATargetTakenMeanwhileTellsNoPassengerControl()
+        {
+            // ChangeRoomViewModel's 换房 with the passenger control (Passengercontrol.Config: Feierde at a local host) on: the chosen room,
+            // read before another desk checked a guest into it, is refused, and the passenger control is told of no room change
+            var origin = NewRoom();
+            string orderNo = CheckInTests.CheckIn(origin, 268);
+            var target = NewRoom();
+            CheckInTests.CheckIn(target, 268);
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string address = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            var host = new System.Net.HttpListener();
+            host.Prefixes.Add(address);
+            host.Start();
+            int posts = 0;
+            host.BeginGetContext(ar => { posts++; host.EndGetContext(ar).Response.Close(); }, null);
+            string config = "<configuration><add key=\"isopen\" value=\"1\" /><add key=\"processtype\" value=\"Feierde\" /><add key=\"ipaddress\" value=\"" + address + "\" /></configuration>";
+            string[] files = { Environment.CurrentDirectory + "\\Passengercontrol.Config", System.IO.Path.Combine(Environment.CurrentDirectory, "Passengercontrol.Config") };
+            try
+            {
+                Array.ForEach(files, f => System.IO.File.WriteAllText(f, config));
+                var refused = Assert.ThrowsAny<System.ServiceModel.FaultException>(() => RoomConnect.ChangeRoom(orderNo, RoomConnect.SearchRRoom(new TRRoom { _room_code = origin._room_code }).Single(), target, 268, 0, ""));
+                Assert.Equal("换入的房间状态发生变化,换房失败", refused.Message);
+                Assert.Equal(0, posts);
+            }
+            finally
+            {
+                Array.ForEach(files, System.IO.File.Delete);
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void CleanQueryPicksTheWholeMonth()
         {
             // 房扫查询 (RoomCleanQueryViewModel): picking 本月 puts the month, from its first day up to the next month's first day, in

@@ -191,6 +191,20 @@ namespace MELREVIO.Server.Service.Room.Impl
           IsHandPrice = new int?(isHandPrice),
           ActivityCode = activity_code
         };
+      if (string.IsNullOrWhiteSpace(orderNo))
+        throw new Exception("换房失败");
+      List<MELREVIO.Server.Models.Room.TRRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
+      {
+        RoomCode = targetRoom.RoomCode,
+        HotelCode = hotelCode,
+        RoomTypeCode = targetRoom.RoomTypeCode
+      });
+      if (list1.Count > 0)
+      {
+        string roomStateCode = list1.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>().RoomStateCode;
+        if (roomStateCode != MELREVIO.Server.Core.Common.Constants.VC && roomStateCode != MELREVIO.Server.Core.Common.Constants.VD)
+          throw new Exception("换入的房间状态发生变化,换房失败");
+      }
       if (System.IO.File.Exists(Environment.CurrentDirectory + "\\Passengercontrol.Config"))
       {
         string isOpen = MELREVIO.Server.Common.Utils.Utils.Isopen();
@@ -322,20 +336,6 @@ namespace MELREVIO.Server.Service.Room.Impl
         if (order.Price.HasValue && order.Price.Value == 0f)
           newroom.freeRoom = "0";
         this.ChangeItvSystemRoom(originRoom, newroom);
-      }
-      if (string.IsNullOrWhiteSpace(orderNo))
-        throw new Exception("换房失败");
-      List<MELREVIO.Server.Models.Room.TRRoom> list1 = BusinessDataAccessFacade.BusinessFacade.RRoomBusiness.SearchRRoom(new MELREVIO.Server.Models.Room.TRRoom()
-      {
-        RoomCode = targetRoom.RoomCode,
-        HotelCode = hotelCode,
-        RoomTypeCode = targetRoom.RoomTypeCode
-      });
-      if (list1.Count > 0)
-      {
-        string roomStateCode = list1.FirstOrDefault<MELREVIO.Server.Models.Room.TRRoom>().RoomStateCode;
-        if (roomStateCode != MELREVIO.Server.Core.Common.Constants.VC && roomStateCode != MELREVIO.Server.Core.Common.Constants.VD)
-          throw new Exception("换入的房间状态发生变化,换房失败");
       }
       if (!BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.UpdateUOrder(order, qlycode, hotelCode))
         throw new Exception("换房失败");
