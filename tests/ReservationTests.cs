@@ -342,6 +342,19 @@ namespace Hotel.Tests
             Assert.Equal(1, list.Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
         }
 
+        // the reservation window's room-type list over the stay's nights (GetRoooms): a type's one room reserved ten days ahead is free tonight;
+        // reserved for tomorrow night, the type has nothing left over tonight and tomorrow night
+        [Fact]
+        public void DestineRoomStateCountsOnlyTheReservationsOfTheStaysNights()
+        {
+            string type = NewRoomType();
+            RoomTests.NewRoom(type);
+            SaveReserve("", type, inDay: 10);
+            Assert.Equal(1, UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(1), null, "H0001").Single(x => x.Trroomtype._room_type_code == type).Canroomnum);
+            SaveReserve("", type, inDay: 1);
+            Assert.DoesNotContain(UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(2), null, "H0001"), x => x.Trroomtype._room_type_code == type);
+        }
+
         // 预订订单管理's 详情/修改 (GetReserveRoomListNew) on a member's reservation: the chosen customer is a member (type 1) with the member's code
         [Fact]
         public void OrderManagementTakesAMembersReservationAsAMembers()

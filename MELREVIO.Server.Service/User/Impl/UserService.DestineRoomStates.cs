@@ -105,7 +105,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						var tmphousedowns1 = tmphousedowns.Where(condition3);
 						testroomnum += tmphousedowns1.Select(cc => cc["room_code"]).Distinct().Count();
 					}
-					Func<Hashtable, bool> condition4 = delegate(Hashtable x) { return x["roomtype_code"].ToString() == typeitem.RoomTypeCode; };
+					Func<Hashtable, bool> condition4 = delegate(Hashtable x) { return x["roomtype_code"].ToString() == typeitem.RoomTypeCode && Convert.ToDateTime(x["in_time"]).Date <= starttime.AddDays(i) && Convert.ToDateTime(x["out_time"]).Date > starttime.AddDays(i); };
 
 					var tmpdestineinghotel1 = tmpdestineinghotel2.Where(condition4);
 					foreach (var item in tmpdestineinghotel1) { sroomnum += Convert.ToInt32(item["amount"]); }
@@ -134,11 +134,11 @@ namespace MELREVIO.Server.Service.User.Impl
 
 			foreach (var typeitem in rroomtypes)
 			{
-				Func<DestineRoomState, bool> condition5 = delegate(DestineRoomState x) { return x.Trroomtype.RoomTypeCode == typeitem.RoomTypeCode && x.Canroomnum > 0; };
+				Func<DestineRoomState, bool> condition5 = delegate(DestineRoomState x) { return x.Trroomtype.RoomTypeCode == typeitem.RoomTypeCode; };
 
 
 				var minRoom = resultlist.Where(condition5).OrderBy(x => x.Canroomnum).ToList();
-				if (minRoom.Any())
+				if (minRoom.Any() && minRoom[0].Canroomnum > 0)
 				{
 					tmplist.Add(minRoom[0]);
 
