@@ -230,6 +230,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
         private IPAddress[] ipadrlist = Dns.GetHostAddresses(hostname);
 
+        // 客房吧销售单号：SaveMinibarHAccounts 清空、WWarehouseService 记入、再由 SaveMinibarHAccounts 读出，同在一次调用的线程上，故每线程一份
+        [ThreadStatic]
         public static string accNo = "";
 
         public static String hostname = Dns.GetHostName();
