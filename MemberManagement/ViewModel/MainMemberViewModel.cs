@@ -327,6 +327,7 @@ namespace MemberManagement.ViewModel
 
                             if (result != Constants.SUCCESS)
                             {
+                                isSuccess = false;
                                 continue;
                             }
                             memberTypeCodeUse = _type_code;
@@ -452,6 +453,7 @@ namespace MemberManagement.ViewModel
                     }
                     catch (Exception)
                     {
+                        isSuccess = false;
                         continue;
                     }
                     if (_id > -1)
@@ -541,7 +543,7 @@ namespace MemberManagement.ViewModel
                     }
                 }
             }
-            IsImportOk = true;
+            IsImportOk = isSuccess;
             }
             catch (Exception ex)
             {

@@ -385,6 +385,11 @@ namespace Reception.ViewModel
                     break;
                 }
             }
+            //没有选中列表中的账务则不作处理
+            if (!temp.Equals(SelectAccounts))
+            {
+                return;
+            }
 
             THAccounts order = new THAccounts();
             order._is_auto = temp.IsAuto;
