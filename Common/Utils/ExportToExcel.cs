@@ -48,6 +48,7 @@ namespace Common.Utils
                     Mouse.SetCursor(Cursors.Wait);
                     CreateExcelRef();
                     FillSheet(dataTransformFunc);
+                    _book.SaveCopyAs(filePath);
                     OpenExcel();
 
                     Mouse.SetCursor(Cursors.Arrow);

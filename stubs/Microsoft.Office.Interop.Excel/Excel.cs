@@ -112,6 +112,15 @@ namespace Microsoft.Office.Interop.Excel
 
         public Sheets Worksheets { get; private set; }
 
+        /// <summary>Writes the workbook to Filename; the open workbook stays as it is.</summary>
+        public void SaveCopyAs(object Filename)
+        {
+            using (FileStream stream = File.Create(Filename.ToString()))
+            {
+                Book.Write(stream);
+            }
+        }
+
         /// <summary>Closes the workbook; with SaveChanges true an opened file is written back.</summary>
         public void Close(object SaveChanges, object Filename, object RouteWorkbook)
         {
