@@ -240,6 +240,23 @@ namespace Hotel.Tests
             Assert.Equal(Constants.VC, RoomConnect.SearchRRoom(new TRRoom { _room_code = room._room_code }).Single()._room_state_code);
         }
 
+        // 维修记录 of one room, 开始日期 2001-01-01 to 2001-01-01: the one repair begun that day is on page 1 and counted alone,
+        // though a page's worth of later repairs of the room come before it
+        [Fact]
+        public void RepairRecordDateRangeIsQueriedBeforePaging()
+        {
+            var room = NewRoom();
+            for (int i = 0; i <= Constants.Pagesize; i++)
+            {
+                DateTime start = i == 0 ? new DateTime(2001, 1, 1, 9, 0, 0) : new DateTime(2002, 1, 1).AddDays(i);
+                Assert.Equal(Constants.SUCCESS, RoomConnect.SaveRRepairPlan(new TRRepairPlan { _room_id = (int)room._id, _room_code = room._room_code, _start_time = start, _end_time = start.AddHours(8), _content = "漏水", _type = 1, _begin_op = "admin", _state = 1, _is_set_dirty = 0 }));
+            }
+            var vm = new RepairRecordViewModel { RoomNoContion = room._room_no, BeginDate = new DateTime(2001, 1, 1), EndDate = new DateTime(2001, 1, 1) };
+            vm.QueryCommand.Execute(null);
+            Assert.Equal(new DateTime(2001, 1, 1, 9, 0, 0), vm.RepairList.List.Single()._start_time);
+            Assert.Equal(1, vm.RepairList.PageUtil._totalCount);
+        }
+
         [Fact]
         public void RoomTypeCountsItsRooms()
         {

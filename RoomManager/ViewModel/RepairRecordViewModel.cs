@@ -65,7 +65,7 @@ namespace RoomManager.ViewModel
 
         public void Query()
         {
-            var plan = new TRRepairPlan();
+            var plan = new TRRepairPlan { _start_time = BeginDate?.Date, _end_time = EndDate?.Date.AddDays(1) };
             if (!string.IsNullOrWhiteSpace(RoomNoContion))
             {
                 var room = RoomConnect.SearchRRoom(new TRRoom { _room_no = RoomNoContion.Trim() }).FirstOrDefault();
