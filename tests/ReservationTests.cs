@@ -355,6 +355,33 @@ namespace Hotel.Tests
             Assert.DoesNotContain(UserConnect.SelectDestineRoomState(DateTime.Now, DateTime.Now.AddDays(2), null, "H0001"), x => x.Trroomtype._room_type_code == type);
         }
 
+        // ForWardRommStateViewModel three days ahead on a type of one room arranged for the night after tomorrow only: each day's row
+        // (room-type view total|available, room view) takes only the reservations of its own night
+        [Fact]
+        public void ForwardRoomStateRowsTakeEachDaysOwnReservations()
+        {
+            string type = NewRoomType();
+            TRRoom room = RoomTests.NewRoom(type);
+            SaveReserve(room._room_code, type, inDay: 2);
+
+            var types = UserConnect.SelectFwardRoomTypeStates(DateTime.Now.AddDays(3));
+            Assert.Equal(new[] { "1|1", "1|1", "1|0" }, types.Skip(1).Take(3).Select(r => r.Content[Array.IndexOf(types[0].Content, type)]));
+            var rooms = UserConnect.SelectFwardRoomStates(DateTime.Now.AddDays(3), new TRRoomType { _room_type_code = type });
+            Assert.Equal(new[] { "空", "空", "排房" }, rooms.Skip(1).Take(3).Select(r => r.Content[Array.IndexOf(rooms[0].Content, room._room_code)]));
+        }
+
+        // ForWardRommStateViewModel's room-type view on a type of one room whose reservation for tonight was cancelled: the room is available again
+        [Fact]
+        public void ForwardRoomTypeStateLeavesOutACancelledReservation()
+        {
+            string type = NewRoomType();
+            RoomTests.NewRoom(type);
+            Assert.Equal(Constants.SUCCESS, UserConnect.UpdateCancelReserve(SaveReserve(null, type), "1"));
+
+            var types = UserConnect.SelectFwardRoomTypeStates(DateTime.Now.AddDays(1));
+            Assert.Equal("1|1", types[1].Content[Array.IndexOf(types[0].Content, type)]);
+        }
+
         // 预订订单管理's 详情/修改 (GetReserveRoomListNew) on a member's reservation: the chosen customer is a member (type 1) with the member's code
         [Fact]
         public void OrderManagementTakesAMembersReservationAsAMembers()

@@ -173,7 +173,7 @@ namespace MELREVIO.Server.Service.User.Impl
 			var tmptypes = BusinessDataAccessFacade.BusinessFacade.RRoomTypeBusiness.SearchRRoomType(new TRRoomType() { });
 			var manyCustomer = BusinessDataAccessFacade.BusinessFacade.UOrderBusiness.SearchUOrder(new TUOrder() { InHotel = 0 });
 			var tmphousedowns = BusinessDataAccessFacade.BusinessFacade.RRepairPlanBusiness.QueryRRepairPlan(new TRRepairPlan() { Remark = "0,3" });
-			var tmpdestineinghotel = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(new TUReserve() { InTime = _checkintime }, "");
+			var tmpdestineinghotel = BusinessDataAccessFacade.BusinessFacade.UReserveRoomBusiness.SelectDestineRoom(new TUReserve() { InTime = _checkintime, State = "0" }, "");
 			var title = new FWardRoomState();
 			title.Content.Add(" ");
 			title.Content.Add("房型");
@@ -198,7 +198,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						oritt += tmphousedowns1.Count();
 					}
 
-					var tmpdestineinghotel1 = tmpdestineinghotel.Where(x => x["roomtype_code"].ToString() == typeitem.RoomTypeCode).ToList();
+					var tmpdestineinghotel1 = tmpdestineinghotel.Where(x => x["roomtype_code"].ToString() == typeitem.RoomTypeCode && Convert.ToDateTime(x["in_time"]).Date <= datetime.Date.AddDays(i) && Convert.ToDateTime(x["out_time"]).Date > datetime.Date.AddDays(i)).ToList();
 					foreach (var item in tmpdestineinghotel1) { inrate += Convert.ToInt32(item["amount"]); }
 					fward.Content.Add(aa + "|" + (aa - oritt - inrate - surl));
 					aa = 0;
@@ -246,7 +246,7 @@ namespace MELREVIO.Server.Service.User.Impl
 						fward.Content.Add("维修");
 						continue;
 					}
-					if (tmpdestineinghotel.Where(x => room.RoomCode.Equals(x["room_code"])).Count() > 0)
+					if (tmpdestineinghotel.Where(x => room.RoomCode.Equals(x["room_code"]) && Convert.ToDateTime(x["in_time"]).Date <= datetime.Date.AddDays(i) && Convert.ToDateTime(x["out_time"]).Date > datetime.Date.AddDays(i)).Count() > 0)
 					{
 						fward.Content.Add("排房");
 						continue;
