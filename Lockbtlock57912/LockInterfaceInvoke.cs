@@ -47,7 +47,7 @@ namespace LockNameSpace
         public static extern int Read_Guest_PowerSwitch(int port, int readertype, int sectorno, StringBuilder powerswitchpwd, ref int cardno, int guestsex, string guestname, string begintime, string endtime, int powerswitchtype);
 
         [DllImport("btlock57L.dll", EntryPoint = "Read_Guest_Lift", CharSet = CharSet.Ansi)]
-        public static extern int Read_Guest_Lift(int port, int readertype, int sectorno, string hotelpwd, int beginaddr, int endaddr, ref int cardno, string begintime, string endtime, string liftdata);
+        public static extern int Read_Guest_Lift(int port, int readertype, int sectorno, string hotelpwd, int beginaddr, int endaddr, ref int cardno, StringBuilder begintime, StringBuilder endtime, StringBuilder liftdata);
 
         /// <summary>
         /// 参数赋值

@@ -151,7 +151,7 @@ namespace LockNameSpace
         /// <param name="liftdata">梯控数据</param> 
         /// <returns>成功返回0 失败返回负值，具体错误信息见1.7</returns> 
         [DllImport("btlock57L.dll", EntryPoint = "Read_Guest_Lift", CharSet = CharSet.Ansi)]
-        public static extern int Read_Guest_Lift(int port, int readertype, int sectorno, string hotelpwd, int beginaddr, int endaddr, ref int cardno, string begintime, string endtime, string liftdata);
+        public static extern int Read_Guest_Lift(int port, int readertype, int sectorno, string hotelpwd, int beginaddr, int endaddr, ref int cardno, StringBuilder begintime, StringBuilder endtime, StringBuilder liftdata);
 
 
         /// <summary>
