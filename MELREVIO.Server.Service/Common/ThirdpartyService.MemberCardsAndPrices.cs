@@ -555,10 +555,10 @@ namespace MELREVIO.Server.Service.Common
                     Fax = fax,
                     Email = email,
                     Addr = address,
-                    ContractEnd = DateTime.Parse(contractDate),
+                    ContractEnd = string.IsNullOrEmpty(contractDate) ? (DateTime?)null : DateTime.Parse(contractDate),
                     BankAccount = bankCard,
                     Remark = remark,
-                    BreakfastNum = int.Parse(ticket)
+                    BreakfastNum = string.IsNullOrEmpty(ticket) ? (int?)null : int.Parse(ticket)
                 }, null);
                 if (Constants.SUCCESS.Equals(ret))
                 {

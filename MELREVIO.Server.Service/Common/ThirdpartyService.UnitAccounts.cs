@@ -799,10 +799,10 @@ namespace MELREVIO.Server.Service.Common
                         ContractNo = contractNo,
                         Fax = fax,
                         Email = email,
-                        ContractEnd = DateTime.Parse(contractDate),
+                        ContractEnd = string.IsNullOrEmpty(contractDate) ? (DateTime?)null : DateTime.Parse(contractDate),
                         BankAccount = bankCard,
                         Remark = remark,
-                        BreakfastNum = Int32.Parse(ticket)
+                        BreakfastNum = string.IsNullOrEmpty(ticket) ? (int?)null : Int32.Parse(ticket)
                     }, null);
                     if (Constants.SUCCESS.Equals(result))
                     {
