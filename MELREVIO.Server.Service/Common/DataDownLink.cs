@@ -41,7 +41,7 @@ namespace MELREVIO.Server.Service.Common
                     result = ReserveRoom(nodes);
                     if (!Constants.SUCCESS.Equals(result))
                     {
-                        return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=" + serialnumber + ">预订排房操作" + result + "</msg>";
+                        return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=\"" + serialnumber + "\">预订排房操作" + result + "</msg>";
                     }
                 }
                 else if (swapsname.Equals("YD_DD"))
@@ -51,12 +51,12 @@ namespace MELREVIO.Server.Service.Common
                     result = ReserveOrder(nodes);
                     if (!Constants.SUCCESS.Equals(result))
                     {
-                        return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=" + serialnumber + ">预订订单操作" + result + "</msg>";
+                        return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><msg Serialnumber=\"" + serialnumber + "\">预订订单操作" + result + "</msg>";
                     }
                 }
             }
             resultXml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-            resultXml = resultXml + "<msg Serialnumber=" + serialnumber + ">" + result + "</msg>";
+            resultXml = resultXml + "<msg Serialnumber=\"" + serialnumber + "\">" + result + "</msg>";
             return resultXml;
         }
 
