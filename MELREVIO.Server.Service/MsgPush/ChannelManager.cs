@@ -391,30 +391,30 @@ namespace MELREVIO.Server.Service.MsgPush
         {
             try
             {
-                foreach (var item in items)
+                Action action = () =>
                 {
-                    Action action = () =>
-                    {
 
-                        BusinessMsg message = new BusinessMsg();
-                        message.Id = PushMsgUtils.GetPushMsgId();
-                        message.Creater = userId;
-                        message.Type = msgType;
-                        message.Body = msgBody;
-                        message.Action = actionString;
-                        message.HotelCode = hotelCode;
-                        PushMessage(message);
+                    BusinessMsg message = new BusinessMsg();
+                    message.Id = PushMsgUtils.GetPushMsgId();
+                    message.Creater = userId;
+                    message.Type = msgType;
+                    message.Body = msgBody;
+                    message.Action = actionString;
+                    message.HotelCode = hotelCode;
+                    PushMessage(message);
+                    foreach (var item in items)
+                    {
                         DoSession.Remove(item.Key);
-                    };
+                    }
+                };
 
-                    Thread oThread = new Thread(new ThreadStart(action))
-                    {
-                        Name = "业务消息推送线程2",
-                        Priority = ThreadPriority.Highest
-                    };
+                Thread oThread = new Thread(new ThreadStart(action))
+                {
+                    Name = "业务消息推送线程2",
+                    Priority = ThreadPriority.Highest
+                };
 
-                    oThread.Start();
-                }
+                oThread.Start();
             }
             catch (Exception ex)
             {
