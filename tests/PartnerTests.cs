@@ -126,5 +126,68 @@ namespace Hotel.Tests
             Assert.Contains("<Msg ID=\"ERR\">", answer);
             Assert.Equal(100f, UserConnect.SearchUMember(new TUMember { _card_no = cards[0] }).Single()._consume_money);
         }
+
+        // a partner registers a protocol unit leaving the optional contract date and breakfast count empty
+        [Fact]
+        public void PartnerRegistersAUnitWithoutContractDateOrBreakfast()
+        {
+            Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
+            string name = RoomTests.Unique("伙伴单位");
+            string answer = Channel<IThirdpartyService>("ThirdpartyService").SetUnitPotoCol(Suverl("name=" + name, "link_man=李", "mobile=13800000006", "AttachItem=1000", "Tel=", "ContractNo=",
+                "Fax=", "Email=", "Address=", "ContractDate=", "CheckInStand=HSTAND150117000001", "BankCard=", "Ticket=", "SalesMan=", "Remark=", "Source=Melrevio_wx", "hotel_code=H0001", "Is_diabled=0"));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+            Assert.Null(UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _name = name }).Single()._contract_end);
+        }
+
+        // a partner registers an intermediary leaving the optional contract date and breakfast count empty
+        [Fact]
+        public void PartnerRegistersAnIntermediaryWithoutContractDateOrBreakfast()
+        {
+            Channel<IHotelService>("HotelService").SetServerCommandUser(Channel<MELREVIO.Server.Service.User.IUUserService>("UserService").VerifySuccess("7030", "admin", "123456"));
+            string name = RoomTests.Unique("伙伴中介");
+            string answer = Channel<IThirdpartyService>("ThirdpartyService").SetMediPotolCol(Suverl("name=" + name, "link_man=李", "mobile=13800000007", "AttachItem=1000", "Tel=", "ContractNo=",
+                "Fax=", "Email=", "ContractDate=", "CheckInStand=HSTAND150117000001", "BankCard=", "Ticket=", "SalesMan=", "Remark=", "Source=Melrevio_wx", "hotel_code=H0001", "Is_diabled=0"));
+            Assert.True(answer.Contains("<Msg ID=\"OK\">"), answer);
+            Assert.Null(UserConnect.SearchUMedi(new TUMedi { _medi_name = name }).Single()._breakfast_num);
+        }
+
+        // the data exchange's reply is XML the partner can read: its serial number attribute quoted
+        [Fact]
+        public void DataExchangeReplyIsReadableXml()
+        {
+            string reply = new DataDownLink().GetDownXml("<swaps Serialnumber=\"20240101001\"></swaps>");
+            Assert.Equal("20240101001", System.Xml.Linq.XDocument.Parse(reply).Root.Attribute("Serialnumber").Value);
+        }
+
+        class Inbox : MsgPush.Contract.IMsgPushCallback
+        {
+            public readonly System.Collections.Concurrent.BlockingCollection<MsgPush.Contract.PushMsgBase> Messages = new System.Collections.Concurrent.BlockingCollection<MsgPush.Contract.PushMsgBase>();
+
+            public void ReceiveMessage(MsgPush.Contract.PushMsgBase msg)
+            {
+                Messages.Add(msg);
+            }
+        }
+
+        // the sign-in notice for the sessions of an account signed in again reaches each client once, however many sessions it ends
+        [Fact]
+        public void SignInNoticeForSeveralSessionsIsPushedOnce()
+        {
+            var inbox = new Inbox();
+            var channels = MELREVIO.Server.Service.MsgPush.ChannelManager.Instance;
+            channels.Add(inbox, ServerFixture.SessionId);
+            try
+            {
+                string body = RoomTests.Unique("登录");
+                channels.PushBusinessMsg(new System.Collections.Generic.Dictionary<string, object> { { RoomTests.Unique("旧会话"), null }, { RoomTests.Unique("旧会话") + "b", null } },
+                    "admin", MsgPush.Contract.Enums.MsgType.SYSTEM_MSG, body, "登录提示", "H0001");
+                System.Threading.Thread.Sleep(2000);
+                Assert.Equal(1, inbox.Messages.Count(m => m.Body == body));
+            }
+            finally
+            {
+                channels.Remove(inbox, ServerFixture.SessionId);
+            }
+        }
     }
 }
