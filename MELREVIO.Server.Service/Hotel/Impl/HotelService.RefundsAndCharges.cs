@@ -43,9 +43,11 @@ namespace MELREVIO.Server.Service.Hotel.Impl
             try
             {
                 var member_Relate = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = member.HotelCode }).First().QlyHotelCode;
-                var member1 = BusinessFacade.UMemberBusiness.SearchUMember(member);
+                var member1 = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { HotelCode = member.HotelCode, CardNo = member.CardNo });
                 var classNo = SpringContextHolder<IHShiftBusiness>.GetObject("HShiftBusiness").SearchHShift(new THShift { Whether = 0, Hotelcode = member.HotelCode }, null).First().No;
                 var result = Constants.ERROR0;
+                using (TransactionScope scope = new TransactionScope())
+                {
                 if (money <= 0)
                 {
                     member1[0].TotalScore = member1[0].TotalScore + score;
@@ -193,7 +195,12 @@ namespace MELREVIO.Server.Service.Hotel.Impl
 
                 }
 
+                if (result == Constants.SUCCESS)
+                {
+                    scope.Complete();
+                }
                 return result;
+                }
             }
             catch (Exception e)
             {
@@ -213,7 +220,7 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     //获取酒店授权酒店
                     var member_Relate = BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = member.HotelCode }).First().QlyHotelCode;
-                    var member1 = BusinessFacade.UMemberBusiness.SearchUMember(member);
+                    var member1 = BusinessFacade.UMemberBusiness.SearchUMember(new TUMember { HotelCode = member.HotelCode, CardNo = member.CardNo });
                     var classNo = SpringContextHolder<IHShiftBusiness>.GetObject("HShiftBusiness").SearchHShift(new THShift { Whether = 0, Hotelcode = member.HotelCode }, null).First().No;
 
                     if (member.Thirdmoney <= 0)
