@@ -158,7 +158,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                 {
                     TUMember uMenber = new TUMember();
                     uMenber.AccNo = hAccounts.CustomAccNo;
-                    TUMember uTempMenber = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(uMenber).FirstOrDefault<TUMember>();
+                    //会员已删除时以空会员代之：Id 为 0，不改任何会员，账务照冲
+                    TUMember uTempMenber = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(uMenber).FirstOrDefault<TUMember>() ?? new TUMember();
                     string qlyhotelCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new THHotel { HotelCode = hotelCode }).First<THHotel>().QlyHotelCode;
                     //会员消费额
                     float conMoney = 0;

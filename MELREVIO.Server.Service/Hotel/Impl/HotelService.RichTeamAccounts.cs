@@ -139,7 +139,8 @@ namespace MELREVIO.Server.Service.Hotel.Impl {
                     Models.User.TUMember t = new Models.User.TUMember();
                     t.HotelCode = hotelCode;
                     t.AccNo = hAccounts.CustomAccNo;
-                    Models.User.TUMember tUMember = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(t).FirstOrDefault();
+                    //会员已删除时以空会员代之：Id 为 0，不改任何会员，账务照冲
+                    Models.User.TUMember tUMember = BusinessDataAccessFacade.BusinessFacade.UMemberBusiness.SearchUMember(t).FirstOrDefault() ?? new Models.User.TUMember();
 
                     string QlyHotelCode = BusinessDataAccessFacade.BusinessFacade.HHotelBusiness.SearchHHotel(new Models.Hotel.THHotel { HotelCode = hotelCode }).First().QlyHotelCode;
 
