@@ -299,7 +299,10 @@ namespace MELREVIO.Server.Service.Hotel.Impl
                         float? sum = 0;
                         parts.ForEach(part =>
                         {
-                            sum += part.Money;
+                            if (part.BusinessType.StartsWith("YW-SR"))
+                            {
+                                sum += part.Money;
+                            }
                         });
                         accountBase.Money = (float?)sum * ((float)Convert.ToDecimal(str[1]) / (float)Convert.ToDecimal(str[0]));
                     }
