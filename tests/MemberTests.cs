@@ -310,5 +310,51 @@ namespace Hotel.Tests
             }
             Assert.Equal("10000", HotelConnect.GetMemCard(cardNo).Point);
         }
+
+        // ThirdpartyService's card consumption (SaveConllection_thirds): each card found by its hotel and card number and paid off,
+        // and a batch with one card refused (wrong password) takes nothing from the others
+        [Fact]
+        public void ThirdPartyBatchPaysEachCardOrNone()
+        {
+            var card = RechargedMember(100);
+            var other = RechargedMember(100);
+            Func<TUMember, float, string, TUMember> item = (c, money, password) => new TUMember
+            {
+                _hotel_code = c._hotel_code, _card_no = c._card_no, _source = "微信", _password = password, _thirdmoney = money, _thirdscore = 0,
+                _thirdorder = "微信第三方挂账" + RoomTests.Unique("WX")
+            };
+            Func<TUMember[], string> batch = items => ServiceChannel.Call<Model.HotelService.IHAccounts, string>("HotelService", c => c.SaveConllection_thirds(items));
+            Func<float?> money = () => UserConnect.SearchUMember(new TUMember { _id = card._id }).Single()._consume_money;
+            float? before = money();
+
+            Assert.Equal(Common.Constants.SUCCESS, batch(new[] { item(card, 30, "123") }));
+            Assert.Equal(before - 30, money());
+            Assert.ThrowsAny<Exception>(() => batch(new[] { item(card, 20, "123"), item(other, 20, "124") }));
+            Assert.Equal(before - 30, money());
+            Assert.Equal(new[] { 30f }, HotelConnect.SelectUnitAccount(new Model.HotelService.THUnitAccount { _custom_acc = card._acc_no, _business_type = "YW-JS-SK-HYK", _hotel_code = card._hotel_code }).Select(a => a._UnitAccount._money.Value));
+        }
+
+        // AccountManage's 删除会员 after the member paid by card: the payment is still reversed in full (RichVM), no card being left to refund
+        [Fact]
+        public void CardPaymentOfADeletedMemberIsStillReversed()
+        {
+            var card = RechargedMember(100);
+            var room = RoomTests.NewRoom();
+            string orderNo = CheckInTests.CheckIn(room, 268);
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 80, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
+                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
+            }, new TUMember { _acc_no = card._acc_no }));
+            Assert.Equal(Common.Constants.SUCCESS, ServiceChannel.Call<IUMemberService, string>("UserService", c => c.DeleteUMember(new TUMember { _id = card._id })));
+
+            var line = HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Single();
+            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new Model.HotelService.THAccounts
+            {
+                _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
+                _custom_acc_no = line._custom_acc_no, _no = line._no, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = line._room_no, _flag = "1", _info = "录错"
+            }, "1", "录错"));
+            Assert.Equal(0f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Sum(a => a._money.Value));
+        }
     }
 }

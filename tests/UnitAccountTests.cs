@@ -543,5 +543,25 @@ namespace Hotel.Tests
             Assert.Empty(HotelConnect.SearchHAccountBook(new THAccountBook { ArchivesNo = archivesNo, HotelCode = "H0001" }, null).List);
             Assert.Empty(HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = archivesNo, _business_type = "YW-DWJS-SK-XJ", _hotel_code = "H0001" }));
         }
+
+        // 返佣方式 按消费 (arch mode 5, ratio 100|10): check-out posts the commission on the stay's consumption, not on what was paid for it
+        [Fact]
+        public void ConsumptionCommissionIsTakenOnTheConsumptionOnly()
+        {
+            string mediCode = Model.WareHouseConnect.GetSerialNo("MEDI");
+            Assert.Equal("成功", UserConnect.UpdateorAddUMedi(new TUMedi { _medi_code = mediCode, _medi_name = "按消费中介" + mediCode, _custom_type = 1, _is_disable = 0, _attach_amount = -1, _arch_mode = 5, _ratio = "100|10" }, null));
+            var room = RoomTests.NewRoom();
+            TUCheckIn stay = CheckInTests.WalkIn(room, 268);
+            stay._tuOrderField._medi_code = mediCode;
+            string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { stay }).OrderNoList.Single());
+            AccountTests.CollectCash(orderNo, room, 268);
+            var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
+            Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
+                new TUOrder { _order_no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _name = stay._tuGestField._name, _price = 268, _medi_code = mediCode },
+                new Model.RoomService.TRRoom { _room_state_code = Common.Constants.OC }, new TUHistoryOrder { _roomcharge = 268, _other = 0 }));
+
+            var commission = HotelConnect.SelectUnitAccount(new THUnitAccount { _custom_acc = mediCode, _business_type = "YW-DWJS-FY", _hotel_code = "H0001" }).Single();
+            Assert.Equal(26.8f, commission._UnitAccount._money.Value, 2);
+        }
     }
 }
