@@ -34,6 +34,26 @@ namespace Hotel.Tests
             return card;
         }
 
+        // CollectionVM (flag "#"): a member-card payment on the order, the member named by the order's member account number
+        static string PayByCard(TUMember card, Model.RoomService.TRRoom room, string orderNo, float money)
+        {
+            return HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
+            {
+                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = money, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
+                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
+            }, new TUMember { _acc_no = card._acc_no });
+        }
+
+        // RichVM: a posting reversed in full ("1")
+        static string ReverseInFull(Model.HotelService.THAccounts line)
+        {
+            return HotelConnect.RichHAccounts(new Model.HotelService.THAccounts
+            {
+                _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
+                _custom_acc_no = line._custom_acc_no, _no = line._no, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = line._room_no, _flag = "1", _info = "录错"
+            }, "1", "录错");
+        }
+
         [Fact]
         public void MemberIsSavedWithItsGuestAndFoundByCard()
         {
@@ -131,12 +151,7 @@ namespace Hotel.Tests
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
 
-            // CollectionVM (flag "#"): a member-card payment, the member named by the order's member account number
-            Func<float, string> pay = money => HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
-            {
-                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = money, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
-                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
-            }, new TUMember { _acc_no = card._acc_no });
+            Func<float, string> pay = money => PayByCard(card, room, orderNo, money);
 
             Assert.Equal(Common.Constants.SUCCESS, pay(80));
             var after = UserConnect.SearchUMember(new TUMember { _id = id }).Single();
@@ -149,12 +164,8 @@ namespace Hotel.Tests
             Assert.ThrowsAny<Exception>(() => pay(500));
             Assert.Equal(after._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
 
-            // RichVM: the payment reversed in full ("1") gives the money back to the card
-            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new Model.HotelService.THAccounts
-            {
-                _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
-                _custom_acc_no = line._custom_acc_no, _no = line._no, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = line._room_no, _flag = "1", _info = "录错"
-            }, "1", "录错"));
+            // the payment reversed in full gives the money back to the card
+            Assert.Equal(Common.Constants.SUCCESS, ReverseInFull(line));
             Assert.Equal(before._overage, UserConnect.SearchUMember(new TUMember { _id = id }).Single()._overage);
         }
 
@@ -166,11 +177,7 @@ namespace Hotel.Tests
             var card = RechargedMember(100);
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
-            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
-            {
-                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 80, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
-                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
-            }, new TUMember { _acc_no = card._acc_no }));
+            Assert.Equal(Common.Constants.SUCCESS, PayByCard(card, room, orderNo, 80));
 
             var vm = new LinkManagement.ViewModel.LS_MemberCardConsumeVm();
             Action settle = () => { do { System.Threading.Thread.Sleep(100); } while (vm.IsBusy); };
@@ -205,11 +212,7 @@ namespace Hotel.Tests
             var checkIn = CheckInTests.WalkIn(room, 268);
             checkIn._tuOrderField._member_acc_no = card._acc_no;
             string orderNo = AccountTests.FirstNight(UserConnect.CheckInNew(CheckIntype.NORMALCHECKIN, null, null, null, new[] { checkIn }).OrderNoList.Single());
-            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
-            {
-                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 268, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
-                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
-            }, new TUMember { _acc_no = card._acc_no }));
+            Assert.Equal(Common.Constants.SUCCESS, PayByCard(card, room, orderNo, 268));
             var order = UserConnect.SearchUOrder(new TUOrder { _order_no = orderNo }).Single();
             var rela = UserConnect.SearchUOrderRela(new TUOrderRela { _order_no = orderNo }).Single();
             Assert.Equal("退房成功", HotelConnect.SaveOut(new TUOrderRela { _rela_code = rela._rela_code, _group_mark = rela._group_mark },
@@ -341,19 +344,11 @@ namespace Hotel.Tests
             var card = RechargedMember(100);
             var room = RoomTests.NewRoom();
             string orderNo = CheckInTests.CheckIn(room, 268);
-            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.CollectionHAccounts(new Model.HotelService.THAccounts
-            {
-                _no = orderNo, _room_no = room._room_no, _room_code = room._room_code, _money = 80, _business_type = "YW-JS-SK-HYK", _business_detail = "会员卡收款",
-                _payment_method = "ZFFS-HYK", _class_no = HotelConnect.SearchHShiftNo(), _custom_acc_no = card._acc_no, _creater = "admin", _num = 1
-            }, new TUMember { _acc_no = card._acc_no }));
+            Assert.Equal(Common.Constants.SUCCESS, PayByCard(card, room, orderNo, 80));
             Assert.Equal(Common.Constants.SUCCESS, ServiceChannel.Call<IUMemberService, string>("UserService", c => c.DeleteUMember(new TUMember { _id = card._id })));
 
             var line = HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Single();
-            Assert.Equal(Common.Constants.SUCCESS, HotelConnect.RichHAccounts(new Model.HotelService.THAccounts
-            {
-                _id = line._id, _business_detail = "完全冲调-" + line._business_detail, _business_type = line._business_type, _class_no = HotelConnect.SearchHShiftNo(), _creater = "admin",
-                _custom_acc_no = line._custom_acc_no, _no = line._no, _num = line._num, _payment_method = line._payment_method, _red = 1, _money = line._money, _room_no = line._room_no, _flag = "1", _info = "录错"
-            }, "1", "录错"));
+            Assert.Equal(Common.Constants.SUCCESS, ReverseInFull(line));
             Assert.Equal(0f, HotelConnect.SearchHAccounts(new Model.HotelService.THAccounts { _no = orderNo, _business_type = "YW-JS-SK-HYK" }).Sum(a => a._money.Value));
         }
     }
